@@ -1,0 +1,84 @@
+namespace Drabetro.TaskMerlin
+{
+	using System;
+	using Drabetro.TaskMerlin.Attributes;
+	using Drabetro.TaskMerlin.Cpts.Attribute;
+
+	/// <summary>
+	/// Priority attribute layer: binds the generic attribute layer to the item PriorityIDColumn and
+	/// the actor's priority view setting.
+	/// </summary>
+	public class PriorityCptLayer : AttributeCptLayer
+	{
+		internal PriorityCptLayer(DBCptLayers dbLayers)
+			: base(dbLayers)
+		{
+			SupportsDefaultOrder = true;
+			GenericImageIndex = 0;
+			ImageView = Images.ImageView.PriorityType;
+		}
+
+		//
+		// CptLayer overrides
+		//
+
+		public override Meta ParentID { get { return Meta.PriorityParent; } }
+
+		public override string ShortTypeName { get { return "Priority"; } }
+
+		public override string TypeName { get { return "Priority Type"; } }
+
+		//
+		// AttributeCptLayer overrides
+		//
+
+		public override DBAttributeClass AttributeClass
+		{
+			get { return DBAttributeClass.Priority; }
+		}
+
+		// Item specific:
+		public override System.Data.DataColumn ItemAttributeColumn
+		{
+			get { return DBLayers.Item.DBTable.DSTable.PriorityIDColumn; }
+		}
+
+		public override AttributeCpt DefaultCpt
+		{
+			get
+			{
+				// The default comes from the stored DefaultPriorityType id; the empty string is
+				// passed as the fallback.
+				return AttributeCptHelper.DefaultPriorityType(this, Task_Manager_2003.Settings.DefaultPriorityType, string.Empty);
+			}
+			set
+			{
+				// The setter goes through the helper by ref so the stored id is updated only via
+				// the helper's mapping of the chosen cpt.
+				int val = Task_Manager_2003.Settings.DefaultPriorityType;
+				AttributeCptHelper.DefaultPriorityType(this, ref val, value);
+				Task_Manager_2003.Settings.DefaultPriorityType = val;
+			}
+		}
+
+		//
+		// Actor specific:
+		//
+		public override string DefaultAttributeViewTree
+		{
+			get { return Drabetro.TaskMerlin.Attributes.Utils.GetPriorityList(); }
+		}
+
+		public override string AttributeViewTree
+		{
+			get
+			{
+				return DBLayers.Actor.GetActorViewOfPriorities(Task_Manager_2003);
+			}
+			set
+			{
+				DBLayers.Actor.SetActorViewOfPriorities(Task_Manager_2003, value);
+			}
+		}
+	}
+}

@@ -1,0 +1,230 @@
+using System;
+using System.Windows.Forms;
+using Drabetro.TaskMerlin;
+
+namespace Drabetro.TaskMerlin
+{
+    public class DGCheckBox:CheckBox
+    {
+        public DGCheckBox()
+        {
+        }
+
+        /// <summary>
+        /// Optional. The handler sets isHandled to claim a key, and its return value is used only
+        /// in that case.
+        /// </summary>
+        internal event PreProcessKeyHandler DialogKeyFilter;
+    
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+
+            // If a dialog key handler has been specified, call it
+            if (this.DialogKeyFilter==null)
+                return base.ProcessDialogKey(keyData);
+
+            // Call the handler to process the dialog key
+            bool isHandled=false;
+            bool result=this.DialogKeyFilter(keyData,ref isHandled);
+
+            // Return TRUE if the key has been handled, otherwise pass to base class
+            if (isHandled) return result;
+            return base.ProcessDialogKey(keyData);
+        }
+
+   
+        public override bool PreProcessMessage(ref Message msg)
+        {
+            // Check if this is a WM_KEYDOWN message
+            if (msg.Msg==WM.KEYDOWN)
+            {
+                Keys keyCode=(Keys) (int) msg.WParam;
+                switch(keyCode)
+                {
+                    case Keys.PageUp:
+                    case Keys.PageDown:
+                    case Keys.End:
+                    case Keys.Home:
+                    case Keys.Left:
+                    case Keys.Right:
+                    case Keys.Up:
+                    case Keys.Down:
+                        return false;
+                }
+            }
+
+            return base.PreProcessMessage (ref msg);
+        }
+
+
+        protected override bool ProcessKeyMessage(ref Message msg)
+        {
+            Keys keyCode=(Keys) (int) msg.WParam;
+            switch(keyCode)
+            {
+                // Any Tab key message is claimed here and never reaches the base handler.
+                case Keys.Tab:
+                    return true;
+                case Keys.PageUp:
+                case Keys.PageDown:
+                case Keys.End:
+                case Keys.Home:
+                case Keys.Left:
+                case Keys.Up:
+                case Keys.Right:
+                case Keys.Down:
+                    // Navigation keys are reported as unhandled, so default processing continues.
+                    return false;
+                default:
+                    return  base.ProcessKeyMessage(ref msg);
+                    
+            }
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg,Keys keyData)
+        {
+            if (msg.Msg==WM.KEYDOWN)
+            {
+                Keys wp=(Keys) (int) msg.WParam & Keys.KeyCode;
+                // Only plain Ctrl+A matches, because Ctrl+Shift+A or Ctrl+Alt+A makes ModifierKeys
+                // differ.
+                if (wp==Keys.A && ModifierKeys==Keys.Control)
+                {
+                    // One byte per key code, indexed by the Keys value. The Shift entry is zeroed,
+                    // written back, and the key is reported handled.
+                    byte[] keys=new byte[256];
+
+                    KeyboardNative.ReadKeyboardState(ref keys[0]);
+                    keys[(int) Keys.ShiftKey]=0;
+                    KeyboardNative.WriteKeyboardState(ref keys[0]);
+                    return true;
+                }
+            }
+            return base.ProcessCmdKey(ref msg,keyData);
+        }
+
+    }
+        /// <summary>
+        /// Text access is blocked. Value reads currentValue, which follows typed text while it
+        /// parses within Minimum..Maximum, before the base Value is committed.
+        /// </summary>
+        public class NonTextNumericUpDown : NumericUpDown
+        {
+            private const string TextNotSupportedMessage="The Text property is not supported. Use the Value property.";
+            private decimal currentValue;
+
+            internal NonTextNumericUpDown()
+            {
+            }
+
+            /// <summary>
+            /// Hidden only for callers using this type; through a NumericUpDown or Control
+            /// reference the base Text is still used.
+            /// </summary>
+            internal new string Text
+            {
+                get
+                {
+                    throw new NotSupportedException(NonTextNumericUpDown.TextNotSupportedMessage);
+                }
+                set
+                {
+                    throw new NotSupportedException(NonTextNumericUpDown.TextNotSupportedMessage);
+                }
+            }
+
+            internal new decimal Value
+            {
+                get
+                {
+                    return currentValue;
+                }
+                set
+                {
+                    // Outside Minimum..Maximum this throws. Otherwise OnValueChanged copies the
+                    // new value into currentValue.
+                    base.Value=value;
+                }
+            }
+
+            protected override void OnTextChanged(EventArgs e)
+            {
+                ValidateValue(false);
+                base.OnTextChanged (e);
+            }
+
+            protected override void OnValueChanged(EventArgs e)
+            {
+                currentValue=base.Value;
+                base.OnValueChanged (e);
+            }
+
+            protected override void OnLeave(EventArgs e)
+            {
+                ValidateValue(true);
+                base.OnLeave (e);
+            }
+
+            protected override void OnEnter(EventArgs e)
+            {
+                // The whole text is selected on entry, so typing replaces it.
+                Select(0,base.Text.Length);
+                base.OnEnter (e);
+            }
+
+            /// <summary>
+            /// Base calls land here and don't commit the text; only OnLeave commits, through
+            /// base.ValidateEditText.
+            /// </summary>
+            protected override void ValidateEditText()
+            {
+                ValidateValue(false);
+            }
+
+            private void ValidateValue(bool commit)
+            {
+                decimal details=currentValue;
+                decimal total=0;
+                bool flag=true; 
+                if (commit)
+                {
+                    base.ValidateEditText();
+                    currentValue=base.Value;
+                    return;                    
+                }
+                try
+                {
+                    // Parsed with the current culture. Bad, empty or out-of-range text, such as
+                    // "12" with Maximum 10, leaves currentValue unchanged and raises nothing.
+                    total=decimal.Parse(base.Text);
+                    if (total<Minimum)
+                    {
+                        flag=false;
+                    }
+                    else if (total > Maximum)
+                    {
+                        flag=false;
+                    }
+                }
+                catch
+                {
+                      flag=false;
+                }
+                if (flag)
+                {
+                    currentValue=total;
+                    if (currentValue!=details)
+                    {
+                       RaiseValueChanged(EventArgs.Empty);
+                    }
+                }
+                return;
+            }
+            private void RaiseValueChanged(EventArgs e)
+            {
+                // Calls the base directly, skipping the override, so the stale base.Value doesn't
+                // overwrite the uncommitted currentValue.
+                base.OnValueChanged(e);
+            }
+        }     
+}
