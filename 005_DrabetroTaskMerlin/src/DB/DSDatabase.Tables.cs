@@ -1681,6 +1681,13 @@ namespace Drabetro.TaskMerlin.DB {
             }
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public int Count {
+                get {
+                    return this.Rows.Count;
+                }
+            }
+
+            [System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
