@@ -1,0 +1,132 @@
+// Stand-in for the sub-object, property-change and event-manager types of the missing Infragistics.Shared core,
+// with the members the fragments call.
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+
+namespace Infragistics.Shared
+{
+	public delegate void SubObjectPropChangeEventHandler(PropChangeInfo propChange);
+
+	public class PropChangeInfo
+	{
+		private object source;
+		private Enum propId;
+		private PropChangeInfo trigger;
+
+		public PropChangeInfo(object source, Enum propId, PropChangeInfo trigger)
+		{
+			this.source = source;
+			this.propId = propId;
+			this.trigger = trigger;
+		}
+
+		public object Source { get { return this.source; } }
+		public Enum PropId { get { return this.propId; } }
+		public PropChangeInfo Trigger { get { return this.trigger; } }
+	}
+
+	public abstract class DisposableObject : IDisposable
+	{
+		public void Dispose()
+		{
+			this.OnDispose();
+			GC.SuppressFinalize(this);
+		}
+
+		protected virtual void OnDispose()
+		{
+		}
+	}
+
+	public abstract class SubObjectBase : DisposableObject
+	{
+		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
+
+		protected virtual void NotifyPropChange(Enum propId)
+		{
+			this.NotifyPropChange(propId, null);
+		}
+
+		protected virtual void NotifyPropChange(Enum propId, PropChangeInfo trigger)
+		{
+			SubObjectPropChangeEventHandler handler = this.SubObjectPropChanged;
+			if (handler != null)
+				handler(new PropChangeInfo(this, propId, trigger));
+		}
+	}
+
+	public abstract class EventManagerBase
+	{
+		private bool[] disabled;
+		private int[] inProgress;
+		private bool allEventsEnabled = true;
+
+		protected EventManagerBase(int eventCount)
+		{
+			this.disabled = new bool[eventCount];
+			this.inProgress = new int[eventCount];
+		}
+
+		public bool AllEventsEnabled
+		{
+			get { return this.allEventsEnabled; }
+			set { this.allEventsEnabled = value; }
+		}
+
+		protected bool InProgress(int eventId)
+		{
+			return this.inProgress[eventId] > 0;
+		}
+
+		protected bool IsEnabled(int eventId)
+		{
+			return this.allEventsEnabled && !this.disabled[eventId];
+		}
+
+		protected void SetEnabled(int eventId, bool enabled)
+		{
+			this.disabled[eventId] = !enabled;
+		}
+
+		protected void IncrementInProgress(int eventId)
+		{
+			this.inProgress[eventId]++;
+		}
+
+		protected void DecrementInProgress(int eventId)
+		{
+			this.inProgress[eventId]--;
+		}
+	}
+
+	public class ResourceCustomizer
+	{
+		// Holds no customised strings, so every lookup falls through to the resources.
+		public string GetCustomizedString(string name)
+		{
+			return null;
+		}
+	}
+
+	public class UltraPropertyPageAttribute : Attribute
+	{
+		private string tabCaption;
+
+		public UltraPropertyPageAttribute(string tabCaption, Type ultraPropControlType)
+		{
+			this.tabCaption = tabCaption;
+		}
+
+		public UltraPropertyPageAttribute(string tabCaption, string ultraPropControlType)
+		{
+			this.tabCaption = tabCaption;
+		}
+
+		public virtual string TabCaption { get { return this.tabCaption; } }
+	}
+
+	public class AboutDialogEditor : UITypeEditor
+	{
+	}
+}

@@ -1,0 +1,203 @@
+// Stand-in for the missing Infragistics.Win.AppStyling core, with the members the fragments call.
+// No application style library is loaded, so a role resolves every property from the control's own settings.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.AppStyling
+{
+	public interface ISupportAppStyling
+	{
+		ComponentRole ComponentRole { get; }
+	}
+
+	public class ResolutionOrderInfo
+	{
+		private bool useStyleBefore;
+		private bool useControlInfo;
+		private bool useStyleAfter;
+
+		public ResolutionOrderInfo(bool useStyleBefore, bool useControlInfo, bool useStyleAfter)
+		{
+			this.useStyleBefore = useStyleBefore;
+			this.useControlInfo = useControlInfo;
+			this.useStyleAfter = useStyleAfter;
+		}
+
+		public bool UseStyleBefore { get { return this.useStyleBefore; } }
+		public bool UseControlInfo { get { return this.useControlInfo; } }
+		public bool UseStyleAfter { get { return this.useStyleAfter; } }
+	}
+
+	public abstract class ComponentRole
+	{
+		private object component;
+		private string roleName;
+		private bool enabled = true;
+		private string styleSetName;
+		private string styleLibraryName;
+		private object[] cachedValues = new object[0];
+		private bool[] isCached = new bool[0];
+
+		protected ComponentRole(object component, string roleName)
+		{
+			this.component = component;
+			this.roleName = roleName;
+		}
+
+		public bool Enabled { get { return this.enabled; } set { this.enabled = value; } }
+		public string StyleSetName { get { return this.styleSetName; } set { this.styleSetName = value; } }
+		public string StyleLibraryName { get { return this.styleLibraryName; } set { this.styleLibraryName = value; } }
+
+		public int PropertiesCacheCount
+		{
+			get { return this.cachedValues.Length; }
+			set
+			{
+				this.cachedValues = new object[value];
+				this.isCached = new bool[value];
+			}
+		}
+
+		protected abstract string[] GetRoleNames();
+
+		protected virtual void OnStyleChanged()
+		{
+		}
+
+		protected virtual ISynchronizeInvoke SynchronizingObject { get { return null; } }
+
+		public ResolutionOrderInfo GetResolutionOrderInfo()
+		{
+			return new ResolutionOrderInfo(false, true, false);
+		}
+
+		// No style is loaded, so no role property is defined.
+		public bool HasProperty(string name)
+		{
+			return false;
+		}
+
+		public object GetProperty(string name)
+		{
+			return null;
+		}
+
+		public bool GetCachedProperty(int prop, ref object val)
+		{
+			if (!this.isCached[prop])
+				return false;
+			val = this.cachedValues[prop];
+			return true;
+		}
+
+		// Caches the style value when it is set, else the control value unless it is the not-set value, else the fallback.
+		public object CachePropertyValue(object styleVal, object controlVal, object notSetVal, object fallbackVal, int prop)
+		{
+			object val = styleVal;
+			if (val == null)
+				val = object.Equals(controlVal, notSetVal) ? fallbackVal : controlVal;
+			this.cachedValues[prop] = val;
+			this.isCached[prop] = true;
+			return val;
+		}
+
+		public void ClearCachedPropertyValues()
+		{
+			Array.Clear(this.isCached, 0, this.isCached.Length);
+			Array.Clear(this.cachedValues, 0, this.cachedValues.Length);
+		}
+	}
+
+	[Flags]
+	public enum SupportedComponentProperties
+	{
+		None = 0,
+		CustomProperties = 0x1,
+	}
+
+	public class UIRoleDefinition
+	{
+	}
+
+	public class AppStylePropertyConverter : TypeConverter
+	{
+	}
+
+	public class AppStyleProperty
+	{
+		private string name;
+		private Type type;
+		private AppStylePropertyConverter converter;
+		private object defaultValue;
+		private ValueConstraint constraint;
+		private string description;
+
+		public AppStyleProperty(string name, Type type, AppStylePropertyConverter converter)
+		{
+			this.name = name;
+			this.type = type;
+			this.converter = converter;
+		}
+
+		public object DefaultValue { get { return this.defaultValue; } set { this.defaultValue = value; } }
+		public ValueConstraint Constraint { get { return this.constraint; } set { this.constraint = value; } }
+		public string Description { get { return this.description; } set { this.description = value; } }
+	}
+
+	public class ComponentRoleDefinition
+	{
+		private string name;
+		private Type componentType;
+		private string[] relatedRoles;
+		private AppStyleProperty[] customProperties;
+		private SupportedComponentProperties supportedProperties;
+
+		public ComponentRoleDefinition(string name, Type componentType)
+		{
+			this.name = name;
+			this.componentType = componentType;
+		}
+
+		public string[] RelatedRoles { get { return this.relatedRoles; } set { this.relatedRoles = value; } }
+		public AppStyleProperty[] CustomProperties { get { return this.customProperties; } set { this.customProperties = value; } }
+		public SupportedComponentProperties SupportedProperties { get { return this.supportedProperties; } set { this.supportedProperties = value; } }
+	}
+
+	public abstract class AssemblyStyleInfo
+	{
+		public abstract UIRoleDefinition[] GetRoles();
+
+		public abstract ComponentRoleDefinition[] GetComponents();
+	}
+
+	public static class StyleUtilities
+	{
+		// Passes the app-styling settings on to every stylable child control except those named in dontSync.
+		public static void SynchronizeComponentRoleSettingsOnChildren(Control parent, bool useAppStyling, string styleSetName, bool recursive, string styleLibraryName, Control[] dontSync)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				if (dontSync != null && Array.IndexOf(dontSync, child) >= 0)
+					continue;
+				ISupportAppStyling stylable = child as ISupportAppStyling;
+				if (stylable != null)
+				{
+					stylable.ComponentRole.Enabled = useAppStyling;
+					stylable.ComponentRole.StyleSetName = styleSetName;
+					stylable.ComponentRole.StyleLibraryName = styleLibraryName;
+				}
+				if (recursive)
+					SynchronizeComponentRoleSettingsOnChildren(child, useAppStyling, styleSetName, recursive, styleLibraryName, dontSync);
+			}
+		}
+	}
+}
+
+namespace Infragistics.Win.AppStyling.Definitions
+{
+}
+
+namespace Infragistics.Win.AppStyling.Runtime
+{
+}
