@@ -77,6 +77,7 @@ namespace Infragistics.Win
 		public virtual bool IsEditorAlwaysInEditMode { get { return false; } }
 	}
 
+	// No editor of the stand-in enters edit mode yet, so none has an element being edited.
 	public abstract class EmbeddableEditorBase
 	{
 		private EmbeddableUIElementBase elementBeingEdited;
@@ -92,14 +93,6 @@ namespace Infragistics.Win
 		public virtual object GetSpellCheckTarget()
 		{
 			return null;
-		}
-
-		protected void OnAfterExitEditMode()
-		{
-			this.elementBeingEdited = null;
-			EventHandler handler = this.AfterExitEditMode;
-			if (handler != null)
-				handler(this, EventArgs.Empty);
 		}
 	}
 
