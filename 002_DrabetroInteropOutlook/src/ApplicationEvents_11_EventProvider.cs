@@ -713,8 +713,13 @@ namespace Drabetro.Interop.Outlook
     /// </summary>
     public void Dispose()
     {
-    Finalize();
+    EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
     GC.SuppressFinalize(this);
+    }
+
+    ~ApplicationEvents_11_EventProvider()
+    {
+    EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
     }
     }
 }

@@ -288,8 +288,13 @@ namespace Drabetro.Interop.Outlook {
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
+        }
+
+        ~OutlookBarGroupsEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
     }
 
@@ -408,8 +413,13 @@ namespace Drabetro.Interop.Outlook {
 
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
+        }
+
+        ~InspectorsEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
     }
 
@@ -526,8 +536,13 @@ namespace Drabetro.Interop.Outlook {
 
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
+        }
+
+        ~ExplorersEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
     }
 

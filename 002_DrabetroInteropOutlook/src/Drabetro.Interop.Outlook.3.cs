@@ -503,8 +503,13 @@ namespace Drabetro.Interop.Outlook
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
+        }
+
+        ~ApplicationEvents_10_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
 
         private System.Collections.ArrayList m_aEventSinkHelpers;
@@ -749,8 +754,13 @@ namespace Drabetro.Interop.Outlook
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
+        }
+
+        ~ItemsEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
 
         private System.Collections.ArrayList m_aEventSinkHelpers;

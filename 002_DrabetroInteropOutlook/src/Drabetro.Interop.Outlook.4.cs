@@ -58,7 +58,7 @@ namespace Drabetro.Interop.Outlook {
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispId(61492)]
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)]
-        public virtual extern object Move([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Drabetro.Interop.Outlook.MAPIFolder DestFldr);
+        public virtual extern object Move([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.MSOUTL.MAPIFolder DestFldr);
         
         /// <summary>
         /// Has the same DispId as PrintOut on the document item class. Reordering or renumbering
@@ -180,7 +180,7 @@ namespace Drabetro.Interop.Outlook {
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispId(61492)]
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)]
-        public virtual extern object Move([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Drabetro.Interop.Outlook.MAPIFolder DestFldr);
+        public virtual extern object Move([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.MSOUTL.MAPIFolder DestFldr);
         
         /// <summary>
         /// Takes no arguments.
@@ -301,7 +301,7 @@ namespace Drabetro.Interop.Outlook {
         /// order, not from the number.
         /// </summary>
         [global::System.Runtime.InteropServices.DispIdAttribute(64009)]
-        Drabetro.Interop.Outlook.ItemProperties ItemProperties {
+        global::Interop.MSOUTL.ItemProperties ItemProperties {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [global::System.Runtime.InteropServices.DispId(64009)]
             [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
@@ -421,15 +421,17 @@ namespace Drabetro.Interop.Outlook {
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispId(64177)]
-        public virtual extern void SelectFolder([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Drabetro.Interop.Outlook.MAPIFolder Folder);
+        public virtual extern void SelectFolder([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.MSOUTL.MAPIFolder Folder);
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispId(64178)]
-        public virtual extern void DeselectFolder([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Drabetro.Interop.Outlook.MAPIFolder Folder);
+        public virtual extern void DeselectFolder([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.MSOUTL.MAPIFolder Folder);
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispId(64179)]
-        public virtual extern bool IsFolderSelected([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Drabetro.Interop.Outlook.MAPIFolder Folder);
+        public virtual extern bool IsFolderSelected([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.MSOUTL.MAPIFolder Folder);
+        
+        public virtual extern global::Drabetro.Interop.Outlook.Selection Selection { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
     }
     
     /// <summary>
@@ -573,7 +575,7 @@ namespace Drabetro.Interop.Outlook {
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
         [global::System.Runtime.InteropServices.DispIdAttribute(64016)]
-        void BeforeItemPaste([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] ref object ClipboardContent, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Drabetro.Interop.Outlook.MAPIFolder Target, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.Out] ref bool Cancel);
+        void BeforeItemPaste([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] ref object ClipboardContent, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.MSOUTL.MAPIFolder Target, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.Out] ref bool Cancel);
     }
     
     /// <summary>
@@ -601,7 +603,7 @@ namespace Drabetro.Interop.Outlook {
     /// Matches BeforeItemPaste, including the by-reference VARIANT ClipboardContent.
     /// </summary>
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    public delegate void ExplorerEvents_10_BeforeItemPasteEventHandler([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] ref object ClipboardContent, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Drabetro.Interop.Outlook.MAPIFolder Target, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.Out] ref bool Cancel);
+    public delegate void ExplorerEvents_10_BeforeItemPasteEventHandler([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] ref object ClipboardContent, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.MSOUTL.MAPIFolder Target, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.Out] ref bool Cancel);
     
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void ExplorerEvents_10_BeforeMaximizeEventHandler([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.Out] ref bool Cancel);

@@ -117,8 +117,13 @@ namespace Drabetro.Interop.Outlook
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
+        }
+
+        ~NameSpaceEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
     }
 }

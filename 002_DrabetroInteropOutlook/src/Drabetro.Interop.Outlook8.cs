@@ -477,8 +477,13 @@ namespace Drabetro.Interop.Outlook
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
+        }
+
+        ~ReminderCollectionEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
     }
 }

@@ -247,8 +247,13 @@ namespace Drabetro.Interop.Outlook {
         {
             // Any sinks still advised are not unadvised here. Handlers should be removed first so
             // the connection point is released.
-            Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
+        }
+
+        ~OutlookBarShortcutsEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
     }
 

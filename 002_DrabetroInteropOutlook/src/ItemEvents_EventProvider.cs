@@ -841,8 +841,13 @@ m_aEventSinkHelpers = new ArrayList();
     /// </summary>
     public void Dispose()
     {
-      this.Finalize();
+      EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
       GC.SuppressFinalize(this);
+    }
+
+    ~ItemEvents_EventProvider()
+    {
+      EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
     }
   }
 

@@ -38,8 +38,13 @@ namespace Drabetro.Interop.Outlook
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
+		}
+
+		~_DDocSiteControlEvents_EventProvider()
+		{
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 		}
 	}
 }

@@ -86,5 +86,41 @@ namespace Drabetro.Interop.Outlook
 
 		[DispId(64011), MethodImpl(MethodImplOptions.InternalCall)]
 		void ShowCategoriesDialog();
+
+		[DispId(63509)]
+		Attachments Attachments { get; }
+
+		[DispId(37120)]
+		string Body { get; set; }
+
+		[DispId(12295)]
+		DateTime CreationTime { get; }
+
+		[DispId(33029)]
+		DateTime DueDate { get; set; }
+
+		[DispId(61470)]
+		string EntryID { get; }
+
+		[DispId(23)]
+		OlImportance Importance { get; set; }
+
+		[DispId(63007)]
+		int PercentComplete { get; set; }
+
+		[DispId(34051)]
+		bool ReminderSet { get; set; }
+
+		[DispId(34050)]
+		DateTime ReminderTime { get; set; }
+
+		[DispId(33028)]
+		DateTime StartDate { get; set; }
+
+		[DispId(33025)]
+		OlTaskStatus Status { get; set; }
+
+		[DispId(55)]
+		string Subject { get; set; }
 	}
 }

@@ -493,9 +493,14 @@ namespace Drabetro.Interop.Outlook {
 
         public void Dispose()
         {
-            Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
             return;
+        }
+
+        ~InspectorEvents_10_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
 
     }
@@ -692,9 +697,14 @@ namespace Drabetro.Interop.Outlook {
 
         public void Dispose()
         {
-            Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
             return;
+        }
+
+        ~OutlookBarPaneEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
 
     }
@@ -1024,9 +1034,14 @@ namespace Drabetro.Interop.Outlook {
 
         public void Dispose()
         {
-            Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
             return;
+        }
+
+        ~SyncObjectEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
 
     }

@@ -470,8 +470,13 @@ namespace Interop.MSOUTL
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
+		}
+
+		~ExplorerEvents_EventProvider()
+		{
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 		}
 	}
 

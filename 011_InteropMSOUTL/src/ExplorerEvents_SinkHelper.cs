@@ -10,14 +10,14 @@ namespace Interop.MSOUTL
 		/// Each sink forwards only the one delegate set by the add accessor that created it; the
 		/// other fields stay null, so their events are dropped.
 		/// </summary>
-		public Interop.MSOUTL.ExplorerEvents_ActivateEventHandler m_ActivateDelegate;
-		public Interop.MSOUTL.ExplorerEvents_FolderSwitchEventHandler m_FolderSwitchDelegate;
-		public Interop.MSOUTL.ExplorerEvents_BeforeFolderSwitchEventHandler m_BeforeFolderSwitchDelegate;
-		public Interop.MSOUTL.ExplorerEvents_ViewSwitchEventHandler m_ViewSwitchDelegate;
-		public Interop.MSOUTL.ExplorerEvents_BeforeViewSwitchEventHandler m_BeforeViewSwitchDelegate;
-		public Interop.MSOUTL.ExplorerEvents_DeactivateEventHandler m_DeactivateDelegate;
-		public Interop.MSOUTL.ExplorerEvents_SelectionChangeEventHandler m_SelectionChangeDelegate;
-		public Interop.MSOUTL.ExplorerEvents_CloseEventHandler m_CloseDelegate;
+		public Drabetro.Interop.Outlook.ExplorerEvents_ActivateEventHandler m_ActivateDelegate;
+		public Drabetro.Interop.Outlook.ExplorerEvents_FolderSwitchEventHandler m_FolderSwitchDelegate;
+		public Drabetro.Interop.Outlook.ExplorerEvents_BeforeFolderSwitchEventHandler m_BeforeFolderSwitchDelegate;
+		public Drabetro.Interop.Outlook.ExplorerEvents_ViewSwitchEventHandler m_ViewSwitchDelegate;
+		public Drabetro.Interop.Outlook.ExplorerEvents_BeforeViewSwitchEventHandler m_BeforeViewSwitchDelegate;
+		public Drabetro.Interop.Outlook.ExplorerEvents_DeactivateEventHandler m_DeactivateDelegate;
+		public Drabetro.Interop.Outlook.ExplorerEvents_SelectionChangeEventHandler m_SelectionChangeDelegate;
+		public Drabetro.Interop.Outlook.ExplorerEvents_CloseEventHandler m_CloseDelegate;
 
 		internal ExplorerEvents_SinkHelper()
 		{

@@ -6,7 +6,7 @@ using System.Collections;
 
 namespace Interop.MSOUTL
 {
-	sealed internal partial class FoldersEvents_EventProvider : Interop.MSOUTL.FoldersEvents_Event, IDisposable
+	sealed internal partial class FoldersEvents_EventProvider : Drabetro.Interop.Outlook.FoldersEvents_Event, IDisposable
 	{
 		/// <summary>
 		/// Looks up the connection point for this event interface on the container and starts an
@@ -27,7 +27,7 @@ namespace Interop.MSOUTL
 		/// Each added handler gets its own sink with its own Advise cookie, so adding one delegate
 		/// twice makes two separate subscriptions.
 		/// </summary>
-		public void add_FolderAdd(Interop.MSOUTL.FoldersEvents_FolderAddEventHandler handler)
+		public void add_FolderAdd(Drabetro.Interop.Outlook.FoldersEvents_FolderAddEventHandler handler)
 		{
 			try {
 				// Entered inside the try, so Exit in the finally also runs if Enter fails. Adds
@@ -53,7 +53,7 @@ namespace Interop.MSOUTL
 		/// Only the first sink whose delegate equals the handler is detached. Removing a handler
 		/// that was never added, or after teardown, does nothing.
 		/// </summary>
-		public void remove_FolderAdd(Interop.MSOUTL.FoldersEvents_FolderAddEventHandler handler)
+		public void remove_FolderAdd(Drabetro.Interop.Outlook.FoldersEvents_FolderAddEventHandler handler)
 		{
 			int numEvents;
 			FoldersEvents_SinkHelper tmpSink;
@@ -88,7 +88,7 @@ namespace Interop.MSOUTL
 				System.Threading.Monitor.Exit(this);
 			}
 		}
-		public void add_FolderChange(Interop.MSOUTL.FoldersEvents_FolderChangeEventHandler handler)
+		public void add_FolderChange(Drabetro.Interop.Outlook.FoldersEvents_FolderChangeEventHandler handler)
 		{
 			try {
 				System.Threading.Monitor.Enter(this);
@@ -106,7 +106,7 @@ namespace Interop.MSOUTL
 				System.Threading.Monitor.Exit(this);
 			}
 		}
-		public void remove_FolderChange(Interop.MSOUTL.FoldersEvents_FolderChangeEventHandler handler)
+		public void remove_FolderChange(Drabetro.Interop.Outlook.FoldersEvents_FolderChangeEventHandler handler)
 		{
 			int numEvents;
 			FoldersEvents_SinkHelper tmpSink;
@@ -136,7 +136,7 @@ namespace Interop.MSOUTL
 				System.Threading.Monitor.Exit(this);
 			}
 		}
-		public void add_FolderRemove(Interop.MSOUTL.FoldersEvents_FolderRemoveEventHandler handler)
+		public void add_FolderRemove(Drabetro.Interop.Outlook.FoldersEvents_FolderRemoveEventHandler handler)
 		{
 			try {
 				System.Threading.Monitor.Enter(this);
@@ -154,7 +154,7 @@ namespace Interop.MSOUTL
 				System.Threading.Monitor.Exit(this);
 			}
 		}
-		public void remove_FolderRemove(Interop.MSOUTL.FoldersEvents_FolderRemoveEventHandler handler)
+		public void remove_FolderRemove(Drabetro.Interop.Outlook.FoldersEvents_FolderRemoveEventHandler handler)
 		{
 			int numEvents;
 			FoldersEvents_SinkHelper tmpSink;
@@ -198,8 +198,13 @@ namespace Interop.MSOUTL
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
+		}
+
+		~FoldersEvents_EventProvider()
+		{
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 		}
 		private System.WeakReference m_wkConnectionPointContainer;
 		private System.Collections.ArrayList m_aEventSinkHelpers;

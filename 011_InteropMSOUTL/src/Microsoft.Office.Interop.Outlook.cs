@@ -17,11 +17,11 @@ namespace Interop.MSOUTL
     public interface Actions : IEnumerable
     {
         [DispId(0xf000)]
-        Interop.MSOUTL.Application Application { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf000)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        Drabetro.Interop.Outlook.Application Application { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf000)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(0xf00a)]
-        Interop.MSOUTL.OlObjectClass Class { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf00a)] get; }
+        Drabetro.Interop.Outlook.OlObjectClass Class { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf00a)] get; }
         [DispId(0xf00b)]
-        Interop.MSOUTL.NameSpace Session { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf00b)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        Drabetro.Interop.Outlook.NameSpace Session { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf00b)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(0xf001)]
         object Parent { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf001)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
         [DispId(80)]
@@ -52,15 +52,15 @@ namespace Interop.MSOUTL
     public interface Action
     {
         [DispId(0xf000)]
-        Interop.MSOUTL.Application Application { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf000)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        Drabetro.Interop.Outlook.Application Application { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf000)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(0xf00a)]
-        Interop.MSOUTL.OlObjectClass Class { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf00a)] get; }
+        Drabetro.Interop.Outlook.OlObjectClass Class { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf00a)] get; }
         [DispId(0xf00b)]
-        Interop.MSOUTL.NameSpace Session { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf00b)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        Drabetro.Interop.Outlook.NameSpace Session { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf00b)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(0xf001)]
         object Parent { [MethodImpl(MethodImplOptions.InternalCall), DispId(0xf001)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
         [DispId(100)]
-        Interop.MSOUTL.OlActionCopyLike CopyLike
+        Drabetro.Interop.Outlook.OlActionCopyLike CopyLike
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(100)] get;
             [MethodImpl(MethodImplOptions.InternalCall), DispId(100)] [param: In] set;
@@ -90,19 +90,19 @@ namespace Interop.MSOUTL
             [MethodImpl(MethodImplOptions.InternalCall), DispId(0x3d)] [param: In, MarshalAs(UnmanagedType.BStr)] set;
         }
         [DispId(0x65)]
-        Interop.MSOUTL.OlActionReplyStyle ReplyStyle
+        Drabetro.Interop.Outlook.OlActionReplyStyle ReplyStyle
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(0x65)] get;
             [MethodImpl(MethodImplOptions.InternalCall), DispId(0x65)] [param: In] set;
         }
         [DispId(0x66)]
-        Interop.MSOUTL.OlActionResponseStyle ResponseStyle
+        Drabetro.Interop.Outlook.OlActionResponseStyle ResponseStyle
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(0x66)] get;
             [MethodImpl(MethodImplOptions.InternalCall), DispId(0x66)] [param: In] set;
         }
         [DispId(0x69)]
-        Interop.MSOUTL.OlActionShowOn ShowOn
+        Drabetro.Interop.Outlook.OlActionShowOn ShowOn
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(0x69)] get;
             [MethodImpl(MethodImplOptions.InternalCall), DispId(0x69)] [param: In] set;
@@ -390,8 +390,13 @@ namespace Interop.MSOUTL
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
+        }
+
+        ~ReminderCollectionEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
 
         /// <summary>
@@ -733,8 +738,13 @@ namespace Interop.MSOUTL
 
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
+        }
+
+        ~_ViewsEvents_EventProvider()
+        {
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
         }
 
         private void Init()
