@@ -1,7 +1,13 @@
 // Outlook type library event types that neither interop part (002, 011) declares: the source
 // interfaces their sink helpers implement, the *_Event interfaces their event providers and
 // coclasses implement, and the event delegates (signatures as the sink helpers invoke them). No
-// code calls members of these interfaces, so they declare none.
+// code calls members of these interfaces, so they declare none. Last, the clean-up that the event
+// providers run when disposed or finalized.
+using System.Collections;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Threading;
+
 namespace Drabetro.Interop.Outlook
 {
 	public interface ApplicationEvents { }
@@ -85,14 +91,6 @@ namespace Drabetro.Interop.Outlook
 	public delegate void ReminderCollectionEvents_ReminderFireEventHandler(Reminder reminderObject);
 	public delegate void ReminderCollectionEvents_ReminderRemoveEventHandler();
 	public delegate void ReminderCollectionEvents_SnoozeEventHandler(Reminder reminderObject);
-}
-
-namespace Drabetro.Interop.Outlook
-{
-	using System.Collections;
-	using System.Runtime.InteropServices;
-	using System.Runtime.InteropServices.ComTypes;
-	using System.Threading;
 
 	/// <summary>
 	/// The clean-up that the type library's event providers run when disposed or finalized: each
