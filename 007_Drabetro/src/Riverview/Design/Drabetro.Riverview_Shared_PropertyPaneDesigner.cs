@@ -7,6 +7,7 @@ namespace Drabetro.Riverview.Design
 	using System.ComponentModel;
 	using System.ComponentModel.Design;
 	using System.Windows.Forms.Design;
+	using Drabetro.Dalvidex;
 
 
 	internal class PropertyPaneDesigner : DocumentDesigner

@@ -1,0 +1,8 @@
+namespace Drabetro.Riverview
+{
+	public enum FindDirection
+	{
+		Up,
+		Down
+	}
+}

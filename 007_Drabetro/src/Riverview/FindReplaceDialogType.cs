@@ -1,0 +1,8 @@
+namespace Drabetro.Riverview
+{
+	public enum FindReplaceDialogType
+	{
+		Find,
+		Replace
+	}
+}
