@@ -88,6 +88,13 @@ namespace System.Windows.Forms.Calendar
 			Invalidate();
 		}
 
+		/// <summary>A date without a span is shown up to the end of its day.</summary>
+		public DateTime GetEndDateForDateInstant(DateTime instant)
+		{
+			DateTime end = instant.Date + EndOfDayTime;
+			return end > instant ? end : instant;
+		}
+
 		public bool ViewIntersects(DateTime start, DateTime end)
 		{
 			return start.Date <= _viewEnd && end.Date >= _viewStart;

@@ -44,10 +44,11 @@ namespace System.Windows.Forms.Calendar
 		/// <summary>Items of a day or more are drawn on the day top rather than in the time of day.</summary>
 		public bool IsOnDayTop { get { return (EndDate - StartDate).TotalDays >= 1; } }
 
-		/// <summary>True when the item covers any part of the given day.</summary>
+		/// <summary>True when the item covers any part of the given day (an end at midnight ends the day before).</summary>
 		public bool OnDay(DateTime day)
 		{
-			return StartDate.Date <= day.Date && EndDate.Date >= day.Date;
+			DateTime end = EndDate > StartDate && EndDate.TimeOfDay == TimeSpan.Zero ? EndDate.AddTicks(-1) : EndDate;
+			return StartDate.Date <= day.Date && end.Date >= day.Date;
 		}
 
 		public void SetSelected(bool selected)
