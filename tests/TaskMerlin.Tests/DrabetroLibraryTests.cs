@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
+using Drabetro.Dalvidex;
 using Drabetro.Riverview;
 using Xunit;
 
@@ -87,6 +88,29 @@ namespace TaskMerlin.Tests
 			Assert.Equal(MenuCharCommand.Execute, cmd);
 			Assert.Null(apple.FindItemByKey('z', false, ref cmd, true));
 			Assert.Equal(MenuCharCommand.Ignore, cmd);
+		}
+
+		[Fact]
+		public void SelectingAPaneNodeShowsItsPaneUnlessCancelled()
+		{
+			PropertyTree tree = new PropertyTree();
+			PropertyPane general = new PropertyPane();
+			general.Text = "General";
+			PropertyPane login = new PropertyPane();
+			login.Text = "Login";
+			tree.PaneNodes.Add(general);
+			general.PaneNodes.Add(login, -1, 0, 1);
+
+			Assert.Equal(1, tree.tvTree.Nodes.Count);
+			Assert.Equal("Login", tree.tvTree.Nodes[0].Nodes[0].Text);
+
+			tree.SelectedPaneNode = login.PaneNode;
+			Assert.Same(login, tree.SelectedPaneNode.PropertyPane);
+			Assert.True(tree.Controls.Contains(login));
+
+			tree.PaneDeactivating += delegate(PropertyTree sender, PaneSelectionEventArgs e) { e.Cancel = true; };
+			tree.SelectedPaneNode = general.PaneNode;
+			Assert.Same(login, tree.SelectedPaneNode.PropertyPane);
 		}
 
 		[Fact]
