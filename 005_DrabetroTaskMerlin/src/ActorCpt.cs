@@ -1,7 +1,5 @@
 using System;
 
-using Drabetro.TaskMerlin.Intake;
-using Drabetro.TaskMerlin.Serialize;
 using Drabetro.TaskMerlin.Utils;
 
 using Drabetro.TaskMerlin.Filters;

@@ -2,15 +2,11 @@ using System;
 using System.Data;
 
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters;
-using Drabetro.TaskMerlin.Settings;
-using Drabetro.TaskMerlin.Support;
 using Drabetro.TaskMerlin.Cpts.Filter;
 using Drabetro.TaskMerlin.Attributes;
 
 namespace Drabetro.TaskMerlin
 {
-	using TableAdapterManager=Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters.TableAdapterManager;
 
 	/// <summary>
 	/// Represents an actor component layer, providing methods that affect actor components in general as well

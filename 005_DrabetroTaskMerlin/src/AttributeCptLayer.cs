@@ -70,7 +70,7 @@ namespace Drabetro.TaskMerlin
 		{
 			get
 			{
-				TaskNode rootCpt = _Root;
+				Cpt rootCpt = _Root;
 				return (AttributeCpt)rootCpt;
 			}
 		}
@@ -257,9 +257,9 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// Only persisted children count as a clash, and names are compared ignoring case.
 		/// </summary>
-		private TaskNode FindChildWithName(string name)
+		private Cpt FindChildWithName(string name)
 		{
-			foreach (TaskNode cpt in Root.ChildList)
+			foreach (Cpt cpt in Root.ChildList)
 			{
 				if (cpt.Persistent && cpt.Name.ToUpper() == name.ToUpper())
 					return cpt;
@@ -347,7 +347,7 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// Ensure that loadRootCpt is called prior to the first call to this method.
 		/// </summary>
-		protected override TaskNode OnLoadComponent(TaskNode parentCpt, Clip clip)
+		protected override Cpt OnLoadComponent(Cpt parentCpt, Clip clip)
 		{
 			base.OnLoadComponent(parentCpt, clip);
 			ClipAttribute attributeClip = (ClipAttribute)clip;
@@ -355,7 +355,7 @@ namespace Drabetro.TaskMerlin
 			return OnLoadComponent(parentCpt, row);
 		}
 
-		protected override TaskNode OnLoadComponent(TaskNode parentCpt, DataRow row)
+		protected override Cpt OnLoadComponent(Cpt parentCpt, DataRow row)
 		{
 			AttributeCpt attributeParentCpt = (AttributeCpt) parentCpt;
 

@@ -1,6 +1,5 @@
 namespace Drabetro.TaskMerlin
 {
-    using Drabetro.TaskMerlin.Enums;
     using System;
 
     [Serializable]

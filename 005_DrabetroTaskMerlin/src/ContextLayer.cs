@@ -2,9 +2,6 @@ using System;
 using System.Data;
 
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters;
-using Drabetro.TaskMerlin.Support;
-using Drabetro.TaskMerlin.Settings;
 using Drabetro.TaskMerlin.Attributes;
 using Drabetro.TaskMerlin.Images;
 using Drabetro.TaskMerlin.Cpts.Attribute;

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 
 namespace Drabetro.TaskMerlin {
-    public abstract class TaskNode : IDisposable, IComparable<TaskNode> {
+    public abstract class Cpt : IDisposable, IComparable<Cpt> {
         #region Data
         private bool disposed;
 
@@ -81,7 +81,7 @@ namespace Drabetro.TaskMerlin {
         /// non-root adds itself to the parent's child list during construction. ChildList is
         /// created and _Parent is set before that call.
         /// </summary>
-        internal TaskNode(CptLayer layer, TaskNode parent) {
+        internal Cpt(CptLayer layer, Cpt parent) {
             _Layer = layer;
             _Parent = parent;
             ChildList = new CptList();
@@ -93,7 +93,7 @@ namespace Drabetro.TaskMerlin {
                 Parent.AttachChild(this);
             }
         }
-        ~TaskNode() {
+        ~Cpt() {
             Dispose(false);
         }
         public void Dispose() {
@@ -130,16 +130,16 @@ namespace Drabetro.TaskMerlin {
         /// Culture- and case-sensitive name comparison, unlike the case-insensitive lookup in
         /// FirstChildWithName.
         /// </summary>
-        public int CompareTo(TaskNode otherCpt) {
+        public int CompareTo(Cpt otherCpt) {
             return Name.CompareTo(otherCpt.Name);
         }
-        public int CompareName(TaskNode firstCpt, TaskNode secondCpt) {
+        public int CompareName(Cpt firstCpt, Cpt secondCpt) {
             return firstCpt.Name.CompareTo(secondCpt.Name);
         }
         #endregion
 
         #region Internal child access
-        protected TaskNode _ChildCpt(int childIndex) {
+        protected Cpt _ChildCpt(int childIndex) {
             if (childIndex < 0 || childIndex >= ChildList.Count) {
                 throw new Exception(String.Concat("Invalid child cpt: ", childIndex.ToString()));
             }
@@ -151,7 +151,7 @@ namespace Drabetro.TaskMerlin {
         // it's fully defined in this class. Note how the implementation calls the 
         // method _ChildCpt. It's the compiler weirdness that won't allow this from 
         // outside the base class for some reason.
-        internal TaskNode ChildCpt(int childIndex) {
+        internal Cpt ChildCpt(int childIndex) {
             return _ChildCpt(childIndex);
         }
         internal bool HasChildItems {
@@ -178,8 +178,8 @@ namespace Drabetro.TaskMerlin {
             get { return Layer.Root == this; }
         }
         // Parent
-        protected TaskNode _Parent;
-        public TaskNode Parent {
+        protected Cpt _Parent;
+        public Cpt Parent {
             get { return _Parent; }
         }
         // Level
@@ -193,8 +193,8 @@ namespace Drabetro.TaskMerlin {
             }
         }
         // Ancestors
-        public TaskNode GetAncestor(int generations) {
-            TaskNode ancestorCpt = null;
+        public Cpt GetAncestor(int generations) {
+            Cpt ancestorCpt = null;
             if (generations == 1) {
                 ancestorCpt = Parent;
             }
@@ -207,7 +207,7 @@ namespace Drabetro.TaskMerlin {
         /// Compares the exact runtime type, so subclasses of AncestorType do not match. The root is
         /// checked as a parent before the search stops with null.
         /// </summary>
-        public TaskNode GetAncestor(Type AncestorType) {
+        public Cpt GetAncestor(Type AncestorType) {
             if (Parent.GetType() == AncestorType) {
                 return Parent;
             }
@@ -221,7 +221,7 @@ namespace Drabetro.TaskMerlin {
         /// <summary>
         /// A node is not its own ancestor, and the root has none.
         /// </summary>
-        public bool HasAncestor(TaskNode Ancestor) {
+        public bool HasAncestor(Cpt Ancestor) {
             if (IsRoot) {
                 return false;
             }
@@ -247,8 +247,8 @@ namespace Drabetro.TaskMerlin {
         /// Compared in upper case, so the match is case-insensitive. The first match in list order
         /// wins, so among duplicate names only the earliest is found.
         /// </summary>
-        public TaskNode FirstChildWithName(string ChildName) {
-            foreach (TaskNode cpt in ChildList) {
+        public Cpt FirstChildWithName(string ChildName) {
+            foreach (Cpt cpt in ChildList) {
                 if (cpt.Name.ToUpper() == ChildName.ToUpper()) {
                     return cpt;
                 }
@@ -287,14 +287,14 @@ namespace Drabetro.TaskMerlin {
 			  */
             get {
                 int cnt = 0;
-                foreach (TaskNode childCpt in ChildList) {       // iterator
+                foreach (Cpt childCpt in ChildList) {       // iterator
                     cnt += childCpt.NumberOfDescendents;
                 }
 
                 return ChildList.Count + cnt;
             }
         }
-        public bool HasDescendent(TaskNode cpt) {
+        public bool HasDescendent(Cpt cpt) {
             /* 
 				  This is a recursive routine which works as follows:
 				  - I have the descendent if I am that cpt;
@@ -305,7 +305,7 @@ namespace Drabetro.TaskMerlin {
                 return true;
             }
 
-            foreach (TaskNode childCpt in ChildList) {       // iterator
+            foreach (Cpt childCpt in ChildList) {       // iterator
                 bool hasDescendent = childCpt.HasDescendent(cpt);
                 if (hasDescendent) {
                     return true;
@@ -324,7 +324,7 @@ namespace Drabetro.TaskMerlin {
                 return Parent.Depth + 1;
             }
         }
-        public delegate bool IsDepthListMember(TaskNode topLevelCpt, TaskNode cpt);
+        public delegate bool IsDepthListMember(Cpt topLevelCpt, Cpt cpt);
         /// <summary>
         /// No predicate is passed, so this node and every descendant are listed, parents before
         /// children.
@@ -339,7 +339,7 @@ namespace Drabetro.TaskMerlin {
 		  see if it should be added to the list; if it returns false, then
 		  neither it nor its decendents will be added to the list.
 	  */
-        public void DepthList(TaskNode topLevelCpt, CptList list, IsDepthListMember isDepthListMember) {
+        public void DepthList(Cpt topLevelCpt, CptList list, IsDepthListMember isDepthListMember) {
             // The list is cleared only at the starting node, so recursive calls append to the same
             // list. A rejected node prunes its whole subtree.
             if (this == topLevelCpt) {
@@ -351,16 +351,16 @@ namespace Drabetro.TaskMerlin {
             }
 
             list.Add(this);
-            foreach (TaskNode childCpt in ChildList) {       // iterator
+            foreach (Cpt childCpt in ChildList) {       // iterator
                 childCpt.DepthList(topLevelCpt, list, isDepthListMember);
             }
         }
         // Child lookup
-        public bool HasChild(TaskNode childCpt) {
+        public bool HasChild(Cpt childCpt) {
             int index = ChildList.IndexOf(childCpt);
             return index != -1;
         }
-        public int ChildIndex(TaskNode childCpt) {
+        public int ChildIndex(Cpt childCpt) {
             int index = ChildList.IndexOf(childCpt);
             return index;
         }
@@ -372,9 +372,9 @@ namespace Drabetro.TaskMerlin {
         /// Counts the visible siblings ahead of childCpt, giving its position among visible
         /// children. If childCpt is not in the list, the total visible count is returned.
         /// </summary>
-        public int VisibleChildIndex(TaskNode childCpt) {
+        public int VisibleChildIndex(Cpt childCpt) {
             int index = 0;
-            foreach (TaskNode cpt in ChildList) {
+            foreach (Cpt cpt in ChildList) {
                 if (cpt == childCpt) {
                     break;
                 }
@@ -393,7 +393,7 @@ namespace Drabetro.TaskMerlin {
         /// <summary>
         /// The index is taken from childCpt's own parent, so childCpt must be a child of this node.
         /// </summary>
-        public TaskNode PreviousChild(TaskNode childCpt) {
+        public Cpt PreviousChild(Cpt childCpt) {
             int index = childCpt.ChildIndex();
             if (index <= 0) {
                 return null;
@@ -401,7 +401,7 @@ namespace Drabetro.TaskMerlin {
 
             return ChildList[index - 1];
         }
-        public TaskNode NextChild(TaskNode childCpt) {
+        public Cpt NextChild(Cpt childCpt) {
             int index = childCpt.ChildIndex();
             if (index >= ChildList.Count - 1) {
                 return null;
@@ -413,7 +413,7 @@ namespace Drabetro.TaskMerlin {
         /// Steps back one sibling at a time past invisible ones; null when no earlier visible
         /// sibling exists.
         /// </summary>
-        public TaskNode PreviousVisibleChild(TaskNode childCpt) {
+        public Cpt PreviousVisibleChild(Cpt childCpt) {
             int index = childCpt.ChildIndex();
             if (index <= 0) {
                 return null;
@@ -425,7 +425,7 @@ namespace Drabetro.TaskMerlin {
 
             return PreviousVisibleChild(ChildList[index - 1]);
         }
-        public TaskNode NextVisibleChild(TaskNode childCpt) {
+        public Cpt NextVisibleChild(Cpt childCpt) {
             int index = childCpt.ChildIndex();
             if (index >= ChildList.Count - 1) {
                 return null;
@@ -437,12 +437,12 @@ namespace Drabetro.TaskMerlin {
 
             return NextVisibleChild(ChildList[index + 1]);
         }
-        public TaskNode FirstVisibleChild() {
+        public Cpt FirstVisibleChild() {
             if (ChildList.Count == 0) {
                 return null;
             }
 
-            TaskNode childCpt = ChildList[0];
+            Cpt childCpt = ChildList[0];
             if (childCpt.Visible) {
                 return childCpt;
             }
@@ -452,7 +452,7 @@ namespace Drabetro.TaskMerlin {
         #endregion Access
 
         #region ChildList, parent
-        internal bool CanAttachChild(TaskNode childCpt) {
+        internal bool CanAttachChild(Cpt childCpt) {
             bool can = true;
 
             return can;
@@ -460,7 +460,7 @@ namespace Drabetro.TaskMerlin {
         /// <summary>
         /// CanAttachChild always returns true, so this append never rejects a child.
         /// </summary>
-        internal virtual void AttachChild(TaskNode childCpt) {
+        internal virtual void AttachChild(Cpt childCpt) {
             bool canAttach = CanAttachChild(childCpt);
             if (!canAttach) {
                 throw new Exception("Cannot attach child cpt");
@@ -474,7 +474,7 @@ namespace Drabetro.TaskMerlin {
         /// NumberOfChildren is accepted, and the upper bound appends at the end. The child is not
         /// removed from a previous parent's list.
         /// </summary>
-        internal void AttachChild(TaskNode childCpt, int atIndex) {
+        internal void AttachChild(Cpt childCpt, int atIndex) {
             if (atIndex == -1) {
                 AttachChild(childCpt);
                 return;
@@ -496,7 +496,7 @@ namespace Drabetro.TaskMerlin {
         /// Only the list entry is removed; the child's _Parent still points here until it is
         /// attached elsewhere.
         /// </summary>
-        internal void DetachChild(TaskNode childCpt) {
+        internal void DetachChild(Cpt childCpt) {
             int index = ChildIndex(childCpt);
 
             if (index == -1) {
@@ -513,7 +513,7 @@ namespace Drabetro.TaskMerlin {
         /// set to the root it gives "A/B", and calling it on the stop node itself gives an empty
         /// string.
         /// </summary>
-        public string GetFullyQualifiedName(TaskNode stopBeforeCpt, char separator) {
+        public string GetFullyQualifiedName(Cpt stopBeforeCpt, char separator) {
             if (stopBeforeCpt == this) {
                 return String.Empty;
             }
@@ -534,13 +534,13 @@ namespace Drabetro.TaskMerlin {
         /// case-sensitively; children are matched as in FirstChildWithName. Returns null as soon as
         /// a part has no match.
         /// </summary>
-        public TaskNode GetFullyQualifiedCpt(string name, char separator) {
+        public Cpt GetFullyQualifiedCpt(string name, char separator) {
             string[] nameParts = name.Split(separator.ToString().ToCharArray());
             if (nameParts.Length == 0) {
                 return null;
             }
 
-            TaskNode childCpt = null;
+            Cpt childCpt = null;
             if (IsRoot) {
                 if (nameParts[0] == Name) {
                     childCpt = this;		// allow specifing the name of this cpt
@@ -780,7 +780,7 @@ namespace Drabetro.TaskMerlin {
             get { return _Layer; }
         }
 
-        public TaskNode Cpt {
+        public Cpt Cpt {
             get {
                 if (_Cpt == null)
                     throw new Exception("Context not active");
@@ -795,7 +795,7 @@ namespace Drabetro.TaskMerlin {
 
         #region Data
         private CptLayer _Layer;
-        private TaskNode _Cpt;
+        private Cpt _Cpt;
         public bool StrictChecking = true;
         private bool disposed;
         #endregion
@@ -848,7 +848,7 @@ namespace Drabetro.TaskMerlin {
         /// after the assignment, so a failure there leaves the new node in place. With
         /// StrictChecking off, an active node is replaced without any decontextualize events.
         /// </summary>
-        public void Contextualize(TaskNode cpt) {
+        public void Contextualize(Cpt cpt) {
             if (StrictChecking && InContext) {
                 throw new Exception("Context already active");
             }

@@ -11,10 +11,10 @@ namespace Drabetro.TaskMerlin
   public abstract class CptCell : IDisposable 
   {
     protected FieldCpt _FieldCpt;
-    protected TaskNode _Cpt;
+    protected Cpt _Cpt;
     protected PropertyInfo Info;
 
-    internal CptCell(FieldCpt fieldCpt, PropertyInfo info, TaskNode cpt) 
+    internal CptCell(FieldCpt fieldCpt, PropertyInfo info, Cpt cpt) 
     { 
       _FieldCpt = fieldCpt; 
       Info = info;
@@ -57,7 +57,7 @@ namespace Drabetro.TaskMerlin
     public FieldCpt FieldCpt 
     { get { return _FieldCpt; } }
 
-    public TaskNode Cpt 
+    public Cpt Cpt 
     { get { return _Cpt; } }
 
     public abstract object ObjectValue { get; set; }

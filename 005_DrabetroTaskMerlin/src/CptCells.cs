@@ -3,22 +3,22 @@ using System;
 namespace Drabetro.TaskMerlin
 {
   /// <summary>
-  /// Base holding a TaskNode and its owning InvariantCpts. Disposing clears both, so Cell returns
+  /// Base holding a Cpt and its owning InvariantCpts. Disposing clears both, so Cell returns
   /// null afterwards.
   /// </summary>
   public abstract class CptCells : IDisposable
   {
     #region Fields
     protected InvariantCpts _Field;
-    protected TaskNode _Cpt;
+    protected Cpt _Cpt;
     #endregion
 
-    public TaskNode Cell
+    public Cpt Cell
     {
       get { return _Cpt; }
     }
    
-    internal CptCells(InvariantCpts fieldCpts, TaskNode cpt)
+    internal CptCells(InvariantCpts fieldCpts, Cpt cpt)
     {
       _Field = fieldCpts;
       _Cpt = cpt;

@@ -48,7 +48,7 @@ namespace Drabetro.TaskMerlin
 		/// Copy at parent
 		/// </summary>
 		/// <param name="cpt"></param>
-		public void Copy(TaskNode cpt) 
+		public void Copy(Cpt cpt) 
 		{
 			CptList cptList = new CptList();
 
@@ -88,7 +88,7 @@ namespace Drabetro.TaskMerlin
 		/// / headers + columns
 		/// </summary>
 		/// <param name="cpt"></param>
-		public void SetText(TaskNode cpt) 
+		public void SetText(Cpt cpt) 
 		{
 			CptList cptList= new CptList();
 
@@ -130,14 +130,14 @@ namespace Drabetro.TaskMerlin
 		/// </summary>
 		/// <param name="parentCpt"></param>
 		/// <returns></returns>
-		public CptList Paste(TaskNode parentCpt)
+		public CptList Paste(Cpt parentCpt)
 		{
 			// Count starts from zero for every paste.
 			Count = 0;
 
 			return DoPaste(parentCpt);
 		}
-		protected abstract CptList DoPaste(TaskNode parentCpt);
+		protected abstract CptList DoPaste(Cpt parentCpt);
 		#endregion
 
 		#region Clipboard abstracts

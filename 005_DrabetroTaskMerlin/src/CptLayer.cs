@@ -9,10 +9,10 @@ namespace Drabetro.TaskMerlin
     /// Predicate that ListTree and GetAlphabeticTree call on each child of Root to decide whether
     /// its ID goes into the list.
     /// </summary>
-    public delegate bool CptBoolMethod(TaskNode cpt);
+    public delegate bool CptBoolMethod(Cpt cpt);
 
     /// <summary>
-    /// Base for a layer that owns one tree of TaskNode items hanging from Root. Each row operation
+    /// Base for a layer that owns one tree of Cpt items hanging from Root. Each row operation
     /// checks null and Persistent, then calls its On* hook between the matching notifications.
     /// </summary>
     public abstract class CptLayer : IDisposable
@@ -27,7 +27,7 @@ namespace Drabetro.TaskMerlin
             return OnCreateClip();
         }
 
-        public abstract Clip CreateClip(TaskNode cpt);
+        public abstract Clip CreateClip(Cpt cpt);
         #endregion
 
         internal CptLayer()
@@ -94,7 +94,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        void Notify(CptEventHandler handler, TaskNode cpt)
+        void Notify(CptEventHandler handler, Cpt cpt)
         {
             if (handler != null)
             {
@@ -110,7 +110,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        void Notify(CptMoveEventHandler handler, TaskNode cpt, TaskNode newParentCpt, int newIndex)
+        void Notify(CptMoveEventHandler handler, Cpt cpt, Cpt newParentCpt, int newIndex)
         {
             if (handler != null)
             {
@@ -118,7 +118,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        void Notify(CptStatusMessageEventHandler handler, TaskNode cpt, string message, MessageType type)
+        void Notify(CptStatusMessageEventHandler handler, Cpt cpt, string message, MessageType type)
         {
             if (handler != null)
             {
@@ -134,32 +134,32 @@ namespace Drabetro.TaskMerlin
         public event CptStatusMessageEventHandler CptStatusMessage;
         public event CptEventHandler CptRowModified;
 
-        protected void NotifyLoaded(TaskNode cpt)
+        protected void NotifyLoaded(Cpt cpt)
         {
             Notify(CptLoaded, cpt);
         }
 
-        void NotifyUnloading(TaskNode cpt)
+        void NotifyUnloading(Cpt cpt)
         {
             Notify(CptUnloading, cpt);
         }
 
-        void NotifyUnloaded(TaskNode cpt)
+        void NotifyUnloaded(Cpt cpt)
         {
             Notify(CptUnloaded, cpt);
         }
 
-        void NotifyMoving(TaskNode cpt, TaskNode newParentCpt, int newIndex)
+        void NotifyMoving(Cpt cpt, Cpt newParentCpt, int newIndex)
         {
             Notify(CptMoving, cpt, newParentCpt, newIndex);
         }
 
-        void NotifyMoved(TaskNode cpt, TaskNode newParentCpt, int newIndex)
+        void NotifyMoved(Cpt cpt, Cpt newParentCpt, int newIndex)
         {
             Notify(CptMoved, cpt, newParentCpt, newIndex);
         }
 
-        void NotifyStatusMessage(TaskNode cpt, string message, MessageType type)
+        void NotifyStatusMessage(Cpt cpt, string message, MessageType type)
         {
             Notify(CptStatusMessage, cpt, message, type);
         }
@@ -168,35 +168,35 @@ namespace Drabetro.TaskMerlin
         /// Of the row notifications only NotifyRowModified raises an event. NotifyRowAdding, Added,
         /// Modifying, Deleting and Deleted are empty.
         /// </summary>
-        public void NotifyRowAdding(TaskNode cpt)
+        public void NotifyRowAdding(Cpt cpt)
         {
         }
 
-        public void NotifyRowAdded(TaskNode cpt)
+        public void NotifyRowAdded(Cpt cpt)
         {
         }
 
-        public void NotifyRowModifying(TaskNode cpt)
+        public void NotifyRowModifying(Cpt cpt)
         {
         }
 
-        public void NotifyRowModified(TaskNode cpt)
+        public void NotifyRowModified(Cpt cpt)
         {
             Notify(CptRowModified, cpt);
         }
 
-        public void NotifyRowDeleting(TaskNode cpt)
+        public void NotifyRowDeleting(Cpt cpt)
         {
         }
 
-        public void NotifyRowDeleted(TaskNode cpt)
+        public void NotifyRowDeleted(Cpt cpt)
         {
         }
 
         #endregion
 
         #region Description
-        public string Name(TaskNode cpt)
+        public string Name(Cpt cpt)
         {
             return cpt.Name;
         }
@@ -209,8 +209,8 @@ namespace Drabetro.TaskMerlin
         #endregion
 
         #region Attributes
-        protected TaskNode _Root = null;
-        public TaskNode Root
+        protected Cpt _Root = null;
+        public Cpt Root
         {
             get { return _Root; }
         }
@@ -225,8 +225,8 @@ namespace Drabetro.TaskMerlin
         /// </summary>
         /// <param name="ID">The component ID</param>
         /// <returns>The component located or null</returns>
-        protected abstract TaskNode OnFindCptByID(int ID);
-        public TaskNode FindCptByID(int ID)
+        protected abstract Cpt OnFindCptByID(int ID);
+        public Cpt FindCptByID(int ID)
         {
             return OnFindCptByID(ID);
         }
@@ -237,7 +237,7 @@ namespace Drabetro.TaskMerlin
         /// <summary>
         /// Needs Root to be set, since Root is dereferenced without a check.
         /// </summary>
-        internal bool ContainsCpt(TaskNode cpt)
+        internal bool ContainsCpt(Cpt cpt)
         {
             bool f = Root.HasDescendent(cpt);
             return f;
@@ -250,7 +250,7 @@ namespace Drabetro.TaskMerlin
         public CptList IncludeList(CptList list, CptList inclusionList)
         {
             CptList result = new CptList();
-            foreach (TaskNode cpt in list)
+            foreach (Cpt cpt in list)
             {
                 if (inclusionList.Contains(cpt))
                 {
@@ -268,7 +268,7 @@ namespace Drabetro.TaskMerlin
         public CptList ExcludeList(CptList list, CptList exclusionList)
         {
             CptList result = new CptList();
-            foreach (TaskNode cpt in list)
+            foreach (Cpt cpt in list)
             {
                 if (!exclusionList.Contains(cpt))
                 {
@@ -303,7 +303,7 @@ namespace Drabetro.TaskMerlin
             // 3, 7, 9 with 7 rejected by includeMethod give "3,9", or "+(3,9)" when categorize is
             // true. No children give "" or "+()".
             string tree = string.Empty;
-            foreach (TaskNode cpt in Root.ChildList)
+            foreach (Cpt cpt in Root.ChildList)
             {
                 if (includeMethod != null)
                 {
@@ -340,12 +340,12 @@ namespace Drabetro.TaskMerlin
         /// Callers must carry on with the returned node, not ex.Cpt. The database layer can return
         /// a different node after a reload, or null after unloading.
         /// </summary>
-        public TaskNode HandleCptRowException(CptRowException ex)
+        public Cpt HandleCptRowException(CptRowException ex)
         {
-            TaskNode newCpt = OnHandleCptRowException(ex);
+            Cpt newCpt = OnHandleCptRowException(ex);
             return newCpt;
         }
-        protected abstract TaskNode OnHandleCptRowException(CptRowException ex);
+        protected abstract Cpt OnHandleCptRowException(CptRowException ex);
         #endregion
 
         #region (Un)Loading
@@ -357,11 +357,11 @@ namespace Drabetro.TaskMerlin
         }
 
         [DoNotObfuscate]
-        protected abstract TaskNode OnLoadComponent(TaskNode parentCpt, Clip clip);
+        protected abstract Cpt OnLoadComponent(Cpt parentCpt, Clip clip);
 
-        internal TaskNode LoadComponent(TaskNode parentCpt, Clip clip)
+        internal Cpt LoadComponent(Cpt parentCpt, Clip clip)
         {
-            TaskNode cpt = OnLoadComponent(parentCpt, clip);
+            Cpt cpt = OnLoadComponent(parentCpt, clip);
             NotifyLoaded(cpt);
             return cpt;
         }
@@ -382,7 +382,7 @@ namespace Drabetro.TaskMerlin
         }
 
         [DoNotObfuscate]
-        protected virtual void OnUnloadComponent(TaskNode cpt)
+        protected virtual void OnUnloadComponent(Cpt cpt)
         {
             // Children must be unloaded first; UnloadComponent does that before calling this hook.
             if (cpt.ChildList.Count > 0)
@@ -410,7 +410,7 @@ namespace Drabetro.TaskMerlin
         /// Post-order: the whole subtree goes first, then this node gets Unloading, the hook and
         /// Unloaded. Unloaded subscribers receive a node that has already been disposed.
         /// </summary>
-        internal void UnloadComponent(TaskNode cpt)
+        internal void UnloadComponent(Cpt cpt)
         {
             //unload all the children
             UnloadChildren(cpt.ChildList);
@@ -425,7 +425,7 @@ namespace Drabetro.TaskMerlin
         #region Data Management
         #region Creation
 
-        protected virtual TaskNode OnAddComponentRow(TaskNode cpt)
+        protected virtual Cpt OnAddComponentRow(Cpt cpt)
         {
             return cpt;
         }
@@ -434,7 +434,7 @@ namespace Drabetro.TaskMerlin
         /// Accepts only non-null nodes that are not yet Persistent. Listeners get RowModified as
         /// well as RowAdded for new rows. The hook's return value is what the caller gets back.
         /// </summary>
-        public TaskNode AddComponentRow(TaskNode cpt)
+        public Cpt AddComponentRow(Cpt cpt)
         {
             if (cpt == null)
             {
@@ -461,7 +461,7 @@ namespace Drabetro.TaskMerlin
             return cpt;
         }
 
-        public TaskNode CreateComponent(TaskNode parentCpt, Clip clip)
+        public Cpt CreateComponent(Cpt parentCpt, Clip clip)
         {
             if (parentCpt == null)
             {
@@ -470,7 +470,7 @@ namespace Drabetro.TaskMerlin
 
             // The node joins the tree before its row is stored. If storing fails with a
             // CptRowException, the node named by the exception is unloaded again.
-            TaskNode cpt = LoadComponent(parentCpt, clip);
+            Cpt cpt = LoadComponent(parentCpt, clip);
 
             try
             {
@@ -495,7 +495,7 @@ namespace Drabetro.TaskMerlin
 
         #region Modification
 
-        protected virtual TaskNode OnModifyComponentRow(TaskNode cpt)
+        protected virtual Cpt OnModifyComponentRow(Cpt cpt)
         {
             return cpt;
         }
@@ -503,7 +503,7 @@ namespace Drabetro.TaskMerlin
         /// <summary>
         /// Only nodes that are already Persistent can be modified.
         /// </summary>
-        internal TaskNode ModifyComponentRow(TaskNode cpt)
+        internal Cpt ModifyComponentRow(Cpt cpt)
         {
             if (cpt == null)
             {
@@ -534,7 +534,7 @@ namespace Drabetro.TaskMerlin
         #region Deletion
 
         [DoNotObfuscate]
-        protected virtual void OnDeleteComponentRow(TaskNode cpt)
+        protected virtual void OnDeleteComponentRow(Cpt cpt)
         {
 
         }
@@ -543,7 +543,7 @@ namespace Drabetro.TaskMerlin
         /// Removes only the stored row. The node stays in the tree until DestroyComponent unloads
         /// it.
         /// </summary>
-        TaskNode DeleteComponentRow(TaskNode cpt)
+        Cpt DeleteComponentRow(Cpt cpt)
         {
             if (cpt == null)
             {
@@ -585,7 +585,7 @@ namespace Drabetro.TaskMerlin
         /// then this node. If a delete throws partway, the children already destroyed stay gone and
         /// this node stays loaded.
         /// </summary>
-        protected void DestroyComponent(TaskNode cpt)
+        protected void DestroyComponent(Cpt cpt)
         {
             if (cpt == null)
             {
@@ -616,7 +616,7 @@ namespace Drabetro.TaskMerlin
         
         #region Refreshing
 
-        protected virtual TaskNode OnTestComponentRow(TaskNode cpt)
+        protected virtual Cpt OnTestComponentRow(Cpt cpt)
         {
             return cpt;
         }
@@ -624,7 +624,7 @@ namespace Drabetro.TaskMerlin
         /// <summary>
         /// Same preconditions as ModifyComponentRow, but raises no notifications.
         /// </summary>
-        internal TaskNode TestComponentRow(TaskNode cpt)
+        internal Cpt TestComponentRow(Cpt cpt)
         {
             if (cpt == null)
             {
@@ -648,7 +648,7 @@ namespace Drabetro.TaskMerlin
             return cpt;
         }
 
-        protected virtual TaskNode OnRefreshComponentRow(TaskNode cpt)
+        protected virtual Cpt OnRefreshComponentRow(Cpt cpt)
         {
             return cpt;
         }
@@ -657,7 +657,7 @@ namespace Drabetro.TaskMerlin
         /// Same preconditions as TestComponentRow. The result may be a different node or null once
         /// an override has handled a row error.
         /// </summary>
-        internal TaskNode RefreshComponentRow(TaskNode cpt)
+        internal Cpt RefreshComponentRow(Cpt cpt)
         {
             if (cpt == null)
             {
@@ -684,7 +684,7 @@ namespace Drabetro.TaskMerlin
         #endregion
         /// <param name="srcCpt">The source component to copy</param>
         /// <param name="destParentCpt">The parent of the newly created copy</param>
-        public TaskNode Copy(TaskNode srcCpt, TaskNode destParentCpt)
+        public Cpt Copy(Cpt srcCpt, Cpt destParentCpt)
         {
             if (srcCpt == null)
             {
@@ -707,18 +707,18 @@ namespace Drabetro.TaskMerlin
         /// after the source has left it. This matters when reordering within one parent. The value,
         /// including -1, is passed to AttachChild unchanged.
         /// </summary>
-        protected virtual void OnMove(TaskNode srcCpt, TaskNode destParentCpt, int destChildIndex)
+        protected virtual void OnMove(Cpt srcCpt, Cpt destParentCpt, int destChildIndex)
         {
             srcCpt.Parent.DetachChild(srcCpt);
             destParentCpt.AttachChild(srcCpt, destChildIndex);
         }
 
-        internal void Move(TaskNode srcCpt, TaskNode destParentCpt)
+        internal void Move(Cpt srcCpt, Cpt destParentCpt)
         {
             Move(srcCpt, destParentCpt, -1);
         }
 
-        internal void Move(TaskNode srcCpt, TaskNode destParentCpt, int destChildIndex)
+        internal void Move(Cpt srcCpt, Cpt destParentCpt, int destChildIndex)
         {
             if (destParentCpt == srcCpt)
             {
@@ -759,7 +759,7 @@ namespace Drabetro.TaskMerlin
             StatusMessage(null, message, MessageType.None);
         }
 
-        public void StatusMessage(TaskNode cpt, string message)
+        public void StatusMessage(Cpt cpt, string message)
         {
             StatusMessage(cpt, message, MessageType.None);
         }
@@ -769,7 +769,7 @@ namespace Drabetro.TaskMerlin
             NotifyStatusMessage(null, message, type);
         }
 
-        public void StatusMessage(TaskNode cpt, string message, MessageType type)
+        public void StatusMessage(Cpt cpt, string message, MessageType type)
         {
             NotifyStatusMessage(cpt, message, type);
         }

@@ -4,8 +4,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Drabetro.EngineInterface;
-using Drabetro.Workspace;
 
 using JRO;
 

@@ -1,8 +1,6 @@
 using System;
 using Drabetro.ProductLib;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters;
-using Drabetro.TaskMerlin.DB.DSUdfsTableAdapters;
 
 namespace Drabetro.TaskMerlin
 {

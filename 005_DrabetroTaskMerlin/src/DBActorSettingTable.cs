@@ -9,7 +9,6 @@ namespace Drabetro.TaskMerlin
 	using Drabetro.TaskMerlin.Attributes;
 	using Drabetro.TaskMerlin.DB;
 	using Drabetro.TaskMerlin.Cpts.Attribute;
-    using WinAPIEngine;
 
     public class DBActorSettingTable : DBTable
 	{

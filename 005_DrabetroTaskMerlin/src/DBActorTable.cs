@@ -7,7 +7,6 @@ using System.Data.Common;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin.DB;
 
-using Drabetro.UI;
 
 #endregion
 

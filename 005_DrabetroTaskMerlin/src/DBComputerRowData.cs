@@ -1,7 +1,6 @@
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.Cpts.Actor;
 using Drabetro.TaskMerlin.Columns;
-using Drabetro.TaskMerlin.BackgroundTasks;
 
 namespace Drabetro.TaskMerlin
 {

@@ -3,10 +3,7 @@ using System.Runtime.InteropServices;
 using System.Drawing.Design;
 using System.Windows.Forms;
 
-using Drabetro.TaskMerlin.Core;
 using Drabetro.TaskMerlin.Utils;
-using Drabetro.TaskMerlin.Utils.CollectionTools;
-using Drabetro.TaskMerlin.Utils.Assertions;
 using CPT = Drabetro.TaskMerlin.Cpt;
 using DBROW = Drabetro.TaskMerlin.DBCptRow;
 using DBCPT = Drabetro.TaskMerlin.DBCpt;

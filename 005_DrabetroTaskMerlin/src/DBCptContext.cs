@@ -1,10 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using Drabetro.TaskMerlin.Core;
 using Drabetro.TaskMerlin.Utils;
-using Drabetro.TaskMerlin.Utils.Assertions;
-using Drabetro.TaskMerlin.Utils.Persistence;
 
 using CPT = Drabetro.TaskMerlin.Cpt;
 using CPTCTX = Drabetro.TaskMerlin.CptContext;

@@ -102,8 +102,8 @@ namespace Drabetro.TaskMerlin
             string lastStart = string.Empty;
             string start = string.Empty;
 
-            List<TaskNode> list = new List<TaskNode>(Root.ChildList);
-            list.Sort(new Comparison<TaskNode>(Root.CompareName));
+            List<Cpt> list = new List<Cpt>(Root.ChildList);
+            list.Sort(new Comparison<Cpt>(Root.CompareName));
 
             int count = 0;
             int total = list.Count;
@@ -296,7 +296,7 @@ namespace Drabetro.TaskMerlin
         #endregion
 
         #region Lookups
-        protected override TaskNode OnFindCptByID(int ID)
+        protected override Cpt OnFindCptByID(int ID)
         {
             return _DBTable.FindCpt(ID);
         }
@@ -308,17 +308,17 @@ namespace Drabetro.TaskMerlin
         #endregion
 
         #region (Un)Loading
-        protected TaskNode LoadComponent(TaskNode parentCpt, DataRow row)
+        protected Cpt LoadComponent(Cpt parentCpt, DataRow row)
         {
-            TaskNode cpt = OnLoadComponent(parentCpt, row);
+            Cpt cpt = OnLoadComponent(parentCpt, row);
 
             NotifyLoaded(cpt);
             return cpt;
         }
 
-        protected abstract TaskNode OnLoadComponent(TaskNode parentCpt, DataRow row);
+        protected abstract Cpt OnLoadComponent(Cpt parentCpt, DataRow row);
 
-        protected override TaskNode OnLoadComponent(TaskNode parentCpt, Clip clip)
+        protected override Cpt OnLoadComponent(Cpt parentCpt, Clip clip)
         {
             // Records the parent's ID on the clip. This version returns no node.
             ClipDB dbClip = (ClipDB)clip;
@@ -327,7 +327,7 @@ namespace Drabetro.TaskMerlin
         }
 
 
-        protected override void OnUnloadComponent(TaskNode cpt)
+        protected override void OnUnloadComponent(Cpt cpt)
         {
             // The row is read before base.OnUnloadComponent disposes the node, and is disposed
             // only after the node has been detached.
@@ -356,7 +356,7 @@ namespace Drabetro.TaskMerlin
 
         }
 
-        protected override TaskNode OnAddComponentRow(TaskNode cpt)
+        protected override Cpt OnAddComponentRow(Cpt cpt)
         {
             DBCpt dbCpt = (DBCpt)cpt;
             DBCptRow dbCptRow = dbCpt.DBRow;
@@ -374,7 +374,7 @@ namespace Drabetro.TaskMerlin
             return dbCpt;
         }
         
-        protected override TaskNode OnModifyComponentRow(TaskNode cpt)
+        protected override Cpt OnModifyComponentRow(Cpt cpt)
         {
             DBCpt dbCpt = (DBCpt)cpt;
             DBCptRow dbCptRow = dbCpt.DBRow;
@@ -391,14 +391,14 @@ namespace Drabetro.TaskMerlin
             return dbCpt;
         }
 
-        public new TaskNode ModifyComponentRow(DBCpt cpt)
+        public new Cpt ModifyComponentRow(DBCpt cpt)
         {
             return (DBCpt)base.ModifyComponentRow(cpt);
         }
         #endregion
         #region Deletion
 
-        protected override void OnDeleteComponentRow(TaskNode cpt)
+        protected override void OnDeleteComponentRow(Cpt cpt)
         {
             DBCpt dbCpt = (DBCpt)cpt;
             DBCptRow dbCptRow = dbCpt.DBRow;
@@ -411,7 +411,7 @@ namespace Drabetro.TaskMerlin
         #endregion
         #region Refreshing
 
-        protected override TaskNode OnTestComponentRow(TaskNode cpt)
+        protected override Cpt OnTestComponentRow(Cpt cpt)
         {
             DBCpt dbCpt = (DBCpt)cpt;
             DBCptRow dbCptRow = dbCpt.DBRow;
@@ -426,7 +426,7 @@ namespace Drabetro.TaskMerlin
             return dbCpt;
         }
 
-        protected override TaskNode OnRefreshComponentRow(TaskNode cpt)
+        protected override Cpt OnRefreshComponentRow(Cpt cpt)
         {
             try
             {
@@ -467,7 +467,7 @@ namespace Drabetro.TaskMerlin
         #endregion
         #region Movement
 
-        protected override void OnMove(TaskNode cpt, TaskNode destParentCpt, int destChildIndex)
+        protected override void OnMove(Cpt cpt, Cpt destParentCpt, int destChildIndex)
         {
             ((DBCpt)cpt).DBRow.ParentID = ((DBCpt)destParentCpt).ID;
             base.OnMove(cpt, destParentCpt, destChildIndex);
@@ -536,7 +536,7 @@ namespace Drabetro.TaskMerlin
             return list;
         }
 
-        public override Clip CreateClip(TaskNode cpt)
+        public override Clip CreateClip(Cpt cpt)
         {
             return CreateClip((DBCpt)cpt);
         }
@@ -560,7 +560,7 @@ namespace Drabetro.TaskMerlin
             get { return m_IsHandlingException; }
         }
 
-        protected override TaskNode OnHandleCptRowException(CptRowException ex)
+        protected override Cpt OnHandleCptRowException(CptRowException ex)
         {
             DBCptRowException dbEx = (DBCptRowException)ex;
 

@@ -2,21 +2,11 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Drabetro.Exceptions;
-using Drabetro.TaskMerlin.CommandLine;
 using Drabetro.TaskMerlin.Cpts;
-using Drabetro.TaskMerlin.Cpts.BaseTypes;
-using Drabetro.TaskMerlin.Cpts.Base;
-using Drabetro.TaskMerlin.Cpts.Computer;
 using Drabetro.TaskMerlin.Cpts.Item;
-using Drabetro.TaskMerlin.Cpts.Item.Base;
-using Drabetro.TaskMerlin.Cpts.Item.Base.Overrides;
-using Drabetro.TaskMerlin.Cpts.Item.Calculations;
-using Drabetro.TaskMerlin.Data.Filter;
 using Drabetro.TaskMerlin.DB;
 using Drabetro.TaskMerlin.Images;
 using Drabetro.TaskMerlin.Resources.Library;
-using Drabetro.TaskMerlin.UI.Database;
 using Profile = Drabetro.TaskMerlin.Utils.Profile;
 
 namespace Drabetro.TaskMerlin {

@@ -5,9 +5,6 @@ using System.IO.Compression;
 using System.Security.Cryptography;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.XML;
-using Drabetro.TaskMerlin.Coder;
-using Drabetro.TaskMerlin.Editor;
 
 namespace Drabetro.TaskMerlin
 {

@@ -5,9 +5,6 @@ using System.Security.Cryptography;
 using Microsoft.Win32;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.XML;
-using Drabetro.TaskMerlin.Coder;
-using Drabetro.TaskMerlin.Editor;
 
 namespace Drabetro.TaskMerlin
 {

@@ -2,7 +2,6 @@ namespace Drabetro.TaskMerlin{
 using System.Data;
 using System.Data.OleDb;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters;
 
 
 /// <summary>

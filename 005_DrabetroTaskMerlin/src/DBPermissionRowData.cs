@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Drabetro.TaskMerlinEngine;
 
 namespace Drabetro.TaskMerlin {
 	/// <summary>DBPermissionRowData gets a DBRow and gives the next level of parsing for the "data" string.</summary>

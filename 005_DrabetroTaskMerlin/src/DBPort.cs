@@ -4,7 +4,6 @@ using System.Data.OleDb;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.DB;
 using Drabetro.TaskMerlin.Utils;
-using Drabetro.TaskMerlin.Utils.EngineException;
 
 namespace Drabetro.TaskMerlin 
 {

@@ -23,7 +23,7 @@ namespace Drabetro.TaskMerlin
 		{
 			get
 			{
-				TaskNode rootCpt = _Root;
+				Cpt rootCpt = _Root;
 				return (FieldCpt)rootCpt;
 			}
 		}
@@ -33,7 +33,7 @@ namespace Drabetro.TaskMerlin
 		/// ID 0 never matches. Only the direct children of Root are searched, and the first child
 		/// with a matching ID is returned.
 		/// </summary>
-		protected override TaskNode OnFindCptByID(int id)
+		protected override Cpt OnFindCptByID(int id)
 		{
 			// not found if ID = 0
 			if (id == 0)
@@ -63,7 +63,7 @@ namespace Drabetro.TaskMerlin
 		/// The base call runs first, then this always throws, because field components are never
 		/// built from a clip.
 		/// </summary>
-		protected override TaskNode OnLoadComponent(TaskNode parentCpt, Clip clip)
+		protected override Cpt OnLoadComponent(Cpt parentCpt, Clip clip)
 		{
 			base.OnLoadComponent(parentCpt, clip);
 			throw new NotSupportedException("OnLoadComponent not supported for fields (Clip not supported)");

@@ -1,10 +1,8 @@
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.BackgroundTasks;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.Columns;
 using Drabetro.TaskMerlin.Cpts.Actor;
-using Drabetro.TaskMerlin.Cpts.Command.Selection;
 
 namespace Drabetro.TaskMerlin
 {

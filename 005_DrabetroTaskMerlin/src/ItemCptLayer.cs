@@ -4,8 +4,6 @@ using Drabetro.TaskMerlin.Attributes;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.DB;
 using Drabetro.TaskMerlin.DB.DSDatabase;
-using Drabetro.TaskMerlin.Plugin;
-using Drabetro.TaskMerlin.Utils.EngineException;
 
 namespace Drabetro.TaskMerlin
 {
@@ -145,7 +143,7 @@ namespace Drabetro.TaskMerlin
       }
     }
 
-    protected override void OnMove(TaskNode cpt, TaskNode destParentCpt, int destChildIndex) 
+    protected override void OnMove(Cpt cpt, Cpt destParentCpt, int destChildIndex) 
     {
       ItemCpt item = (ItemCpt) cpt;
       // destChildIndex is zero-based and DefaultOrder is one-based. -1 means append: with a
@@ -884,7 +882,7 @@ namespace Drabetro.TaskMerlin
       }
     }
 
-    protected override TaskNode OnLoadComponent(TaskNode parentCpt, Clip clip) 
+    protected override Cpt OnLoadComponent(Cpt parentCpt, Clip clip) 
     {
       base.OnLoadComponent(parentCpt, clip);
 
@@ -893,7 +891,7 @@ namespace Drabetro.TaskMerlin
       return OnLoadComponent(parentCpt, row);
     }
 
-    protected override TaskNode OnLoadComponent(TaskNode parentCpt, DataRow row) 
+    protected override Cpt OnLoadComponent(Cpt parentCpt, DataRow row) 
     {
       ItemCpt parent = (ItemCpt) parentCpt;
       ItemRow newRow = (ItemRow) row;

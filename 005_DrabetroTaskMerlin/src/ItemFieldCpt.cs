@@ -311,7 +311,7 @@ namespace Drabetro.TaskMerlin
 		//------------------------------------------------------
 		// NOTE: This method is used when sorting, so the method signature *MUST* be
 		// the same as delegate Comparison<T>.
-		public int CompareHeaderName(TaskNode firstCpt, TaskNode secondCpt)
+		public int CompareHeaderName(Cpt firstCpt, Cpt secondCpt)
 		{
 			// Both arguments must be ItemFieldCpt, or the cast throws. The comparison is
 			// culture-sensitive, and this instance is not used, so any instance can supply the
@@ -322,7 +322,7 @@ namespace Drabetro.TaskMerlin
 		//------------------------------------------------------
 		// NOTE: This method is used when sorting, so the method signature *MUST* be
 		// the same as delegate Comparison<T>.
-		public int CompareNameCptHeaderName(TaskNode firstCpt, TaskNode secondCpt)
+		public int CompareNameCptHeaderName(Cpt firstCpt, Cpt secondCpt)
 		{
 			// Sorts by the header of each field's name field. Throws if either field has no name
 			// field.

@@ -1,6 +1,5 @@
 using System;
 
-using Drabetro.TaskMerlin.Serialize;
 using Drabetro.TaskMerlin.Utils;
 
 using System.Windows.Forms;

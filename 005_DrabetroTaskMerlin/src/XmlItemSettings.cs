@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using Drabetro.ProductLib;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSUdfsTableAdapters;
 
 namespace Drabetro.TaskMerlin
 {

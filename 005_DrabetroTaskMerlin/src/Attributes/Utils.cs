@@ -1,6 +1,5 @@
 namespace Drabetro.TaskMerlin.Attributes
 {
-    using Drabetro.TaskMerlin.Enums;
     using System;
 
     /// <summary>

@@ -1,8 +1,4 @@
 using System.Windows.Forms;
-using Drabetro.TaskMerlinEngine;
-using Drabetro.TaskMerlinEngine.CS;
-using Drabetro.TaskMerlinEngine.TMSMath;
-using Drabetro.TaskMerlinEngine.TMSGUI;
 using Drabetro.TaskMerlin;
 
 

@@ -3,9 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using Drabetro.Graphics;
-using Drabetro.GUI;
-using Drabetro.Win.Printing;
 
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip.Compression.Streams;

@@ -1,6 +1,5 @@
 namespace Drabetro.TaskMerlin.Cpts.Item{
 	using System;
-	using Drabetro.TaskMerlin.Rows.Layer.DB;
 	using IFF=Drabetro.TaskMerlin;
 	using DD=System.Diagnostics.Debug;
 

@@ -1,8 +1,6 @@
 using System;
 
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters;
-using Drabetro.TaskMerlin.Support;
 using Drabetro.TaskMerlin.Attributes;
 using Drabetro.TaskMerlin.Cpts.Attribute;
 using Drabetro.TaskMerlin.Cpts.Actor;
