@@ -243,7 +243,7 @@ namespace Drabetro.TaskMerlin
         /// <summary>
         /// Only the root, whose parent is itself, returns false.
         /// </summary>
-        protected override bool IsNotOwnParent
+        protected override bool IsShown
         {
             get
             {

@@ -56,7 +56,7 @@ namespace Drabetro.TaskMerlin
         ///<summary>
         ///Delegate to use when configuring an actor.
         ///</summary>
-        public ActorCptConfigureHandler CptConfigure = null;
+        internal ActorCptConfigureHandler CptConfigure = null;
 
 
 		#region Permissions
@@ -455,7 +455,7 @@ namespace Drabetro.TaskMerlin
         /// </example>
 		/// <seealso cref="ActorCptConfigureHandler" />
         /// <seealso cref="CptConfigure" />
-        public void Configure(ActorCpt cpt, object context, ActorCptConfigureSavedHandler savedHandler)
+        internal void Configure(ActorCpt cpt, object context, ActorCptConfigureSavedHandler savedHandler)
         {
             // With no delegate assigned, configuring does nothing and raises no error.
             if (this.CptConfigure != null)

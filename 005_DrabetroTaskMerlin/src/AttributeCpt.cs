@@ -31,7 +31,7 @@ namespace Drabetro.TaskMerlin
     /// A component whose parent has its own ID counts as having no separate parent. Parent must not
     /// be null here.
     /// </summary>
-    protected override bool HasDistinctParent 
+    protected override bool IsShown 
     { 
       get { return ID != Parent.ID; }
     }

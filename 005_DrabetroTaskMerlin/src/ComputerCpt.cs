@@ -41,7 +41,7 @@ namespace Drabetro.TaskMerlin
             get { return (int)ImageList.Computer; }
         }
 
-        protected override bool IsDistinctFromParent
+        protected override bool IsShown
         {
             get { return (ID != Parent.ID); }
         }

@@ -85,15 +85,15 @@ namespace Drabetro.TaskMerlin
 		{
 			get
 			{
-				return (AttributeCpt) AttributeCptHelper.Default(this, bic.Settings.DefaultContextType, "");
+				return (AttributeCpt) AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultContextType, "");
 			}
 			set
 			{
 				// A settings property cannot be passed by ref, so the ID is copied into a local.
 				// SetDefault may rewrite it, and the result is written back to the settings.
-				int id = bic.Settings.DefaultContextType;
-				AttributeCptHelper.SetDefault(this, ref id, value);
-				bic.Settings.DefaultContextType = id;
+				int id = LoginActor.Settings.DefaultContextType;
+				AttributeCptHelper.SetDefaultCpt(this, ref id, value);
+				LoginActor.Settings.DefaultContextType = id;
 			}
 		}
 

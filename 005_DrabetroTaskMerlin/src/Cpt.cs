@@ -725,44 +725,44 @@ namespace Drabetro.TaskMerlin {
 
         public override AttributeCpt DefaultCpt {
             get {
-                return Cpts.Attribute.AttributeCptHelper.FindAttributeCpt(this, LoginActor.Settings.DefaultItemType, "Task");
+                return Cpts.Attribute.AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultItemType, "Task");
             }
             // attrID is passed by ref so the helper may replace the stored ID; whatever it leaves
             // is written back to the login's settings. The folder, project and calendar defaults
             // follow the same pattern.
             set {
                 int attrID = LoginActor.Settings.DefaultItemType;
-                Cpts.Attribute.AttributeCptHelper.SetAttributeCpt(this, ref attrID, value);
+                Cpts.Attribute.AttributeCptHelper.SetDefaultCpt(this, ref attrID, value);
                 LoginActor.Settings.DefaultItemType = attrID;
             }
         }
         public AttributeCpt FolderCpt {
             get {
-                return Cpts.Attribute.AttributeCptHelper.FindAttributeCpt(this, LoginActor.Settings.DefaultFolderType, "Folder");
+                return Cpts.Attribute.AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultFolderType, "Folder");
             }
             set {
                 int attrID = LoginActor.Settings.DefaultFolderType;
-                Cpts.Attribute.AttributeCptHelper.SetAttributeCpt(this, ref attrID, value);
+                Cpts.Attribute.AttributeCptHelper.SetDefaultCpt(this, ref attrID, value);
                 LoginActor.Settings.DefaultFolderType = attrID;
             }
         }
         public AttributeCpt ProjectCpt {
             get {
-                return Cpts.Attribute.AttributeCptHelper.FindAttributeCpt(this, LoginActor.Settings.DefaultProjectType, "Project");
+                return Cpts.Attribute.AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultProjectType, "Project");
             }
             set {
                 int attrID = LoginActor.Settings.DefaultProjectType;
-                Cpts.Attribute.AttributeCptHelper.SetAttributeCpt(this, ref attrID, value);
+                Cpts.Attribute.AttributeCptHelper.SetDefaultCpt(this, ref attrID, value);
                 LoginActor.Settings.DefaultProjectType = attrID;
             }
         }
         public AttributeCpt DefaultCalendarCpt {
             get {
-                return Cpts.Attribute.AttributeCptHelper.FindAttributeCpt(this, LoginActor.Settings.DefaultCalendarType, "Event");
+                return Cpts.Attribute.AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultCalendarType, "Event");
             }
             set {
                 int attrID = LoginActor.Settings.DefaultCalendarType;
-                Cpts.Attribute.AttributeCptHelper.SetAttributeCpt(this, ref attrID, value);
+                Cpts.Attribute.AttributeCptHelper.SetDefaultCpt(this, ref attrID, value);
                 LoginActor.Settings.DefaultCalendarType = attrID;
             }
         }

@@ -8,8 +8,8 @@ namespace Drabetro.TaskMerlin
 	public delegate void ActorCptEventHandler(object sender, ActorCpt actorCpt);
 	public delegate void ActorCptLoadEventHandler(object sender, ActorCpt actorCpt, bool loggingIn);
 	public delegate void ActorCptUnloadEventHandler(object sender, ActorCpt actorCpt, bool loggingOut);
-	public delegate void ActorCptConfigureHandler(object sender, ActorCpt actorCpt, object context, ActorCptConfigureSavedHandler savedHandler);
-	public delegate void ActorCptConfigureSavedHandler(object sender, ActorCpt actorCpt, OptionContext context);
+	internal delegate void ActorCptConfigureHandler(object sender, ActorCpt actorCpt, object context, ActorCptConfigureSavedHandler savedHandler);
+	internal delegate void ActorCptConfigureSavedHandler(object sender, ActorCpt actorCpt, OptionContext context);
 	public delegate void ClipEventHandler(object sender, ClipEventArgs e);
 	public delegate void DepthClipEventHandler(object sender, DepthClipEventArgs e);
 	public delegate string CptStringMethod(Cpt cpt);

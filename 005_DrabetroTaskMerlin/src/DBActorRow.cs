@@ -244,18 +244,18 @@ namespace Drabetro.TaskMerlin
 			set {FreshRow.DateStamp=value;}
 		}
 
-		protected override string DisplayTitle
+		protected override string RowDescription
 		{
 			get {return "User Profile #"+ActorID;}
 		}
 
-		protected override string SearchKey
+		protected override string KeyCondition
 		{
 			// Actor 12 gives the key "ActorID=12".
 			get {return "ActorID="+ActorID;}
 		}
 
-		protected override string KindName
+		protected override string RowLabel
 		{
 			get {return "user profile";}
 		}

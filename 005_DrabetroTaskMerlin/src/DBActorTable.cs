@@ -195,7 +195,7 @@ namespace Drabetro.TaskMerlin
 			get {return (DB.DSDatabase.ActorDataTable) _DSTable;}
 		}
 
-		internal override DataColumn PrimaryKeyColumn
+		internal override DataColumn AutoIdColumn
 		  {get {return DSTable.ActorIDColumn;}}
 
 		public new DBActorColumnCollection Columns

@@ -218,16 +218,16 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        protected override string Caption
+        protected override string RowDescription
         {
             get
             {
-                // For ComputerID 7 this gives "Computer #7", and KeyText gives "ComputerID=7".
+                // For ComputerID 7 this gives "Computer #7", and KeyCondition gives "ComputerID=7".
                 return "Computer #" + this.ComputerID;
             }
         }
 
-        protected override string KeyText
+        protected override string KeyCondition
         {
             get
             {
@@ -235,7 +235,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        protected override string TypeLabel
+        protected override string RowLabel
         {
             get
             {

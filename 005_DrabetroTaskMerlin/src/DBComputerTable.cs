@@ -169,7 +169,7 @@ namespace Drabetro.TaskMerlin
 			}
 		}
 
-		internal override DataColumn KeyColumn
+		internal override DataColumn AutoIdColumn
 		{
 			get
 			{

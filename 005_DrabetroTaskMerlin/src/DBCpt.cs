@@ -103,8 +103,8 @@ namespace Drabetro.TaskMerlin
 		/// </summary>
 		public DBCptRow DBRow { get { return _DBRow; } }
 
-		/// <seealso cref="CPT.IsPersistent"/>
-		protected override bool IsPersistent
+		/// <seealso cref="CPT.StoredInDatabase"/>
+		protected override bool StoredInDatabase
 		{
 			// Persistence is decided by the row, not by the component.
 			get { return DBRow.Persistent; }

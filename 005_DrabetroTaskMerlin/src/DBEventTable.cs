@@ -182,7 +182,7 @@ namespace Drabetro.TaskMerlin
         #endregion Construction/Destruction
 
         public Drabetro.TaskMerlin.DB.DSDatabase.EventDataTable DSTable { get { return ((Drabetro.TaskMerlin.DB.DSDatabase.EventDataTable)this._DSTable); } }
-        internal override DataColumn KeyColumn { get { return this.DSTable.EventIDColumn; } }
+        internal override DataColumn AutoIdColumn { get { return this.DSTable.EventIDColumn; } }
         public DBEventColumnCollection Columns { get { return ((DBEventColumnCollection)this._Columns); } }
 
         /// <summary>

@@ -453,7 +453,7 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// Text for messages, e.g. "Filter #12".
 		/// </summary>
-		protected override string Caption
+		protected override string RowDescription
 		{
 			get
 			{
@@ -466,7 +466,7 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// Condition text the base class uses to find this row, e.g. "FilterID=12".
 		/// </summary>
-		protected override string IdQueryText
+		protected override string KeyCondition
 		{
 			get
 			{
@@ -476,7 +476,7 @@ namespace Drabetro.TaskMerlin
 			}
 		}
 
-		protected override string ItemKind
+		protected override string RowLabel
 		{
 			get
 			{

@@ -222,7 +222,7 @@ namespace Drabetro.TaskMerlin
     {
       get { return (DB.DSDatabase.FilterDataTable)_DSTable; }
     }
-    internal override DataColumn InternalIDColumn
+    internal override DataColumn AutoIdColumn
     {
       get { return DSTable.FilterIDColumn; }
     }

@@ -1413,7 +1413,7 @@ namespace Drabetro.TaskMerlin
 		
 		#region Stamping (using datarow)
 		//==========================================================================================
-		protected override int RowComputerIDStamp
+		protected override int FreshComputerIDStamp
 		{
 			// Row stamps read and write the freshly fetched copy, while the public
 			// ComputerIDStamp, ActorIDStamp and DateStamp use the working row.
@@ -1421,13 +1421,13 @@ namespace Drabetro.TaskMerlin
 			set {FreshDSRow.ComputerIDStamp = value;}
 		}
 
-		protected override int RowActorIDStamp
+		protected override int FreshActorIDStamp
 		{
 			get {return FreshDSRow.ActorIDStamp;}
 			set {FreshDSRow.ActorIDStamp = value;}
 		}
 
-		protected override System.DateTime RowDateStamp
+		protected override System.DateTime FreshDateStamp
 		{
 			get {return FreshDSRow.DateStamp;}
 			set {FreshDSRow.DateStamp = value;}
@@ -1437,22 +1437,22 @@ namespace Drabetro.TaskMerlin
 
 		#region Row Errors
 		//==========================================================================================
-		protected override string DisplayTitle
+		protected override string RowDescription
 		{
 			get {return "Item #" + ItemID.ToString();}
 		}
 
-		protected override string LookupKey
+		protected override string KeyCondition
 		{
 			get {return "ItemID=" + ItemID.ToString();}
 		}
 
-		protected override string TypeName
+		protected override string RowLabel
 		{
 			get {return "item";}
 		}
 
-		protected override string ConcurrencyMessage
+		protected override string FailureMessage
 		{
 			get
 			{

@@ -139,7 +139,7 @@ namespace Drabetro.TaskMerlin
         public DB.DSDatabase.PermissionDataTable DSTable
         { get{ return (DB.DSDatabase.PermissionDataTable)_DSTable; }}
 
-        internal override System.Data.DataColumn KeyColumn
+        internal override System.Data.DataColumn AutoIdColumn
         { get{ return DSTable.PermissionIDColumn; }}
 
         public DBPermissionColumnCollection Columns

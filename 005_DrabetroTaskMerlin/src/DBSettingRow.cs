@@ -135,7 +135,7 @@ namespace Drabetro.TaskMerlin
                 FreshDSRow.DateStamp = value;
             }
         }
-        protected override string Description
+        protected override string RowDescription
         {
             get
             {
@@ -145,7 +145,7 @@ namespace Drabetro.TaskMerlin
         /// <summary>
         /// Setting rows are matched by Name alone, so names must be unique within the table.
         /// </summary>
-        protected override string LookupKey
+        protected override string KeyCondition
         {
             get
             {
@@ -153,7 +153,7 @@ namespace Drabetro.TaskMerlin
                 return "Name=\"" + Name + "\"";
             }
         }
-        protected override string TableName
+        protected override string RowLabel
         {
             get
             {

@@ -159,7 +159,7 @@ namespace Drabetro.TaskMerlin
                 return 1;	// reserved
             }
         }
-        public override String Name
+        public override string Name
         {
             get
             {
@@ -173,14 +173,14 @@ namespace Drabetro.TaskMerlin
                 return 0;
             }
         }
-        protected override bool IsDatabaseRoot
+        protected override bool StoredInDatabase
         {
             get
             {
                 return true;
             }
         }
-        protected override bool IsNotOwnParent
+        protected override bool IsShown
         {
             get
             {

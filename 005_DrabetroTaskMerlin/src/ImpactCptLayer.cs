@@ -17,9 +17,9 @@ namespace Drabetro.TaskMerlin
             GenericImageIndex = 0;
             ImageView = ImageView.ImpactType;
         }
-        public override Meta ParentID
+        public override Attributes.Meta ParentID
         {
-            get { return Meta.ImpactParent; }
+            get { return Attributes.Meta.ImpactParent; }
         }
         public override string ShortTypeName
         {
@@ -42,7 +42,7 @@ namespace Drabetro.TaskMerlin
         {
             get
             {
-                return Cpts.Attribute.AttributeCptHelper.GetDefaultCpt(this, LoginActor.Settings.DefaultImpactType, "");
+                return Cpts.Attribute.AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultImpactType, "");
             }
             set
             {

@@ -227,7 +227,7 @@ namespace Drabetro.TaskMerlin
         {
             get { return Layer.DBTable.FindCpt(Cells.OwnerItemID.Value); }
         }
-        protected override bool IsShownInFolderView
+        protected override bool IsShown
         {
             get
             {

@@ -3,7 +3,7 @@ using System.Data;
 using Drabetro.TaskMerlin.Attributes;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabase;
+using static Drabetro.TaskMerlin.DB.DSDatabase;
 
 namespace Drabetro.TaskMerlin
 {

@@ -36,7 +36,7 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// The column ID is cast back to int to compare with the parent's ID.
 		/// </summary>
-		protected override bool IsParentDifferent2 {get {return !((int)this.ID == this.Parent.ID);}}
+		protected override bool IsShown {get {return !((int)this.ID == this.Parent.ID);}}
 
 		// Rationale: This is to avoid casting every time we need access to this 
 		// method.

@@ -30,7 +30,7 @@ namespace Drabetro.TaskMerlin
 		public override int ImageIndex
 		{	get {	return 62;	}	}
 
-		protected override bool IsParentDifferent {get {return !(ID == this.Parent.ID);}}
+		protected override bool IsShown {get {return !(ID == this.Parent.ID);}}
 
 		public override string RowFilter
 		{	

@@ -22,7 +22,7 @@ namespace Drabetro.TaskMerlin
 		// CptLayer overrides
 		//
 
-		public override Meta ParentID { get { return Meta.PriorityParent; } }
+		public override Attributes.Meta ParentID { get { return Attributes.Meta.PriorityParent; } }
 
 		public override string ShortTypeName { get { return "Priority"; } }
 
@@ -49,15 +49,15 @@ namespace Drabetro.TaskMerlin
 			{
 				// The default comes from the stored DefaultPriorityType id; the empty string is
 				// passed as the fallback.
-				return AttributeCptHelper.DefaultPriorityType(this, Task_Manager_2003.Settings.DefaultPriorityType, string.Empty);
+				return AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultPriorityType, string.Empty);
 			}
 			set
 			{
 				// The setter goes through the helper by ref so the stored id is updated only via
 				// the helper's mapping of the chosen cpt.
-				int val = Task_Manager_2003.Settings.DefaultPriorityType;
-				AttributeCptHelper.DefaultPriorityType(this, ref val, value);
-				Task_Manager_2003.Settings.DefaultPriorityType = val;
+				int val = LoginActor.Settings.DefaultPriorityType;
+				AttributeCptHelper.SetDefaultCpt(this, ref val, value);
+				LoginActor.Settings.DefaultPriorityType = val;
 			}
 		}
 

@@ -17,7 +17,7 @@ namespace Drabetro.TaskMerlin
     public override DBAttributeClass AttributeClass  { get { return DBAttributeClass.StatusType; } }
     public override System.Data.DataColumn ItemAttributeColumn { get { return DBLayers.Item.DBTable.DSTable.StatusIDColumn; } }
 
-    public override Cpts.Attribute.AttributeCpt DefaultCpt
+    public override AttributeCpt DefaultCpt
     { 
       // Passes an empty third argument, where CheckedCpt passes "Completed".
       get { return Cpts.Attribute.AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultStatusType, ""); } 
@@ -26,7 +26,7 @@ namespace Drabetro.TaskMerlin
       set { int statusType = LoginActor.Settings.DefaultStatusType; Cpts.Attribute.AttributeCptHelper.SetDefaultCpt(this, ref statusType, value); LoginActor.Settings.DefaultStatusType = statusType; } 
     }
 
-    public Cpts.Attribute.AttributeCpt CheckedCpt
+    public AttributeCpt CheckedCpt
     { 
       get { return Cpts.Attribute.AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.CheckedStatusType, "Completed"); } 
       // Uses the same copy-and-write-back as DefaultCpt, against the CheckedStatusType setting.

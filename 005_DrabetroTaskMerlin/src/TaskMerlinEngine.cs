@@ -428,11 +428,11 @@ namespace Drabetro.TaskMerlin
 	public class ItemClipboard : CptClipboard
 	{
 		public static string		ItemFormatID = "TaskMerlinItem.1";
-		protected override string	ClipboardFormat { get { return ItemFormatID; } }
+		protected override string	FormatName { get { return ItemFormatID; } }
 
 		ItemCptClipList clipItems	= new ItemCptClipList();
-		internal override object ClipList { get { return clipItems; } }
-		internal override void 		ClearClips() { clipItems.Clear(); }
+		internal override object ClipboardData { get { return clipItems; } }
+		internal override void 		ResetCopyState() { clipItems.Clear(); }
 
 		public ItemClipboard(ItemCptLayer layer, CptList fieldCpts) : base(layer, fieldCpts)
 		{ }
@@ -443,7 +443,7 @@ namespace Drabetro.TaskMerlin
 	
 		#region Copy -------------------------------------------------------------
 	
-		internal override void		CopyClipsInto(CptList cpts, object clips)
+		internal override void		WriteCopyData(CptList cpts, object clips)
 		{
 			ItemCptClipList itemClips = (ItemCptClipList)clips;
 
@@ -459,12 +459,12 @@ namespace Drabetro.TaskMerlin
 					if (CopyDescendents && cpt.ChildList.Count > 0)
 					{
 						clip.ChildItems = new ItemCptClipList();
-						CopyClipsInto(cpt.ChildList, clip.ChildItems);
+						WriteCopyData(cpt.ChildList, clip.ChildItems);
 					}
 				}
 		}
 
-		internal override void	AppendItemRows(CptList cpts)
+		internal override void	WriteTextRows(CptList cpts)
 		{
 			string	textData;
 			ItemCellDetails details;

@@ -7,7 +7,7 @@ namespace Drabetro.TaskMerlin.Utils
 		/// Builds the text shown for an item, e.g. ID 5 and "Home" in IDAndName style give "[5]
 		/// Home". Unknown styles show the name.
 		/// </summary>
-		static public string GetDisplay(int id, string Name, Drabetro.TaskMerlin.DisplayStyle style)
+		static public string GetDisplay(int id, string Name, Drabetro.TaskMerlin.Utils.DisplayStyle style)
 		{
 			string display = string.Empty;
 			switch (style)

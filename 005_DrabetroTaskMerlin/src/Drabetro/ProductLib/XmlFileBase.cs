@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace Drabetro.ProductLib
 {
-    public abstract class XmlFileBase
+    public abstract partial class XmlFileBase
     {
         public string Filename;
 

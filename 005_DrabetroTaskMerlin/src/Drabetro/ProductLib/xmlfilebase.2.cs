@@ -2,19 +2,8 @@ using System.IO;
 
 namespace Drabetro.ProductLib
 {
-	public abstract class XmlFileBase
+	public abstract partial class XmlFileBase
 	{
-		protected string Filename;
-		
-		public XmlFileBase(string filename)
-		{
-			Filename = filename;
-		}
-		
-		abstract public void Read();
-		
-		abstract public void Write();
-		
 		public string FullPath
 		{
 			get
