@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 
-using JRO;
 
 namespace Drabetro.TaskMerlin
 {

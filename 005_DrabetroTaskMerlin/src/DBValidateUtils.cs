@@ -744,16 +744,16 @@ namespace Drabetro.TaskMerlin
 		private static void UpdatePriorityAttribute(DocDB a, DataColumn	dc)
 		{
 			int	i	=	300000;
-			UpdateAttribute(a, dc, PriorityLevel.None, i++);
+			UpdateAttribute(a, dc, Images.Index.PriorityLevelImage.None, i++);
 
-			UpdateAttribute(a, dc, PriorityLevel.Lowest, i++);
-			UpdateAttribute(a, dc, PriorityLevel.Low, i++);
-			UpdateAttribute(a, dc, PriorityLevel.Medium, i++);
-			UpdateAttribute(a, dc, PriorityLevel.High, i++);
-			UpdateAttribute(a, dc, PriorityLevel.Highest, i++);
+			UpdateAttribute(a, dc, Images.Index.PriorityLevelImage.Lowest, i++);
+			UpdateAttribute(a, dc, Images.Index.PriorityLevelImage.Low, i++);
+			UpdateAttribute(a, dc, Images.Index.PriorityLevelImage.Medium, i++);
+			UpdateAttribute(a, dc, Images.Index.PriorityLevelImage.High, i++);
+			UpdateAttribute(a, dc, Images.Index.PriorityLevelImage.Highest, i++);
 		}
 
-		private static void UpdateAttribute(DocDB a, DataColumn dc, PriorityLevel	aoPriority, int iValue)
+		private static void UpdateAttribute(DocDB a, DataColumn dc, Images.Index.PriorityLevelImage	aoPriority, int iValue)
 		{
 			string	sql		=	"UPDATE Document SET " + dc.ColumnName + " = " + iValue.ToString() + " WHERE " + dc.ColumnName + " = " + ((int)aoPriority).ToString();
 			a.ExecuteSQL(sql);
@@ -765,17 +765,17 @@ namespace Drabetro.TaskMerlin
 		private static void UpdateImpactAttribute(DocDB a, DataColumn	dc)
 		{
 			int	i	=	400000;
-			UpdateAttribute(a, dc, ImpactLevel.None, i++);
+			UpdateAttribute(a, dc, Images.Index.SeverityImage.None, i++);
 
-			UpdateAttribute(a, dc, ImpactLevel.Trivial, i++);
-			UpdateAttribute(a, dc, ImpactLevel.Minor, i++);
-			UpdateAttribute(a, dc, ImpactLevel.Moderate, i++);
-			UpdateAttribute(a, dc, ImpactLevel.Major, i++);
-			UpdateAttribute(a, dc, ImpactLevel.Critical, i++);
-			UpdateAttribute(a, dc, ImpactLevel.Extreme, i++);
+			UpdateAttribute(a, dc, Images.Index.SeverityImage.Trivial, i++);
+			UpdateAttribute(a, dc, Images.Index.SeverityImage.Minor, i++);
+			UpdateAttribute(a, dc, Images.Index.SeverityImage.Moderate, i++);
+			UpdateAttribute(a, dc, Images.Index.SeverityImage.Major, i++);
+			UpdateAttribute(a, dc, Images.Index.SeverityImage.Critical, i++);
+			UpdateAttribute(a, dc, Images.Index.SeverityImage.Extreme, i++);
 		}
 
-		private static void UpdateAttribute(DocDB a, DataColumn dc, ImpactLevel aiImpact, int iValue)
+		private static void UpdateAttribute(DocDB a, DataColumn dc, Images.Index.SeverityImage aiImpact, int iValue)
 		{
 			string	sql		=	"UPDATE Document SET " + dc.ColumnName + " = " + iValue.ToString() + " WHERE " + dc.ColumnName + " = " + ((int)aiImpact).ToString();
 			a.ExecuteSQL(sql);
@@ -791,14 +791,14 @@ namespace Drabetro.TaskMerlin
 			a.ExecuteSQL(sql);
 		}
 
-		private static void UpdateAttribute(DocDB docDB, ItemTypeKind at, int iParentAttributeID, string	sName, ItemTypeImage	ii, int	iFlags)
+		private static void UpdateAttribute(DocDB docDB, Attributes.DocumentType at, int iParentAttributeID, string	sName, ItemTypeImage	ii, int	iFlags)
 		{
 			// The ID is the type kind plus the ItemType base. It matches the values shifted by
 			// UpdateAttribute, for kinds that were stored in the range 0 to 999.
 			InsertAttribute(docDB, (int)at + (int)AttributeIdBase.ItemType, iParentAttributeID, sName, (int)ii, 0, iFlags);
 		}
 
-		private static void UpdateAttribute(DocDB docDB, StatusKind sk, int iParentAttributeID, string sName, ActionImage ai, int iFlags)
+		private static void UpdateAttribute(DocDB docDB, Attributes.StatusType sk, int iParentAttributeID, string sName, ActionImage ai, int iFlags)
 		{
 			InsertAttribute(docDB, (int)sk + (int)AttributeIdBase.StatusType, iParentAttributeID, sName, (int)ai, 0, iFlags);
 		}
@@ -829,89 +829,89 @@ namespace Drabetro.TaskMerlin
 			InsertAttribute(a, 400, iAttributeParent, "Impact", 0, 0, 0);
 
 			iAttributeParent	=	100;
-			UpdateAttribute(a, ItemTypeKind.FileFolder, iAttributeParent, "Folder", ItemTypeImage.FileFolder, 2);
-			UpdateAttribute(a, ItemTypeKind.Project, iAttributeParent, "Project", ItemTypeImage.Project, 2);
-			UpdateAttribute(a, ItemTypeKind.Information, iAttributeParent, "Information", ItemTypeImage.InformationQuote, 0);
-			UpdateAttribute(a, ItemTypeKind.Question, iAttributeParent, "Question", ItemTypeImage.QuestionMark, 0);
-			UpdateAttribute(a, ItemTypeKind.Idea, iAttributeParent, "Idea", ItemTypeImage.LightBulb, 0);
-			UpdateAttribute(a, ItemTypeKind.Development, iAttributeParent, "Development", ItemTypeImage.DevelopmentTask, 0);
-			UpdateAttribute(a, ItemTypeKind.Bug, iAttributeParent, "Bug", ItemTypeImage.GreenBug, 0);
-			UpdateAttribute(a, ItemTypeKind.Enhancement, iAttributeParent, "Enhancement", ItemTypeImage.GreenPlus, 0);
-			UpdateAttribute(a, ItemTypeKind.NewFeature, iAttributeParent, "New Feature", ItemTypeImage.Cogs, 0);
-			UpdateAttribute(a, ItemTypeKind.Task, iAttributeParent, "Task", ItemTypeImage.Task, 0);
-			UpdateAttribute(a, ItemTypeKind.AdminTask, iAttributeParent, "Admin Task", ItemTypeImage.WhiteEnvelope, 0);
-			UpdateAttribute(a, ItemTypeKind.Desktop, iAttributeParent, "Desktop", ItemTypeImage.Desktop, 3);
-			UpdateAttribute(a, ItemTypeKind.Projects, iAttributeParent, "Projects", ItemTypeImage.ProjectsFolder, 3);
-			UpdateAttribute(a, ItemTypeKind.Bin, iAttributeParent, "Bin", ItemTypeImage.RecyclingBin, 3);
-			UpdateAttribute(a, ItemTypeKind.Archives, iAttributeParent, "Archives", ItemTypeImage.FilingCabinet, 3);
-			UpdateAttribute(a, ItemTypeKind.Event, iAttributeParent, "Event", ItemTypeImage.Calendar, 0);
-			UpdateAttribute(a, ItemTypeKind.Inventory, iAttributeParent, "Inventory", ItemTypeImage.ColoredList, 0);
-			UpdateAttribute(a, ItemTypeKind.Meeting, iAttributeParent, "Meeting", ItemTypeImage.Silhouette, 0);
-			UpdateAttribute(a, ItemTypeKind.Note, iAttributeParent, "Note", ItemTypeImage.Pencil, 0);
-			UpdateAttribute(a, ItemTypeKind.Item, iAttributeParent, "Item", ItemTypeImage.ColoredBlocks, 0);
-			UpdateAttribute(a, ItemTypeKind.Purchase, iAttributeParent, "Purchase", ItemTypeImage.ShoppingTrolley, 0);
-			UpdateAttribute(a, ItemTypeKind.Sale, iAttributeParent, "Sale", ItemTypeImage.YellowTag, 0);
-			UpdateAttribute(a, ItemTypeKind.Errand, iAttributeParent, "Errand", ItemTypeImage.BlueMan, 0);
-			UpdateAttribute(a, ItemTypeKind.Experiment, iAttributeParent, "Experiment", ItemTypeImage.Flasks, 0);
-			UpdateAttribute(a, ItemTypeKind.Reading, iAttributeParent, "Reading", ItemTypeImage.OpenBook, 0);
-			UpdateAttribute(a, ItemTypeKind.Research, iAttributeParent, "Research", ItemTypeImage.RedBook, 0);
-			UpdateAttribute(a, ItemTypeKind.Investigation, iAttributeParent, "Investigation", ItemTypeImage.MagnifiedBook, 0);
-			UpdateAttribute(a, ItemTypeKind.Appointment, iAttributeParent, "Appointment", ItemTypeImage.Clock, 0);
-			UpdateAttribute(a, ItemTypeKind.Request, iAttributeParent, "Request", ItemTypeImage.Megaphone, 0);
-			UpdateAttribute(a, ItemTypeKind.Report, iAttributeParent, "Report", ItemTypeImage.BarGraphSheet, 0);
-			UpdateAttribute(a, ItemTypeKind.Analysis, iAttributeParent, "Analysis", ItemTypeImage.BarGraph, 0);
-			UpdateAttribute(a, ItemTypeKind.Highlight, iAttributeParent, "Highlight", ItemTypeImage.Highlight, 0);
-			UpdateAttribute(a, ItemTypeKind.Quote, iAttributeParent, "Quote", ItemTypeImage.QuoteBubble, 0);
-			UpdateAttribute(a, ItemTypeKind.Order, iAttributeParent, "Order", ItemTypeImage.PenAndPaper, 0);
-			UpdateAttribute(a, ItemTypeKind.Invoice, iAttributeParent, "Invoice", ItemTypeImage.Form, 0);
-			UpdateAttribute(a, ItemTypeKind.Receipt, iAttributeParent, "Receipt", ItemTypeImage.CashRegister, 0);
-			UpdateAttribute(a, ItemTypeKind.TelephoneCall, iAttributeParent, "Telephone Call", ItemTypeImage.Telephone, 0);
-			UpdateAttribute(a, ItemTypeKind.Design, iAttributeParent, "Design", ItemTypeImage.DraftsMan, 0);
-            UpdateAttribute(a, ItemTypeKind.PCTask, iAttributeParent, "PC Task", ItemTypeImage.PC, 0);
-			UpdateAttribute(a, ItemTypeKind.LabTask, iAttributeParent, "Lab Task", ItemTypeImage.Beaker, 0);
-            UpdateAttribute(a, ItemTypeKind.EMail, iAttributeParent, "E-Mail", ItemTypeImage.OrangeEMail, 0);
-            UpdateAttribute(a, ItemTypeKind.Test, iAttributeParent, "Test", ItemTypeImage.Lightning, 0);
-            UpdateAttribute(a, ItemTypeKind.Specification, iAttributeParent, "Specification", ItemTypeImage.MultipleSheets, 0);
-            UpdateAttribute(a, ItemTypeKind.Person, iAttributeParent, "Person", ItemTypeImage.Person, 0);
+			UpdateAttribute(a, Attributes.DocumentType.FileFolder, iAttributeParent, "Folder", ItemTypeImage.FileFolder, 2);
+			UpdateAttribute(a, Attributes.DocumentType.Project, iAttributeParent, "Project", ItemTypeImage.Project, 2);
+			UpdateAttribute(a, Attributes.DocumentType.Information, iAttributeParent, "Information", ItemTypeImage.InformationQuote, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Question, iAttributeParent, "Question", ItemTypeImage.QuestionMark, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Idea, iAttributeParent, "Idea", ItemTypeImage.LightBulb, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Development, iAttributeParent, "Development", ItemTypeImage.DevelopmentTask, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Bug, iAttributeParent, "Bug", ItemTypeImage.GreenBug, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Enhancement, iAttributeParent, "Enhancement", ItemTypeImage.GreenPlus, 0);
+			UpdateAttribute(a, Attributes.DocumentType.NewFeature, iAttributeParent, "New Feature", ItemTypeImage.Cogs, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Task, iAttributeParent, "Task", ItemTypeImage.Task, 0);
+			UpdateAttribute(a, Attributes.DocumentType.AdminTask, iAttributeParent, "Admin Task", ItemTypeImage.WhiteEnvelope, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Desktop, iAttributeParent, "Desktop", ItemTypeImage.Desktop, 3);
+			UpdateAttribute(a, Attributes.DocumentType.Projects, iAttributeParent, "Projects", ItemTypeImage.ProjectsFolder, 3);
+			UpdateAttribute(a, Attributes.DocumentType.Bin, iAttributeParent, "Bin", ItemTypeImage.RecyclingBin, 3);
+			UpdateAttribute(a, Attributes.DocumentType.Archives, iAttributeParent, "Archives", ItemTypeImage.FilingCabinet, 3);
+			UpdateAttribute(a, Attributes.DocumentType.Event, iAttributeParent, "Event", ItemTypeImage.Calendar, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Inventory, iAttributeParent, "Inventory", ItemTypeImage.ColoredList, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Meeting, iAttributeParent, "Meeting", ItemTypeImage.Silhouette, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Note, iAttributeParent, "Note", ItemTypeImage.Pencil, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Item, iAttributeParent, "Item", ItemTypeImage.ColoredBlocks, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Purchase, iAttributeParent, "Purchase", ItemTypeImage.ShoppingTrolley, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Sale, iAttributeParent, "Sale", ItemTypeImage.YellowTag, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Errand, iAttributeParent, "Errand", ItemTypeImage.BlueMan, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Experiment, iAttributeParent, "Experiment", ItemTypeImage.Flasks, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Reading, iAttributeParent, "Reading", ItemTypeImage.OpenBook, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Research, iAttributeParent, "Research", ItemTypeImage.RedBook, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Investigation, iAttributeParent, "Investigation", ItemTypeImage.MagnifiedBook, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Appointment, iAttributeParent, "Appointment", ItemTypeImage.Clock, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Request, iAttributeParent, "Request", ItemTypeImage.Megaphone, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Report, iAttributeParent, "Report", ItemTypeImage.BarGraphSheet, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Analysis, iAttributeParent, "Analysis", ItemTypeImage.BarGraph, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Highlight, iAttributeParent, "Highlight", ItemTypeImage.Highlight, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Quote, iAttributeParent, "Quote", ItemTypeImage.QuoteBubble, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Order, iAttributeParent, "Order", ItemTypeImage.PenAndPaper, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Invoice, iAttributeParent, "Invoice", ItemTypeImage.Form, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Receipt, iAttributeParent, "Receipt", ItemTypeImage.CashRegister, 0);
+			UpdateAttribute(a, Attributes.DocumentType.TelephoneCall, iAttributeParent, "Telephone Call", ItemTypeImage.Telephone, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Design, iAttributeParent, "Design", ItemTypeImage.DraftsMan, 0);
+            UpdateAttribute(a, Attributes.DocumentType.PCTask, iAttributeParent, "PC Task", ItemTypeImage.PC, 0);
+			UpdateAttribute(a, Attributes.DocumentType.LabTask, iAttributeParent, "Lab Task", ItemTypeImage.Beaker, 0);
+            UpdateAttribute(a, Attributes.DocumentType.EMail, iAttributeParent, "E-Mail", ItemTypeImage.OrangeEMail, 0);
+            UpdateAttribute(a, Attributes.DocumentType.Test, iAttributeParent, "Test", ItemTypeImage.Lightning, 0);
+            UpdateAttribute(a, Attributes.DocumentType.Specification, iAttributeParent, "Specification", ItemTypeImage.MultipleSheets, 0);
+            UpdateAttribute(a, Attributes.DocumentType.Person, iAttributeParent, "Person", ItemTypeImage.Person, 0);
 
 			iAttributeParent	=	200;
 			// The empty-named None entry is what items with no status point to after the shift.
-			UpdateAttribute(a, StatusKind.None, iAttributeParent, "", ActionImage.None, 0);
-			UpdateAttribute(a, StatusKind.NotStarted, iAttributeParent, "Not Started", ActionImage.Plain, 0);
-			UpdateAttribute(a, StatusKind.InProgress, iAttributeParent, "In Progress", ActionImage.Hand, 0);
-			UpdateAttribute(a, StatusKind.Completed, iAttributeParent, "Completed", ActionImage.GreenTick, 4);
-			UpdateAttribute(a, StatusKind.Pending, iAttributeParent, "Pending", ActionImage.RedArrow, 0);
-			UpdateAttribute(a, StatusKind.Deferred, iAttributeParent, "Deferred", ActionImage.Clock, 0);
-			UpdateAttribute(a, StatusKind.Cancelled, iAttributeParent, "Cancelled", ActionImage.RedCross, 0);
-			UpdateAttribute(a, StatusKind.Opened, iAttributeParent, "Opened", ActionImage.Plain, 0);
-			UpdateAttribute(a, StatusKind.Investigation, iAttributeParent, "Investigation", ActionImage.MagnifyingGlass, 0);
-			UpdateAttribute(a, StatusKind.Planning, iAttributeParent, "Planning", ActionImage.Objects, 0);
-			UpdateAttribute(a, StatusKind.Specification, iAttributeParent, "Specification", ActionImage.Schema, 0);
-			UpdateAttribute(a, StatusKind.Design, iAttributeParent, "Design", ActionImage.Ruler, 0);
-			UpdateAttribute(a, StatusKind.Reviewed, iAttributeParent, "Reviewed", ActionImage.OrangeTick, 0);
-			UpdateAttribute(a, StatusKind.Construction, iAttributeParent, "Construction", ActionImage.Cog, 0);
-			UpdateAttribute(a, StatusKind.Resolved, iAttributeParent, "Resolved", ActionImage.BlueTick, 0);
-			UpdateAttribute(a, StatusKind.Verified, iAttributeParent, "Verified", ActionImage.PurpleTick, 0);
-			UpdateAttribute(a, StatusKind.Closed, iAttributeParent, "Closed", ActionImage.GreenTick, 4);
-			UpdateAttribute(a, StatusKind.Testing, iAttributeParent, "Testing", ActionImage.LargeQuestionMark, 0);
-			UpdateAttribute(a, StatusKind.Reopened, iAttributeParent, "Reopened", ActionImage.Warning, 0);
-			UpdateAttribute(a, StatusKind.Experimentation, iAttributeParent, "Experimentation", ActionImage.Beaker, 0);
-			UpdateAttribute(a, StatusKind.Analysis, iAttributeParent, "Analysis", ActionImage.LineGraph, 0);
-			UpdateAttribute(a, StatusKind.Writing, iAttributeParent, "Writing", ActionImage.Ledger, 0);
-			UpdateAttribute(a, StatusKind.Incubating, iAttributeParent, "Incubating", ActionImage.DigitalTimer, 0);
-			UpdateAttribute(a, StatusKind.Requested, iAttributeParent, "Requested", ActionImage.Scroll, 0);
-			UpdateAttribute(a, StatusKind.Approved, iAttributeParent, "Approved", ActionImage.OrangeTick, 0);
-			UpdateAttribute(a, StatusKind.Ordered, iAttributeParent, "Ordered", ActionImage.World, 0);
-			UpdateAttribute(a, StatusKind.Shipped, iAttributeParent, "Shipped", ActionImage.Box, 0);
-			UpdateAttribute(a, StatusKind.Received, iAttributeParent, "Received", ActionImage.GreenTick, 0);
-			UpdateAttribute(a, StatusKind.Quoted, iAttributeParent, "Quoted", ActionImage.BlueTick, 0);
-			UpdateAttribute(a, StatusKind.Invoiced, iAttributeParent, "Invoiced", ActionImage.PurpleTick, 0);
-			UpdateAttribute(a, StatusKind.Paid, iAttributeParent, "Paid", ActionImage.GreenTick, 0);
-			UpdateAttribute(a, StatusKind.TestingUnit, iAttributeParent, "Unit Testing", ActionImage.GreenQuestionMark, 0);
-			UpdateAttribute(a, StatusKind.TestingFunctional, iAttributeParent, "Functional Testing", ActionImage.BlueQuestionMark, 0);
-			UpdateAttribute(a, StatusKind.TestingSystem, iAttributeParent, "System Testing", ActionImage.PurpleQuestionMark, 0);
-			UpdateAttribute(a, StatusKind.TestingAcceptance, iAttributeParent, "Acceptance Testing", ActionImage.OrangeQuestionMark, 0);
-			UpdateAttribute(a, StatusKind.TestingRelease, iAttributeParent, "Release Testing", ActionImage.RedQuestionMark, 0);
+			UpdateAttribute(a, Attributes.StatusType.None, iAttributeParent, "", ActionImage.None, 0);
+			UpdateAttribute(a, Attributes.StatusType.NotStarted, iAttributeParent, "Not Started", ActionImage.Plain, 0);
+			UpdateAttribute(a, Attributes.StatusType.InProgress, iAttributeParent, "In Progress", ActionImage.Hand, 0);
+			UpdateAttribute(a, Attributes.StatusType.Completed, iAttributeParent, "Completed", ActionImage.GreenTick, 4);
+			UpdateAttribute(a, Attributes.StatusType.Pending, iAttributeParent, "Pending", ActionImage.RedArrow, 0);
+			UpdateAttribute(a, Attributes.StatusType.Deferred, iAttributeParent, "Deferred", ActionImage.Clock, 0);
+			UpdateAttribute(a, Attributes.StatusType.Cancelled, iAttributeParent, "Cancelled", ActionImage.RedCross, 0);
+			UpdateAttribute(a, Attributes.StatusType.Opened, iAttributeParent, "Opened", ActionImage.Plain, 0);
+			UpdateAttribute(a, Attributes.StatusType.Investigation, iAttributeParent, "Investigation", ActionImage.MagnifyingGlass, 0);
+			UpdateAttribute(a, Attributes.StatusType.Planning, iAttributeParent, "Planning", ActionImage.Objects, 0);
+			UpdateAttribute(a, Attributes.StatusType.Specification, iAttributeParent, "Specification", ActionImage.Schema, 0);
+			UpdateAttribute(a, Attributes.StatusType.Design, iAttributeParent, "Design", ActionImage.Ruler, 0);
+			UpdateAttribute(a, Attributes.StatusType.Reviewed, iAttributeParent, "Reviewed", ActionImage.OrangeTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Construction, iAttributeParent, "Construction", ActionImage.Cog, 0);
+			UpdateAttribute(a, Attributes.StatusType.Resolved, iAttributeParent, "Resolved", ActionImage.BlueTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Verified, iAttributeParent, "Verified", ActionImage.PurpleTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Closed, iAttributeParent, "Closed", ActionImage.GreenTick, 4);
+			UpdateAttribute(a, Attributes.StatusType.Testing, iAttributeParent, "Testing", ActionImage.LargeQuestionMark, 0);
+			UpdateAttribute(a, Attributes.StatusType.Reopened, iAttributeParent, "Reopened", ActionImage.Warning, 0);
+			UpdateAttribute(a, Attributes.StatusType.Experimentation, iAttributeParent, "Experimentation", ActionImage.Beaker, 0);
+			UpdateAttribute(a, Attributes.StatusType.Analysis, iAttributeParent, "Analysis", ActionImage.LineGraph, 0);
+			UpdateAttribute(a, Attributes.StatusType.Writing, iAttributeParent, "Writing", ActionImage.Ledger, 0);
+			UpdateAttribute(a, Attributes.StatusType.Incubating, iAttributeParent, "Incubating", ActionImage.DigitalTimer, 0);
+			UpdateAttribute(a, Attributes.StatusType.Requested, iAttributeParent, "Requested", ActionImage.Scroll, 0);
+			UpdateAttribute(a, Attributes.StatusType.Approved, iAttributeParent, "Approved", ActionImage.OrangeTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Ordered, iAttributeParent, "Ordered", ActionImage.World, 0);
+			UpdateAttribute(a, Attributes.StatusType.Shipped, iAttributeParent, "Shipped", ActionImage.Box, 0);
+			UpdateAttribute(a, Attributes.StatusType.Received, iAttributeParent, "Received", ActionImage.GreenTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Quoted, iAttributeParent, "Quoted", ActionImage.BlueTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Invoiced, iAttributeParent, "Invoiced", ActionImage.PurpleTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Paid, iAttributeParent, "Paid", ActionImage.GreenTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.TestingUnit, iAttributeParent, "Unit Testing", ActionImage.GreenQuestionMark, 0);
+			UpdateAttribute(a, Attributes.StatusType.TestingFunctional, iAttributeParent, "Functional Testing", ActionImage.BlueQuestionMark, 0);
+			UpdateAttribute(a, Attributes.StatusType.TestingSystem, iAttributeParent, "System Testing", ActionImage.PurpleQuestionMark, 0);
+			UpdateAttribute(a, Attributes.StatusType.TestingAcceptance, iAttributeParent, "Acceptance Testing", ActionImage.OrangeQuestionMark, 0);
+			UpdateAttribute(a, Attributes.StatusType.TestingRelease, iAttributeParent, "Release Testing", ActionImage.RedQuestionMark, 0);
 
 			iAttributeParent	=	300;
 			// The DefaultOrder passed here, 0 to 5, gives the sort order used by PriorityOrder.

@@ -264,24 +264,24 @@ namespace Drabetro.TaskMerlin
             DBLayers.MsgHandler.StartupInformation("Loading components....");
 
             Profile.Main.Start("Load Global (permissions)");
-            Permission.Load();
+            Permission.LoadComponents();
             Profile.Main.Stop();
 
             Profile.Main.Start("Load Global (computer)");
-            Computer.Load();
+            Computer.LoadComponents();
             Profile.Main.Stop();
 
             Profile.Main.Start("Load Global (actor)");
-            Actor.Load();
+            Actor.LoadComponents();
             Profile.Main.Stop();
 
             Profile.Main.Start("Load Global (attributes)");
-            Attributes.Load();
+            Attributes.EnableLayers();
             Profile.Main.Stop();
 
             /// We need the actor set up to load the items
             Profile.Main.Start("Load Global (items)");
-            Item.Load();
+            Item.LoadComponents();
             Profile.Main.Stop();
 
             #endregion
@@ -351,15 +351,15 @@ namespace Drabetro.TaskMerlin
             /// Must be contextualized...
             DBLayers.HostComputer.Decontextualize();
 
-            Item.Unload();
+            Item.UnloadComponents();
 
-            Attributes.Unload();
+            Attributes.DisableLayers();
 
-            Actor.Unload();
+            Actor.UnloadComponents();
 
-            Computer.Unload();
+            Computer.UnloadComponents();
 
-            Permission.Unload();
+            Permission.UnloadComponents();
 
             #endregion
 
