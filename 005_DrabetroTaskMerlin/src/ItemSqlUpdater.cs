@@ -8,7 +8,7 @@ namespace Drabetro.TaskMerlin
 {
     /// <summary>
     /// Writes an edited item row back to the Item table in two steps: a parameterised update for
-    /// the main columns, then a literal SQL update for dates, times and values.
+    /// the main columns, then a second update for dates, times and values.
     /// </summary>
     internal class ItemSqlUpdater
     {
@@ -131,8 +131,7 @@ namespace Drabetro.TaskMerlin
         {
             try
             {
-                string sql = DoUpdateDateTimeFields( row );
-                Table.Database.ExecuteSQL( sql );
+                DoUpdateDateTimeFields( row ).ExecuteNonQuery();
             }
             catch( Exception e )
             {
@@ -202,8 +201,7 @@ namespace Drabetro.TaskMerlin
             // columns saved but these fields unsaved, and is reported without rethrowing.
             try
             {
-                string sql = DoUpdateDateTimeFields( row );
-                Table.Database.ExecuteSQL( sql );
+                DoUpdateDateTimeFields( row ).ExecuteNonQuery();
             }
             catch( Exception e )
             {
@@ -212,38 +210,41 @@ namespace Drabetro.TaskMerlin
          }
 
         /// <summary>
-        /// Builds one UPDATE that writes all thirteen fields as literals, keyed only on ItemID with
-        /// no stamp check. For example, an ItemID of 42 gives a clause ending in "WHERE (ItemID =
-        /// 42)".
+        /// Builds one UPDATE that writes all thirteen fields, dates and doubles as parameters, keyed
+        /// only on ItemID with no stamp check. For example, an ItemID of 42 gives a clause ending in
+        /// "WHERE (ItemID = 42)".
         /// </summary>
-        string DoUpdateDateTimeFields( DSDatabase.ItemRow row )
+        OleDbCommand DoUpdateDateTimeFields( DSDatabase.ItemRow row )
         {
+            OleDbCommand command = new OleDbCommand( string.Empty, Table.Database.Port.Connection );
             string s = "UPDATE Item SET ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.DateNotifyColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.DateStartColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.DateEndColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.DateDueColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.TimeRemainingColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.TimeRemainingUnitsColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.TimeSpentColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.TimeSpentUnitsColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.TimeEstimatedColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.TimeEstimatedUnitsColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.PlannedValueColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.ActualCostColumn ) + ", ";
-            s += DoUpdateDateTimeField( row, Table.DSTable.EarnedValueColumn );
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.DateNotifyColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.DateStartColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.DateEndColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.DateDueColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.TimeRemainingColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.TimeRemainingUnitsColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.TimeSpentColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.TimeSpentUnitsColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.TimeEstimatedColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.TimeEstimatedUnitsColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.PlannedValueColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.ActualCostColumn ) + ", ";
+            s += DoUpdateDateTimeField( command, row, Table.DSTable.EarnedValueColumn );
 
             // The ID is concatenated as text, so this relies on ItemID being numeric.
             s += " WHERE (ItemID = " + row[ Table.DSTable.ItemIDColumn ].ToString() + ")";
 
-            return s;
+            command.CommandText = s;
+            return command;
         }
 
         /// <summary>
-        /// Renders one "column = literal" pair. For example, an Int32 of 5 gives "TimeSpent = 5",
-        /// and a null gives "TimeSpent = NULL".
+        /// Renders one "column = value" pair. For example, an Int32 of 5 gives "TimeSpent = 5", a
+        /// null gives "TimeSpent = NULL", and a date or double gives "TimeSpent = ?" with the value
+        /// added to the command as a parameter.
         /// </summary>
-        string DoUpdateDateTimeField( DSDatabase.ItemRow row, DataColumn column )
+        string DoUpdateDateTimeField( OleDbCommand command, DSDatabase.ItemRow row, DataColumn column )
         {
             string s;
 
@@ -252,12 +253,13 @@ namespace Drabetro.TaskMerlin
             // DBNull has a single instance, so the reference comparison detects a null value.
             if( row[ column.ColumnName ] == System.Convert.DBNull )
                 s += "NULL";
-            else if( row[ column.ColumnName ] is DateTime )
-                s += "'" + System.Convert.ToDateTime( row[ column.ColumnName ] ).ToString() + "'";
+            else if( row[ column.ColumnName ] is DateTime || row[ column.ColumnName ] is Double )
+            {
+                s += "?";
+                command.Parameters.Add( new OleDbParameter( column.ColumnName, row[ column.ColumnName ] ) );
+            }
             else if( row[ column.ColumnName ] is Int32 )
                 s += System.Convert.ToInt32( row[ column.ColumnName ] );
-            else if( row[ column.ColumnName ] is Double )
-                s += System.Convert.ToDouble( row[ column.ColumnName ] );
             else
                 throw new Exception( "Unknown RDS field type" );
 
