@@ -72,7 +72,15 @@ namespace System.Data.OleDb
 		public override string ConnectionString
 		{
 			get { return connectionString; }
-			set { connectionString = value ?? string.Empty; }
+			set
+			{
+				connectionString = value ?? string.Empty;
+				if (Inner != null)
+				{
+					Inner.Dispose();
+					Inner = null;
+				}
+			}
 		}
 
 		/// <summary>
@@ -90,19 +98,20 @@ namespace System.Data.OleDb
 		}
 
 		/// <summary>
-		/// Like Jet, a missing file is an error and is not created. Share Exclusive locks the file
-		/// for this connection until it closes.
+		/// Like Jet, a missing file is an error and is not created, and a file that is no database
+		/// or is locked fails here. Share Exclusive locks the file for this connection until it
+		/// closes.
 		/// </summary>
 		public override void Open()
 		{
 			if (Inner == null)
 				Inner = new SqliteConnection("Data Source=" + DataSource + ";Version=3;FailIfMissing=True");
+			bool exclusive = (Get(connectionString, "Mode") ?? string.Empty).IndexOf("Exclusive", StringComparison.OrdinalIgnoreCase) >= 0;
 			try
 			{
 				Inner.Open();
-				if ((Get(connectionString, "Mode") ?? string.Empty).IndexOf("Exclusive", StringComparison.OrdinalIgnoreCase) >= 0)
-					using (SqliteCommand command = new SqliteCommand("PRAGMA locking_mode=EXCLUSIVE; BEGIN EXCLUSIVE; COMMIT", Inner))
-						command.ExecuteNonQuery();
+				using (SqliteCommand command = new SqliteCommand(exclusive ? "PRAGMA locking_mode=EXCLUSIVE; BEGIN EXCLUSIVE; COMMIT" : "SELECT COUNT(*) FROM sqlite_master", Inner))
+					command.ExecuteNonQuery();
 			}
 			catch (SqliteException e)
 			{
