@@ -3,8 +3,8 @@ namespace Drabetro.TaskMerlin.Attributes
 	/// <summary>
 	/// The standard item types: the attribute IDs of the ItemType class. The IDs that
 	/// Attributes.DocumentType also holds are the same; Inbox fills the gap at 100013 before the
-	/// other system folders (Desktop, Projects, Bin, Archives), the types DocumentType lacks follow
-	/// Person from 100047.
+	/// other system folders (Desktop, Projects, Bin, Archives), CalendarInbox (the Calendar folder
+	/// DB.Startup adds) follows Person at 100047, and the types DocumentType lacks come after it.
 	/// </summary>
 	public enum ItemType
 	{
@@ -52,9 +52,9 @@ namespace Drabetro.TaskMerlin.Attributes
 		EMail = 100044,
 		Test = 100045,
 		Person = 100046,
-		Account = 100047,
-		Action = 100048,
-		CalendarInbox = 100049,
+		CalendarInbox = 100047,
+		Account = 100048,
+		Action = 100049,
 		Diary = 100050,
 		Goal = 100051,
 		List = 100052,

@@ -32,7 +32,7 @@ namespace Drabetro.TaskMerlin.Utils
 		public static string GetFilePath(string folder, string name)
 		{
 			// if there is noname, return folder, else make
-			if(name == String.Empty)
+			if(name == string.Empty)
 				return folder;
 
 			// if folder already ends in pathsep, dont add it to path

@@ -30,9 +30,9 @@ namespace Drabetro.TaskMerlin.Utils
         {
             if (content.Length == 0)
             {
-                return String.Empty;
+                return string.Empty;
             }
-            string token = String.Empty;
+            string token = string.Empty;
 
             int i=0;
             if (stripPlus && IsTokenText(content)){
@@ -60,9 +60,9 @@ namespace Drabetro.TaskMerlin.Utils
         {
             if (content.Length == 0)
             {
-                return String.Empty;
+                return string.Empty;
             }
-            string childTokens = String.Empty;
+            string childTokens = string.Empty;
 
             int i = 0;
             int level = 0;
@@ -93,9 +93,9 @@ namespace Drabetro.TaskMerlin.Utils
         {
             if (content.Length == 0)
             {
-                return String.Empty;
+                return string.Empty;
             }
-            string token = String.Empty;
+            string token = string.Empty;
 
             int i = 0;
             int level = 0;
@@ -127,7 +127,7 @@ namespace Drabetro.TaskMerlin.Utils
         public static string StripToken(string content)
         {
             /// Its like a pop
-            string ret = String.Empty;
+            string ret = string.Empty;
 
             string token = GetToken(content);
             if (content.Length > (token.Length+1))
@@ -152,7 +152,7 @@ namespace Drabetro.TaskMerlin.Utils
             {
                 return null;
             }
-            string topCategory = String.Empty;
+            string topCategory = string.Empty;
 
             /// Check this as a first-level token
             topCategory = GetCategoryID(content, false);
@@ -169,7 +169,7 @@ namespace Drabetro.TaskMerlin.Utils
 
             // The loop ends on an empty child token, so children are scanned in order until the
             // list is used up.
-            while (childToken != String.Empty)
+            while (childToken != string.Empty)
             {
                 node = FindToken(findToken, childToken);
                 
@@ -186,7 +186,7 @@ namespace Drabetro.TaskMerlin.Utils
                 }
                 else
                 {
-                    childTokens = String.Empty;
+                    childTokens = string.Empty;
                 }
                                 
                 /// Get the next sibling
@@ -206,19 +206,19 @@ namespace Drabetro.TaskMerlin.Utils
         /// <returns></returns>
         public static string JoinTrees(string tree1, string tree2, bool separator)
         {
-            string catID = String.Empty;
-            if (tree1 == String.Empty)
+            string catID = string.Empty;
+            if (tree1 == string.Empty)
             {
-                if (tree2 == String.Empty)
+                if (tree2 == string.Empty)
                 { 
-                    catID = String.Empty;
+                    catID = string.Empty;
                 }
                 else
                 {
                     catID= tree2;
                 }
             }
-            else if (tree2 == String.Empty)
+            else if (tree2 == string.Empty)
             {
                 catID= tree1;
             }

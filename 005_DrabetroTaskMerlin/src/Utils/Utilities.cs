@@ -145,7 +145,7 @@ namespace Drabetro.TaskMerlin.Utils
 			{
 				outCharArray[i] = (char)(inByteArray[i*2+1]*256+inByteArray[i*2]);
 			}
-			return new String (outCharArray); 
+			return new string (outCharArray); 
         }
 
     }
