@@ -68,7 +68,7 @@ namespace Drabetro.TaskMerlin
         {
             OleDbCommand command;
             string sql;
-            command = Table.Ac.InsertCommand;
+            command = Table.Adapter.InsertCommand;
             // Password is in brackets because it is a reserved word in Jet SQL.
             sql = "INSERT INTO Actor (ParentActorID, ShortName, LongName, EMailAddress, [Password], Tag, Enabled, AccountType, PermissionID, ImageID, Flags, ActorIDStamp, DateStamp, ComputerIDStamp) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
             command.CommandText = sql;
@@ -80,7 +80,7 @@ namespace Drabetro.TaskMerlin
         {
             OleDbCommand command;
             string sql;
-            command = Table.Ac.UpdateCommand;
+            command = Table.Adapter.UpdateCommand;
             // The SET parameters come first, then the three Original_ parameters, in the order of
             // the "?" marks.
             sql = "UPDATE Actor SET ParentActorID = ?, ShortName = ?, LongName = ?, EMailAddress = ?, [Password] = ?, Tag = ?, Enabled = ?, AccountType = ?, PermissionID = ?, ImageID = ?, Flags = ?, ActorIDStamp = ?, DateStamp = ?, ComputerIDStamp = ? WHERE (ActorID = ?) AND (DateStamp = ?) AND (ComputerIDStamp = ?)";
@@ -94,7 +94,7 @@ namespace Drabetro.TaskMerlin
         {
             OleDbCommand command;
             string sql;
-            command = Table.Ac.DeleteCommand;
+            command = Table.Adapter.DeleteCommand;
             // The delete takes only the original-value parameters, so the same stamp check applies
             // as for updates.
             sql = "DELETE FROM Actor WHERE (ActorID = ?) AND (DateStamp = ?) AND (ComputerIDStamp = ?)";

@@ -288,7 +288,7 @@ namespace Drabetro.TaskMerlin
             get
             {
                 /// Only filters that are user editable
-                FilterCptList editableFilter = Layer.DBLayers.Filter.ListTree(false, new CptBoolMethod(Filters.Utils.IsUserEditableCpt));
+                string editableFilter = Layer.DBLayers.Filter.ListTree(false, new CptBoolMethod(Filters.Utils.IsUserEditableCpt));
 
 
                 /// Make sure to edit out disallowed filters
@@ -361,7 +361,7 @@ namespace Drabetro.TaskMerlin
         {
             get
             {
-                return Time.GetInstant(DateTime.Now, Settings.Reminders.SnoozePeriod, Settings.Reminders.SnoozeUnits);
+                return Time.AddUnits(DateTime.Now, Settings.Reminders.SnoozePeriod, Settings.Reminders.SnoozeUnits);
             }
         }
 

@@ -310,7 +310,7 @@ namespace Drabetro.TaskMerlin
 
 			if (perms.IsLimited)
 			{
-				string ids = Drabetro.TaskMerlin.Cpts.Filter.Utils.ProcessFilter(perms.LimitedIDs, this.bic);
+				string ids = Drabetro.TaskMerlin.Cpts.Filter.Utils.ProcessFilter(perms.LimitedIDs, this.LoginActor);
 				// An empty limit list means no actor may be chosen. An always-false condition is
 				// joined instead of building "ActorID IN ()", which is not a valid filter. The ID
 				// list is processed before this test but used only in the non-empty branch.
@@ -334,7 +334,7 @@ namespace Drabetro.TaskMerlin
 			{
 				// Uses the item "owned by" permission, so owner choices follow the limits of the
 				// login permission component.
-				return this.MakeCanTree(bic.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.OwnedBy, this.DBTable.CanOwnByFilter);
+				return this.MakeCanTree(LoginActor.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.OwnedBy, this.DBTable.CanOwnByFilter);
 			}
 		}
 
@@ -348,7 +348,7 @@ namespace Drabetro.TaskMerlin
 			{
 				// Works like CanOwnByTree but uses the "assigned to" permission and the assign-to
 				// filter.
-				return this.MakeCanTree(bic.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.AssignedTo, this.DBTable.CanAssignToFilter);
+				return this.MakeCanTree(LoginActor.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.AssignedTo, this.DBTable.CanAssignToFilter);
 			}
 		}
 		

@@ -174,6 +174,6 @@ namespace Drabetro.TaskMerlin
 		public DBEPermissionSettings Permissions=new DBEPermissionSettings();
 		public FieldsSettings Fields=new FieldsSettings();
 		public bool RecurrenceEnabled=true;
-		public string RecurrenceSummaryDateFormat=Time.DefaultShortDateFormat;
+		public string RecurrenceSummaryDateFormat=Time.ShortDateFormat;
 	}
 }

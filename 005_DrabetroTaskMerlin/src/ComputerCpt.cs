@@ -38,7 +38,7 @@ namespace Drabetro.TaskMerlin
 
         public override int ImageIndex
         {
-            get { return (int)ImageList.Computer; }
+            get { return (int)Images.Index.Library.Computer; }
         }
 
         protected override bool IsShown

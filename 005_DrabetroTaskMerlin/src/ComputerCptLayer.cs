@@ -62,6 +62,20 @@ namespace Drabetro.TaskMerlin
 			return FindCptByID(row.ComputerID);
 		}
 
+		/// <summary>
+		/// The computers other than host on which a user is logged in now.
+		/// </summary>
+		internal int NumberOfUsersLoggedInElsewhere(ComputerCpt host)
+		{
+			int count = 0;
+			foreach (ComputerCpt cpt in Root.ChildList)
+			{
+				if (cpt != host && cpt.LoginState == ComputerLoginState.LoggedIn)
+					count++;
+			}
+			return count;
+		}
+
 		protected override void OnLoadComponents()
 		{
 			DSDatabase.ComputerRow rootRow = DBTable.FindRow(DBTable.RootID);

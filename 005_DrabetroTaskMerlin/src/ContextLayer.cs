@@ -117,13 +117,13 @@ namespace Drabetro.TaskMerlin
 		{
 			get 
 			{
-				// The view is stored per actor through the actor layer. A null bic reads as an
-				// empty string, and writes for a null bic are dropped.
-				return this.DBLayers.Actor.GetViewOfContexts(bic);
+				// The view is stored per actor through the actor layer. A null LoginActor reads as an
+				// empty string, and writes for a null LoginActor are dropped.
+				return this.DBLayers.Actor.GetViewOfContexts(LoginActor);
 			}
 			set 
 			{
-				this.DBLayers.Actor.SetViewOfContexts(bic, value);
+				this.DBLayers.Actor.SetViewOfContexts(LoginActor, value);
 			}
 		}
 

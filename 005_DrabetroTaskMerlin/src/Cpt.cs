@@ -770,8 +770,8 @@ namespace Drabetro.TaskMerlin {
             get { return Attributes.Utils.GetItemTypeList(); }
         }
         public override string AttributeViewTree {
-            get { return DBLayers.Actor.GetUserItemTypeViewTree(LoginActor); }
-            set { DBLayers.Actor.SetUserItemTypeViewTree(LoginActor, value); }
+            get { return DBLayers.Actor.GetViewOfItemTypes(LoginActor); }
+            set { DBLayers.Actor.SetViewOfItemTypes(LoginActor, value); }
         }
     }
 

@@ -20,7 +20,7 @@ namespace Drabetro.TaskMerlin
 			Version ApplicationVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 			String AV = ApplicationVersion.Major.ToString() + "." + ApplicationVersion.Minor.ToString() + "." + ApplicationVersion.Build.ToString();
 			
-			Version DatabaseVersion = Cache.Tables.Information.Utils.DatabaseVersion;
+			Version DatabaseVersion = Cache.Tables.Information.Utils.GetDatabaseVersion();
 			if (DatabaseVersion == null) { throw new Exception("The database version could not be found"); }
 			
 			String [] T = DatabaseVersion.ToString().Split(".".ToCharArray());
@@ -110,7 +110,7 @@ namespace Drabetro.TaskMerlin
 					if (OldVersion.Minor == 0) { throw new Exception("Unable to upgrade database: " + OldVersion.ToString()); }
 
 					// 1.1 has no schema changes of its own and is treated as 1.2.0.
-					if (OldVersion.Minor == 1) { OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("1.2.0.0"); }
+					if (OldVersion.Minor == 1) { OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("1.2.0.0"); }
 					
 					if (OldVersion.Minor == 2)
 					{
@@ -176,7 +176,7 @@ namespace Drabetro.TaskMerlin
 							} 
 							catch {}
 							
-							OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("1.2.1.0");
+							OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("1.2.1.0");
 						}
 						
 						if (OldVersion.Build == 1)
@@ -196,7 +196,7 @@ namespace Drabetro.TaskMerlin
 							
 							Cache.ExecuteSQL(SQL);
 							
-							OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("1.3.0.0");
+							OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("1.3.0.0");
 						}
 					}
 					
@@ -218,7 +218,7 @@ namespace Drabetro.TaskMerlin
 							
 							DBValidateUtils.UpgradeDatabase(Cache);
 							
-							OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("1.3.1.0");
+							OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("1.3.1.0");
 						}
 						
 						if (OldVersion.Build == 1)
@@ -227,7 +227,7 @@ namespace Drabetro.TaskMerlin
 							// once the Item table exists in 2.1.
 							ClearCache2 = true;
 						
-							OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("1.4.0.0");
+							OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("1.4.0.0");
 						}
 					}
 					
@@ -264,7 +264,7 @@ namespace Drabetro.TaskMerlin
 							Cache.ExecuteSQL(S2);
 							
 							
-							OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("1.4.1.0");
+							OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("1.4.1.0");
 						}
 						
 						if (OldVersion.Build == 1)
@@ -299,7 +299,7 @@ namespace Drabetro.TaskMerlin
 							Cache.ExecuteSQL("ALTER TABLE Information ADD COLUMN ActorIDStamp INTEGER NOT NULL");					Cache.ExecuteSQL("UPDATE Information SET ActorIDStamp = 1");
 							Cache.ExecuteSQL("ALTER TABLE Setting ADD COLUMN ActorIDStamp INTEGER NOT NULL");						Cache.ExecuteSQL("UPDATE Setting SET ActorIDStamp = 1");
 							
-							OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("1.5.0.0");
+							OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("1.5.0.0");
 						}
 					}
 					
@@ -324,7 +324,7 @@ namespace Drabetro.TaskMerlin
 							
 							DBValidateUtils.RewriteFilterTemplates(Cache);
 							
-							OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("1.6.0.0");
+							OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("1.6.0.0");
 						}
 					}
 					
@@ -383,12 +383,12 @@ namespace Drabetro.TaskMerlin
 							
 							try { DBValidateUtils.RewriteFilterQueries(Cache); } catch {}
 							
-							OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("1.6.1.0");
+							OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("1.6.1.0");
 						}
 						
 						if (OldVersion.Build == 1)
 						{
-							OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("2.0.0.0");
+							OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("2.0.0.0");
 						}
 					}
 				}
@@ -425,7 +425,7 @@ namespace Drabetro.TaskMerlin
 						Cache.ExecuteSQL("ALTER TABLE Permission ADD COLUMN ComputerIDStamp INTEGER NOT NULL");				Cache.ExecuteSQL("UPDATE Permission SET ComputerIDStamp = 1");
 						Cache.ExecuteSQL("ALTER TABLE Setting ADD COLUMN ComputerIDStamp INTEGER NOT NULL");				Cache.ExecuteSQL("UPDATE Setting SET ComputerIDStamp = 1");
 						
-						OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("2.1.0.0");
+						OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("2.1.0.0");
 					}
 					
 					if (OldVersion.Minor == 1)
@@ -516,13 +516,13 @@ namespace Drabetro.TaskMerlin
 						SQL += ((int) DBItemRow.FlagFields.None) + ", 1, 1, NOW(), NOW(), 1, NOW(), 1)";
 						Cache.ExecuteSQL(SQL);
 
-						OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("2.2.0.0");
+						OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("2.2.0.0");
 					}
 					
 					if (OldVersion.Minor == 2)
 					{
-						OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("3.0.0.0");
-						Cache.ReferenceLD();
+						OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("3.0.0.0");
+						Cache.CompactDatabase();
 					}
 				}
 				
@@ -530,7 +530,7 @@ namespace Drabetro.TaskMerlin
 				{
 					if (OldVersion.Minor == 0)
 					{
-						OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("3.1.0.0");
+						OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("3.1.0.0");
 					}
 					
 					if (OldVersion.Minor == 1)
@@ -548,12 +548,12 @@ namespace Drabetro.TaskMerlin
 						Cache.ExecuteSQL("ALTER TABLE Attribute ADD COLUMN Tag MEMO NOT NULL"); Cache.ExecuteSQL("UPDATE Attribute SET Tag = ''");
 						Cache.ExecuteSQL("UPDATE Attribute SET Flags = Flags + " + ((int) DBAttributeRow.FlagFields.OwnerItem) + " WHERE AttributeID IN (" + ((int) Attributes.ItemType.Desktop) + "," + ((int) Attributes.ItemType.Projects) + "," + ((int) Attributes.ItemType.Project) + ")");
 						
-						OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("3.2.0.0");
+						OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("3.2.0.0");
 					}
 					
 					if (OldVersion.Minor == 2)
 					{
-						OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("4.0.0.0");
+						OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("4.0.0.0");
 					}
 				}
 				
@@ -570,13 +570,13 @@ namespace Drabetro.TaskMerlin
 						SQL = "INSERT INTO Computer (ComputerID, ParentComputerID, [Name], Address, Data, Flags, ComputerIDStamp, ActorIDStamp, DateStamp) VALUES (1, 1, 'Desktop', '', '', 0, 1, 1, NOW())";
 						Cache.ExecuteSQL(SQL);
 						
-						OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion("4.1.0.0");
+						OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp("4.1.0.0");
 					}
 				}
 				
 				// The final step jumps to the application's exact version, which covers builds and
 				// revisions that have no steps of their own.
-				OldVersion = Cache.Tables.Information.Utils.CreateDatabaseVersion(NewVersion);
+				OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp(NewVersion);
 				
 				if (DataChanged)
 				{

@@ -9,6 +9,7 @@ namespace Drabetro.TaskMerlin
 	using Drabetro.TaskMerlin.Attributes;
 	using Drabetro.TaskMerlin.DB;
 	using Drabetro.TaskMerlin.Cpts.Attribute;
+    using static WinAPIEngine;
 
     public class DBActorSettingTable : DBTable
 	{

@@ -66,12 +66,12 @@ namespace Drabetro.TaskMerlin
 
 			Profile.Main.Start ("Load User (filter)");
 
-			Filter.LoadFilterRelations ();
+			Filter.LoadComponents ();
 
 			Profile.Main.Stop ();
 
 			ComputerCpt cptHost = DBLayers.HostCpt;
-			ComputerCptLayer hostLayer = DBLayers.HostComputer;
+			ComputerCptLayer hostLayer = DBLayers.Computer;
 
 			DateTime now = DateTime.Now;
 
@@ -129,7 +129,7 @@ namespace Drabetro.TaskMerlin
 				Cpt.WriteSettings ();
 
 				ComputerCpt cptHost = DBLayers.HostCpt;
-				ComputerCptLayer hostLayer = DBLayers.HostComputer;
+				ComputerCptLayer hostLayer = DBLayers.Computer;
 				DateTime now = DateTime.Now;
 				// update the user with information from this computer
 				if (LoggingOut)
@@ -145,7 +145,7 @@ namespace Drabetro.TaskMerlin
 
 			// Filter relations are always cleared, connected or not, reversing the load done at
 			// sign-in.
-			Filter.DeleteFilterRelations ();
+			Filter.UnloadComponents ();
 
 			// Released last because every step above still uses the layers.
 			DBLayers = null;

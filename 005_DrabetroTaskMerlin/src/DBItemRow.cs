@@ -1473,10 +1473,10 @@ namespace Drabetro.TaskMerlin
 					// newer copy, not from this row's own ModifiedByID.
 					string modifiedBy = Table.Database.Tables.Actor.FindShortName((int)FreshDSRow[Table.DSTable.ModifiedByIDColumn]);
 
-					result = "Unable to " + operation + " " + TypeName + " because user \"" + modifiedBy + "\" has modified it.";
+					result = "Unable to " + operation + " " + RowLabel + " because user \"" + modifiedBy + "\" has modified it.";
 				}
 				else
-					result = base.ConcurrencyMessage;
+					result = base.FailureMessage;
 
 				return result;
 			}

@@ -84,7 +84,7 @@ namespace Drabetro.TaskMerlin
             this.HasEndDate = false;
             this.Occurrences = 10;
             this.EndDate = System.DateTime.MaxValue;
-            this.NextDate = Utils.Time.NullDate;
+            this.NextDate = Utils.Time.MaxDate;
             return;
         } //ClearRecurrence
 

@@ -94,14 +94,14 @@ namespace Drabetro.TaskMerlin
 			get
 			{
 				if (DSRow == null) return null;
-				object dbRow= DSRow[ Table.Columns.ContainerColumn ];
+				object dbRow= DSRow[ Table.Columns.calculatedColumn ];
 				if (dbRow == DBNull.Value) return null;
 				return (DBRow) dbRow;
 			}
 			set
 			{
 				if (DSRow == null) return;
-				DSRow[Table.Columns.ContainerColumn]= 
+				DSRow[Table.Columns.calculatedColumn]= 
 					(value!=null)? (object) value : DBNull.Value;
 			}
 		}

@@ -31,7 +31,7 @@ namespace Drabetro.TaskMerlin {
 		/// </summary>
 		public void Clear()
 		{
-			DateCompleted = Time.NullDate;
+			DateCompleted = Time.MaxDate;
 			CompletedFolderID = -1;
 		}
 
@@ -200,14 +200,14 @@ namespace Drabetro.TaskMerlin {
 			ActorSetting.Columns.RemoveCalculatedColumns();
 		}
 
-		internal void SuspendItemColumns()
+		internal void CreateRelations()
 		{
-			Item.Columns.AddRelations();
+			Item.Columns.AddRelatedTableColumns();
 		}
 
-		internal void ResumeItemColumns()
+		internal void RemoveRelations()
 		{
-			Item.Columns.RemoveRelations();
+			Item.Columns.RemoveRelatedTableColumns();
 		}
 
 

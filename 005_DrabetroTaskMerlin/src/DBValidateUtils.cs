@@ -497,7 +497,7 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// Sets every actor's password to the hash that ActorPasswordUtils.air gives for an empty
+		/// Sets every actor's password to the hash that ActorPasswordUtils.GenerateDBPassword gives for an empty
 		/// string. After this step, every user signs in with an empty password.
 		/// </summary>
 		internal static void ResetActorPasswords(DocDB a)
@@ -508,7 +508,7 @@ namespace Drabetro.TaskMerlin
 			foreach(DataRowView drv in dv)
 			{
 				Drabetro.TaskMerlin.DB.DSDatabase.ActorRow	drow	=	(Drabetro.TaskMerlin.DB.DSDatabase.ActorRow)drv.Row;
-				string							sHashedPassword	=	ActorPasswordUtils.air(drow.ActorID, string.Empty);
+				string							sHashedPassword	=	ActorPasswordUtils.GenerateDBPassword(drow.ActorID, string.Empty);
 				string							sql				=	"UPDATE Actor SET [Password] = '" + sHashedPassword + "' WHERE ActorID = " + drow.ActorID.ToString();
 				a.ExecuteSQL(sql);
 			}

@@ -17,7 +17,7 @@ namespace Drabetro.TaskMerlin
             Database = database;
         }
         /// <summary>
-        /// Static, so it is shared across every validator instance; Database.akv() runs once before
+        /// Static, so it is shared across every validator instance; Database.BackupDatabase() runs once before
         /// the first repair until Reset is called.
         /// </summary>
         static bool firstFix = true;
@@ -111,7 +111,7 @@ namespace Drabetro.TaskMerlin
                     throw new Exception("No default attribute ID found for " + column.ColumnName);
                 }
                 DBAttributeRow attributeRow;
-                attributeRow = Database.Tables.Attribute.azm(attributeClass);
+                attributeRow = Database.Tables.Attribute.FindClassRow(attributeClass);
                 if (attributeRow == null) {
                     throw new Exception("No default attribute ID row found for " + column.ColumnName);
                 }
@@ -159,7 +159,7 @@ namespace Drabetro.TaskMerlin
                             throw new Exception(problem);
                         }
                         if (firstFix) {
-                            Database.akv();
+                            Database.BackupDatabase();
                             firstFix = false;
                         }
                         // Rewrites every row with the same bad value in one statement, so later
@@ -187,7 +187,7 @@ namespace Drabetro.TaskMerlin
                 throw new Exception(problem);
             }
             if (firstFix) {
-                Database.akv();
+                Database.BackupDatabase();
                 firstFix = false;
             }
             row.BeginEdit();

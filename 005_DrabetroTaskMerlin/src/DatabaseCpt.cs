@@ -208,7 +208,7 @@ namespace Drabetro.TaskMerlin
         }
         /// <summary>
         /// Throws if called twice without UnloadData in between. Calculated columns are added
-        /// before the tables fill, and the layers' OnLoadData runs last.
+        /// before the tables fill, and the layers' RaiseDataLoaded runs last.
         /// </summary>
         internal void LoadData(bool firstTime)
         {
@@ -227,7 +227,7 @@ namespace Drabetro.TaskMerlin
             DBLayers.MsgHandler.StartupInformation("Loading data.......");
 
             /// Allow overriders to load their layers
-            DBLayers.OnLoadData(firstTime);
+            DBLayers.RaiseDataLoaded(firstTime);
             DBLayers.MsgHandler.StartupInformation("Data loaded...");
 
             loadedData = true;
@@ -242,7 +242,7 @@ namespace Drabetro.TaskMerlin
             {
                 return;
             }
-            DBLayers.OnUnloadData(lastTime);
+            DBLayers.RaiseDataUnloading(lastTime);
             Database.Tables.UnloadData();
             Database.Tables.RemoveCalculatedColumns();
             loadedData = false;
@@ -292,7 +292,7 @@ namespace Drabetro.TaskMerlin
             DBLayers.MsgHandler.StartupInformation("Loading context...");
 
             /// We need the host computer cpt
-            string computerName = String.Empty;
+            string computerName = string.Empty;
             // If the host name can't be read, the lookup uses an empty name.
             try
             {
@@ -318,8 +318,8 @@ namespace Drabetro.TaskMerlin
                     throw new Exception("Could not create computer cpt");
                 }
             }
-            // The host computer must be contextualized before OnLoadGlobal; UnloadGlobal
-            // decontextualizes it right after OnUnloadGlobal.
+            // The host computer must be contextualized before RaiseGlobalLoaded; UnloadGlobal
+            // decontextualizes it right after RaiseGlobalUnloading.
             DBLayers.HostComputer.Contextualize(self);
             Profile.Main.Stop();
             DBLayers.MsgHandler.StartupInformation("Components loaded...");
@@ -327,7 +327,7 @@ namespace Drabetro.TaskMerlin
             #endregion
 
             Profile.Main.Start("Global event");
-            DBLayers.OnLoadGlobal();
+            DBLayers.RaiseGlobalLoaded();
             Profile.Main.Stop();
 
             loadedGlobal = true;
@@ -346,7 +346,7 @@ namespace Drabetro.TaskMerlin
 
             #region ------------------ Unload Cpts
 
-            DBLayers.OnUnloadGlobal();
+            DBLayers.RaiseGlobalUnloading();
 
             /// Must be contextualized...
             DBLayers.HostComputer.Decontextualize();

@@ -325,11 +325,11 @@ namespace Drabetro.TaskMerlin
 		{
 			get
 			{
-				return this.DBLayers.Actor.FilterViewTree;
+				return this.DBLayers.Actor.GetViewOfFilters(LoginActor);
 			}
 			set
 			{
-				this.DBLayers.Actor.FilterViewTree = value;
+				this.DBLayers.Actor.SetViewOfFilters(LoginActor, value);
 			}
 		}
 

@@ -70,11 +70,11 @@ namespace Drabetro.TaskMerlin
         {
             get
             {
-                return DBLayers.Actor.GetImpactViewTree(LoginActor);
+                return DBLayers.Actor.GetViewOfImpacts(LoginActor);
             }
             set
             {
-                 DBLayers.Actor.SetImpactViewTree(LoginActor, value);
+                 DBLayers.Actor.SetViewOfImpacts(LoginActor, value);
             }
         }    
     }

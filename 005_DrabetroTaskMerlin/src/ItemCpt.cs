@@ -328,7 +328,7 @@ namespace Drabetro.TaskMerlin
         /// </summary>
         public bool SetReminderEvent(DateTime instant, ActorCpt actorCpt)
         {
-            return Layer.DBLayers.Database.Tables.Event.AddReminderEvent(actorCpt.ID, ID, instant, LoginActor.ID, Layer.DBLayers.HostCpt.ID);
+            return Layer.DBLayers.Database.Tables.Event.SaveReminder(actorCpt.ID, ID, instant, Layer.DBLayers.HostCpt.ID, LoginActor.ID);
         }
         public bool ClearReminderEvent()
         {
@@ -337,7 +337,7 @@ namespace Drabetro.TaskMerlin
 
         public bool ClearReminderEvent(ActorCpt actorCpt)
         {
-            return Layer.DBLayers.Database.Tables.Event.RemoveReminderEvent(actorCpt.ID, ID, LoginActor.ID, Layer.DBLayers.HostCpt.ID);
+            return Layer.DBLayers.Database.Tables.Event.DeleteReminder(actorCpt.ID, ID, Layer.DBLayers.HostCpt.ID, LoginActor.ID);
         }
 
         /**********************************************************************************/

@@ -403,7 +403,7 @@ namespace Drabetro.TaskMerlin
         }
         else 
         {
-          cpt.DBRow.Data.Item.DateCompleted = Time.NullDate;
+          cpt.DBRow.Data.Item.DateCompleted = Utils.Time.MaxDate;
           cpt.DBRow.Data.Item.CompletedFolderID = -1;
         }
         cpt.DBRow.Data.Write();
@@ -684,7 +684,7 @@ namespace Drabetro.TaskMerlin
     {
       Field.LoadComponents();
       // Cleared so the log holds only problems found by this load.
-      DBLayers.Database.IntegrityLog.Reset();
+      DBLayers.Database.Helper.Reset();
 
       InvariantCpts.DesktopCpt = LoadRootCpt();
       InvariantCpts.DesktopCpt.IsSystem = true;
@@ -811,7 +811,7 @@ namespace Drabetro.TaskMerlin
       if (parentRow == null) 
       {
         string s = "An invalid Parent ID has been found in Item #" + item.ID.ToString() + ".";
-        DBLayers.Database.IntegrityLog.AddEntry(item.DBRow, s);
+        DBLayers.Database.Helper.FixParentItemId(item.DBRow, s);
         parentRow = Root.DBRow.DSRow;
       }
       // The parent row exists but has no component, which the first pass should have set.
@@ -826,7 +826,7 @@ namespace Drabetro.TaskMerlin
       if (!parent.IsRoot && parent.DBRow.ID == item.DBRow.ID) 
       {
         string s = "A cyclic dependency has been found in Item #" + item.ID.ToString() + ".";
-        DBLayers.Database.IntegrityLog.AddEntry(item.DBRow, s);
+        DBLayers.Database.Helper.FixParentItemId(item.DBRow, s);
         return;
       }
       
@@ -835,7 +835,7 @@ namespace Drabetro.TaskMerlin
       if (parent.HasAncestor(item))
       {
         string s = "An indirect cyclic dependency has been found in Item #" + item.ID.ToString() + ".";
-        DBLayers.Database.IntegrityLog.AddEntry(item.DBRow, s);
+        DBLayers.Database.Helper.FixParentItemId(item.DBRow, s);
         return;
       }
 

@@ -63,7 +63,7 @@ namespace Drabetro.TaskMerlin
         public ItemFieldCpt FindCptByID(int ID){ return (ItemFieldCpt)this.OnFindCptByID(ID); }
         public ItemFieldCpt FindCptByID(CT ID) { return this.FindCptByID((int)ID); }
 
-        public override bool IsWritable(FieldCpt cpt){return Cpts.Actor.Permission.IsFieldWritable(bic,(ItemFieldCpt) cpt);}
+        public override bool IsWritable(FieldCpt cpt){return Cpts.Actor.Permission.IsFieldWritable(LoginActor,(ItemFieldCpt) cpt);}
 
         /// <summary>
         /// Linear search over the root's direct children only; returns the first match, or null

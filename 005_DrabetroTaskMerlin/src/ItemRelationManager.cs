@@ -119,7 +119,7 @@ namespace Drabetro.TaskMerlin
 			{
 				// Any failure to add the relation triggers a repair attempt on its two columns,
 				// and the result is kept in Database.Repaired.
-				Database.Repaired = Database.Helper.afu(parent,child);
+				Database.Repaired = Database.Helper.FixInvalidColumnValues(parent,child);
 				if (!Database.Repaired)
 					throw new Exception("Unable to repair \""+child.ColumnName+"\"");
 				// Even a successful repair throws, so CreateRelations stops at this relation and

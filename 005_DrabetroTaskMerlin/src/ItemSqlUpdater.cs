@@ -145,7 +145,7 @@ namespace Drabetro.TaskMerlin
         /// </summary>
         internal void UpdateItemRow( DSDatabase.ItemRow row )
         {
-            OleDbCommand Command = Table.Ac.UpdateCommand;
+            OleDbCommand Command = Table.Adapter.UpdateCommand;
 
             Command.CommandText =
             "UPDATE Item SET " +
@@ -192,7 +192,7 @@ namespace Drabetro.TaskMerlin
 
             // The date, time and value columns are not in the SET list above, so they are written
             // afterwards by a second statement.
-            Table.Ac.Update( new DataRow[] { row } );
+            Table.Adapter.Update( new DataRow[] { row } );
             // Accepting changes makes the current values the new Original version, so the next
             // update compares against what was just saved.
             row.AcceptChanges();

@@ -73,11 +73,11 @@ namespace Drabetro.TaskMerlin
 		{
 			get
 			{
-				return DBLayers.Actor.GetActorViewOfPriorities(Task_Manager_2003);
+				return DBLayers.Actor.GetViewOfPriorities(LoginActor);
 			}
 			set
 			{
-				DBLayers.Actor.SetActorViewOfPriorities(Task_Manager_2003, value);
+				DBLayers.Actor.SetViewOfPriorities(LoginActor, value);
 			}
 		}
 	}

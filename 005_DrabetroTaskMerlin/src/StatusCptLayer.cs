@@ -34,6 +34,6 @@ namespace Drabetro.TaskMerlin
     }
 
     public override string DefaultAttributeViewTree { get { return Attributes.Utils.GetStatusTypeList(); } }
-    public override string AttributeViewTree { get { return DBLayers.Actor.StatusTreeViewString(LoginActor); } set { DBLayers.Actor.SetStatusTreeViewString(LoginActor, value); } }
+    public override string AttributeViewTree { get { return DBLayers.Actor.GetViewOfStatuses(LoginActor); } set { DBLayers.Actor.SetViewOfStatuses(LoginActor, value); } }
   }
 }

@@ -77,7 +77,7 @@ namespace Drabetro.TaskMerlin
             // An empty stored value is first written from in-memory defaults and read back, so a
             // new database gets a settings row.
             string optionsXMLString = DBSettingTable.GetDbOptions();
-            if (optionsXMLString == String.Empty)
+            if (optionsXMLString == string.Empty)
             {
                 /// Initialize it
                 Write(actorIDStamp, computerIDStamp);

@@ -43,9 +43,9 @@ namespace Drabetro.TaskMerlin
 		private int AddColumnRows(ItemColumn id, TMItemFieldSettings itemfieldsettings)
 		{
 			//create the item's settings
-			DBItemFieldRow		row_item = new DBItemFieldRow(Table, Table.GetNextID());
+			DBItemFieldRow		row_item = new DBItemFieldRow(Table, Table.CreateDefaultRow());
 
-			// ID is the column identifier, not the table key. The table key comes from GetNextID,
+			// ID is the column identifier, not the table key. The row comes from CreateDefaultRow,
 			// so each of the three records takes a fresh key.
 			row_item.ID			= (int)id;
 			row_item.ParentID	= 0;
@@ -60,7 +60,7 @@ namespace Drabetro.TaskMerlin
 			row_item.Add(1,1);
 
 			//parent's settings
-			DBItemFieldRow		row_parent = new DBItemFieldRow(Table, Table.GetNextID());
+			DBItemFieldRow		row_parent = new DBItemFieldRow(Table, Table.CreateDefaultRow());
 
 			// The parent record is keyed by the column's parent-mapped identifier but keeps the
 			// same Name as the item record. Name alone does not tell the three records apart.
@@ -72,7 +72,7 @@ namespace Drabetro.TaskMerlin
 			row_parent.Add(1,1);
 
 			//owner item's settings
-			DBItemFieldRow		row_owner_item = new DBItemFieldRow (Table, Table.GetNextID());
+			DBItemFieldRow		row_owner_item = new DBItemFieldRow (Table, Table.CreateDefaultRow());
 
 			// The owner item record follows the same pattern with the owner-mapped identifier.
 			// After this call the shared settings are left in OwnerItem mode, and the next Clear
@@ -115,7 +115,7 @@ namespace Drabetro.TaskMerlin
 			itemfieldsettings.PermissionFieldID = itemfieldsettings.OriginFieldID;
 			
 			itemfieldsettings.ColumnType = ItemGridColumnType.ComboBoxMenu;
-			itemfieldsettings.EditType = CellEditType.ItemType;
+			itemfieldsettings.EditType = CellEditType.DocumentType;
 			itemfieldsettings.CptAvailable = true;
 			count += AddColumnRows(id, itemfieldsettings);
 
@@ -839,7 +839,7 @@ namespace Drabetro.TaskMerlin
 			itemfieldsettings.SetUsePermissionFieldID(ItemColumn.ItemTypeName);
 
 			itemfieldsettings.ColumnType = ItemGridColumnType.DGReadOnlyTextBox;
-			itemfieldsettings.EditType = CellEditType.ItemType;
+			itemfieldsettings.EditType = CellEditType.DocumentType;
 			itemfieldsettings.CptAvailable = true;
 			count += AddColumnRows(id, itemfieldsettings);
 
@@ -1063,7 +1063,7 @@ namespace Drabetro.TaskMerlin
 			itemfieldsettings.PermissionFieldID = itemfieldsettings.OriginFieldID;
 			
 			itemfieldsettings.ColumnType = ItemGridColumnType.ComboBoxMenu;
-			itemfieldsettings.EditType = CellEditType.ItemType;
+			itemfieldsettings.EditType = CellEditType.DocumentType;
 			itemfieldsettings.CptAvailable = true;
 			count += AddColumnRows(id, itemfieldsettings);
 

@@ -497,7 +497,7 @@ namespace Drabetro.TaskMerlin
 					// Children are added right after their parent, so the text rows follow a
 					// depth-first order with no indent.
 					if (CopyDescendents && cpt.ChildList.Count > 0)
-						AppendItemRows(cpt.ChildList);
+						WriteTextRows(cpt.ChildList);
 				}
 		}
 
@@ -508,7 +508,7 @@ namespace Drabetro.TaskMerlin
 			headerData = string.Empty;
 			foreach (ItemFieldCpt fieldCpt in FieldCpts)
 			{
-				// Must stop on the same condition as AppendItemRows so every header column lines
+				// Must stop on the same condition as WriteTextRows so every header column lines
 				// up with a data column.
 				if (fieldCpt != fieldCpt.SelfFieldCpt)
 					break;
@@ -532,7 +532,7 @@ namespace Drabetro.TaskMerlin
 			if (ido == null)
 				return new CptList();
 		
-			DataFormats.Format format = DataFormats.GetFormat(ClipboardFormat);
+			DataFormats.Format format = DataFormats.GetFormat(FormatName);
 			if (!ido.GetDataPresent(format.Name, false))
 			{ 
 				if (Panel != null)

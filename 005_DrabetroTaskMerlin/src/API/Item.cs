@@ -42,7 +42,7 @@ namespace Drabetro.TaskMerlin.API
 
             cpt.DBRow.BeginEdit();
             // A completion date also records the folder the item was completed in. Clearing it
-            // resets the date to Time.NullDate and the folder to -1.
+            // resets the date to Time.MaxDate and the folder to -1.
             if (fieldCpt.OriginFieldCpt.ID == ItemColumn.DateCompleted)
             {
                 if (value != DBNull.Value)
@@ -52,7 +52,7 @@ namespace Drabetro.TaskMerlin.API
                 }
                 else
                 {
-                    cpt.DBRow.Data.Item.DateCompleted = Time.NullDate;
+                    cpt.DBRow.Data.Item.DateCompleted = Time.MaxDate;
                     cpt.DBRow.Data.Item.CompletedFolderID = -1;
                 }
                 cpt.DBRow.Data.Write();

@@ -8,7 +8,7 @@ namespace Drabetro.TaskMerlin.Utils
     /// Static helpers for date sentinels, database nulls, time-unit names and arithmetic, and
     /// date-format pickers.
     /// </summary>
-    class Time
+    partial class Time
     {
         internal static DateTime MaxDate
         {
@@ -98,62 +98,62 @@ namespace Drabetro.TaskMerlin.Utils
             if (amount.HasValue)
             {
                 string name = string.Empty;
-                kk timeUnit = kk.None;
+                TimeUnit timeUnit = TimeUnit.None;
                 if (unit.HasValue)
                 {
-                    timeUnit = ToTimeUnit(Convert.ToInt32(unit), kk.Minute);
+                    timeUnit = ToTimeUnit(Convert.ToInt32(unit), TimeUnit.Minute);
                 }
                 switch (timeUnit)
                 {
-                    case kk.None:
+                    case TimeUnit.None:
                         {
                             name = "(None)";
                             break;
                         }
 
-                    case kk.Millisecond:
+                    case TimeUnit.Millisecond:
                         {
                             name = "Millisecond";
                             break;
                         }
 
-                    case kk.Second:
+                    case TimeUnit.Second:
                         {
                             name = "Second";
                             break;
                         }
 
-                    case kk.Minute:
+                    case TimeUnit.Minute:
                         {
                             name = "Minute";
                             break;
                         }
 
-                    case kk.Hour:
+                    case TimeUnit.Hour:
                         {
                             name = "Hour";
                             break;
                         }
 
-                    case kk.Day:
+                    case TimeUnit.Day:
                         {
                             name = "Day";
                             break;
                         }
 
-                    case kk.Week:
+                    case TimeUnit.Week:
                         {
                             name = "Week";
                             break;
                         }
 
-                    case kk.Month:
+                    case TimeUnit.Month:
                         {
                             name = "Month";
                             break;
                         }
 
-                    case kk.Year:
+                    case TimeUnit.Year:
                         {
                             name = "Year";
                             break;
@@ -183,43 +183,43 @@ namespace Drabetro.TaskMerlin.Utils
         {
             switch (unit)
             {
-                case (int)kk.Millisecond:
+                case (int)TimeUnit.Millisecond:
                     {
                         return date.AddMilliseconds(amount);
                     }
 
-                case (int)kk.Second:
+                case (int)TimeUnit.Second:
                     {
                         return date.AddSeconds(amount);
                     }
 
-                case (int)kk.Minute:
+                case (int)TimeUnit.Minute:
                     {
                         return date.AddMinutes(amount);
                     }
 
-                case (int)kk.Hour:
+                case (int)TimeUnit.Hour:
                     {
                         return date.AddHours(amount);
                     }
 
-                case (int)kk.Day:
+                case (int)TimeUnit.Day:
                     {
                         return date.AddDays(amount);
                     }
 
-                case (int)kk.Week:
+                case (int)TimeUnit.Week:
                     {
                         // A week is added as seven days; for example, 3 weeks adds 21 days.
                         return date.AddDays(amount * 7);
                     }
 
-                case (int)kk.Month:
+                case (int)TimeUnit.Month:
                     {
                         return date.AddMonths(amount);
                     }
 
-                case (int)kk.Year:
+                case (int)TimeUnit.Year:
                     {
                         return date.AddYears(amount);
                     }
@@ -227,7 +227,7 @@ namespace Drabetro.TaskMerlin.Utils
             return date;
         }
 
-        internal static void FillUnitComboBox(ComboBox comboBox, kk minUnit, kk maxUnit, kk selectedUnit)
+        internal static void FillUnitComboBox(ComboBox comboBox, TimeUnit minUnit, TimeUnit maxUnit, TimeUnit selectedUnit)
         {
             FillUnitComboBox(comboBox, minUnit, maxUnit, selectedUnit, true);
         }
@@ -236,7 +236,7 @@ namespace Drabetro.TaskMerlin.Utils
         /// Items are added in enum order from minUnit to maxUnit, so an item's position equals its
         /// unit value minus minUnit.
         /// </summary>
-        internal static void FillUnitComboBox(ComboBox comboBox, kk minUnit, kk maxUnit, kk selectedUnit, bool plural)
+        internal static void FillUnitComboBox(ComboBox comboBox, TimeUnit minUnit, TimeUnit maxUnit, TimeUnit selectedUnit, bool plural)
         {
             comboBox.Items.Clear();
             // The blank entry stands for None and is listed only when the range includes the zero
@@ -245,35 +245,35 @@ namespace Drabetro.TaskMerlin.Utils
             {
                 comboBox.Items.Add(string.Empty);
             }
-            if (minUnit <= kk.Millisecond && maxUnit >= kk.Millisecond)
+            if (minUnit <= TimeUnit.Millisecond && maxUnit >= TimeUnit.Millisecond)
             {
                 comboBox.Items.Add("Millisecond" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Second && maxUnit >= kk.Second)
+            if (minUnit <= TimeUnit.Second && maxUnit >= TimeUnit.Second)
             {
                 comboBox.Items.Add("Second" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Minute && maxUnit >= kk.Minute)
+            if (minUnit <= TimeUnit.Minute && maxUnit >= TimeUnit.Minute)
             {
                 comboBox.Items.Add("Minute" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Hour && maxUnit >= kk.Hour)
+            if (minUnit <= TimeUnit.Hour && maxUnit >= TimeUnit.Hour)
             {
                 comboBox.Items.Add("Hour" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Day && maxUnit >= kk.Day)
+            if (minUnit <= TimeUnit.Day && maxUnit >= TimeUnit.Day)
             {
                 comboBox.Items.Add("Day" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Week && maxUnit >= kk.Week)
+            if (minUnit <= TimeUnit.Week && maxUnit >= TimeUnit.Week)
             {
                 comboBox.Items.Add("Week" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Month && maxUnit >= kk.Month)
+            if (minUnit <= TimeUnit.Month && maxUnit >= TimeUnit.Month)
             {
                 comboBox.Items.Add("Month" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Year && maxUnit >= kk.Year)
+            if (minUnit <= TimeUnit.Year && maxUnit >= TimeUnit.Year)
             {
                 comboBox.Items.Add("Year" + (plural ? "s" : string.Empty));
             }
@@ -297,12 +297,12 @@ namespace Drabetro.TaskMerlin.Utils
         /// <summary>
         /// Values outside 0..8 map to fallback; a null value maps to None, not to fallback.
         /// </summary>
-        internal static kk ToTimeUnit(int? value, kk fallback)
+        internal static TimeUnit ToTimeUnit(int? value, TimeUnit fallback)
         {
-            kk unit;
+            TimeUnit unit;
             if (!value.HasValue)
             {
-                unit = kk.None;
+                unit = TimeUnit.None;
             }
             else
             {
@@ -320,7 +320,7 @@ namespace Drabetro.TaskMerlin.Utils
                     }
                     else
                     {
-                        unit = (kk)value.Value;
+                        unit = (TimeUnit)value.Value;
                     }
                 }
             }
@@ -330,7 +330,7 @@ namespace Drabetro.TaskMerlin.Utils
         /// <summary>
         /// Steps a unit up or down by offset; stepping past either end yields fallback.
         /// </summary>
-        internal static kk ShiftTimeUnit(kk unit, int offset, kk fallback)
+        internal static TimeUnit ShiftTimeUnit(TimeUnit unit, int offset, TimeUnit fallback)
         {
             return Drabetro.TaskMerlin.Utils.Time.ToTimeUnit(new int?(((int)unit) + offset), fallback);
         }

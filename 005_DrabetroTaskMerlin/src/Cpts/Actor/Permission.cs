@@ -12,7 +12,7 @@ namespace Drabetro.TaskMerlin.Cpts.Actor {
                 throw new System.Exception("Invalid permission settings found for user \"" + actorCpt.Name + "\"");
             // Whether the field is writable is decided entirely by the actor's permission
             // component.
-            return pCpt.IsFieldWritable(fieldCpt);
+            return pCpt.CanEditField(fieldCpt);
         }
     } // class
 } // namespace

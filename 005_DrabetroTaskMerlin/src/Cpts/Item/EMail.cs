@@ -171,7 +171,7 @@ static string		GenerateMessageBodyRowText(string label1, string content1){
 /* Called for Content Only*/
 
 static string		IncludeContentOnly(ItemCpt cpt, bool rtf){
-	string		message = String.Empty;
+	string		message = string.Empty;
 	if(rtf) {
 		// The same bold title as the full header, with no field table after it.
 		message += @"{\pard\fs24\b  " + cpt.Name + @"\par\par}\sb100 \sa0 \brdrt \brdrs \brdrw10 \brsp10 {";
@@ -188,7 +188,7 @@ static string		IncludeContentOnly(ItemCpt cpt, bool rtf){
 
 static string		IncludeText(ItemCpt cpt, bool rtf)
 {
-	string message = String.Empty;
+	string message = string.Empty;
 	if(rtf)
 	{
 		// Title and field table in groups; the closing Content row heads the item content appended
@@ -203,9 +203,9 @@ static string		IncludeText(ItemCpt cpt, bool rtf)
 		message += GenerateMessageBodyRow("By:",cpt.Cells.CreatedBy.Value, "By:", cpt.Cells.ModifiedBy.Value);
 		message += @"}\pard \par {";
 		message += GenerateMessageBodyRow("Notify Date:",DateString(cpt, cpt.Cells.DateNotify.Value), "Progress:", cpt.Cells.Progress.Value+"%");
-		message += GenerateMessageBodyRow("Start Date:",DateString(cpt, cpt.Cells.DateStart.Value), "Time Est:",Time.TimeQuantityString(cpt.Cells.TimeEstimated.Value, cpt.Cells.TimeEstimatedUnits.Value));
-		message += GenerateMessageBodyRow("End Date:",DateString(cpt, cpt.Cells.DateEnd.Value), "Time Spent:",Time.TimeQuantityString(cpt.Cells.TimeSpent.Value, cpt.Cells.TimeSpentUnits.Value));
-		message += GenerateMessageBodyRow("Due Date:",DateString(cpt, cpt.Cells.DateDue.Value),"Time Left:", Time.TimeQuantityString(cpt.Cells.TimeRemaining.Value, cpt.Cells.TimeRemainingUnits.Value));
+		message += GenerateMessageBodyRow("Start Date:",DateString(cpt, cpt.Cells.DateStart.Value), "Time Est:",Time.FormatDuration(cpt.Cells.TimeEstimated.Value, cpt.Cells.TimeEstimatedUnits.Value));
+		message += GenerateMessageBodyRow("End Date:",DateString(cpt, cpt.Cells.DateEnd.Value), "Time Spent:",Time.FormatDuration(cpt.Cells.TimeSpent.Value, cpt.Cells.TimeSpentUnits.Value));
+		message += GenerateMessageBodyRow("Due Date:",DateString(cpt, cpt.Cells.DateDue.Value),"Time Left:", Time.FormatDuration(cpt.Cells.TimeRemaining.Value, cpt.Cells.TimeRemainingUnits.Value));
 		message += GenerateMessageBodyRow("Planned Value:",ValueQuantityString(cpt, cpt.Cells.PlannedValue.Value), "Actual Cost:", ValueQuantityString(cpt, cpt.Cells.ActualCost.Value));
 		message += GenerateMessageBodyRow("Earned Value:",ValueQuantityString(cpt, cpt.Cells.EarnedValue.Value), "","");
 		message += @"}\par {";
@@ -237,11 +237,11 @@ static string		IncludeText(ItemCpt cpt, bool rtf)
 		message += GenerateMessageBodyRowText("Notify Date:",DateString(cpt, cpt.Cells.DateNotify.Value));
 		message += GenerateMessageBodyRowText("Progress:", cpt.Cells.Progress.Value+"%");
 		message += GenerateMessageBodyRowText("Start Date:",DateString(cpt, cpt.Cells.DateStart.Value));
-		message += GenerateMessageBodyRowText("Time Est:",Time.TimeQuantityString(cpt.Cells.TimeEstimated.Value, cpt.Cells.TimeEstimatedUnits.Value));
+		message += GenerateMessageBodyRowText("Time Est:",Time.FormatDuration(cpt.Cells.TimeEstimated.Value, cpt.Cells.TimeEstimatedUnits.Value));
 		message += GenerateMessageBodyRowText("End Date:",DateString(cpt, cpt.Cells.DateEnd.Value));
-		message += GenerateMessageBodyRowText("Time Spent:",Time.TimeQuantityString(cpt.Cells.TimeSpent.Value, cpt.Cells.TimeSpentUnits.Value));
+		message += GenerateMessageBodyRowText("Time Spent:",Time.FormatDuration(cpt.Cells.TimeSpent.Value, cpt.Cells.TimeSpentUnits.Value));
 		message += GenerateMessageBodyRowText("Due Date:",DateString(cpt, cpt.Cells.DateDue.Value));
-		message += GenerateMessageBodyRowText("Time Left:", Time.TimeQuantityString(cpt.Cells.TimeRemaining.Value, cpt.Cells.TimeRemainingUnits.Value));
+		message += GenerateMessageBodyRowText("Time Left:", Time.FormatDuration(cpt.Cells.TimeRemaining.Value, cpt.Cells.TimeRemainingUnits.Value));
 		message += GenerateMessageBodyRowText("Planned Value:",ValueQuantityString(cpt, cpt.Cells.PlannedValue.Value));
 		message += GenerateMessageBodyRowText("Actual Cost:",ValueQuantityString(cpt, cpt.Cells.ActualCost.Value));
 		message += GenerateMessageBodyRowText("Earned Value:",ValueQuantityString(cpt, cpt.Cells.EarnedValue.Value));
@@ -272,7 +272,7 @@ static string ValueQuantityString(ItemCpt cpt, double? value)
 /// </summary>
 static string DateString(ItemCpt cpt, DateTime? date)
 {
-	return Time.DateString(date, cpt.Layer.DBLayers.LoginCpt.Settings.DateTimeFormat);
+	return Time.FormatDate(date, cpt.Layer.DBLayers.LoginCpt.Settings.DateTimeFormat);
 }
 #endregion
 

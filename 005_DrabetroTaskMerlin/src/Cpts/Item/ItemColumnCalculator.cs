@@ -132,7 +132,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item{
 				}
 			}
 
-			cpt.DBRow.SetMachineName(cpt.Layer.DBLayers.LoginCpt);
+			cpt.DBRow.SetLoginUser(cpt.Layer.DBLayers.LoginCpt);
 		}
 
 		private static void CalculateAccessibleColumn(ItemCpt cpt, bool setSubCpts)
@@ -195,18 +195,18 @@ namespace Drabetro.TaskMerlin.Cpts.Item{
 
 		/// <summary>
 		/// Only this item's colours are recalculated; children are told the selected colours and
-		/// update through NotifyChangedColorsOfChildren.
+		/// update through SetColors.
 		/// </summary>
 		private static void CalculateDisplayedColourColumn(ItemCpt cpt, bool setSubCpts)
 		{
-			cpt.Cells.DisplayedForeColor.AdminValue = cpt.CalculatedForeground();
-			cpt.Cells.DisplayedBackColor.AdminValue = cpt.CalculatedBackground();
+			cpt.Cells.DisplayedForeColor.AdminValue = cpt.GetForegroundColorFromTree();
+			cpt.Cells.DisplayedBackColor.AdminValue = cpt.GetBackgroundColorFromTree();
 
 			if (setSubCpts)
 			{
-				int selForeColor = cpt.SelectedForeground();
-				int selBackColor = cpt.SelectedBackground();
-				cpt.NotifyChangedColorsOfChildren(selForeColor, selBackColor);
+				int selForeColor = cpt.GetForegroundColor();
+				int selBackColor = cpt.GetBackgroundColor();
+				cpt.SetColors(selForeColor, selBackColor);
 			}
 		}
 
@@ -236,7 +236,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item{
 		}
 		private static void CalculateCompletionColumn(ItemCpt cpt)
 		{
-			Completion.CalculateCompletionColumnForCptOnly(cpt);
+			Completion.ApplyCompletion(cpt);
 			foreach (ItemCpt childCpt in cpt.ChildList)
 				CalculateCompletionColumn(childCpt);
 		}

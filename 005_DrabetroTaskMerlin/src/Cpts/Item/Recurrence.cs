@@ -51,7 +51,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
             // The column mirrors the stored NextDate, which is the early date rather than the due
             // date.
-            if (Time.IsNullDate(recurSettings.NextDate))
+            if (Time.IsMaxDate(recurSettings.NextDate))
             {
                 cpt.DBRow.DateRecurrence = null;
                 return;
@@ -62,7 +62,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
         internal static DateTime GetNextOccurrenceDate(ItemCpt cpt)
         {
-            DateTime returnDate = Time.NullDate;
+            DateTime returnDate = Time.MaxDate;
 
             DBRecurrenceSettings recurSettings = cpt.DBRow.Data.Item.Recurrence;
 
@@ -71,10 +71,10 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             // "not due".
             if (recurSettings.Type == RecurrenceType.CompletionPeriod)
             {
-                if (Time.IsNullDate(recurSettings.NextDate))
+                if (Time.IsMaxDate(recurSettings.NextDate))
                 {
-                    if (!Time.IsNullDate(cpt.DBRow.Data.Item.DateCompleted))
-                        returnDate = Time.GetInstant(cpt.DBRow.Data.Item.DateCompleted, recurSettings.Interval, (int)recurSettings.IntervalUnits);
+                    if (!Time.IsMaxDate(cpt.DBRow.Data.Item.DateCompleted))
+                        returnDate = Time.AddUnits(cpt.DBRow.Data.Item.DateCompleted, recurSettings.Interval, (int)recurSettings.IntervalUnits);
                 }
                 else
                     returnDate = recurSettings.NextDate;
@@ -90,7 +90,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
         {
             DateTime nextDate = GetNextOccurrenceDate(cpt);
 
-            return !Time.IsNullDate(nextDate);
+            return !Time.IsMaxDate(nextDate);
         }
 
         public static void CalculateNextDate(ItemCpt cpt)
@@ -110,7 +110,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
         public static void CalculateNextDate(DBRecurrenceSettings recur)
         {
-            CalculateNextDate(recur, false, false, Time.NullDate, -1);
+            CalculateNextDate(recur, false, false, Time.MaxDate, -1);
         }
 
         /// <summary>
@@ -123,14 +123,14 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             if (recur.Type == RecurrenceType.None)
                 return;
 
-            if (Time.IsNullDate(recur.StartDate))
+            if (Time.IsMaxDate(recur.StartDate))
                 return;
 
             // The first calculation only sets the first date; every later one uses up an
             // occurrence.
             bool reduceOccurrences = !firstTime;
 
-            if (!Time.IsNullDate(recur.NextDate))
+            if (!Time.IsMaxDate(recur.NextDate))
             {
                 // Undoes the early shift applied at the end of the previous call. Example: due
                 // 10th, RecurDaysBeforeDue 3, stored 7th; this gives 10th, a weekly step gives
@@ -140,7 +140,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
             if (recur.Type == RecurrenceType.Period)
             {
-                if (Time.IsNullDate(recur.NextDate))
+                if (Time.IsMaxDate(recur.NextDate))
                 {
                     recur.NextDate = recur.StartDate;
                 }
@@ -151,7 +151,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                     recur.StartDate = recur.NextDate;
                 }
 
-                recur.NextDate = Time.GetInstant(recur.NextDate, recur.Interval, (int)recur.IntervalUnits);
+                recur.NextDate = Time.AddUnits(recur.NextDate, recur.Interval, (int)recur.IntervalUnits);
 
                 // Depends on TimeUnit ordering: units of a day or longer drop the time of day;
                 // shorter units keep it.
@@ -162,7 +162,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             }
             else if (recur.Type == RecurrenceType.WeekDays || recur.Type == RecurrenceType.MonthDays)
             {
-                if (Time.IsNullDate(recur.NextDate))
+                if (Time.IsMaxDate(recur.NextDate))
                 {
                     recur.NextDate = recur.StartDate;
                 }
@@ -186,24 +186,24 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                 // date; until then the last date becomes the new start.
                 if (!closed)
                 {
-                    if (Time.IsValidDate(recur.NextDate))
+                    if (Time.IsSet(recur.NextDate))
                     {
                         recur.StartDate = recur.NextDate;
                     }
-                    recur.NextDate = Time.NullDate;
+                    recur.NextDate = Time.MaxDate;
                 }
-                else if (Time.IsNullDate(dateCompleted))
+                else if (Time.IsMaxDate(dateCompleted))
                 {
-                    if (Time.IsValidDate(recur.NextDate))
+                    if (Time.IsSet(recur.NextDate))
                     {
                         recur.StartDate = recur.NextDate;
                     }
-                    recur.NextDate = Time.NullDate;
+                    recur.NextDate = Time.MaxDate;
                 }
                 else
                 {
                     // A next date is derived only once per completion; an existing one is kept.
-                    if (!Time.IsValidDate(recur.NextDate))
+                    if (!Time.IsSet(recur.NextDate))
                     {
                         // With no folder chosen, the copy goes to the folder the item was
                         // completed in; ResetCreateInFolder makes Recur set the copy's folder back
@@ -214,7 +214,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                             recur.ResetCreateInFolder = true;
                         }
 
-                        recur.NextDate = Time.GetInstant(dateCompleted, recur.Interval, (int)recur.IntervalUnits);
+                        recur.NextDate = Time.AddUnits(dateCompleted, recur.Interval, (int)recur.IntervalUnits);
 
                         // The interval after completion never lands before StartDate.
                         if (recur.NextDate < recur.StartDate)
@@ -233,7 +233,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             if (recur.EndType == RecurrenceEndType.Date)
             {
                 // Compared on the real due date, so a due date on EndDate still recurs.
-                if (!Time.IsNullDate(recur.NextDate) && recur.NextDate > recur.EndDate)
+                if (!Time.IsMaxDate(recur.NextDate) && recur.NextDate > recur.EndDate)
                 {
                     recur.ClearRecurrence();
                 }
@@ -254,7 +254,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             }
 
 
-            if (!Time.IsNullDate(recur.NextDate))
+            if (!Time.IsMaxDate(recur.NextDate))
             {
                 recur.NextDate = recur.NextDate.AddDays(-recur.RecurDaysBeforeDue);
             }
@@ -281,7 +281,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                 }
                 catch
                 {
-                    return Time.NullDate;
+                    return Time.MaxDate;
                 }
 
                 // Days on or before today move into next week, so the result is always later than
@@ -299,7 +299,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             if (leastDaysDelta < 999)
                 newDate = newDate.AddDays(leastDaysDelta - currentDay);
             else
-                newDate = Time.NullDate;
+                newDate = Time.MaxDate;
 
             return newDate;
         }
@@ -336,7 +336,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                 }
                 catch
                 {
-                    return Time.NullDate;
+                    return Time.MaxDate;
                 }
 
                 // Despite the name, this holds the current month number when it is listed; 999
@@ -379,7 +379,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                 }
                 catch
                 {
-                    return Time.NullDate;
+                    return Time.MaxDate;
                 }
 
                 if (dateValue < 0) // Counting down from end of month
@@ -432,7 +432,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                 }
             }
 
-            DateTime newDate = Time.NullDate;
+            DateTime newDate = Time.MaxDate;
 
             if (leastDatesDelta < 999)
                 newDate = new DateTime(currentYear, leastMonthDelta, leastDatesDelta);
@@ -509,7 +509,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
             while (recur.EndType != RecurrenceEndType.None)
             {
-                if (Time.IsNullDate(recur.NextDate))
+                if (Time.IsMaxDate(recur.NextDate))
                 {
                     return recurrences;
                 }
@@ -638,7 +638,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
                 string dateString = string.Empty;
 
-                if (!Time.IsNullDate(dueDate))
+                if (!Time.IsMaxDate(dueDate))
                     dateString = dueDate.ToString(formatString);
 
                 // $DATE and $SEQUENCE match in any letter case; $DATE becomes empty when there is
@@ -750,7 +750,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
         private static string formatRecurrenceDate(DateTime date)
         {
             if (IncludeTime)
-                return Time.LongDateTimeString(date);
+                return Time.FormatLongDateTime(date);
 
             return date.ToLongDateString();
         }
@@ -814,7 +814,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
         private static DateTime getUserViewableRecurrenceDate(DBRecurrenceSettings recur)
         {
-            if (Time.IsNullDate(recur.NextDate))
+            if (Time.IsMaxDate(recur.NextDate))
                 return recur.NextDate;
 
             // Shows the due date, not the earlier stored date.
@@ -839,13 +839,13 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                 recurText = none;
             else if (recur.Type == RecurrenceType.CompletionPeriod)
             {
-                string units = Time.TimeUnitsString(recur.Interval, (int)recur.IntervalUnits);
+                string units = Time.UnitName(recur.Interval, (int)recur.IntervalUnits);
                 if (units.Length > 0)
                     units = Char.ToLower(units[0]) + units.Substring(1, units.Length - 1);
 
                 string startString = recur.StartDate > DateTime.Now ? " (but not before " + recur.StartDate.ToShortDateString() + ")" : string.Empty;
 
-                if (!Time.IsNullDate(recur.NextDate))
+                if (!Time.IsMaxDate(recur.NextDate))
                 {
                     recurText = forUser + "on " + formatRecurrenceDate(getUserViewableRecurrenceDate(recur));
                 }
@@ -853,8 +853,8 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                 {
                     // Before completion, the date is estimated from now only to decide whether
                     // EndDate has already passed it.
-                    DateTime referenceDate = Time.IsNullDate(cpt.DBRow.Data.Item.DateCompleted) ? DateTime.Now : cpt.DBRow.Data.Item.DateCompleted;
-                    DateTime nextDate = Time.GetInstant(referenceDate, recur.Interval, (int)recur.IntervalUnits);
+                    DateTime referenceDate = Time.IsMaxDate(cpt.DBRow.Data.Item.DateCompleted) ? DateTime.Now : cpt.DBRow.Data.Item.DateCompleted;
+                    DateTime nextDate = Time.AddUnits(referenceDate, recur.Interval, (int)recur.IntervalUnits);
                     if ((int)recur.IntervalUnits >= (int)TimeUnit.Day)
                     {
                         nextDate = nextDate.Date;
@@ -862,7 +862,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
                     if (nextDate > recur.EndDate)
                         recurText = none;
-                    else if (Time.IsNullDate(cpt.DBRow.Data.Item.DateCompleted))
+                    else if (Time.IsMaxDate(cpt.DBRow.Data.Item.DateCompleted))
                     {
                         if (recur.Interval == 0)
                             recurText = forUser + "immediately after completion" + startString;
@@ -875,7 +875,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             }
             else
             {
-                if (Time.IsNullDate(recur.NextDate))
+                if (Time.IsMaxDate(recur.NextDate))
                     recurText = none;
                 else
                     recurText = forUser + "on " + formatRecurrenceDate(getUserViewableRecurrenceDate(recur));

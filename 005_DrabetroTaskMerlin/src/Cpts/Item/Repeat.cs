@@ -27,7 +27,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 		{
 			if ( cpt == null ) return;
 
-			cpt.DBRow.CalculateRepeatAndSelectionColumns( cpt.DBRow.Data.Item.Repeat.Type );
+			cpt.DBRow.SetRepeats( cpt.DBRow.Data.Item.Repeat.Type );
 		}
 
 		/// <summary>
