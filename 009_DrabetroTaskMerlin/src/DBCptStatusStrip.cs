@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Data.OleDb;
-using Merlin.Data;
 
 namespace Drabetro.TaskMerlin {
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Data;
 namespace Drabetro.TaskMerlin
 {
     using Riverview;
-    using Calendar;
 
     // *****************************************************
     public abstract class

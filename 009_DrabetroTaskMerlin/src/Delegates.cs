@@ -7,8 +7,6 @@ namespace Drabetro.TaskMerlin
 	public delegate void CellEditedEventHandler(object sender, ItemCpt cpt);
 	public delegate void ComboValueChanged(int changingRow, object newValue);
 	public delegate void CptControlEventHandler(object sender, Cpt cpt);
-	public delegate void CptTreeViewAfterSelectEventHandler(object sender, Cpt cpt, TreeViewEventArgs e);
-	public delegate void CptTreeViewBeforeSelectEventHandler(object sender, Cpt cpt, TreeViewCancelEventArgs e);
 	public delegate void EditModeChangedEventHandler(object sender, bool editMode);
 	public delegate void RowSelectionEventHandler(DataGridEx sender, int row);
 }

@@ -136,7 +136,7 @@ namespace Drabetro.TaskMerlin
 			Refresh();
 		}//DBItemLayer_UserResumed
 		//-----------------------------
-		private void Layer_CptLoaded(System.Object sender, Drabetro.Riverview.CptEventArgs e)
+		private void Layer_CptLoaded(System.Object sender, CptEventArgs e)
 		{
 			// Only persistent items cause a refresh on load.
 			ItemCpt Item = (ItemCpt) e.Cpt;
@@ -144,18 +144,18 @@ namespace Drabetro.TaskMerlin
 				Refresh();
 		}//Layer_CptLoaded
 		//------------------------------------
-		private void Layer_CptUnloading(System.Object sender, Drabetro.Riverview.CptEventArgs e)
+		private void Layer_CptUnloading(System.Object sender, CptEventArgs e)
 		{
 			Refresh();
 		}//Layer_CptUnloading
 		//------------------------------------
-		private void Layer_CptMoved(System.Object sender, Drabetro.Riverview.CptMoveEventArgs e)
+		private void Layer_CptMoved(System.Object sender, CptMoveEventArgs e)
 		{
 			// Remove from Calendar (causes all to be refreshed)
 			Refresh();
 		}//Layer_CptMoved
 		//------------------------------------
-		private void Layer_CptRowModified(System.Object sender, Drabetro.Riverview.CptEventArgs e)
+		private void Layer_CptRowModified(System.Object sender, CptEventArgs e)
 		{
 			// Remove from Calendar (causes all to be refreshed)
 			Refresh((ItemCpt) e.Cpt);

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin.DB;
-using DBLayers;
 using Drabetro.TaskMerlin.Utils;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.Columns;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin.API;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabase;
+using static Drabetro.TaskMerlin.DB.DSDatabase;
 
 namespace Drabetro.TaskMerlin
 {

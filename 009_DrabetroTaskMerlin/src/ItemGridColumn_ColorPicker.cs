@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Utils;
 using Drabetro.Riverview;
-using DBLayers;
 using Drabetro.TaskMerlin.DB;
 using System.Drawing;
 
@@ -69,7 +68,7 @@ namespace Drabetro.TaskMerlin
 		/// <param name="rowNum">The row the cell was edited.</param>
 		protected void OnCellEdited(int rowNum) {
 			DSDatabase.ItemRow row = (DSDatabase.ItemRow)GetDataGridRow(rowNum);
-			base.OnCellEdited(row);
+			OnCellEdited(row);
 		}
 
 		protected override void OnCellEdited(DSDatabase.ItemRow row)

@@ -94,10 +94,10 @@ namespace Drabetro.TaskMerlin
 
         // Stored as double; the spinner's decimal value is cast.
         row[FieldCpt.OriginFieldCpt.MappingName] = (double)ColumnNumericUpDown.Value;
-        var ItemSize = new CellEditScope(row, FieldCpt);
-        // Related size columns are updated after the field is stored and before listeners are told
-        // of the change.
-        ItemSize.UpdateSizeColumns();
+        var ItemSize = new ItemTimeTracker(row, FieldCpt);
+        // The linked time columns are updated after the field is stored and before listeners are
+        // told of the change.
+        ItemSize.LinkProgressToTime();
 
         //Notify of changes
         NotifyAfterCellEdited(row);

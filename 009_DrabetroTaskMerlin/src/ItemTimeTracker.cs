@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin.Columns;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabase;
+using static Drabetro.TaskMerlin.DB.DSDatabase;
 
 namespace Drabetro.TaskMerlin
 {

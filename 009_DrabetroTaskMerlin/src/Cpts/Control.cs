@@ -14,7 +14,7 @@ namespace Drabetro.TaskMerlin.Cpts
         public static void PopulateComboBoxListView(ComboBoxListView cbListView, ImageList imageList, String tree)
         {
             cbListView.ImageList = imageList;
-            cbListView.lvListView.View = View.SmallIcon;
+            cbListView.lvListView.View = System.Windows.Forms.View.SmallIcon;
             cbListView.frmListView.Width = Riverview.Utils.ScaledX(330);
             Utils.Control.PopulateComboBoxListView(cbListView, tree);
         }
@@ -1236,7 +1236,7 @@ namespace Drabetro.TaskMerlin.Cpts
         public static void PopulateListView(ListView listView, ImageList imageList, String tree)
         {
             listView.SmallImageList = imageList;
-            listView.View = View.SmallIcon;
+            listView.View = System.Windows.Forms.View.SmallIcon;
 
             // The image list and view are set first, so the shared routine fills a control that is
             // already set up for small icons.

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DBLayers;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.DB;
 using Drabetro.Riverview;

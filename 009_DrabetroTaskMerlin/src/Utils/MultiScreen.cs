@@ -3,7 +3,6 @@ using Drabetro.Riverview;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Calendar;
 using System.Drawing.Imaging;
 
 namespace Drabetro.TaskMerlin.Utils
