@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin.API;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.Style;
-using Drabetro.TaskMerlin.Widgets;
 
 namespace Drabetro.TaskMerlin
 {

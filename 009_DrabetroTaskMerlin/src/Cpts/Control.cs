@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin.Utils;
+using String = System.String;
 
 namespace Drabetro.TaskMerlin.Cpts
 {
