@@ -62,7 +62,7 @@ namespace Drabetro.TaskMerlin
                 }
                 else if (!EditingControl.Checked)
                 {
-                    ((CptLayer)CurrentCpt.Layer).StatusMessage((Cpt)CurrentCpt, "Folder column will remain checked because it contains child items", IMG.MessageType.Warn);
+                    ((CptLayer)CurrentCpt.Layer).StatusMessage((Cpt)CurrentCpt, "Folder column will remain checked because it contains child items", IMG.MessageType.Warning);
                 }
             }
             else
@@ -89,7 +89,7 @@ namespace Drabetro.TaskMerlin
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-            if (FieldCpt.ID == Col.IsOwner)
+            if (FieldCpt.ID == Col.IsOwnerItem)
             {
                 // IsOwner shows a fixed caption instead of the column header.
                 EditingControl.Text = "Is Owner";

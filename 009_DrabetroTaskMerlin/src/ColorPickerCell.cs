@@ -47,12 +47,12 @@ namespace Drabetro.TaskMerlin
 
                 switch (FieldCpt.ID)
                 {
-                    case ItemColumn.FONT_COLOUR:
+                    case ItemColumn.ForeColor:
                         // Colours are stored as ARGB integers, and the alpha comes from the top
                         // byte.
                         Value = Color.FromArgb(cellDetails.Cpt.DBRow.ForeColor);
                         break;
-                    case ItemColumn.BACKGROUND_COLOUR:
+                    case ItemColumn.BackColor:
                         Value = Color.FromArgb(cellDetails.Cpt.DBRow.BackColor);
                         break;
                     default:

@@ -25,18 +25,18 @@ public class ComboBoxMenuCell : DGV_ItemCell
         switch (FieldCpt.ID)
         {
             // Item attributes (attribute layer)
-            case Columns.ItemColumn.ItemType:
+            case Columns.ItemColumn.ItemTypeName:
             case Columns.ItemColumn.Context:
-            case Columns.ItemColumn.StatusType:
-            case Columns.ItemColumn.ImpactType:
+            case Columns.ItemColumn.Status:
+            case Columns.ItemColumn.Impact:
             case Columns.ItemColumn.Priority:
 
                 Layer = DBLayers.Attributes.GetLayer(fieldCpt);
                 break;
 
             // Actor attributes (actor layer - based on Select Filter)
-            case Columns.ItemColumn.Creator:
-            case Columns.ItemColumn.Owner:
+            case Columns.ItemColumn.AssignedTo:
+            case Columns.ItemColumn.OwnedBy:
             case Columns.ItemColumn.Contact:
 
                 Layer = DBLayers.Actor;
@@ -68,7 +68,7 @@ public class ComboBoxMenuCell : DGV_ItemCell
         // Get the status type, impact type, object type, priority type
         //
         ItemCellDetails details = new ItemCellDetails(CurrentCpt, FieldCpt);
-        if (FieldCpt.ID == Columns.ItemColumn.ItemType)
+        if (FieldCpt.ID == Columns.ItemColumn.ItemTypeName)
         {
             // A system item's type is locked, though the ReadOnly setter can still keep the cell
             // locked for other reasons.
@@ -152,8 +152,8 @@ public class ComboBoxMenuCell : DGV_ItemCell
         string pre = "+(";  // Start with allocations
         // Each actor field picks its own allocation tree, so the filter becomes "+(" followed by
         // that tree and ")".
-        if (Field.NameFieldID == Columns.ItemColumn.Owner) pre += layer.DBLayers.Actor.CanOwnByTree;
-        if (Field.NameFieldID == Columns.ItemColumn.Creator) pre += layer.DBLayers.Actor.CanAssignToTree;
+        if (Field.NameFieldID == Columns.ItemColumn.OwnedBy) pre += layer.DBLayers.Actor.CanOwnByTree;
+        if (Field.NameFieldID == Columns.ItemColumn.AssignedTo) pre += layer.DBLayers.Actor.CanAssignToTree;
         if (Field.NameFieldID == Columns.ItemColumn.Contact) pre += layer.DBLayers.Actor.CanContactTree;
         pre += ")";
 

@@ -62,7 +62,7 @@ namespace Drabetro.TaskMerlin
 			int currentRow = DataGrid.CurrentRowIndex;
 			if(currentRow != -1)
 			{
-				ItemGridColumn column = cptGrid.Columns.FindColumnStyle(TableStyle, TaskMerlin.Columns.ItemColumn.Name);
+				ItemGridColumn column = cptGrid.Columns.FindColumnStyle(TableStyle, TaskMerlin.Columns.ItemColumn.Summary);
 				DataGrid.BeginEdit(column, currentRow);
 								
 				// Clears the selection so that beginning the cell edit does not leave rows

@@ -252,7 +252,7 @@ namespace Drabetro.TaskMerlin
             {
                 // Refresh failures are shown as a status message on the layer and are not thrown
                 // to the caller.
-                Layer.StatusMessage((Cpt)null, "Calendar refresh failed: " + e.Message, Images.Index.MessageType.Issue);
+                Layer.StatusMessage((Cpt)null, "Calendar refresh failed: " + e.Message, Images.Index.MessageType.Warning);
             }
         }
         public void ClearSelection()

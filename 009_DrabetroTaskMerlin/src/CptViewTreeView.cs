@@ -8,6 +8,7 @@ using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.Cpts.DB;
 using Drabetro.TaskMerlin.Utils;
+using String = System.String;
 
 namespace Drabetro.TaskMerlin
 {

@@ -44,6 +44,11 @@ namespace Drabetro.TaskMerlin
 
 		public string ClipboardText { get { return Text; } }
 
+		/// <summary>
+		/// The raw value of the field's own column (DBNull where empty).
+		/// </summary>
+		public object MappingValue { get { return Cpt.DBRow.DSRow[FieldCpt.MappingName]; } }
+
 		public Color ForeColor { get { return Color.FromArgb(Cpt.DBRow.DisplayedForeColor); } }
 		public Color BackColor { get { return Color.FromArgb(Cpt.DBRow.DisplayedBackColor); } }
 

@@ -219,7 +219,7 @@ namespace Drabetro.TaskMerlin
 					}//else
 					API.Item.Modify(Item);
 					if(Item.DBRow.Data.Item.Repeat.IsRepeating)
-						Item.Layer.StatusMessage(Item, "Repeating tasks cannot be rescheduled via drag-and-drop. Please open the Edit Item window to reschedule this task.", Index.MessageType.Warning);
+						Item.Layer.StatusMessage(Item, "Repeating tasks cannot be rescheduled via drag-and-drop. Please open the Edit Item window to reschedule this task.", Images.Index.MessageType.Warning);
 				}//if
 				else if(e.Item.DateType == System.Windows.Forms.Calendar.Calendar.DateFlag.DateStart)
 				{
@@ -346,7 +346,7 @@ namespace Drabetro.TaskMerlin
 				return;	// Not yet loaded
 			string Filter = DBLayers.ViewManager.CalendarRowFilter;
 			string Sort = string.Empty;
-			Drabetro.Riverview.CptList Cpts = DBLayers.Item.QueryCptList(Filter, Sort);
+			CptList Cpts = DBLayers.Item.QueryCptList(Filter, Sort);
 			try
 			{
 				// Layout is held off while items are added, one pass follows after sorting; the

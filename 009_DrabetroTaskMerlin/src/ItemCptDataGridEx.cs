@@ -322,7 +322,7 @@ namespace Drabetro.TaskMerlin
 
 			switch (gridColumn.FieldCpt.ID)
 			{
-				case TM.Columns.ItemColumn.ItemType:
+				case TM.Columns.ItemColumn.ItemTypeName:
 					gridColumn.ColumnComboBoxMenu.DropDownStyle = ComboBoxStyle.DropDownList;
 					Cpts.Attribute.Control.PopulateComboBoxMenu(DBLayers.Attributes.ItemType,
 						gridColumn.ColumnComboBoxMenu,
@@ -362,7 +362,7 @@ namespace Drabetro.TaskMerlin
 					Cpts.Control.SelectComboBoxMenuItem(gridColumn.ColumnComboBoxMenu, cellText);
 					break;
 
-				case TM.Columns.ItemColumn.ClientContext:
+				case TM.Columns.ItemColumn.Context:
 					gridColumn.ColumnComboBoxMenu.DropDownStyle = ComboBoxStyle.DropDownList;
 					Cpts.Attribute.Control.PopulateComboBoxMenu(DBLayers.Attributes.Context,
 						gridColumn.ColumnComboBoxMenu,
@@ -374,7 +374,7 @@ namespace Drabetro.TaskMerlin
 
 				case TM.Columns.ItemColumn.AssignedTo:
 				case TM.Columns.ItemColumn.OwnedBy:
-				case TM.Columns.ItemColumn.ContactedBy:
+				case TM.Columns.ItemColumn.Contact:
 					gridColumn.ColumnComboBoxMenu.DropDownStyle = ComboBoxStyle.DropDownList;
 					// Builds a tree expression of the form "+(...)" from the actor tree this login
 					// may use for the column.
@@ -383,7 +383,7 @@ namespace Drabetro.TaskMerlin
 						nodeExpansion += this.ActorCpt.Layer.CanOwnByTree;
 					else if (gridColumn.FieldCpt.ID == TM.Columns.ItemColumn.AssignedTo)
 						nodeExpansion += this.ActorCpt.Layer.CanAssignToTree;
-					else if (gridColumn.FieldCpt.ID == TM.Columns.ItemColumn.ContactedBy)
+					else if (gridColumn.FieldCpt.ID == TM.Columns.ItemColumn.Contact)
 						nodeExpansion += this.ActorCpt.Layer.CanContactTree;
 					nodeExpansion += ")";
 					// No value-changed handler is attached for actor columns, so picking an
@@ -480,7 +480,7 @@ namespace Drabetro.TaskMerlin
 			catch (Exception e)
 			{
 				Layer.StatusMessage(null, "Unable to sort items: " + e.Message,
-					Images.Index.MessageType.Error);
+					Images.Index.MessageType.Critical);
 				return false;
 			}
 		}

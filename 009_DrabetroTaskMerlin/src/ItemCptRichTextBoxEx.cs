@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin.Utils;
+using String = System.String;
 
 namespace Drabetro.TaskMerlin
 {

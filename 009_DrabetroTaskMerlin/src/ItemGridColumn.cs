@@ -391,7 +391,7 @@ namespace Drabetro.TaskMerlin
 			}
 			// The Color field shows the item's fore colour, while other colour fields show its
 			// back colour.
-			using ( SolidBrush colorBrush = new SolidBrush ( FieldCpt.ID == ItemColumn.Color ?
+			using ( SolidBrush colorBrush = new SolidBrush ( FieldCpt.ID == ItemColumn.ForeColor ?
 				cellDetails.ForeColor : cellDetails.BackColor ) )
 				
 				g.FillRectangle ( colorBrush, r1 );

@@ -27,7 +27,7 @@ namespace Drabetro.TaskMerlin
     internal ItemGridColumn_CheckBox(ItemFieldCpt fieldCpt) : base(fieldCpt)
     {
       ColumnCheckBox.Visible = false;
-      ColumnCheckBox.SpecialKeySent += new PreProcessKeyHandler(ColumnCheckBox_SpecialKeySent);
+      ColumnCheckBox.DialogKeyFilter += new PreProcessKeyHandler(ColumnCheckBox_SpecialKeySent);
 
       //LeaveHandler to hide the checkbox
       ColumnCheckBox.Leave += new EventHandler(ColumnCheckBox_Leave);
@@ -95,7 +95,7 @@ namespace Drabetro.TaskMerlin
         if (Item == null)
           return;
 
-        if (FieldCpt.ID == ItemColumn.Favorite)
+        if (FieldCpt.ID == ItemColumn.Folder)
         {
           // The folder flag may be changed freely only on items with no children.
           if (Item.NumberOfChildren == 0)
@@ -108,7 +108,7 @@ namespace Drabetro.TaskMerlin
           //The favorite edge case: we should not remove the checkmark if the folder is a parent
           else if (!ColumnCheckBox.Checked)
           {
-            ((CptLayer)Item.Layer).StatusMessage(Item, "Folder column will remain checked because it contains child items", Index.MessageType.Warning);
+            ((CptLayer)Item.Layer).StatusMessage(Item, "Folder column will remain checked because it contains child items", Images.Index.MessageType.Warning);
           }
         }
         else

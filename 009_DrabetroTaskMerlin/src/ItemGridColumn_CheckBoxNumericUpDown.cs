@@ -248,7 +248,7 @@ namespace Drabetro.TaskMerlin
 			if (cellIsVisible) { // cell is visible 
 				// Time-type fields allow 0 to 1,000,000; value fields allow -100,000,000 to
 				// 100,000,000. Other fields keep whatever range the spinner last had.
-				if(FieldCpt.ID == Columns.ItemColumn.ItemTime || FieldCpt.ID == Columns.ItemColumn.ItemCTC || FieldCpt.ID == Columns.ItemColumn.ItemCTT) {
+				if(FieldCpt.ID == Columns.ItemColumn.TimeEstimated || FieldCpt.ID == Columns.ItemColumn.TimeSpent || FieldCpt.ID == Columns.ItemColumn.TimeRemaining) {
 					numericUpDownEditor.udNumericUpDown.Minimum = 0;
 					numericUpDownEditor.udNumericUpDown.Maximum = (Decimal)(1000000);
 					numericUpDownEditor.udNumericUpDown.DecimalPlaces = DBLayers.DBSettings.Fields.TimeDecimalPlaces;

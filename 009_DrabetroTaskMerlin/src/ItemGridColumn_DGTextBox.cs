@@ -40,7 +40,7 @@ namespace Drabetro.TaskMerlin
       //________________________LeaveHandler to commit fro textbox
       ColumnTextBox.Leave += new EventHandler(ColumnTextBox_Leave);
       //If we are inserting metadata tags, configure the control to use an AutoCompleteCustomSource
-      if (FieldCpt.ID == ItemColumn.Tags)
+      if (FieldCpt.ID == ItemColumn.Tag)
       {
         string[] Tags = Database.Tables.Item.Utils.GetTags();
         ColumnTextBox.AutoCompleteMode = AutoCompleteMode.SuggestAppend;

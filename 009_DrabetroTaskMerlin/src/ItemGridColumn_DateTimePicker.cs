@@ -110,7 +110,7 @@ namespace Drabetro.TaskMerlin
 				// For the completed-date field the item record also keeps the completion date and
 				// the folder the item was in when completed; unchecking resets them to
 				// Time.NullDate and -1.
-				if(FieldCpt.OriginFieldCpt.ID == ItemColumn.ItemCompleted) {
+				if(FieldCpt.OriginFieldCpt.ID == ItemColumn.DateCompleted) {
 					ItemCpt cpt = Database.Tables.Item.Cpt(row);
 					if(cpt != null) {
 						if(dateTimeEditor.Checked) {

@@ -119,7 +119,7 @@ namespace Drabetro.TaskMerlin
         {
             Rectangle paintArea = cellBounds;
 
-            if(FieldCpt.ID == ItemColumn.PERCENT_COMPLETE)
+            if(FieldCpt.ID == ItemColumn.Progress)
             {
                 // Nulling the formatted value lets the base paint the background and border but no
                 // text, because this method draws its own text.

@@ -633,7 +633,7 @@ namespace Drabetro.TaskMerlin.Cpts
         {
             // Both stay fixed here: plain names, no mnemonic prefix.
             bool addStar = false;
-            DisplayStyle displayStyle = DisplayStyle.NameOnly;
+            DisplayStyle displayStyle = DisplayStyle.Name;
 
             comboBox.ImageList = layer.ImageList;
             comboBox.Items.Clear();
@@ -1031,7 +1031,7 @@ namespace Drabetro.TaskMerlin.Cpts
         /// </summary>
         public static void PopulateComboBoxMenu(CptLayer layer, ComboBoxMenu cbMenu, string tree)
         {
-            PopulateComboBoxMenu(layer, cbMenu, true, true, true, DisplayStyle.NameOnly, false, tree, new CptStringMethod(layer.Name));
+            PopulateComboBoxMenu(layer, cbMenu, true, true, true, DisplayStyle.Name, false, tree, new CptStringMethod(layer.Name));
         }
 
         /// <summary>
@@ -1260,7 +1260,7 @@ namespace Drabetro.TaskMerlin.Cpts
             bool imagesSupported = true;
             bool showImage = true;
             bool showVisualBlankImage = false;
-            DisplayStyle displayStyle = DisplayStyle.NameOnly;
+            DisplayStyle displayStyle = DisplayStyle.Name;
             // Mnemonics are on, so every label gets a leading "&" access key.
             bool mnemonic = true;
             PopulateImageContextMenu(layer, true, cm, tree, selectHandler, clickHandler, imagesSupported, showImage, showVisualBlankImage, displayStyle, mnemonic, 0, false);
@@ -1278,7 +1278,7 @@ namespace Drabetro.TaskMerlin.Cpts
             bool imagesSupported = true;
             bool showImage = true;
             bool showVisualBlankImage = false;
-            DisplayStyle displayStyle = DisplayStyle.NameOnly;
+            DisplayStyle displayStyle = DisplayStyle.Name;
             bool mnemonic = true;
 
             // No select handler is given, so only the click handler is attached, to leaf items.

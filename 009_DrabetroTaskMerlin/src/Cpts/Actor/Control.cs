@@ -66,7 +66,7 @@ namespace Drabetro.TaskMerlin.Cpts.Actor
 		{
 			string sqlFilter = fieldCpt.DBRow.Data.TMField.SQLFilter;
 			string sqlSort = Utils.Display.GetSort(layer.DBTable.DSTable.ActorIDColumn.ColumnName,
-				layer.DBTable.DSTable.ShortNameColumn.ColumnName, Utils.DisplayStyle.ShortName);
+				layer.DBTable.DSTable.ShortNameColumn.ColumnName, Utils.DisplayStyle.Name);
 			string tree = ((TM.DBCptLayer)layer).QueryTree(sqlFilter, sqlSort, true);
 
 			return CreateMainMenu(layer, contextMenu, tree, selectHandler,
@@ -81,15 +81,15 @@ namespace Drabetro.TaskMerlin.Cpts.Actor
 			// empty "+()".
 			string tree = "+(";
 			if (fieldCpt.ID == TM.Columns.ItemColumn.AssignedTo ||
-				fieldCpt.ID == TM.Columns.ItemColumn.FirstEditAssigned)
+				fieldCpt.ID == TM.Columns.ItemColumn.AssignedToID)
 				tree += layer.CanAssignToTree;
 
 			if (fieldCpt.ID == TM.Columns.ItemColumn.OwnedBy ||
-				fieldCpt.ID == TM.Columns.ItemColumn.FirstEditOwned)
+				fieldCpt.ID == TM.Columns.ItemColumn.OwnedByID)
 				tree += layer.CanOwnByTree;
 
-			if (fieldCpt.ID == TM.Columns.ItemColumn.ContactedBy ||
-				fieldCpt.ID == TM.Columns.ItemColumn.FirstEditContacted)
+			if (fieldCpt.ID == TM.Columns.ItemColumn.Contact ||
+				fieldCpt.ID == TM.Columns.ItemColumn.ContactID)
 				tree += layer.CanContactTree;
 
 			tree += ")";
