@@ -23,7 +23,7 @@ namespace Drabetro.TaskMerlin
     internal ItemGridColumn_NumericUpDown(ItemFieldCpt fieldCpt) : base(fieldCpt)
     {
       ColumnNumericUpDown.Visible = false;
-      ColumnNumericUpDown.SpecialKeySent += new PreProcessKeyHandler(ColumnNumericUpDown_SpecialKeySent);
+      ColumnNumericUpDown.OnProcessDialogKey += new ProcessDialogKeyHandler(ColumnNumericUpDown_SpecialKeySent);
 
       //LeaveHandler to commit from the NumericUpDown
       ColumnNumericUpDown.Leave += new EventHandler(ColumnNumericUpDown_Leave);

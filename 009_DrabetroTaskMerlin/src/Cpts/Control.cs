@@ -17,7 +17,7 @@ namespace Drabetro.TaskMerlin.Cpts
             cbListView.ImageList = imageList;
             cbListView.lvListView.View = System.Windows.Forms.View.SmallIcon;
             cbListView.frmListView.Width = Riverview.Utils.ScaledX(330);
-            Utils.Control.PopulateComboBoxListView(cbListView, tree);
+            Utils.Control.PopulateListViewComboBox(cbListView, tree);
         }
 
         public static void SelectComboBoxListViewItem(ComboBoxListView cbListView, int id)
