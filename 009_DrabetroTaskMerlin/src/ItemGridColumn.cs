@@ -65,7 +65,7 @@ namespace Drabetro.TaskMerlin
 			: base ( fieldCpt )
 		{
 			MappingName = FieldCpt.MappingName;
-			Width = Field.Width;
+			Width = Field.DefaultWidth;
 			ReadOnly = Field.ReadOnly;
 		
 			WidthChanged += OnWidthChanged;
