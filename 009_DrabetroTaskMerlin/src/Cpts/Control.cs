@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin.Utils;
+using String = System.String;
 
 namespace Drabetro.TaskMerlin.Cpts
 {
@@ -14,9 +15,9 @@ namespace Drabetro.TaskMerlin.Cpts
         public static void PopulateComboBoxListView(ComboBoxListView cbListView, ImageList imageList, String tree)
         {
             cbListView.ImageList = imageList;
-            cbListView.lvListView.View = View.SmallIcon;
+            cbListView.lvListView.View = System.Windows.Forms.View.SmallIcon;
             cbListView.frmListView.Width = Riverview.Utils.ScaledX(330);
-            Utils.Control.PopulateComboBoxListView(cbListView, tree);
+            Utils.Control.PopulateListViewComboBox(cbListView, tree);
         }
 
         public static void SelectComboBoxListViewItem(ComboBoxListView cbListView, int id)
@@ -632,7 +633,7 @@ namespace Drabetro.TaskMerlin.Cpts
         {
             // Both stay fixed here: plain names, no mnemonic prefix.
             bool addStar = false;
-            DisplayStyle displayStyle = DisplayStyle.NameOnly;
+            DisplayStyle displayStyle = DisplayStyle.Name;
 
             comboBox.ImageList = layer.ImageList;
             comboBox.Items.Clear();
@@ -1030,7 +1031,7 @@ namespace Drabetro.TaskMerlin.Cpts
         /// </summary>
         public static void PopulateComboBoxMenu(CptLayer layer, ComboBoxMenu cbMenu, string tree)
         {
-            PopulateComboBoxMenu(layer, cbMenu, true, true, true, DisplayStyle.NameOnly, false, tree, new CptStringMethod(layer.Name));
+            PopulateComboBoxMenu(layer, cbMenu, true, true, true, DisplayStyle.Name, false, tree, new CptStringMethod(layer.Name));
         }
 
         /// <summary>
@@ -1236,7 +1237,7 @@ namespace Drabetro.TaskMerlin.Cpts
         public static void PopulateListView(ListView listView, ImageList imageList, String tree)
         {
             listView.SmallImageList = imageList;
-            listView.View = View.SmallIcon;
+            listView.View = System.Windows.Forms.View.SmallIcon;
 
             // The image list and view are set first, so the shared routine fills a control that is
             // already set up for small icons.
@@ -1259,7 +1260,7 @@ namespace Drabetro.TaskMerlin.Cpts
             bool imagesSupported = true;
             bool showImage = true;
             bool showVisualBlankImage = false;
-            DisplayStyle displayStyle = DisplayStyle.NameOnly;
+            DisplayStyle displayStyle = DisplayStyle.Name;
             // Mnemonics are on, so every label gets a leading "&" access key.
             bool mnemonic = true;
             PopulateImageContextMenu(layer, true, cm, tree, selectHandler, clickHandler, imagesSupported, showImage, showVisualBlankImage, displayStyle, mnemonic, 0, false);
@@ -1277,7 +1278,7 @@ namespace Drabetro.TaskMerlin.Cpts
             bool imagesSupported = true;
             bool showImage = true;
             bool showVisualBlankImage = false;
-            DisplayStyle displayStyle = DisplayStyle.NameOnly;
+            DisplayStyle displayStyle = DisplayStyle.Name;
             bool mnemonic = true;
 
             // No select handler is given, so only the click handler is attached, to leaf items.
