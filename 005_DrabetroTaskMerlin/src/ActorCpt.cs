@@ -1,7 +1,5 @@
 using System;
 
-using Drabetro.TaskMerlin.Intake;
-using Drabetro.TaskMerlin.Serialize;
 using Drabetro.TaskMerlin.Utils;
 
 using Drabetro.TaskMerlin.Filters;
@@ -245,7 +243,7 @@ namespace Drabetro.TaskMerlin
         /// <summary>
         /// Only the root, whose parent is itself, returns false.
         /// </summary>
-        protected override bool IsNotOwnParent
+        protected override bool IsShown
         {
             get
             {
@@ -290,7 +288,7 @@ namespace Drabetro.TaskMerlin
             get
             {
                 /// Only filters that are user editable
-                FilterCptList editableFilter = Layer.DBLayers.Filter.ListTree(false, new CptBoolMethod(Filters.Utils.IsUserEditableCpt));
+                string editableFilter = Layer.DBLayers.Filter.ListTree(false, new CptBoolMethod(Filters.Utils.IsUserEditableCpt));
 
 
                 /// Make sure to edit out disallowed filters
@@ -363,7 +361,7 @@ namespace Drabetro.TaskMerlin
         {
             get
             {
-                return Time.GetInstant(DateTime.Now, Settings.Reminders.SnoozePeriod, Settings.Reminders.SnoozeUnits);
+                return Time.AddUnits(DateTime.Now, Settings.Reminders.SnoozePeriod, Settings.Reminders.SnoozeUnits);
             }
         }
 

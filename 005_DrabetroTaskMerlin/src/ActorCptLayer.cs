@@ -2,15 +2,11 @@ using System;
 using System.Data;
 
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters;
-using Drabetro.TaskMerlin.Settings;
-using Drabetro.TaskMerlin.Support;
 using Drabetro.TaskMerlin.Cpts.Filter;
 using Drabetro.TaskMerlin.Attributes;
 
 namespace Drabetro.TaskMerlin
 {
-	using TableAdapterManager=Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters.TableAdapterManager;
 
 	/// <summary>
 	/// Represents an actor component layer, providing methods that affect actor components in general as well
@@ -60,7 +56,7 @@ namespace Drabetro.TaskMerlin
         ///<summary>
         ///Delegate to use when configuring an actor.
         ///</summary>
-        public ActorCptConfigureHandler CptConfigure = null;
+        internal ActorCptConfigureHandler CptConfigure = null;
 
 
 		#region Permissions
@@ -314,7 +310,7 @@ namespace Drabetro.TaskMerlin
 
 			if (perms.IsLimited)
 			{
-				string ids = Drabetro.TaskMerlin.Cpts.Filter.Utils.ProcessFilter(perms.LimitedIDs, this.bic);
+				string ids = Drabetro.TaskMerlin.Cpts.Filter.Utils.ProcessFilter(perms.LimitedIDs, this.LoginActor);
 				// An empty limit list means no actor may be chosen. An always-false condition is
 				// joined instead of building "ActorID IN ()", which is not a valid filter. The ID
 				// list is processed before this test but used only in the non-empty branch.
@@ -338,7 +334,7 @@ namespace Drabetro.TaskMerlin
 			{
 				// Uses the item "owned by" permission, so owner choices follow the limits of the
 				// login permission component.
-				return this.MakeCanTree(bic.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.OwnedBy, this.DBTable.CanOwnByFilter);
+				return this.MakeCanTree(LoginActor.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.OwnedBy, this.DBTable.CanOwnByFilter);
 			}
 		}
 
@@ -352,7 +348,7 @@ namespace Drabetro.TaskMerlin
 			{
 				// Works like CanOwnByTree but uses the "assigned to" permission and the assign-to
 				// filter.
-				return this.MakeCanTree(bic.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.AssignedTo, this.DBTable.CanAssignToFilter);
+				return this.MakeCanTree(LoginActor.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.AssignedTo, this.DBTable.CanAssignToFilter);
 			}
 		}
 		
@@ -459,7 +455,7 @@ namespace Drabetro.TaskMerlin
         /// </example>
 		/// <seealso cref="ActorCptConfigureHandler" />
         /// <seealso cref="CptConfigure" />
-        public void Configure(ActorCpt cpt, object context, ActorCptConfigureSavedHandler savedHandler)
+        internal void Configure(ActorCpt cpt, object context, ActorCptConfigureSavedHandler savedHandler)
         {
             // With no delegate assigned, configuring does nothing and raises no error.
             if (this.CptConfigure != null)

@@ -38,10 +38,10 @@ namespace Drabetro.TaskMerlin
 
         public override int ImageIndex
         {
-            get { return (int)ImageList.Computer; }
+            get { return (int)Images.Index.Library.Computer; }
         }
 
-        protected override bool IsDistinctFromParent
+        protected override bool IsShown
         {
             get { return (ID != Parent.ID); }
         }

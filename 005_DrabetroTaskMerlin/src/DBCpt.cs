@@ -3,10 +3,7 @@ using System.Runtime.InteropServices;
 using System.Drawing.Design;
 using System.Windows.Forms;
 
-using Drabetro.TaskMerlin.Core;
 using Drabetro.TaskMerlin.Utils;
-using Drabetro.TaskMerlin.Utils.CollectionTools;
-using Drabetro.TaskMerlin.Utils.Assertions;
 using CPT = Drabetro.TaskMerlin.Cpt;
 using DBROW = Drabetro.TaskMerlin.DBCptRow;
 using DBCPT = Drabetro.TaskMerlin.DBCpt;
@@ -106,8 +103,8 @@ namespace Drabetro.TaskMerlin
 		/// </summary>
 		public DBCptRow DBRow { get { return _DBRow; } }
 
-		/// <seealso cref="CPT.IsPersistent"/>
-		protected override bool IsPersistent
+		/// <seealso cref="CPT.StoredInDatabase"/>
+		protected override bool StoredInDatabase
 		{
 			// Persistence is decided by the row, not by the component.
 			get { return DBRow.Persistent; }

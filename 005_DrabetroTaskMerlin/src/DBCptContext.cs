@@ -1,10 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using Drabetro.TaskMerlin.Core;
 using Drabetro.TaskMerlin.Utils;
-using Drabetro.TaskMerlin.Utils.Assertions;
-using Drabetro.TaskMerlin.Utils.Persistence;
 
 using CPT = Drabetro.TaskMerlin.Cpt;
 using CPTCTX = Drabetro.TaskMerlin.CptContext;
@@ -69,12 +66,12 @@ namespace Drabetro.TaskMerlin
 
 			Profile.Main.Start ("Load User (filter)");
 
-			Filter.LoadFilterRelations ();
+			Filter.LoadComponents ();
 
 			Profile.Main.Stop ();
 
 			ComputerCpt cptHost = DBLayers.HostCpt;
-			ComputerCptLayer hostLayer = DBLayers.HostComputer;
+			ComputerCptLayer hostLayer = DBLayers.Computer;
 
 			DateTime now = DateTime.Now;
 
@@ -132,7 +129,7 @@ namespace Drabetro.TaskMerlin
 				Cpt.WriteSettings ();
 
 				ComputerCpt cptHost = DBLayers.HostCpt;
-				ComputerCptLayer hostLayer = DBLayers.HostComputer;
+				ComputerCptLayer hostLayer = DBLayers.Computer;
 				DateTime now = DateTime.Now;
 				// update the user with information from this computer
 				if (LoggingOut)
@@ -148,7 +145,7 @@ namespace Drabetro.TaskMerlin
 
 			// Filter relations are always cleared, connected or not, reversing the load done at
 			// sign-in.
-			Filter.DeleteFilterRelations ();
+			Filter.UnloadComponents ();
 
 			// Released last because every step above still uses the layers.
 			DBLayers = null;

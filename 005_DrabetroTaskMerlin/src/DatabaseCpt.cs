@@ -1,7 +1,5 @@
 using System;
 
-using Drabetro.TaskMerlin.Intake;
-using Drabetro.TaskMerlin.Serialize;
 using Drabetro.TaskMerlin.Utils;
 
 namespace Drabetro.TaskMerlin
@@ -161,7 +159,7 @@ namespace Drabetro.TaskMerlin
                 return 1;	// reserved
             }
         }
-        public override String Name
+        public override string Name
         {
             get
             {
@@ -175,14 +173,14 @@ namespace Drabetro.TaskMerlin
                 return 0;
             }
         }
-        protected override bool IsDatabaseRoot
+        protected override bool StoredInDatabase
         {
             get
             {
                 return true;
             }
         }
-        protected override bool IsNotOwnParent
+        protected override bool IsShown
         {
             get
             {
@@ -210,7 +208,7 @@ namespace Drabetro.TaskMerlin
         }
         /// <summary>
         /// Throws if called twice without UnloadData in between. Calculated columns are added
-        /// before the tables fill, and the layers' OnLoadData runs last.
+        /// before the tables fill, and the layers' RaiseDataLoaded runs last.
         /// </summary>
         internal void LoadData(bool firstTime)
         {
@@ -229,7 +227,7 @@ namespace Drabetro.TaskMerlin
             DBLayers.MsgHandler.StartupInformation("Loading data.......");
 
             /// Allow overriders to load their layers
-            DBLayers.OnLoadData(firstTime);
+            DBLayers.RaiseDataLoaded(firstTime);
             DBLayers.MsgHandler.StartupInformation("Data loaded...");
 
             loadedData = true;
@@ -244,7 +242,7 @@ namespace Drabetro.TaskMerlin
             {
                 return;
             }
-            DBLayers.OnUnloadData(lastTime);
+            DBLayers.RaiseDataUnloading(lastTime);
             Database.Tables.UnloadData();
             Database.Tables.RemoveCalculatedColumns();
             loadedData = false;
@@ -266,24 +264,24 @@ namespace Drabetro.TaskMerlin
             DBLayers.MsgHandler.StartupInformation("Loading components....");
 
             Profile.Main.Start("Load Global (permissions)");
-            Permission.Load();
+            Permission.LoadComponents();
             Profile.Main.Stop();
 
             Profile.Main.Start("Load Global (computer)");
-            Computer.Load();
+            Computer.LoadComponents();
             Profile.Main.Stop();
 
             Profile.Main.Start("Load Global (actor)");
-            Actor.Load();
+            Actor.LoadComponents();
             Profile.Main.Stop();
 
             Profile.Main.Start("Load Global (attributes)");
-            Attributes.Load();
+            Attributes.EnableLayers();
             Profile.Main.Stop();
 
             /// We need the actor set up to load the items
             Profile.Main.Start("Load Global (items)");
-            Item.Load();
+            Item.LoadComponents();
             Profile.Main.Stop();
 
             #endregion
@@ -294,7 +292,7 @@ namespace Drabetro.TaskMerlin
             DBLayers.MsgHandler.StartupInformation("Loading context...");
 
             /// We need the host computer cpt
-            string computerName = String.Empty;
+            string computerName = string.Empty;
             // If the host name can't be read, the lookup uses an empty name.
             try
             {
@@ -320,8 +318,8 @@ namespace Drabetro.TaskMerlin
                     throw new Exception("Could not create computer cpt");
                 }
             }
-            // The host computer must be contextualized before OnLoadGlobal; UnloadGlobal
-            // decontextualizes it right after OnUnloadGlobal.
+            // The host computer must be contextualized before RaiseGlobalLoaded; UnloadGlobal
+            // decontextualizes it right after RaiseGlobalUnloading.
             DBLayers.HostComputer.Contextualize(self);
             Profile.Main.Stop();
             DBLayers.MsgHandler.StartupInformation("Components loaded...");
@@ -329,7 +327,7 @@ namespace Drabetro.TaskMerlin
             #endregion
 
             Profile.Main.Start("Global event");
-            DBLayers.OnLoadGlobal();
+            DBLayers.RaiseGlobalLoaded();
             Profile.Main.Stop();
 
             loadedGlobal = true;
@@ -348,20 +346,20 @@ namespace Drabetro.TaskMerlin
 
             #region ------------------ Unload Cpts
 
-            DBLayers.OnUnloadGlobal();
+            DBLayers.RaiseGlobalUnloading();
 
             /// Must be contextualized...
             DBLayers.HostComputer.Decontextualize();
 
-            Item.Unload();
+            Item.UnloadComponents();
 
-            Attributes.Unload();
+            Attributes.DisableLayers();
 
-            Actor.Unload();
+            Actor.UnloadComponents();
 
-            Computer.Unload();
+            Computer.UnloadComponents();
 
-            Permission.Unload();
+            Permission.UnloadComponents();
 
             #endregion
 

@@ -3,9 +3,7 @@ using System.Data;
 using Drabetro.TaskMerlin.Attributes;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabase;
-using Drabetro.TaskMerlin.Plugin;
-using Drabetro.TaskMerlin.Utils.EngineException;
+using static Drabetro.TaskMerlin.DB.DSDatabase;
 
 namespace Drabetro.TaskMerlin
 {
@@ -145,7 +143,7 @@ namespace Drabetro.TaskMerlin
       }
     }
 
-    protected override void OnMove(TaskNode cpt, TaskNode destParentCpt, int destChildIndex) 
+    protected override void OnMove(Cpt cpt, Cpt destParentCpt, int destChildIndex) 
     {
       ItemCpt item = (ItemCpt) cpt;
       // destChildIndex is zero-based and DefaultOrder is one-based. -1 means append: with a
@@ -405,7 +403,7 @@ namespace Drabetro.TaskMerlin
         }
         else 
         {
-          cpt.DBRow.Data.Item.DateCompleted = Time.NullDate;
+          cpt.DBRow.Data.Item.DateCompleted = Utils.Time.MaxDate;
           cpt.DBRow.Data.Item.CompletedFolderID = -1;
         }
         cpt.DBRow.Data.Write();
@@ -686,7 +684,7 @@ namespace Drabetro.TaskMerlin
     {
       Field.LoadComponents();
       // Cleared so the log holds only problems found by this load.
-      DBLayers.Database.IntegrityLog.Reset();
+      DBLayers.Database.Helper.Reset();
 
       InvariantCpts.DesktopCpt = LoadRootCpt();
       InvariantCpts.DesktopCpt.IsSystem = true;
@@ -813,7 +811,7 @@ namespace Drabetro.TaskMerlin
       if (parentRow == null) 
       {
         string s = "An invalid Parent ID has been found in Item #" + item.ID.ToString() + ".";
-        DBLayers.Database.IntegrityLog.AddEntry(item.DBRow, s);
+        DBLayers.Database.Helper.FixParentItemId(item.DBRow, s);
         parentRow = Root.DBRow.DSRow;
       }
       // The parent row exists but has no component, which the first pass should have set.
@@ -828,7 +826,7 @@ namespace Drabetro.TaskMerlin
       if (!parent.IsRoot && parent.DBRow.ID == item.DBRow.ID) 
       {
         string s = "A cyclic dependency has been found in Item #" + item.ID.ToString() + ".";
-        DBLayers.Database.IntegrityLog.AddEntry(item.DBRow, s);
+        DBLayers.Database.Helper.FixParentItemId(item.DBRow, s);
         return;
       }
       
@@ -837,7 +835,7 @@ namespace Drabetro.TaskMerlin
       if (parent.HasAncestor(item))
       {
         string s = "An indirect cyclic dependency has been found in Item #" + item.ID.ToString() + ".";
-        DBLayers.Database.IntegrityLog.AddEntry(item.DBRow, s);
+        DBLayers.Database.Helper.FixParentItemId(item.DBRow, s);
         return;
       }
 
@@ -884,7 +882,7 @@ namespace Drabetro.TaskMerlin
       }
     }
 
-    protected override TaskNode OnLoadComponent(TaskNode parentCpt, Clip clip) 
+    protected override Cpt OnLoadComponent(Cpt parentCpt, Clip clip) 
     {
       base.OnLoadComponent(parentCpt, clip);
 
@@ -893,7 +891,7 @@ namespace Drabetro.TaskMerlin
       return OnLoadComponent(parentCpt, row);
     }
 
-    protected override TaskNode OnLoadComponent(TaskNode parentCpt, DataRow row) 
+    protected override Cpt OnLoadComponent(Cpt parentCpt, DataRow row) 
     {
       ItemCpt parent = (ItemCpt) parentCpt;
       ItemRow newRow = (ItemRow) row;

@@ -1,6 +1,5 @@
 using System;
 
-using Drabetro.TaskMerlin.Serialize;
 using Drabetro.TaskMerlin.Utils;
 
 using System.Windows.Forms;
@@ -78,7 +77,7 @@ namespace Drabetro.TaskMerlin
             // An empty stored value is first written from in-memory defaults and read back, so a
             // new database gets a settings row.
             string optionsXMLString = DBSettingTable.GetDbOptions();
-            if (optionsXMLString == String.Empty)
+            if (optionsXMLString == string.Empty)
             {
                 /// Initialize it
                 Write(actorIDStamp, computerIDStamp);

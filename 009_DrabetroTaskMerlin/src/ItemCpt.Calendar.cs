@@ -136,7 +136,7 @@ namespace Drabetro.TaskMerlin
 			Refresh();
 		}//DBItemLayer_UserResumed
 		//-----------------------------
-		private void Layer_CptLoaded(System.Object sender, Drabetro.Riverview.CptEventArgs e)
+		private void Layer_CptLoaded(System.Object sender, CptEventArgs e)
 		{
 			// Only persistent items cause a refresh on load.
 			ItemCpt Item = (ItemCpt) e.Cpt;
@@ -144,18 +144,18 @@ namespace Drabetro.TaskMerlin
 				Refresh();
 		}//Layer_CptLoaded
 		//------------------------------------
-		private void Layer_CptUnloading(System.Object sender, Drabetro.Riverview.CptEventArgs e)
+		private void Layer_CptUnloading(System.Object sender, CptEventArgs e)
 		{
 			Refresh();
 		}//Layer_CptUnloading
 		//------------------------------------
-		private void Layer_CptMoved(System.Object sender, Drabetro.Riverview.CptMoveEventArgs e)
+		private void Layer_CptMoved(System.Object sender, CptMoveEventArgs e)
 		{
 			// Remove from Calendar (causes all to be refreshed)
 			Refresh();
 		}//Layer_CptMoved
 		//------------------------------------
-		private void Layer_CptRowModified(System.Object sender, Drabetro.Riverview.CptEventArgs e)
+		private void Layer_CptRowModified(System.Object sender, CptEventArgs e)
 		{
 			// Remove from Calendar (causes all to be refreshed)
 			Refresh((ItemCpt) e.Cpt);
@@ -219,7 +219,7 @@ namespace Drabetro.TaskMerlin
 					}//else
 					API.Item.Modify(Item);
 					if(Item.DBRow.Data.Item.Repeat.IsRepeating)
-						Item.Layer.StatusMessage(Item, "Repeating tasks cannot be rescheduled via drag-and-drop. Please open the Edit Item window to reschedule this task.", Index.MessageType.Warning);
+						Item.Layer.StatusMessage(Item, "Repeating tasks cannot be rescheduled via drag-and-drop. Please open the Edit Item window to reschedule this task.", Images.Index.MessageType.Warning);
 				}//if
 				else if(e.Item.DateType == System.Windows.Forms.Calendar.Calendar.DateFlag.DateStart)
 				{
@@ -346,7 +346,7 @@ namespace Drabetro.TaskMerlin
 				return;	// Not yet loaded
 			string Filter = DBLayers.ViewManager.CalendarRowFilter;
 			string Sort = string.Empty;
-			Drabetro.Riverview.CptList Cpts = DBLayers.Item.QueryCptList(Filter, Sort);
+			CptList Cpts = DBLayers.Item.QueryCptList(Filter, Sort);
 			try
 			{
 				// Layout is held off while items are added, one pass follows after sorting; the
