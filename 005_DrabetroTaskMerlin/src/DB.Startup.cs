@@ -576,7 +576,7 @@ namespace Drabetro.TaskMerlin
 				
 				// The final step jumps to the application's exact version, which covers builds and
 				// revisions that have no steps of their own.
-				OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionWithFullStamp(NewVersion);
+				OldVersion = Cache.Tables.Information.Utils.SetDatabaseVersionFromVersion(NewVersion);
 				
 				if (DataChanged)
 				{

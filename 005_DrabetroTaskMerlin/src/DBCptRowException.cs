@@ -20,5 +20,9 @@ namespace Drabetro.TaskMerlin
 			: base(cpt, message)
 		{
 		}
+		public new DBCpt Cpt
+		{
+			get { return (DBCpt)base.Cpt; }
+		}
 	}
 }

@@ -1392,6 +1392,14 @@ namespace Drabetro.TaskMerlin
 				DSRow[Table.Columns.DateCurrentColumn] = value;
 		}
 
+		/// <summary>
+		/// Access holds whether the login actor's permissions let it see the item.
+		/// </summary>
+		internal void CalculateAccess()
+		{
+			Access = Table.Cpt(DSRow).IsAccessible;
+		}
+
 		internal void SetLoginUser(ActorCpt actorCpt)
 		{
 			// Name and ID are compared and written separately, so only the column that differs

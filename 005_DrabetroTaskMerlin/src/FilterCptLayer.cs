@@ -362,7 +362,7 @@ namespace Drabetro.TaskMerlin
 
 			// Append in the action tree, if necessary
 			if (includeAction)
-				tree = Msg.ActionCategoryList + ",-," + tree;
+				tree = DBLayers.MsgHandler.ActionCategoryList + ",-," + tree;
 
 			// Append the categorized tree
 			tree = AppendCategorizedTree(false, tree);
@@ -394,7 +394,7 @@ namespace Drabetro.TaskMerlin
 			// Append in the action tree, if necessary
 			if (includeAction)
 			{
-				string actionTree = Msg.ActionCategoryList;
+				string actionTree = DBLayers.MsgHandler.ActionCategoryList;
 				if (actionTree != string.Empty)
 					alphaTree = Utils.TreeParser.JoinTrees(actionTree, alphaTree, true);
 			}

@@ -82,6 +82,14 @@ namespace Drabetro.TaskMerlin
 		#endregion
 
 		/// <summary>Allow messaging during Startup without stalling forward progress</summary>
+		/// <summary>
+		/// The tree of actions the filter view lists before the filters; the engine adds none.
+		/// </summary>
+		public virtual string ActionCategoryList
+		{
+			get { return string.Empty; }
+		}
+
 		public DialogResult StartupMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) 
 		{
 			// MessageBox.Show blocks this thread until the user closes the box, so startup

@@ -8,6 +8,15 @@ namespace Drabetro.TaskMerlin.Attributes
     /// </summary>
     internal class Utils
     {
+        // The attribute IDs of the default statuses, priorities, impacts and contexts as the
+        // engine's database seeds them (DBValidateUtils, the new-database template); the
+        // Attributes enums of the same names number a later set. NextAction and Waiting are
+        // statuses no database here seeds.
+        internal enum StatusType { None = 200000, NotStarted = 200001, InProgress = 200002, Cancelled = 200006, Completed = 200003, Pending = 200004, Deferred = 200005, Analysis = 200202, Writing = 200203, Experimentation = 200201, Incubating = 200204, Requested = 200301, Approved = 200302, Ordered = 200303, Shipped = 200304, Received = 200305, Quoted = 200306, Invoiced = 200307, Paid = 200309, Opened = 200101, Reopened = 200110, Investigation = 200102, Planning = 200103, Specification = 200111, Design = 200104, Reviewed = 200112, Construction = 200105, Resolved = 200106, Verified = 200107, Closed = 200108, Testing = 200109, TestingUnit = 200130, TestingFunctional = 200131, TestingSystem = 200132, TestingAcceptance = 200133, TestingRelease = 200134, NextAction = 200007, Waiting = 200008 }
+        internal enum Priority { None = 300000, Lowest, Low, Medium, High, Highest }
+        internal enum Impact { None = 400000, Trivial, Minor, Moderate, Major, Critical, Extreme }
+        internal enum Context { None = 500000, Computer, Online, Home, Office, Calls, Errands }
+
         /// <summary>
         /// Writes the enum's underlying integer, not its name, so the list stays valid if a member
         /// is renamed but changes meaning if its number changes.

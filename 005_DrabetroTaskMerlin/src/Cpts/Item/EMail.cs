@@ -281,7 +281,7 @@ internal static NetworkCredential CreateCredentials(bool authEnabled, string acc
 	// Returns null when no authentication is set, which sends without credentials.
 	if(!authEnabled)return null;
 	// The password is stored enciphered and only deciphered just before the send.
-	string passwordOriginal = PasswordCipher.Decrypt(password);
+	string passwordOriginal = Drabetro.ProductLib.StringCodec.DecryptWithEcb(password);
 	NetworkCredential auth = new NetworkCredential(accountName, passwordOriginal);
 	return auth;
 }
@@ -326,9 +326,9 @@ static void Send(ItemCpt cpt, ActorCpt fromCpt, string to, string cc, string sub
 	}
 	else
 	{
-		cpt.Layer.StatusMessage(cpt,"Sending e-mail to "+toCC+" ...", Index.MessageType.Information);
+		cpt.Layer.StatusMessage(cpt,"Sending e-mail to "+toCC+" ...", Images.Index.MessageType.Information);
 		Utils.EMail.Send(fromCpt.Settings.EMail.SMTPServer,fromCpt.Settings.EMail.SMTPPort,fromCpt.DBRow.EMailAddress,to, cc, subject,message, attachment, fromCpt.Settings.EMail.SecureConnection, credential, xMailer);
-		cpt.Layer.StatusMessage(cpt,"E-mail sent to "+toCC, Index.MessageType.Information);
+		cpt.Layer.StatusMessage(cpt,"E-mail sent to "+toCC, Images.Index.MessageType.Information);
 	}
 }
 
@@ -345,7 +345,7 @@ static void DoneSend(object sender, AsyncCompletedEventArgs e)
 		string itemIDString = "(Item #" + cpt.ID.ToString()+")";
 		if(e.Cancelled)
 		{
-			cpt.Layer.StatusMessage(cpt,"E-mail send canceled "+itemIDString, Index.MessageType.Warning);
+			cpt.Layer.StatusMessage(cpt,"E-mail send canceled "+itemIDString, Images.Index.MessageType.Warning);
 		}
 		if(e.Error!=null)
 		{
