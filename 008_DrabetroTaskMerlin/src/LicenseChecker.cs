@@ -264,6 +264,37 @@ namespace Drabetro.TaskMerlin
 			}
 		}
 
+		/// <summary>
+		/// True when the registration in the license file is the one SaveOptions wrote for this
+		/// volume: its checksum is worked out again from the registration fields.
+		/// </summary>
+		internal static bool IsRegistered( TMReg reg )
+		{
+			LicenseChecker ir = new LicenseChecker();
+			RegistrationInfo r = reg.Registration;
+			if ( r.RegChecksum == string.Empty )
+				return false;
+			string serialv;
+			try
+			{
+				if ( !WinAPIEngine.GetVolumeSerialNumber( out serialv ) )
+					serialv = ir.DefaultVolumeSerial;
+			}
+			catch
+			{
+				serialv = ir.DefaultVolumeSerial;
+			}
+			string vs = "0" + Assembly.GetExecutingAssembly( ).GetName( ).Version.Major.ToString( );
+			string pid = EditionHelper.SerialPrefixFromRegistration( reg );
+			foreach ( string v in new string[] { vs, vs + Assembly.GetExecutingAssembly( ).GetName( ).Version.ToString( ) } )
+			{
+				string id = ir.GenerateRegistrationString( v, pid, r.Count, r.Acquired, r.Tag, r.Name, r.Organization );
+				if ( StringCodec.ComputeSha1Hex( id + serialv + ir.Separator + r.RegKeyChecksum + ir.Separator ) == r.RegChecksum )
+					return true;
+			}
+			return false;
+		}
+
 		private void SaveOptions( AppOptions options, string prodID, string userID, string serial, string vsid, string num, long data, string data_hu, string id )
 		{
 			string serialv;

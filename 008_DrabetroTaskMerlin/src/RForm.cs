@@ -44,7 +44,7 @@ namespace Drabetro.TaskMerlin
 			Icon			= Product.AppIcon;
 			pbIcon.Image	= Product.Image(64);
          btnContinue.Image = Product.Image(48);
-			LicenseDialogs.UpdateEvaluationLabels( AppOptions, this, lblMainSub, lblEvaluationPeriod );
+			LicenseDialogs.Handler.UpdateEvaluationLabels( AppOptions, this, lblMainSub, lblEvaluationPeriod );
          // Replaces the designer title with one that carries the major version only, e.g. "Version
          // 3" rather than the full version.
          Text = "Buy " + Product.Name + " Version " + Product.Version.Major + 
@@ -81,7 +81,7 @@ namespace Drabetro.TaskMerlin
 		/// </summary>
 		private string QueryStringParameters( int id )
 		{
-			return "?prod=" + LicenseChecker.ProductCode + "&ver=" 
+			return "?prod=" + App.LicenseChecker.ProductCode + "&ver=" 
 				+ Product.Version + "&id=lf" + id;
 		}
 
@@ -93,7 +93,7 @@ namespace Drabetro.TaskMerlin
 		private void btnLicense_Click(object sender, System.EventArgs e)
 		{
 			// The dialog stays open unless a key was actually entered.
-			bool haveLicenseKey	= LicenseChecker.EnterLicenseKey( AppOptions );
+			bool haveLicenseKey	= App.LicenseChecker.EnterLicenseKey( AppOptions );
 			if (haveLicenseKey)
 			{
 				DialogResult	= DialogResult.OK;

@@ -46,6 +46,24 @@ namespace Drabetro.TaskMerlin
             }
         }
 
+        internal string DM
+        {
+            get { return DatabasePath; }
+        }
+
+        internal string bqq
+        {
+            get { return ServerName; }
+        }
+
+        /// <summary>
+        /// No database is set, so there is nothing for the single-instance lock to hold.
+        /// </summary>
+        internal bool Lv
+        {
+            get { return DatabasePath == string.Empty; }
+        }
+
         internal bool HasServer
         {
             get { return Options.TMConfig.CurrentDatabase.Server != string.Empty; }

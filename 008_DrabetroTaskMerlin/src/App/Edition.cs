@@ -14,6 +14,20 @@ namespace Drabetro.TaskMerlin.App
         Professional = 2,
         Business = 3,
         Enterprise = 4,
-        Site = 5
+        Site = 5,
+        /// <summary>
+        /// Editions of the serial prefixes (EditionHelper) under the names the licence code uses:
+        /// TME is the (Personal) Evaluation, TMF the Professional (Full) Evaluation, TMS the
+        /// Personal Edition (PE) and TMN the purchased Professional Edition (Standard keys).
+        /// </summary>
+        NONE = -1,
+        TME = 6,
+        Evaluation = TME,
+        Personal = TME,
+        FullEvaluation = Professional,
+        TMP = 7,
+        TMS = 8,
+        PE = TMS,
+        TMN = Standard
     };
 }

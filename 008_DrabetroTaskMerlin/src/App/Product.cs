@@ -94,7 +94,7 @@ namespace Drabetro.TaskMerlin.App
 		{
 			get
 			{
-				System.Version v = Assembly.GetAssembly(typeof(Component)).GetName().Version;
+				System.Version v = Assembly.GetAssembly(typeof(Cpt)).GetName().Version;
 				return v.ToString();
 			}
 		}

@@ -9,14 +9,14 @@ namespace Drabetro.TaskMerlin.App
 {
 	internal partial class Registration
 	{
-		internal static N GetProductType(ProductLib.TMReg registration)
+		internal static Edition GetProductType(ProductLib.TMReg registration)
 		{
-			return Zr(registration.Registration.PSerial);
+			return EditionHelper.EditionFromSerial(registration.Registration.PSerial);
 		}
 
-		internal static string GetSerialPrefix(N product)
+		internal static string GetSerialPrefix(Edition product)
 		{
-			string ret = VD(product);
+			string ret = EditionHelper.SerialFromEdition(product);
 			if(ret.Length > 3)
 				return ret.Substring(0,3);
 			
@@ -34,7 +34,7 @@ namespace Drabetro.TaskMerlin.App
 				return ps;
 		}
 
-		internal static string GetEulaPath(N product)
+		internal static string GetEulaPath(Edition product)
 		{
 			return "WebHelp\\License\\Eula_TaskMerlin.htm";
 		}

@@ -10,6 +10,7 @@ namespace Drabetro.TaskMerlin.App
 		
 		private string lockName = string.Empty;
 		internal int LockKey;
+		internal int mutexHandle { get { return LockKey; } }
 		
 		internal SingleInstanceLock()
 		{

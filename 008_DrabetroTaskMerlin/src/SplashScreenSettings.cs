@@ -1,0 +1,11 @@
+using System;
+
+namespace Drabetro.TaskMerlin
+{
+	[Serializable()]
+	public class SplashScreenSettings
+	{
+		public bool ShowOnStartup = true;
+		public bool ShowOnShutdown = true;
+	}
+}
