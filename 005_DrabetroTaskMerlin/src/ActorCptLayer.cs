@@ -2,15 +2,11 @@ using System;
 using System.Data;
 
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters;
-using Drabetro.TaskMerlin.Settings;
-using Drabetro.TaskMerlin.Support;
 using Drabetro.TaskMerlin.Cpts.Filter;
 using Drabetro.TaskMerlin.Attributes;
 
 namespace Drabetro.TaskMerlin
 {
-	using TableAdapterManager=Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters.TableAdapterManager;
 
 	/// <summary>
 	/// Represents an actor component layer, providing methods that affect actor components in general as well
@@ -60,7 +56,7 @@ namespace Drabetro.TaskMerlin
         ///<summary>
         ///Delegate to use when configuring an actor.
         ///</summary>
-        public ActorCptConfigureHandler CptConfigure = null;
+        internal ActorCptConfigureHandler CptConfigure = null;
 
 
 		#region Permissions
@@ -459,7 +455,7 @@ namespace Drabetro.TaskMerlin
         /// </example>
 		/// <seealso cref="ActorCptConfigureHandler" />
         /// <seealso cref="CptConfigure" />
-        public void Configure(ActorCpt cpt, object context, ActorCptConfigureSavedHandler savedHandler)
+        internal void Configure(ActorCpt cpt, object context, ActorCptConfigureSavedHandler savedHandler)
         {
             // With no delegate assigned, configuring does nothing and raises no error.
             if (this.CptConfigure != null)
