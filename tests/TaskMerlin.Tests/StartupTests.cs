@@ -1,11 +1,26 @@
+using System;
+using System.IO;
+using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Utils;
 using Xunit;
 
 namespace TaskMerlin.Tests
 {
-	public class StartupTests
+	public class StartupTests : IDisposable
 	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+		public StartupTests()
+		{
+			Directory.CreateDirectory(dir);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(dir, true);
+		}
+
 		[Fact]
 		public void SwitchesAreReadFromTheCommandLine()
 		{
@@ -22,6 +37,34 @@ namespace TaskMerlin.Tests
 			Assert.True(StartupSettings.Ip && StartupSettings.bul && StartupSettings.Hu);
 			Assert.False(StartupSettings.bun);
 			Assert.Equal(string.Empty, StartupSettings.Database);
+		}
+
+		[Fact]
+		public void ConfigurationFileIsCreatedAndKeepsTheDatabase()
+		{
+			string cfg = Path.Combine(dir, "my.cfg");
+			AppOptions options = new AppOptions();
+			Assert.True(options.TMConfigHandler.Initialize(cfg));
+			Assert.True(File.Exists(cfg));
+			DatabaseConnector.bia(options, "", "tasks.tmdb");
+			options.TMConfigHandler.Write();
+
+			AppOptions next = new AppOptions();
+			next.TMConfigHandler.Initialize(cfg);
+			next.TMConfigHandler.Read();
+			Assert.Equal("tasks.tmdb", next.General.DM);
+			Assert.True(next.General.ShowDatabaseWizard);
+		}
+
+		[Fact]
+		public void WrongLicenseKeyIsRefusedAndNothingIsSaved()
+		{
+			AppOptions options = new AppOptions();
+			options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
+			Assert.False(IR.bjn("1234-5678"));
+			Assert.False(IR.bjo(options, "EVAL", "EVAL", "12345678", true));
+			Assert.False(IR.bjo(options, "Name", "Org", "Key:QUJDRA==", true));
+			Assert.Equal(string.Empty, options.TMReg.Registration.PSerial);
 		}
 	}
 }
