@@ -53,7 +53,7 @@ namespace Drabetro.TaskMerlin
 			// Each link is hidden text (\v ... \v0) holding an id and URL, followed by the visible
 			// link words. The link click handler parses that hidden part, so keep the format
 			// intact when editing.
-			RTF.LoadRtf( rtbMain, String.Concat( 
+			RTF.LoadRtf( rtbMain, System.String.Concat( 
 				  @"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Tahoma;}{\f1\fnil\fcharset2 Symbol;}}{\colortbl ;\red100\green135\blue219;\red128\green0\blue0;}\viewkind4\uc1\pard\li80\cf1\b\f0\fs26 Welcome to " + Product.Name + @"!\cf0\b0\fs17\par\par\fs16 " + Product.Name
 				+ @" helps you manage projects, track tasks and get things done. Unlike most task managers, " + Product.Name
 				+ @" offers complete flexibility for naming, structuring, and viewing your tasks. With fast search and point-and-click filtering, your information is always at your fingertips. If you have any questions, don't hesitate to \protect\v a3cedf50-96b9-494e-bdca-2399a0c86f32#Url#10#http://www.vendor.example/contact.aspx"
