@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.App;
-using Drabetro.TaskMerlin.Utils;
 using Xunit;
 
 namespace TaskMerlin.Tests
@@ -30,8 +29,8 @@ namespace TaskMerlin.Tests
 			Assert.Equal("#12", StartupSettings.EditItem);
 			Assert.True(StartupSettings.Hu && StartupSettings.bun);
 			Assert.False(StartupSettings.Ip || StartupSettings.bul);
-			Assert.Equal("srv", DatabasePathParser.GetServer(StartupSettings.Database));
-			Assert.Equal("tasks.tmdb", DatabasePathParser.GetPath(StartupSettings.Database));
+			Assert.Equal("srv", Drabetro.TaskMerlin.Utils.DatabasePathParser.GetServer(StartupSettings.Database));
+			Assert.Equal("tasks.tmdb", Drabetro.TaskMerlin.Utils.DatabasePathParser.GetPath(StartupSettings.Database));
 
 			StartupSettings.Parse(new[] { "/?", "/clearlocks", "/compact" });
 			Assert.True(StartupSettings.Ip && StartupSettings.bul && StartupSettings.Hu);
