@@ -95,7 +95,7 @@ namespace Drabetro.TaskMerlin.App
                 frmMain.Cursor = Cursors.Default;
                 // Reached only when the copy succeeded, so a failed save is never added to the
                 // recent files.
-                FtSettings.AddRecentFile(apppptions, string.Empty, this.DBBackup);
+                apppptions.TMConfig.RecentDatabases.AddRecent(string.Empty, this.DBBackup);
             }
             catch (Exception exception)
             {
@@ -189,7 +189,7 @@ namespace Drabetro.TaskMerlin.App
             try
             {
                 frmMain.Cursor = Cursors.WaitCursor;
-                this.DBBackup = Drabetro.TaskMerlin.Utils.File.ADD_BAK(this.DBPath, ".backup");
+                this.DBBackup = Drabetro.TaskMerlin.Utils.File.UniqueFilename(this.DBPath, ".backup");
                 System.IO.File.Move(this.DBPath, this.DBBackup);
             }
             catch (Exception exception)
@@ -200,7 +200,7 @@ namespace Drabetro.TaskMerlin.App
             }
             try
             {
-                Database.CompactDB(this.DBBackup, this.DBPath);
+                Database.CompactAndRepair(this.DBBackup, this.DBPath);
                 frmMain.Cursor = Cursors.Default;
                 MessageBox.Show(frmMain, "The database has been successfully " + str + "ed.\n\nThe original database has been saved as\n\"" + this.DBBackup + "\"", str2 + " Database", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return true;
@@ -230,7 +230,7 @@ namespace Drabetro.TaskMerlin.App
             string newFileName = string.Empty;
             try
             {
-                newFileName = Drabetro.TaskMerlin.Utils.File.ADD_BAK(DBPath, ".backup");
+                newFileName = Drabetro.TaskMerlin.Utils.File.UniqueFilename(DBPath, ".backup");
                 System.IO.File.Move(DBPath, newFileName);
             }
             catch (Exception exception)
@@ -240,7 +240,7 @@ namespace Drabetro.TaskMerlin.App
             }
             try
             {
-                Database.CompactDB(newFileName, DBPath);
+                Database.CompactAndRepair(newFileName, DBPath);
                 if (!Quiet)
                 {
                     MessageBox.Show("The database has been successfully compacted.\n\nThe original database has been saved as\n\"" + newFileName + "\"", "Compact Database", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
