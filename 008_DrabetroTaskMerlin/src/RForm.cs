@@ -44,7 +44,7 @@ namespace Drabetro.TaskMerlin
 			Icon			= Product.AppIcon;
 			pbIcon.Image	= Product.Image(64);
          btnContinue.Image = Product.Image(48);
-			LicenseDialogs.UpdateEvaluationLabels( AppOptions, this, lblMainSub, lblEvaluationPeriod );
+			LicenseDialogs.Handler.UpdateEvaluationLabels( AppOptions, this, lblMainSub, lblEvaluationPeriod );
          // Replaces the designer title with one that carries the major version only, e.g. "Version
          // 3" rather than the full version.
          Text = "Buy " + Product.Name + " Version " + Product.Version.Major + 
@@ -53,7 +53,7 @@ namespace Drabetro.TaskMerlin
 			// Each link is hidden text (\v ... \v0) holding an id and URL, followed by the visible
 			// link words. The link click handler parses that hidden part, so keep the format
 			// intact when editing.
-			RTF.LoadRtf( rtbMain, String.Concat( 
+			RTF.LoadRtf( rtbMain, System.String.Concat( 
 				  @"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Tahoma;}{\f1\fnil\fcharset2 Symbol;}}{\colortbl ;\red100\green135\blue219;\red128\green0\blue0;}\viewkind4\uc1\pard\li80\cf1\b\f0\fs26 Welcome to " + Product.Name + @"!\cf0\b0\fs17\par\par\fs16 " + Product.Name
 				+ @" helps you manage projects, track tasks and get things done. Unlike most task managers, " + Product.Name
 				+ @" offers complete flexibility for naming, structuring, and viewing your tasks. With fast search and point-and-click filtering, your information is always at your fingertips. If you have any questions, don't hesitate to \protect\v a3cedf50-96b9-494e-bdca-2399a0c86f32#Url#10#http://www.vendor.example/contact.aspx"
@@ -81,7 +81,7 @@ namespace Drabetro.TaskMerlin
 		/// </summary>
 		private string QueryStringParameters( int id )
 		{
-			return "?prod=" + LicenseChecker.ProductCode + "&ver=" 
+			return "?prod=" + App.LicenseChecker.ProductCode + "&ver=" 
 				+ Product.Version + "&id=lf" + id;
 		}
 
@@ -93,7 +93,7 @@ namespace Drabetro.TaskMerlin
 		private void btnLicense_Click(object sender, System.EventArgs e)
 		{
 			// The dialog stays open unless a key was actually entered.
-			bool haveLicenseKey	= LicenseChecker.EnterLicenseKey( AppOptions );
+			bool haveLicenseKey	= App.LicenseChecker.EnterLicenseKey( AppOptions );
 			if (haveLicenseKey)
 			{
 				DialogResult	= DialogResult.OK;
