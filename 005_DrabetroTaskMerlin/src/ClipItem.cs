@@ -80,8 +80,17 @@ namespace Drabetro.TaskMerlin
 			set { Summary = value; }
 		}
 
+		/// <summary>
+		/// A new item links to none, is created and modified by the System actor and is black on
+		/// white; the layer's CreateClip fills in its type, attributes and people.
+		/// </summary>
 		public ClipItem()
 		{
+			LinkedToItemID = (int)DBItemInvariants.LinkedToNone;
+			CreatedByID = ModifiedByID = (int)DBActorInvariants.System;
+			ActorIDStamp = ComputerIDStamp = (int)DBActorInvariants.System;
+			ForeColor = ChildForeColor = System.Drawing.Color.Black.ToArgb();
+			BackColor = ChildBackColor = System.Drawing.Color.White.ToArgb();
 			Content = String.Empty;
 			ContentText = String.Empty;
 			Tag = String.Empty;

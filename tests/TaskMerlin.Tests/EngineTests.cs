@@ -1,11 +1,71 @@
+extern alias Program;
+using System;
+using System.IO;
+using Program::System.Data.OleDb;
+using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Columns;
-using Drabetro.TaskMerlin.Utils;
+using TreeParser = Drabetro.TaskMerlin.Utils.TreeParser;
 using Xunit;
+using ItemAPI = Drabetro.TaskMerlin.API.Item;
 
 namespace TaskMerlin.Tests
 {
 	public class EngineTests
 	{
+		/// <summary>
+		/// The layers as the program builds them (MainApp /clearlocks, the data API) over a copy of
+		/// the new-database template, logged in as its Administrator.
+		/// </summary>
+		static DBCptLayers OpenTemplateCopy(string file)
+		{
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), file);
+			SimpleDBPort port = new SimpleDBPort();
+			port.Filename = file;
+			DBCptLayers layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
+				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures());
+			layers.LoadData(true);
+			layers.LoadGlobal();
+			layers.LoadUserAndLogin(layers.Actor.FindCptByID(5));
+			return layers;
+		}
+
+		static int ItemsNamed(DBCptLayers layers, string summary)
+		{
+			OleDbCommand command = new OleDbCommand("SELECT COUNT(*) FROM Item WHERE Summary = ?", layers.Database.Port.Connection);
+			command.Parameters.Add(new OleDbParameter("Summary", summary));
+			return (int)command.ExecuteScalar();
+		}
+
+		[Fact]
+		public void ItemLayerCreatesModifiesAndDeletesItemsInTheDatabase()
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
+			DBCptLayers layers = OpenTemplateCopy(file);
+			try
+			{
+				ItemCptLayer items = layers.Item;
+				Assert.Equal("Desktop", items.Root.Name);
+
+				ItemCpt created = ItemAPI.Create(items, items.Root, items.DBLayers.Attributes.ItemType.DefaultCpt, "Write report");
+				int id = created.ID;
+				Assert.Same(created, items.FindCptByID(id));
+				Assert.Equal(1, ItemsNamed(layers, "Write report"));
+
+				created.DBRow.Summary = "Write the report";
+				ItemCpt modified = ItemAPI.Modify(created);
+				Assert.Equal(1, ItemsNamed(layers, "Write the report"));
+
+				ItemAPI.DeletePermanently(modified);
+				Assert.Null(items.FindCptByID(id));
+				Assert.Equal(0, ItemsNamed(layers, "Write the report"));
+			}
+			finally
+			{
+				layers.Dispose();
+				File.Delete(file);
+			}
+		}
+
 		[Fact]
 		public void ItemColumnOfAnyViewMapsToTheAskedView()
 		{
