@@ -36,9 +36,15 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
+		/// An update or delete reaches the row only while it still holds the stamps it was read with
+		/// (the condition ItemSqlUpdater writes too).
+		/// </summary>
+		private static readonly string[] RowConditionColumns = { "ItemID", "DateStamp", "ActorIDStamp", "ComputerIDStamp" };
+		private const string RowCondition = " WHERE ([ItemID] = ?) AND ([DateStamp] = ?) AND ([ActorIDStamp] = ?) AND ([ComputerIDStamp] = ?)";
+
+		/// <summary>
 		/// The commands cover the stored columns of the Item table (the calculated columns are
-		/// added later). Values go as positional parameters in column order; the key and the
-		/// DateStamp read from the database are the WHERE of update and delete.
+		/// added later). Values go as positional parameters in column order.
 		/// </summary>
 		protected override OleDbDataAdapter CreateAdapter()
 		{
@@ -65,14 +71,14 @@ namespace Drabetro.TaskMerlin
 			}
 			insert.CommandText = "INSERT INTO Item (" + names + ") VALUES (" + marks + ")";
 			insert.Connection = cnn;
-			update.CommandText = "UPDATE Item SET " + sets + " WHERE ([ItemID] = ?) AND ([DateStamp] = ?)";
+			update.CommandText = "UPDATE Item SET " + sets + RowCondition;
 			update.Connection = cnn;
-			update.Parameters.Add(NewParameter(_DSTable.Columns["ItemID"], DataRowVersion.Original));
-			update.Parameters.Add(NewParameter(_DSTable.Columns["DateStamp"], DataRowVersion.Original));
-
-			OleDbCommand delete = new OleDbCommand("DELETE FROM Item WHERE ([ItemID] = ?) AND ([DateStamp] = ?)", cnn);
-			delete.Parameters.Add(NewParameter(_DSTable.Columns["ItemID"], DataRowVersion.Original));
-			delete.Parameters.Add(NewParameter(_DSTable.Columns["DateStamp"], DataRowVersion.Original));
+			OleDbCommand delete = new OleDbCommand("DELETE FROM Item" + RowCondition, cnn);
+			foreach (string name in RowConditionColumns)
+			{
+				update.Parameters.Add(NewParameter(_DSTable.Columns[name], DataRowVersion.Original));
+				delete.Parameters.Add(NewParameter(_DSTable.Columns[name], DataRowVersion.Original));
+			}
 
 			adapter.InsertCommand = insert;
 			adapter.UpdateCommand = update;
