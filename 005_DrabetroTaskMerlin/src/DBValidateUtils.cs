@@ -793,14 +793,14 @@ namespace Drabetro.TaskMerlin
 
 		private static void UpdateAttribute(DocDB docDB, Attributes.DocumentType at, int iParentAttributeID, string	sName, ItemTypeImage	ii, int	iFlags)
 		{
-			// The ID is the type kind plus the ItemType base. It matches the values shifted by
-			// UpdateAttribute, for kinds that were stored in the range 0 to 999.
-			InsertAttribute(docDB, (int)at + (int)AttributeIdBase.ItemType, iParentAttributeID, sName, (int)ii, 0, iFlags);
+			// Attributes.DocumentType holds the attribute IDs themselves (the old type kinds plus
+			// the ItemType base), the values UpdateAttribute shifts stored kinds to.
+			InsertAttribute(docDB, (int)at, iParentAttributeID, sName, (int)ii, 0, iFlags);
 		}
 
 		private static void UpdateAttribute(DocDB docDB, Attributes.StatusType sk, int iParentAttributeID, string sName, ActionImage ai, int iFlags)
 		{
-			InsertAttribute(docDB, (int)sk + (int)AttributeIdBase.StatusType, iParentAttributeID, sName, (int)ai, 0, iFlags);
+			InsertAttribute(docDB, (int)sk, iParentAttributeID, sName, (int)ai, 0, iFlags);
 		}
 
 		private static void UpdateAttribute(DocDB docDB, int iAttributeID, int iParentAttributeID, string sName, PriorityLevelImage pi, int iDefaultOrder)

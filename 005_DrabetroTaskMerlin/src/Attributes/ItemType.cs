@@ -26,6 +26,7 @@ namespace Drabetro.TaskMerlin.Attributes
 		Archives = 100017,
 		Event = 100018,
 		Inventory = 100019,
+		Meeting = 100020,
 		Note = 100021,
 		Item = 100022,
 		Purchase = 100023,
@@ -58,9 +59,8 @@ namespace Drabetro.TaskMerlin.Attributes
 		Diary = 100050,
 		Goal = 100051,
 		List = 100052,
-		Meeting = 100053,
-		Plan = 100054,
-		Printing = 100055,
-		Thought = 100056
+		Plan = 100053,
+		Printing = 100054,
+		Thought = 100055
 	}
 }
