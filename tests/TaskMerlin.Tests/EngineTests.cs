@@ -86,5 +86,22 @@ namespace TaskMerlin.Tests
 			Assert.Equal("1,2,-,4", TreeParser.GetChildTokens(TreeParser.GetToken(tree)));
 			Assert.Equal("3", TreeParser.GetCategoryID("+3(1,2)", true));
 		}
+
+		[Fact]
+		public void PeriodRecurrenceStepsByItsIntervalToTheDay()
+		{
+			// An item recurring every 2 weeks from Tuesday 6 Jan 2009 16:47 is next due on the 20th
+			// (whole days for units of a day or more), then on 3 Feb.
+			DBRecurrenceSettings recur = new DBRecurrenceSettings();
+			recur.ClearAll();
+			recur.Type = RecurrenceType.Period;
+			recur.Interval = 2;
+			recur.IntervalUnits = TimeUnit.Weeks;
+			recur.StartDate = new DateTime(2009, 1, 6, 16, 47, 0);
+			Drabetro.TaskMerlin.Cpts.Item.Recurrence.CalculateNextDate(recur, true, false, DateTime.MaxValue, -1);
+			Assert.Equal(new DateTime(2009, 1, 20), recur.NextDate);
+			Drabetro.TaskMerlin.Cpts.Item.Recurrence.CalculateNextDate(recur);
+			Assert.Equal(new DateTime(2009, 2, 3), recur.NextDate);
+		}
 	}
 }
