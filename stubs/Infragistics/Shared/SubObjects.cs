@@ -24,6 +24,24 @@ namespace Infragistics.Shared
 		public object Source { get { return this.source; } }
 		public Enum PropId { get { return this.propId; } }
 		public PropChangeInfo Trigger { get { return this.trigger; } }
+
+		// This change or the one down its trigger chain with the given id, or null.
+		public PropChangeInfo FindPropId(Enum propId)
+		{
+			for (PropChangeInfo info = this; info != null; info = info.trigger)
+				if (object.Equals(info.propId, propId))
+					return info;
+			return null;
+		}
+
+		// The first change down the chain from the given source; with no source, the change that started it.
+		public PropChangeInfo FindTrigger(object source)
+		{
+			PropChangeInfo info = this;
+			while (info.trigger != null && (source == null || info.source != source))
+				info = info.trigger;
+			return source == null || info.source == source ? info : null;
+		}
 	}
 
 	public abstract class DisposableObject : IDisposable

@@ -72,6 +72,12 @@ namespace Infragistics.Win.AppStyling
 			return new ResolutionOrderInfo(false, true, false);
 		}
 
+		// No style is loaded, so the component has no role of that name.
+		public UIRole GetRole(string roleName)
+		{
+			return null;
+		}
+
 		// No style is loaded, so no role property is defined.
 		public bool HasProperty(string name)
 		{
@@ -106,6 +112,22 @@ namespace Infragistics.Win.AppStyling
 		{
 			Array.Clear(this.isCached, 0, this.isCached.Length);
 			Array.Clear(this.cachedValues, 0, this.cachedValues.Length);
+		}
+	}
+
+	[Flags]
+	public enum RoleState
+	{
+		Normal = 0,
+		HotTracked = 0x1,
+		ReadOnly = 0x2,
+	}
+
+	// A role of an application style. No style library is loaded, so a role sets no appearance or border.
+	public class UIRole
+	{
+		public void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags flags, RoleState state)
+		{
 		}
 	}
 
@@ -173,6 +195,12 @@ namespace Infragistics.Win.AppStyling
 
 	public static class StyleUtilities
 	{
+		// The display style the role's view style gives; with no style loaded, the default.
+		public static EmbeddableElementDisplayStyle ViewStyleToEditorDisplayStyle(ComponentRole role)
+		{
+			return EmbeddableElementDisplayStyle.Default;
+		}
+
 		// Passes the app-styling settings on to every stylable child control except those named in dontSync.
 		public static void SynchronizeComponentRoleSettingsOnChildren(Control parent, bool useAppStyling, string styleSetName, bool recursive, string styleLibraryName, Control[] dontSync)
 		{
@@ -200,4 +228,19 @@ namespace Infragistics.Win.AppStyling.Definitions
 
 namespace Infragistics.Win.AppStyling.Runtime
 {
+	// The component role of an editor control; its role names are the component's own.
+	public class WinEditorsControlRole : ComponentRole
+	{
+		private string[] roleNames;
+
+		public WinEditorsControlRole(object component, Enum componentType) : base(component, componentType.ToString())
+		{
+			this.roleNames = new string[] { componentType.ToString() };
+		}
+
+		protected override string[] GetRoleNames()
+		{
+			return this.roleNames;
+		}
+	}
 }

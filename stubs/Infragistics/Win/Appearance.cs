@@ -2,6 +2,8 @@
 // An appearance keeps the values set on it; resolving copies the set values into an AppearanceData.
 using System;
 using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
 
 namespace Infragistics.Win
 {
@@ -17,6 +19,7 @@ namespace Infragistics.Win
 		Default,
 		None,
 		Solid,
+		Inset,
 	}
 
 	public enum ImageBackgroundStyle
@@ -42,7 +45,32 @@ namespace Infragistics.Win
 		BackColor = 0x2,
 		BorderColor = 0x4,
 		FontData = 0x8,
+		BackColorDisabled = 0x10,
+		ForeColorDisabled = 0x20,
+		BorderColor3DBase = 0x40,
+		Cursor = 0x80,
+		Image = 0x100,
+		ImageBackground = 0x200,
+		ImageHAlign = 0x400,
+		ImageVAlign = 0x800,
+		TextHAlign = 0x1000,
+		TextVAlign = 0x2000,
 		AllRender = ForeColor | BackColor | BorderColor | FontData,
+	}
+
+	public enum AppearancePropIds
+	{
+		BackColor,
+		ForeColor,
+		BorderColor,
+		BorderColor3DBase,
+		FontData,
+		Image,
+		ImageBackground,
+		TextHAlign,
+		TextVAlign,
+		SpacingBefore,
+		Cursor,
 	}
 
 	public class FontData
@@ -63,7 +91,8 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class Appearance
+	// An appearance keeps the values set on it and tells its listeners when one changes.
+	public abstract class AppearanceBase : SubObjectBase
 	{
 		private Color backColor = Color.Empty;
 		private Color foreColor = Color.Empty;
@@ -72,13 +101,19 @@ namespace Infragistics.Win
 		private Alpha themedElementAlpha;
 		private Image imageBackground;
 		private ImageBackgroundStyle imageBackgroundStyle;
+		private object image;
+		private Cursor cursor;
+		private HAlign textHAlign;
 
-		public Color BackColor { get { return this.backColor; } set { this.backColor = value; } }
-		public Color ForeColor { get { return this.foreColor; } set { this.foreColor = value; } }
-		public Color BorderColor { get { return this.borderColor; } set { this.borderColor = value; } }
+		public Color BackColor { get { return this.backColor; } set { this.backColor = value; this.NotifyPropChange(AppearancePropIds.BackColor); } }
+		public Color ForeColor { get { return this.foreColor; } set { this.foreColor = value; this.NotifyPropChange(AppearancePropIds.ForeColor); } }
+		public Color BorderColor { get { return this.borderColor; } set { this.borderColor = value; this.NotifyPropChange(AppearancePropIds.BorderColor); } }
 		public Alpha ThemedElementAlpha { get { return this.themedElementAlpha; } set { this.themedElementAlpha = value; } }
-		public Image ImageBackground { get { return this.imageBackground; } set { this.imageBackground = value; } }
+		public Image ImageBackground { get { return this.imageBackground; } set { this.imageBackground = value; this.NotifyPropChange(AppearancePropIds.ImageBackground); } }
 		public ImageBackgroundStyle ImageBackgroundStyle { get { return this.imageBackgroundStyle; } set { this.imageBackgroundStyle = value; } }
+		public object Image { get { return this.image; } set { this.image = value; this.NotifyPropChange(AppearancePropIds.Image); } }
+		public Cursor Cursor { get { return this.cursor; } set { this.cursor = value; this.NotifyPropChange(AppearancePropIds.Cursor); } }
+		public HAlign TextHAlign { get { return this.textHAlign; } set { this.textHAlign = value; this.NotifyPropChange(AppearancePropIds.TextHAlign); } }
 
 		public FontData FontData
 		{
@@ -92,8 +127,13 @@ namespace Infragistics.Win
 
 		internal bool HasFontData { get { return this.fontData != null && (this.fontData.SizeInPoints > 0 || this.fontData.Name != null); } }
 
+		public bool ShouldSerializeFontData()
+		{
+			return this.HasFontData;
+		}
+
 		// Copies the values this appearance has set, for the requested properties that are still unresolved.
-		internal void MergeData(ref AppearanceData appData, ref AppearancePropFlags flags)
+		public void MergeData(ref AppearanceData appData, ref AppearancePropFlags flags)
 		{
 			if ((flags & AppearancePropFlags.ForeColor) != 0 && !this.foreColor.IsEmpty)
 			{
@@ -116,6 +156,83 @@ namespace Infragistics.Win
 				appData.FontSizeInPoints = this.fontData.SizeInPoints;
 				flags &= ~AppearancePropFlags.FontData;
 			}
+			if ((flags & AppearancePropFlags.Image) != 0 && this.image != null)
+			{
+				appData.Image = this.image;
+				flags &= ~AppearancePropFlags.Image;
+			}
+			if ((flags & AppearancePropFlags.ImageBackground) != 0 && this.imageBackground != null)
+			{
+				appData.ImageBackground = this.imageBackground;
+				flags &= ~AppearancePropFlags.ImageBackground;
+			}
+			if ((flags & AppearancePropFlags.Cursor) != 0 && this.cursor != null)
+			{
+				appData.Cursor = this.cursor;
+				flags &= ~AppearancePropFlags.Cursor;
+			}
+			if ((flags & AppearancePropFlags.TextHAlign) != 0 && this.textHAlign != HAlign.Default)
+			{
+				appData.TextHAlign = this.textHAlign;
+				flags &= ~AppearancePropFlags.TextHAlign;
+			}
+		}
+	}
+
+	public class Appearance : AppearanceBase
+	{
+	}
+
+	public class AppearancesCollection : System.Collections.CollectionBase
+	{
+	}
+
+	// Holds an appearance for its owner, made on first use.
+	public class AppearanceHolder
+	{
+		private AppearanceBase appearance;
+		private AppearancesCollection collection;
+
+		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
+
+		public AppearancesCollection Collection { get { return this.collection; } set { this.collection = value; } }
+
+		public bool HasAppearance { get { return this.appearance != null; } }
+
+		public AppearanceBase RootAppearance { get { return this.appearance; } }
+
+		public AppearanceBase Appearance
+		{
+			get
+			{
+				if (this.appearance == null)
+					this.Appearance = new Appearance();
+				return this.appearance;
+			}
+			set
+			{
+				if (this.appearance != null)
+					this.appearance.SubObjectPropChanged -= this.OnAppearancePropChanged;
+				this.appearance = value;
+				if (this.appearance != null)
+					this.appearance.SubObjectPropChanged += this.OnAppearancePropChanged;
+			}
+		}
+
+		private void OnAppearancePropChanged(PropChangeInfo propChange)
+		{
+			if (this.SubObjectPropChanged != null)
+				this.SubObjectPropChanged(propChange);
+		}
+
+		public bool ShouldSerialize()
+		{
+			return this.appearance != null;
+		}
+
+		public void Reset()
+		{
+			this.Appearance = null;
 		}
 	}
 
@@ -124,6 +241,15 @@ namespace Infragistics.Win
 		public Color ForeColor;
 		public Color BackColor;
 		public Color BorderColor;
+		public Color BackColorDisabled;
+		public Color BorderColor3DBase;
+		public Cursor Cursor;
+		public object Image;
+		public Image ImageBackground;
+		public HAlign ImageHAlign;
+		public VAlign ImageVAlign;
+		public HAlign TextHAlign;
+		public VAlign TextVAlign;
 		internal string FontName;
 		internal float FontSizeInPoints;
 
@@ -133,6 +259,41 @@ namespace Infragistics.Win
 			if ((this.FontSizeInPoints <= 0 && this.FontName == null) || baseFont == null)
 				return null;
 			return new Font(this.FontName ?? baseFont.Name, this.FontSizeInPoints > 0 ? this.FontSizeInPoints : baseFont.SizeInPoints, baseFont.Style);
+		}
+
+		// The image itself, or the one at that index or key in the image list.
+		public Image GetImage(ImageList imageList)
+		{
+			if (this.Image is Image)
+				return (Image)this.Image;
+			if (imageList == null)
+				return null;
+			if (this.Image is int && (int)this.Image >= 0 && (int)this.Image < imageList.Images.Count)
+				return imageList.Images[(int)this.Image];
+			if (this.Image is string)
+				return imageList.Images[(string)this.Image];
+			return null;
+		}
+
+		public bool HasPropertyBeenSet(AppearancePropFlags prop)
+		{
+			switch (prop)
+			{
+				case AppearancePropFlags.ForeColor: return !this.ForeColor.IsEmpty;
+				case AppearancePropFlags.BackColor: return !this.BackColor.IsEmpty;
+				case AppearancePropFlags.BorderColor: return !this.BorderColor.IsEmpty;
+				case AppearancePropFlags.BackColorDisabled: return !this.BackColorDisabled.IsEmpty;
+				case AppearancePropFlags.BorderColor3DBase: return !this.BorderColor3DBase.IsEmpty;
+				case AppearancePropFlags.Cursor: return this.Cursor != null;
+				case AppearancePropFlags.Image: return this.Image != null;
+				case AppearancePropFlags.ImageBackground: return this.ImageBackground != null;
+				case AppearancePropFlags.ImageHAlign: return this.ImageHAlign != HAlign.Default;
+				case AppearancePropFlags.ImageVAlign: return this.ImageVAlign != VAlign.Default;
+				case AppearancePropFlags.TextHAlign: return this.TextHAlign != HAlign.Default;
+				case AppearancePropFlags.TextVAlign: return this.TextVAlign != VAlign.Default;
+				case AppearancePropFlags.FontData: return this.FontSizeInPoints > 0 || this.FontName != null;
+			}
+			return false;
 		}
 	}
 }

@@ -54,10 +54,6 @@ namespace Infragistics.Win
 		public PropChangeInfo ChangeInfo { get { return this.changeInfo; } }
 	}
 
-	public class UIElement
-	{
-	}
-
 	public struct UIElementDrawParams
 	{
 		public Graphics Graphics;
@@ -67,7 +63,10 @@ namespace Infragistics.Win
 	{
 		private EmbeddableEditorBase editor;
 
-		protected EmbeddableUIElementBase(EmbeddableEditorBase editor)
+		public event EmbeddableMouseDownEventHandler MouseDown;
+		public event EmbeddableMouseEventHandler MouseUp;
+
+		protected EmbeddableUIElementBase(UIElement parent, EmbeddableEditorBase editor) : base(parent)
 		{
 			this.editor = editor;
 		}
@@ -75,24 +74,170 @@ namespace Infragistics.Win
 		public EmbeddableEditorBase Editor { get { return this.editor; } }
 
 		public virtual bool IsEditorAlwaysInEditMode { get { return false; } }
+
+		protected void RaiseMouseDown(EmbeddableMouseDownEventArgs e)
+		{
+			if (this.MouseDown != null)
+				this.MouseDown(this, e);
+		}
+
+		protected void RaiseMouseUp(EmbeddableMouseEventArgs e)
+		{
+			if (this.MouseUp != null)
+				this.MouseUp(this, e);
+		}
 	}
 
-	// No editor of the stand-in enters edit mode yet, so none has an element being edited.
-	public abstract class EmbeddableEditorBase
+	// An editor keeps its value, enters and leaves edit mode on an element and raises the events around it.
+	public abstract class EmbeddableEditorBase : IDisposable
 	{
-		private EmbeddableUIElementBase elementBeingEdited;
+		// The control whose entering of edit mode was cancelled last; the fragments read and clear it.
+		public static Control pendingCanceledEditModeControl;
 
+		private EmbeddableUIElementBase elementBeingEdited;
+		private bool isEnteringEditMode;
+		private bool disposed;
+		private object value;
+
+		public event CancelEventHandler BeforeEnterEditMode;
+		public event EventHandler AfterEnterEditMode;
+		public event BeforeExitEditModeEventHandler BeforeExitEditMode;
 		public event EventHandler AfterExitEditMode;
+		public event EventHandler ValueChanged;
+		public event KeyEventHandler KeyDown;
+		public event KeyPressEventHandler KeyPress;
+		public event KeyEventHandler KeyUp;
 
 		public EmbeddableUIElementBase ElementBeingEdited { get { return this.elementBeingEdited; } }
 
 		public bool IsInEditMode { get { return this.elementBeingEdited != null; } }
+
+		public bool IsEnteringEditMode { get { return this.isEnteringEditMode; } }
+
+		public bool Disposed { get { return this.disposed; } }
 
 		public virtual bool SupportsSpellChecking { get { return false; } }
 
 		public virtual object GetSpellCheckTarget()
 		{
 			return null;
+		}
+
+		public virtual object Value
+		{
+			get { return this.value; }
+			set
+			{
+				if (object.Equals(this.value, value))
+					return;
+				this.value = value;
+				this.OnValueChanged();
+			}
+		}
+
+		protected virtual void OnValueChanged()
+		{
+			if (this.ValueChanged != null)
+				this.ValueChanged(this, EventArgs.Empty);
+		}
+
+		public bool EnterEditMode(EmbeddableUIElementBase element)
+		{
+			return this.EnterEditMode(element, true);
+		}
+
+		public virtual bool EnterEditMode(EmbeddableUIElementBase element, bool takeFocus)
+		{
+			if (this.IsInEditMode)
+				return true;
+			CancelEventArgs e = new CancelEventArgs();
+			this.isEnteringEditMode = true;
+			try
+			{
+				if (this.BeforeEnterEditMode != null)
+					this.BeforeEnterEditMode(this, e);
+				if (e.Cancel)
+					return false;
+				this.elementBeingEdited = element;
+				this.OnEnterEditMode();
+			}
+			finally
+			{
+				this.isEnteringEditMode = false;
+			}
+			if (takeFocus)
+				this.Focus();
+			if (this.AfterEnterEditMode != null)
+				this.AfterEnterEditMode(this, EventArgs.Empty);
+			return true;
+		}
+
+		public virtual bool ExitEditMode(bool forceExit, bool applyChanges)
+		{
+			if (!this.IsInEditMode)
+				return true;
+			BeforeExitEditModeEventArgs e = new BeforeExitEditModeEventArgs(forceExit, applyChanges);
+			if (this.BeforeExitEditMode != null)
+				this.BeforeExitEditMode(this, e);
+			if (e.Cancel && !forceExit)
+				return false;
+			this.OnExitEditMode(e.ApplyChanges);
+			this.elementBeingEdited = null;
+			if (this.AfterExitEditMode != null)
+				this.AfterExitEditMode(this, EventArgs.Empty);
+			return true;
+		}
+
+		protected virtual void OnEnterEditMode()
+		{
+		}
+
+		protected virtual void OnExitEditMode(bool applyChanges)
+		{
+		}
+
+		public virtual bool CanFocus { get { return this.IsInEditMode; } }
+
+		public virtual bool Focused { get { return false; } }
+
+		public virtual bool Focus()
+		{
+			return false;
+		}
+
+		public virtual bool IsInputKey(Keys keyData)
+		{
+			return false;
+		}
+
+		protected void RaiseKeyDown(KeyEventArgs e)
+		{
+			if (this.KeyDown != null)
+				this.KeyDown(this, e);
+		}
+
+		protected void RaiseKeyPress(KeyPressEventArgs e)
+		{
+			if (this.KeyPress != null)
+				this.KeyPress(this, e);
+		}
+
+		protected void RaiseKeyUp(KeyEventArgs e)
+		{
+			if (this.KeyUp != null)
+				this.KeyUp(this, e);
+		}
+
+		public void Dispose()
+		{
+			if (this.disposed)
+				return;
+			this.disposed = true;
+			this.OnDispose();
+		}
+
+		protected virtual void OnDispose()
+		{
 		}
 	}
 
@@ -104,6 +249,18 @@ namespace Infragistics.Win
 	public class EmbeddableTextBox : TextBox, IEmbeddedControl
 	{
 		private UIElement owningElement;
+
+		// Shows the resolved colours and font.
+		public void ApplyAppearance(AppearanceData appData)
+		{
+			if (!appData.BackColor.IsEmpty)
+				this.BackColor = appData.BackColor;
+			if (!appData.ForeColor.IsEmpty)
+				this.ForeColor = appData.ForeColor;
+			Font font = appData.CreateFont(this.Font);
+			if (font != null)
+				this.Font = font;
+		}
 
 		UIElement IEmbeddedControl.OwningElement { get { return this.owningElement; } }
 	}

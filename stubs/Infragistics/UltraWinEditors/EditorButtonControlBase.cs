@@ -1,0 +1,60 @@
+// The missing base of 001's editor controls (TextEditorControlBase, UltraWinEditorMaskedControlBase): a control
+// hosting an embeddable editor with buttons. Written from its callers: it hands the editor's property changes on.
+using System;
+using System.Windows.Forms;
+using Infragistics.Shared;
+
+namespace Infragistics.Win.UltraWinEditors
+{
+	public abstract class EditorButtonControlBase : UltraControlBase
+	{
+		private AppearancesCollection appearances;
+		private ImageList imageList;
+		private System.Drawing.Color imageTransparentColor = System.Drawing.Color.Transparent;
+
+		public AppearancesCollection Appearances
+		{
+			get
+			{
+				if (this.appearances == null)
+					this.appearances = new AppearancesCollection();
+				return this.appearances;
+			}
+		}
+
+		public ImageList ImageList { get { return this.imageList; } set { this.imageList = value; } }
+
+		public System.Drawing.Color ImageTransparentColor { get { return this.imageTransparentColor; } set { this.imageTransparentColor = value; } }
+
+		protected abstract EmbeddableEditorButtonBase InternalEditor { get; }
+
+		protected abstract bool HasInternalEditor { get; }
+
+		protected abstract EmbeddableEditorButtonBase ExternalEditor { get; }
+
+		protected abstract bool HasExternalEditor { get; }
+
+		protected abstract EmbeddableEditorOwnerBase EditorOwner { get; }
+
+		protected virtual void OnEditorCreated(EmbeddableEditorButtonBase editor, bool isInternalEditor)
+		{
+			if (isInternalEditor)
+				editor.PropertyChanged += this.OnEditorPropertyChanged;
+		}
+
+		private void OnEditorPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			this.OnEditorPropertyChanged(e.ChangeInfo);
+		}
+
+		protected virtual void OnEditorPropertyChanged(PropChangeInfo propChangeInfo)
+		{
+			this.NotifyPropChange(propChangeInfo.PropId, propChangeInfo);
+		}
+
+		protected virtual bool FocusInternal()
+		{
+			return this.Focus();
+		}
+	}
+}

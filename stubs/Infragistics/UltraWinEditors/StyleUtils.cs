@@ -1,0 +1,111 @@
+// 001's own missing StyleUtils (like 003's): app-styling look-ups for the editor controls. The roles and cached
+// properties come through the control's ComponentRole.
+using System;
+using Infragistics.Win.AppStyling;
+
+namespace Infragistics.Win.UltraWinEditors
+{
+	internal sealed class StyleUtils
+	{
+		internal enum ComponentType
+		{
+			UltraTextEditor,
+			UltraCalculatorDropDown,
+			UltraCheckEditor,
+			UltraColorPicker,
+			UltraComboEditor,
+			UltraNumericEditor,
+			UltraOptionSet,
+			UltraPictureBox,
+			UltraTimeSpanEditor,
+			UltraTimeZoneEditor,
+			UltraTrackBar,
+		}
+
+		internal enum Role
+		{
+			UltraCheckEditor,
+			UltraOptionSet,
+		}
+
+		internal enum CachedProperty
+		{
+			CheckBoxGlyphInfo,
+			DisplayStyle,
+			GlyphStyle,
+			ImageTransparentColor,
+			RadioButtonGlyphInfo,
+			LastValue = RadioButtonGlyphInfo,
+		}
+
+		private StyleUtils() { }
+
+		private static ComponentRole GetComponentRole(ISupportAppStyling control)
+		{
+			ComponentRole role = control.ComponentRole;
+			if (role != null && role.PropertiesCacheCount == 0)
+				role.PropertiesCacheCount = (int)CachedProperty.LastValue + 1;
+			return role;
+		}
+
+		internal static ResolutionOrderInfo GetResolutionOrder(ISupportAppStyling control)
+		{
+			return control.ComponentRole.GetResolutionOrderInfo();
+		}
+
+		internal static UIRole GetMainRole(ISupportAppStyling control)
+		{
+			ComponentRole role = control.ComponentRole;
+			return role == null ? null : role.GetRole(control.GetType().Name);
+		}
+
+		internal static UIRole GetRole(ISupportAppStyling control, Role role)
+		{
+			ComponentRole componentRole = control.ComponentRole;
+			return componentRole == null ? null : componentRole.GetRole(role.ToString());
+		}
+
+		internal static bool GetCachedPropertyVal(ISupportAppStyling control, CachedProperty prop, out object val)
+		{
+			ComponentRole role = GetComponentRole(control);
+			val = null;
+			return role != null && role.GetCachedProperty((int)prop, ref val);
+		}
+
+		internal static object CachePropertyValue(ISupportAppStyling control, CachedProperty prop, object controlVal, object defVal, object resolveVal)
+		{
+			return CachePropertyValue(control, prop, null, controlVal, defVal, resolveVal);
+		}
+
+		internal static object CachePropertyValue(ISupportAppStyling control, CachedProperty prop, object styleVal, object controlVal, object defVal, object resolveVal)
+		{
+			ComponentRole role = GetComponentRole(control);
+			if (role == null)
+				return object.Equals(controlVal, defVal) ? resolveVal : controlVal;
+			return role.CachePropertyValue(styleVal, controlVal, defVal, resolveVal, (int)prop);
+		}
+
+		internal static void DirtyCachedPropertyVals(ISupportAppStyling control)
+		{
+			ComponentRole role = control.ComponentRole;
+			if (role != null)
+				role.ClearCachedPropertyValues();
+		}
+
+		// The hot-tracking role state applies while the mouse is over the control.
+		internal static bool IsHottracking(System.Windows.Forms.Control control)
+		{
+			return control.ClientRectangle.Contains(control.PointToClient(System.Windows.Forms.Control.MousePosition));
+		}
+
+		internal static UIElementBorderStyle GetResolvedBorderStyle(ISupportAppStyling control, UIRole role, UIElementBorderStyle borderStyle, UIElementBorderStyle defaultStyle)
+		{
+			return borderStyle != UIElementBorderStyle.Default ? borderStyle : defaultStyle;
+		}
+
+		internal static UIElementButtonStyle GetResolvedButtonStyle(ISupportAppStyling control, UIRole role, UIElementButtonStyle buttonStyle, UIElementButtonStyle defaultStyle)
+		{
+			return buttonStyle != UIElementButtonStyle.Default ? buttonStyle : defaultStyle;
+		}
+	}
+}

@@ -1,0 +1,87 @@
+// Stand-in for the control base classes of the missing Infragistics.Win core (UltraControlBase and its main
+// UI element), with the members the fragments call. The control keeps its settings and raises PropertyChanged;
+// its element tree holds the elements the fragments position.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win.AppStyling;
+
+namespace Infragistics.Win
+{
+	public abstract class UltraControlBase : Control, ISupportAppStyling
+	{
+		private ComponentRole componentRole;
+		private DefaultableBoolean useOsThemes;
+		private int updateCount;
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		public ComponentRole ComponentRole
+		{
+			get
+			{
+				if (this.componentRole == null)
+					this.componentRole = this.CreateComponentRole();
+				return this.componentRole;
+			}
+		}
+
+		protected abstract ComponentRole CreateComponentRole();
+
+		protected abstract ControlUIElementBase ControlUIElement { get; }
+
+		public virtual DefaultableBoolean UseOsThemes { get { return this.useOsThemes; } set { this.useOsThemes = value; } }
+
+		public bool IsUpdating { get { return this.updateCount > 0; } }
+
+		public void BeginUpdate()
+		{
+			this.updateCount++;
+		}
+
+		public void EndUpdate()
+		{
+			if (--this.updateCount == 0)
+				this.Invalidate();
+		}
+
+		protected void NotifyPropChange(Enum propId)
+		{
+			this.NotifyPropChange(propId, null);
+		}
+
+		protected void NotifyPropChange(Enum propId, PropChangeInfo trigger)
+		{
+			this.OnPropertyChanged(new PropertyChangedEventArgs(new PropChangeInfo(this, propId, trigger)));
+		}
+
+		protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
+		{
+			PropertyChangedEventHandler handler = this.PropertyChanged;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		protected virtual void OnTouchProviderRegistrationChanged(Infragistics.Win.Touch.ITouchProvider touchProvider, int touchProviderListVersion)
+		{
+		}
+
+		protected virtual void OnTouchProviderStateChange(bool invalidate)
+		{
+		}
+	}
+
+	public class ControlUIElementBase : UIElement
+	{
+		private Control control;
+
+		public ControlUIElementBase(Control control, object ultraControl) : base(null)
+		{
+			this.control = control;
+		}
+
+		public override Control Control { get { return this.control; } }
+	}
+}

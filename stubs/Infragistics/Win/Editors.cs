@@ -1,0 +1,294 @@
+// Stand-in for the embeddable-editor types of the missing Infragistics.Win core (owners, editors with text,
+// their events), with the members the fragments call. An editor keeps its value and text and raises its events;
+// it draws nothing of its own.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
+
+namespace Infragistics.Win
+{
+	public enum EmbeddableElementDisplayStyle
+	{
+		Default,
+		Standard,
+		Office2000,
+		OfficeXP,
+		Office2003,
+		VisualStudio2005,
+		Office2007,
+	}
+
+	public enum HAlign
+	{
+		Default,
+		Left,
+		Center,
+		Right,
+	}
+
+	public enum VAlign
+	{
+		Default,
+		Top,
+		Middle,
+		Bottom,
+	}
+
+	public enum UIElementButtonStyle
+	{
+		Default,
+		Button,
+		Button3D,
+		Flat,
+		WindowsXPCommandButton,
+	}
+
+	public enum EditorButtonPropertyId
+	{
+		Buttons,
+	}
+
+	public interface IProvidesEmbeddableEditor
+	{
+		EmbeddableEditorBase Editor { get; }
+	}
+
+	public class BeforeExitEditModeEventArgs : CancelEventArgs
+	{
+		private bool forceExit;
+		private bool applyChanges;
+
+		public BeforeExitEditModeEventArgs(bool forceExit, bool applyChanges)
+		{
+			this.forceExit = forceExit;
+			this.applyChanges = applyChanges;
+		}
+
+		public bool ForceExit { get { return this.forceExit; } }
+		public bool ApplyChanges { get { return this.applyChanges; } set { this.applyChanges = value; } }
+	}
+
+	public delegate void BeforeExitEditModeEventHandler(object sender, BeforeExitEditModeEventArgs e);
+
+	public class EmbeddableMouseEventArgs : EventArgs
+	{
+		private MouseEventArgs mouseArgs;
+
+		public EmbeddableMouseEventArgs(MouseEventArgs mouseArgs)
+		{
+			this.mouseArgs = mouseArgs;
+		}
+
+		public MouseEventArgs MouseArgs { get { return this.mouseArgs; } }
+	}
+
+	public delegate void EmbeddableMouseEventHandler(object sender, EmbeddableMouseEventArgs e);
+
+	public class EmbeddableMouseDownEventArgs : EmbeddableMouseEventArgs
+	{
+		public EmbeddableMouseDownEventArgs(MouseEventArgs mouseArgs) : base(mouseArgs)
+		{
+		}
+	}
+
+	public delegate void EmbeddableMouseDownEventHandler(object sender, EmbeddableMouseDownEventArgs e);
+
+	public interface IEmbeddableTextBoxListener
+	{
+		void OnKeyDown(KeyEventArgs e);
+		void OnKeyPress(KeyPressEventArgs e);
+	}
+
+	public abstract class EmbeddableEditorOwnerBase
+	{
+		public virtual object GetValue(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual Type GetDataType(object ownerContext)
+		{
+			return typeof(object);
+		}
+
+		public virtual bool GetExtendedInfo(object ownerContext, ref object info)
+		{
+			return false;
+		}
+
+		public virtual Graphics GetCachedGraphics(object ownerContext)
+		{
+			return Graphics.FromHwnd(IntPtr.Zero);
+		}
+
+		public virtual void ReleaseCachedGraphics(Graphics graphics)
+		{
+			graphics.Dispose();
+		}
+	}
+
+	public abstract class EmbeddableEditorButtonBase : EmbeddableEditorBase
+	{
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		public virtual bool SupportsSelectableText { get { return false; } }
+
+		// The height of one touch-sized line; the stand-in has no touch metrics, so no minimum.
+		public virtual int GetMinimumTouchFriendlyHeight(EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return 0;
+		}
+
+		protected void NotifyPropChange(Enum propId)
+		{
+			if (this.PropertyChanged != null)
+				this.PropertyChanged(this, new PropertyChangedEventArgs(new PropChangeInfo(this, propId, null)));
+		}
+	}
+
+	// Edits the value as text in an EmbeddableTextBox: entering edit mode shows the value's text, leaving it
+	// with applyChanges takes the text back as the value.
+	public class EditorWithText : EmbeddableEditorButtonBase, IEmbeddableTextBoxListener
+	{
+		private EmbeddableEditorOwnerBase defaultOwner;
+		private EmbeddableTextBox textBox;
+		private bool validateMaxLength = true;
+
+		public EditorWithText()
+		{
+		}
+
+		public EditorWithText(EmbeddableEditorOwnerBase defaultOwner)
+		{
+			this.defaultOwner = defaultOwner;
+		}
+
+		public EmbeddableEditorOwnerBase DefaultOwner { get { return this.defaultOwner; } }
+
+		public EmbeddableTextBox TextBox
+		{
+			get
+			{
+				if (this.textBox == null)
+				{
+					this.textBox = new EmbeddableTextBox();
+					this.textBox.Visible = false;
+				}
+				return this.textBox;
+			}
+		}
+
+		public bool ValidateMaxLength { get { return this.validateMaxLength; } set { this.validateMaxLength = value; } }
+
+		public override bool SupportsSelectableText { get { return true; } }
+
+		public virtual string CurrentEditText
+		{
+			get { return this.IsInEditMode ? this.TextBox.Text : (this.Value == null ? string.Empty : this.Value.ToString()); }
+		}
+
+		public string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
+		public int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
+		public int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
+
+		public void SelectAll()
+		{
+			this.TextBox.SelectAll();
+		}
+
+		public override bool CanFocus { get { return this.IsInEditMode && this.TextBox.CanFocus; } }
+
+		public override bool Focused { get { return this.textBox != null && this.textBox.Focused; } }
+
+		public override bool Focus()
+		{
+			return this.TextBox.Focus();
+		}
+
+		protected override void OnEnterEditMode()
+		{
+			this.TextBox.Text = this.Value == null ? string.Empty : this.Value.ToString();
+			this.TextBox.Visible = true;
+		}
+
+		protected override void OnExitEditMode(bool applyChanges)
+		{
+			if (applyChanges)
+				this.Value = this.TextBox.Text;
+			this.TextBox.Visible = false;
+		}
+
+		// A copy with the same settings for another owner.
+		public virtual EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase owner)
+		{
+			EditorWithText clone = (EditorWithText)this.MemberwiseClone();
+			clone.defaultOwner = owner;
+			clone.textBox = null;
+			return clone;
+		}
+
+		void IEmbeddableTextBoxListener.OnKeyDown(KeyEventArgs e)
+		{
+			this.RaiseKeyDown(e);
+		}
+
+		void IEmbeddableTextBoxListener.OnKeyPress(KeyPressEventArgs e)
+		{
+			this.RaiseKeyPress(e);
+		}
+
+		protected override void OnDispose()
+		{
+			if (this.textBox != null)
+				this.textBox.Dispose();
+		}
+	}
+
+	public class TextUIElement : UIElement
+	{
+		private string text;
+
+		public TextUIElement(UIElement parent, string text) : base(parent)
+		{
+			this.text = text;
+		}
+
+		public string Text { get { return this.text; } set { this.text = value; } }
+
+		public int GetLineCount()
+		{
+			return this.text == null ? 1 : this.text.Split('\n').Length;
+		}
+
+		// The zero-based line holding the character at the given position.
+		public int GetLineNumber(int charIndex)
+		{
+			if (this.text == null)
+				return 0;
+			int line = 0;
+			for (int i = 0; i < charIndex && i < this.text.Length; i++)
+				if (this.text[i] == '\n')
+					line++;
+			return line;
+		}
+	}
+
+}
+
+namespace Infragistics.Win.Touch
+{
+	public interface ITouchProvider
+	{
+	}
+
+	// No touch provider is registered with the stand-in.
+	public static class TouchProviderManager
+	{
+		public static bool AreTouchMetricsEnabled(System.Windows.Forms.Control control)
+		{
+			return false;
+		}
+	}
+}
