@@ -26,6 +26,8 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public System.Drawing.Color ImageTransparentColor { get { return this.imageTransparentColor; } set { this.imageTransparentColor = value; } }
 
+		protected virtual bool SupportsEditorWithMask { get { return false; } }
+
 		protected abstract EmbeddableEditorButtonBase InternalEditor { get; }
 
 		protected abstract bool HasInternalEditor { get; }

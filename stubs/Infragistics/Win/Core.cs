@@ -118,6 +118,10 @@ namespace Infragistics.Win
 
 		public virtual bool SupportsSpellChecking { get { return false; } }
 
+		public virtual bool SupportsSelectableText { get { return false; } }
+		public virtual int SelectionStart { get { return 0; } set { } }
+		public virtual int SelectionLength { get { return 0; } set { } }
+
 		public virtual object GetSpellCheckTarget()
 		{
 			return null;

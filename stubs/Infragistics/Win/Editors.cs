@@ -133,8 +133,6 @@ namespace Infragistics.Win
 	{
 		public event PropertyChangedEventHandler PropertyChanged;
 
-		public virtual bool SupportsSelectableText { get { return false; } }
-
 		// The height of one touch-sized line; the stand-in has no touch metrics, so no minimum.
 		public virtual int GetMinimumTouchFriendlyHeight(EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
@@ -184,14 +182,15 @@ namespace Infragistics.Win
 
 		public override bool SupportsSelectableText { get { return true; } }
 
+		public override int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
+		public override int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
+
 		public virtual string CurrentEditText
 		{
 			get { return this.IsInEditMode ? this.TextBox.Text : (this.Value == null ? string.Empty : this.Value.ToString()); }
 		}
 
 		public string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
-		public int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
-		public int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
 
 		public void SelectAll()
 		{

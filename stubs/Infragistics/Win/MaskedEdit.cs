@@ -1,0 +1,108 @@
+// Stand-in for the masked-edit types of the missing Infragistics.Win core (EditorWithMask and its enums), with
+// the members the fragments call. The editor edits its value as text; no mask is applied.
+using System;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	public enum MaskedEditTabNavigation
+	{
+		NextControl,
+		NextSection,
+	}
+
+	[Flags]
+	public enum MaskedEditState
+	{
+		None = 0,
+		InEditMode = 0x1,
+	}
+
+	public enum MaskedEditAction
+	{
+		None,
+	}
+
+	public class EditorWithMask : EditorWithText
+	{
+		private Infragistics.Win.UltraWinMaskedEdit.KeyActionMappings keyActionMappings = new Infragistics.Win.UltraWinMaskedEdit.KeyActionMappings();
+
+		public EditorWithMask()
+		{
+		}
+
+		public EditorWithMask(EmbeddableEditorOwnerBase defaultOwner) : base(defaultOwner)
+		{
+		}
+
+		private bool spinWrap;
+		private MaskedEditTabNavigation tabNavigation;
+
+		public bool SpinWrap { get { return this.spinWrap; } set { this.spinWrap = value; } }
+
+		public MaskedEditTabNavigation TabNavigation { get { return this.tabNavigation; } set { this.tabNavigation = value; } }
+
+		public void Copy()
+		{
+			this.TextBox.Copy();
+		}
+
+		public void Cut()
+		{
+			this.TextBox.Cut();
+		}
+
+		public void Paste()
+		{
+			this.TextBox.Paste();
+		}
+
+		// No mask is applied, so every mode gives the text as it stands.
+		public string GetText(Infragistics.Win.UltraWinMaskedEdit.MaskMode maskMode)
+		{
+			return this.CurrentEditText;
+		}
+
+		public void SetText(string text)
+		{
+			if (this.IsInEditMode)
+				this.TextBox.Text = text;
+			else
+				this.Value = text;
+		}
+
+		public string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return value == null || value is DBNull ? null : value.ToString();
+		}
+
+		public Infragistics.Win.UltraWinMaskedEdit.KeyActionMappings KeyActionMappings { get { return this.keyActionMappings; } }
+
+		public MaskedEditState CurrentState { get { return this.IsInEditMode ? MaskedEditState.InEditMode : MaskedEditState.None; } }
+
+		// No key action is mapped, so no action is performed.
+		public bool PerformAction(MaskedEditAction actionCode, bool shift, bool control)
+		{
+			return false;
+		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinMaskedEdit
+{
+	public enum MaskMode
+	{
+		Raw,
+		IncludeLiterals,
+		IncludePromptChars,
+		IncludeBoth,
+	}
+
+	public class KeyActionMappings : System.Collections.CollectionBase
+	{
+	}
+}
+
+namespace Infragistics.Shared.Serialization
+{
+}
