@@ -47,4 +47,11 @@ namespace Infragistics.Shared
 		{
 		}
 	}
+
+	// The version the design-time assembly names carry (as 003's AssemblyRef.Design).
+	internal static class AssemblyVersion
+	{
+		public const string Version = "13.1";
+		public const string VersionWithPublicKeyToken = "13.1.20131.1001, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+	}
 }

@@ -22,6 +22,13 @@ namespace Infragistics.Win.UltraWinEditors
 			}
 		}
 
+		// The data filter converts the values the editor shows; it lives on the control's own editor.
+		public IEditorDataFilter DataFilter
+		{
+			get { return this.InternalEditor.DataFilter; }
+			set { this.InternalEditor.DataFilter = value; }
+		}
+
 		public ImageList ImageList { get { return this.imageList; } set { this.imageList = value; } }
 
 		public System.Drawing.Color ImageTransparentColor { get { return this.imageTransparentColor; } set { this.imageTransparentColor = value; } }

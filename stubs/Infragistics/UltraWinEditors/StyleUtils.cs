@@ -22,10 +22,20 @@ namespace Infragistics.Win.UltraWinEditors
 			UltraTrackBar,
 		}
 
+		// Each component's main role bears the component's name.
 		internal enum Role
 		{
+			UltraTextEditor,
+			UltraCalculatorDropDown,
 			UltraCheckEditor,
+			UltraColorPicker,
+			UltraComboEditor,
+			UltraNumericEditor,
 			UltraOptionSet,
+			UltraPictureBox,
+			UltraTimeSpanEditor,
+			UltraTimeZoneEditor,
+			UltraTrackBar,
 		}
 
 		internal enum CachedProperty
@@ -55,14 +65,23 @@ namespace Infragistics.Win.UltraWinEditors
 
 		internal static UIRole GetMainRole(ISupportAppStyling control)
 		{
-			ComponentRole role = control.ComponentRole;
-			return role == null ? null : role.GetRole(control.GetType().Name);
+			WinEditorsControlRole role = control.ComponentRole as WinEditorsControlRole;
+			return role == null ? null : GetRole(role, GetMainRole(role.ComponentType));
 		}
 
 		internal static UIRole GetRole(ISupportAppStyling control, Role role)
 		{
-			ComponentRole componentRole = control.ComponentRole;
+			return GetRole(control.ComponentRole, role);
+		}
+
+		internal static UIRole GetRole(ComponentRole componentRole, Role role)
+		{
 			return componentRole == null ? null : componentRole.GetRole(role.ToString());
+		}
+
+		internal static Role GetMainRole(ComponentType componentType)
+		{
+			return (Role)Enum.Parse(typeof(Role), componentType.ToString());
 		}
 
 		internal static bool GetCachedPropertyVal(ISupportAppStyling control, CachedProperty prop, out object val)
@@ -106,6 +125,27 @@ namespace Infragistics.Win.UltraWinEditors
 		internal static UIElementButtonStyle GetResolvedButtonStyle(ISupportAppStyling control, UIRole role, UIElementButtonStyle buttonStyle, UIElementButtonStyle defaultStyle)
 		{
 			return buttonStyle != UIElementButtonStyle.Default ? buttonStyle : defaultStyle;
+		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinEditors
+{
+	// The component role of an editor control; its role names are the component type's.
+	internal class WinEditorsControlRole : ComponentRole
+	{
+		private StyleUtils.ComponentType componentType;
+
+		internal WinEditorsControlRole(object component, StyleUtils.ComponentType componentType) : base(component, componentType.ToString())
+		{
+			this.componentType = componentType;
+		}
+
+		internal StyleUtils.ComponentType ComponentType { get { return this.componentType; } }
+
+		protected override string[] GetRoleNames()
+		{
+			return new string[] { this.componentType.ToString() };
 		}
 	}
 }

@@ -228,19 +228,4 @@ namespace Infragistics.Win.AppStyling.Definitions
 
 namespace Infragistics.Win.AppStyling.Runtime
 {
-	// The component role of an editor control; its role names are the component's own.
-	public class WinEditorsControlRole : ComponentRole
-	{
-		private string[] roleNames;
-
-		public WinEditorsControlRole(object component, Enum componentType) : base(component, componentType.ToString())
-		{
-			this.roleNames = new string[] { componentType.ToString() };
-		}
-
-		protected override string[] GetRoleNames()
-		{
-			return this.roleNames;
-		}
-	}
 }

@@ -83,5 +83,26 @@ namespace Infragistics.Win
 		}
 
 		public override Control Control { get { return this.control; } }
+
+		public override Rectangle Rect { get { return this.control.ClientRectangle; } set { } }
+
+		public ComponentRole GetComponentRole()
+		{
+			ISupportAppStyling stylable = this.control as ISupportAppStyling;
+			return stylable == null ? null : stylable.ComponentRole;
+		}
+
+		// Called before the control handles a mouse press; true when the element took it.
+		protected virtual bool OnPreMouseDown(ref MouseMessageInfo msgInfo)
+		{
+			return false;
+		}
+	}
+
+	public struct MouseMessageInfo
+	{
+		public MouseButtons Button;
+		public int X;
+		public int Y;
 	}
 }

@@ -62,16 +62,40 @@ namespace Infragistics.Win
 	public abstract class EmbeddableUIElementBase : UIElement
 	{
 		private EmbeddableEditorBase editor;
+		private EmbeddableEditorOwnerBase owner;
+		private object ownerContext;
 
 		public event EmbeddableMouseDownEventHandler MouseDown;
 		public event EmbeddableMouseEventHandler MouseUp;
 
-		protected EmbeddableUIElementBase(UIElement parent, EmbeddableEditorBase editor) : base(parent)
+		protected EmbeddableUIElementBase(UIElement parent, EmbeddableEditorOwnerBase owner, EmbeddableEditorBase editor, object ownerContext) : base(parent)
 		{
 			this.editor = editor;
+			this.Initialize(parent, owner, ownerContext);
 		}
 
 		public EmbeddableEditorBase Editor { get { return this.editor; } }
+
+		public EmbeddableEditorOwnerBase Owner { get { return this.owner; } }
+
+		public object OwnerContext { get { return this.ownerContext; } }
+
+		// The mouse is over the element.
+		public bool IsHotTracking
+		{
+			get
+			{
+				Control control = this.Control;
+				return control != null && this.Rect.Contains(control.PointToClient(Control.MousePosition));
+			}
+		}
+
+		internal void Initialize(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			this.parentElement = parent;
+			this.owner = owner;
+			this.ownerContext = ownerContext;
+		}
 
 		public virtual bool IsEditorAlwaysInEditMode { get { return false; } }
 
@@ -95,6 +119,7 @@ namespace Infragistics.Win
 		public static Control pendingCanceledEditModeControl;
 
 		private EmbeddableUIElementBase elementBeingEdited;
+		private IEditorDataFilter dataFilter;
 		private bool isEnteringEditMode;
 		private bool disposed;
 		private object value;
@@ -112,6 +137,8 @@ namespace Infragistics.Win
 
 		public bool IsInEditMode { get { return this.elementBeingEdited != null; } }
 
+		public IEditorDataFilter DataFilter { get { return this.dataFilter; } set { this.dataFilter = value; } }
+
 		public bool IsEnteringEditMode { get { return this.isEnteringEditMode; } }
 
 		public bool Disposed { get { return this.disposed; } }
@@ -126,6 +153,17 @@ namespace Infragistics.Win
 		{
 			return null;
 		}
+
+		// The element that shows this editor for the owner, reusing the previous one where given.
+		public virtual EmbeddableUIElementBase GetEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, EmbeddableUIElementBase previousElement)
+		{
+			if (previousElement == null)
+				return this.CreateEmbeddableElement(parent, owner, ownerContext);
+			previousElement.Initialize(parent, owner, ownerContext);
+			return previousElement;
+		}
+
+		protected abstract EmbeddableUIElementBase CreateEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext);
 
 		public virtual object Value
 		{
@@ -243,6 +281,10 @@ namespace Infragistics.Win
 		protected virtual void OnDispose()
 		{
 		}
+	}
+
+	public interface IEditorDataFilter
+	{
 	}
 
 	public interface IEmbeddedControl

@@ -127,6 +127,26 @@ namespace Infragistics.Win
 		{
 			graphics.Dispose();
 		}
+
+		public virtual void OnEnterEditor(EmbeddableEditorBase editor)
+		{
+		}
+
+		public virtual ImageList GetImageList(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual bool IsNullable(object ownerContext)
+		{
+			return true;
+		}
+
+		public virtual bool GetNullText(object ownerContext, out string nullText)
+		{
+			nullText = null;
+			return false;
+		}
 	}
 
 	public abstract class EmbeddableEditorButtonBase : EmbeddableEditorBase
@@ -219,6 +239,11 @@ namespace Infragistics.Win
 			this.TextBox.Visible = false;
 		}
 
+		protected override EmbeddableUIElementBase CreateEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return new EditorWithTextUIElement(parent, owner, this, ownerContext);
+		}
+
 		// A copy with the same settings for another owner.
 		public virtual EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase owner)
 		{
@@ -242,6 +267,13 @@ namespace Infragistics.Win
 		{
 			if (this.textBox != null)
 				this.textBox.Dispose();
+		}
+	}
+
+	public class EditorWithTextUIElement : EmbeddableUIElementBase
+	{
+		public EditorWithTextUIElement(UIElement parent, EmbeddableEditorOwnerBase owner, EmbeddableEditorBase editor, object ownerContext) : base(parent, owner, editor, ownerContext)
+		{
 		}
 	}
 

@@ -23,6 +23,19 @@ namespace Infragistics.Win
 		None,
 	}
 
+	public enum ButtonDisplayStyle
+	{
+		Always,
+		OnMouseEnter,
+	}
+
+	public class EditorWithMaskEmbeddableUIElement : EmbeddableUIElementBase
+	{
+		public EditorWithMaskEmbeddableUIElement(UIElement parent, EmbeddableEditorOwnerBase owner, EmbeddableEditorBase editor, object ownerContext) : base(parent, owner, editor, ownerContext)
+		{
+		}
+	}
+
 	public class EditorWithMask : EditorWithText
 	{
 		private Infragistics.Win.UltraWinMaskedEdit.KeyActionMappings keyActionMappings = new Infragistics.Win.UltraWinMaskedEdit.KeyActionMappings();
@@ -36,6 +49,25 @@ namespace Infragistics.Win
 		}
 
 		private bool spinWrap;
+		private object spinIncrement;
+
+		private ButtonDisplayStyle spinButtonDisplayStyle;
+
+		public ButtonDisplayStyle SpinButtonDisplayStyle { get { return this.spinButtonDisplayStyle; } set { this.spinButtonDisplayStyle = value; } }
+
+		public object SpinIncrement { get { return this.spinIncrement; } set { this.spinIncrement = value; } }
+
+		protected override EmbeddableUIElementBase CreateEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return new EditorWithMaskEmbeddableUIElement(parent, owner, this, ownerContext);
+		}
+
+		// The stand-in applies no mask, so every mask suits every data type.
+		public static bool IsMaskValidForDataType(Type dataType, string mask, System.Globalization.CultureInfo culture)
+		{
+			return true;
+		}
+
 		private MaskedEditTabNavigation tabNavigation;
 
 		public bool SpinWrap { get { return this.spinWrap; } set { this.spinWrap = value; } }

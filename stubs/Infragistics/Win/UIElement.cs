@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
@@ -56,6 +57,28 @@ namespace Infragistics.Win
 		}
 
 		protected virtual void PositionChildElements()
+		{
+		}
+
+		public virtual UIElementBorderStyle BorderStyle { get { return UIElementBorderStyle.None; } }
+
+		public virtual Border3DSide BorderSides { get { return Border3DSide.All; } }
+
+		public virtual Infragistics.Win.AppStyling.UIRole UIRole { get { return null; } }
+
+		protected virtual void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+		}
+
+		protected virtual void DrawBackColor(ref UIElementDrawParams drawParams)
+		{
+		}
+
+		protected virtual void OnMouseEnter()
+		{
+		}
+
+		protected virtual void OnMouseLeave()
 		{
 		}
 
