@@ -943,7 +943,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// Handles notification of a property change.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+		protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
 		{
             // Only the properties that change the rendered extent invalidate the preferred size;
             // changes such as BorderShadowColor, MaintainAspectRatio or ScaleImage do not reach

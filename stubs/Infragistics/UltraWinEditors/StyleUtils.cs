@@ -1,6 +1,7 @@
 // 001's own missing StyleUtils (like 003's): app-styling look-ups for the editor controls. The roles and cached
 // properties come through the control's ComponentRole.
 using System;
+using System.Windows.Forms;
 using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinEditors
@@ -50,28 +51,35 @@ namespace Infragistics.Win.UltraWinEditors
 
 		private StyleUtils() { }
 
-		private static ComponentRole GetComponentRole(ISupportAppStyling control)
+		private static ComponentRole RoleOf(Control control)
 		{
-			ComponentRole role = control.ComponentRole;
+			ISupportAppStyling stylable = control as ISupportAppStyling;
+			return stylable == null ? null : stylable.ComponentRole;
+		}
+
+		private static ComponentRole GetComponentRole(Control control)
+		{
+			ComponentRole role = RoleOf(control);
 			if (role != null && role.PropertiesCacheCount == 0)
 				role.PropertiesCacheCount = (int)CachedProperty.LastValue + 1;
 			return role;
 		}
 
-		internal static ResolutionOrderInfo GetResolutionOrder(ISupportAppStyling control)
+		internal static ResolutionOrderInfo GetResolutionOrder(Control control)
 		{
-			return control.ComponentRole.GetResolutionOrderInfo();
+			ComponentRole role = RoleOf(control);
+			return role == null ? new ResolutionOrderInfo(false, true, false) : role.GetResolutionOrderInfo();
 		}
 
-		internal static UIRole GetMainRole(ISupportAppStyling control)
+		internal static UIRole GetMainRole(Control control)
 		{
-			WinEditorsControlRole role = control.ComponentRole as WinEditorsControlRole;
+			WinEditorsControlRole role = RoleOf(control) as WinEditorsControlRole;
 			return role == null ? null : GetRole(role, GetMainRole(role.ComponentType));
 		}
 
-		internal static UIRole GetRole(ISupportAppStyling control, Role role)
+		internal static UIRole GetRole(Control control, Role role)
 		{
-			return GetRole(control.ComponentRole, role);
+			return GetRole(RoleOf(control), role);
 		}
 
 		internal static UIRole GetRole(ComponentRole componentRole, Role role)
@@ -84,19 +92,19 @@ namespace Infragistics.Win.UltraWinEditors
 			return (Role)Enum.Parse(typeof(Role), componentType.ToString());
 		}
 
-		internal static bool GetCachedPropertyVal(ISupportAppStyling control, CachedProperty prop, out object val)
+		internal static bool GetCachedPropertyVal(Control control, CachedProperty prop, out object val)
 		{
 			ComponentRole role = GetComponentRole(control);
 			val = null;
 			return role != null && role.GetCachedProperty((int)prop, ref val);
 		}
 
-		internal static object CachePropertyValue(ISupportAppStyling control, CachedProperty prop, object controlVal, object defVal, object resolveVal)
+		internal static object CachePropertyValue(Control control, CachedProperty prop, object controlVal, object defVal, object resolveVal)
 		{
 			return CachePropertyValue(control, prop, null, controlVal, defVal, resolveVal);
 		}
 
-		internal static object CachePropertyValue(ISupportAppStyling control, CachedProperty prop, object styleVal, object controlVal, object defVal, object resolveVal)
+		internal static object CachePropertyValue(Control control, CachedProperty prop, object styleVal, object controlVal, object defVal, object resolveVal)
 		{
 			ComponentRole role = GetComponentRole(control);
 			if (role == null)
@@ -104,25 +112,25 @@ namespace Infragistics.Win.UltraWinEditors
 			return role.CachePropertyValue(styleVal, controlVal, defVal, resolveVal, (int)prop);
 		}
 
-		internal static void DirtyCachedPropertyVals(ISupportAppStyling control)
+		internal static void DirtyCachedPropertyVals(Control control)
 		{
-			ComponentRole role = control.ComponentRole;
+			ComponentRole role = RoleOf(control);
 			if (role != null)
 				role.ClearCachedPropertyValues();
 		}
 
 		// The hot-tracking role state applies while the mouse is over the control.
-		internal static bool IsHottracking(System.Windows.Forms.Control control)
+		internal static bool IsHottracking(Control control)
 		{
-			return control.ClientRectangle.Contains(control.PointToClient(System.Windows.Forms.Control.MousePosition));
+			return control.ClientRectangle.Contains(control.PointToClient(Control.MousePosition));
 		}
 
-		internal static UIElementBorderStyle GetResolvedBorderStyle(ISupportAppStyling control, UIRole role, UIElementBorderStyle borderStyle, UIElementBorderStyle defaultStyle)
+		internal static UIElementBorderStyle GetResolvedBorderStyle(Control control, UIRole role, UIElementBorderStyle borderStyle, UIElementBorderStyle defaultStyle)
 		{
 			return borderStyle != UIElementBorderStyle.Default ? borderStyle : defaultStyle;
 		}
 
-		internal static UIElementButtonStyle GetResolvedButtonStyle(ISupportAppStyling control, UIRole role, UIElementButtonStyle buttonStyle, UIElementButtonStyle defaultStyle)
+		internal static UIElementButtonStyle GetResolvedButtonStyle(Control control, UIRole role, UIElementButtonStyle buttonStyle, UIElementButtonStyle defaultStyle)
 		{
 			return buttonStyle != UIElementButtonStyle.Default ? buttonStyle : defaultStyle;
 		}

@@ -121,6 +121,7 @@ namespace Infragistics.Win.AppStyling
 		Normal = 0,
 		HotTracked = 0x1,
 		ReadOnly = 0x2,
+		Active = 0x4,
 	}
 
 	// A role of an application style. No style library is loaded, so a role sets no appearance or border.

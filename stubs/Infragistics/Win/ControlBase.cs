@@ -10,7 +10,17 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
-	public abstract class UltraControlBase : Control, ISupportAppStyling
+	public enum UltraControlPropIds
+	{
+		Font,
+	}
+
+	public interface IUltraControlElement
+	{
+		UIElement MainUIElement { get; }
+	}
+
+	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement
 	{
 		private ComponentRole componentRole;
 		private DefaultableBoolean useOsThemes;
@@ -31,6 +41,14 @@ namespace Infragistics.Win
 		protected abstract ComponentRole CreateComponentRole();
 
 		protected abstract ControlUIElementBase ControlUIElement { get; }
+
+		UIElement IUltraControlElement.MainUIElement { get { return this.ControlUIElement; } }
+
+		// No UI Automation provider is served.
+		protected virtual System.Windows.Automation.Provider.IRawElementProviderFragment CreateUIAutomationProvider(object context)
+		{
+			return null;
+		}
 
 		public virtual DefaultableBoolean UseOsThemes { get { return this.useOsThemes; } set { this.useOsThemes = value; } }
 

@@ -45,6 +45,14 @@ namespace Infragistics.Win
 		WindowsXPCommandButton,
 	}
 
+	public enum EmbeddableEditorArea
+	{
+		Default,
+		Editor,
+		Text,
+		Button,
+	}
+
 	public enum EditorButtonPropertyId
 	{
 		Buttons,
@@ -130,6 +138,50 @@ namespace Infragistics.Win
 
 		public virtual void OnEnterEditor(EmbeddableEditorBase editor)
 		{
+		}
+
+		public virtual bool DesignMode { get { return false; } }
+
+		public virtual EmbeddableEditorBase GetEditor(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual EmbeddableUIElementBase GetEditorElement(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual Control GetControl(object ownerContext)
+		{
+			return ownerContext as Control;
+		}
+
+		public virtual bool GetBorderStyle(object ownerContext, out UIElementBorderStyle borderStyle)
+		{
+			borderStyle = UIElementBorderStyle.Default;
+			return false;
+		}
+
+		public virtual Color GetImageTransparentColor(object ownerContext)
+		{
+			return Color.Transparent;
+		}
+
+		public virtual bool GetPadding(object ownerContext, out Size size)
+		{
+			size = Size.Empty;
+			return false;
+		}
+
+		public virtual void AccessibilityNotifyClients(object ownerContext, AccessibleEvents eventId)
+		{
+		}
+
+		// The owner sets no appearance of its own.
+		public virtual bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea)
+		{
+			return false;
 		}
 
 		public virtual ImageList GetImageList(object ownerContext)
