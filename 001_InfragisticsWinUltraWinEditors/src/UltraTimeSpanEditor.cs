@@ -566,7 +566,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>The <see cref="ComponentRole"/> that will be used by the associated <see cref="RootControlFamily"/>.</returns>
 		protected override ComponentRole CreateComponentRole()
 		{
-			return new Infragistics.Win.AppStyling.Runtime.WinEditorsControlRole(this, StyleUtils.ComponentType.UltraTimeSpanEditor );
+			return new WinEditorsControlRole(this, StyleUtils.ComponentType.UltraTimeSpanEditor );
 		}
 		#endregion //CreateComponentRole
 

@@ -138,3 +138,12 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 namespace Infragistics.Shared.Serialization
 {
 }
+
+// Namespaces the fragments name in using directives without using a type from them.
+namespace Infragistics.Win.Layout
+{
+}
+
+namespace Infragistics.Win.UltraWinToolTip
+{
+}
