@@ -41,6 +41,7 @@ namespace Infragistics.Win
 	[Flags]
 	public enum AppearancePropFlags : long
 	{
+		None = 0,
 		ForeColor = 0x1,
 		BackColor = 0x2,
 		BorderColor = 0x4,
@@ -55,6 +56,8 @@ namespace Infragistics.Win
 		ImageVAlign = 0x800,
 		TextHAlign = 0x1000,
 		TextVAlign = 0x2000,
+		BorderColor2 = 0x4000,
+		AlphaLevel = 0x8000,
 		AllRender = ForeColor | BackColor | BorderColor | FontData,
 	}
 

@@ -44,6 +44,11 @@ namespace Infragistics.Win
 
 		UIElement IUltraControlElement.MainUIElement { get { return this.ControlUIElement; } }
 
+		// No UI Automation client listens, so no event is raised.
+		protected void RaiseUIAutomationPropertyChangedEvent(object propertyId, object oldValue, object newValue, System.Windows.Automation.Provider.IRawElementProviderFragment provider)
+		{
+		}
+
 		// No UI Automation provider is served.
 		protected virtual System.Windows.Automation.Provider.IRawElementProviderFragment CreateUIAutomationProvider(object context)
 		{

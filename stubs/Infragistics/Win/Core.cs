@@ -57,6 +57,17 @@ namespace Infragistics.Win
 	public struct UIElementDrawParams
 	{
 		public Graphics Graphics;
+
+		public static readonly GlyphInfoBase StandardCheckBoxGlyphInfo = new GlyphInfoBase(new Size(13, 13));
+		public static readonly GlyphInfoBase Office2007CheckBoxGlyphInfo = new GlyphInfoBase(new Size(13, 13));
+
+		// The check-box glyph used when none is set.
+		public static GlyphInfoBase CheckBoxGlyphInfo { get { return StandardCheckBoxGlyphInfo; } }
+
+		public static Size GetGlyphSize(GlyphType glyphType, UIElement element)
+		{
+			return StandardCheckBoxGlyphInfo.GlyphSize;
+		}
 	}
 
 	public abstract class EmbeddableUIElementBase : UIElement
@@ -146,6 +157,10 @@ namespace Infragistics.Win
 		public virtual bool SupportsSpellChecking { get { return false; } }
 
 		public virtual bool SupportsSelectableText { get { return false; } }
+
+		public virtual void OnTouchMetricsChanged(bool touchMetricsEnabled)
+		{
+		}
 		public virtual int SelectionStart { get { return 0; } set { } }
 		public virtual int SelectionLength { get { return 0; } set { } }
 

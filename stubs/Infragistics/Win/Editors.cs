@@ -51,6 +51,7 @@ namespace Infragistics.Win
 		Editor,
 		Text,
 		Button,
+		CustomAppearance,
 	}
 
 	public enum EditorButtonPropertyId
@@ -96,9 +97,14 @@ namespace Infragistics.Win
 
 	public class EmbeddableMouseDownEventArgs : EmbeddableMouseEventArgs
 	{
+		private bool eatMessage;
+
 		public EmbeddableMouseDownEventArgs(MouseEventArgs mouseArgs) : base(mouseArgs)
 		{
 		}
+
+		// The press is handled and goes no further.
+		public bool EatMessage { get { return this.eatMessage; } set { this.eatMessage = value; } }
 	}
 
 	public delegate void EmbeddableMouseDownEventHandler(object sender, EmbeddableMouseDownEventArgs e);
@@ -140,7 +146,55 @@ namespace Infragistics.Win
 		{
 		}
 
+		public event KeyEventHandler KeyUp;
+
+		// Raises the key-up the editor received as the owner's.
+		public virtual void RaiseKeyUp(KeyEventArgs e)
+		{
+			if (this.KeyUp != null)
+				this.KeyUp(this, e);
+		}
+
 		public virtual bool DesignMode { get { return false; } }
+
+		public virtual bool IsEnabled(object ownerContext)
+		{
+			Control control = this.GetControl(ownerContext);
+			return control == null || control.Enabled;
+		}
+
+		public virtual bool ShouldDrawFocus(object ownerContext)
+		{
+			return false;
+		}
+
+		public virtual bool ShowHotkeyPrefix(object ownerContext)
+		{
+			return true;
+		}
+
+		public virtual bool ShowKeyboardCues(object ownerContext)
+		{
+			return true;
+		}
+
+		public virtual bool GetButtonStyle(object ownerContext, out UIElementButtonStyle buttonStyle)
+		{
+			buttonStyle = UIElementButtonStyle.Default;
+			return false;
+		}
+
+		public virtual void GetFormatInfo(object ownerContext, out string format, out IFormatProvider provider)
+		{
+			format = null;
+			provider = null;
+		}
+
+		public virtual bool GetGlyphInfo(GlyphType glyphType, object ownerContext, out GlyphInfoBase glyphInfo)
+		{
+			glyphInfo = null;
+			return false;
+		}
 
 		public virtual EmbeddableEditorBase GetEditor(object ownerContext)
 		{
@@ -364,6 +418,15 @@ namespace Infragistics.Win.Touch
 {
 	public interface ITouchProvider
 	{
+	}
+
+	public static class TouchUtilities
+	{
+		// No touch metrics apply, so an element needs no touch size.
+		public static System.Drawing.Size GetTouchElementSize()
+		{
+			return System.Drawing.Size.Empty;
+		}
 	}
 
 	// No touch provider is registered with the stand-in.

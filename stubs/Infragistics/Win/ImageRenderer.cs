@@ -66,6 +66,26 @@ namespace Infragistics.Win
 	}
 }
 
+namespace Infragistics.Win.UIAutomation
+{
+	// The property ids a control reports changes of; no UI Automation client listens under the stand-in.
+	public static class AutomationPropertyIds
+	{
+		public static readonly object Name = "Name";
+		public static readonly object ToggleToggleState = "ToggleToggleState";
+		public static readonly object RangeValueValuePropertyId = "RangeValueValue";
+	}
+
+	public static class Utilities
+	{
+		// The toggle state (off 0, on 1, indeterminate 2) of a check state.
+		public static object ConvertCheckStateToToggleState(System.Windows.Forms.CheckState checkState)
+		{
+			return checkState == System.Windows.Forms.CheckState.Checked ? 1 : checkState == System.Windows.Forms.CheckState.Indeterminate ? 2 : 0;
+		}
+	}
+}
+
 namespace Infragistics.Win.UIAutomation.Stubs
 {
 	// No UI Automation provider is served by the stand-in; the stub keeps what it describes.

@@ -60,7 +60,7 @@ namespace Infragistics.Win
 		{
 		}
 
-		public virtual UIElementBorderStyle BorderStyle { get { return UIElementBorderStyle.None; } }
+		public virtual UIElementBorderStyle BorderStyle { get { return UIElementBorderStyle.None; } set { } }
 
 		public virtual Border3DSide BorderSides { get { return Border3DSide.All; } }
 

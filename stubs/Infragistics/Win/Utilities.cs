@@ -7,6 +7,12 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
+	public enum UIElementButtonState
+	{
+		Normal,
+		Border3DPressed,
+	}
+
 	public struct UIElementBorderWidths
 	{
 		public int Left;
@@ -68,6 +74,11 @@ namespace Infragistics.Win
 		public static SizeF MeasureString(Graphics graphics, string text, Font font, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			return graphics.MeasureString(text, font);
+		}
+
+		public static UIElementBorderWidths CalculateButtonBorderWidths(UIElementButtonStyle buttonStyle, UIElementButtonState state)
+		{
+			return CalculateBorderWidths(buttonStyle == UIElementButtonStyle.Flat ? UIElementBorderStyle.Solid : UIElementBorderStyle.Inset, Border3DSide.All, null);
 		}
 
 		public static UIElementBorderWidths CalculateBorderWidths(UIElementBorderStyle borderStyle, Border3DSide sides, UIElement element)
