@@ -8,6 +8,8 @@ namespace Infragistics.Shared
 {
 	public delegate void SubObjectPropChangeEventHandler(PropChangeInfo propChange);
 
+	public delegate void SubObjectDisposedEventHandler(SubObjectBase notifier);
+
 	public class PropChangeInfo
 	{
 		private object source;
@@ -46,8 +48,15 @@ namespace Infragistics.Shared
 
 	public abstract class DisposableObject : IDisposable
 	{
+		private bool disposed;
+
+		public bool Disposed { get { return this.disposed; } }
+
 		public void Dispose()
 		{
+			if (this.disposed)
+				return;
+			this.disposed = true;
 			this.OnDispose();
 			GC.SuppressFinalize(this);
 		}
@@ -60,6 +69,20 @@ namespace Infragistics.Shared
 	public abstract class SubObjectBase : DisposableObject
 	{
 		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
+		public event SubObjectDisposedEventHandler SubObjectDisposed;
+
+		protected override void OnDispose()
+		{
+			if (this.SubObjectDisposed != null)
+				this.SubObjectDisposed(this);
+		}
+
+		// A copy made member by member keeps none of the original's listeners.
+		internal void ClearEventHandlers()
+		{
+			this.SubObjectPropChanged = null;
+			this.SubObjectDisposed = null;
+		}
 
 		protected virtual void NotifyPropChange(Enum propId)
 		{

@@ -130,6 +130,11 @@ namespace Infragistics.Win
 
 		internal bool HasFontData { get { return this.fontData != null && (this.fontData.SizeInPoints > 0 || this.fontData.Name != null); } }
 
+		public bool ShouldSerialize()
+		{
+			return !this.backColor.IsEmpty || !this.foreColor.IsEmpty || !this.borderColor.IsEmpty || this.HasFontData || this.image != null || this.imageBackground != null || this.cursor != null || this.textHAlign != HAlign.Default;
+		}
+
 		public bool ShouldSerializeFontData()
 		{
 			return this.HasFontData;

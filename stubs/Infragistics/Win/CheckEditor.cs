@@ -95,7 +95,6 @@ namespace Infragistics.Win
 		public event BeforeCheckStateChangedHandler BeforeCheckStateChanged;
 		public event AfterCheckStateChangedHandler AfterCheckStateChanged;
 		public event ValidateCheckStateHandler ValidateCheckState;
-		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
 
 		public CheckState CheckState
 		{
@@ -151,25 +150,12 @@ namespace Infragistics.Win
 			return keyData == Keys.Space;
 		}
 
-		// Without a data filter the value passes unchanged.
-		public object GetDataFilteredDestinationValue(object value, ConversionDirection direction, EmbeddableEditorOwnerBase owner, object ownerContext)
+		public override EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase owner)
 		{
-			return value;
-		}
-
-		public AccessibleObject CreateAccessibilityInstance(AccessibleObject parent, EmbeddableEditorOwnerBase owner, object ownerContext)
-		{
-			return parent;
-		}
-
-		public virtual EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase owner)
-		{
-			CheckEditor clone = new CheckEditor();
-			clone.checkState = this.checkState;
-			clone.checkAlign = this.checkAlign;
-			clone.style = this.style;
-			clone.threeState = this.threeState;
-			clone.text = this.text;
+			CheckEditor clone = (CheckEditor)base.Clone(owner);
+			clone.BeforeCheckStateChanged = null;
+			clone.AfterCheckStateChanged = null;
+			clone.ValidateCheckState = null;
 			return clone;
 		}
 

@@ -49,6 +49,10 @@ namespace Infragistics.Win
 		{
 		}
 
+		protected void RaiseUIAutomationEvent(object eventId, System.Windows.Automation.Provider.IRawElementProviderFragment provider)
+		{
+		}
+
 		// No UI Automation provider is served.
 		protected virtual System.Windows.Automation.Provider.IRawElementProviderFragment CreateUIAutomationProvider(object context)
 		{

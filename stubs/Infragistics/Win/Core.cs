@@ -124,7 +124,7 @@ namespace Infragistics.Win
 	}
 
 	// An editor keeps its value, enters and leaves edit mode on an element and raises the events around it.
-	public abstract class EmbeddableEditorBase : IDisposable
+	public abstract class EmbeddableEditorBase : SubObjectBase
 	{
 		// The control whose entering of edit mode was cancelled last; the fragments read and clear it.
 		public static Control pendingCanceledEditModeControl;
@@ -132,7 +132,6 @@ namespace Infragistics.Win
 		private EmbeddableUIElementBase elementBeingEdited;
 		private IEditorDataFilter dataFilter;
 		private bool isEnteringEditMode;
-		private bool disposed;
 		private object value;
 
 		public event CancelEventHandler BeforeEnterEditMode;
@@ -152,14 +151,45 @@ namespace Infragistics.Win
 
 		public bool IsEnteringEditMode { get { return this.isEnteringEditMode; } }
 
-		public bool Disposed { get { return this.disposed; } }
-
 		public virtual bool SupportsSpellChecking { get { return false; } }
 
 		public virtual bool SupportsSelectableText { get { return false; } }
 
 		public virtual void OnTouchMetricsChanged(bool touchMetricsEnabled)
 		{
+		}
+
+		// A copy with the same settings for another owner.
+		public virtual EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase owner)
+		{
+			EmbeddableEditorBase clone = (EmbeddableEditorBase)this.MemberwiseClone();
+			clone.elementBeingEdited = null;
+			clone.ClearEvents();
+			return clone;
+		}
+
+		private void ClearEvents()
+		{
+			this.ClearEventHandlers();
+			this.BeforeEnterEditMode = null;
+			this.AfterEnterEditMode = null;
+			this.BeforeExitEditMode = null;
+			this.AfterExitEditMode = null;
+			this.ValueChanged = null;
+			this.KeyDown = null;
+			this.KeyPress = null;
+			this.KeyUp = null;
+		}
+
+		// Without a data filter the value passes unchanged.
+		public object GetDataFilteredDestinationValue(object value, ConversionDirection direction, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return value;
+		}
+
+		public virtual AccessibleObject CreateAccessibilityInstance(AccessibleObject parent, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return parent;
 		}
 		public virtual int SelectionStart { get { return 0; } set { } }
 		public virtual int SelectionLength { get { return 0; } set { } }
@@ -285,17 +315,6 @@ namespace Infragistics.Win
 				this.KeyUp(this, e);
 		}
 
-		public void Dispose()
-		{
-			if (this.disposed)
-				return;
-			this.disposed = true;
-			this.OnDispose();
-		}
-
-		protected virtual void OnDispose()
-		{
-		}
 	}
 
 	public interface IEditorDataFilter
@@ -372,5 +391,45 @@ namespace Infragistics.Win
 
 	public class ValueConstraint
 	{
+		// The value as the data type, or null when it does not convert.
+		public static object ValueToDataValue(object value, Type dataType, IFormatProvider provider, string format)
+		{
+			if (value == null || value is DBNull || dataType.IsInstanceOfType(value))
+				return value;
+			try
+			{
+				return Convert.ChangeType(value, dataType, provider ?? System.Globalization.CultureInfo.CurrentCulture);
+			}
+			catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
+			{
+				return null;
+			}
+		}
+	}
+
+	public static class EditorUtilities
+	{
+		public static bool IsNullOrDBNull(object value)
+		{
+			return value == null || value is DBNull;
+		}
+
+		// Equal values, also across numeric types (0 and 0.0).
+		public static bool AreValuesEqual(object x, object y)
+		{
+			if (object.Equals(x, y))
+				return true;
+			if (x is IConvertible && y is IConvertible && !(x is string) && !(y is string))
+			{
+				try
+				{
+					return Convert.ToDecimal(x) == Convert.ToDecimal(y);
+				}
+				catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
+				{
+				}
+			}
+			return false;
+		}
 	}
 }

@@ -146,7 +146,15 @@ namespace Infragistics.Win
 		{
 		}
 
+		public event KeyEventHandler KeyDown;
 		public event KeyEventHandler KeyUp;
+
+		// Raises the key-down the editor received as the owner's.
+		public virtual void RaiseKeyDown(KeyEventArgs e)
+		{
+			if (this.KeyDown != null)
+				this.KeyDown(this, e);
+		}
 
 		// Raises the key-up the editor received as the owner's.
 		public virtual void RaiseKeyUp(KeyEventArgs e)
@@ -259,16 +267,24 @@ namespace Infragistics.Win
 	{
 		public event PropertyChangedEventHandler PropertyChanged;
 
+		public override EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase owner)
+		{
+			EmbeddableEditorButtonBase clone = (EmbeddableEditorButtonBase)base.Clone(owner);
+			clone.PropertyChanged = null;
+			return clone;
+		}
+
 		// The height of one touch-sized line; the stand-in has no touch metrics, so no minimum.
 		public virtual int GetMinimumTouchFriendlyHeight(EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			return 0;
 		}
 
-		protected void NotifyPropChange(Enum propId)
+		protected override void NotifyPropChange(Enum propId, PropChangeInfo trigger)
 		{
+			base.NotifyPropChange(propId, trigger);
 			if (this.PropertyChanged != null)
-				this.PropertyChanged(this, new PropertyChangedEventArgs(new PropChangeInfo(this, propId, null)));
+				this.PropertyChanged(this, new PropertyChangedEventArgs(new PropChangeInfo(this, propId, trigger)));
 		}
 	}
 
@@ -350,10 +366,9 @@ namespace Infragistics.Win
 			return new EditorWithTextUIElement(parent, owner, this, ownerContext);
 		}
 
-		// A copy with the same settings for another owner.
-		public virtual EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase owner)
+		public override EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase owner)
 		{
-			EditorWithText clone = (EditorWithText)this.MemberwiseClone();
+			EditorWithText clone = (EditorWithText)base.Clone(owner);
 			clone.defaultOwner = owner;
 			clone.textBox = null;
 			return clone;
@@ -373,6 +388,7 @@ namespace Infragistics.Win
 		{
 			if (this.textBox != null)
 				this.textBox.Dispose();
+			base.OnDispose();
 		}
 	}
 

@@ -47,11 +47,6 @@ namespace Infragistics.Win
 			return new Size(image.Width + shadow, image.Height + shadow);
 		}
 
-		public AccessibleObject CreateAccessibilityInstance(AccessibleObject parent, EmbeddableEditorOwnerBase owner, object ownerContext)
-		{
-			return parent;
-		}
-
 		protected override EmbeddableUIElementBase CreateEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			return new ImageRendererEmbeddableUIElement(parent, owner, this, ownerContext);
@@ -74,6 +69,11 @@ namespace Infragistics.Win.UIAutomation
 		public static readonly object Name = "Name";
 		public static readonly object ToggleToggleState = "ToggleToggleState";
 		public static readonly object RangeValueValuePropertyId = "RangeValueValue";
+	}
+
+	public static class AutomationEventIds
+	{
+		public static readonly object StructureChangedEvent = "StructureChanged";
 	}
 
 	public static class Utilities
