@@ -58,6 +58,7 @@ namespace Infragistics.Win
 		TextVAlign = 0x2000,
 		BorderColor2 = 0x4000,
 		AlphaLevel = 0x8000,
+		ImageBackgroundDisabled = 0x10000,
 		AllRender = ForeColor | BackColor | BorderColor | FontData,
 	}
 
@@ -250,6 +251,7 @@ namespace Infragistics.Win
 		public Color BackColor;
 		public Color BorderColor;
 		public Color BackColorDisabled;
+		public Color ForeColorDisabled;
 		public Color BorderColor3DBase;
 		public Cursor Cursor;
 		public object Image;
@@ -291,6 +293,7 @@ namespace Infragistics.Win
 				case AppearancePropFlags.BackColor: return !this.BackColor.IsEmpty;
 				case AppearancePropFlags.BorderColor: return !this.BorderColor.IsEmpty;
 				case AppearancePropFlags.BackColorDisabled: return !this.BackColorDisabled.IsEmpty;
+				case AppearancePropFlags.ForeColorDisabled: return !this.ForeColorDisabled.IsEmpty;
 				case AppearancePropFlags.BorderColor3DBase: return !this.BorderColor3DBase.IsEmpty;
 				case AppearancePropFlags.Cursor: return this.Cursor != null;
 				case AppearancePropFlags.Image: return this.Image != null;

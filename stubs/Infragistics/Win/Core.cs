@@ -60,6 +60,8 @@ namespace Infragistics.Win
 
 		public static readonly GlyphInfoBase StandardCheckBoxGlyphInfo = new GlyphInfoBase(new Size(13, 13));
 		public static readonly GlyphInfoBase Office2007CheckBoxGlyphInfo = new GlyphInfoBase(new Size(13, 13));
+		public static readonly GlyphInfoBase StandardRadioButtonGlyphInfo = new GlyphInfoBase(new Size(13, 13));
+		public static readonly GlyphInfoBase Office2007RadioButtonGlyphInfo = new GlyphInfoBase(new Size(13, 13));
 
 		// The check-box glyph used when none is set.
 		public static GlyphInfoBase CheckBoxGlyphInfo { get { return StandardCheckBoxGlyphInfo; } }
