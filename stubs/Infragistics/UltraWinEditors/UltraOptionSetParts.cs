@@ -37,12 +37,7 @@ namespace Infragistics.Win.UltraWinEditors
 		protected override void PositionChildElements()
 		{
 			UltraOptionSet optionSet = (UltraOptionSet)this.Control;
-			UIElementsCollection oldElements = this.childElementsCollection;
-			this.childElementsCollection = null;
-			EmbeddableUIElementBase previous = (EmbeddableUIElementBase)ExtractExistingElement(oldElements, typeof(EmbeddableUIElementBase), true);
-			EmbeddableUIElementBase element = optionSet.OptionSetEditor.GetEmbeddableElement(this, optionSet.OwnerInfo, optionSet, false, false, false, previous);
-			element.Rect = this.RectInsideBorders;
-			this.ChildElements.Add(element);
+			this.PositionEditorElement(optionSet.OptionSetEditor, optionSet.OwnerInfo);
 		}
 	}
 }

@@ -27,12 +27,7 @@ namespace Infragistics.Win.UltraWinEditors
 		protected override void PositionChildElements()
 		{
 			UltraPictureBox pictureBox = (UltraPictureBox)this.Control;
-			UIElementsCollection oldElements = this.childElementsCollection;
-			this.childElementsCollection = null;
-			EmbeddableUIElementBase previous = (EmbeddableUIElementBase)ExtractExistingElement(oldElements, typeof(EmbeddableUIElementBase), true);
-			EmbeddableUIElementBase element = pictureBox.ImageRenderer.GetEmbeddableElement(this, pictureBox.EditorOwner, pictureBox, false, false, false, previous);
-			element.Rect = this.RectInsideBorders;
-			this.ChildElements.Add(element);
+			this.PositionEditorElement(pictureBox.ImageRenderer, pictureBox.EditorOwner);
 		}
 	}
 }

@@ -38,12 +38,7 @@ namespace Infragistics.Win.UltraWinEditors
 		protected override void PositionChildElements()
 		{
 			UltraTrackBar trackBar = (UltraTrackBar)this.Control;
-			UIElementsCollection oldElements = this.childElementsCollection;
-			this.childElementsCollection = null;
-			EmbeddableUIElementBase previous = (EmbeddableUIElementBase)ExtractExistingElement(oldElements, typeof(EmbeddableUIElementBase), true);
-			EmbeddableUIElementBase element = trackBar.TrackBarEditor.GetEmbeddableElement(this, trackBar.OwnerInfo, trackBar, false, false, false, previous);
-			element.Rect = this.RectInsideBorders;
-			this.ChildElements.Add(element);
+			EmbeddableUIElementBase element = this.PositionEditorElement(trackBar.TrackBarEditor, trackBar.OwnerInfo);
 			if (!trackBar.TrackBarEditor.IsInEditMode)
 				trackBar.TrackBarEditor.EnterEditMode(element, false);
 		}

@@ -119,6 +119,18 @@ namespace Infragistics.Win
 			return stylable == null ? null : stylable.ComponentRole;
 		}
 
+		// Fills the area inside the borders with the editor's element, reusing the one there.
+		protected EmbeddableUIElementBase PositionEditorElement(EmbeddableEditorBase editor, EmbeddableEditorOwnerBase owner)
+		{
+			UIElementsCollection oldElements = this.childElementsCollection;
+			this.childElementsCollection = null;
+			EmbeddableUIElementBase previous = (EmbeddableUIElementBase)ExtractExistingElement(oldElements, typeof(EmbeddableUIElementBase), true);
+			EmbeddableUIElementBase element = editor.GetEmbeddableElement(this, owner, this.control, false, false, false, previous);
+			element.Rect = this.RectInsideBorders;
+			this.ChildElements.Add(element);
+			return element;
+		}
+
 		// Called before the control handles a mouse press; true when the element took it.
 		protected virtual bool OnPreMouseDown(ref MouseMessageInfo msgInfo)
 		{
