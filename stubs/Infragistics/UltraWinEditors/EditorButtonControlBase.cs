@@ -61,6 +61,25 @@ namespace Infragistics.Win.UltraWinEditors
 			this.NotifyPropChange(propChangeInfo.PropId, propChangeInfo);
 		}
 
+		// The control tells accessibility clients of the editor's events.
+		protected virtual void OnEditorAccessibleEventOccurred(AccessibleEvents eventId)
+		{
+			this.AccessibilityNotifyClients(eventId, -1);
+		}
+
+		public class EditorButtonControlAccessibleObject : ControlAccessibleObject
+		{
+			public EditorButtonControlAccessibleObject(EditorButtonControlBase owner) : base(owner)
+			{
+			}
+
+			// The accessible object of the control's child control at that index.
+			protected AccessibleObject GetChildControlAccessibleObject(int index)
+			{
+				return index >= 0 && index < this.Owner.Controls.Count ? this.Owner.Controls[index].AccessibilityObject : null;
+			}
+		}
+
 		protected virtual bool FocusInternal()
 		{
 			return this.Focus();

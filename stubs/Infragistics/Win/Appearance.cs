@@ -75,6 +75,8 @@ namespace Infragistics.Win
 		TextVAlign,
 		SpacingBefore,
 		Cursor,
+		Appearances,
+		BorderStyle,
 	}
 
 	public class FontData

@@ -35,6 +35,8 @@ namespace Infragistics.Win
 	{
 		EditorToDisplay,
 		DisplayToEditor,
+		OwnerToEditor,
+		EditorToOwner,
 	}
 
 	public enum CheckEditorPropertyIds

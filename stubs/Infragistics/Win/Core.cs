@@ -189,6 +189,20 @@ namespace Infragistics.Win
 			return value;
 		}
 
+		public object GetDataFilteredDestinationValue(object value, ConversionDirection direction, out bool isHandled, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			isHandled = false;
+			return value;
+		}
+
+		public object GetDataFilteredDestinationValue(object value, ConversionDirection direction, ref bool isHandled, EmbeddableEditorOwnerBase owner, object ownerContext, ref string errorMessage, bool forceValidation, bool isFromValueProperty)
+		{
+			isHandled = false;
+			return value;
+		}
+
+		public virtual string CurrentEditText { get { return this.value == null ? string.Empty : this.value.ToString(); } }
+
 		public virtual AccessibleObject CreateAccessibilityInstance(AccessibleObject parent, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			return parent;

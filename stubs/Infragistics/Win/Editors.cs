@@ -147,7 +147,14 @@ namespace Infragistics.Win
 		}
 
 		public event KeyEventHandler KeyDown;
+		public event KeyPressEventHandler KeyPress;
 		public event KeyEventHandler KeyUp;
+
+		public virtual void RaiseKeyPress(KeyPressEventArgs e)
+		{
+			if (this.KeyPress != null)
+				this.KeyPress(this, e);
+		}
 
 		// Raises the key-down the editor received as the owner's.
 		public virtual void RaiseKeyDown(KeyEventArgs e)
@@ -327,12 +334,17 @@ namespace Infragistics.Win
 		public override int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
 		public override int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
 
-		public virtual string CurrentEditText
+		public override string CurrentEditText
 		{
 			get { return this.IsInEditMode ? this.TextBox.Text : (this.Value == null ? string.Empty : this.Value.ToString()); }
 		}
 
 		public string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
+
+		public virtual string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return value == null || value is DBNull ? null : value.ToString();
+		}
 
 		public void SelectAll()
 		{

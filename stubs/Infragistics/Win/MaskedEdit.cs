@@ -103,11 +103,6 @@ namespace Infragistics.Win
 				this.Value = text;
 		}
 
-		public string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
-		{
-			return value == null || value is DBNull ? null : value.ToString();
-		}
-
 		public Infragistics.Win.UltraWinMaskedEdit.KeyActionMappings KeyActionMappings { get { return this.keyActionMappings; } }
 
 		public MaskedEditState CurrentState { get { return this.IsInEditMode ? MaskedEditState.InEditMode : MaskedEditState.None; } }
@@ -137,6 +132,16 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 namespace Infragistics.Shared.Serialization
 {
+	public static class Utils
+	{
+		// The value's text in the invariant culture when asked, else the current one.
+		public static string ConvertToString(object value, bool invariant)
+		{
+			if (value == null || value is DBNull)
+				return string.Empty;
+			return Convert.ToString(value, invariant ? System.Globalization.CultureInfo.InvariantCulture : System.Globalization.CultureInfo.CurrentCulture);
+		}
+	}
 }
 
 // Namespaces the fragments name in using directives without using a type from them.

@@ -3,6 +3,8 @@
 // items from the rows of a data source through the binding context of a control.
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Infragistics.Shared;
@@ -17,6 +19,8 @@ namespace Infragistics.Win
 
 		object GetValue(string text, ref int index);
 
+		object GetValue(int index);
+
 		void Activate(EmbeddableEditorBase editor);
 	}
 
@@ -25,6 +29,7 @@ namespace Infragistics.Win
 		DataValue,
 		DisplayText,
 		Remove,
+		CheckState,
 	}
 
 	public class ValueListItem : SubObjectBase
@@ -32,6 +37,8 @@ namespace Infragistics.Win
 		private object dataValue;
 		private string displayText;
 		private object listObject;
+		private CheckState checkState;
+		private int listIndex = -1;
 
 		public ValueListItem(object dataValue, string displayText)
 		{
@@ -50,9 +57,15 @@ namespace Infragistics.Win
 
 		public object ListObject { get { return this.listObject; } }
 
-		internal void SetListObject(object listObject)
+		public CheckState CheckState { get { return this.checkState; } set { this.checkState = value; this.NotifyPropChange(ValueListPropIds.CheckState); } }
+
+		// The position of the item's row in the data source, or -1.
+		public int ListIndex { get { return this.listIndex; } }
+
+		internal void SetListObject(object listObject, int listIndex)
 		{
 			this.listObject = listObject;
+			this.listIndex = listIndex;
 		}
 
 		internal void NotifyRemoved()
@@ -114,6 +127,27 @@ namespace Infragistics.Win
 			this.valueList.OnListChanged(ListChangedType.Reset, -1);
 		}
 
+		internal void Sort(bool descending)
+		{
+			this.InnerList.Sort(new TextComparer(descending));
+		}
+
+		private class TextComparer : IComparer
+		{
+			private bool descending;
+
+			public TextComparer(bool descending)
+			{
+				this.descending = descending;
+			}
+
+			public int Compare(object x, object y)
+			{
+				int result = string.Compare(((ValueListItem)x).DisplayText, ((ValueListItem)y).DisplayText, StringComparison.CurrentCulture);
+				return this.descending ? -result : result;
+			}
+		}
+
 		public int IndexOf(object item)
 		{
 			return this.InnerList.IndexOf(item);
@@ -144,8 +178,130 @@ namespace Infragistics.Win
 		ValueListItems,
 	}
 
-	public class ValueList : SubObjectBase, IValueList
+	public class ValueList : SubObjectBase, IValueList, ICheckedItemList
 	{
+		private ValueListSortStyle sortStyle;
+		private int maxDropDownItems = 8;
+		private int dropDownListWidth;
+		private DropDownListAlignment dropDownListAlignment;
+		private DropDownResizeHandleStyle dropDownResizeHandleStyle;
+		private CheckStyle checkBoxStyle;
+		private ContentAlignment checkBoxAlignment = ContentAlignment.MiddleLeft;
+		private IMRUListProvider mruListProvider;
+		private AppearancesCollection appearances;
+
+		public event EventHandler BeforeDropDownResizeStart;
+		public event EventHandler AfterDropDownResize;
+
+		public ValueListSortStyle SortStyle { get { return this.sortStyle; } set { this.sortStyle = value; this.Sort(); } }
+		public int MaxDropDownItems { get { return this.maxDropDownItems; } set { this.maxDropDownItems = value; } }
+		public int DropDownListWidth { get { return this.dropDownListWidth; } set { this.dropDownListWidth = value; } }
+		public DropDownListAlignment DropDownListAlignment { get { return this.dropDownListAlignment; } set { this.dropDownListAlignment = value; } }
+		public DropDownResizeHandleStyle DropDownResizeHandleStyle { get { return this.dropDownResizeHandleStyle; } set { this.dropDownResizeHandleStyle = value; } }
+		public CheckStyle CheckBoxStyle { get { return this.checkBoxStyle; } set { this.checkBoxStyle = value; } }
+		public ContentAlignment CheckBoxAlignment { get { return this.checkBoxAlignment; } set { this.checkBoxAlignment = value; } }
+		public IMRUListProvider MRUListProvider { get { return this.mruListProvider; } set { this.mruListProvider = value; } }
+
+		public CheckedValueListItemsCollection CheckedItems { get { return new CheckedValueListItemsCollection(this.items); } }
+
+		// The appearances the list's appearances are kept in.
+		public void InitAppearances(AppearancesCollection appearances)
+		{
+			this.appearances = appearances;
+		}
+
+		// The first item from startIndex on whose text starts with s (ignoring case), or -1.
+		public int FindString(string s)
+		{
+			return this.FindString(s, -1);
+		}
+
+		public int FindString(string s, int startIndex)
+		{
+			return this.Find(s, startIndex, false);
+		}
+
+		public int FindStringExact(string s)
+		{
+			return this.FindStringExact(s, -1);
+		}
+
+		public int FindStringExact(string s, int startIndex)
+		{
+			return this.Find(s, startIndex, true);
+		}
+
+		private int Find(string s, int startIndex, bool exact)
+		{
+			for (int i = startIndex + 1; i < this.items.Count; i++)
+			{
+				string text = this.items[i].DisplayText;
+				if (exact ? string.Equals(text, s, StringComparison.CurrentCultureIgnoreCase) : text.StartsWith(s, StringComparison.CurrentCultureIgnoreCase))
+					return i;
+			}
+			return -1;
+		}
+
+		// One line of the list's font.
+		public int GetItemHeight(int index)
+		{
+			return Control.DefaultFont.Height;
+		}
+
+		public void SetCheckState(CheckState value)
+		{
+			this.SetCheckState(this.items, value);
+		}
+
+		public void SetCheckState(IEnumerable items, CheckState value)
+		{
+			foreach (ValueListItem item in items)
+				item.CheckState = value;
+		}
+
+		// The values of the checked items; setting it checks the items holding the values given.
+		object ICheckedItemList.Value
+		{
+			get
+			{
+				ArrayList values = new ArrayList();
+				foreach (ValueListItem item in this.CheckedItems)
+					values.Add(item.DataValue);
+				return values.Count == 0 ? null : values;
+			}
+			set
+			{
+				IList values = value as IList;
+				foreach (ValueListItem item in this.items)
+					item.CheckState = values != null && values.Contains(item.DataValue) ? CheckState.Checked : CheckState.Unchecked;
+			}
+		}
+
+		// The texts of the items holding the values, joined by the separator.
+		string ICheckedItemList.GetText(object value, string listSeparator)
+		{
+			IList values = value as IList;
+			if (values == null)
+				return string.Empty;
+			List<string> texts = new List<string>();
+			foreach (object dataValue in values)
+			{
+				int index = -1;
+				string text = ((IValueList)this).GetText(dataValue, ref index);
+				if (index >= 0)
+					texts.Add(text);
+			}
+			return string.Join(listSeparator, texts.ToArray());
+		}
+
+		private void Sort()
+		{
+			if (this.sortStyle == ValueListSortStyle.None || this.items.Count < 2)
+				return;
+			this.items.Sort(this.sortStyle == ValueListSortStyle.Descending);
+			this.OnListChanged(ListChangedType.Reset, -1);
+		}
+
 		private ValueListItemsCollection items;
 		private int selectedIndex = -1;
 		private AppearanceHolder appearance = new AppearanceHolder();
@@ -234,6 +390,11 @@ namespace Infragistics.Win
 			return null;
 		}
 
+		object IValueList.GetValue(int index)
+		{
+			return index < 0 || index >= this.items.Count ? null : this.items[index].DataValue;
+		}
+
 		public virtual bool IsBound { get { return false; } }
 
 		public virtual void ReSyncContents()
@@ -243,6 +404,8 @@ namespace Infragistics.Win
 		void IValueList.Activate(EmbeddableEditorBase editor)
 		{
 			this.activeEditor = editor;
+			if (editor is EditorWithCombo)
+				((EditorWithCombo)editor).SetActiveValueList(this);
 		}
 
 		internal void OnItemPropChanged(PropChangeInfo propChange)
@@ -280,6 +443,11 @@ namespace Infragistics.Win
 		{
 			return member.Substring(member.LastIndexOf('.') + 1);
 		}
+
+		public static CurrencyManager GetCurrencyManager(BindingContext context, object dataSource, string dataMember)
+		{
+			return dataSource == null || context == null ? null : context[dataSource, dataMember ?? string.Empty] as CurrencyManager;
+		}
 	}
 
 	// Makes an item for each row of DataSource/DataMember: ValueMember gives its value, DisplayMember its text.
@@ -316,22 +484,31 @@ namespace Infragistics.Win
 			PropertyDescriptorCollection properties = rows is ITypedList ? ((ITypedList)rows).GetItemProperties(null) : rows.Count > 0 ? TypeDescriptor.GetProperties(rows[0]) : null;
 			PropertyDescriptor valueProperty = properties == null || this.valueMember.Length == 0 ? null : properties.Find(this.valueMember, true);
 			PropertyDescriptor displayProperty = properties == null || this.displayMember.Length == 0 ? null : properties.Find(this.displayMember, true);
-			foreach (object row in rows)
+			for (int i = 0; i < rows.Count; i++)
 			{
+				object row = rows[i];
 				object value = valueProperty != null ? valueProperty.GetValue(row) : row;
 				object display = displayProperty != null ? displayProperty.GetValue(row) : value;
 				ValueListItem item = new ValueListItem(value, display == null ? null : display.ToString());
-				item.SetListObject(row);
+				item.SetListObject(row, i);
 				this.ValueListItems.Add(item);
 				if (this.InitializeDataItem != null)
 					this.InitializeDataItem(this, new InitializeDataItemEventArgs(item));
 			}
 		}
 
+		public ValueListItem GetItemWithListIndex(int listIndex)
+		{
+			foreach (ValueListItem item in this.ValueListItems)
+				if (item.ListIndex == listIndex)
+					return item;
+			return null;
+		}
+
 		private IList GetRows()
 		{
 			BindingContext context = this.bindingContextControl != null && this.bindingContextControl.BindingContext != null ? this.bindingContextControl.BindingContext : new BindingContext();
-			CurrencyManager manager = context[this.dataSource, this.dataMember] as CurrencyManager;
+			CurrencyManager manager = DataBindingUtils.GetCurrencyManager(context, this.dataSource, this.dataMember);
 			return manager != null ? manager.List : new object[0];
 		}
 	}
