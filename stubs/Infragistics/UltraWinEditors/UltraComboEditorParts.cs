@@ -1,4 +1,5 @@
-// 001's missing owner and main element of UltraComboEditor, written like those of UltraTrackBar.
+// 001's missing owners of UltraComboEditor and UltraColorPicker and the combo's main element, written like those
+// of UltraTrackBar.
 namespace Infragistics.Win.UltraWinEditors
 {
 	internal class EditorWithComboOwner : TextEditorControlOwnerBase
@@ -18,6 +19,26 @@ namespace Infragistics.Win.UltraWinEditors
 		public override System.Type GetDataType(object ownerContext)
 		{
 			return typeof(object);
+		}
+	}
+
+	internal class ColorPickerControlOwnerInfo : TextEditorControlOwnerBase
+	{
+		private UltraColorPicker colorPicker;
+
+		internal ColorPickerControlOwnerInfo(UltraColorPicker colorPicker) : base(colorPicker)
+		{
+			this.colorPicker = colorPicker;
+		}
+
+		public override object GetValue(object ownerContext)
+		{
+			return this.colorPicker.Color;
+		}
+
+		public override System.Type GetDataType(object ownerContext)
+		{
+			return typeof(System.Drawing.Color);
 		}
 	}
 

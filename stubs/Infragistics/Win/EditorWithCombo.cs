@@ -247,7 +247,7 @@ namespace Infragistics.Win
 		}
 
 		// A drop-down list takes only the texts of its items.
-		public bool IsValid
+		public override bool IsValid
 		{
 			get
 			{

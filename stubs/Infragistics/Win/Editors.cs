@@ -331,6 +331,9 @@ namespace Infragistics.Win
 
 		public override bool SupportsSelectableText { get { return true; } }
 
+		// The edited text reads as a value.
+		public virtual bool IsValid { get { return true; } }
+
 		public override int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
 		public override int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
 

@@ -135,7 +135,7 @@ namespace Infragistics.Win
 		public ButtonAlignment SpinButtonAlignment { get { return this.spinButtonAlignment; } set { this.spinButtonAlignment = value; } }
 
 		// The edited text reads as a span.
-		public bool IsValid
+		public override bool IsValid
 		{
 			get
 			{
