@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
@@ -28,6 +29,23 @@ namespace TaskMerlin.Tests
 				Assert.Equal("DUE FRIDAY", editor.Text);
 				Assert.Equal(1, changes);
 			}
+		}
+
+		[Fact]
+		public void ATimeSpanKeepsTheCurrentFormatAndBecomingEmptyCountsAsAChange()
+		{
+			MethodInfo getValue = typeof(UltraTimeSpanEditor).GetMethod("GetValue", BindingFlags.NonPublic | BindingFlags.Static, null,
+				new[] { typeof(object), typeof(object), typeof(TimeSpan).MakeByRefType(), typeof(TimeSpanFormat).MakeByRefType() }, null);
+			object old = new FormattedTimeSpan(TimeSpan.FromHours(2), TimeSpanFormat.Hours);
+
+			object[] args = { TimeSpan.FromHours(3), old, null, null };
+			Assert.True((bool)getValue.Invoke(null, args));
+			Assert.Equal(TimeSpan.FromHours(3), args[2]);
+			Assert.Equal(TimeSpanFormat.Hours, args[3]);
+
+			args = new object[] { DBNull.Value, new FormattedTimeSpan(TimeSpan.Zero, TimeSpanFormat.Hours), null, null };
+			Assert.True((bool)getValue.Invoke(null, args));
+			Assert.Equal(TimeSpan.Zero, args[2]);
 		}
 
 		[Fact]
