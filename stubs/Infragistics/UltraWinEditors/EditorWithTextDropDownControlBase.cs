@@ -24,10 +24,18 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public virtual DropDownStyle DropDownStyle { get { return this.dropDownStyle; } set { this.dropDownStyle = value; } }
 
-		// The value the derived control keeps; false when it does not take the value given.
-		internal abstract bool InternalSetValue(object newVal);
+		// The value, kept by the editor unless the derived control keeps it; false when it is not taken.
+		internal virtual bool InternalSetValue(object newVal)
+		{
+			this.ControlEditor.Value = newVal;
+			return true;
+		}
 
-		internal abstract bool InternalGetValue(out object val);
+		internal virtual bool InternalGetValue(out object val)
+		{
+			val = this.ControlEditor.Value;
+			return true;
+		}
 
 		public object Value
 		{

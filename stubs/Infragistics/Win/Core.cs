@@ -201,6 +201,12 @@ namespace Infragistics.Win
 			return value;
 		}
 
+		// No data filter converts the value, so the editor has nothing to say.
+		public DefaultableBoolean CanHandleConversionInternal(ConversionDirection direction)
+		{
+			return this.DataFilter == null ? DefaultableBoolean.Default : DefaultableBoolean.False;
+		}
+
 		public virtual string CurrentEditText { get { return this.value == null ? string.Empty : this.value.ToString(); } }
 
 		public virtual AccessibleObject CreateAccessibilityInstance(AccessibleObject parent, EmbeddableEditorOwnerBase owner, object ownerContext)

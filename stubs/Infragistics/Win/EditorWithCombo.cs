@@ -193,13 +193,9 @@ namespace Infragistics.Win
 		private bool hasMRUList;
 		private int maxMRUItems = 10;
 		private object[] mruList;
-		private bool isDroppedDown;
 		private AutoCompleteInfo autoCompleteInfo = new AutoCompleteInfo();
 		private ValueList activeValueList;
 
-		public event CancelEventHandler BeforeDropDown;
-		public event EventHandler AfterDropDown;
-		public event EventHandler AfterCloseUp;
 		public event EventHandler SelectionChanged;
 		public event EventHandler SelectionChangeCommitted;
 
@@ -217,7 +213,7 @@ namespace Infragistics.Win
 		public bool HasMRUList { get { return this.hasMRUList; } set { this.hasMRUList = value; } }
 		public int MaxMRUItems { get { return this.maxMRUItems; } set { this.maxMRUItems = value; } }
 		public object[] MRUList { get { return this.mruList; } set { this.mruList = value; } }
-		public bool IsDroppedDown { get { return this.isDroppedDown; } }
+		public override bool SupportsDropDown { get { return true; } }
 		public AutoCompleteInfo AutoCompleteModeInfo { get { return this.autoCompleteInfo; } }
 
 		protected override EmbeddableUIElementBase CreateEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext)
@@ -257,36 +253,6 @@ namespace Infragistics.Win
 				((IValueList)this.ValueListResolved).GetValue(this.TextBox.Text, ref index);
 				return index >= 0;
 			}
-		}
-
-		public bool DropDown()
-		{
-			if (this.isDroppedDown)
-				return true;
-			CancelEventArgs e = new CancelEventArgs();
-			if (this.BeforeDropDown != null)
-				this.BeforeDropDown(this, e);
-			if (e.Cancel)
-				return false;
-			this.isDroppedDown = true;
-			if (this.AfterDropDown != null)
-				this.AfterDropDown(this, EventArgs.Empty);
-			return true;
-		}
-
-		public void CloseUp()
-		{
-			if (!this.isDroppedDown)
-				return;
-			this.isDroppedDown = false;
-			if (this.AfterCloseUp != null)
-				this.AfterCloseUp(this, EventArgs.Empty);
-		}
-
-		// No data filter converts the value, so the editor has nothing to say.
-		public DefaultableBoolean CanHandleConversionInternal(ConversionDirection direction)
-		{
-			return this.DataFilter == null ? DefaultableBoolean.Default : DefaultableBoolean.False;
 		}
 
 		public void SetEditorValueInternal(object value)

@@ -302,6 +302,11 @@ namespace Infragistics.Win
 		private EmbeddableEditorOwnerBase defaultOwner;
 		private EmbeddableTextBox textBox;
 		private bool validateMaxLength = true;
+		private bool isDroppedDown;
+
+		public event CancelEventHandler BeforeDropDown;
+		public event EventHandler AfterDropDown;
+		public event EventHandler AfterCloseUp;
 
 		public EditorWithText()
 		{
@@ -386,7 +391,51 @@ namespace Infragistics.Win
 			EditorWithText clone = (EditorWithText)base.Clone(owner);
 			clone.defaultOwner = owner;
 			clone.textBox = null;
+			clone.isDroppedDown = false;
+			clone.BeforeDropDown = null;
+			clone.AfterDropDown = null;
+			clone.AfterCloseUp = null;
 			return clone;
+		}
+
+		public virtual bool SupportsDropDown { get { return false; } }
+
+		public bool IsDroppedDown { get { return this.isDroppedDown; } }
+
+		public bool DropDown()
+		{
+			if (this.isDroppedDown)
+				return true;
+			if (!this.SupportsDropDown)
+				return false;
+			CancelEventArgs e = new CancelEventArgs();
+			if (this.BeforeDropDown != null)
+				this.BeforeDropDown(this, e);
+			if (e.Cancel || !this.DoDropDown())
+				return false;
+			this.isDroppedDown = true;
+			if (this.AfterDropDown != null)
+				this.AfterDropDown(this, EventArgs.Empty);
+			return true;
+		}
+
+		protected virtual bool DoDropDown()
+		{
+			return true;
+		}
+
+		public void CloseUp()
+		{
+			if (!this.isDroppedDown)
+				return;
+			this.isDroppedDown = false;
+			this.DoCloseUp();
+			if (this.AfterCloseUp != null)
+				this.AfterCloseUp(this, EventArgs.Empty);
+		}
+
+		protected virtual void DoCloseUp()
+		{
 		}
 
 		void IEmbeddableTextBoxListener.OnKeyDown(KeyEventArgs e)
