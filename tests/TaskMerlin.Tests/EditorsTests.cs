@@ -32,6 +32,21 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void SelectionOutsideEditModeIgnoresNegativeValuesAndSelectedTextReplacesIt()
+		{
+			using (UltraTextEditor editor = new UltraTextEditor())
+			{
+				editor.Text = "Call Anna today";
+				editor.SelectionStart = 5;
+				editor.SelectionLength = 4;
+				editor.SelectionStart = -1;
+				Assert.Equal("Anna", editor.SelectedText);
+				editor.SelectedText = "Bob";
+				Assert.Equal("Call Bob today", editor.Text);
+			}
+		}
+
+		[Fact]
 		public void ATimeSpanKeepsTheCurrentFormatAndBecomingEmptyCountsAsAChange()
 		{
 			MethodInfo getValue = typeof(UltraTimeSpanEditor).GetMethod("GetValue", BindingFlags.NonPublic | BindingFlags.Static, null,

@@ -11,7 +11,6 @@ namespace Infragistics.Win
 {
 	public enum EditCheckStyle
 	{
-		Default,
 		CheckBox,
 		Button,
 	}
@@ -20,14 +19,12 @@ namespace Infragistics.Win
 	{
 		Default,
 		Standard,
-		Office,
 		Office2007,
 	}
 
 	public enum GlyphType
 	{
 		CheckBox,
-		RadioButton,
 		Image,
 	}
 
@@ -42,10 +39,6 @@ namespace Infragistics.Win
 	public enum CheckEditorPropertyIds
 	{
 		Appearance,
-		CheckedAppearance,
-		IndeterminateAppearance,
-		HotTrackingAppearance,
-		CheckState,
 		CheckAlign,
 		Style,
 		ThreeState,

@@ -20,17 +20,12 @@ namespace Infragistics.Win
 
 	public enum DropDownListAlignment
 	{
-		Default,
 		Left,
-		Right,
 	}
 
 	public enum DropDownResizeHandleStyle
 	{
 		Default,
-		None,
-		VerticalResize,
-		DiagonalResize,
 	}
 
 	public enum ValueListSortStyle
@@ -45,15 +40,12 @@ namespace Infragistics.Win
 		Default,
 		None,
 		Append,
-		Suggest,
-		SuggestAppend,
 	}
 
 	public enum AutoSuggestFilterMode
 	{
 		Default,
 		StartsWith,
-		Contains,
 	}
 
 	public enum CheckStyle

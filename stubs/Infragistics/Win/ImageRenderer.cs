@@ -8,9 +8,7 @@ namespace Infragistics.Win
 {
 	public enum ScaleImage
 	{
-		Never,
 		OnlyWhenNeeded,
-		Always,
 	}
 
 	public class EmbeddableImageRenderer : EmbeddableEditorBase

@@ -8,7 +8,6 @@ namespace Infragistics.Win
 	public enum MaskedEditTabNavigation
 	{
 		NextControl,
-		NextSection,
 	}
 
 	[Flags]
@@ -119,9 +118,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 {
 	public enum MaskMode
 	{
-		Raw,
 		IncludeLiterals,
-		IncludePromptChars,
 		IncludeBoth,
 	}
 

@@ -20,8 +20,6 @@ namespace Infragistics.Win
 
 	public enum TimeSpanDaysPerWeek
 	{
-		Days5 = 5,
-		Days6 = 6,
 		Days7 = 7,
 	}
 
@@ -36,7 +34,6 @@ namespace Infragistics.Win
 
 	public enum ButtonAlignment
 	{
-		Left,
 		Right,
 	}
 

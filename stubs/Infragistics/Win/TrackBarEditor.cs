@@ -11,17 +11,12 @@ namespace Infragistics.Win
 {
 	public enum TrackBarViewStyle
 	{
-		Default,
 		Standard,
-		Office2007,
 	}
 
 	public enum TrackClickAction
 	{
 		Default,
-		SmallChange,
-		LargeChange,
-		MoveToPoint,
 	}
 
 	[Flags]
