@@ -1,5 +1,6 @@
 // Stand-in for the masked-edit types of the missing Infragistics.Win core (EditorWithMask and its enums), with
-// the members the fragments call. The editor edits its value as text; no mask is applied.
+// the members the fragments call. The editor edits its value as text; no mask is applied. Also the serialization
+// helper and the empty namespaces the fragments name.
 using System;
 using System.Windows.Forms;
 
