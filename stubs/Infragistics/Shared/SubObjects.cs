@@ -8,6 +8,8 @@ namespace Infragistics.Shared
 {
 	public delegate void SubObjectPropChangeEventHandler(PropChangeInfo propChange);
 
+	public delegate void SubObjectDisposedEventHandler(SubObjectBase notifier);
+
 	public class PropChangeInfo
 	{
 		private object source;
@@ -24,12 +26,37 @@ namespace Infragistics.Shared
 		public object Source { get { return this.source; } }
 		public Enum PropId { get { return this.propId; } }
 		public PropChangeInfo Trigger { get { return this.trigger; } }
+
+		// This change or the one down its trigger chain with the given id, or null.
+		public PropChangeInfo FindPropId(Enum propId)
+		{
+			for (PropChangeInfo info = this; info != null; info = info.trigger)
+				if (object.Equals(info.propId, propId))
+					return info;
+			return null;
+		}
+
+		// The first change down the chain from the given source; with no source, the change that started it.
+		public PropChangeInfo FindTrigger(object source)
+		{
+			PropChangeInfo info = this;
+			while (info.trigger != null && (source == null || info.source != source))
+				info = info.trigger;
+			return source == null || info.source == source ? info : null;
+		}
 	}
 
 	public abstract class DisposableObject : IDisposable
 	{
+		private bool disposed;
+
+		public bool Disposed { get { return this.disposed; } }
+
 		public void Dispose()
 		{
+			if (this.disposed)
+				return;
+			this.disposed = true;
 			this.OnDispose();
 			GC.SuppressFinalize(this);
 		}
@@ -42,6 +69,20 @@ namespace Infragistics.Shared
 	public abstract class SubObjectBase : DisposableObject
 	{
 		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
+		public event SubObjectDisposedEventHandler SubObjectDisposed;
+
+		protected override void OnDispose()
+		{
+			if (this.SubObjectDisposed != null)
+				this.SubObjectDisposed(this);
+		}
+
+		// A copy made member by member keeps none of the original's listeners.
+		internal void ClearEventHandlers()
+		{
+			this.SubObjectPropChanged = null;
+			this.SubObjectDisposed = null;
+		}
 
 		protected virtual void NotifyPropChange(Enum propId)
 		{

@@ -1,0 +1,147 @@
+// Stand-in for the control base classes of the missing Infragistics.Win core (UltraControlBase and its main
+// UI element), with the members the fragments call. The control keeps its settings and raises PropertyChanged;
+// its element tree holds the elements the fragments position.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win.AppStyling;
+
+namespace Infragistics.Win
+{
+	public enum UltraControlPropIds
+	{
+		Font,
+	}
+
+	public interface IUltraControlElement
+	{
+		UIElement MainUIElement { get; }
+	}
+
+	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement
+	{
+		private ComponentRole componentRole;
+		private DefaultableBoolean useOsThemes;
+		private int updateCount;
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		public ComponentRole ComponentRole
+		{
+			get
+			{
+				if (this.componentRole == null)
+					this.componentRole = this.CreateComponentRole();
+				return this.componentRole;
+			}
+		}
+
+		protected abstract ComponentRole CreateComponentRole();
+
+		protected abstract ControlUIElementBase ControlUIElement { get; }
+
+		UIElement IUltraControlElement.MainUIElement { get { return this.ControlUIElement; } }
+
+		// No UI Automation client listens, so no event is raised.
+		protected void RaiseUIAutomationPropertyChangedEvent(object propertyId, object oldValue, object newValue, System.Windows.Automation.Provider.IRawElementProviderFragment provider)
+		{
+		}
+
+		protected void RaiseUIAutomationEvent(object eventId, System.Windows.Automation.Provider.IRawElementProviderFragment provider)
+		{
+		}
+
+		// No UI Automation provider is served.
+		protected virtual System.Windows.Automation.Provider.IRawElementProviderFragment CreateUIAutomationProvider(object context)
+		{
+			return null;
+		}
+
+		public virtual DefaultableBoolean UseOsThemes { get { return this.useOsThemes; } set { this.useOsThemes = value; } }
+
+		public bool IsUpdating { get { return this.updateCount > 0; } }
+
+		public void BeginUpdate()
+		{
+			this.updateCount++;
+		}
+
+		public void EndUpdate()
+		{
+			if (--this.updateCount == 0)
+				this.Invalidate();
+		}
+
+		protected void NotifyPropChange(Enum propId)
+		{
+			this.NotifyPropChange(propId, null);
+		}
+
+		protected void NotifyPropChange(Enum propId, PropChangeInfo trigger)
+		{
+			this.OnPropertyChanged(new PropertyChangedEventArgs(new PropChangeInfo(this, propId, trigger)));
+		}
+
+		protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
+		{
+			PropertyChangedEventHandler handler = this.PropertyChanged;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		protected virtual void OnTouchProviderRegistrationChanged(Infragistics.Win.Touch.ITouchProvider touchProvider, int touchProviderListVersion)
+		{
+		}
+
+		protected virtual void OnTouchProviderStateChange(bool invalidate)
+		{
+		}
+	}
+
+	public class ControlUIElementBase : UIElement
+	{
+		private Control control;
+
+		public ControlUIElementBase(Control control, object ultraControl) : base(null)
+		{
+			this.control = control;
+		}
+
+		public override Control Control { get { return this.control; } }
+
+		public override Rectangle Rect { get { return this.control.ClientRectangle; } set { } }
+
+		public ComponentRole GetComponentRole()
+		{
+			ISupportAppStyling stylable = this.control as ISupportAppStyling;
+			return stylable == null ? null : stylable.ComponentRole;
+		}
+
+		// Fills the area inside the borders with the editor's element, reusing the one there.
+		protected EmbeddableUIElementBase PositionEditorElement(EmbeddableEditorBase editor, EmbeddableEditorOwnerBase owner)
+		{
+			UIElementsCollection oldElements = this.childElementsCollection;
+			this.childElementsCollection = null;
+			EmbeddableUIElementBase previous = (EmbeddableUIElementBase)ExtractExistingElement(oldElements, typeof(EmbeddableUIElementBase), true);
+			EmbeddableUIElementBase element = editor.GetEmbeddableElement(this, owner, this.control, false, false, false, previous);
+			element.Rect = this.RectInsideBorders;
+			this.ChildElements.Add(element);
+			return element;
+		}
+
+		// Called before the control handles a mouse press; true when the element took it.
+		protected virtual bool OnPreMouseDown(ref MouseMessageInfo msgInfo)
+		{
+			return false;
+		}
+	}
+
+	public struct MouseMessageInfo
+	{
+		public MouseButtons Button;
+		public int X;
+		public int Y;
+	}
+}
