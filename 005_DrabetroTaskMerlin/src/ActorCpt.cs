@@ -1,7 +1,5 @@
 using System;
 
-using Drabetro.TaskMerlin.Intake;
-using Drabetro.TaskMerlin.Serialize;
 using Drabetro.TaskMerlin.Utils;
 
 using Drabetro.TaskMerlin.Filters;
@@ -245,7 +243,7 @@ namespace Drabetro.TaskMerlin
         /// <summary>
         /// Only the root, whose parent is itself, returns false.
         /// </summary>
-        protected override bool IsNotOwnParent
+        protected override bool IsShown
         {
             get
             {

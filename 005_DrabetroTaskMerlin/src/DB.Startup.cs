@@ -4,10 +4,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Drabetro.EngineInterface;
-using Drabetro.Workspace;
 
-using JRO;
 
 namespace Drabetro.TaskMerlin
 {

@@ -1,8 +1,6 @@
 using System;
 using Drabetro.ProductLib;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.DB.DSDatabaseTableAdapters;
-using Drabetro.TaskMerlin.DB.DSUdfsTableAdapters;
 
 namespace Drabetro.TaskMerlin
 {
@@ -246,18 +244,18 @@ namespace Drabetro.TaskMerlin
 			set {FreshRow.DateStamp=value;}
 		}
 
-		protected override string DisplayTitle
+		protected override string RowDescription
 		{
 			get {return "User Profile #"+ActorID;}
 		}
 
-		protected override string SearchKey
+		protected override string KeyCondition
 		{
 			// Actor 12 gives the key "ActorID=12".
 			get {return "ActorID="+ActorID;}
 		}
 
-		protected override string KindName
+		protected override string RowLabel
 		{
 			get {return "user profile";}
 		}

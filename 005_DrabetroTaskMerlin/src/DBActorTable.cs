@@ -7,7 +7,6 @@ using System.Data.Common;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin.DB;
 
-using Drabetro.UI;
 
 #endregion
 
@@ -196,7 +195,7 @@ namespace Drabetro.TaskMerlin
 			get {return (DB.DSDatabase.ActorDataTable) _DSTable;}
 		}
 
-		internal override DataColumn PrimaryKeyColumn
+		internal override DataColumn AutoIdColumn
 		  {get {return DSTable.ActorIDColumn;}}
 
 		public new DBActorColumnCollection Columns

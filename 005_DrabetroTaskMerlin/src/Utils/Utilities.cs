@@ -3,9 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using Drabetro.Graphics;
-using Drabetro.GUI;
-using Drabetro.Win.Printing;
 
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
@@ -148,7 +145,7 @@ namespace Drabetro.TaskMerlin.Utils
 			{
 				outCharArray[i] = (char)(inByteArray[i*2+1]*256+inByteArray[i*2]);
 			}
-			return new String (outCharArray); 
+			return new string (outCharArray); 
         }
 
     }
