@@ -193,12 +193,12 @@ namespace Drabetro.TaskMerlin.Data {
         }
         
         /// <summary>
-        /// Only Group and Person account types may log in. Any other type is left out of LoginUsers
-        /// even when it is enabled.
+        /// Only Administrator and LimitedLogin account types may log in (DBActorTable.CanLogonFilter).
+        /// Any other type is left out of LoginUsers even when it is enabled.
         /// </summary>
         private bool CanLogin(ActorCpt cpt) {
             ActorAccountType accountType = cpt.DBRow.AccountType;
-            bool bCanLogin = (((accountType == ActorAccountType.Group) || (accountType == ActorAccountType.Person)));
+            bool bCanLogin = (((accountType == ActorAccountType.Administrator) || (accountType == ActorAccountType.LimitedLogin)));
             return bCanLogin;
         }
     }
@@ -369,6 +369,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
                 Item.Move(C, destParent.C);
                 this.Parent.Cpts.Remove(this);
                 destParent.Cpts.Add(this);
+                this.m_Parent = destParent;
             }
             catch (System.Exception ex) {
                 throw new TaskMerlinDataException("Move failed", ex);

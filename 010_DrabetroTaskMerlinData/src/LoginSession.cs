@@ -90,7 +90,7 @@ namespace Drabetro.TaskMerlin.Data
 			if (user == null)
 				throw new TaskMerlinDataException("Login user was not found");
 
-			ActorCpt ActorCpt = user.TaskMerlinCpt;
+			ActorCpt ActorCpt = user.C;
 			if (ActorCpt == null)
 				throw new TaskMerlinDataException("Login user was not found");
 

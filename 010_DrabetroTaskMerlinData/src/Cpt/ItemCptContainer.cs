@@ -65,12 +65,12 @@ namespace Drabetro.TaskMerlin.Data.Cpt
 			{
 				// Cpts whose container cpt is not loaded are skipped with their subtrees, so a
 				// match below them returns null.
-				if (tmpItemCpt.IsContainerCptLoaded)
+				if (tmpItemCpt.IsValidCpt)
 				{
-					if (tmpItemCpt.TaskMerlinCpt == itemCpt)
+					if (tmpItemCpt.C == itemCpt)
 						return tmpItemCpt;
 
-					if (tmpItemCpt.TaskMerlinCpt.HasChildren)
+					if (tmpItemCpt.C.HasChildren)
 					{
 						ItemCpt rValue = FindContainerCptFromItemCpt(tmpItemCpt.Cpts, itemCpt);
 						if (rValue != null)
@@ -133,9 +133,9 @@ namespace Drabetro.TaskMerlin.Data.Cpt
 			// the cause kept as the inner exception.
 			try
 			{
-				ClipItem newClip = API.Item.CreateClip(this.RootItemCptLayer.DBLayers.Item, this.RootItemCptLayer.DBLayers.Attributes.ItemType.DefaultCpt, parentCpt.TaskMerlinCpt);
+				ClipItem newClip = API.Item.CreateClip(this.RootItemCptLayer.DBLayers.Item, this.RootItemCptLayer.DBLayers.Attributes.ItemType.DefaultCpt, parentCpt.C);
 				newClip.Summary = "New item";
-				global::Drabetro.TaskMerlin.ItemCpt itemCpt = API.Item.Load(this.RootItemCptLayer, parentCpt.TaskMerlinCpt, newClip);
+				global::Drabetro.TaskMerlin.ItemCpt itemCpt = API.Item.Load(this.RootItemCptLayer, parentCpt.C, newClip);
 				// The new cpt is created under the given parent but is not yet entered into the
 				// database.
 				return new ItemCpt(this, parentCpt, itemCpt);
