@@ -1392,6 +1392,14 @@ namespace Drabetro.TaskMerlin
 				DSRow[Table.Columns.DateCurrentColumn] = value;
 		}
 
+		/// <summary>
+		/// Access holds whether the login actor's permissions let it see the item.
+		/// </summary>
+		internal void CalculateAccess()
+		{
+			Access = Table.Cpt(DSRow).IsAccessible;
+		}
+
 		internal void SetLoginUser(ActorCpt actorCpt)
 		{
 			// Name and ID are compared and written separately, so only the column that differs
@@ -1473,10 +1481,10 @@ namespace Drabetro.TaskMerlin
 					// newer copy, not from this row's own ModifiedByID.
 					string modifiedBy = Table.Database.Tables.Actor.FindShortName((int)FreshDSRow[Table.DSTable.ModifiedByIDColumn]);
 
-					result = "Unable to " + operation + " " + TypeName + " because user \"" + modifiedBy + "\" has modified it.";
+					result = "Unable to " + operation + " " + RowLabel + " because user \"" + modifiedBy + "\" has modified it.";
 				}
 				else
-					result = base.ConcurrencyMessage;
+					result = base.FailureMessage;
 
 				return result;
 			}

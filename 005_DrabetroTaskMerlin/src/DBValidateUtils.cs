@@ -497,7 +497,7 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// Sets every actor's password to the hash that ActorPasswordUtils.air gives for an empty
+		/// Sets every actor's password to the hash that ActorPasswordUtils.GenerateDBPassword gives for an empty
 		/// string. After this step, every user signs in with an empty password.
 		/// </summary>
 		internal static void ResetActorPasswords(DocDB a)
@@ -508,7 +508,7 @@ namespace Drabetro.TaskMerlin
 			foreach(DataRowView drv in dv)
 			{
 				Drabetro.TaskMerlin.DB.DSDatabase.ActorRow	drow	=	(Drabetro.TaskMerlin.DB.DSDatabase.ActorRow)drv.Row;
-				string							sHashedPassword	=	ActorPasswordUtils.air(drow.ActorID, string.Empty);
+				string							sHashedPassword	=	ActorPasswordUtils.GenerateDBPassword(drow.ActorID, string.Empty);
 				string							sql				=	"UPDATE Actor SET [Password] = '" + sHashedPassword + "' WHERE ActorID = " + drow.ActorID.ToString();
 				a.ExecuteSQL(sql);
 			}
@@ -834,11 +834,11 @@ namespace Drabetro.TaskMerlin
 			UpdateAttribute(a, Attributes.DocumentType.Information, iAttributeParent, "Information", ItemTypeImage.InformationQuote, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Question, iAttributeParent, "Question", ItemTypeImage.QuestionMark, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Idea, iAttributeParent, "Idea", ItemTypeImage.LightBulb, 0);
-			UpdateAttribute(a, Attributes.DocumentType.Development, iAttributeParent, "Development", ItemTypeImage.DevelopmentTask, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Development, iAttributeParent, "Development", ItemTypeImage.Development, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Bug, iAttributeParent, "Bug", ItemTypeImage.GreenBug, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Enhancement, iAttributeParent, "Enhancement", ItemTypeImage.GreenPlus, 0);
 			UpdateAttribute(a, Attributes.DocumentType.NewFeature, iAttributeParent, "New Feature", ItemTypeImage.Cogs, 0);
-			UpdateAttribute(a, Attributes.DocumentType.Task, iAttributeParent, "Task", ItemTypeImage.Task, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Task, iAttributeParent, "Task", ItemTypeImage.TaskIcon, 0);
 			UpdateAttribute(a, Attributes.DocumentType.AdminTask, iAttributeParent, "Admin Task", ItemTypeImage.WhiteEnvelope, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Desktop, iAttributeParent, "Desktop", ItemTypeImage.Desktop, 3);
 			UpdateAttribute(a, Attributes.DocumentType.Projects, iAttributeParent, "Projects", ItemTypeImage.ProjectsFolder, 3);
@@ -860,7 +860,7 @@ namespace Drabetro.TaskMerlin
 			UpdateAttribute(a, Attributes.DocumentType.Request, iAttributeParent, "Request", ItemTypeImage.Megaphone, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Report, iAttributeParent, "Report", ItemTypeImage.BarGraphSheet, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Analysis, iAttributeParent, "Analysis", ItemTypeImage.BarGraph, 0);
-			UpdateAttribute(a, Attributes.DocumentType.Highlight, iAttributeParent, "Highlight", ItemTypeImage.Highlight, 0);
+			UpdateAttribute(a, Attributes.DocumentType.Highlight, iAttributeParent, "Highlight", ItemTypeImage.StarOrange, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Quote, iAttributeParent, "Quote", ItemTypeImage.QuoteBubble, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Order, iAttributeParent, "Order", ItemTypeImage.PenAndPaper, 0);
 			UpdateAttribute(a, Attributes.DocumentType.Invoice, iAttributeParent, "Invoice", ItemTypeImage.Form, 0);
@@ -879,7 +879,7 @@ namespace Drabetro.TaskMerlin
 			UpdateAttribute(a, Attributes.StatusType.None, iAttributeParent, "", ActionImage.None, 0);
 			UpdateAttribute(a, Attributes.StatusType.NotStarted, iAttributeParent, "Not Started", ActionImage.Plain, 0);
 			UpdateAttribute(a, Attributes.StatusType.InProgress, iAttributeParent, "In Progress", ActionImage.Hand, 0);
-			UpdateAttribute(a, Attributes.StatusType.Completed, iAttributeParent, "Completed", ActionImage.GreenTick, 4);
+			UpdateAttribute(a, Attributes.StatusType.Completed, iAttributeParent, "Completed", ActionImage.CheckGreenCircle, 4);
 			UpdateAttribute(a, Attributes.StatusType.Pending, iAttributeParent, "Pending", ActionImage.RedArrow, 0);
 			UpdateAttribute(a, Attributes.StatusType.Deferred, iAttributeParent, "Deferred", ActionImage.Clock, 0);
 			UpdateAttribute(a, Attributes.StatusType.Cancelled, iAttributeParent, "Cancelled", ActionImage.RedCross, 0);
@@ -888,11 +888,11 @@ namespace Drabetro.TaskMerlin
 			UpdateAttribute(a, Attributes.StatusType.Planning, iAttributeParent, "Planning", ActionImage.Objects, 0);
 			UpdateAttribute(a, Attributes.StatusType.Specification, iAttributeParent, "Specification", ActionImage.Schema, 0);
 			UpdateAttribute(a, Attributes.StatusType.Design, iAttributeParent, "Design", ActionImage.Ruler, 0);
-			UpdateAttribute(a, Attributes.StatusType.Reviewed, iAttributeParent, "Reviewed", ActionImage.OrangeTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Reviewed, iAttributeParent, "Reviewed", ActionImage.TickOrange, 0);
 			UpdateAttribute(a, Attributes.StatusType.Construction, iAttributeParent, "Construction", ActionImage.Cog, 0);
-			UpdateAttribute(a, Attributes.StatusType.Resolved, iAttributeParent, "Resolved", ActionImage.BlueTick, 0);
-			UpdateAttribute(a, Attributes.StatusType.Verified, iAttributeParent, "Verified", ActionImage.PurpleTick, 0);
-			UpdateAttribute(a, Attributes.StatusType.Closed, iAttributeParent, "Closed", ActionImage.GreenTick, 4);
+			UpdateAttribute(a, Attributes.StatusType.Resolved, iAttributeParent, "Resolved", ActionImage.CheckCircle, 0);
+			UpdateAttribute(a, Attributes.StatusType.Verified, iAttributeParent, "Verified", ActionImage.CheckCircle, 0);
+			UpdateAttribute(a, Attributes.StatusType.Closed, iAttributeParent, "Closed", ActionImage.CheckGreenCircle, 4);
 			UpdateAttribute(a, Attributes.StatusType.Testing, iAttributeParent, "Testing", ActionImage.LargeQuestionMark, 0);
 			UpdateAttribute(a, Attributes.StatusType.Reopened, iAttributeParent, "Reopened", ActionImage.Warning, 0);
 			UpdateAttribute(a, Attributes.StatusType.Experimentation, iAttributeParent, "Experimentation", ActionImage.Beaker, 0);
@@ -900,13 +900,13 @@ namespace Drabetro.TaskMerlin
 			UpdateAttribute(a, Attributes.StatusType.Writing, iAttributeParent, "Writing", ActionImage.Ledger, 0);
 			UpdateAttribute(a, Attributes.StatusType.Incubating, iAttributeParent, "Incubating", ActionImage.DigitalTimer, 0);
 			UpdateAttribute(a, Attributes.StatusType.Requested, iAttributeParent, "Requested", ActionImage.Scroll, 0);
-			UpdateAttribute(a, Attributes.StatusType.Approved, iAttributeParent, "Approved", ActionImage.OrangeTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Approved, iAttributeParent, "Approved", ActionImage.TickOrange, 0);
 			UpdateAttribute(a, Attributes.StatusType.Ordered, iAttributeParent, "Ordered", ActionImage.World, 0);
 			UpdateAttribute(a, Attributes.StatusType.Shipped, iAttributeParent, "Shipped", ActionImage.Box, 0);
-			UpdateAttribute(a, Attributes.StatusType.Received, iAttributeParent, "Received", ActionImage.GreenTick, 0);
-			UpdateAttribute(a, Attributes.StatusType.Quoted, iAttributeParent, "Quoted", ActionImage.BlueTick, 0);
-			UpdateAttribute(a, Attributes.StatusType.Invoiced, iAttributeParent, "Invoiced", ActionImage.PurpleTick, 0);
-			UpdateAttribute(a, Attributes.StatusType.Paid, iAttributeParent, "Paid", ActionImage.GreenTick, 0);
+			UpdateAttribute(a, Attributes.StatusType.Received, iAttributeParent, "Received", ActionImage.CheckGreenCircle, 0);
+			UpdateAttribute(a, Attributes.StatusType.Quoted, iAttributeParent, "Quoted", ActionImage.CheckCircle, 0);
+			UpdateAttribute(a, Attributes.StatusType.Invoiced, iAttributeParent, "Invoiced", ActionImage.CheckCircle, 0);
+			UpdateAttribute(a, Attributes.StatusType.Paid, iAttributeParent, "Paid", ActionImage.CheckGreenCircle, 0);
 			UpdateAttribute(a, Attributes.StatusType.TestingUnit, iAttributeParent, "Unit Testing", ActionImage.GreenQuestionMark, 0);
 			UpdateAttribute(a, Attributes.StatusType.TestingFunctional, iAttributeParent, "Functional Testing", ActionImage.BlueQuestionMark, 0);
 			UpdateAttribute(a, Attributes.StatusType.TestingSystem, iAttributeParent, "System Testing", ActionImage.PurpleQuestionMark, 0);

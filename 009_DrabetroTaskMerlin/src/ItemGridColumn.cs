@@ -65,7 +65,7 @@ namespace Drabetro.TaskMerlin
 			: base ( fieldCpt )
 		{
 			MappingName = FieldCpt.MappingName;
-			Width = Field.Width;
+			Width = Field.DefaultWidth;
 			ReadOnly = Field.ReadOnly;
 		
 			WidthChanged += OnWidthChanged;
@@ -391,7 +391,7 @@ namespace Drabetro.TaskMerlin
 			}
 			// The Color field shows the item's fore colour, while other colour fields show its
 			// back colour.
-			using ( SolidBrush colorBrush = new SolidBrush ( FieldCpt.ID == ItemColumn.Color ?
+			using ( SolidBrush colorBrush = new SolidBrush ( FieldCpt.ID == ItemColumn.ForeColor ?
 				cellDetails.ForeColor : cellDetails.BackColor ) )
 				
 				g.FillRectangle ( colorBrush, r1 );

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Utils;
 using Drabetro.Riverview;
-using DBLayers;
 using Drabetro.TaskMerlin.DB;
 using Drabetro.TaskMerlin.Columns;
 
@@ -88,7 +87,7 @@ namespace Drabetro.TaskMerlin
 		/// <param name="rowNum">The row the cell was edited.</param>
 		protected void OnCellEdited(int rowNum) {
 			DSDatabase.ItemRow row = (DSDatabase.ItemRow)GetDataGridRow(rowNum);
-			base.OnCellEdited(row);
+			OnCellEdited(row);
 		}
 
 		protected override void OnCellEdited(DSDatabase.ItemRow row)
@@ -111,7 +110,7 @@ namespace Drabetro.TaskMerlin
 				// For the completed-date field the item record also keeps the completion date and
 				// the folder the item was in when completed; unchecking resets them to
 				// Time.NullDate and -1.
-				if(FieldCpt.OriginFieldCpt.ID == ItemColumn.ItemCompleted) {
+				if(FieldCpt.OriginFieldCpt.ID == ItemColumn.DateCompleted) {
 					ItemCpt cpt = Database.Tables.Item.Cpt(row);
 					if(cpt != null) {
 						if(dateTimeEditor.Checked) {

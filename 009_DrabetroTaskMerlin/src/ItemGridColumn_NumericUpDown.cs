@@ -23,7 +23,7 @@ namespace Drabetro.TaskMerlin
     internal ItemGridColumn_NumericUpDown(ItemFieldCpt fieldCpt) : base(fieldCpt)
     {
       ColumnNumericUpDown.Visible = false;
-      ColumnNumericUpDown.SpecialKeySent += new PreProcessKeyHandler(ColumnNumericUpDown_SpecialKeySent);
+      ColumnNumericUpDown.OnProcessDialogKey += new ProcessDialogKeyHandler(ColumnNumericUpDown_SpecialKeySent);
 
       //LeaveHandler to commit from the NumericUpDown
       ColumnNumericUpDown.Leave += new EventHandler(ColumnNumericUpDown_Leave);
@@ -94,10 +94,10 @@ namespace Drabetro.TaskMerlin
 
         // Stored as double; the spinner's decimal value is cast.
         row[FieldCpt.OriginFieldCpt.MappingName] = (double)ColumnNumericUpDown.Value;
-        var ItemSize = new CellEditScope(row, FieldCpt);
-        // Related size columns are updated after the field is stored and before listeners are told
-        // of the change.
-        ItemSize.UpdateSizeColumns();
+        var ItemSize = new ItemTimeTracker(row, FieldCpt);
+        // The linked time columns are updated after the field is stored and before listeners are
+        // told of the change.
+        ItemSize.LinkProgressToTime();
 
         //Notify of changes
         NotifyAfterCellEdited(row);

@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.App;
+using Xunit;
+
+namespace TaskMerlin.Tests
+{
+	public class StartupTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+		public StartupTests()
+		{
+			Directory.CreateDirectory(dir);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
+		public void SwitchesAreReadFromTheCommandLine()
+		{
+			StartupSettings.Parse(new[] { "/CFG:my.xml", "/reg:\"r.xml\"", "/db:srv|tasks.tmdb", "/compact:quiet", "/edit:#12", "stray" });
+			Assert.Equal("my.xml", StartupSettings.buk);
+			Assert.Equal("r.xml", StartupSettings.Ax);
+			Assert.Equal("#12", StartupSettings.EditItem);
+			Assert.True(StartupSettings.Hu && StartupSettings.bun);
+			Assert.False(StartupSettings.Ip || StartupSettings.bul);
+			Assert.Equal("srv", Drabetro.TaskMerlin.Utils.DatabasePathParser.GetServer(StartupSettings.Database));
+			Assert.Equal("tasks.tmdb", Drabetro.TaskMerlin.Utils.DatabasePathParser.GetPath(StartupSettings.Database));
+
+			StartupSettings.Parse(new[] { "/?", "/clearlocks", "/compact" });
+			Assert.True(StartupSettings.Ip && StartupSettings.bul && StartupSettings.Hu);
+			Assert.False(StartupSettings.bun);
+			Assert.Equal(string.Empty, StartupSettings.Database);
+		}
+
+		[Fact]
+		public void ConfigurationFileIsCreatedAndKeepsTheDatabase()
+		{
+			string cfg = Path.Combine(dir, "my.cfg");
+			AppOptions options = new AppOptions();
+			Assert.True(options.TMConfigHandler.Initialize(cfg));
+			Assert.True(File.Exists(cfg));
+			DatabaseConnector.bia(options, "", "tasks.tmdb");
+			options.TMConfigHandler.Write();
+
+			AppOptions next = new AppOptions();
+			next.TMConfigHandler.Initialize(cfg);
+			next.TMConfigHandler.Read();
+			Assert.Equal("tasks.tmdb", next.General.DM);
+			Assert.True(next.General.ShowDatabaseWizard);
+		}
+
+		[Fact]
+		public void WrongLicenseKeyIsRefusedAndNothingIsSaved()
+		{
+			AppOptions options = new AppOptions();
+			options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
+			Assert.False(IR.bjn("1234-5678"));
+			Assert.False(IR.bjo(options, "EVAL", "EVAL", "12345678", true));
+			Assert.False(IR.bjo(options, "Name", "Org", "Key:QUJDRA==", true));
+			Assert.Equal(string.Empty, options.TMReg.Registration.PSerial);
+		}
+	}
+}
