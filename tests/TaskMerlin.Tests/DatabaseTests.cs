@@ -1,43 +1,44 @@
-extern alias Program;
 using System;
-using System.Data;
 using System.IO;
-using Program::System.Data.OleDb;
 using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.Attributes;
+using Drabetro.TaskMerlin.DB;
 using Xunit;
 
 namespace TaskMerlin.Tests
 {
 	/// <summary>
-	/// A new database is a copy of a template next to the program, opened through SimpleDBPort;
-	/// the SQL below is the program's own.
+	/// A new database is a copy of a template next to the program, opened through SimpleDBPort
+	/// and the program's data layer (stubs/OleDb below it).
 	/// </summary>
 	public class DatabaseTests : IDisposable
 	{
 		readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
-		SimpleDBPort port;
+		DocDB database;
 
 		static string Template(string name)
 		{
 			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", name);
 		}
 
-		SimpleDBPort Open(string filename)
+		/// <summary>
+		/// Connects and loads every table as DatabaseCpt.LoadData does.
+		/// </summary>
+		void Load(string filename)
 		{
-			SimpleDBPort opened = new SimpleDBPort();
-			opened.Filename = filename;
-			opened.Connect();
-			return opened;
-		}
-
-		object Scalar(string sql)
-		{
-			return new OleDbCommand(sql, port.Connection).ExecuteScalar();
+			SimpleDBPort port = new SimpleDBPort();
+			port.Filename = filename;
+			port.Connect();
+			database = new DocDB(port, new SimpleMsgHandler());
+			database.Initialize();
+			database.Tables.AddCalculatedColumns();
+			database.Tables.LoadData();
 		}
 
 		public void Dispose()
 		{
-			port.Disconnect();
+			if (database != null)
+				database.Port.Disconnect();
 			File.Delete(file);
 			File.Delete(file + ".compact");
 		}
@@ -45,69 +46,53 @@ namespace TaskMerlin.Tests
 		[Theory]
 		[InlineData("New_tmdb.dat")]
 		[InlineData("NewExample_tmdb.dat")]
-		public void TemplateOpensAtTheProgramVersionWithEveryTable(string template)
+		public void TemplateLoadsAtTheProgramVersion(string template)
 		{
 			File.Copy(Template(template), file);
-			port = Open(file);
+			Load(file);
 
-			// DatabaseVersionStore and DatabaseVersionChecker
-			Assert.Equal(typeof(SimpleDBPort).Assembly.GetName().Version.ToString(), Scalar("SELECT MAX(Version) FROM Information"));
-			// DBTable.GetCount unboxes the count as Int32; the Desktop is the root item
-			Assert.Equal(1, (int)Scalar("SELECT COUNT(*) FROM Item WHERE ItemID = 1 AND ItemTypeID = 100014"));
-			foreach (string table in new[] { "Actor", "ActorSetting", "Attribute", "Computer", "Event", "Filter", "Information", "Item", "Permission", "Setting" })
-			{
-				OleDbDataAdapter adapter = new OleDbDataAdapter();
-				adapter.SelectCommand = new OleDbCommand("SELECT * FROM " + table, port.Connection);
-				adapter.Fill(new DataTable(table));
-			}
+			Assert.Equal(typeof(DocDB).Assembly.GetName().Version, database.Version);
+			Assert.Equal((int)ItemType.Desktop, database.Tables.Item.FindRow(1).ItemTypeID);
+			// COUNT(*) is unboxed as Int32
+			Assert.Equal(database.Tables.Item.DSTable.Rows.Count, database.Tables.Item.GetCount());
 		}
 
 		[Fact]
-		public void InsertBindsByPositionAndIdentityGivesTheNewKey()
+		public void ItemSavedThroughTheDataLayerIsReadBackAfterAReconnect()
 		{
 			File.Copy(Template("New_tmdb.dat"), file);
-			port = Open(file);
-			DataTable computers = new DataTable("Computer");
-			OleDbDataAdapter adapter = new OleDbDataAdapter();
-			adapter.SelectCommand = new OleDbCommand("SELECT * FROM Computer", port.Connection);
-			adapter.Fill(computers);
+			Load(file);
+			ClipItem clip = new ClipItem();
+			clip.ParentItemID = clip.LinkedToItemID = 1;
+			clip.ItemTypeID = (int)ItemType.Task;
+			clip.Summary = "Plant the roses";
+			clip.Content = clip.ContentText = clip.Tag = clip.Data = string.Empty;
+			clip.DateDue = new DateTime(2027, 4, 5, 6, 7, 0);
+			clip.Progress = 0.5;
+			DBItemRow row = new DBItemRow(database.Tables.Item, database.Tables.Item.NewItemRow(clip));
+			row.Add(5, 1);
+			Assert.True(row.OK);
+			database.Port.Disconnect();
 
-			// DBComputerTable's insert, and DocDB's identity query run from the RowUpdated handler
-			adapter.InsertCommand = new OleDbCommand("INSERT INTO `Computer` (`ParentComputerID`, `Name`, `Address`, `Data`, `Flags`, `ComputerIDStamp`, `ActorIDStamp`, `DateStamp`) VALUES (?, ?, ?, ?, ?, ?, ?, ?)", port.Connection);
-			foreach (string column in new[] { "ParentComputerID", "Name", "Address", "Data", "Flags", "ComputerIDStamp", "ActorIDStamp", "DateStamp" })
-				adapter.InsertCommand.Parameters.Add(new OleDbParameter(column, column == "DateStamp" ? OleDbType.Date : OleDbType.Integer, 0, column));
-			adapter.InsertCommand.Parameters["Name"].OleDbType = OleDbType.Variant;
-			adapter.InsertCommand.Parameters["Address"].OleDbType = OleDbType.Variant;
-			adapter.InsertCommand.Parameters["Data"].OleDbType = OleDbType.Variant;
-			OleDbCommand identity = new OleDbCommand("SELECT @@IDENTITY", port.Connection);
-			adapter.RowUpdated += (sender, e) => e.Row["ComputerID"] = (int)identity.ExecuteScalar();
-
-			DateTime stamp = new DateTime(2026, 3, 4, 5, 6, 7);
-			DataRow row = computers.Rows.Add(null, 1, "Laptop", "10.0.0.2", "", 0, 1, 1, stamp);
-			adapter.Update(new[] { row });
-
-			Assert.Equal(2, row["ComputerID"]);
-			computers.Clear();
-			adapter.Fill(computers);
-			Assert.Equal(new object[] { 2, 1, "Laptop", "10.0.0.2", "", 0, 1, 1, stamp }, computers.Rows[1].ItemArray);
+			Load(file);
+			// the key the insert handler read back through SELECT @@IDENTITY follows the template's four items
+			DSDatabase.ItemRow read = database.Tables.Item.FindRow(5);
+			Assert.Equal(new object[] { 5, "Plant the roses", clip.DateDue, 0.5 }, new object[] { row.ID, read.Summary, read.DateDue, read.Progress });
 		}
 
 		[Fact]
 		public void CompactThroughJroKeepsTheData()
 		{
 			File.Copy(Template("NewExample_tmdb.dat"), file);
-			port = Open(file);
-			object items = Scalar("SELECT COUNT(*) FROM Item");
-			port.Disconnect();
 
 			// Database.CompactAndRepair
 			new JRO.JetEngineClass().CompactDatabase(
 				"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file,
 				"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file + ".compact;Jet OLEDB:Engine Type=5");
 
-			port = Open(file + ".compact");
-			Assert.Equal(items, Scalar("SELECT COUNT(*) FROM Item"));
-			Assert.Equal("Lay the base", Scalar("SELECT Summary FROM Item WHERE DateDue IS NOT NULL"));
+			Load(file + ".compact");
+			Assert.Equal(9, database.Tables.Item.GetCount());
+			Assert.Equal("Lay the base", database.Tables.Item.FindRow(8).Summary);
 		}
 	}
 }
