@@ -13,8 +13,15 @@ namespace TaskMerlin.Tests
 	/// </summary>
 	public class DatabaseTests : IDisposable
 	{
-		readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
+		readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+		readonly string file;
 		DocDB database;
+
+		public DatabaseTests()
+		{
+			Directory.CreateDirectory(dir);
+			file = Path.Combine(dir, "test.tmdb");
+		}
 
 		static string Template(string name)
 		{
@@ -39,8 +46,7 @@ namespace TaskMerlin.Tests
 		{
 			if (database != null)
 				database.Port.Disconnect();
-			File.Delete(file);
-			File.Delete(file + ".compact");
+			Directory.Delete(dir, true);
 		}
 
 		[Theory]
@@ -84,15 +90,13 @@ namespace TaskMerlin.Tests
 		public void CompactThroughJroKeepsTheData()
 		{
 			File.Copy(Template("NewExample_tmdb.dat"), file);
+			Load(file);
+			// JRO compacts the renamed original (kept as the backup) back into the database's path
+			database.CompactDatabase();
 
-			// Database.CompactAndRepair
-			new JRO.JetEngineClass().CompactDatabase(
-				"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file,
-				"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file + ".compact;Jet OLEDB:Engine Type=5");
-
-			Load(file + ".compact");
+			Assert.Equal(2, Directory.GetFiles(dir).Length);
 			Assert.Equal(9, database.Tables.Item.GetCount());
-			Assert.Equal("Lay the base", database.Tables.Item.FindRow(8).Summary);
+			Assert.Equal(1, database.Tables.Item.GetCount("Summary = 'Lay the base' AND DateDue IS NOT NULL"));
 		}
 	}
 }
