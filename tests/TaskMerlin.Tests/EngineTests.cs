@@ -1,11 +1,71 @@
+extern alias Program;
+using System;
+using System.IO;
+using Program::System.Data.OleDb;
+using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Columns;
-using Drabetro.TaskMerlin.Utils;
+using TreeParser = Drabetro.TaskMerlin.Utils.TreeParser;
 using Xunit;
+using ItemAPI = Drabetro.TaskMerlin.API.Item;
 
 namespace TaskMerlin.Tests
 {
 	public class EngineTests
 	{
+		/// <summary>
+		/// The layers as the program builds them (MainApp /clearlocks, the data API) over a copy of
+		/// the new-database template, logged in as its Administrator.
+		/// </summary>
+		static DBCptLayers OpenTemplateCopy(string file)
+		{
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), file);
+			SimpleDBPort port = new SimpleDBPort();
+			port.Filename = file;
+			DBCptLayers layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
+				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures());
+			layers.LoadData(true);
+			layers.LoadGlobal();
+			layers.LoadUserAndLogin(layers.Actor.FindCptByID(5));
+			return layers;
+		}
+
+		static int ItemsNamed(DBCptLayers layers, string summary)
+		{
+			OleDbCommand command = new OleDbCommand("SELECT COUNT(*) FROM Item WHERE Summary = ?", layers.Database.Port.Connection);
+			command.Parameters.Add(new OleDbParameter("Summary", summary));
+			return (int)command.ExecuteScalar();
+		}
+
+		[Fact]
+		public void ItemLayerCreatesModifiesAndDeletesItemsInTheDatabase()
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
+			DBCptLayers layers = OpenTemplateCopy(file);
+			try
+			{
+				ItemCptLayer items = layers.Item;
+				Assert.Equal("Desktop", items.Root.Name);
+
+				ItemCpt created = ItemAPI.Create(items, items.Root, items.DBLayers.Attributes.ItemType.DefaultCpt, "Write report");
+				int id = created.ID;
+				Assert.Same(created, items.FindCptByID(id));
+				Assert.Equal(1, ItemsNamed(layers, "Write report"));
+
+				created.DBRow.Summary = "Write the report";
+				ItemCpt modified = ItemAPI.Modify(created);
+				Assert.Equal(1, ItemsNamed(layers, "Write the report"));
+
+				ItemAPI.DeletePermanently(modified);
+				Assert.Null(items.FindCptByID(id));
+				Assert.Equal(0, ItemsNamed(layers, "Write the report"));
+			}
+			finally
+			{
+				layers.Dispose();
+				File.Delete(file);
+			}
+		}
+
 		[Fact]
 		public void ItemColumnOfAnyViewMapsToTheAskedView()
 		{
@@ -25,6 +85,23 @@ namespace TaskMerlin.Tests
 			Assert.Equal("+5,+2(8(+1),+2)", TreeParser.StripToken(tree));
 			Assert.Equal("1,2,-,4", TreeParser.GetChildTokens(TreeParser.GetToken(tree)));
 			Assert.Equal("3", TreeParser.GetCategoryID("+3(1,2)", true));
+		}
+
+		[Fact]
+		public void PeriodRecurrenceStepsByItsIntervalToTheDay()
+		{
+			// An item recurring every 2 weeks from Tuesday 6 Jan 2009 16:47 is next due on the 20th
+			// (whole days for units of a day or more), then on 3 Feb.
+			DBRecurrenceSettings recur = new DBRecurrenceSettings();
+			recur.ClearAll();
+			recur.Type = RecurrenceType.Period;
+			recur.Interval = 2;
+			recur.IntervalUnits = TimeUnit.Weeks;
+			recur.StartDate = new DateTime(2009, 1, 6, 16, 47, 0);
+			Drabetro.TaskMerlin.Cpts.Item.Recurrence.CalculateNextDate(recur, true, false, DateTime.MaxValue, -1);
+			Assert.Equal(new DateTime(2009, 1, 20), recur.NextDate);
+			Drabetro.TaskMerlin.Cpts.Item.Recurrence.CalculateNextDate(recur);
+			Assert.Equal(new DateTime(2009, 2, 3), recur.NextDate);
 		}
 	}
 }
