@@ -2,25 +2,31 @@ using System;
 using System.IO;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Attributes;
-using Drabetro.TaskMerlin.DB;
 using Xunit;
 
 namespace TaskMerlin.Tests
 {
 	/// <summary>
 	/// A new database is a copy of a template next to the program, opened through SimpleDBPort
-	/// and the program's data layer (stubs/OleDb below it).
+	/// and DBCptLayers (stubs/OleDb below them).
 	/// </summary>
 	public class DatabaseTests : IDisposable
 	{
 		readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 		readonly string file;
-		DocDB database;
+		DBCptLayers layers;
 
 		public DatabaseTests()
 		{
 			Directory.CreateDirectory(dir);
 			file = Path.Combine(dir, "test.tmdb");
+		}
+
+		public void Dispose()
+		{
+			if (layers != null)
+				layers.Dispose();
+			Directory.Delete(dir, true);
 		}
 
 		static string Template(string name)
@@ -29,74 +35,63 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
-		/// Connects and loads every table as DatabaseCpt.LoadData does.
+		/// Opens and loads the database as the data API does, logged in as the template's first user.
 		/// </summary>
-		void Load(string filename)
+		void Open()
 		{
+			if (layers != null)
+				layers.Dispose();
 			SimpleDBPort port = new SimpleDBPort();
-			port.Filename = filename;
-			port.Connect();
-			database = new DocDB(port, new SimpleMsgHandler());
-			database.Initialize();
-			database.Tables.AddCalculatedColumns();
-			database.Tables.LoadData();
-		}
-
-		public void Dispose()
-		{
-			if (database != null)
-				database.Port.Disconnect();
-			Directory.Delete(dir, true);
+			port.Filename = file;
+			layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
+				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures());
+			layers.LoadData(true);
+			layers.LoadGlobal();
+			layers.LoadUserAndLogin(layers.Actor.FindCptByID(5));
 		}
 
 		[Theory]
 		[InlineData("New_tmdb.dat")]
 		[InlineData("NewExample_tmdb.dat")]
-		public void TemplateLoadsAtTheProgramVersion(string template)
+		public void TemplateOpensAtTheProgramVersion(string template)
 		{
 			File.Copy(Template(template), file);
-			Load(file);
+			Open();
 
-			Assert.Equal(typeof(DocDB).Assembly.GetName().Version, database.Version);
-			Assert.Equal((int)ItemType.Desktop, database.Tables.Item.FindRow(1).ItemTypeID);
+			Assert.Equal(typeof(DBCptLayers).Assembly.GetName().Version, layers.Database.Version);
+			Assert.Equal(ItemType.Desktop, (ItemType)layers.Item.Root.DBRow.ItemTypeID);
 			// COUNT(*) is unboxed as Int32
-			Assert.Equal(database.Tables.Item.DSTable.Rows.Count, database.Tables.Item.GetCount());
+			Assert.Equal(layers.Item.DBTable.DSTable.Rows.Count, layers.Item.DBTable.GetCount());
 		}
 
 		[Fact]
-		public void ItemSavedThroughTheDataLayerIsReadBackAfterAReconnect()
+		public void ItemSavedThroughTheLayersIsReadBackAfterAReconnect()
 		{
 			File.Copy(Template("New_tmdb.dat"), file);
-			Load(file);
-			ClipItem clip = new ClipItem();
-			clip.ParentItemID = clip.LinkedToItemID = 1;
-			clip.ItemTypeID = (int)ItemType.Task;
+			Open();
+			ClipItem clip = layers.Item.CreateClip((int)ItemType.Task, layers.Item.Root);
 			clip.Summary = "Plant the roses";
-			clip.Content = clip.ContentText = clip.Tag = clip.Data = string.Empty;
 			clip.DateDue = new DateTime(2027, 4, 5, 6, 7, 0);
 			clip.Progress = 0.5;
-			DBItemRow row = new DBItemRow(database.Tables.Item, database.Tables.Item.NewItemRow(clip));
-			row.Add(5, 1);
-			Assert.True(row.OK);
-			database.Port.Disconnect();
+			// the key comes back from the insert handler's SELECT @@IDENTITY: the template holds four items
+			Assert.Equal(5, layers.Item.CreateComponent(layers.Item.Root, clip).ID);
 
-			Load(file);
-			// the key the insert handler read back through SELECT @@IDENTITY follows the template's four items
-			DSDatabase.ItemRow read = database.Tables.Item.FindRow(5);
-			Assert.Equal(new object[] { 5, "Plant the roses", clip.DateDue, 0.5 }, new object[] { row.ID, read.Summary, read.DateDue, read.Progress });
+			Open();
+			DBItemRow read = layers.Item.FindCptByID(5).DBRow;
+			Assert.Equal(new object[] { "Plant the roses", clip.DateDue, 0.5 }, new object[] { read.Summary, read.DateDue, read.Progress });
 		}
 
 		[Fact]
 		public void CompactThroughJroKeepsTheData()
 		{
 			File.Copy(Template("NewExample_tmdb.dat"), file);
-			Load(file);
+			Open();
 			// JRO compacts the renamed original (kept as the backup) back into the database's path
-			database.CompactDatabase();
+			layers.Database.CompactDatabase();
 
-			Assert.Equal(2, Directory.GetFiles(dir).Length);
-			Assert.Equal(9, database.Tables.Item.GetCount());
-			Assert.Equal(1, database.Tables.Item.GetCount("Summary = 'Lay the base' AND DateDue IS NOT NULL"));
+			Assert.True(File.Exists(Path.Combine(dir, "test.backup1.tmdb")));
+			Assert.Equal(9, layers.Item.DBTable.GetCount());
+			Assert.Equal(1, layers.Item.DBTable.GetCount("Summary = 'Lay the base' AND DateDue IS NOT NULL"));
 		}
 	}
 }
