@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Attributes;
 using Xunit;
@@ -59,7 +60,9 @@ namespace TaskMerlin.Tests
 			Open();
 
 			Assert.Equal(typeof(DBCptLayers).Assembly.GetName().Version, layers.Database.Version);
-			Assert.Equal(ItemType.Desktop, (ItemType)layers.Item.Root.DBRow.ItemTypeID);
+			ItemInvariantCpts invariants = layers.Item.InvariantCpts;
+			Assert.Equal(new[] { (int)ItemType.Desktop, (int)ItemType.Inbox, (int)ItemType.CalendarInbox },
+				new[] { invariants.DesktopCpt, invariants.InboxCpt, invariants.CalendarInboxCpt }.Select(cpt => cpt.DBRow.ItemTypeID));
 			// COUNT(*) is unboxed as Int32
 			Assert.Equal(layers.Item.DBTable.DSTable.Rows.Count, layers.Item.DBTable.GetCount());
 		}
@@ -73,11 +76,11 @@ namespace TaskMerlin.Tests
 			clip.Summary = "Plant the roses";
 			clip.DateDue = new DateTime(2027, 4, 5, 6, 7, 0);
 			clip.Progress = 0.5;
-			// the key comes back from the insert handler's SELECT @@IDENTITY: the template holds four items
-			Assert.Equal(5, layers.Item.CreateComponent(layers.Item.Root, clip).ID);
+			// the key comes back from the insert handler's SELECT @@IDENTITY: the template holds five items
+			Assert.Equal(6, layers.Item.CreateComponent(layers.Item.Root, clip).ID);
 
 			Open();
-			DBItemRow read = layers.Item.FindCptByID(5).DBRow;
+			DBItemRow read = layers.Item.FindCptByID(6).DBRow;
 			Assert.Equal(new object[] { "Plant the roses", clip.DateDue, 0.5 }, new object[] { read.Summary, read.DateDue, read.Progress });
 		}
 
@@ -90,7 +93,7 @@ namespace TaskMerlin.Tests
 			layers.Database.CompactDatabase();
 
 			Assert.True(File.Exists(Path.Combine(dir, "test.backup1.tmdb")));
-			Assert.Equal(9, layers.Item.DBTable.GetCount());
+			Assert.Equal(10, layers.Item.DBTable.GetCount());
 			Assert.Equal(1, layers.Item.DBTable.GetCount("Summary = 'Lay the base' AND DateDue IS NOT NULL"));
 		}
 	}

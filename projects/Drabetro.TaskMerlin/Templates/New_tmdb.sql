@@ -86,7 +86,8 @@ INSERT INTO A VALUES
 	(100002, 100, 'Folder', 79, 0, 2), (100003, 100, 'Project', 80, 0, 6), (100004, 100, 'Information', 83, 0, 0),
 	(100005, 100, 'Question', 84, 0, 0), (100006, 100, 'Idea', 85, 0, 0), (100007, 100, 'Development', 86, 0, 0),
 	(100008, 100, 'Bug', 87, 0, 0), (100009, 100, 'Enhancement', 88, 0, 0), (100010, 100, 'New Feature', 89, 0, 0),
-	(100011, 100, 'Task', 81, 0, 0), (100012, 100, 'Admin Task', 90, 0, 0), (100014, 100, 'Desktop', 75, 0, 7),
+	(100011, 100, 'Task', 81, 0, 0), (100012, 100, 'Admin Task', 90, 0, 0), (100013, 100, 'Inbox', 74, 0, 7),
+	(100014, 100, 'Desktop', 75, 0, 7),
 	(100015, 100, 'Projects', 76, 0, 6), (100016, 100, 'Bin', 77, 0, 3), (100017, 100, 'Archives', 78, 0, 3),
 	(100018, 100, 'Event', 91, 0, 0), (100019, 100, 'Inventory', 92, 0, 0), (100020, 100, 'Meeting', 93, 0, 0),
 	(100021, 100, 'Note', 82, 0, 0), (100022, 100, 'Item', 94, 0, 0), (100023, 100, 'Purchase', 95, 0, 0),
@@ -132,8 +133,9 @@ CREATE TEMP TRIGGER NewItem AFTER INSERT ON I BEGIN
 		1, 1, datetime('now', 'localtime'));
 END;
 
--- Invariant items: 1 the Desktop (the root, of type Desktop), the Calendar inbox (as the 2.1
--- upgrade step makes it), Archives and Bin.
+-- Invariant items (ItemCptLayer): 1 the Desktop (the root, of type Desktop), the Inbox, the Calendar
+-- inbox (as the 2.1 upgrade step makes it), Archives and Bin.
 INSERT INTO I VALUES
-	(1, 1, 100014, 1, 1, 0, 'Desktop', 200000, 300000, NULL, 0), (2, 1, 100047, 1, 1, 2, 'Calendar', 200000, 300000, NULL, 0),
-	(3, 1, 100017, 1, 0, 3, 'Archives', 200000, 300000, NULL, 0), (4, 1, 100016, 1, 0, 4, 'Bin', 200000, 300000, NULL, 0);
+	(1, 1, 100014, 1, 1, 0, 'Desktop', 200000, 300000, NULL, 0), (2, 1, 100013, 1, 1, 1, 'Inbox', 200000, 300000, NULL, 0),
+	(3, 1, 100047, 1, 1, 2, 'Calendar', 200000, 300000, NULL, 0), (4, 1, 100017, 1, 0, 3, 'Archives', 200000, 300000, NULL, 0),
+	(5, 1, 100016, 1, 0, 4, 'Bin', 200000, 300000, NULL, 0);
