@@ -17,8 +17,8 @@ namespace JRO
 		/// </summary>
 		public virtual void CompactDatabase(string SourceConnection, string Destconnection)
 		{
-			string destination = OleDbConnection.Get(Destconnection, "Data Source");
-			using (SqliteConnection connection = new SqliteConnection("Data Source=" + OleDbConnection.Get(SourceConnection, "Data Source") + ";Version=3;FailIfMissing=True"))
+			string destination = OleDbConnection.FilePath(Destconnection);
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + OleDbConnection.FilePath(SourceConnection) + ";Version=3;FailIfMissing=True"))
 			{
 				try
 				{

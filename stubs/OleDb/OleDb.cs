@@ -98,6 +98,14 @@ namespace System.Data.OleDb
 		}
 
 		/// <summary>
+		/// The database file of a connection string; Jet's Windows paths become this system's.
+		/// </summary>
+		internal static string FilePath(string connectionString)
+		{
+			return (Get(connectionString, "Data Source") ?? string.Empty).Replace('\\', System.IO.Path.DirectorySeparatorChar);
+		}
+
+		/// <summary>
 		/// Like Jet, a missing file is an error and is not created, and a file that is no database
 		/// or is locked fails here. Share Exclusive locks the file for this connection until it
 		/// closes.
@@ -105,7 +113,7 @@ namespace System.Data.OleDb
 		public override void Open()
 		{
 			if (Inner == null)
-				Inner = new SqliteConnection("Data Source=" + DataSource + ";Version=3;FailIfMissing=True");
+				Inner = new SqliteConnection("Data Source=" + FilePath(connectionString) + ";Version=3;FailIfMissing=True");
 			bool exclusive = (Get(connectionString, "Mode") ?? string.Empty).IndexOf("Exclusive", StringComparison.OrdinalIgnoreCase) >= 0;
 			try
 			{

@@ -43,7 +43,8 @@ namespace TaskMerlin.Tests
 			if (layers != null)
 				layers.Dispose();
 			SimpleDBPort port = new SimpleDBPort();
-			port.Filename = file;
+			// with the Windows separators the program's own paths carry
+			port.Filename = file.Replace(Path.DirectorySeparatorChar, '\\');
 			layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
 				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures());
 			layers.LoadData(true);
