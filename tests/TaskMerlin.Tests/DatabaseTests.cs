@@ -1,113 +1,101 @@
-extern alias Program;
 using System;
-using System.Data;
 using System.IO;
-using Program::System.Data.OleDb;
+using System.Linq;
 using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.Attributes;
 using Xunit;
 
 namespace TaskMerlin.Tests
 {
 	/// <summary>
-	/// A new database is a copy of a template next to the program, opened through SimpleDBPort;
-	/// the SQL below is the program's own.
+	/// A new database is a copy of a template next to the program, opened through SimpleDBPort
+	/// and DBCptLayers (stubs/OleDb below them).
 	/// </summary>
 	public class DatabaseTests : IDisposable
 	{
-		readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
-		SimpleDBPort port;
+		readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+		readonly string file;
+		DBCptLayers layers;
+
+		public DatabaseTests()
+		{
+			Directory.CreateDirectory(dir);
+			file = Path.Combine(dir, "test.tmdb");
+		}
+
+		public void Dispose()
+		{
+			if (layers != null)
+				layers.Dispose();
+			Directory.Delete(dir, true);
+		}
 
 		static string Template(string name)
 		{
 			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", name);
 		}
 
-		SimpleDBPort Open(string filename)
+		/// <summary>
+		/// Opens and loads the database as the data API does, logged in as the template's first user.
+		/// </summary>
+		void Open()
 		{
-			SimpleDBPort opened = new SimpleDBPort();
-			opened.Filename = filename;
-			opened.Connect();
-			return opened;
-		}
-
-		object Scalar(string sql)
-		{
-			return new OleDbCommand(sql, port.Connection).ExecuteScalar();
-		}
-
-		public void Dispose()
-		{
-			port.Disconnect();
-			File.Delete(file);
-			File.Delete(file + ".compact");
+			if (layers != null)
+				layers.Dispose();
+			SimpleDBPort port = new SimpleDBPort();
+			// with the Windows separators the program's own paths carry
+			port.Filename = file.Replace(Path.DirectorySeparatorChar, '\\');
+			layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
+				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures());
+			layers.LoadData(true);
+			layers.LoadGlobal();
+			layers.LoadUserAndLogin(layers.Actor.FindCptByID(5));
 		}
 
 		[Theory]
 		[InlineData("New_tmdb.dat")]
 		[InlineData("NewExample_tmdb.dat")]
-		public void TemplateOpensAtTheProgramVersionWithEveryTable(string template)
+		public void TemplateOpensAtTheProgramVersion(string template)
 		{
 			File.Copy(Template(template), file);
-			port = Open(file);
+			Open();
 
-			// DatabaseVersionStore and DatabaseVersionChecker
-			Assert.Equal(typeof(SimpleDBPort).Assembly.GetName().Version.ToString(), Scalar("SELECT MAX(Version) FROM Information"));
-			// DBTable.GetCount unboxes the count as Int32; the Desktop is the root item
-			Assert.Equal(1, (int)Scalar("SELECT COUNT(*) FROM Item WHERE ItemID = 1 AND ItemTypeID = 100014"));
-			foreach (string table in new[] { "Actor", "ActorSetting", "Attribute", "Computer", "Event", "Filter", "Information", "Item", "Permission", "Setting" })
-			{
-				OleDbDataAdapter adapter = new OleDbDataAdapter();
-				adapter.SelectCommand = new OleDbCommand("SELECT * FROM " + table, port.Connection);
-				adapter.Fill(new DataTable(table));
-			}
+			Assert.Equal(typeof(DBCptLayers).Assembly.GetName().Version, layers.Database.Version);
+			ItemInvariantCpts invariants = layers.Item.InvariantCpts;
+			Assert.Equal(new[] { (int)ItemType.Desktop, (int)ItemType.Inbox, (int)ItemType.CalendarInbox },
+				new[] { invariants.DesktopCpt, invariants.InboxCpt, invariants.CalendarInboxCpt }.Select(cpt => cpt.DBRow.ItemTypeID));
+			// COUNT(*) is unboxed as Int32
+			Assert.Equal(layers.Item.DBTable.DSTable.Rows.Count, layers.Item.DBTable.GetCount());
 		}
 
 		[Fact]
-		public void InsertBindsByPositionAndIdentityGivesTheNewKey()
+		public void ItemSavedThroughTheLayersIsReadBackAfterAReconnect()
 		{
 			File.Copy(Template("New_tmdb.dat"), file);
-			port = Open(file);
-			DataTable computers = new DataTable("Computer");
-			OleDbDataAdapter adapter = new OleDbDataAdapter();
-			adapter.SelectCommand = new OleDbCommand("SELECT * FROM Computer", port.Connection);
-			adapter.Fill(computers);
+			Open();
+			ClipItem clip = layers.Item.CreateClip((int)ItemType.Task, layers.Item.Root);
+			clip.Summary = "Plant the roses";
+			clip.DateDue = new DateTime(2027, 4, 5, 6, 7, 0);
+			clip.Progress = 0.5;
+			// the key comes back from the insert handler's SELECT @@IDENTITY: the template holds five items
+			Assert.Equal(6, layers.Item.CreateComponent(layers.Item.Root, clip).ID);
 
-			// DBComputerTable's insert, and DocDB's identity query run from the RowUpdated handler
-			adapter.InsertCommand = new OleDbCommand("INSERT INTO `Computer` (`ParentComputerID`, `Name`, `Address`, `Data`, `Flags`, `ComputerIDStamp`, `ActorIDStamp`, `DateStamp`) VALUES (?, ?, ?, ?, ?, ?, ?, ?)", port.Connection);
-			foreach (string column in new[] { "ParentComputerID", "Name", "Address", "Data", "Flags", "ComputerIDStamp", "ActorIDStamp", "DateStamp" })
-				adapter.InsertCommand.Parameters.Add(new OleDbParameter(column, column == "DateStamp" ? OleDbType.Date : OleDbType.Integer, 0, column));
-			adapter.InsertCommand.Parameters["Name"].OleDbType = OleDbType.Variant;
-			adapter.InsertCommand.Parameters["Address"].OleDbType = OleDbType.Variant;
-			adapter.InsertCommand.Parameters["Data"].OleDbType = OleDbType.Variant;
-			OleDbCommand identity = new OleDbCommand("SELECT @@IDENTITY", port.Connection);
-			adapter.RowUpdated += (sender, e) => e.Row["ComputerID"] = (int)identity.ExecuteScalar();
-
-			DateTime stamp = new DateTime(2026, 3, 4, 5, 6, 7);
-			DataRow row = computers.Rows.Add(null, 1, "Laptop", "10.0.0.2", "", 0, 1, 1, stamp);
-			adapter.Update(new[] { row });
-
-			Assert.Equal(2, row["ComputerID"]);
-			computers.Clear();
-			adapter.Fill(computers);
-			Assert.Equal(new object[] { 2, 1, "Laptop", "10.0.0.2", "", 0, 1, 1, stamp }, computers.Rows[1].ItemArray);
+			Open();
+			DBItemRow read = layers.Item.FindCptByID(6).DBRow;
+			Assert.Equal(new object[] { "Plant the roses", clip.DateDue, 0.5 }, new object[] { read.Summary, read.DateDue, read.Progress });
 		}
 
 		[Fact]
 		public void CompactThroughJroKeepsTheData()
 		{
 			File.Copy(Template("NewExample_tmdb.dat"), file);
-			port = Open(file);
-			object items = Scalar("SELECT COUNT(*) FROM Item");
-			port.Disconnect();
+			Open();
+			// JRO compacts the renamed original (kept as the backup) back into the database's path
+			layers.Database.CompactDatabase();
 
-			// Database.CompactAndRepair
-			new JRO.JetEngineClass().CompactDatabase(
-				"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file,
-				"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file + ".compact;Jet OLEDB:Engine Type=5");
-
-			port = Open(file + ".compact");
-			Assert.Equal(items, Scalar("SELECT COUNT(*) FROM Item"));
-			Assert.Equal("Lay the base", Scalar("SELECT Summary FROM Item WHERE DateDue IS NOT NULL"));
+			Assert.True(File.Exists(Path.Combine(dir, "test.backup1.tmdb")));
+			Assert.Equal(10, layers.Item.DBTable.GetCount());
+			Assert.Equal(1, layers.Item.DBTable.GetCount("Summary = 'Lay the base' AND DateDue IS NOT NULL"));
 		}
 	}
 }
