@@ -67,6 +67,30 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void CopiedItemKeepsTimesThatWereNeverSet()
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
+			DBCptLayers layers = OpenTemplateCopy(file);
+			try
+			{
+				ItemCptLayer items = layers.Item;
+				ItemCpt original = ItemAPI.Create(items, items.Root, items.DBLayers.Attributes.ItemType.DefaultCpt, "No estimate");
+				original.DBRow.TimeEstimated = null;
+				original = ItemAPI.Modify(original);
+
+				ItemCpt copy = ItemAPI.Create(items, items.Root, ItemAPI.CreateClip(items, original));
+				Assert.NotEqual(original.ID, copy.ID);
+				Assert.Null(copy.DBRow.TimeEstimated);
+				Assert.Equal(2, ItemsNamed(layers, "No estimate"));
+			}
+			finally
+			{
+				layers.Dispose();
+				File.Delete(file);
+			}
+		}
+
+		[Fact]
 		public void ItemColumnOfAnyViewMapsToTheAskedView()
 		{
 			// The item field rows are seeded three times per column (self, parent +1000, owner +2000).
