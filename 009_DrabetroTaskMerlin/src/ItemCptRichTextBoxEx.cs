@@ -99,7 +99,7 @@ namespace Drabetro.TaskMerlin
       // Loading fills the box, so the change flag is cleared only after the load.
       PreviewRTBChanged=false;
     }
-    private void SetWaitCursor(Control cont,bool wait)
+    private void SetWaitCursor(System.Windows.Forms.Control cont,bool wait)
     {
       cont.Cursor= wait ? Cursors.WaitCursor : Cursors.Default;
     } 
