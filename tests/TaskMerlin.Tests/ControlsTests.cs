@@ -1,0 +1,76 @@
+using System;
+using System.Drawing;
+using System.IO;
+using Drabetro.TaskMerlin;
+using Xunit;
+using ItemAPI = Drabetro.TaskMerlin.API.Item;
+
+namespace TaskMerlin.Tests
+{
+	public class ControlsTests : IDisposable
+	{
+		readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
+		readonly DBCptLayers layers;
+		readonly ItemCpt item;
+
+		public ControlsTests()
+		{
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), file);
+			SimpleDBPort port = new SimpleDBPort();
+			port.Filename = file;
+			layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
+				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures());
+			layers.LoadData(true);
+			layers.LoadGlobal();
+			layers.LoadUserAndLogin(layers.Actor.FindCptByID(5));
+			item = ItemAPI.Create(layers.Item, layers.Item.Root, layers.Attributes.ItemType.DefaultCpt, "Plan the move");
+		}
+
+		public void Dispose()
+		{
+			layers.Dispose();
+			File.Delete(file);
+		}
+
+		/// <summary>
+		/// Job 55: a progress edit (NumericUpDownCell.OnCptSave writes the value, then runs the
+		/// tracker) splits the total time into spent and remaining when LinkProgressAndTime is on.
+		/// </summary>
+		[Theory]
+		[InlineData(true, 2, 5.5)]
+		[InlineData(false, 1, 6.5)]
+		public void ProgressEditSplitsTheTotalTime(bool linked, double spent, double remaining)
+		{
+			layers.LoginCpt.Settings.Rules.LinkProgressAndTime = linked;
+			item.DBRow.TimeSpent = 1;
+			item.DBRow.TimeRemaining = 6.5;
+			ItemFieldCpt progress = layers.Item.Field.InvariantCpts.Progress;
+
+			item.DBRow.DSRow[progress.MappingName] = 30m;
+			new ItemTimeTracker(item, progress).LinkProgressToTime();
+
+			// 30% of the total 7.5 is 2.25; spent keeps the whole hours, remaining the rest.
+			Assert.Equal(spent, item.DBRow.TimeSpent);
+			Assert.Equal(remaining, item.DBRow.TimeRemaining);
+		}
+
+		/// <summary>
+		/// The colour cell of the item's details grid shows, for the item brought into view, the
+		/// colour its field names: the foreground or the background.
+		/// </summary>
+		[Fact]
+		public void ColourCellShowsTheColourOfItsField()
+		{
+			item.DBRow.ForeColor = Color.Red.ToArgb();
+			item.DBRow.BackColor = Color.Yellow.ToArgb();
+			ItemCptContext view = new ItemCptContext(layers.Item);
+			ColorPickerCell fore = new ColorPickerCell(view, layers.Item.Field.InvariantCpts.ForeColor);
+			ColorPickerCell back = new ColorPickerCell(view, layers.Item.Field.InvariantCpts.BackColor);
+
+			view.Contextualize(item);
+
+			Assert.Equal(Color.Red.ToArgb(), ((Color)fore.Value).ToArgb());
+			Assert.Equal(Color.Yellow.ToArgb(), ((Color)back.Value).ToArgb());
+		}
+	}
+}
