@@ -20,7 +20,7 @@ namespace Drabetro.TaskMerlin
 			this._valueChanging = valueChanging;
 			
 			this.ColumnComboBox = new DGComboBox();
-			this.ColumnComboBox.OnProcessDialogKey += new PreProcessKeyHandler(this.ColumnControl_OnProcessDialogKey);
+			this.ColumnComboBox.SpecialKeySent += new PreProcessKeyHandler(this.ColumnControl_OnProcessDialogKey);
 			this.ColumnComboBox.Leave += new EventHandler(delegate(object sender, EventArgs e)
 				{
 				if (this._isEditing)

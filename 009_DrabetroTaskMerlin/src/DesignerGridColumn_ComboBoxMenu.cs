@@ -44,7 +44,7 @@ namespace Drabetro.TaskMerlin
 			: base(fieldCpt, valueChanging)
 			{
 			this.ColumnComboBoxMenu = new DGComboBoxMenu(((CptLayer)fieldCpt.Layer).SimpleImageList);
-			this.ColumnComboBoxMenu.OnProcessDialogKey += new PreProcessKeyHandler(this.ColumnControl_OnProcessDialogKey);
+			this.ColumnComboBoxMenu.SpecialKeySent += new PreProcessKeyHandler(this.ColumnControl_OnProcessDialogKey);
 			// Leaving the menu writes back the text only if a change was flagged, then hides the
 			// menu either way.
 			this.ColumnComboBoxMenu.Leave += new EventHandler(delegate(object sender, EventArgs e)

@@ -22,7 +22,7 @@ namespace Drabetro.TaskMerlin
 			this.ColumnTextBox = new DGTextBox();
 			this.ColumnTextBox.BorderStyle = BorderStyle.None;
 
-			this.ColumnTextBox.OnProcessDialogKey += new PreProcessKeyHandler(this.ColumnControl_OnProcessDialogKey);
+			this.ColumnTextBox.SpecialKeySent += new PreProcessKeyHandler(this.ColumnControl_OnProcessDialogKey);
 			this.ColumnTextBox.Leave += new EventHandler(this.ColumnTextBox_Leave);
 			this.ColumnTextBox.Enter += new EventHandler(this.ColumnTextBox_Enter);
 

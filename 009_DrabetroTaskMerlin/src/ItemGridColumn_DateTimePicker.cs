@@ -109,7 +109,7 @@ namespace Drabetro.TaskMerlin
 				}
 				// For the completed-date field the item record also keeps the completion date and
 				// the folder the item was in when completed; unchecking resets them to
-				// Time.NullDate and -1.
+				// Time.MaxDate and -1.
 				if(FieldCpt.OriginFieldCpt.ID == ItemColumn.DateCompleted) {
 					ItemCpt cpt = Database.Tables.Item.Cpt(row);
 					if(cpt != null) {
@@ -117,7 +117,7 @@ namespace Drabetro.TaskMerlin
 							cpt.DBRow.Data.Item.DateCompleted = dateTimeEditor.Value;
 							cpt.DBRow.Data.Item.CompletedFolderID = cpt.DBRow.ParentID;
 						} else {
-							cpt.DBRow.Data.Item.DateCompleted = Time.NullDate;
+							cpt.DBRow.Data.Item.DateCompleted = Time.MaxDate;
 							cpt.DBRow.Data.Item.CompletedFolderID = -1;
 						}
 						// The item record is written straight away, separately from the grid row.
@@ -255,7 +255,7 @@ namespace Drabetro.TaskMerlin
 				dateTimeEditor.Checked = false;
 				dateTimeEditor.Checked = trueChecked;
 				dateTimeEditor.Format = System.Windows.Forms.DateTimePickerFormat.Time;
-				FormsTime.SetDateTimePickerFormat(dateTimeEditor, DBLayers.LoginCpt.Settings.DateTimeFormat);
+				Time.SetPickerFormat(dateTimeEditor, DBLayers.LoginCpt.Settings.DateTimeFormat);
 				TextBox.Visible = false;
 				dateTimeEditor.Visible = true;
 				// Setting Checked true and then back after the format change reapplies the

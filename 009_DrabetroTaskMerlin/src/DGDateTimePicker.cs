@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+
+namespace Drabetro.TaskMerlin
+{
+	/// <summary>
+	/// Date picker laid over a grid cell while it is edited; NotifyingKeyUpEvent hears each
+	/// released key, and a handler that claims it ends its handling.
+	/// </summary>
+	public class DGDateTimePicker : DateTimePicker
+	{
+		internal event PreProcessKeyHandler NotifyingKeyUpEvent;
+
+		protected override void OnKeyUp(KeyEventArgs e)
+		{
+			if (DialogKey.Process(NotifyingKeyUpEvent, e.KeyCode) != null) e.Handled = true;
+			base.OnKeyUp(e);
+		}
+	}
+}
