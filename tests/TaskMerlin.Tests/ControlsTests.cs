@@ -5,6 +5,9 @@ using Drabetro.TaskMerlin;
 using Xunit;
 using ItemAPI = Drabetro.TaskMerlin.API.Item;
 
+// Mono can crash when two test classes load the layers (and with them GDI+) at the same time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TaskMerlin.Tests
 {
 	public class ControlsTests : IDisposable
