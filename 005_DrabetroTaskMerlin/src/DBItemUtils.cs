@@ -26,6 +26,22 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
+		/// The distinct tags the items carry, sorted, for the tag column's suggestions.
+		/// </summary>
+		public string[] GetTags()
+		{
+			System.Collections.Generic.SortedSet<string> tags = new System.Collections.Generic.SortedSet<string>();
+			foreach (DataRow row in Table.DSTable.Rows)
+			{
+				if (row.RowState != DataRowState.Deleted && row[Table.DSTable.TagColumn] is string && (string)row[Table.DSTable.TagColumn] != string.Empty)
+					tags.Add((string)row[Table.DSTable.TagColumn]);
+			}
+			string[] result = new string[tags.Count];
+			tags.CopyTo(result);
+			return result;
+		}
+
+		/// <summary>
 		/// The priority and impact order columns are expressions over the related attribute rows
 		/// (DBItemColumnCollection), so the data table keeps them current and no value is set here.
 		/// </summary>

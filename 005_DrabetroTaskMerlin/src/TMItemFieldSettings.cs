@@ -39,6 +39,7 @@ namespace Drabetro.TaskMerlin
 		public bool IsTimePeriodUnits;
 		public bool IsValue;
 		public DateTimeInstant DateDefault;
+		public Utils.DisplayStyle DisplayStyle;
 		public ItemGridColumnType ColumnType;
 		public CellEditType EditType;
 		public string SQLFilter = string.Empty;

@@ -23,6 +23,16 @@ namespace Drabetro.TaskMerlin.Utils
 			return new DateTime(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, 0, dt.Kind);
 		}
 
+		/// <summary>
+		/// Today's first or last minute, or now, for a date field's default instant.
+		/// </summary>
+		internal static DateTime GetInstant(DateTimeInstant instant)
+		{
+			if (instant == DateTimeInstant.DayBegin) return DateTime.Today;
+			if (instant == DateTimeInstant.DayEnd) return DateTime.Today.AddDays(1).AddMinutes(-1);
+			return DateTimeWithoutSeconds(DateTime.Now);
+		}
+
 		internal static string GetUniversalDateTime(DateTime date)
 		{
 			return date.ToString(UniversalDateTimeFormat);
