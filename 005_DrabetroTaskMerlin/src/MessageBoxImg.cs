@@ -82,6 +82,18 @@ namespace Drabetro.TaskMerlin
 			return null;
 		}
 
+		/// <summary>
+		/// The plain form: no option check box, OptionChecked left alone.
+		/// </summary>
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxImgIcon icon)
+		{
+			using (MessageBoxImg box = new MessageBoxImg(text, caption, buttons, icon, null))
+			{
+				box.option.Visible = false;
+				return box.ShowDialog(WinAPIEngine.ForegroundWindow.Instance);
+			}
+		}
+
 		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxImgIcon icon, string optionText)
 		{
 			using (MessageBoxImg box = new MessageBoxImg(text, caption, buttons, icon, optionText))

@@ -1214,7 +1214,7 @@ namespace Drabetro.TaskMerlin
     public abstract class CptPropertiesEditor : CptControl
     {
         protected CptLayer _Layer;
-        public PropertiesEditor Editor;
+        internal PropertiesEditor Editor;
 
         internal CptLayer Layer { get { return _Layer; } }
 

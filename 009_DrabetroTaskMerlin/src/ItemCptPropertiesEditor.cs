@@ -22,7 +22,7 @@ namespace Drabetro.TaskMerlin
 		//INITIALIZATION
 		//
 
-		public ItemCptPropertiesEditor(CptLayer layer, PropertiesEditor editor)
+		internal ItemCptPropertiesEditor(CptLayer layer, PropertiesEditor editor)
 			: base(layer, editor)
 		{
 			Inline = new ItemCptPropertiesEditorInplace(this);
