@@ -75,5 +75,31 @@ namespace TaskMerlin.Tests
 			Assert.Equal(Color.Red.ToArgb(), ((Color)fore.Value).ToArgb());
 			Assert.Equal(Color.Yellow.ToArgb(), ((Color)back.Value).ToArgb());
 		}
+
+		/// <summary>
+		/// The calendar view shows a weekly item once in each week of the days in view.
+		/// </summary>
+		[Fact]
+		public void WeeklyItemShowsEveryWeekInTheCalendar()
+		{
+			item.DBRow.DateStart = new DateTime(2026, 3, 2, 9, 0, 0);
+			item.DBRow.DateEnd = new DateTime(2026, 3, 2, 10, 0, 0);
+			DBRepeatSettings repeat = item.DBRow.Data.Item.Repeat;
+			repeat.Type = RepeatType.Period;
+			repeat.IntervalUnits = TimeUnit.Week;
+			repeat.StartDate = item.DBRow.DateStart.Value;
+			item.CalculateRepeatColumnForCptOnly();
+			ItemAPI.Modify(item);
+			layers.ViewManager.AttachFilterCpt(layers.Filter.InvariantCpts.CalendarCpt);
+			ItemCptCalendar calendar = new ItemCptCalendar(new Drabetro.Riverview.RCalendar());
+			calendar.Initialize(layers.Item);
+			calendar.DisplayDateTypes = System.Windows.Forms.Calendar.Calendar.DateFlag.StartEnd;
+
+			calendar.Calendar.SetViewRange(new DateTime(2026, 3, 1), new DateTime(2026, 3, 21));
+			calendar.CreateItems();
+
+			DateTime[] starts = calendar.Calendar.Items.FindAll(i => i.Tag == (object)item).ConvertAll(i => i.StartDate).ToArray();
+			Assert.Equal(new[] { new DateTime(2026, 3, 2, 9, 0, 0), new DateTime(2026, 3, 9, 9, 0, 0), new DateTime(2026, 3, 16, 9, 0, 0) }, starts);
+		}
 	}
 }
