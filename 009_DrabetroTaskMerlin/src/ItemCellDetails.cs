@@ -79,14 +79,14 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// The image ID held in the field's image column, or -1 where the field has none.
+		/// The image ID held in the field's image column, or -1 where the field shows no image.
 		/// </summary>
 		public int ImageIndex
 		{
 			get
 			{
 				ItemFieldCpt imageFieldCpt = FieldCpt.ImageFieldCpt;
-				if (imageFieldCpt == null) return -1;
+				if (!Field.SupportsImages || imageFieldCpt == null) return -1;
 				object value = Cpt.DBRow.DSRow[imageFieldCpt.MappingName];
 				return (value == null || value == DBNull.Value) ? -1 : Convert.ToInt32(value);
 			}
