@@ -29,33 +29,17 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 		#region Private Vars
 
-		private int firstVisibleTimeSlotIndex = 0;
-		private DayViewColumnScrolling columnScrolling = DayViewColumnScrolling.ColumnScrollbarOnly;
 		private int firstVisibleColumnIndex = 0;
 		private int firstVisibleGroupIndex = 0;
-		private bool initializing = false;
-		private System.Drawing.Image reminderImage = null;
-		private System.Drawing.Image moreItemsUpImage = null;
-		private System.Drawing.Image moreItemsDownImage = null; // the image pointing downwards, essentially the same as up but a flipped image
-		private bool showMoreItemsUpIndicator = false;
-		private bool showMoreItemsDownIndicator = false;
 		private ApptDisplayInfo tooltipLayout;
-		private AllDayEventManager allDayEventManager = null;
-		private float printTimeSlotFontSize = DefaultPrintTimeSlotTextSize;
 		private DayViewInvertColumnsOption invertDisplayGroups = DayViewInvertColumnsOption.Default;
 		private BreakStyleForPrinting breakStyleForPrinting = BreakStyleForPrinting.Default;
-		private bool showDayHeader = false;
 
-		private AppointmentResizeData apptResizeData;
-		private ToolTip toolTip = null;
 
-		private bool doubleClickReceived = false;
 
-		private VisibleDay visibleDayPivot;
 
 		// A given moment in time only allows for 1 drag op. at a time. 
 		// so, this shouldnt be an array or anything.
-		private AppointmentDragData appointmentDragData = null;
 
 		#endregion Private Vars
 
