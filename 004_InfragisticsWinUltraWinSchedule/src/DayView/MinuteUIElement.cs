@@ -43,12 +43,12 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
         #region Properties
 
-        internal Infragistics.Win.UltraWinSchedule.DayView.UltraDayView DayView
+        internal Infragistics.Win.UltraWinSchedule.UltraDayView DayView
         {
             get
             {
                 // Throws if the owning control is not an UltraDayView.
-                return (Infragistics.Win.UltraWinSchedule.DayView.UltraDayView)this.Control;
+                return (Infragistics.Win.UltraWinSchedule.UltraDayView)this.Control;
             }
         }
 

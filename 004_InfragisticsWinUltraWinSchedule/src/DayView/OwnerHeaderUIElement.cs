@@ -392,7 +392,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 // header label before that name.
                 if (this.accessibleInstance == null)
                 {
-                    AccessibleRole role = Infragistics.Win.UltraWinSchedule.DayView.UltraDayView.DayViewAccessibleObject.AccessibleRole_GroupColumnHeaderUIElementBase;
+                    AccessibleRole role = Infragistics.Win.UltraWinSchedule.UltraDayView.DayViewAccessibleObject.AccessibleRole_GroupColumnHeaderUIElementBase;
                     Owner owner = this.owner;
                     string name = owner != null ? owner.NameResolved : string.Empty;
                     string header = SR.GetString("OwnerHeaderUIElementAccessibleObject_DisplayName"); 

@@ -244,7 +244,7 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
 		/// Returns null when the owning control is not an UltraSchedulePrintControl. InitAppearance
 		/// and DrawBorders dereference it without checking.
 		/// </summary>
-		private Infragistics.Win.UltraWinSchedule.UltraSchedulePrintControl PrintControl
+		private Infragistics.Win.UltraWinSchedule.Printing.UltraSchedulePrintControl PrintControl
 		{
 			get { return this.Control as UltraSchedulePrintControl; }
 		}

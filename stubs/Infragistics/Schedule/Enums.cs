@@ -1,0 +1,1836 @@
+// Stand-in for the UltraWinSchedule enums part 004 names but does not hold; the constants are the ones its files use.
+
+using System;
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public enum AppointmentsDataBindingPropertyId
+	{
+		ReminderIntervalMember,
+		ReminderUnitsMember,
+		ReminderEnabledMember,
+		AllPropertiesMember,
+		StartDateTime,
+		EndDateTime,
+		Subject,
+		Description,
+		AllDayEvent,
+		ReminderEnabled,
+		ReminderDisplayInterval,
+		ReminderDisplayIntervalUnits,
+		OwnerKey,
+		DataKey,
+		Recurrence,
+		RecurrenceId,
+		OriginalStartDateTime,
+		StartDateTimeMember,
+		EndDateTimeMember,
+		SubjectMember,
+		DescriptionMember,
+		AllDayEventMember,
+		OwnerKeyMember,
+		DataKeyMember,
+		RecurrenceMember,
+		RecurrenceIdMember,
+		OriginalStartDateTimeMember,
+	}
+
+	[Flags]
+	public enum BarDragActions
+	{
+		None = 0,
+		Default = 1,
+		All = 2,
+		Deadline = 4,
+		EndDateTime = 8,
+		PercentComplete = 16,
+		StartDateTime = 32,
+	}
+
+	public enum CalendarComboApplicationStylingRole
+	{
+		CalendarComboDateButton,
+		CalendarComboDateButtonArea,
+		CalendarComboDropDown,
+		CalendarComboControlArea,
+		CalendarComboDropDownButton,
+	}
+
+	public enum CalendarComboEventGroups
+	{
+		AllEvents,
+		BeforeEvents,
+		AfterEvents,
+	}
+
+	public enum CalendarComboEventIds
+	{
+		AfterCloseUp,
+		AfterDropDown,
+		AfterSpin,
+		AfterPerformAction,
+		AfterEnterEditMode,
+		AfterExitEditMode,
+		ValueChanged,
+		DateValidationError,
+		TextChanged,
+		BeforeCloseUp,
+		BeforeDropDown,
+		BeforeSpin,
+		BeforePerformAction,
+		BeforeEnterEditMode,
+		BeforeExitEditMode,
+	}
+
+	[Flags]
+	public enum CalendarComboState
+	{
+		None = 0,
+		MonthPopupDisplayed = 1,
+		ActiveDay = 2,
+		VisibleMonths = 4,
+		DroppedDown = 8,
+		ActiveDayIsFirstVisibleDayInMonth = 16,
+		ActiveDayIsLastVisibleDayInMonth = 32,
+		AutoCloseUp = 64,
+	}
+
+	public enum CalendarComboValueType
+	{
+
+	}
+
+	public enum CalendarDetailsBreakMode
+	{
+		None,
+	}
+
+	[Flags]
+	public enum CalendarInfoCategories
+	{
+		None = 0,
+		General = 1,
+		AppearancesCollection = 2,
+		Appointments = 4,
+		Years = 8,
+		DaysOfWeek = 16,
+		DaysOfMonth = 32,
+		DaysOfYear = 64,
+		DateSettings = 128,
+		WeeksOfYear = 256,
+		MonthsOfYear = 512,
+		Holidays = 1024,
+		Notes = 2048,
+		Owners = 4096,
+		Tasks = 8192,
+		Projects = 16384,
+	}
+
+	public enum CalendarInfoEventGroups
+	{
+		AllEvents,
+		BeforeEvents,
+		AfterEvents,
+	}
+
+	public enum CalendarInfoEventIds
+	{
+		OwnerDataInitialized,
+		AppointmentDataError,
+		OwnerDataError,
+		NoteDataError,
+		NoteDataInitialized,
+		BeforeAlternateSelectedDateRangeChange,
+		AfterAlternateSelectedDateRangeChange,
+		BeforeSelectedHolidaysChange,
+		BeforeSelectedNotesChange,
+		TaskDataInitialized,
+		ProjectDataInitialized,
+		TaskDataError,
+		ProjectDataError,
+		TaskConstraintViolation,
+		TaskWorkingHourViolation,
+		CalendarInfoChanged,
+		InitializeDay,
+		InitializeWeek,
+		InitializeMonth,
+		InitializeYear,
+		AfterActiveDayChanged,
+		BeforeActiveDayChanged,
+		BeforeDisplayAppointmentDialog,
+		AfterCloseAppointmentDialog,
+		BeforeDisplayAppointmentRecurrenceDialog,
+		AfterCloseAppointmentRecurrenceDialog,
+		BeforeDisplayReminderDialog,
+		AfterCloseReminderDialog,
+		BeforeSelectedDateRangeChange,
+		BeforeSelectedAppointmentsChange,
+		BeforeInvokeAppointmentAction,
+		AfterInvokeAppointmentAction,
+		AfterSelectedNotesChange,
+		AfterSelectedHolidaysChange,
+		AfterSelectedAppointmentsChange,
+		BeforeAppointmentAdded,
+		AfterAppointmentAdded,
+		BeforeAppointmentRemoved,
+		AfterAppointmentRemoved,
+		BeforeNoteAdded,
+		AfterNoteAdded,
+		BeforeNoteRemoved,
+		AfterNoteRemoved,
+		BeforeHolidayAdded,
+		AfterHolidayAdded,
+		BeforeHolidayRemoved,
+		AfterHolidayRemoved,
+		AfterSelectedDateRangeChange,
+		ValidateAppointment,
+		BeforeRecurringAppointmentDeleted,
+		AfterRecurringAppointmentDeleted,
+		ValidateAppointmentRecurrence,
+		AppointmentDataInitialized,
+	}
+
+	[Flags]
+	public enum CalendarLookCategories
+	{
+		None = 0,
+		All = 1,
+		AppearancesCollection = 2,
+		Years = 4,
+		DaysOfWeekLook = 8,
+		DaysOfMonthLook = 16,
+		DaysOfYearLook = 32,
+		MonthsOfYearLook = 64,
+		WeeksOfYearLook = 128,
+		General = 256,
+	}
+
+	public enum CalendarLookEventGroups
+	{
+		AllEvents,
+		BeforeEvents,
+		AfterEvents,
+	}
+
+	public enum CalendarLookEventIds
+	{
+		CalendarLookChanged,
+	}
+
+	public enum CalendarSectionStyle
+	{
+		DayView,
+		WeekView,
+		MonthViewSingle,
+		MonthViewMulti,
+		TimelineView,
+	}
+
+	[Flags]
+	public enum ClosestDayToReturn
+	{
+		Before = 1,
+		After = 2,
+		CurrentDay = 4,
+		BeforeOrAfter = 8,
+		OnOrAfter = 16,
+		OnOrBefore = 32,
+		MaxDate = 64,
+		MinDate = 128,
+		BeforeOnOrAfter = 256,
+	}
+
+	public enum ControlWithActivityBaseEventIds
+	{
+		AppointmentsDragging,
+		AppointmentResized,
+		AppointmentsDragDrop,
+		AppointmentResizing,
+	}
+
+	public enum DateButtonAction
+	{
+		SelectDay,
+	}
+
+	public enum DateButtonType
+	{
+		Today,
+		ActiveDay,
+		MinDate,
+		MaxDate,
+		NullDate,
+		Custom,
+	}
+
+	public enum DateDeserializationMode
+	{
+		Default,
+		IgnoreDateTimeKind,
+	}
+
+	public enum DateHeaderCaptionStyle
+	{
+		Default,
+		Primary,
+		DateRange,
+	}
+
+	public enum DateHeaderSection
+	{
+		Daily,
+		Monthly,
+		Weekly,
+		Yearly,
+		CalendarDetails,
+		Timeline,
+	}
+
+	[Flags]
+	public enum DateIntervalUnits
+	{
+		Days = 1,
+		Months = 2,
+		Years = 4,
+		Weeks = 8,
+	}
+
+	public enum DateNavigationDirection
+	{
+		None,
+		Forward,
+		Next,
+		Previous,
+		Backward,
+	}
+
+	[Flags]
+	public enum DateSerializationMode
+	{
+		SerializeDatesAsLocalTime = 1,
+		SerializeDatesAsUniversalTime = 2,
+	}
+
+	public enum DateValidationError
+	{
+		UnableToParseValue,
+	}
+
+	public enum DayDisplayStyleEnum
+	{
+		Default,
+		Auto,
+		Full,
+		Medium,
+		Short,
+		ApplicationDefault,
+	}
+
+	public enum DayOfWeekDisplayStyle
+	{
+		None,
+		FirstRow,
+		AllMonths,
+	}
+
+	[Flags]
+	public enum DayOfWeekEnum
+	{
+		Sunday = 1,
+		Saturday = 2,
+	}
+
+	public enum DayViewApplicationStylingRole
+	{
+		DayViewTimeSlotWorkingHour,
+		DayViewTimeSlotNonWorkingHour,
+		DayViewControlArea,
+		DayViewTimeSlotDescriptor,
+		DayViewAllDayEventArea,
+		DayViewTimeSlotBase,
+		DayViewAllDayEventAreaScrollButton,
+	}
+
+	[Flags]
+	public enum DayViewColumnScrolling
+	{
+		None = 0,
+		Default = 1,
+		ColumnsAcrossGroups = 2,
+		ColumnsAndGroupsSeparately = 4,
+		GroupScrollButtonsOnly = 8,
+		GroupScrollbarOnly = 16,
+		ColumnsWithinGroupsOnly = 32,
+	}
+
+	public enum DayViewEventGroups
+	{
+		AllEvents,
+		BeforeEvents,
+		AfterEvents,
+	}
+
+	public enum DayViewEventIds
+	{
+		BeforeScroll,
+		AfterScroll,
+		BeforeAppointmentsMoved,
+		AfterAppointmentsMoved,
+		BeforeTimeSlotSelectionChanged,
+		AfterTimeSlotSelectionChanged,
+		AppointmentsDragComplete,
+		BeforePerformAction,
+		AfterPerformAction,
+		BeforeAppointmentsDeleted,
+		AfterAppointmentsDeleted,
+		InitializeVisibleDay,
+		AfterAppointmentEdited,
+		BeforeAppointmentResized,
+		AfterAppointmentResized,
+		BeforeAppointmentEdited,
+		BeforeAppointmentToolTipDisplayed,
+		BeforeHolidayToolTipDisplayed,
+		BeforeActiveOwnerChanged,
+		AfterActiveOwnerChanged,
+		AfterCalendarInfoChanged,
+		AfterAppointmentDataChanged,
+		AfterResourceCalendarChanged,
+		AfterResourceDayChanged,
+		AfterDateSelected,
+		AfterVisibleTimeRangeChanged,
+		BeforeCalendarInfoChanged,
+		BeforeAppointmentDataChanged,
+		BeforeResourceCalendarChanged,
+		BeforeResourceDayChanged,
+		BeforeDateSelected,
+		BeforeVisibleTimeRangeChanged,
+	}
+
+	public enum DayViewFocusableItem
+	{
+		SelectableTimeSlot,
+		Appointment,
+		Holiday,
+		VisibleDay,
+	}
+
+	[Flags]
+	public enum DayViewGroupingStyle
+	{
+		None = 0,
+		OwnerWithinDate = 1,
+		DateWithinOwner = 2,
+		NoGrouping = 4,
+		Day = 8,
+	}
+
+	public enum DayViewInvertColumnsOption
+	{
+		Default,
+	}
+
+	[Flags]
+	public enum DayViewMetric
+	{
+		AdjustedFirstVisibleRowIndex = 1,
+		ValidRowTotal = 2,
+		DayHeaderHeight = 4,
+		AllDayEventAreaMaxHeight = 8,
+		All = 16,
+		Resize = 32,
+		TimeSlotHeight = 64,
+		TimeSlotAreaHeight = 128,
+		OwnerHeaderHeight = 256,
+		ColumnScrollbarHeight = 512,
+		TimeSlotDescriptorAreaHeight = 1024,
+		TimeSlotDescriptorAreaWidth = 2048,
+		AllDayEventAreaHeight = 4096,
+		TimeSlotDescriptorSize = 8192,
+		UseDesiredHeightForDayArea = 16384,
+	}
+
+	public enum DayViewScrollType
+	{
+		Column,
+		Group,
+		TimeSlot,
+	}
+
+	public enum DisplayIntervalUnits
+	{
+		Minutes,
+		Days,
+		Hours,
+		Months,
+	}
+
+	public enum FirstDayOfWeek
+	{
+		Default,
+	}
+
+	public enum HeaderAdjustmentSupport
+	{
+		None,
+		Right,
+		Bottom,
+	}
+
+	public enum HolidayAppearanceResolutionContext
+	{
+		EndDate,
+		StartDate,
+		Holiday,
+		Name,
+		DateTimeStart,
+		DateTimeEnd,
+	}
+
+	public enum MemoBreakMode
+	{
+		NoExtraBreaks,
+	}
+
+	public enum MemoField
+	{
+		Description,
+	}
+
+	public enum MonthViewMultiApplicationStylingRole
+	{
+		MonthViewMultiControlArea,
+	}
+
+	public enum MonthViewMultiBaseApplicationStylingRole
+	{
+		MonthViewMultiMonthPopup,
+		MonthViewMultiMonthPopupItem,
+		MonthViewMultiScrollButton,
+		MonthViewMultiMonthScrollButton,
+		MonthViewMultiYearScrollButton,
+		MemberCount,
+	}
+
+	public enum MonthViewMultiEventGroups
+	{
+		AllEvents,
+		BeforeEvents,
+		AfterEvents,
+	}
+
+	public enum MonthViewMultiEventIds
+	{
+		BeforeMonthScroll,
+		BeforeDisplayDayToolTip,
+		AfterMonthScroll,
+		VisibleMonthsChanged,
+		BeforeDisplayMonthPopup,
+		AfterDisplayMonthPopup,
+		BeforeDisplayContextMenu,
+		AfterDisplayContextMenu,
+		AfterPerformAction,
+		BeforePerformAction,
+		AfterExitEditMode,
+		AfterMonthRowColChanged,
+		AfterMonthViewMultiPerformAction,
+		BeforeEnterEditMode,
+		BeforeExitEditMode,
+		BeforeMonthViewMultiPerformAction,
+	}
+
+	public enum MonthViewMultiScrollButtonType
+	{
+		Year,
+		Month,
+	}
+
+	public enum MonthViewSingleApplicationStylingRole
+	{
+		MonthViewSingleControlArea,
+	}
+
+	public enum MonthlyLayoutStyle
+	{
+		FiveWeeksPerPage,
+	}
+
+	public enum NotePropIds
+	{
+		None,
+		All,
+		Description,
+		Date,
+		OwnerKey,
+		DataKey,
+	}
+
+	public enum NotesDataBindingPropertyId
+	{
+		DescriptionMember,
+		DateMember,
+		DataKeyMember,
+		AllPropertiesMember,
+		OwnerKeyMember,
+	}
+
+	public enum OwnerBindablePropIds
+	{
+		None,
+		All,
+		Key,
+		EmailAddress,
+		Name,
+		Visible,
+	}
+
+	[Flags]
+	public enum OwnersDataBindingPropertyId
+	{
+		KeyMember = 1,
+		EmailAddressMember = 2,
+		NameMember = 4,
+		VisibleMember = 8,
+		AllPropertiesMember = 16,
+	}
+
+	public enum PercentCompleteBarAlignment
+	{
+		Default,
+	}
+
+	public enum ProjectBoundPropertyIds
+	{
+		None,
+		All,
+		Id,
+		Key,
+		Name,
+		StartDate,
+	}
+
+	public enum ProjectsDataBindingPropertyIds
+	{
+		None,
+		AllPropertiesMember,
+		StartDateMember,
+		NameMember,
+		IdMember,
+		KeyMember,
+	}
+
+	[Flags]
+	public enum RecurrenceDialogResult
+	{
+		Cancel = 1,
+		RemoveRecurrence = 2,
+		Ok = 4,
+	}
+
+	public enum RecurrenceEditType
+	{
+		Unknown,
+		Series,
+		UserSelect,
+		Occurrence,
+	}
+
+	public enum RecurrenceEditTypeDialogResult
+	{
+		Cancel,
+		Occurrence,
+		Series,
+	}
+
+	public enum RecurrenceEditTypeDialogType
+	{
+		Open,
+		Delete,
+	}
+
+	[Flags]
+	public enum RecurrenceEngineTaskType
+	{
+		QueryHasActivity = 1,
+		PopulateList = 2,
+		CalculateRangeEndDate = 4,
+		GetNextOccurrence = 8,
+		GetOccurrences = 16,
+	}
+
+	[Flags]
+	public enum RecurrencePatternDaysOfWeek
+	{
+		None = 0,
+		All = 1,
+		AllWeekdays = 2,
+		AllWeekendDays = 4,
+		Saturday = 8,
+		Sunday = 16,
+		Monday = 32,
+		Tuesday = 64,
+		Wednesday = 128,
+		Thursday = 256,
+		Friday = 512,
+	}
+
+	[Flags]
+	public enum RecurrencePatternFrequency
+	{
+		Daily = 1,
+		Weekly = 2,
+		Monthly = 4,
+		Yearly = 8,
+		Annual = 16,
+	}
+
+	public enum RecurrencePatternOccurrenceOfDayInMonth
+	{
+		None,
+		First,
+		Second,
+		Third,
+		Fourth,
+		Last,
+	}
+
+	public enum RecurrencePatternType
+	{
+		Explicit,
+		Calculated,
+	}
+
+	[Flags]
+	public enum RecurrenceRangeLimit
+	{
+		LimitByDate = 1,
+		NoLimit = 2,
+		LimitByNumberOfOccurrences = 4,
+	}
+
+	public enum ScheduleControlBaseApplicationStylingRole
+	{
+		ScheduleCurrentDayHeader,
+		ScheduleDayHeader,
+		ScheduleOwnerHeader,
+		ScheduleCurrentDay,
+		ScheduleDay,
+		ScheduleAllDayEvent,
+		ScheduleAppointment,
+		ScheduleHoliday,
+		ScheduleNote,
+		ClickToAddIndicatorAllDayAppointment,
+		ClickToAddIndicatorAppointment,
+		ScheduleWeekHeader,
+		ScheduleWeek,
+		ScheduleClickToAddAllDayEvent,
+		ScheduleClickToAddAppointment,
+		ScheduleMonth,
+		ScheduleMonthHeader,
+		ScheduleDayOfWeekHeader,
+		ScheduleDayBase,
+		ScheduleWorkingDay,
+		ScheduleNonWorkingDay,
+		ScheduleTrailingDay,
+		ScheduleTrailingCurrentDay,
+		ScheduleOwner,
+		ScheduleActivity,
+		ScheduleMoreActivityIndicatorBase,
+		ScheduleMoreActivityIndicatorUp,
+		ScheduleMoreActivityIndicatorDown,
+		MemberCount,
+		ScheduleTodayTrailing,
+		ScheduleDayTrailing,
+		ScheduleToday,
+		CurrentDayHeader,
+		DayHeader,
+		ScheduleAllDayAppointment,
+		ScheduleRegularAppointment,
+		AllDayAppointment,
+		Appointment,
+		DayOfWeekUITodayDay,
+		DayOfWeekUI,
+		CurrentDayLabel,
+		WeekDayLabel,
+		ScheduleBarAppointment,
+		DayViewCalendarWorkDayBackground,
+		DayViewCalendarTodayInWorkDayBackground,
+		MoreItemsIndicatorUp,
+		MoreItemsIndicatorDown,
+		Holiday,
+	}
+
+	public enum SchedulePlaceHolderType
+	{
+		DayView,
+		WeekView,
+		MonthViewSingle,
+		MonthViewMulti,
+		MonthViewMultiDateHeader,
+		TimelineView,
+	}
+
+	public enum SchedulePrintRange
+	{
+		Selection,
+		AlternateSelection,
+		SpecifiedDateRange,
+	}
+
+	[Flags]
+	public enum SchedulePrintStyle
+	{
+		Daily = 1,
+		TriFold = 2,
+		Weekly = 4,
+		Monthly = 8,
+		Timeline = 16,
+		Yearly = 32,
+		CalendarDetails = 64,
+		Memo = 128,
+	}
+
+	[Flags]
+	public enum SelectType
+	{
+		None = 0,
+		Single = 1,
+		SingleAutoDrag = 2,
+		ExtendedAutoDrag = 4,
+		Extended = 8,
+	}
+
+	[Flags]
+	public enum SelectableTimeSlotType
+	{
+		TimeSlotSelection = 1,
+		AppointmentResizing = 2,
+		Normal = 4,
+	}
+
+	[Flags]
+	public enum SnoozeIntervalUnits
+	{
+		Minutes = 1,
+		Days = 2,
+		DaysBefore = 4,
+		Hours = 8,
+		HoursBefore = 16,
+		MinutesBefore = 32,
+		Months = 64,
+		MonthsBefore = 128,
+	}
+
+	public enum SortableTaskField
+	{
+		Name,
+		Custom,
+	}
+
+	public enum TabNavigation
+	{
+		Default,
+		NextControlOnLastActivity,
+		NextControl,
+		NextActivity,
+	}
+
+	public enum TaskBoundPropertyIds
+	{
+		None,
+		All,
+		Duration,
+		Name,
+		StartDateTime,
+		ParentTaskId,
+		ProjectKey,
+		Constraint,
+		ConstraintDateTime,
+		Deadline,
+		Milestone,
+		Notes,
+		PercentComplete,
+		Id,
+	}
+
+	public enum TaskColumnsCollectionChangeType
+	{
+		Add,
+		Remove,
+		Change,
+	}
+
+	[Flags]
+	public enum TaskConstraint
+	{
+		None = 0,
+		AsLateAsPossible = 1,
+		AsSoonAsPossible = 2,
+		StartNoEarlierThan = 4,
+		StartNoLaterThan = 8,
+		FinishNoEarlierThan = 16,
+		FinishNoLaterThan = 32,
+		MustStartOn = 64,
+		MustFinishOn = 128,
+	}
+
+	public enum TaskConstraintViolationAction
+	{
+		Override,
+		Reject,
+		Cancel,
+		CancelAssignment,
+	}
+
+	[Flags]
+	public enum TaskConstraintViolationReason
+	{
+		None = 0,
+		DependencyConflict = 1,
+		StartDateTimeConflict = 2,
+		ProjectStartDateConflict = 4,
+		SummaryConflict = 8,
+		SubTaskConflict = 16,
+	}
+
+	public enum TaskField
+	{
+		Custom,
+		Dependencies,
+		Duration,
+		EndDateTime,
+		Name,
+		Resources,
+		StartDateTime,
+		Constraint,
+		ConstraintDateTime,
+		Deadline,
+		Milestone,
+		Notes,
+		PercentComplete,
+		RowNumber,
+	}
+
+	public enum TaskPropertyIds
+	{
+		None,
+		Duration,
+		AnchoredSpanStart,
+		AnchoredSpanEnd,
+		StartDateTime,
+		Tasks,
+		SortedFields,
+		Expanded,
+		Constraint,
+		DependencyType,
+		AllowedUIActions,
+		ConstraintDateTime,
+		Deadline,
+		EndDateTime,
+		Milestone,
+		Name,
+		Notes,
+		PercentComplete,
+		Project,
+		RowHeight,
+		Task,
+		Dependencies,
+		GridSettings,
+		TaskSettings,
+		TimelineSettings,
+		Level,
+		ParentTaskId,
+		CustomColumnValue,
+		CustomColumn,
+		Resources,
+		BarAppearance,
+		BarHeight,
+		BarTextInside,
+		StartIndicatorAppearance,
+		StartIndicatorVisible,
+		PercentCompleteBarAppearance,
+		PercentCompleteBarHeight,
+		PercentCompleteBarAlignment,
+		BarVisible,
+		PercentCompleteBarVisible,
+		BarTextDateTimeFormat,
+		BarTextLeft,
+		BarTextRight,
+		BarTextAppearance,
+		DeadlineIndicatorAppearance,
+		DeadlineIndicatorVisible,
+		IndicatorSize,
+		EndIndicatorAppearance,
+		EndIndicatorVisible,
+	}
+
+	[Flags]
+	public enum TaskUIActions
+	{
+		None = 0,
+		All = 1,
+		DragDeadline = 2,
+		DragDuration = 4,
+		DragProgress = 8,
+		DragMove = 16,
+	}
+
+	[Flags]
+	public enum TaskWorkingHourMode
+	{
+		None = 0,
+		AutoAdjust = 1,
+		AllHours = 2,
+		Manual = 4,
+	}
+
+	public enum TaskWorkingHourViolationAction
+	{
+		None,
+		Adjust,
+		Cancel,
+	}
+
+	public enum TaskWorkingHourViolationReason
+	{
+		AddedToCollection,
+		EndDateTime,
+		StartDateTime,
+	}
+
+	public enum TasksCollectionChangeType
+	{
+		SortCriteriaChanged,
+		Refresh,
+		ExpandAll,
+		CollapseAll,
+		Remove,
+		Add,
+		TaskAdded,
+		TaskRemoved,
+		Clear,
+		ProjectRemoved,
+		ProjectAdded,
+		SubTaskAdded,
+		SubTaskRemoved,
+	}
+
+	public enum TasksDataBindingPropertyIds
+	{
+		None,
+		AllPropertiesMember,
+		ConstraintDateTimeMember,
+		ConstraintMember,
+		DeadlineMember,
+		MilestoneMember,
+		NotesMember,
+		PercentCompleteMember,
+		NameMember,
+		IdMember,
+		ParentTaskIdMember,
+		ProjectKeyMember,
+		DurationMember,
+		StartDateTimeMember,
+	}
+
+	public enum TimeIntervalUnits
+	{
+		Minutes,
+		Hours,
+	}
+
+	[Flags]
+	public enum TimeScaleResolution
+	{
+		Day = 1,
+		Week = 2,
+		Month = 4,
+		Year = 8,
+		Minute = 16,
+		Hour = 32,
+		Undefined = 64,
+		HalfHour = 128,
+		Days = 256,
+	}
+
+	public enum TimeSlotDescriptorLabelStyle
+	{
+		Default,
+		HourOnly,
+		EveryTimeSlot,
+		Alternating,
+	}
+
+	[Flags]
+	public enum TimeSlotInterval
+	{
+		OneMinute = 1,
+		FifteenMinutes = 2,
+		Hour = 4,
+		Hourly = 8,
+		SixtyMinutes = 16,
+	}
+
+	public enum TimelineAppearance
+	{
+		Main,
+		DateTimeIntervalColumnHeader,
+		TimeSlotWorkingHour,
+		TimeSlotNonWorkingHour,
+	}
+
+	[Flags]
+	public enum TimelineViewActivityScrollButtonVisibility
+	{
+		Hide = 1,
+		Show = 2,
+	}
+
+	public enum TimelineViewActivityToolTipVisibility
+	{
+		Default,
+		OnlyWhenNeeded,
+		Always,
+		Never,
+	}
+
+	public enum TimelineViewApplicationStylingRole
+	{
+		TimelineViewControlArea,
+		TimelineViewColumnHeaderDays,
+		TimelineViewColumnHeaderWeeks,
+		TimelineViewColumnHeaderMonths,
+		TimelineViewColumnHeaderYears,
+		TimelineViewTimeSlotBase,
+		TimelineViewTimeSlotWorkingHour,
+		TimelineViewTimeSlotNonWorkingHour,
+		TimelineViewColumnHeaderBase,
+		TimelineViewColumnHeaderPrimaryInterval,
+		TimelineViewColumnHeaderMinutes,
+		TimelineViewColumnHeaderHours,
+		TimelineViewColumnHeaderDateNavigationButton,
+		TimelineViewActivityScrollButtonBase,
+		TimelineViewActivityScrollButtonDown,
+		TimelineViewActivityScrollButtonUp,
+		TimelineViewDateTimeIntervalLabel,
+		TimelineViewOwnerActivityAreaScrollButtonDown,
+		TimelineViewOwnerActivityAreaScrollButtonUp,
+		TimelineViewOwnerHeader,
+		ScrollDownButtonElement,
+		ScrollUpButtonElement,
+	}
+
+	[Flags]
+	public enum TimelineViewAppointmentDragMode
+	{
+		Default = 1,
+		AcrossOwners = 2,
+		NotAllowed = 4,
+	}
+
+	[Flags]
+	public enum TimelineViewAppointmentTimeVisibility
+	{
+		None = 0,
+		StartDateTime = 1,
+		BothSeparate = 2,
+		BothOnLeft = 4,
+		EndDateTime = 8,
+		BothOnRight = 16,
+	}
+
+	[Flags]
+	public enum TimelineViewAppointmentVisibility
+	{
+		Default = 1,
+		HideAllDayEvents = 2,
+		Show = 4,
+		Hide = 8,
+	}
+
+	public enum TimelineViewBarColorIndicatorVisibility
+	{
+		ShowOnTop,
+	}
+
+	public enum TimelineViewColumnAutoSizing
+	{
+		None,
+		AllVisibleIntervals,
+		PrimaryIntervalOnly,
+	}
+
+	public enum TimelineViewColumnScrollBarVisibility
+	{
+		Hide,
+		Show,
+	}
+
+	[Flags]
+	public enum TimelineViewColumnSizing
+	{
+		Header = 1,
+		Column = 2,
+	}
+
+	[Flags]
+	public enum TimelineViewDateNavigationButtonAction
+	{
+		None = 0,
+		Default = 1,
+		ScrollByPage = 2,
+		ScrollByInterval = 4,
+	}
+
+	[Flags]
+	public enum TimelineViewDateNavigationButtonVisibility
+	{
+		Default = 1,
+		Hide = 2,
+		ShowOnAllHeaders = 4,
+		ShowOnFirstAndLastHeader = 8,
+		Show = 16,
+	}
+
+	[Flags]
+	public enum TimelineViewDateTimeContinuationIndicatorVisibility
+	{
+		From = 1,
+		To = 2,
+		Both = 4,
+	}
+
+	public enum TimelineViewEventGroups
+	{
+		AllEvents,
+		BeforeEvents,
+		AfterEvents,
+	}
+
+	public enum TimelineViewEventIds
+	{
+		ActiveOwnerChanged,
+		ActiveOwnerChanging,
+		AppointmentToolTipDisplaying,
+		HolidayToolTipDisplaying,
+		ColumnHeaderInitializing,
+		DateNavigationButtonClicked,
+		PrimaryIntervalChanged,
+		SelectedDateTimeRangeChanged,
+		SelectedDateTimeRangeChanging,
+		ColumnHeaderToolTipDisplaying,
+		OwnerHeaderToolTipDisplaying,
+		DateTimeIntervalLabelToolTipDisplaying,
+		ActivityScrollButtonToolTipDisplaying,
+		ActivityScrollButtonClicked,
+		AppointmentEnteringEditMode,
+		AppointmentExitingEditMode,
+		AppointmentEditModeEntered,
+		AppointmentEditModeExited,
+		SelectedAppointmentsDeleting,
+		SelectedAppointmentsDeleted,
+		VisibleDateTimeRangeChanged,
+	}
+
+	public enum TimelineViewHeaderTextFormatStyle
+	{
+		Default,
+		FullRange,
+		RangeStart,
+		FullRangeAdjusted,
+		Short,
+	}
+
+	[Flags]
+	public enum TimelineViewHolidayVisibility
+	{
+		ShowForUnassignedOwner = 1,
+		ShowForAllOwners = 2,
+	}
+
+	[Flags]
+	public enum TimelineViewOwnerGroupingStyle
+	{
+		Default = 1,
+		Merged = 2,
+		Separate = 4,
+	}
+
+	public enum TimelineViewOwnerScrollBarVisibility
+	{
+		Hide,
+		ShowOnlyWhenNeeded,
+		ShowIfNecessary,
+		ShowAlways,
+	}
+
+	[Flags]
+	public enum TimelineViewOwnerSizing
+	{
+		None = 0,
+		HeaderOrRow = 1,
+		Header = 2,
+	}
+
+	public enum TimelineViewPropertyIds
+	{
+		None,
+		Appearance,
+		ColumnHeaderAppearance,
+		OwnerHeaderAppearance,
+		NonWorkingHourAppearance,
+		SelectedDateTimeRangeAppearance,
+		WorkingHourAppearance,
+		ActiveOwnerHeaderAppearance,
+		AlignActivityWithPrimaryInterval,
+		ActivityHeight,
+		AllowAppointmentResize,
+		AppointmentDragMode,
+		OwnerHeaderImageVisible,
+		OwnerHeadersVisible,
+		OwnerHeaderTextOrientation,
+		MaximumOwnersInView,
+		MinimumActivityDuration,
+		MinimumAppointmentResizeDuration,
+		MinimumColumnResizeWidth,
+		MinimumRowResizeHeight,
+		OwnerScrollBarVisibility,
+		OwnerSizing,
+		PrimaryInterval,
+		SynchronizeWithActiveDay,
+		ActivityScrollButtonVisibility,
+		IntervalUnits,
+		SynchronizingDate,
+		DateTimeInterval_InitializeFrom,
+		DateTimeRange,
+		AppointmentToolTipVisibility,
+		AppointmentVisibility,
+		AutoAppointmentCreate,
+		AutoAppointmentDialog,
+		ColumnAutoSizing,
+		ColumnHeaderImageSize,
+		ColumnHeaderImageVisible,
+		ColumnScrollBarVisibility,
+		ColumnSizing,
+		ColumnWidth,
+		HolidayToolTipVisibility,
+		HolidayVisibility,
+		OwnerGroupingStyle,
+		OwnerHeaderImageSize,
+		TimeZone,
+		HeaderAppearance,
+		HeaderHotTrackingAppearance,
+		LabelAppearance,
+		DateNavigationButtonAppearance,
+		HeaderTextFormat,
+		HeaderTextFormatStyle,
+		HeaderTextOrientation,
+		Visible,
+		Interval,
+		LabelText,
+		LabelToolTipText,
+		DateNavigationButtonVisibility,
+		DateNavigationButtonAction,
+		SelectedDateTimeRange,
+		AdditionalIntervals,
+		AppointmentDisplaySettings,
+		HorizontalScrollSettings,
+		BarColorIndicatorHeight,
+		BarColorIndicatorVisibility,
+		ReminderIndicatorVisibility,
+		RecurrenceIndicatorVisibility,
+		DateTimeContinuationIndicatorVisibility,
+		DisplayAppearanceImage,
+		DisplaySubject,
+		DisplayLocation,
+		TimeVisibility,
+		SmallChange,
+		LargeChange,
+		SmallChangeMonth,
+		LargeChangeMonth,
+		SmallChangeYear,
+		LargeChangeYear,
+	}
+
+	public enum TimelineViewRecurrenceIndicatorVisibility
+	{
+		None,
+		Left,
+		Right,
+	}
+
+	public enum TimelineViewReminderIndicatorVisibility
+	{
+		None,
+		Left,
+	}
+
+	public enum TimelineViewUINotification
+	{
+		RowResizing,
+		RowResized,
+		ColumnResizing,
+		ColumnResized,
+		ColumnAutoSizing,
+		ColumnAutoSized,
+		Scroll,
+		KeyActionPerforming,
+		KeyActionPerformed,
+	}
+
+	public enum TriFoldLayoutStyle
+	{
+		PagePerDate,
+	}
+
+	public enum TriFoldSectionStyle
+	{
+		BlankNotesArea,
+		Daily,
+		Weekly,
+		LinedNotesArea,
+		CalendarInfoNotesArea,
+		Monthly,
+		Yearly,
+	}
+
+	public enum UltraDayViewAction
+	{
+		ScrollAllDayEventAreaUp,
+		ScrollAllDayEventAreaDown,
+		SameTimeSlotsNextDayForSelectedAppointments,
+		SameTimeSlotsPreviousDayForSelectedAppointments,
+		SameTimeSlotNextDay,
+		SameTimeSlotPreviousDay,
+		PreviousTimeSlot,
+		PreviousTimeSlotForFirstSelectedAppointment,
+		NextTimeSlot,
+		NextTimeSlotForLastSelectedAppointment,
+		FirstWorkingHourTimeSlot,
+		LastWorkingHourTimeSlot,
+		PageUp,
+		PageDown,
+		NextVisibleDay,
+		PreviousVisibleDay,
+		DeleteSelectedAppointments,
+		EndCurrentEditSaveChanges,
+		EndCurrentEditDiscardChanges,
+		EnterEditMode,
+		NextColumn,
+		PreviousColumn,
+		SameTimeSlotNextColumn,
+		SameTimeSlotPreviousColumn,
+		CreateAppointmentAndEnterEditMode,
+	}
+
+	[Flags]
+	public enum UltraDayViewState
+	{
+		None = 0,
+		AppointmentInEdit = 1,
+		VisibleDaySelected = 2,
+		CanScrollAllDayEventAreaUp = 4,
+		CanScrollAllDayEventAreaDown = 8,
+		Grouping = 16,
+		ActiveOwnerLocked = 32,
+		AppointmentsSelected = 64,
+		NextDayIsInMinMaxRange = 128,
+		PreviousDayIsInMinMaxRange = 256,
+		TimeSlotSelected = 512,
+		DraggingAppointments = 1024,
+		ResizingAppointment = 2048,
+		AutoAppointmentCreate = 4096,
+		SelectingTimeSlots = 8192,
+	}
+
+	public enum UltraMonthViewSingleEventGroups
+	{
+		AllEvents,
+		BeforeEvents,
+		AfterEvents,
+	}
+
+	public enum UltraMonthViewSingleEventIds
+	{
+		DayOfWeekHeaderClicked,
+		WeekHeaderClicked,
+		AfterPerformAction,
+		BeforePerformAction,
+	}
+
+	[Flags]
+	public enum UltraMonthViewSingleState
+	{
+		None = 0,
+		ActiveDay = 1,
+		InEditMode = 2,
+		PivotItemIsActivity = 4,
+		PivotItemIsDay = 8,
+		ActiveDayIsFirstVisibleDay = 16,
+		ActiveDayIsFirstVisibleDayInWeek = 32,
+		ActiveDayIsLastVisibleDay = 64,
+		PivotDayIsCompressedSaturday = 128,
+		PivotDayIsCompressedSunday = 256,
+		AppointmentsSelected = 512,
+		NoActivitiesSelected = 1024,
+		AutoAppointmentDialog = 2048,
+		ActivityLocked = 4096,
+		NextDayInMinMaxRange = 8192,
+		PreviousDayInMinMaxRange = 16384,
+		AppointmentInEditMode = 32768,
+		NoteInEditMode = 65536,
+		ActivityInEditMode = 131072,
+		Day = 262144,
+		NextDayIsInMinMaxRange = 524288,
+		PreviousDayIsInMinMaxRange = 1048576,
+		DayFirstInWeek = 2097152,
+		ActivityIsLocked = 4194304,
+		SelectedAppointments = 8388608,
+		AutoAppointmentDialogEnabled = 16777216,
+		NoSelectedActivities = 33554432,
+	}
+
+	[Flags]
+	public enum UltraTimelineViewState
+	{
+		None = 0,
+		ActiveOwnerLocked = 1,
+		AppointmentEditing = 2,
+		MultipleOwners = 4,
+		NonVisibleOwners = 8,
+		ActivitySelected = 16,
+		DateTimeRangeSelected = 32,
+		AutoAppointmentCreate = 64,
+		SingleAppointmentSelected = 128,
+		AutoAppointmentDialog = 256,
+		OnlyAppointmentsSelected = 512,
+		TabKeyNavigatesNext = 1024,
+		TabKeyNavigatesPrevious = 2048,
+		ActiveOwner = 4096,
+		AppointmentResizing = 8192,
+	}
+
+	public enum VisibleDateTimeRangeChangedReason
+	{
+		ColumnWidth,
+		ScrollPosition,
+	}
+
+	public enum WeekDisplayMode
+	{
+		FirstHalf,
+		SecondHalf,
+		AllVisibleDays,
+	}
+
+	public enum WeekHeaderDisplayStyle
+	{
+		None,
+		Default,
+		WeekNumber,
+		DateRange,
+	}
+
+	public enum WeekViewApplicationStylingRole
+	{
+		WeekViewControlArea,
+	}
+
+	[Flags]
+	public enum WeekendDisplayStyleEnum
+	{
+		Default = 1,
+		Full = 2,
+		Compressed = 4,
+	}
+
+	public enum WeeklyLayoutStyle
+	{
+		WeekView,
+		DayView,
+		MonthView,
+	}
+
+	public enum YearDisplayStyleEnum
+	{
+		FirstDayOfYear,
+	}
+
+	public enum YearMonthEnum
+	{
+		February,
+		April,
+		June,
+		September,
+		November,
+		January,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
+{
+	public enum CalendarComboAction
+	{
+		PreviousDayKeepSelection,
+		PreviousDay,
+		NextDayKeepSelection,
+		NextDay,
+		SameDayInPreviousWeekKeepSelection,
+		SameDayInPreviousWeek,
+		SameDayInNextWeekKeepSelection,
+		SameDayInNextWeek,
+		FirstVisibleDayOfWeekKeepSelection,
+		FirstVisibleDayOfWeek,
+		LastVisibleDayOfWeekKeepSelection,
+		LastVisibleDayOfWeek,
+		FirstDayOfMonthKeepSelection,
+		LastDayOfMonthKeepSelection,
+		SameDayInPreviousMonthKeepSelection,
+		SameDayInPreviousMonth,
+		SameDayInNextMonthKeepSelection,
+		SameDayInNextMonth,
+		FirstVisibleDayKeepSelection,
+		FirstVisibleDay,
+		LastVisibleDayKeepSelection,
+		LastVisibleDay,
+		CloseUp,
+		PreviousControl,
+		NextControl,
+		ToggleDaySelection,
+		CloseMonthPopup,
+		CancelCloseUp,
+		SpinUp,
+		SpinDown,
+		ToggleDropDown,
+		UpdateValue,
+		FirstDayOfMonth,
+		LastDayOfMonth,
+		ScrollPrevious,
+		ScrollNext,
+		DropDown,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
+{
+	public enum MonthViewMultiAction
+	{
+		None,
+		FirstVisibleDayKeepSelection,
+		FirstVisibleDay,
+		LastVisibleDayKeepSelection,
+		LastVisibleDay,
+		FirstDayOfMonth,
+		FirstDayOfMonthKeepSelection,
+		LastDayOfMonth,
+		LastDayOfMonthKeepSelection,
+		FirstVisibleDayOfWeekKeepSelection,
+		FirstVisibleDayOfWeek,
+		LastVisibleDayOfWeek,
+		LastVisibleDayOfWeekKeepSelection,
+		PreviousControl,
+		NextControl,
+		PreviousDayKeepSelection,
+		NextDayKeepSelection,
+		PreviousDay,
+		NextDay,
+		SameDayInPreviousWeekKeepSelection,
+		SameDayInPreviousWeek,
+		SameDayInNextWeek,
+		SameDayInNextWeekKeepSelection,
+		ScrollPrevious,
+		ScrollNext,
+		SameDayInPreviousMonth,
+		SameDayInPreviousMonthKeepSelection,
+		SameDayInNextMonth,
+		SameDayInNextMonthKeepSelection,
+		CloseMonthPopup,
+		ToggleDaySelection,
+	}
+
+	[Flags]
+	public enum MonthViewMultiState
+	{
+		None = 0,
+		MonthPopupDisplayed = 1,
+		VisibleMonths = 2,
+		ActiveDay = 4,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
+{
+	[Flags]
+	public enum UltraMonthViewSingleAction
+	{
+		ScrollDownByLargeChange = 1,
+		ScrollUpByLargeChange = 2,
+		NextActivityByTab = 4,
+		PreviousActivityByTab = 8,
+		EnterEditMode = 16,
+		ExitEditModeAndSaveChanges = 32,
+		ExitEditModeAndCancelChanges = 64,
+		RemoveSelectedActivities = 128,
+		DisplayAppointmentDialog = 256,
+		AddNewAppointment = 512,
+		ToggleDaySelection = 1024,
+		NextDay = 2048,
+		PreviousDay = 4096,
+		SameDayOfWeekInNextWeek = 8192,
+		SameDayOfWeekInPreviousWeek = 16384,
+		FirstDayInWeek = 32768,
+		LastDayInWeek = 65536,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.TaskUI
+{
+	public enum BarTextField
+	{
+		Default,
+		ConstraintDateTime,
+		StartDateTime,
+		Deadline,
+		EndDateTime,
+		Name,
+		PercentComplete,
+		ResourceNames,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.Timeline
+{
+	[Flags]
+	public enum AppointmentAppearanceResolutionContext
+	{
+		Subject = 1,
+		Appointment = 2,
+		StartAndEndTime = 4,
+		StartTime = 8,
+		EndTime = 16,
+		Location = 32,
+	}
+
+	[Flags]
+	public enum TimeSlotAppearanceResolutionContext
+	{
+		None = 0,
+		TimeSlotNonWorkingHour = 1,
+		TimeSlotWorkingHour = 2,
+		WorkDay = 4,
+		NonWorkDay = 8,
+		Week = 16,
+		Month = 32,
+		Year = 64,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.TimelineView
+{
+	public enum AppointmentHitTestArea
+	{
+		None,
+		Location,
+		StartAndEndTime,
+		StartTime,
+		EndTime,
+		ContinuationFrom,
+		ContinuationTo,
+		Reminder,
+		Recurrence,
+		AdjustableArea,
+		DateTimeContinuationIndicatorFrom,
+		DateTimeContinuationIndicatorTo,
+		Start,
+		End,
+		StartAndEnd,
+	}
+
+	public enum HolidayHitTestArea
+	{
+		None,
+		ContinuationFrom,
+		ContinuationTo,
+		SelectionArea,
+		DateTimeContinuationIndicatorFrom,
+		DateTimeContinuationIndicatorTo,
+		DateTimeStart,
+		DateTimeEnd,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.TimelineView.Section508
+{
+	public enum NavigationTargetType
+	{
+		Interval,
+		Owner,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.TimelineView.UIActionNotification
+{
+	public enum TimelineViewAdjustableElementResizingPhase
+	{
+		Beginning,
+		Continuing,
+		Canceling,
+		Ending,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.WeekView
+{
+	public enum UltraWeekViewAction
+	{
+		NextDay,
+		PreviousDay,
+		DayToTheLeft,
+		DayToTheRight,
+		FirstDayInWeek,
+		LastDayInWeek,
+		ToggleDaySelection,
+		ScrollDownByLargeChange,
+		ScrollUpByLargeChange,
+		NextActivityByTab,
+		PreviousActivityByTab,
+		EnterEditMode,
+		ExitEditModeAndSaveChanges,
+		ExitEditModeAndCancelChanges,
+		RemoveSelectedActivities,
+		DisplayAppointmentDialog,
+		AddNewAppointment,
+	}
+
+	[Flags]
+	public enum UltraWeekViewState
+	{
+		DayActive = 1,
+		IsInEditMode = 2,
+		ActiveItemIsDay = 4,
+		ActiveItemIsActivity = 8,
+		FirstVisibleDayIsActive = 16,
+		LastVisibleDayIsActive = 32,
+		ActiveDayIsAtTopOfRow = 64,
+		ActiveDayIsAtBottomOfRow = 128,
+		AppointmentsSelected = 256,
+		DaysSelected = 512,
+		CanDisplayAppointmentDialog = 1024,
+		ActiveActivityIsLocked = 2048,
+		NextDayWithinMinMaxRange = 4096,
+		PreviousDayWithinMinMaxRange = 8192,
+		EditModeActivityIsAppointment = 16384,
+		EditModeActivityIsNote = 32768,
+		ActivityInEditMode = 65536,
+		Day = 131072,
+		NextDayIsInMinMaxRange = 262144,
+		PreviousDayIsInMinMaxRange = 524288,
+		DayFirst = 1048576,
+		ActivityIsLocked = 2097152,
+		PivotItemIsDay = 4194304,
+		PivotItemIsActivity = 8388608,
+		SelectedAppointments = 16777216,
+		AutoAppointmentDialogEnabled = 33554432,
+		NoteInEditMode = 67108864,
+		NoSelectedActivities = 134217728,
+	}
+}
