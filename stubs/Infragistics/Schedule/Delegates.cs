@@ -1,6 +1,8 @@
 // Stand-in for the UltraWinSchedule delegates part 004 names but does not hold.
 
 using System;
+using Infragistics.Shared;
+using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
@@ -148,6 +150,8 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
 namespace Infragistics.Win.UltraWinSchedule.TimelineView.UIActionNotification
 {
+	public delegate void RowResizingHandler(object sender, RowResizingEventArgs e);
+
 	public delegate void ColumnAutoSizedHandler(object sender, ColumnAutoSizedEventArgs e);
 
 	public delegate void ColumnAutoSizingHandler(object sender, ColumnAutoSizingEventArgs e);

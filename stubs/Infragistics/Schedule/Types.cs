@@ -1,6 +1,8 @@
 // Stand-in for the UltraWinSchedule classes and interfaces part 004 names but does not hold, with the members its files call.
 
 using System;
+using Infragistics.Shared;
+using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinSchedule
 {

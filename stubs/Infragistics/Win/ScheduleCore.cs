@@ -1,13 +1,11 @@
 // Stand-in for the core (Infragistics.Win, Infragistics.Shared and sibling assemblies) classes and interfaces part 004 names, with the members its files call.
 
 using System;
+using Infragistics.Shared;
+using Infragistics.Win;
 
 namespace Infragistics.Shared
 {
-	public class ContainerUIElementBase : UIElement
-	{
-	}
-
 	public class DataErrorInfo
 	{
 	}
@@ -54,6 +52,13 @@ namespace Infragistics.Shared.Serialization
 
 namespace Infragistics.Win
 {
+	public class ContainerUIElementBase : UIElement
+	{
+		public ContainerUIElementBase(UIElement parent) : base(parent)
+		{
+		}
+	}
+
 	public class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
 	{
 	}
@@ -64,14 +69,23 @@ namespace Infragistics.Win
 
 	public class AdjustableUIElement : UIElement
 	{
+		public AdjustableUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class ButtonUIElement : UIElement
 	{
+		public ButtonUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class ClientAreaUIElement : UIElement
 	{
+		public ClientAreaUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class DataTypeUITypeEditor
@@ -80,14 +94,23 @@ namespace Infragistics.Win
 
 	public class DependentTextUIElement : UIElement
 	{
+		public DependentTextUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class DropDownButtonUIElement : UIElement
 	{
+		public DropDownButtonUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class EditorWithTextBaseDropDownButtonUIElement : UIElement
 	{
+		public EditorWithTextBaseDropDownButtonUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class FlagsEnumUITypeEditor
@@ -104,6 +127,9 @@ namespace Infragistics.Win
 
 	public class HeaderUIElementBase : UIElement
 	{
+		public HeaderUIElementBase(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public interface IAccessibleDayUIElement
@@ -164,6 +190,9 @@ namespace Infragistics.Win
 
 	public class ImageUIElement : UIElement
 	{
+		public ImageUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class KeyActionMappingBase : object
@@ -192,6 +221,9 @@ namespace Infragistics.Win
 
 	public class ScrollButtonUIElement : UIElement
 	{
+		public ScrollButtonUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class SelectionStrategyBase
@@ -216,6 +248,9 @@ namespace Infragistics.Win
 
 	public class SpinButtonUIElement : UIElement
 	{
+		public SpinButtonUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class SpinIncrementUnit
@@ -224,6 +259,9 @@ namespace Infragistics.Win
 
 	public class SpinScrollButtonUIElement : UIElement
 	{
+		public SpinScrollButtonUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class SubObjectBaseWithAppearanceManager : SubObjectBase
@@ -274,10 +312,6 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class UltraControlAccessibleObject : System.Windows.Forms.Control.ControlAccessibleObject
-	{
-	}
-
 	public class UltraTextEditorColumnBase : System.Windows.Forms.DataGridViewColumn
 	{
 	}
@@ -301,8 +335,11 @@ namespace Infragistics.Win
 
 namespace Infragistics.Win.AppStyling
 {
-	public class UltraControlRole : ComponentRole
+	public abstract class UltraControlRole : ComponentRole
 	{
+		protected UltraControlRole(UltraControlBase control, string componentRoleName) : base(control, componentRoleName)
+		{
+		}
 	}
 }
 
@@ -315,7 +352,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
 namespace Infragistics.Win.Misc
 {
-	public class UltraDropDownButton : UltraControlBase
+	public class UltraDropDownButton : System.Windows.Forms.Button
 	{
 	}
 }
@@ -350,6 +387,9 @@ namespace Infragistics.Win.UltraWinEditors
 {
 	public class EditorButtonSpinScrollButtonUIElementBase : UIElement
 	{
+		public EditorButtonSpinScrollButtonUIElementBase(UIElement parent) : base(parent)
+		{
+		}
 	}
 }
 
@@ -365,5 +405,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 	public class ScrollBarUIElement : UIElement
 	{
+		public ScrollBarUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 }

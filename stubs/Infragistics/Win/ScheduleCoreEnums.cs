@@ -91,8 +91,6 @@ namespace Infragistics.Win
 		UseMonthDimensions = 4,
 	}
 
-	public delegate void RowResizingHandler(object sender, RowResizingEventArgs e);
-
 	public enum RowSelectorHeaderStyle
 	{
 		Default,
