@@ -1,4 +1,5 @@
 using System.Collections;
+using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Definitions;
 
 

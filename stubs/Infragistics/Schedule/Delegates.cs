@@ -3,6 +3,8 @@
 using System;
 using Infragistics.Shared;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinSchedule.Printing;
+using Infragistics.Win.UltraWinSchedule.TimelineView.UIActionNotification;
 
 namespace Infragistics.Win.UltraWinSchedule
 {

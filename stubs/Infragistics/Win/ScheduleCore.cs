@@ -1,6 +1,12 @@
 // Stand-in for the core (Infragistics.Win, Infragistics.Shared and sibling assemblies) classes and interfaces part 004 names, with the members its files call.
 
 using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Drawing.Printing;
+using System.Runtime.Serialization;
 using Infragistics.Shared;
 using Infragistics.Win;
 
@@ -28,10 +34,33 @@ namespace Infragistics.Shared
 
 	public class KeyedSubObjectBase : SubObjectBase
 	{
+		public virtual string Key { get { return default(string); } set { } }
+		protected virtual void OnRemovedFromCollection(KeyedSubObjectsCollectionBase primaryCollection)
+		{
+		}
 	}
 
 	public class KeyedSubObjectsCollectionBase : SubObjectsCollectionBase
 	{
+		public virtual object[] All { get { return default(object[]); } set { } }
+		public virtual bool AllowEmptyKeys { get { return default(bool); } }
+		public virtual int Count { get { return default(int); } }
+		protected virtual object[] CreateArray()
+		{
+			return default(object[]);
+		}
+		protected virtual IKeyedSubObject GetItem(string key)
+		{
+			return default(IKeyedSubObject);
+		}
+		protected virtual int InitialCapacity { get { return default(int); } }
+		public virtual bool IsReadOnly { get { return default(bool); } }
+		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
+		{
+		}
+		protected virtual void ValidateKeyDoesNotExist(string key, Infragistics.Shared.IKeyedSubObject ignoreObject)
+		{
+		}
 	}
 
 	public class PrimitiveTypeConverter : System.ComponentModel.ExpandableObjectConverter
@@ -40,6 +69,28 @@ namespace Infragistics.Shared
 
 	public class SubObjectsCollectionBase : SubObjectBase
 	{
+		public virtual object[] All { get { return default(object[]); } set { } }
+		public virtual void CopyTo(Array array, int index)
+		{
+		}
+		public virtual int Count { get { return default(int); } }
+		protected virtual object[] CreateArray( )
+		{
+			return default(object[]);
+		}
+		public virtual object GetItem(int index)
+		{
+			return default(object);
+		}
+		public virtual int IndexOf( object obj )
+		{
+			return default(int);
+		}
+		protected virtual int InitialCapacity { get { return default(int); } }
+		public virtual bool IsReadOnly { get { return default(bool); } }
+		protected virtual void OnSubObjectPropChanged( PropChangeInfo propChange )
+		{
+		}
 	}
 }
 
@@ -52,23 +103,88 @@ namespace Infragistics.Shared.Serialization
 
 namespace Infragistics.Win
 {
-	public class ContainerUIElementBase : UIElement
-	{
-		public ContainerUIElementBase(UIElement parent) : base(parent)
-		{
-		}
-	}
-
 	public class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
 	{
-	}
-
-	public class ActionStateMappingsCollection
-	{
+		protected virtual System.Windows.Forms.Control GetMarshallingControl()
+		{
+			return default(System.Windows.Forms.Control);
+		}
 	}
 
 	public class AdjustableUIElement : UIElement
 	{
+		public virtual System.Windows.Forms.AccessibleObject AccessibilityInstance { get { return default(System.Windows.Forms.AccessibleObject); } }
+		public virtual bool Adjustable { get { return default(bool); } set { } }
+		public virtual void ApplyAdjustment(Point delta)
+		{
+		}
+		public virtual bool CancelCaptureOnEscape { get { return default(bool); } }
+		protected virtual bool ClipChildren { get { return default(bool); } }
+		protected virtual bool ClipSelf { get { return default(bool); } }
+		public virtual Cursor Cursor { get { return default(Cursor); } }
+		protected virtual void DrawBorders( ref UIElementDrawParams drawParams )
+		{
+		}
+		protected virtual void DrawForeground( ref UIElementDrawParams drawParams )
+		{
+		}
+		public virtual Cursor GetAdjustableCursor( Point point )
+		{
+			return default(Cursor);
+		}
+		public virtual void GetAdjustmentRange(Point cursorPos, out UIElementAdjustmentRangeParams range)
+		{
+			range = default;
+		}
+		public virtual object GetContext(System.Type type, bool checkParentElementContexts)
+		{
+			return default(object);
+		}
+		public virtual void Invalidate( bool update )
+		{
+		}
+		public virtual bool IsAccessibleElement { get { return default(bool); } }
+		protected virtual void OnCaptureAborted()
+		{
+		}
+		protected virtual void OnDoubleClick( bool adjustableArea )
+		{
+		}
+		public virtual void OnElementAdjusted(Point delta)
+		{
+		}
+		public virtual void OnElementAdjustmentAborted()
+		{
+		}
+		protected virtual void OnElementAdjustmentStart( bool isUpDownAdjustment, bool initialUpDownAdjustmentPointInBottomBorder, bool isLeftRightAdjustment, bool initialLeftRightAdjustmentPointInRightBorder )
+		{
+		}
+		protected virtual bool OnMouseDown( MouseEventArgs args, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			return default(bool);
+		}
+		protected virtual void OnMouseHover()
+		{
+		}
+		protected virtual void OnMouseMove( MouseEventArgs args )
+		{
+		}
+		protected virtual bool OnMouseUp( MouseEventArgs args )
+		{
+			return default(bool);
+		}
+		protected virtual void OnNewDeltaX(int newDeltaX)
+		{
+		}
+		public virtual bool PointInAdjustableArea( Point point )
+		{
+			return default(bool);
+		}
+		public virtual Region Region { get { return default(Region); } }
+		public virtual Infragistics.Shared.ISelectableItem SelectableItem { get { return default(Infragistics.Shared.ISelectableItem); } }
+		protected virtual bool SupportsLeftRightAdjustmentsFromLeftBorder { get { return default(bool); } }
+		protected virtual bool SupportsLeftRightAdjustmentsFromRightBorder { get { return default(bool); } }
+		protected virtual bool WantsMouseHoverNotification { get { return default(bool); } }
 		public AdjustableUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -76,6 +192,22 @@ namespace Infragistics.Win
 
 	public class ButtonUIElement : UIElement
 	{
+		public virtual System.Windows.Forms.AccessibleObject AccessibilityInstance { get { return default(System.Windows.Forms.AccessibleObject); } }
+		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
+		protected virtual void DrawForeground(ref UIElementDrawParams drawParams)
+		{
+		}
+		public virtual bool IsAccessibleElement { get { return default(bool); } }
+		protected virtual void OnButtonStateChange()
+		{
+		}
+		protected virtual void OnClick()
+		{
+		}
+		protected virtual void OnMouseHover()
+		{
+		}
+		protected virtual bool WantsMouseHoverNotification { get { return default(bool); } }
 		public ButtonUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -101,6 +233,21 @@ namespace Infragistics.Win
 
 	public class DropDownButtonUIElement : UIElement
 	{
+		public virtual AccessibleObject AccessibilityInstance { get { return default(AccessibleObject); } }
+		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
+		protected virtual bool DrawTheme(ref UIElementDrawParams drawParams)
+		{
+			return default(bool);
+		}
+		protected virtual void InitializeDefaultAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+		}
+		public virtual bool IsAccessibleElement { get { return default(bool); } }
+		public virtual bool IsPressed { get { return default(bool); } }
+		protected virtual bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		{
+			return default(bool);
+		}
 		public DropDownButtonUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -108,6 +255,7 @@ namespace Infragistics.Win
 
 	public class EditorWithTextBaseDropDownButtonUIElement : UIElement
 	{
+		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
 		public EditorWithTextBaseDropDownButtonUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -127,6 +275,51 @@ namespace Infragistics.Win
 
 	public class HeaderUIElementBase : UIElement
 	{
+		public virtual System.Windows.Forms.AccessibleObject AccessibilityInstance { get { return default(System.Windows.Forms.AccessibleObject); } }
+		protected virtual bool ActiveThemeMouseTracking { get { return default(bool); } }
+		public virtual bool Adjustable { get { return default(bool); } }
+		public virtual void ApplyAdjustment(Point delta)
+		{
+		}
+		protected virtual void DrawChildElements(ref UIElementDrawParams drawParams)
+		{
+		}
+		protected virtual bool DrawTheme( ref UIElementDrawParams drawParams )
+		{
+			return default(bool);
+		}
+		public virtual Cursor GetAdjustableCursor(Point point)
+		{
+			return default(Cursor);
+		}
+		public virtual void GetAdjustmentRange(Point cursorPos, out UIElementAdjustmentRangeParams range)
+		{
+			range = default;
+		}
+		public virtual object GetContext(Type type, bool checkParentElementContexts)
+		{
+			return default(object);
+		}
+		protected virtual void OnCaptureAborted()
+		{
+		}
+		protected virtual void OnDoubleClick(bool adjustableArea)
+		{
+		}
+		public virtual void OnElementAdjusted(Point delta)
+		{
+		}
+		protected virtual void OnElementAdjustmentStart(bool isUpDownAdjustment, bool initialUpDownAdjustmentPointInBottomBorder, bool isLeftRightAdjustment, bool initialLeftRightAdjustmentPointInRightBorder)
+		{
+		}
+		protected virtual bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			return default(bool);
+		}
+		protected virtual void OnNewDeltaX(int newDeltaX)
+		{
+		}
+		protected virtual bool SupportsLeftRightAdjustmentsFromLeftBorder { get { return default(bool); } }
 		public HeaderUIElementBase(UIElement parent) : base(parent)
 		{
 		}
@@ -190,6 +383,10 @@ namespace Infragistics.Win
 
 	public class ImageUIElement : UIElement
 	{
+		public virtual object GetContext( Type type, bool checkParentElementContexts )
+		{
+			return default(object);
+		}
 		public ImageUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -201,6 +398,17 @@ namespace Infragistics.Win
 
 	public class KeyActionMappingsBase : SubObjectsCollectionBase
 	{
+		public class ActionStateMappingsCollection
+		{
+		}
+
+		protected virtual KeyActionMappingsBase.ActionStateMappingsCollection CreateActionStateMappingsCollection()
+		{
+			return default(KeyActionMappingsBase.ActionStateMappingsCollection);
+		}
+		public virtual void LoadDefaultMappings()
+		{
+		}
 	}
 
 	public class MouseInteractions
@@ -221,6 +429,23 @@ namespace Infragistics.Win
 
 	public class ScrollButtonUIElement : UIElement
 	{
+		public virtual AccessibleObject AccessibilityInstance { get { return default(AccessibleObject); } }
+		protected virtual bool BaseArrowSizeOnSystemSize { get { return default(bool); } }
+		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
+		protected virtual void DrawForeground( ref UIElementDrawParams drawParams )
+		{
+		}
+		protected virtual void DrawImageBackground( ref UIElementDrawParams drawParams )
+		{
+		}
+		protected virtual bool DrawTheme(ref UIElementDrawParams drawParams)
+		{
+			return default(bool);
+		}
+		public virtual bool IsAccessibleElement { get { return default(bool); } }
+		protected virtual void OnClick()
+		{
+		}
 		public ScrollButtonUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -236,10 +461,14 @@ namespace Infragistics.Win
 
 	public class SelectionStrategyExtended
 	{
+		protected virtual bool CallMouseUpAfterDragEnd { get { return default(bool); } }
+		protected virtual bool SetPivotItemOnMouseUp { get { return default(bool); } }
 	}
 
 	public class SelectionStrategyExtendedAutoDrag
 	{
+		protected virtual bool CallMouseUpAfterDragEnd { get { return default(bool); } }
+		protected virtual bool SetPivotItemOnMouseUp { get { return default(bool); } }
 	}
 
 	public class SelectionStrategyNone
@@ -248,6 +477,22 @@ namespace Infragistics.Win
 
 	public class SpinButtonUIElement : UIElement
 	{
+		protected virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
+		protected virtual bool CanSpin( ScrollButton direction)
+		{
+			return default(bool);
+		}
+		protected virtual SpinScrollButtonUIElement CreateSpinScrollButton( ScrollButton direction, int autoRepeatDelay, int initialDelay, SpinButtonTypes buttonType)
+		{
+			return default(SpinScrollButtonUIElement);
+		}
+		protected virtual bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		{
+			return default(bool);
+		}
+		protected virtual void SpinButtonClick(ScrollButton direction)
+		{
+		}
 		public SpinButtonUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -266,6 +511,20 @@ namespace Infragistics.Win
 
 	public class SubObjectBaseWithAppearanceManager : SubObjectBase
 	{
+		protected virtual Enum[] AppearanceManagerPropIds { get { return default(Enum[]); } }
+		protected virtual void GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+		}
+		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
+		{
+		}
+		public virtual void Reset()
+		{
+		}
+		public virtual bool ShouldSerialize()
+		{
+			return default(bool);
+		}
 	}
 
 	public class TextOrientationInfo
@@ -308,12 +567,34 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class UltraColumnBase
+	public class UltraColumnBase : System.Windows.Forms.DataGridViewColumn
 	{
+		protected internal class ColumnOwner
+		{
+		}
+
 	}
 
-	public class UltraTextEditorColumnBase : System.Windows.Forms.DataGridViewColumn
+	public class UltraTextEditorColumnBase : UltraColumnBase
 	{
+		protected internal new class ColumnOwner : UltraColumnBase.ColumnOwner
+		{
+		}
+
+		protected virtual EmbeddableEditorBase CreateEditor()
+		{
+			return default(EmbeddableEditorBase);
+		}
+		protected virtual UltraColumnBase.ColumnOwner CreateOwner()
+		{
+			return default(UltraColumnBase.ColumnOwner);
+		}
+		protected virtual void InitializeEditor()
+		{
+		}
+		protected virtual void InitializeFrom(UltraColumnBase source)
+		{
+		}
 	}
 
 	public class Validation
@@ -369,6 +650,30 @@ namespace Infragistics.Win.Printing
 
 	public class UltraPrintDocument : System.Drawing.Printing.PrintDocument
 	{
+		protected virtual void DeserializeProperty(SerializationEntry entry)
+		{
+		}
+		protected virtual void GetObjectData(ObjectStreamer streamer)
+		{
+		}
+		protected virtual void OnPagePrinted(PagePrintedEventArgs e)
+		{
+		}
+		protected virtual void OnPagePrinting(PagePrintingEventArgs e)
+		{
+		}
+		protected virtual void OnPrintEnded()
+		{
+		}
+		protected virtual void OnPrintPageBody(PrintPageEventArgs e)
+		{
+		}
+		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChangeInfo)
+		{
+		}
+		public virtual void Reset( bool deserializing )
+		{
+		}
 	}
 }
 
@@ -387,6 +692,10 @@ namespace Infragistics.Win.UltraWinEditors
 {
 	public class EditorButtonSpinScrollButtonUIElementBase : UIElement
 	{
+		protected virtual UIElementButtonStyle GetButtonStyle()
+		{
+			return default(UIElementButtonStyle);
+		}
 		public EditorButtonSpinScrollButtonUIElementBase(UIElement parent) : base(parent)
 		{
 		}
