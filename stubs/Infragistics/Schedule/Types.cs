@@ -50,30 +50,90 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public interface IActivity
 	{
+		DateTime End { get; }
+		bool HasAppearance { get; }
+		bool IsMultiDay { get; }
+		Owner Owner { get; }
+		DateTime Start { get; }
 	}
 
 	public interface IDataBoundItem
 	{
+		object CloneItem();
+		bool DirtyItem( UltraCalendarInfo calendarInfo, bool checkValidity );
+		void DirtyPropertyCache();
+		int ListIndex { get; set; }
+		object ListObject { get; set; }
+		void VerifyItem();
 	}
 
 	public interface IEditableActivity
 	{
+		ActivityTypeEnum ActivityType { get; }
+		UltraScheduleControlBase EditModeControl { get; set; }
+		object EditorContext { get; set; }
+		bool IsInEditMode { get; }
+		bool IsReadOnly { get; }
+		void ResolveAppearance( IEmbeddableEditorOwner infoProvider, ref AppearanceData resolvedAppearance, ref AppearancePropFlags requestedProps );
 	}
 
 	public interface IEmbeddableEditorOwner
 	{
+		IEditableActivity ActivityInEditMode { get; }
+		void EnterEditModeOnActivity(IEditableActivity activity, EmbeddableUIElementBase embeddableElement);
+		bool ExitEditMode(bool forceExit, bool applyChanges);
+		string GetActivityText(IEditableActivity activity);
+		EmbeddableEditorBase GetEditor(IEditableActivity activity);
+		IUltraSpellChecker GetSpellChecker(IEditableActivity activity);
+		bool IsActivityInEditMode(IEditableActivity activity);
+		bool IsActivityMultiline(IEditableActivity activity);
+		bool IsInEditMode { get; }
+		bool IsKeyMapped(Keys keyData);
+		void OnActivityDoubleClick(IEditableActivity activity);
+		bool OnEditorBeforeEnterEditMode(EmbeddableEditorBase editor, IEditableActivity activity);
+		void ResolveEditAppearance(IEditableActivity activity, bool isInEditMode, ref AppearanceData appearance, ref AppearancePropFlags requestedProps);
+		bool WrapActivityText(IEditableActivity activity);
 	}
 
 	public interface IProvideCustomColumns
 	{
+		TaskColumnsCollection TaskColumnsCollection { get; }
 	}
 
 	public interface ISelectionManager
 	{
+		bool ActivateItem(ISelectableItem item);
+		void ClearInitialSelection();
+		void DoDragScrollHorizontal(int timerInterval);
+		void DoDragScrollVertical(int timerInterval);
+		bool DoesDragNeedScrollHorizontal( Point mouseLocation, ref int timerInterval );
+		bool DoesDragNeedScrollVertical( Point mouseLocation, ref int timerInterval );
+		void EnterSnakingMode(ISelectableItem item);
+		Control GetControl();
+		ISelectableItem GetPivotItem(ISelectableItem item);
+		ISelectionStrategy GetSelectionStrategy(ISelectableItem item);
+		bool IsItemSelectableWithCurrentSelection(ISelectableItem item);
+		bool IsMaxSelectedItemsExceeded(ISelectableItem item);
+		ISelectableItem ItemNearestPoint(Point point, ISelectableItem item);
+		void OnDragEnd(bool canceled);
+		void OnDragMove(ref MouseMessageInfo msginfo);
+		bool OnDragStart(ISelectableItem item, Point mousePosition);
+		void OnMouseUp(ref MouseMessageInfo msginfo);
+		bool SelectItem(ISelectableItem item, bool clearExistingSelection);
+		bool SelectRange(ISelectableItem item, bool clearExistingSelection);
+		void SetInitialSelection(ISelectableItem item);
+		void SetPivotItem(ISelectableItem item, bool isRangeSelect);
+		void TranslateItem(ref ISelectableItem item);
+		bool UnselectItem(ISelectableItem item, bool clearExisting);
+		bool UnselectRange(ISelectableItem item, bool clearExisting);
 	}
 
 	public interface ISilentTextBoxOwner
 	{
+		void OnKeyDown(KeyEventArgs e);
+		void OnKeyPress(KeyPressEventArgs e);
+		void OnKeyUp(KeyEventArgs e);
+		bool ShouldProcessDialogKey(Keys keyData);
 	}
 
 	public interface ITaskPropertyOverride
@@ -82,6 +142,9 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public interface IUltraSchedulePrintDocument
 	{
+		Graphics GetMeasurementGraphics();
+		bool IsDayOfWeekVisible(DayOfWeek dayOfWeek, UltraScheduleControlBase control);
+		ColorRenderMode PrintColorStyle { get; set; }
 	}
 
 	public class LogicalDayDurationTypeConverter : System.ComponentModel.ExpandableObjectConverter
@@ -371,6 +434,39 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
 {
 	public interface ITimelineControl
 	{
+		DateTimeIntervalsCollection AdditionalIntervals { get; }
+		TimelineControlAppearanceManagerBase AppearanceManager { get; }
+		UIElementBorderStyle BorderStyle { get; }
+		UltraCalendarInfo CalendarInfo { get; }
+		UltraCalendarLook CalendarLook { get; }
+		TimelineViewColumnAutoSizing ColumnAutoSizingResolved { get; }
+		Size ColumnHeaderImageSizeResolved { get; }
+		Size ColumnHeaderTextPadding { get; }
+		TimelineViewColumnSizing ColumnSizing { get; }
+		int ColumnWidth { get; set; }
+		int ColumnWidthResolved { get; }
+		UltraScheduleControlRoleBase ComponentRole { get; }
+		void ConfigureToolTipInfo(ref ToolTipInfo toolTipInfo, string toolTipText);
+		UltraScheduleControlBase Control { get; }
+		UIRole ControlRole { get; }
+		TimelineViewHeaderTextFormatStyle? DefaultHeaderTextFormatStyle { get; }
+		void DirtyControlElement(bool invalidate);
+		bool GetHorizontalScrollSettings(out Infragistics.Win.UltraWinSchedule.TimelineView.HorizontalScrollSettings scrollSettings);
+		bool GetLogicalDayProperties(out TimeSpan logicalDayOffset, out TimeSpan logicalDayDuration);
+		UIRole GetRole(int roleId);
+		Size HeaderImagePadding { get; }
+		void MergeAppearance(TimelineAppearance appearanceId, ref AppearanceData appearance, ref AppearancePropFlags props);
+		TimelineMetricsBase Metrics { get; }
+		int MinimumColumnResizeWidthResolved { get; }
+		bool OwnerHeadersVisibleResolved { get; }
+		DateTimeInterval PrimaryInterval { get; }
+		void RaiseColumnHeaderInitializing(ColumnHeaderInitializingEventArgs eventArgs);
+		void RaiseDateNavigationButtonClicked(DateNavigationButtonClickedEventArgs eventArgs);
+		TimelineScrollManagerBase ScrollManager { get; }
+		bool SupportsDateTimeIntervalLabels { get; }
+		Infragistics.Win.UltraWinSchedule.Timeline.UIActionNotification.TimelineUIActionNotifierBase UIActionNotifier { get; }
+		ViewStyle ViewStyleResolved { get; }
+		DateTimeIntervalsCollectionBase VisibleIntervals { get; }
 	}
 }
 
@@ -385,6 +481,16 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView.UIActionNotification
 {
 	public interface IUIActionNotifier
 	{
+		event ColumnAutoSizedHandler ColumnAutoSized;
+		event ColumnAutoSizingHandler ColumnAutoSizing;
+		event ColumnResizedHandler ColumnResized;
+		event ColumnResizingHandler ColumnResizing;
+		event KeyActionPerformedHandler KeyActionPerformed;
+		event KeyActionPerformingHandler KeyActionPerforming;
+		event RowResizedHandler RowResized;
+		event RowResizingHandler RowResizing;
+		event ScrollHandler Scroll;
+		int VerticalScrollPosition { get; }
 	}
 }
 

@@ -7,6 +7,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Runtime.Serialization;
+using Infragistics.Win.AppStyling;
+using Infragistics.Win.UIActionNotification;
 using Infragistics.Shared;
 using Infragistics.Win;
 
@@ -26,10 +28,15 @@ namespace Infragistics.Shared
 
 	public interface ISelectableItem
 	{
+		bool IsDraggable { get; }
+		bool IsSelectable { get; }
+		bool IsSelected { get; }
+		bool IsTabStop { get; }
 	}
 
 	public interface IUltraComponent
 	{
+		bool DesignerChangeNotificationsEnabled { get; set; }
 	}
 
 	public class KeyedSubObjectBase : SubObjectBase
@@ -327,6 +334,14 @@ namespace Infragistics.Win
 
 	public interface IAccessibleDayUIElement
 	{
+		AccessibleObject AccessibilityInstance { get; }
+		DateTime Date { get; }
+		Day Day { get; }
+		UIElement DayGroupingUIElement { get; }
+		UIElement DayUIElement { get; }
+		System.Collections.ArrayList GetAccessibleActivityUIElements();
+		UIElement MultiDayActivityContainingUIElement { get; }
+		AccessibleObject NavigateActivities(UIElement activityUIElement, AccessibleNavigation navdir);
 	}
 
 	public interface ISelectionStrategy
@@ -335,14 +350,20 @@ namespace Infragistics.Win
 
 	public interface ISupportsActiveBorders
 	{
+		Color BackColor { get; }
+		EmbeddableElementDisplayStyle DisplayStyle { get; }
+		bool IsMouseOver { get; }
+		void ResolveButtonAppearance(ref AppearanceData appData, ref AppearancePropFlags requestedProps, UIRole role, RoleState roleState);
 	}
 
 	public interface IToolTipItem
 	{
+		ToolTipInfo GetToolTipInfo( Point mousePosition, UIElement element, UIElement previousToolTipElement, ToolTipInfo toolTipInfoDefault );
 	}
 
 	public interface IUIActionEventArgs
 	{
+		UIAction Action { get; }
 	}
 
 	public interface IUIElementCreationFilter
@@ -355,10 +376,21 @@ namespace Infragistics.Win
 
 	public interface IUIElementProvider
 	{
+		System.Windows.Forms.Border3DSide GetBorderSides(UIElement element);
+		UIElementBorderStyle GetBorderStyle(UIElement element);
+		System.Windows.Forms.Cursor GetCursor(UIElement element);
+		void InitElementAppearance( UIElement element, ref AppearanceData appearance, ref AppearancePropFlags requestedProps);
 	}
 
 	public interface IUIElementTextProvider
 	{
+		void AdjustTextDisplayRect( DependentTextUIElement element, ref Rectangle displayRect );
+		string GetText( DependentTextUIElement element);
+		void GetTextPadding( DependentTextUIElement element, ref Size padding );
+		System.Drawing.Text.HotkeyPrefix HotkeyPrefix( DependentTextUIElement element );
+		bool IsMultiLine(DependentTextUIElement element);
+		bool IsVertical( DependentTextUIElement element );
+		bool WrapText( DependentTextUIElement element );
 	}
 
 	public interface IUltraControl
@@ -367,6 +399,7 @@ namespace Infragistics.Win
 
 	public interface IValidatorClient
 	{
+		bool IsValidatorSupported { get; }
 	}
 
 	public interface IValueList
@@ -375,6 +408,21 @@ namespace Infragistics.Win
 
 	public interface IValueListOwner
 	{
+		Control Control { get; }
+		EmbeddableElementDisplayStyle DisplayStyle { get; }
+		Control EditControl { get; }
+		System.Windows.Forms.ImageList ImageList { get; }
+		bool IsDropDownList { get; }
+		void OnCloseUp();
+		void OnListGotFocus();
+		void OnSelectedItemChanged();
+		void OnSelectionChangeCommitted();
+		void ResolveValueListAppearance(ref	AppearanceData appData, AppearancePropFlags requestedProps);
+		Infragistics.Win.UltraWinScrollBar.ScrollBarLook ScrollBarLook { get; }
+		Infragistics.Win.UltraWinScrollBar.ScrollBarViewStyle ScrollBarViewStyle { get; }
+		System.Drawing.Size SizeOfImages { get; }
+		IUltraControl UltraControl { get; }
+		Infragistics.Win.ValueListsCollection ValueLists { get; }
 	}
 
 	public interface IValueListTypeConverter

@@ -258,3 +258,13 @@ namespace Infragistics.Win.UIActionNotification
 		DefaultAction,
 	}
 }
+
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum ScrollBarViewStyle
+	{
+		Default,
+		Standard,
+		Office2007,
+	}
+}
