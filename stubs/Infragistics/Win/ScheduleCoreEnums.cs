@@ -39,14 +39,6 @@ namespace Infragistics.Win
 		Monochrome,
 	}
 
-	public enum ConversionDirection
-	{
-		EditorToDisplay,
-		DisplayToEditor,
-		EditorToOwner,
-		OwnerToEditor,
-	}
-
 	[Flags]
 	public enum Corners
 	{
@@ -146,19 +138,6 @@ namespace Infragistics.Win
 		StartToStart = 4,
 		StartToFinish = 8,
 		FinishStart = 16,
-	}
-
-	[Flags]
-	public enum UIElementButtonState
-	{
-		MouseDownAndOver = 1,
-		MouseOver = 2,
-		Normal = 4,
-		Hot = 8,
-		ButtonPressed = 16,
-		ButtonPressedSelected = 32,
-		Active = 64,
-		MouseDown = 128,
 	}
 
 	public delegate void UIElementEventHandler(object sender, UIElementEventArgs e);
