@@ -22,10 +22,6 @@ namespace Infragistics.Shared
 	{
 	}
 
-	public interface IKeyedSubObject
-	{
-	}
-
 	public interface ISelectableItem
 	{
 		bool IsDraggable { get; }
@@ -47,58 +43,10 @@ namespace Infragistics.Shared
 		}
 	}
 
-	public class KeyedSubObjectsCollectionBase : SubObjectsCollectionBase
-	{
-		public virtual object[] All { get { return default(object[]); } set { } }
-		public virtual bool AllowEmptyKeys { get { return default(bool); } }
-		public virtual int Count { get { return default(int); } }
-		protected virtual object[] CreateArray()
-		{
-			return default(object[]);
-		}
-		protected virtual IKeyedSubObject GetItem(string key)
-		{
-			return default(IKeyedSubObject);
-		}
-		protected virtual int InitialCapacity { get { return default(int); } }
-		public virtual bool IsReadOnly { get { return default(bool); } }
-		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
-		{
-		}
-		protected virtual void ValidateKeyDoesNotExist(string key, Infragistics.Shared.IKeyedSubObject ignoreObject)
-		{
-		}
-	}
-
 	public class PrimitiveTypeConverter : System.ComponentModel.ExpandableObjectConverter
 	{
 	}
 
-	public class SubObjectsCollectionBase : SubObjectBase
-	{
-		public virtual object[] All { get { return default(object[]); } set { } }
-		public virtual void CopyTo(Array array, int index)
-		{
-		}
-		public virtual int Count { get { return default(int); } }
-		protected virtual object[] CreateArray( )
-		{
-			return default(object[]);
-		}
-		public virtual object GetItem(int index)
-		{
-			return default(object);
-		}
-		public virtual int IndexOf( object obj )
-		{
-			return default(int);
-		}
-		protected virtual int InitialCapacity { get { return default(int); } }
-		public virtual bool IsReadOnly { get { return default(bool); } }
-		protected virtual void OnSubObjectPropChanged( PropChangeInfo propChange )
-		{
-		}
-	}
 }
 
 namespace Infragistics.Shared.Serialization

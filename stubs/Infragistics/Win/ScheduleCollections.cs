@@ -1,0 +1,157 @@
+// Stand-in for the collection bases of the missing Infragistics.Shared core, written from what part 004's
+// collections call: a list of sub-objects that can be enumerated, indexed, sorted and (keyed) looked up by key.
+using System;
+using System.Collections;
+using System.Windows.Forms;
+
+namespace Infragistics.Shared
+{
+	public interface IKeyedSubObject
+	{
+		string Key { get; set; }
+	}
+
+	public abstract class SubObjectsCollectionBase : SubObjectBase, ICollection
+	{
+		private ArrayList list;
+
+		protected ArrayList List
+		{
+			get
+			{
+				if (this.list == null)
+					this.list = new ArrayList(this.InitialCapacity);
+				return this.list;
+			}
+		}
+
+		protected virtual int InitialCapacity { get { return 10; } }
+
+		public virtual int Count { get { return this.list == null ? 0 : this.list.Count; } }
+
+		public virtual bool IsReadOnly { get { return false; } }
+
+		public virtual object GetItem(int index)
+		{
+			return this.List[index];
+		}
+
+		public virtual int IndexOf(object obj)
+		{
+			return this.List.IndexOf(obj);
+		}
+
+		// The items in an array of the collection's own item type (CreateArray).
+		public virtual object[] All
+		{
+			get
+			{
+				object[] items = this.CreateArray();
+				this.List.CopyTo(items, 0);
+				return items;
+			}
+			set
+			{
+				this.InternalClear();
+				if (value != null)
+					foreach (object item in value)
+						this.InternalAdd(item);
+			}
+		}
+
+		protected virtual object[] CreateArray()
+		{
+			return new object[this.Count];
+		}
+
+		public virtual void CopyTo(Array array, int index)
+		{
+			this.List.CopyTo(array, index);
+		}
+
+		protected int InternalAdd(object item)
+		{
+			return this.List.Add(item);
+		}
+
+		protected void InternalInsert(int index, object item)
+		{
+			this.List.Insert(index, item);
+		}
+
+		protected void InternalRemove(object item)
+		{
+			this.List.Remove(item);
+		}
+
+		protected void InternalRemove(int index)
+		{
+			this.List.RemoveAt(index);
+		}
+
+		protected virtual void InternalClear()
+		{
+			this.List.Clear();
+		}
+
+		// Sorts with the collection's own comparer where it is one, else the items' own order.
+		protected void Sort()
+		{
+			this.List.Sort(this as IComparer);
+		}
+
+		protected void Sort(SortOrder order)
+		{
+			this.Sort();
+			if (order == SortOrder.Descending)
+				this.List.Reverse();
+		}
+
+		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
+		{
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.List.GetEnumerator();
+		}
+
+		bool ICollection.IsSynchronized { get { return false; } }
+
+		object ICollection.SyncRoot { get { return this; } }
+	}
+
+	public abstract class KeyedSubObjectsCollectionBase : SubObjectsCollectionBase
+	{
+		public virtual bool AllowEmptyKeys { get { return true; } }
+
+		protected virtual IKeyedSubObject GetItem(string key)
+		{
+			foreach (object item in this.List)
+			{
+				IKeyedSubObject keyed = item as IKeyedSubObject;
+				if (keyed != null && keyed.Key != null && string.Equals(keyed.Key, key, StringComparison.OrdinalIgnoreCase))
+					return keyed;
+			}
+			return null;
+		}
+
+		public bool Exists(string key)
+		{
+			return this.GetItem(key) != null;
+		}
+
+		protected virtual void ValidateKeyDoesNotExist(string key, IKeyedSubObject ignoreObject)
+		{
+			if (key == null || key.Length == 0)
+			{
+				if (!this.AllowEmptyKeys)
+					throw new ArgumentException("key");
+				return;
+			}
+			IKeyedSubObject existing = this.GetItem(key);
+			if (existing != null && existing != ignoreObject)
+				throw new ArgumentException("key");
+		}
+	}
+}
