@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinSchedule.Resources;
 
 namespace Infragistics.Win.UltraWinSchedule.DayView
 {

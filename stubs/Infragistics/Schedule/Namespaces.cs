@@ -17,9 +17,6 @@ namespace Infragistics.Win.Editors
 namespace Infragistics.Win.EmbeddableEditors
 {
 }
-namespace Infragistics.Win.IGControls
-{
-}
 namespace Infragistics.Win.Layout
 {
 }
@@ -71,9 +68,6 @@ namespace Infragistics.Win.UltraWinSchedule.MultiDayView
 namespace Infragistics.Win.UltraWinSchedule.PrintUtilities
 {
 }
-namespace Infragistics.Win.UltraWinSchedule.Resources
-{
-}
 namespace Infragistics.Win.UltraWinSchedule.ScheduleSharedMethods
 {
 }
@@ -83,12 +77,6 @@ namespace Infragistics.Win.UltraWinSchedule.Storage
 namespace Infragistics.Win.UltraWinSchedule.UIActionNotification
 {
 }
-namespace Infragistics.Win.UltraWinTabControl
-{
-}
 namespace Infragistics.Win.UltraWinToolTip
-{
-}
-namespace Infragistics.Win.UltraWinToolbars
 {
 }

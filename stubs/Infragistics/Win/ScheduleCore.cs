@@ -715,3 +715,48 @@ namespace Infragistics.Win.UltraWinScrollBar
 		}
 	}
 }
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public class UltraToolbarsDockArea : System.Windows.Forms.Control
+	{
+	}
+
+	public class UltraToolbarsManager : System.ComponentModel.Component
+	{
+	}
+
+	public class ToolClickEventArgs : System.EventArgs
+	{
+	}
+
+	public class BeforeToolDropdownEventArgs : System.ComponentModel.CancelEventArgs
+	{
+	}
+}
+
+namespace Infragistics.Win.UltraWinTabControl
+{
+	public class UltraTabControl : System.Windows.Forms.Control
+	{
+	}
+
+	public class UltraTabPageControl : System.Windows.Forms.Panel
+	{
+	}
+
+	public class UltraTabSharedControlsPage : System.Windows.Forms.Panel
+	{
+	}
+}
+
+namespace Infragistics.Win.IGControls
+{
+	public class IGContextMenu : System.Windows.Forms.ContextMenu
+	{
+	}
+
+	public class IGMenuItem : System.Windows.Forms.MenuItem
+	{
+	}
+}
