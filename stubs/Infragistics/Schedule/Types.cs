@@ -10,7 +10,7 @@ using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public class ActivityBase : KeyedSubObjectBase
+	public abstract class ActivityBase : KeyedSubObjectBase
 	{
 		internal virtual ActivityTypeEnum ActivityType { get { return default(ActivityTypeEnum); } }
 		public virtual DateTime End { get { return default(DateTime); } }
@@ -213,7 +213,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class UltraMonthViewMultiBase : UltraScheduleControlBase
+	public abstract class UltraMonthViewMultiBase : UltraScheduleControlBase
 	{
 		protected virtual void AdjustSizeIfPossible()
 		{
@@ -274,7 +274,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 	}
 
-	public class UltraMonthViewSingleBase : ControlWithActivityBase
+	public abstract class UltraMonthViewSingleBase : ControlWithActivityBase
 	{
 		internal virtual Infragistics.Win.UltraWinSchedule.UltraMonthViewSingleBase.MonthViewSingleBaseBorderStyleCache BorderStyleCache { get { return default(Infragistics.Win.UltraWinSchedule.UltraMonthViewSingleBase.MonthViewSingleBaseBorderStyleCache); } }
 		protected internal virtual AccessibleObject CreateAccessibilityInstance(object[] relatedObjects)
