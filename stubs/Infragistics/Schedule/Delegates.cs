@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public delegate void SelectedDateTimeRangeChangingHandler(object sender, SelectedDateTimeRangeChangingEventArgs e);
 
-	public delegate void TaskColumnsCollectionChangedHandler(object sender, TaskColumnsCollectionChangedEventArgs e);
+	internal delegate void TaskColumnsCollectionChangedHandler(object sender, TaskColumnsCollectionChangedEventArgs e);
 
 	public delegate void TaskConstraintViolationHandler(object sender, TaskConstraintViolationEventArgs e);
 
@@ -134,9 +134,9 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public delegate void TaskWorkingHourViolationHandler(object sender, TaskWorkingHourViolationEventArgs e);
 
-	public delegate void TasksCollectionChangedHandler(object sender, TasksCollectionChangedEventArgs e);
+	internal delegate void TasksCollectionChangedHandler(object sender, TasksCollectionChangedEventArgs e);
 
-	public delegate void TimeElapsedEventHandler(object sender, TimeElapsedEventArgs e);
+	internal delegate void TimeElapsedEventHandler(object sender, TimeElapsedEventArgs e);
 
 	public delegate void ValidateAppointmentRecurrenceEventHandler(object sender, ValidateAppointmentRecurrenceEventArgs e);
 

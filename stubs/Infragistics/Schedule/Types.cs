@@ -5,6 +5,8 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinGanttView;
+using Infragistics.Win.AppStyling;
 using Infragistics.Shared;
 using Infragistics.Win;
 
@@ -432,7 +434,7 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
 
 namespace Infragistics.Win.UltraWinSchedule.Timeline
 {
-	public interface ITimelineControl
+	internal interface ITimelineControl
 	{
 		DateTimeIntervalsCollection AdditionalIntervals { get; }
 		TimelineControlAppearanceManagerBase AppearanceManager { get; }
