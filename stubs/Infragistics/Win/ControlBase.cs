@@ -49,6 +49,10 @@ namespace Infragistics.Win
 		{
 		}
 
+		protected void RaiseUIAutomationEvent(object eventId, System.Windows.Automation.Provider.IRawElementProviderFragment provider)
+		{
+		}
+
 		// No UI Automation provider is served.
 		protected virtual System.Windows.Automation.Provider.IRawElementProviderFragment CreateUIAutomationProvider(object context)
 		{
@@ -113,6 +117,18 @@ namespace Infragistics.Win
 		{
 			ISupportAppStyling stylable = this.control as ISupportAppStyling;
 			return stylable == null ? null : stylable.ComponentRole;
+		}
+
+		// Fills the area inside the borders with the editor's element, reusing the one there.
+		protected EmbeddableUIElementBase PositionEditorElement(EmbeddableEditorBase editor, EmbeddableEditorOwnerBase owner)
+		{
+			UIElementsCollection oldElements = this.childElementsCollection;
+			this.childElementsCollection = null;
+			EmbeddableUIElementBase previous = (EmbeddableUIElementBase)ExtractExistingElement(oldElements, typeof(EmbeddableUIElementBase), true);
+			EmbeddableUIElementBase element = editor.GetEmbeddableElement(this, owner, this.control, false, false, false, previous);
+			element.Rect = this.RectInsideBorders;
+			this.ChildElements.Add(element);
+			return element;
 		}
 
 		// Called before the control handles a mouse press; true when the element took it.
