@@ -350,10 +350,6 @@ namespace Infragistics.Win
 		bool IsValidatorSupported { get; }
 	}
 
-	public interface IValueList
-	{
-	}
-
 	public interface IValueListOwner
 	{
 		Control Control { get; }
@@ -594,10 +590,6 @@ namespace Infragistics.Win
 	}
 
 	public class Validation
-	{
-	}
-
-	public class ValueList : KeyedSubObjectBase
 	{
 	}
 

@@ -9,7 +9,6 @@ namespace Infragistics.Shared
 
 	}
 
-	public delegate void SubObjectDisposedEventHandler(object sender, EventArgs e);
 }
 
 namespace Infragistics.Win
