@@ -2,17 +2,6 @@ using System.Resources;
 using System;
 using System.Windows.Forms;
 
-internal class ResourceCustomizerLocator
-{
-    /// <summary>
-    /// A single static instance, so every customization applies to all consumers of the resources.
-    /// </summary>
-    internal static readonly Infragistics.Shared.ResourceCustomizer Customizer = new Infragistics.Shared.ResourceCustomizer();
-
-    // Required by Designer Serialization
-    public ResourceCustomizerLocator() { }
-};
-
 namespace Infragistics.Win.UltraWinSchedule
 {
     /// <summary>

@@ -33,7 +33,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		Infragistics.Win.UltraWinSchedule.ISelectionManager,
 		Infragistics.Win.UltraWinSchedule.ISilentTextBoxOwner,
 		Infragistics.Win.UltraWinSchedule.IEmbeddableEditorOwner,
-		Infragistics.Win.Validation.IValidatorClient
+		IValidatorClient
 
 	{
 		#region CODE CHECKED

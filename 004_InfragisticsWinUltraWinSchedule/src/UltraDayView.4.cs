@@ -10,7 +10,6 @@ using System.Security.Permissions;
 using Infragistics.Shared.Serialization;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinSchedule.DayView;
-using Infragistics.Win.EmbeddableEditorBase;
 using Infragistics.Win.AppStyling;
 #endregion //Using directives
 namespace Infragistics.Win.UltraWinSchedule

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Infragistics.Win.AppStyling;
 
 
 namespace Infragistics.Win.UltraWinSchedule

@@ -23,9 +23,6 @@ namespace Infragistics.Win.Layout
 namespace Infragistics.Win.Operations
 {
 }
-namespace Infragistics.Win.Serialization
-{
-}
 namespace Infragistics.Win.UltraMessageBox
 {
 }

@@ -7,11 +7,24 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGanttView;
 using Infragistics.Win.AppStyling;
+using Infragistics.Win.UltraWinSpellChecker;
 using Infragistics.Shared;
 using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
+	public interface IAccessibleDayUIElement
+	{
+		AccessibleObject AccessibilityInstance { get; }
+		DateTime Date { get; }
+		Day Day { get; }
+		UIElement DayGroupingUIElement { get; }
+		UIElement DayUIElement { get; }
+		System.Collections.ArrayList GetAccessibleActivityUIElements();
+		UIElement MultiDayActivityContainingUIElement { get; }
+		AccessibleObject NavigateActivities(UIElement activityUIElement, AccessibleNavigation navdir);
+	}
+
 	public abstract class ActivityBase : KeyedSubObjectBase
 	{
 		internal virtual ActivityTypeEnum ActivityType { get { return default(ActivityTypeEnum); } }

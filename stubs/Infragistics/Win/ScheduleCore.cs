@@ -280,18 +280,6 @@ namespace Infragistics.Win
 		}
 	}
 
-	public interface IAccessibleDayUIElement
-	{
-		AccessibleObject AccessibilityInstance { get; }
-		DateTime Date { get; }
-		Day Day { get; }
-		UIElement DayGroupingUIElement { get; }
-		UIElement DayUIElement { get; }
-		System.Collections.ArrayList GetAccessibleActivityUIElements();
-		UIElement MultiDayActivityContainingUIElement { get; }
-		AccessibleObject NavigateActivities(UIElement activityUIElement, AccessibleNavigation navdir);
-	}
-
 	public interface ISelectionStrategy
 	{
 	}
@@ -501,8 +489,13 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class SubObjectBaseWithAppearanceManager : SubObjectBase
+	public class SubObjectBaseWithAppearanceManager : SubObjectBase, ISerializable
 	{
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			this.GetObjectData(info, context);
+		}
+
 		protected virtual Enum[] AppearanceManagerPropIds { get { return default(Enum[]); } }
 		protected virtual void GetObjectData( SerializationInfo info, StreamingContext context )
 		{
@@ -587,10 +580,6 @@ namespace Infragistics.Win
 		protected virtual void InitializeFrom(UltraColumnBase source)
 		{
 		}
-	}
-
-	public class Validation
-	{
 	}
 
 	public class ValueListEditor
@@ -750,5 +739,17 @@ namespace Infragistics.Win.IGControls
 
 	public class IGMenuItem : System.Windows.Forms.MenuItem
 	{
+	}
+}
+
+namespace Infragistics.Win.Serialization
+{
+	// Resolves a serialized type by its assembly-qualified name.
+	public class Binder : SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			return Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+		}
 	}
 }
