@@ -182,22 +182,6 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class MonthViewSingleAccessibleObjectBase
-	{
-		internal virtual AccessibleObject HitTestSpecial( int x, int y )
-		{
-			return default(AccessibleObject);
-		}
-	}
-
-	public class MonthViewSingleBaseActivitiesAccessibleObjectBase
-	{
-	}
-
-	public class Project : KeyedSubObjectBase
-	{
-	}
-
 	public class SubObjectsDictionaryBase
 	{
 		public virtual TaskColumnSettings GetValue( string key )
@@ -289,8 +273,57 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 	}
 
+	public class Project : KeyedSubObjectBase
+	{
+	}
+
 	public abstract class UltraMonthViewSingleBase : ControlWithActivityBase
 	{
+		internal class MonthViewSingleBaseBorderStyleCache
+		{
+			public virtual void Reset()
+			{
+			}
+		}
+
+		public class MonthViewSingleAccessibleObjectBase : Control.ControlAccessibleObject
+		{
+			public MonthViewSingleAccessibleObjectBase(UltraMonthViewSingleBase control) : base(control)
+			{
+			}
+
+			internal virtual AccessibleObject HitTestSpecial(int x, int y)
+			{
+				return null;
+			}
+		}
+
+		public class MonthViewSingleBaseActivitiesAccessibleObjectBase : AccessibleObject
+		{
+			private UltraMonthViewSingleBase control;
+
+			public MonthViewSingleBaseActivitiesAccessibleObjectBase(UltraMonthViewSingleBase control)
+			{
+				this.control = control;
+			}
+
+			public override AccessibleObject Parent { get { return this.control.AccessibilityObject; } }
+		}
+
+		public class OwnerAccessibleObjectBase : UIElementAccessibleObject
+		{
+			public OwnerAccessibleObjectBase(UIElement ownerElement) : base(ownerElement, AccessibleRole.Grouping)
+			{
+			}
+		}
+
+		public class DayAccessibleObjectBase : UIElementAccessibleObject
+		{
+			public DayAccessibleObjectBase(UIElement dayUIElement) : base(dayUIElement, AccessibleRole.Cell)
+			{
+			}
+		}
+
 		internal virtual Infragistics.Win.UltraWinSchedule.UltraMonthViewSingleBase.MonthViewSingleBaseBorderStyleCache BorderStyleCache { get { return default(Infragistics.Win.UltraWinSchedule.UltraMonthViewSingleBase.MonthViewSingleBaseBorderStyleCache); } }
 		protected internal virtual AccessibleObject CreateAccessibilityInstance(object[] relatedObjects)
 		{

@@ -536,10 +536,6 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class UIElementAccessibleObject : System.Windows.Forms.AccessibleObject
-	{
-	}
-
 	public class UIElementAdjustmentRangeParams
 	{
 	}
