@@ -1,7 +1,9 @@
 // Stand-in for the collection bases of the missing Infragistics.Shared core, written from what part 004's
-// collections call: a list of sub-objects that can be enumerated, indexed, sorted and (keyed) looked up by key.
+// collections call: a list of sub-objects that can be enumerated, indexed, sorted and (keyed) looked up by key,
+// and a dictionary of sub-objects by key.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Infragistics.Shared
@@ -152,6 +154,79 @@ namespace Infragistics.Shared
 			IKeyedSubObject existing = this.GetItem(key);
 			if (existing != null && existing != ignoreObject)
 				throw new ArgumentException("key");
+		}
+	}
+
+	public abstract class SubObjectsDictionaryBase<TKey, TValue> : SubObjectBase, IEnumerable where TValue : SubObjectBase
+	{
+		private Dictionary<TKey, TValue> dictionary;
+
+		protected virtual Dictionary<TKey, TValue> Dictionary
+		{
+			get
+			{
+				if (this.dictionary == null)
+					this.dictionary = new Dictionary<TKey, TValue>(this.InitialCapacity);
+				return this.dictionary;
+			}
+		}
+
+		protected virtual int InitialCapacity { get { return 10; } }
+
+		public virtual bool IsFixedSize { get { return false; } }
+
+		public virtual bool IsReadOnly { get { return false; } }
+
+		public int Count { get { return this.Dictionary.Count; } }
+
+		public ICollection<TKey> Keys { get { return this.Dictionary.Keys; } }
+
+		public bool ContainsKey(TKey key)
+		{
+			return this.Dictionary.ContainsKey(key);
+		}
+
+		public virtual TValue GetValue(TKey key)
+		{
+			TValue value;
+			this.Dictionary.TryGetValue(key, out value);
+			return value;
+		}
+
+		public virtual TValue this[TKey key]
+		{
+			get { return this.GetValue(key); }
+			set { this.Dictionary[key] = value; }
+		}
+
+		// Puts every value back to its default.
+		public virtual void Reset()
+		{
+			foreach (TValue value in this.Dictionary.Values)
+				this.ResetValue(value);
+		}
+
+		protected abstract void ResetValue(TValue value);
+
+		public virtual bool ShouldSerialize()
+		{
+			return this.Dictionary.Count > 0;
+		}
+
+		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
+		{
+		}
+
+		protected void DisposeValues()
+		{
+			foreach (TValue value in this.Dictionary.Values)
+				value.Dispose();
+			this.Dictionary.Clear();
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.Dictionary.Values.GetEnumerator();
 		}
 	}
 }
