@@ -502,6 +502,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
 		bool GetHorizontalScrollSettings(out Infragistics.Win.UltraWinSchedule.TimelineView.HorizontalScrollSettings scrollSettings);
 		bool GetLogicalDayProperties(out TimeSpan logicalDayOffset, out TimeSpan logicalDayDuration);
 		UIRole GetRole(int roleId);
+		UIRole GetRole(TimelineViewApplicationStylingRole roleId);
 		Size HeaderImagePadding { get; }
 		void MergeAppearance(TimelineAppearance appearanceId, ref AppearanceData appearance, ref AppearancePropFlags props);
 		TimelineMetricsBase Metrics { get; }

@@ -68,6 +68,7 @@ namespace Infragistics.Win
 
 	public class AdjustableUIElement : UIElement
 	{
+		protected virtual bool DrawAdjustmentBarWhileSizing { get { return default(bool); } }
 		public virtual System.Windows.Forms.AccessibleObject AccessibilityInstance { get { return default(System.Windows.Forms.AccessibleObject); } }
 		public virtual bool Adjustable { get { return default(bool); } set { } }
 		public virtual void ApplyAdjustment(Point delta)
@@ -94,9 +95,6 @@ namespace Infragistics.Win
 		public virtual object GetContext(System.Type type, bool checkParentElementContexts)
 		{
 			return default(object);
-		}
-		public virtual void Invalidate( bool update )
-		{
 		}
 		public virtual bool IsAccessibleElement { get { return default(bool); } }
 		protected virtual void OnCaptureAborted()
@@ -130,10 +128,6 @@ namespace Infragistics.Win
 		}
 		protected virtual void OnNewDeltaX(int newDeltaX)
 		{
-		}
-		public virtual bool PointInAdjustableArea( Point point )
-		{
-			return default(bool);
 		}
 		public virtual Region Region { get { return default(Region); } }
 		public virtual Infragistics.Shared.ISelectableItem SelectableItem { get { return default(Infragistics.Shared.ISelectableItem); } }
