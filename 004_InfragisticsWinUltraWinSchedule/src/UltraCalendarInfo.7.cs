@@ -473,7 +473,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">The event arguments.</param>
         protected internal virtual void OnProjectDataInitialized(ProjectDataInitializedEventArgs e)
         {
-            if (null == this.cz)
+            if (null == this.projectDataInitialized)
                 return;
 
             if (!this.EventManager.CanFireEvent(CalendarInfoEventIds.ProjectDataInitialized))
@@ -483,7 +483,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             try
             {
-                this.cz(this, e);
+                this.projectDataInitialized(this, e);
             }
             finally
             {
@@ -521,7 +521,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">The event arguments.</param>
         protected internal virtual void OnProjectDataError(ProjectDataErrorEventArgs e)
         {
-            if (null == this.da)
+            if (null == this.projectDataError)
                 return;
 
             if (!this.EventManager.CanFireEvent(CalendarInfoEventIds.ProjectDataError))
@@ -531,7 +531,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             try
             {
-                this.da(this, e);
+                this.projectDataError(this, e);
             }
             finally
             {
@@ -545,7 +545,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">The event arguments.</param>
         protected internal virtual void OnTaskConstraintViolation(TaskConstraintViolationEventArgs e)
         {
-            if (null == this.dc)
+            if (null == this.taskConstraintViolation)
                 return;
 
             if (!this.EventManager.CanFireEvent(CalendarInfoEventIds.TaskConstraintViolation))
@@ -555,7 +555,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             try
             {
-                this.dc(this, e);
+                this.taskConstraintViolation(this, e);
             }
             finally
             {
@@ -569,8 +569,8 @@ namespace Infragistics.Win.UltraWinSchedule
         /// </summary>
         internal void FireTaskConstraintViolation(TaskConstraintViolationEventArgs args)
         {
-            if (null != this.dc)
-                this.dc(this, args);
+            if (null != this.taskConstraintViolation)
+                this.taskConstraintViolation(this, args);
         }
 
         /// <summary>
@@ -579,7 +579,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">The event arguments.</param>
         protected internal virtual void OnTaskWorkingHourViolation(TaskWorkingHourViolationEventArgs e)
         {
-            if (null == this.dd)
+            if (null == this.taskWorkingHourViolation)
                 return;
 
             if (!this.EventManager.CanFireEvent(CalendarInfoEventIds.TaskWorkingHourViolation))
@@ -589,7 +589,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             try
             {
-                this.dd(this, e);
+                this.taskWorkingHourViolation(this, e);
             }
             finally
             {
@@ -603,8 +603,8 @@ namespace Infragistics.Win.UltraWinSchedule
         /// </summary>
         internal void FireTaskWorkingHourViolation(TaskWorkingHourViolationEventArgs args)
         {
-            if (null != this.dd)
-                this.dd(this, args);
+            if (null != this.taskWorkingHourViolation)
+                this.taskWorkingHourViolation(this, args);
         }
 
         #endregion Event Raisers

@@ -1,0 +1,146 @@
+// The members of UltraCalendarInfo that its parts (UltraCalendarInfo.cs ... .7.cs, CalendarInfo.Properties.cs)
+// use but none declares: the fields behind its properties, the delegate fields behind its events, and the
+// events that its On... methods raise. Each type is the one the parts store into or read from the member.
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinSpellChecker;
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public delegate void InitializeDayEventHandler(object sender, InitializeDayEventArgs e);
+	public delegate void InitializeWeekEventHandler(object sender, InitializeWeekEventArgs e);
+	public delegate void InitializeMonthEventHandler(object sender, InitializeMonthEventArgs e);
+	public delegate void InitializeYearEventHandler(object sender, InitializeYearEventArgs e);
+	public delegate void BeforeActiveDayChangedEventHandler(object sender, BeforeActiveDayChangedEventArgs e);
+	public delegate void BeforeSelectedAppointmentsEventHandler(object sender, BeforeSelectedAppointmentsEventArgs e);
+	public delegate void BeforeSelectedHolidaysEventHandler(object sender, BeforeSelectedHolidaysEventArgs e);
+	public delegate void BeforeSelectedNotesEventHandler(object sender, BeforeSelectedNotesEventArgs e);
+	public delegate void ValidateAppointmentEventHandler(object sender, ValidateAppointmentEventArgs e);
+	public delegate void DisplayAppointmentDialogEventHandler(object sender, DisplayAppointmentDialogEventArgs e);
+
+	public partial class UltraCalendarInfo
+	{
+		public event InitializeDayEventHandler InitializeDay;
+		public event InitializeWeekEventHandler InitializeWeek;
+		public event InitializeMonthEventHandler InitializeMonth;
+		public event InitializeYearEventHandler InitializeYear;
+		public event BeforeActiveDayChangedEventHandler BeforeActiveDayChanged;
+		public event AfterActiveDayChangedEventHandler AfterActiveDayChanged;
+		public event CancelableAppointmentEventHandler BeforeAppointmentAdded;
+		public event AppointmentEventHandler AfterAppointmentAdded;
+		public event DisplayAppointmentDialogEventHandler BeforeDisplayAppointmentDialog;
+		public event AppointmentEventHandler AfterCloseAppointmentDialog;
+		public event CancelableAppointmentEventHandler BeforeDisplayReminderDialog;
+		public event EventHandler AfterCloseReminderDialog;
+		public event CancelableAppointmentEventHandler BeforeInvokeAppointmentAction;
+		public event AppointmentEventHandler AfterInvokeAppointmentAction;
+		public event BeforeSelectedAppointmentsEventHandler BeforeSelectedAppointmentsChange;
+		public event EventHandler AfterSelectedAppointmentsChange;
+		public event BeforeSelectedHolidaysEventHandler BeforeSelectedHolidaysChange;
+		public event EventHandler AfterSelectedHolidaysChange;
+		public event BeforeSelectedNotesEventHandler BeforeSelectedNotesChange;
+		public event EventHandler AfterSelectedNotesChange;
+		public event ValidateAppointmentEventHandler ValidateAppointment;
+
+		// The controls that show this calendar listen here for its changes.
+		internal event CalendarInfoChangedEventHandler CalendarInfoChanged
+		{
+			add { this.calendarInfoChanged += value; }
+			remove { this.calendarInfoChanged -= value; }
+		}
+
+		private CalendarInfoChangedEventHandler calendarInfoChanged;
+		private CancelableAppointmentEventHandler bx;
+		private EventHandler bz;
+		private CancelableHolidayEventHandler ca;
+		private HolidayEventHandler cb;
+		private CancelableHolidayEventHandler cc;
+		private EventHandler cd;
+		private CancelableNoteEventHandler ce;
+		private NoteEventHandler cf;
+		private CancelableNoteEventHandler cg;
+		private EventHandler ch;
+		private BeforeSelectedDateRangeChangeEventHandler ci;
+		private EventHandler cj;
+		private AppointmentDataInitializedEventHandler ck;
+		private OwnerDataInitializedEventHandler cl;
+		private AppointmentDataErrorEventHandler cm;
+		private OwnerDataErrorEventHandler cn;
+		private DisplayAppointmentRecurrenceDialogEventHandler co;
+		private AppointmentEventHandler cp;
+		private BeforeRecurringAppointmentDeletedEventHandler cq;
+		private AfterRecurringAppointmentDeletedEventHandler cr;
+		private NoteDataInitializedEventHandler cs;
+		private NoteDataErrorEventHandler ct;
+		private BeforeSelectedDateRangeChangeEventHandler cu;
+		private EventHandler cv;
+		private ValidateAppointmentRecurrenceEventHandler cw;
+		private TaskDataInitializedHandler cx;
+		private TaskDataErrorHandler cy;
+		private ProjectDataInitializedHandler projectDataInitialized;
+		private ProjectDataErrorHandler projectDataError;
+		private TaskConstraintViolationHandler taskConstraintViolation;
+		private TaskWorkingHourViolationHandler taskWorkingHourViolation;
+
+		private UltraLicense license;
+		private IContainer container;
+		private object tagValue;
+		private bool isDisposed;
+		private bool isDisposing;
+		private bool designerChangeNotificationSuppressed;
+		private bool loadingDeserializedProps;
+		private bool isResettingYears;
+		private bool saveSettings;
+		private SaveSettingsFormat saveSettingsFormat;
+		private UltraCalendarInfo.UltraCalendarInfoApplicationSettings settings;
+		private Infragistics.Win.UltraWinSchedule.Serialization.Binder deserializationBinder;
+		private SubObjectPropChangeEventHandler subObjectPropChangeHandler;
+
+		private AppointmentsCollection appointments;
+		private OwnersCollection owners;
+		private VisibleOwnersCollection visibleOwners;
+		private HolidaysCollection holidays;
+		private NotesCollection notes;
+		private RootTasksCollection tasks;
+		private ProjectsCollection projects;
+		private TaskColumnsCollection customTaskColumns;
+		private AppearancesCollection appearances;
+		private CalendarDateSettingsCollection dateSettings;
+		private AppointmentsDataBinding dataBindingsForAppointments;
+		private OwnersDataBinding dataBindingsForOwners;
+		private NotesDataBinding dataBindingsForNotes;
+		private TasksDataBinding dataBindingsForTasks;
+		private ProjectsDataBinding dataBindingsForProjects;
+
+		private Day activeDay;
+		private bool allowRecurringAppointments;
+		private FirstDayOfWeek firstDayOfWeek;
+		private DateTime minDate;
+		private DateTime maxDate;
+		private Hashtable disabledDates;
+		private Hashtable yearHash;
+		private DaysOfWeekCollection daysOfWeek;
+		private DaysOfMonthCollection daysOfMonth;
+		private DaysOfYearCollection daysOfYear;
+		private WeeksOfYearCollection weeksOfYear;
+		private MonthsOfYearCollection monthsOfYear;
+		private int weekVersion;
+		private int logicalDayVersion;
+
+		private Form dialogOwner;
+		private ReminderDialog reminderDialog;
+		private Image reminderImage;
+		private Outlook2007ColorSchemeManager colorSchemeManager;
+		private IUltraSpellChecker spellCheckerForActivityDescription;
+		private IUltraSpellChecker spellCheckerForAppointmentSubject;
+		private TaskWorkingHourMode taskWorkingHourMode;
+		private ValueList taskContraintValueList;
+		private ValueList taskContraintValueListSummary;
+		private ValueList taskDependencyTypeValueList;
+	}
+}
