@@ -1770,7 +1770,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 RecurrencePatternDaysOfWeek day = (RecurrencePatternDaysOfWeek)((int)Math.Pow(2, i));
                 if ((daysOfWeek & day) != 0)
                 {
-					daysOfWeekString[j] = UltraCalendarInfo.GetDayOfWeekName( ci, (DayOfWeek)i, PropertyIds.LongDescription );
+					daysOfWeekString[j] = UltraCalendarInfo.GetDayOfWeekName( ci, (System.DayOfWeek)i, PropertyIds.LongDescription );
                     j++;
                 }
             }

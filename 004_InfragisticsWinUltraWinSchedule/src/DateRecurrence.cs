@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinSchedule
                             // being counted, so a count limit counts weekdays only.
                             if (this.PatternDaysOfWeek == RecurrencePatternDaysOfWeek.AllWeekdays)
                             {
-                                if (dateOfOccurrence.DayOfWeek == DayOfWeek.Saturday || dateOfOccurrence.DayOfWeek == DayOfWeek.Sunday)
+                                if (dateOfOccurrence.DayOfWeek == System.DayOfWeek.Saturday || dateOfOccurrence.DayOfWeek == System.DayOfWeek.Sunday)
                                 {
                                     dateOfOccurrence = dateOfOccurrence.Add(timeSpan);
                                     continue;
@@ -377,7 +377,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				    // Weeks are counted from the calendar's first day of the week, or from Sunday
 				    // when no calendar info is available. ShouldSkipOccurrence uses the same rule,
 				    // so both agree on which weeks are active.
-				    DayOfWeek firstDayOfWeekSetting = calendarInfo != null ? calendarInfo.FirstDayOfWeekResolved : DayOfWeek.Sunday;
+				    System.DayOfWeek firstDayOfWeekSetting = calendarInfo != null ? (System.DayOfWeek)calendarInfo.FirstDayOfWeekResolved : System.DayOfWeek.Sunday;
 				    RecurrencePatternDaysOfWeek firstDay = GetRecurrencePatternDaysOfWeekFromDayOfWeek(
 						firstDayOfWeekSetting );
             	
@@ -846,7 +846,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					UltraCalendarInfo calendarInfo = this.CalendarInfoForAppointments;
 					// get the first day of the week
-					DayOfWeek weekStart = calendarInfo != null ? calendarInfo.FirstDayOfWeekResolved : DayOfWeek.Sunday;
+					System.DayOfWeek weekStart = calendarInfo != null ? (System.DayOfWeek)calendarInfo.FirstDayOfWeekResolved : System.DayOfWeek.Sunday;
 
 					// Week numbers are counted from the first day of the week that contains the
 					// pattern start, using the same week start as the weekly generation loop.
@@ -1205,35 +1205,35 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <seealso cref="GetRecurrencePatternDaysOfWeekFromDayOfWeek"/>
         /// <seealso cref="System.DayOfWeek"/>
         /// <seealso cref="RecurrencePatternDaysOfWeek"/>
-		internal static DayOfWeek GetDayOfWeekFromRecurrencePatternDaysOfWeek(RecurrencePatternDaysOfWeek daysOfWeek)
+		internal static System.DayOfWeek GetDayOfWeekFromRecurrencePatternDaysOfWeek(RecurrencePatternDaysOfWeek daysOfWeek)
 		{
 			// The two enumerations number days differently: a single flag bit on one side and an
 			// ordinal on the other. Any combined or empty value maps to Sunday.
 			switch (daysOfWeek)
 			{
 				case Infragistics.Win.UltraWinSchedule.RecurrencePatternDaysOfWeek.Sunday:
-					return DayOfWeek.Sunday;
+					return System.DayOfWeek.Sunday;
 
 				case Infragistics.Win.UltraWinSchedule.RecurrencePatternDaysOfWeek.Monday:
-					return DayOfWeek.Monday;
+					return System.DayOfWeek.Monday;
 
 				case Infragistics.Win.UltraWinSchedule.RecurrencePatternDaysOfWeek.Tuesday:
-					return DayOfWeek.Tuesday;
+					return System.DayOfWeek.Tuesday;
 
 				case Infragistics.Win.UltraWinSchedule.RecurrencePatternDaysOfWeek.Wednesday:
-					return DayOfWeek.Wednesday;
+					return System.DayOfWeek.Wednesday;
 
 				case Infragistics.Win.UltraWinSchedule.RecurrencePatternDaysOfWeek.Thursday:
-					return DayOfWeek.Thursday;
+					return System.DayOfWeek.Thursday;
 
 				case Infragistics.Win.UltraWinSchedule.RecurrencePatternDaysOfWeek.Friday:
-					return DayOfWeek.Friday;
+					return System.DayOfWeek.Friday;
 
 				case Infragistics.Win.UltraWinSchedule.RecurrencePatternDaysOfWeek.Saturday:
-					return DayOfWeek.Saturday;
+					return System.DayOfWeek.Saturday;
 
 				default:
-					return DayOfWeek.Sunday;
+					return System.DayOfWeek.Sunday;
 
 			}
 		}
@@ -1369,7 +1369,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			return new TimeSpan(maxInterval, 0, 0, 0);
 		}
 
-		internal static RecurrencePatternDaysOfWeek GetRecurrencePatternDaysOfWeekFromDayOfWeek(DayOfWeek dayOfWeek)
+		internal static RecurrencePatternDaysOfWeek GetRecurrencePatternDaysOfWeekFromDayOfWeek(System.DayOfWeek dayOfWeek)
 		{
 			int index = (int)dayOfWeek;
 			// Converts an ordinal to its flag. Example: Monday is ordinal 1 and becomes 2^1 = 2.
@@ -1403,7 +1403,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					daysOfWeek != RecurrencePatternDaysOfWeek.AllWeekdays && 
 					daysOfWeek != RecurrencePatternDaysOfWeek.AllWeekendDays)
 				{
-					DayOfWeek day1	= DateRecurrence.GetDayOfWeekFromRecurrencePatternDaysOfWeek(daysOfWeek);
+					System.DayOfWeek day1	= DateRecurrence.GetDayOfWeekFromRecurrencePatternDaysOfWeek(daysOfWeek);
 				
 					for (day = 1; day < totalDaysInMonth; day++)
 					{
@@ -1502,7 +1502,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						initialDateOfOccurrence = new DateTime(initialDate.Year, initialDate.Month, day);
 				
-						DayOfWeek day1	= DateRecurrence.GetDayOfWeekFromRecurrencePatternDaysOfWeek(daysOfWeek);
+						System.DayOfWeek day1	= DateRecurrence.GetDayOfWeekFromRecurrencePatternDaysOfWeek(daysOfWeek);
 
 						if (initialDateOfOccurrence.DayOfWeek == day1)
 							return initialDateOfOccurrence;

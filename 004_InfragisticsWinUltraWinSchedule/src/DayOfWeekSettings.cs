@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		// PublicizedMissingDeserializeCtor
 		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
-		public DayOfWeekSettings(DayOfWeek dayOfTheWeek) : base()
+		public DayOfWeekSettings(System.DayOfWeek dayOfTheWeek) : base()
 		{
 			// Public constructor used by design-time generated code; the owner stays null until
 			// InitOwner is called, so CalendarInfo returns null until then.
@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		#region Private Member Variables
 
-		private DayOfWeek dayOfTheWeek;
+		private System.DayOfWeek dayOfTheWeek;
 		/// <summary>
 		/// Held as boxed object so null means "not set": the getter then falls back to the calendar
 		/// default and nothing is serialized.
@@ -58,7 +58,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// The owner can be null; every use of it here goes through CalendarInfo, which checks for
 		/// null.
 		/// </summary>
-		internal DayOfWeekSettings( Owner owner, DayOfWeek dayOfTheWeek ) : base()
+		internal DayOfWeekSettings( Owner owner, System.DayOfWeek dayOfTheWeek ) : base()
 		{
 			this.owner = owner;
 			this.dayOfTheWeek = dayOfTheWeek;
@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		[LocalizedDescription("LD_P_DayOfWeekSettings_DayOfTheWeek")]
 		[LocalizedCategory("LC_Data")]
-		public DayOfWeek DayOfTheWeek 
+		public System.DayOfWeek DayOfTheWeek 
 		{
 			get
 			{
@@ -374,7 +374,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     	
                     case DayOfWeekSettings.serializeDayOfTheWeek:
                     {
-                        this.dayOfTheWeek = (DayOfWeek)Utils.DeserializeProperty( entry, typeof( DayOfWeek ), this.dayOfTheWeek );
+                        this.dayOfTheWeek = (System.DayOfWeek)Utils.DeserializeProperty( entry, typeof( System.DayOfWeek ), this.dayOfTheWeek );
                         break;
                     }
                     
@@ -472,7 +472,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     // This must match the public DayOfWeekSettings(DayOfWeek) constructor. If that
                     // signature changes, ctor becomes null and conversion falls back to the base
                     // converter.
-                    System.Type[] types = new System.Type[] { typeof(DayOfWeek)};
+                    System.Type[] types = new System.Type[] { typeof(System.DayOfWeek)};
                     System.Reflection.ConstructorInfo ctor =
                         typeof(DayOfWeekSettings).GetConstructor(types);
 					if ( ctor != null )

@@ -2385,17 +2385,17 @@ namespace Infragistics.Win.UltraWinSchedule
 			this.ResolveTimeSlotAppearance( timeSlot.StartTime.TimeOfDay, timeSlot.EndTime.TimeOfDay, date, null, isWorkingHour, ref appearance, ref requestedProps );
 		}
 
-		internal void ResolveTimeSlotAppearance( TimeSpan start, TimeSpan end, DateTime? date, DayOfWeek? dayOfWeek, bool isWorkingHour, ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		internal void ResolveTimeSlotAppearance( TimeSpan start, TimeSpan end, DateTime? date, System.DayOfWeek? dayOfWeek, bool isWorkingHour, ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
 			ResolveTimeSlotAppearance( start, end, date, dayOfWeek, isWorkingHour, ref appearance, ref requestedProps, true );
 		}
 
-		internal void ResolveTimeSlotAppearance( TimeSpan start, TimeSpan end, DateTime? date, DayOfWeek? dayOfWeek, bool isWorkingHour, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, bool observeTime)
+		internal void ResolveTimeSlotAppearance( TimeSpan start, TimeSpan end, DateTime? date, System.DayOfWeek? dayOfWeek, bool isWorkingHour, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, bool observeTime)
 		{
 			if ( date == null && dayOfWeek == null)
 				return;
 
-			DayOfWeek day = date != null ? date.Value.DayOfWeek : (dayOfWeek != null ? dayOfWeek.Value : DayOfWeek.Sunday); 
+			System.DayOfWeek day = date != null ? date.Value.DayOfWeek : (dayOfWeek != null ? dayOfWeek.Value : System.DayOfWeek.Sunday); 
 
 			OwnerDateSettings dateSettings = date != null && this.dateSettings != null ?
 				this.dateSettings[date.Value] : null;

@@ -1029,8 +1029,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			if (this.appointmentRecurrence != null && this.appointmentRecurrence.CalendarInfo != null)
 			{
-				DayOfWeek systemDayOfWeek = DateRecurrence.GetDayOfWeekFromRecurrencePatternDaysOfWeek(dayOfWeek);
-				if (Enum.IsDefined(typeof(DayOfWeek), systemDayOfWeek))
+				System.DayOfWeek systemDayOfWeek = DateRecurrence.GetDayOfWeekFromRecurrencePatternDaysOfWeek(dayOfWeek);
+				if (Enum.IsDefined(typeof(System.DayOfWeek), systemDayOfWeek))
 					return appointmentRecurrence.CalendarInfo.DaysOfWeek[systemDayOfWeek].LongDescriptionResolved;
 			}
 			return DateRecurrence.GetRecurrencePatternDaysOfWeekString(dayOfWeek);

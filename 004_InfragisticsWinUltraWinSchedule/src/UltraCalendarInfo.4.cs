@@ -910,7 +910,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		public int LastWeekNumberInYear(int year)
 		{
 			CalendarWeekRule calendarWeek = this.weekRule;
-			DayOfWeek firstDayOfWeek = (DayOfWeek)this.FirstDayOfWeekResolved;
+			System.DayOfWeek firstDayOfWeek = (System.DayOfWeek)this.FirstDayOfWeekResolved;
 			Calendar cal = System.Globalization.CultureInfo.CurrentCulture.Calendar;
 
 			// Walks back from Dec 31 past any days numbered week 1, which belong to next year's
@@ -937,7 +937,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		public DateTime GetFirstWeekOfYearDate(int year)
 		{
 			CalendarWeekRule rule	= this.weekRule;
-			DayOfWeek fdw			= (DayOfWeek)this.FirstDayOfWeekResolved;
+			System.DayOfWeek fdw			= (System.DayOfWeek)this.FirstDayOfWeekResolved;
 			Calendar cal            = System.Globalization.CultureInfo.CurrentCulture.Calendar;
 
 			// 1st January
@@ -1025,7 +1025,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// clamped to that range first.
 			VerifyDate(calendar, ref date);
 
-			week = calendar.GetWeekOfYear(date, this.WeekRule, (DayOfWeek)this.FirstDayOfWeekResolved);
+			week = calendar.GetWeekOfYear(date, this.WeekRule, (System.DayOfWeek)this.FirstDayOfWeekResolved);
 
 			// A low week number in the last month belongs to the next year; a high one in the first month to the previous year.
 			int yearContainingDateOfWeek = date.Year;

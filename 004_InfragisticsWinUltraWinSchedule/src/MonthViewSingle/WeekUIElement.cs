@@ -519,8 +519,8 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 
                     DateTime localActivityStartDate = activityStartDate.Date;
                     bool isWeekend =
-                        (localActivityStartDate.DayOfWeek == DayOfWeek.Saturday ||
-                         localActivityStartDate.DayOfWeek == DayOfWeek.Sunday);
+                        (localActivityStartDate.DayOfWeek == System.DayOfWeek.Saturday ||
+                         localActivityStartDate.DayOfWeek == System.DayOfWeek.Sunday);
 
                     // Compressed weekend days are left out of the banded layout. Their activities
                     // are stacked separately in the loop after the main while loop.
@@ -702,7 +702,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
                                     // Only Saturday is checked, because Sunday sits below it in
                                     // the same column. Index 0 is skipped because there is no cell
                                     // before it to cut the bar back to.
-                                    if (elementDate.DayOfWeek == DayOfWeek.Saturday)
+                                    if (elementDate.DayOfWeek == System.DayOfWeek.Saturday)
                                     {
                                         // Exclude the first element because we do not need to modify anything in this case, since the appt is a multiday appt
                                         if (rect.Right <= allDayElements[k].Rect.Left || k <= 0)
@@ -837,7 +837,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
                                 {
                                     if (displayCompressedWeekend)
                                     {
-                                        if (allDayElements[k].Date.DayOfWeek == DayOfWeek.Sunday)
+                                        if (allDayElements[k].Date.DayOfWeek == System.DayOfWeek.Sunday)
                                             continue;
                                     }
 
@@ -893,13 +893,13 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
                     DayUIElement dayUIElement = allDayElements[i];
 
                     activityRectTop = dayUIElement.MultiDayActivityArea.Top;
-                    if (dayUIElement.Date.DayOfWeek != DayOfWeek.Saturday &&
-                            dayUIElement.Date.DayOfWeek != DayOfWeek.Sunday)
+                    if (dayUIElement.Date.DayOfWeek != System.DayOfWeek.Saturday &&
+                            dayUIElement.Date.DayOfWeek != System.DayOfWeek.Sunday)
                         continue;
 
-                    bool isSaturday = dayUIElement.Date.DayOfWeek == DayOfWeek.Saturday;
+                    bool isSaturday = dayUIElement.Date.DayOfWeek == System.DayOfWeek.Saturday;
 
-                    ArrayList singleDayActivities = activities.GetActivitiesForDate(dayUIElement.Date, isSaturday, dayUIElement.Date.DayOfWeek == DayOfWeek.Sunday);
+                    ArrayList singleDayActivities = activities.GetActivitiesForDate(dayUIElement.Date, isSaturday, dayUIElement.Date.DayOfWeek == System.DayOfWeek.Sunday);
                     if (singleDayActivities != null)
                     {
                         for (int j = 0; j < singleDayActivities.Count; j++)
@@ -1077,7 +1077,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
                 if (displayCompressedWeekend && control.IsWeekendDay(date))
                 {
                     height = clipRect.Height / 2;
-                    if (date.DayOfWeek == DayOfWeek.Saturday)
+                    if (date.DayOfWeek == System.DayOfWeek.Saturday)
                     {
                         top = clipRect.Top;
 
@@ -1091,7 +1091,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
                         date = control.GetNextVisibleDay(date);
                     }
 
-                    if (date.DayOfWeek == DayOfWeek.Sunday)
+                    if (date.DayOfWeek == System.DayOfWeek.Sunday)
                     {
                         top = clipRect.Top + height;
 

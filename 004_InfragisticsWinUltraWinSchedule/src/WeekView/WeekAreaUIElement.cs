@@ -183,7 +183,7 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
 					// When both Saturday and Sunday are visible, Saturday's cell is the one split,
 					// and it also holds the day after it. Otherwise the last cell of the grid is
 					// split.
-					if (compress && (limitDaySelection && dt.DayOfWeek == DayOfWeek.Saturday
+					if (compress && (limitDaySelection && dt.DayOfWeek == System.DayOfWeek.Saturday
 						|| !limitDaySelection && row == lastRow && col == lastColumn))
 					{
 						Rectangle rect3 = rect2;

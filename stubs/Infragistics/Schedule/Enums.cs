@@ -632,11 +632,15 @@ namespace Infragistics.Win.UltraWinSchedule
 		AllMonths,
 	}
 
-	[Flags]
 	public enum DayOfWeekEnum
 	{
-		Sunday = 1,
-		Saturday = 2,
+		Sunday,
+		Monday,
+		Tuesday,
+		Wednesday,
+		Thursday,
+		Friday,
+		Saturday,
 	}
 
 	public enum DayViewApplicationStylingRole
@@ -765,6 +769,13 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public enum FirstDayOfWeek
 	{
+		Sunday,
+		Monday,
+		Tuesday,
+		Wednesday,
+		Thursday,
+		Friday,
+		Saturday,
 		Default,
 	}
 
@@ -960,26 +971,24 @@ namespace Infragistics.Win.UltraWinSchedule
 	public enum RecurrencePatternDaysOfWeek
 	{
 		None = 0,
-		All = 1,
-		AllWeekdays = 2,
-		AllWeekendDays = 4,
-		Saturday = 8,
-		Sunday = 16,
-		Monday = 32,
-		Tuesday = 64,
-		Wednesday = 128,
-		Thursday = 256,
-		Friday = 512,
+		Sunday = 1,
+		Monday = 2,
+		Tuesday = 4,
+		Wednesday = 8,
+		Thursday = 16,
+		Friday = 32,
+		Saturday = 64,
+		AllWeekdays = Monday | Tuesday | Wednesday | Thursday | Friday,
+		AllWeekendDays = Sunday | Saturday,
+		All = AllWeekdays | AllWeekendDays,
 	}
 
-	[Flags]
 	public enum RecurrencePatternFrequency
 	{
-		Daily = 1,
-		Weekly = 2,
-		Monthly = 4,
-		Yearly = 8,
-		Annual = 16,
+		Daily,
+		Weekly,
+		Monthly,
+		Yearly,
 	}
 
 	public enum RecurrencePatternOccurrenceOfDayInMonth
@@ -998,12 +1007,11 @@ namespace Infragistics.Win.UltraWinSchedule
 		Calculated,
 	}
 
-	[Flags]
 	public enum RecurrenceRangeLimit
 	{
-		LimitByDate = 1,
-		NoLimit = 2,
-		LimitByNumberOfOccurrences = 4,
+		NoLimit,
+		LimitByNumberOfOccurrences,
+		LimitByDate,
 	}
 
 	public enum ScheduleControlBaseApplicationStylingRole
@@ -1856,12 +1864,18 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public enum YearMonthEnum
 	{
+		January = 1,
 		February,
+		March,
 		April,
+		May,
 		June,
+		July,
+		August,
 		September,
+		October,
 		November,
-		January,
+		December,
 	}
 }
 

@@ -119,7 +119,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		private Day activeDay;
 		private bool allowRecurringAppointments;
-		private FirstDayOfWeek firstDayOfWeek;
+		private FirstDayOfWeek firstDayOfWeek = FirstDayOfWeek.Default;
 		private DateTime minDate;
 		private DateTime maxDate;
 		private Hashtable disabledDates;
