@@ -955,13 +955,13 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 
 			if (useStyleBefore)
-				Infragistics.Win.AppStyling.ApplicationStylingUtilities.ResolveAppearance(roleSpecific, roleState, ref appearance, ref requestedProps);
+				ApplicationStylingUtilities.ResolveAppearance(roleSpecific, roleState, ref appearance, ref requestedProps);
 
 			if (useControlInfo && this.HasAppearance)
 				this.Appearance.MergeData(ref appearance, ref requestedProps);
 
 			if (useStyleAfter)
-				Infragistics.Win.AppStyling.ApplicationStylingUtilities.ResolveAppearance(roleSpecific, roleState, ref appearance, ref requestedProps);
+				ApplicationStylingUtilities.ResolveAppearance(roleSpecific, roleState, ref appearance, ref requestedProps);
 
 			// Font defaults from Control.Font are applied only when asked. InitializeFontOverride
 			// passes false so it can tell whether anything actually resolved a font.

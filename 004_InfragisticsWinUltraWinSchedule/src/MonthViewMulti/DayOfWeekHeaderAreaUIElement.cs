@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 
 			this.childElementsCollection = null;
 
-            DayOfWeekCollection daysOfWeek	= this.monthViewMulti.CalendarInfo.DaysOfWeek;
+            DaysOfWeekCollection daysOfWeek	= this.monthViewMulti.CalendarInfo.DaysOfWeek;
 
             DayOfWeek currentDayOfWeek = monthViewMulti.GetFirstVisibleDay();
 

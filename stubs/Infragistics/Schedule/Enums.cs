@@ -2147,3 +2147,64 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
 		NoSelectedActivities = 134217728,
 	}
 }
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public enum DayDisplayStyle
+	{
+		AppearanceData,
+		Image,
+	}
+
+	[Flags]
+	public enum FontDataPropIds
+	{
+		FontSize = 1,
+		FontName = 2,
+		Name = 4,
+		SizeInPoints = 8,
+		BoldAsDefault = 16,
+	}
+
+	public enum TaskColumnPropertyIds
+	{
+		AddTaskColumn,
+		RemoveTaskColumn,
+		DataType,
+		DefaultValue,
+		IsPersisted,
+	}
+
+	public enum TaskGridSettingsPropertyIds
+	{
+		CellSettings,
+		RowAppearance,
+	}
+
+	[Flags]
+	public enum TimeDisplayStyleEnum
+	{
+		None = 0,
+		Clock = 1,
+		Time12Hour = 2,
+		Time24Hour = 4,
+		UseSystemSetting = 8,
+		StandardFormat = 16,
+	}
+
+	public enum TimelineSettingsPropertyIds
+	{
+		BarSettings,
+		BarSettingsMilestone,
+		AllowedDragActions,
+		BarSettingsSummary,
+	}
+
+	[Flags]
+	public enum TipStyleActivity
+	{
+		Appointments = 1,
+		Notes = 2,
+		Holidays = 4,
+	}
+}

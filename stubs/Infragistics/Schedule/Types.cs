@@ -558,3 +558,53 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 		}
 	}
 }
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public class AppointmentTextSizeEstimationInfo
+	{
+	}
+
+	public class CalendarInfo
+	{
+	}
+
+	public class CalendarLook
+	{
+	}
+
+	public class CalendarLookBase
+	{
+	}
+
+	public class DayInfo
+	{
+	}
+
+	public class Editor
+	{
+	}
+
+	public class ScheduleCalendarInfo
+	{
+	}
+
+	public class SelectedActivitiesCollection
+	{
+	}
+
+	public class UltraMonthViewSingleCalendarLook
+	{
+	}
+
+	public class UltraWinScheduleControlBase
+	{
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.TimelineView
+{
+	public class OwnerUIElement : UIElement
+	{
+	}
+}

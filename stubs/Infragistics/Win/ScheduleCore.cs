@@ -18,10 +18,6 @@ namespace Infragistics.Shared
 	{
 	}
 
-	public class DisposableObjectEnumeratorBase : DisposableObject
-	{
-	}
-
 	public interface ISelectableItem
 	{
 		bool IsDraggable { get; }
@@ -362,25 +358,6 @@ namespace Infragistics.Win
 			return default(object);
 		}
 		public ImageUIElement(UIElement parent) : base(parent)
-		{
-		}
-	}
-
-	public class KeyActionMappingBase : object
-	{
-	}
-
-	public class KeyActionMappingsBase : SubObjectsCollectionBase
-	{
-		public class ActionStateMappingsCollection
-		{
-		}
-
-		protected virtual KeyActionMappingsBase.ActionStateMappingsCollection CreateActionStateMappingsCollection()
-		{
-			return default(KeyActionMappingsBase.ActionStateMappingsCollection);
-		}
-		public virtual void LoadDefaultMappings()
 		{
 		}
 	}
@@ -741,5 +718,68 @@ namespace Infragistics.Win.Serialization
 		{
 			return Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
 		}
+	}
+}
+
+namespace Infragistics.Win
+{
+	public class DrawStringParameters
+	{
+	}
+
+	public interface IImageListProvider
+	{
+	}
+
+	public class SelectionStrategySingle
+	{
+	}
+
+	public class SelectionStrategySingleAutoDrag
+	{
+	}
+
+	public class TextUIElementBase : UIElement
+	{
+		public TextUIElementBase(UIElement parent) : base(parent)
+		{
+		}
+	}
+
+	public class ValidatorManager
+	{
+	}
+}
+
+namespace Infragistics.Win.AppStyling.Runtime
+{
+	public class InboxControlStyleSettings
+	{
+	}
+}
+
+namespace Infragistics.Win.UltraWinTabControl
+{
+	public class UltraTab
+	{
+	}
+}
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public class ButtonTool
+	{
+	}
+
+	public class PopupMenuTool
+	{
+	}
+
+	public class ToolBase
+	{
+	}
+
+	public class UltraToolbar
+	{
 	}
 }

@@ -104,14 +104,14 @@ namespace Infragistics.Win
 	public enum SpecialKeys
 	{
 		None = 0,
-		AltShift = 1,
+		Shift = 1,
 		Ctrl = 2,
-		Shift = 4,
-		All = 8,
-		CtrlShift = 16,
-		AltCtrl = 32,
-		Alt = 64,
-		ShiftAlt = 128,
+		Alt = 4,
+		CtrlShift = Ctrl | Shift,
+		AltShift = Alt | Shift,
+		ShiftAlt = AltShift,
+		AltCtrl = Alt | Ctrl,
+		All = Shift | Ctrl | Alt,
 	}
 
 	public enum SpinButtonTypes
@@ -244,5 +244,141 @@ namespace Infragistics.Win.UltraWinScrollBar
 		Default,
 		Standard,
 		Office2007,
+	}
+}
+
+namespace Infragistics.Win
+{
+	public enum GdiDrawStringFlags
+	{
+		UseGDITextRenderer,
+		UseGDIPlusTextRenderer,
+		MeasureTrailingSpaces,
+		DisableFontFallback,
+		IsPrinting,
+		UseGdi,
+		UseGdiPlus,
+	}
+
+	public enum GradientStyle
+	{
+		None,
+		Vertical,
+		GlassTop50,
+		Horizontal,
+		GlassLeft50,
+		VerticalMirror,
+	}
+
+	public enum NotifyId
+	{
+		StringOwnerKey,
+		Reset,
+		Owner,
+		Key,
+		Parentable_NewParentWithPendingChanges,
+	}
+
+	public enum Office2007ColorScheme
+	{
+		Black,
+		Silver,
+		Blue,
+	}
+
+	public delegate void PropChangeNotifyHandler(object sender, EventArgs e);
+
+	public enum TextPlacement
+	{
+		BelowImage,
+	}
+
+	public enum TextRenderingMode
+	{
+		GDI,
+		GDIPlus,
+	}
+
+	public enum TextTrimming
+	{
+		Word,
+		EllipsisCharacter,
+		Character,
+	}
+
+	public enum ThemedEdit
+	{
+		EditState,
+	}
+
+	public enum UltraWinTabs
+	{
+		TabOrientation,
+	}
+}
+
+namespace Infragistics.Win.AppStyling
+{
+	public enum ResolutionOrder
+	{
+		StyleThenControl,
+		ControlOnly,
+		ControlThenStyle,
+		ApplicationThenControl,
+	}
+}
+
+namespace Infragistics.Win.AppStyling.Runtime
+{
+	public enum ApplyAppStyling
+	{
+		No,
+		OnSpecifiedRoles,
+		UseDefaultStyleSet,
+		Disabled,
+	}
+}
+
+namespace Infragistics.Win.Misc
+{
+	public enum GroupBoxHeaderPosition
+	{
+		TopOnBorder,
+	}
+
+	public enum GroupBoxViewStyle
+	{
+		Office2003,
+		Office2007,
+	}
+}
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public delegate void BeforeToolDropdownEventHandler(object sender, EventArgs e);
+
+	public enum DockedPosition
+	{
+		Left,
+		Right,
+		Top,
+		Bottom,
+	}
+
+	public enum GrabHandleStyle
+	{
+		None,
+	}
+
+	public delegate void ToolClickEventHandler(object sender, EventArgs e);
+
+	public enum ToolDisplayStyle
+	{
+		ImageAndText,
+	}
+
+	public enum ToolbarStyle
+	{
+		Office2003,
 	}
 }
