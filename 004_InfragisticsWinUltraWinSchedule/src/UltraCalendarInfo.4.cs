@@ -1158,7 +1158,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnCalendarInfoChanged(CalendarInfoChangedEventArgs e)
 		{
-			if (null == this.CalendarInfoChanged)
+			if (null == this.calendarInfoChanged)
 				return;
 
 			// verify that this event can be fired
@@ -1171,7 +1171,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			try
 			{                
 				// invoke the event
-				this.CalendarInfoChanged(this, e);
+				this.calendarInfoChanged(this, e);
 			}
 			finally
 			{
@@ -1438,7 +1438,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeDisplayAppointmentRecurrenceDialog(DisplayAppointmentRecurrenceDialogEventArgs e)
 		{
-			if (null == this.BeforeDisplayAppointmentRecurrenceDialog)
+			if (null == this.co)
 				return;
 
 			// verify that this event can be fired
@@ -1451,7 +1451,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			try
 			{
 				// invoke the event
-				this.BeforeDisplayAppointmentRecurrenceDialog(this, e);
+				this.co(this, e);
 			}
 			finally
 			{
@@ -1469,7 +1469,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnAfterCloseAppointmentRecurrenceDialog(AppointmentEventArgs e)
 		{
-			if (null == this.AfterCloseAppointmentRecurrenceDialog)
+			if (null == this.cp)
 				return;
 
 			// verify that this event can be fired
@@ -1482,7 +1482,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			try
 			{
 				// invoke the event
-				this.AfterCloseAppointmentRecurrenceDialog(this, e);
+				this.cp(this, e);
 			}
 			finally
 			{

@@ -300,7 +300,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeAppointmentRemoved( CancelableAppointmentEventArgs e )
 		{
-			if ( this.BeforeAppointmentRemoved == null )
+			if ( this.bx == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeAppointmentRemoved ) )
@@ -310,7 +310,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.BeforeAppointmentRemoved( this, e );
+				this.bx( this, e );
 			}
 			finally
 			{
@@ -324,7 +324,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterAppointmentRemoved( EventArgs e )
 		{
-			if ( this.AfterAppointmentRemoved == null )
+			if ( this.bz == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterAppointmentRemoved ) )
@@ -334,7 +334,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AfterAppointmentRemoved( this, e );
+				this.bz( this, e );
 			}
 			finally
 			{
@@ -351,7 +351,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeNoteAdded( CancelableNoteEventArgs e )
 		{
-			if ( this.BeforeNoteAdded == null )
+			if ( this.ce == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeNoteAdded ) )
@@ -361,7 +361,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.BeforeNoteAdded( this, e );
+				this.ce( this, e );
 			}
 			finally
 			{
@@ -375,7 +375,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterNoteAdded( NoteEventArgs e )
 		{
-			if ( this.AfterNoteAdded == null )
+			if ( this.cf == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterNoteAdded ) )
@@ -385,7 +385,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AfterNoteAdded( this, e );
+				this.cf( this, e );
 			}
 			finally
 			{
@@ -403,7 +403,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeNoteRemoved( CancelableNoteEventArgs e )
 		{
-			if ( this.BeforeNoteRemoved == null )
+			if ( this.cg == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeNoteRemoved ) )
@@ -413,7 +413,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.BeforeNoteRemoved( this, e );
+				this.cg( this, e );
 			}
 			finally
 			{
@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterNoteRemoved( EventArgs e )
 		{
-			if ( this.AfterNoteRemoved == null )
+			if ( this.ch == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterNoteRemoved ) )
@@ -437,7 +437,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AfterNoteRemoved( this, e );
+				this.ch( this, e );
 			}
 			finally
 			{
@@ -455,7 +455,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeHolidayAdded( CancelableHolidayEventArgs e )
 		{
-			if ( this.BeforeHolidayAdded == null )
+			if ( this.ca == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeHolidayAdded ) )
@@ -465,7 +465,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.BeforeHolidayAdded( this, e );
+				this.ca( this, e );
 			}
 			finally
 			{
@@ -479,7 +479,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterHolidayAdded( HolidayEventArgs e )
 		{
-			if ( this.AfterHolidayAdded == null )
+			if ( this.cb == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterHolidayAdded ) )
@@ -489,7 +489,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AfterHolidayAdded( this, e );
+				this.cb( this, e );
 			}
 			finally
 			{
@@ -507,7 +507,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeHolidayRemoved( CancelableHolidayEventArgs e )
 		{
-			if ( this.BeforeHolidayRemoved == null )
+			if ( this.cc == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeHolidayRemoved ) )
@@ -517,7 +517,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.BeforeHolidayRemoved( this, e );
+				this.cc( this, e );
 			}
 			finally
 			{
@@ -531,7 +531,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterHolidayRemoved( EventArgs e )
 		{
-			if ( this.AfterHolidayRemoved == null )
+			if ( this.cd == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterHolidayRemoved ) )
@@ -541,7 +541,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AfterHolidayRemoved( this, e );
+				this.cd( this, e );
 			}
 			finally
 			{
@@ -559,7 +559,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeSelectedDateRangeChange( BeforeSelectedDateRangeChangeEventArgs e )
 		{
-			if ( this.BeforeSelectedDateRangeChange == null )
+			if ( this.ci == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeSelectedDateRangeChange ) )
@@ -569,7 +569,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.BeforeSelectedDateRangeChange( this, e );
+				this.ci( this, e );
 			}
 			finally
 			{
@@ -583,7 +583,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterSelectedDateRangeChange( EventArgs e )
 		{
-			if ( this.AfterSelectedDateRangeChange == null )
+			if ( this.cj == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterSelectedDateRangeChange ) )
@@ -593,7 +593,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AfterSelectedDateRangeChange( this, e );
+				this.cj( this, e );
 			}
 			finally
 			{
@@ -642,7 +642,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ( null == e )
 				throw new ArgumentNullException( Infragistics.Shared.SR.GetString( "LE_ArgumentNullException_59" ), Infragistics.Shared.SR.GetString( "LE_ArgumentNullException_69" ) );
 
-			if ( null == this.BeforeRecurringAppointmentDeleted )
+			if ( null == this.cq )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeRecurringAppointmentDeleted ) )
@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.BeforeRecurringAppointmentDeleted( this, e );
+				this.cq( this, e );
 			}
 			finally
 			{
@@ -673,7 +673,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ( null == e )
 				throw new ArgumentNullException( Infragistics.Shared.SR.GetString( "LE_ArgumentNullException_59" ), Infragistics.Shared.SR.GetString( "LE_ArgumentNullException_69" ) );
 
-			if ( null == this.AfterRecurringAppointmentDeleted )
+			if ( null == this.cr )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterRecurringAppointmentDeleted ) )
@@ -683,7 +683,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AfterRecurringAppointmentDeleted( this, e );
+				this.cr( this, e );
 			}
 			finally
 			{
@@ -700,7 +700,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		protected virtual void OnValidateAppointmentRecurrence( ValidateAppointmentRecurrenceEventArgs e )
 		{
 			// Unlike the recurring-delete raisers, this one does not check its argument for null.
-			if ( null == this.ValidateAppointmentRecurrence )
+			if ( null == this.cw )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.ValidateAppointmentRecurrence ) )
@@ -710,7 +710,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.ValidateAppointmentRecurrence( this, e );
+				this.cw( this, e );
 			}
 			finally
 			{
@@ -1481,7 +1481,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// This raiser is protected internal so other classes in the assembly can call it
 			// directly; it follows the same guard and in-progress pattern.
-			if ( this.AppointmentDataInitialized == null )
+			if ( this.ck == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AppointmentDataInitialized ) )
@@ -1491,7 +1491,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AppointmentDataInitialized( this, e );
+				this.ck( this, e );
 			}
 			finally
 			{

@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinSchedule
             // EventManager gate, then the in-progress count is raised for the duration of the
             // handler. The finally block lowers the count even if a handler throws, so
             // CanFireEvent is not left blocked.
-            if( this.OwnerDataInitialized == null )
+            if( this.cl == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.OwnerDataInitialized))
@@ -47,7 +47,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.OwnerDataInitialized(this, e );
+				this.cl(this, e );
 			}
 			finally
 			{
@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <seealso cref="AppointmentDataError"/>
         protected internal virtual void OnAppointmentDataError( AppointmentDataErrorEventArgs e )
         {
-            if( this.AppointmentDataError == null )
+            if( this.cm == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.AppointmentDataError))
@@ -76,7 +76,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AppointmentDataError(this, e );
+				this.cm(this, e );
 			}
 			finally
 			{
@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <seealso cref="OwnerDataError"/>
         protected internal virtual void OnOwnerDataError( OwnerDataErrorEventArgs e )
         {
-            if( this.OwnerDataError == null )
+            if( this.cn == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.OwnerDataError))
@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.OwnerDataError(this, e );
+				this.cn(this, e );
 			}
 			finally
 			{
@@ -957,7 +957,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">A NoteDataErrorEventArgs to use to dispatch the event.</param>
         protected internal virtual void OnNoteDataError( NoteDataErrorEventArgs e )
         {
-            if( this.NoteDataError == null )
+            if( this.ct == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.NoteDataError))
@@ -967,7 +967,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.NoteDataError(this, e );
+				this.ct(this, e );
 			}
 			finally
 			{
@@ -981,7 +981,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">A NoteDataInitializedEventArgs to use to dispatch the event.</param>
         protected internal virtual void OnNoteDataInitialized( NoteDataInitializedEventArgs e )
         {
-            if( this.NoteDataInitialized == null )
+            if( this.cs == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.NoteDataInitialized))
@@ -991,7 +991,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.NoteDataInitialized(this, e );
+				this.cs(this, e );
 			}
 			finally
 			{
@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">A BeforeSelectedDateRangeChange to use to dispatch the event.</param>
         protected virtual void OnBeforeAlternateSelectedDateRangeChange( BeforeSelectedDateRangeChangeEventArgs e )
         {
-            if( this.BeforeAlternateSelectedDateRangeChange == null )
+            if( this.cu == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.BeforeAlternateSelectedDateRangeChange))
@@ -1015,7 +1015,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.BeforeAlternateSelectedDateRangeChange(this, e );
+				this.cu(this, e );
 			}
 			finally
 			{
@@ -1029,7 +1029,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">An EventArgs to use to dispatch the event.</param>
         protected virtual void OnAfterAlternateSelectedDateRangeChange( System.EventArgs e )
         {
-            if( this.AfterAlternateSelectedDateRangeChange == null )
+            if( this.cv == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.AfterAlternateSelectedDateRangeChange))
@@ -1039,7 +1039,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.AfterAlternateSelectedDateRangeChange(this, e );
+				this.cv(this, e );
 			}
 			finally
 			{

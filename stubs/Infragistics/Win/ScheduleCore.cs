@@ -45,13 +45,6 @@ namespace Infragistics.Shared
 
 }
 
-namespace Infragistics.Shared.Serialization
-{
-	public class Utils
-	{
-	}
-}
-
 namespace Infragistics.Win
 {
 	public class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
