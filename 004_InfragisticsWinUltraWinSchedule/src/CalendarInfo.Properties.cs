@@ -808,12 +808,12 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.appearances )
-					this.appearances.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearances.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				this.appearances = cis.appearances;
 
 				if ( null != cis.appearances )
-					this.appearances.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearances.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 
 			if ((categories & CalendarInfoCategories.Appointments) != 0)
@@ -821,7 +821,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.appointments )
-					this.appointments.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appointments.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					
 				this.appointments = cis.appointments;
 
@@ -836,7 +836,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.appointments.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appointments.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 			
@@ -856,7 +856,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.daysOfWeek )
-					this.daysOfWeek.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.daysOfWeek.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 
 				this.daysOfWeek = cis.daysOfWeek;
@@ -867,7 +867,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.daysOfWeek.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.daysOfWeek.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 			
@@ -876,7 +876,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.daysOfMonth )
-					this.daysOfMonth.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.daysOfMonth.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 
 				this.daysOfMonth = cis.daysOfMonth;
@@ -887,7 +887,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.daysOfMonth.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.daysOfMonth.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 			
@@ -896,7 +896,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.daysOfYear )
-					this.daysOfYear.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.daysOfYear.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 
 				this.daysOfYear = cis.daysOfYear;
@@ -907,7 +907,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.daysOfYear.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.daysOfYear.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 
@@ -920,7 +920,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.dateSettings )
-					this.dateSettings.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.dateSettings.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 
 				this.dateSettings = cis.dateSettings;
@@ -931,7 +931,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.dateSettings.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.dateSettings.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 
@@ -940,7 +940,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.weeksOfYear )
-					this.weeksOfYear.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.weeksOfYear.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 
 				this.weeksOfYear = cis.weeksOfYear;
@@ -951,7 +951,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.weeksOfYear.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.weeksOfYear.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 			
@@ -960,7 +960,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.monthsOfYear )
-					this.monthsOfYear.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.monthsOfYear.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 
 				this.monthsOfYear = cis.monthsOfYear;
@@ -971,7 +971,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.monthsOfYear.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.monthsOfYear.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 
@@ -980,7 +980,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.holidays )
-					this.holidays.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.holidays.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					
 				
 				this.holidays = cis.holidays;
@@ -996,7 +996,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.holidays.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.holidays.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 
@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.notes )
-					this.notes.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.notes.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				this.notes = cis.notes;
 
@@ -1020,7 +1020,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.notes.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.notes.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 
@@ -1029,7 +1029,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.owners )
-					this.owners.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.owners.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 
 				this.owners = cis.owners;
@@ -1040,7 +1040,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.owners.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.owners.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 
@@ -1049,7 +1049,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.customTaskColumns )
-					this.customTaskColumns.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.customTaskColumns.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				this.customTaskColumns = cis.customTaskColumns;
 
@@ -1057,13 +1057,13 @@ namespace Infragistics.Win.UltraWinSchedule
 				{
 					// Hook into the new collection's events.
 					// 
-					this.customTaskColumns.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.customTaskColumns.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.tasks )
-					this.tasks.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.tasks.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 
 				this.tasks = cis.tasks;
@@ -1074,7 +1074,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.tasks.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.tasks.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 
@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// Unhook from the collection that we are about to overwrite.
 				// 
 				if ( null != this.projects )
-					this.projects.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.projects.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 
 				this.projects = cis.projects;
@@ -1094,7 +1094,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					// Hook into the new collection's events.
 					// 
-					this.projects.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.projects.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 

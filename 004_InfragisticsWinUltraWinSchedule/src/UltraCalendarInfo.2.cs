@@ -439,7 +439,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 					if (this.dateSettings != null)
 					{
-						this.dateSettings.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.dateSettings.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						this.dateSettings.Dispose();
 						this.dateSettings = null;
 					}

@@ -189,7 +189,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (null == this.appearance)
 				{
 					this.appearance = new AppearanceHolder();
-					this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The Collection is reassigned on every read. A holder created while the DayLook
@@ -212,7 +212,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( null == this.appearance )
 					{
 						this.appearance = new AppearanceHolder();
-						this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					if ( null != this.CalendarLook )
@@ -237,7 +237,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (null == this.headerAppearance)
 				{
 					this.headerAppearance = new AppearanceHolder();
-					this.headerAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.headerAppearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if ( null != this.CalendarLook )
@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( null == this.headerAppearance )
 					{
 						this.headerAppearance = new AppearanceHolder();
-						this.headerAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.headerAppearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					if ( null != this.CalendarLook )

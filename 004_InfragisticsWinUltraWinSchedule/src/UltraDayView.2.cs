@@ -211,56 +211,56 @@ namespace Infragistics.Win.UltraWinSchedule
 				// change notifications back into this control while it is being disposed.
 				if ( null != this.appearanceHolder )
 				{
-					this.appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.appearanceHolder.Reset();
 					this.appearanceHolder = null;
 				}
 								
 				if ( null != this.allDayEventAreaAppearanceHolder )
 				{
-					this.allDayEventAreaAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.allDayEventAreaAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.allDayEventAreaAppearanceHolder.Reset();
 					this.allDayEventAreaAppearanceHolder = null;
 				}
 
 				if ( null != this.editAppearanceHolder )
 				{
-					this.editAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.editAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.editAppearanceHolder.Reset();
 					this.editAppearanceHolder = null;
 				}
 
 				if ( null != this.nonWorkingHourTimeSlotAppearanceHolder )
 				{
-					this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.nonWorkingHourTimeSlotAppearanceHolder.Reset();
 					this.nonWorkingHourTimeSlotAppearanceHolder = null;
 				}
 				
 				if ( null != this.selectedTimeSlotAppearanceHolder )
 				{
-					this.selectedTimeSlotAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.selectedTimeSlotAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.selectedTimeSlotAppearanceHolder.Reset();
 					this.selectedTimeSlotAppearanceHolder = null;
 				}
 
 				if ( null != this.selectedVisibleDayAppearanceHolder )
 				{
-					this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.selectedVisibleDayAppearanceHolder.Reset();
 					this.selectedVisibleDayAppearanceHolder = null;
 				}
 
 				if ( null != this.workingHourTimeSlotAppearanceHolder )
 				{
-					this.workingHourTimeSlotAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.workingHourTimeSlotAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.workingHourTimeSlotAppearanceHolder.Reset();
 					this.workingHourTimeSlotAppearanceHolder = null;
 				}
 
 				if (null != this.timeSlotDescriptorAppearanceHolder)
 				{
-					this.timeSlotDescriptorAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.timeSlotDescriptorAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.timeSlotDescriptorAppearanceHolder.Reset();
 					this.timeSlotDescriptorAppearanceHolder = null;
 				}
@@ -960,7 +960,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if ( this.allDayEventAreaAppearanceHolder == null )
 				{
 					this.allDayEventAreaAppearanceHolder = new AppearanceHolder();
-					this.allDayEventAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.allDayEventAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				// The collection is reassigned on every access so the holder resolves against the
 				// control's current Appearances collection.
@@ -978,7 +978,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if(this.allDayEventAreaAppearanceHolder == null)
 					{
 						this.allDayEventAreaAppearanceHolder = new AppearanceHolder();
-						this.allDayEventAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.allDayEventAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 					this.allDayEventAreaAppearanceHolder.Collection = this.Appearances;
 					this.allDayEventAreaAppearanceHolder.Appearance = value;
@@ -1139,7 +1139,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if ( this.appearanceHolder == null )
 				{
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				this.appearanceHolder.Collection = this.Appearances;
 				return this.appearanceHolder.Appearance;
@@ -1153,7 +1153,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if(this.appearanceHolder == null)
 					{
 						this.appearanceHolder = new AppearanceHolder();
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 					this.appearanceHolder.Collection = this.Appearances;
 					this.appearanceHolder.Appearance = value;

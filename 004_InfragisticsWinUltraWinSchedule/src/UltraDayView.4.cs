@@ -73,7 +73,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (this.selectedTimeSlotAppearanceHolder == null)
 				{
 					this.selectedTimeSlotAppearanceHolder = new AppearanceHolder( );
-					this.selectedTimeSlotAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( SubObjectPropChangeHandler );
+					this.selectedTimeSlotAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 				}
 
 				// The collection is assigned again on every read so the holder resolves against
@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if (this.selectedTimeSlotAppearanceHolder == null)
 					{
 						this.selectedTimeSlotAppearanceHolder = new AppearanceHolder( );
-						this.selectedTimeSlotAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( SubObjectPropChangeHandler );
+						this.selectedTimeSlotAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 					}
 
 					// The collection is set before the appearance so the holder resolves the value
@@ -331,7 +331,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (this.timeSlotDescriptorAppearanceHolder == null)
 				{
 					this.timeSlotDescriptorAppearanceHolder = new AppearanceHolder( );
-					this.timeSlotDescriptorAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( SubObjectPropChangeHandler );
+					this.timeSlotDescriptorAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 				}
 
 				// The collection is assigned again on each read so the holder follows the current
@@ -352,7 +352,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if (this.timeSlotDescriptorAppearanceHolder == null)
 					{
 						this.timeSlotDescriptorAppearanceHolder = new AppearanceHolder( );
-						this.timeSlotDescriptorAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( SubObjectPropChangeHandler );
+						this.timeSlotDescriptorAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 					}
 
 					this.timeSlotDescriptorAppearanceHolder.Collection = this.Appearances;
@@ -498,7 +498,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
                     // The handler is attached after the elements are verified, so that
                     // verification raises no change notices through it.
-                    this.timeSlots.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.timeSlots.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 return this.timeSlots;
@@ -553,7 +553,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     // The handler is attached before the first day is added, so that addition goes
                     // through the control's sub-object change path.
                     this.visibleDays = new VisibleDaysCollection(this);
-                    this.visibleDays.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.visibleDays.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 					UltraCalendarInfo ci = this.CalendarInfo;
 
@@ -599,7 +599,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (this.workingHourTimeSlotAppearanceHolder == null)
 				{
 					this.workingHourTimeSlotAppearanceHolder = new AppearanceHolder( );
-					this.workingHourTimeSlotAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( SubObjectPropChangeHandler );
+					this.workingHourTimeSlotAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 				}
 
 				this.workingHourTimeSlotAppearanceHolder.Collection = this.Appearances;
@@ -616,7 +616,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if (this.workingHourTimeSlotAppearanceHolder == null)
 					{
 						this.workingHourTimeSlotAppearanceHolder = new AppearanceHolder( );
-						this.workingHourTimeSlotAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( SubObjectPropChangeHandler );
+						this.workingHourTimeSlotAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 					}
 
 					this.workingHourTimeSlotAppearanceHolder.Collection = this.Appearances;

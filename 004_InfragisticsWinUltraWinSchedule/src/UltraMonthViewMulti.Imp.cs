@@ -1124,7 +1124,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				{
 					this.appearance = new AppearanceHolder();
 
-					this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// Make sure the holders collection is set properly since the user can
@@ -1145,7 +1145,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						this.appearance = new AppearanceHolder();
 
-						this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// Make sure the holders collection is set properly.

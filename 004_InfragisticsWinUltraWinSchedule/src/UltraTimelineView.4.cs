@@ -269,7 +269,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				this.appearanceHolders[ index ] = new AppearanceHolder();
 
-				this.appearanceHolders[ index ].SubObjectPropChanged += new PropChangeEventHandler( SubObjectPropChangeHandler );
+				this.appearanceHolders[ index ].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 
 			}
 
@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ( this.appearanceHolders[ index ] == null )
 			{
 				this.appearanceHolders[ index ] = new AppearanceHolder();
-				this.appearanceHolders[ index ].SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearanceHolders[ index ].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 
 			this.SetCollection( this.appearanceHolders[ index ] );
@@ -379,7 +379,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						// The handler is detached before disposing so that disposal does not send
 						// change notifications back to the control.
-						holder.SubObjectPropChanged -= new PropChangeEventHandler( SubObjectPropChangeHandler );
+						holder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 
 						if ( holder.HasAppearance )
 							holder.Appearance.Dispose();

@@ -201,7 +201,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 if (this.appearance == null)
                 {
                     this.appearance = new AppearanceHolder();
-                    this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 // The collection is reassigned on every read so the holder follows the current
@@ -222,7 +222,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     if (this.appearance == null)
                     {
                         this.appearance = new AppearanceHolder();
-                        this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     if (this.CalendarLook != null)
@@ -261,7 +261,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (this.dayAppearance == null)
 				{
 					this.dayAppearance = new AppearanceHolder();
-					this.dayAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dayAppearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
             	
 				if (this.CalendarLook != null)
@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( this.dayAppearance == null )
 					{
 						this.dayAppearance = new AppearanceHolder();
-						this.dayAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.dayAppearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					if (this.CalendarLook != null)
@@ -316,7 +316,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 if (this.headerAppearance == null)
                 {
                     this.headerAppearance = new AppearanceHolder();
-                    this.headerAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.headerAppearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (this.CalendarLook != null)
@@ -335,7 +335,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     if (this.headerAppearance == null)
                     {
                         this.headerAppearance = new AppearanceHolder();
-                        this.headerAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.headerAppearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     if (this.CalendarLook != null)

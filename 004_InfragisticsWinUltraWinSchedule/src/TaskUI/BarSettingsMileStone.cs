@@ -623,7 +623,7 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
             if (null == this.appearanceHolders[index])
             {
                 this.appearanceHolders[index] = new AppearanceHolder();
-                this.appearanceHolders[index].SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.appearanceHolders[index].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
             }
 
             this.SetCollection(this.appearanceHolders[index]);
@@ -667,7 +667,7 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
             if (null == this.appearanceHolders[index])
             {
                 this.appearanceHolders[index] = new AppearanceHolder();
-                this.appearanceHolders[index].SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.appearanceHolders[index].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
             }
         }
 
@@ -727,7 +727,7 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
                     {
                         // The handler is unhooked before the appearance is disposed, so that
                         // disposing it does not send change notifications back to this object.
-                        holder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        holder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
                         if (holder.HasAppearance)
                             holder.Appearance.Dispose();
@@ -923,7 +923,7 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
                     AppearanceHolder holder = this.appearanceHolders[i];
 
                     if (null != holder)
-                        holder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        holder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
                 }
             }

@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 if ( null == this.barSettings )
 				{
                     this.barSettings = new Infragistics.Win.UltraWinSchedule.TaskUI.BarSettings();
-					this.barSettings.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.barSettings.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
                 return this.barSettings; 
@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 if ( null == this.barSettingsMilestone )
 				{
                     this.barSettingsMilestone = new Infragistics.Win.UltraWinSchedule.TaskUI.BarSettingsMilestone();
-					this.barSettingsMilestone.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.barSettingsMilestone.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
                 return this.barSettingsMilestone; 
@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 if ( null == this.barSettingsSummary )
 				{
                     this.barSettingsSummary = new Infragistics.Win.UltraWinSchedule.TaskUI.BarSettings();
-					this.barSettingsSummary.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.barSettingsSummary.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
                 return this.barSettingsSummary; 
