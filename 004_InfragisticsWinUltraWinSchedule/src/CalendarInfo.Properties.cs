@@ -1289,8 +1289,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			// In here try to do as little work as possible.
 			// 
-			DateTime dayStart = this.ForceEarliestTimeOfDay( date );
-			DateTime dayEnd = this.ForceLatestTimeOfDay( date );
+			DateTime dayStart = UltraCalendarInfo.ForceEarliestTimeOfDay( date );
+			DateTime dayEnd = UltraCalendarInfo.ForceLatestTimeOfDay( date );
 
 			if ( logicalDay )
 				this.GetLogicalDayExtent( date, out dayStart, out dayEnd );
@@ -1307,8 +1307,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			// --------------------------------------------------------------
 			if ( logicalDay )
 			{
-				dayStart = this.ForceEarliestTimeOfDay( date );
-				dayEnd = this.ForceLatestTimeOfDay( date );
+				dayStart = UltraCalendarInfo.ForceEarliestTimeOfDay( date );
+				dayEnd = UltraCalendarInfo.ForceLatestTimeOfDay( date );
 			}
 			// --------------------------------------------------------------
 

@@ -2638,7 +2638,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
 			// A sub-property of a nested sub-object may resolve to a different start or end date value.
-			this.ClearCachedTimeProperties(this, propChange);
+			Task.ClearCachedTimeProperties(this, propChange);
 
 			// clear the cached percent complete too
 			this.calculatedPercentComplete = null;

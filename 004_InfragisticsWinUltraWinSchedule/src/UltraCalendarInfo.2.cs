@@ -99,7 +99,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			|  CalendarInfoCategories.MonthsOfYear 
 			|  CalendarInfoCategories.WeeksOfYear ;
 
-		static readonly System.TimeSpan defaultLogicalDayDuration = System.TimeSpan.FromMinutes(60*24);
+		internal static readonly System.TimeSpan defaultLogicalDayDuration = System.TimeSpan.FromMinutes(60*24);
 		private System.TimeSpan					logicalDayOffset = System.TimeSpan.Zero;
 		private System.TimeSpan					logicalDayDuration = defaultLogicalDayDuration;
 
@@ -110,14 +110,14 @@ namespace Infragistics.Win.UltraWinSchedule
 		private int								visibleActivityVersion = int.MinValue;
 		private int								minDateMaxDateVersion = int.MinValue;
 
-		static readonly DateTime minDateDefault = new DateTime(1753,1,1);
-		static readonly DateTime maxDateDefault = new DateTime(9998,12,31);
+		internal static readonly DateTime minDateDefault = new DateTime(1753,1,1);
+		internal static readonly DateTime maxDateDefault = new DateTime(9998,12,31);
 
 		private TimeSpan taskDurationWorkingTimePerDay = System.TimeSpan.Zero;
 		private Nullable<int> workDaysPerWeek = null;
 
-		static readonly DateTime workDayStartTimeDefault = new DateTime(2001,12,31,8,0, 0);
-		static readonly DateTime workDayEndTimeDefault = new DateTime(2001,12,31,17,0, 0);
+		internal static readonly DateTime workDayStartTimeDefault = new DateTime(2001,12,31,8,0, 0);
+		internal static readonly DateTime workDayEndTimeDefault = new DateTime(2001,12,31,17,0, 0);
 
 		static Bitmap reminderImageDefault = null;
 

@@ -1389,7 +1389,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// length is not the default.
 				return
 					this.LogicalDayOffset != TimeSpan.Zero ||
-					this.LogicalDayDuration != this.defaultLogicalDayDuration;
+					this.LogicalDayDuration != UltraCalendarInfo.defaultLogicalDayDuration;
 			}
 		}
 

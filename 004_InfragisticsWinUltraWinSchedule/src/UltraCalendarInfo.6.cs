@@ -1305,8 +1305,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// These defaults apply only when no DaysOfWeek entry overrides them. The block below
 			// always assigns both values from this.DaysOfWeek when an owner does not supply them.
-			startTime = this.workDayStartTimeDefault;
-			endTime = this.workDayEndTimeDefault;
+			startTime = UltraCalendarInfo.workDayStartTimeDefault;
+			endTime = UltraCalendarInfo.workDayEndTimeDefault;
 
 			bool gotStart = false;
 			bool gotEnd = false;

@@ -64,7 +64,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// When grouping, a time slot of an owner other than the active owner
 						// doesn't change the selection.
 						//
-						if ( this.groupingStyle != GroupingStyle.None && sts.Owner != ActiveOwner )
+						if ( this.groupingStyle != DayViewGroupingStyle.None && sts.Owner != ActiveOwner )
 							return true;
 			
 						BeforeTimeSlotSelectionChangedEventArgs e = new BeforeTimeSlotSelectionChangedEventArgs( this.selectedTimeSlotRange, newSelection );
@@ -512,7 +512,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// is in the all-day event area or doesn't span multiple time slots.
 						//
 						string location = app.Location;
-						bool spansMultipleSlots = this.SpansMultipleTimeSlots( app, TimeSlotInterval );
+						bool spansMultipleSlots = UltraDayView.SpansMultipleTimeSlots( app, TimeSlotInterval );
 						// A semicolon follows the subject only when both the subject and the
 						// location are non-empty.
 						bool needSeperator = ( displayInAllDay || ! spansMultipleSlots )
@@ -713,7 +713,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// fits in one line.
 			// 
 			bool isOffice2007 = this.ViewStyleResolved == ViewStyle.Office2007;
-			if ( isOffice2007 && !this.SpansMultipleTimeSlots( app, this.TimeSlotInterval ) )
+			if ( isOffice2007 && !UltraDayView.SpansMultipleTimeSlots( app, this.TimeSlotInterval ) )
 				return false;
 
 			return app != null && ! displayInAllDay;

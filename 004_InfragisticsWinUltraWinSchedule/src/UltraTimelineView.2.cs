@@ -486,7 +486,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				Size? imageSize = this.columnHeaderImageSize;
 
 				if ( imageSize.HasValue == false )
-					return this.DefaultImageSize;
+					return UltraTimelineView.DefaultImageSize;
 
 				Size size = imageSize.Value;
 
@@ -496,8 +496,8 @@ namespace Infragistics.Win.UltraWinSchedule
 					return Size.Empty;
 
 				// a missing dimension is taken from the other one, or from the default size
-				int fallbackWidth = size.Height > 0 ? size.Height : this.DefaultImageSize.Width;
-				int fallbackHeight = size.Width > 0 ? size.Width : this.DefaultImageSize.Height;
+				int fallbackWidth = size.Height > 0 ? size.Height : UltraTimelineView.DefaultImageSize.Width;
+				int fallbackHeight = size.Width > 0 ? size.Width : UltraTimelineView.DefaultImageSize.Height;
 
 				// A zero or negative dimension is filled from the other dimension when that one is
 				// positive, otherwise from DefaultImageSize. For example, (0, 20) resolves to

@@ -424,12 +424,12 @@ namespace Infragistics.Win.UltraWinSchedule
 
         Size ITimelineControl.ColumnHeaderTextPadding
         {
-            get { return this.ColumnHeaderTextPadding; }
+            get { return UltraTimelineView.ColumnHeaderTextPadding; }
         }
 
         Size ITimelineControl.HeaderImagePadding
         {
-            get { return this.HeaderImagePadding; }
+            get { return UltraTimelineView.HeaderImagePadding; }
         }
 
         /// <summary>

@@ -25,30 +25,86 @@ namespace Infragistics.Win.UltraWinSchedule
 		AccessibleObject NavigateActivities(UIElement activityUIElement, AccessibleNavigation navdir);
 	}
 
+	// The base of the calendar's activities (appointments, holidays, notes): their time span, owner, visibility
+	// and selection, and the date arithmetic they share. Activity times are kept to whole minutes: Ceiling and
+	// Floor round a time with a seconds part up or down to the minute.
 	public abstract class ActivityBase : KeyedSubObjectBase
 	{
-		internal virtual ActivityTypeEnum ActivityType { get { return default(ActivityTypeEnum); } }
-		public virtual DateTime End { get { return default(DateTime); } }
-		internal virtual SelectedActivitiesCollectionBase GetSelectionCollection( UltraCalendarInfo calendarInfo )
+		public static readonly TimeSpan OneSecond = TimeSpan.FromSeconds(1);
+		public static readonly TimeSpan OneDay = TimeSpan.FromDays(1);
+
+		internal abstract ActivityTypeEnum ActivityType { get; }
+		public abstract DateTime Start { get; }
+		public abstract DateTime End { get; }
+		public abstract string Text { get; }
+		public abstract bool IsSelected { get; }
+		public abstract Owner Owner { get; set; }
+		public abstract bool Visible { get; set; }
+		internal abstract int SortWeight { get; }
+		internal abstract SelectedActivitiesCollectionBase GetSelectionCollection(UltraCalendarInfo calendarInfo);
+
+		public virtual bool VisibleResolved { get { return this.Visible; } }
+
+		public TimeSpan Span { get { return this.End - this.Start; } }
+
+		// Orders activities by start, then by their kind's sort weight.
+		internal class SortComparer : System.Collections.IComparer
 		{
-			return default(SelectedActivitiesCollectionBase);
+			public int Compare(object x, object y)
+			{
+				ActivityBase a = (ActivityBase)x;
+				ActivityBase b = (ActivityBase)y;
+				int result = a.Start.CompareTo(b.Start);
+				return result != 0 ? result : a.SortWeight.CompareTo(b.SortWeight);
+			}
 		}
-		internal virtual DefaultableBoolean IsAllDayEvent { get { return default(DefaultableBoolean); } }
-		internal virtual bool IsSameAs( ActivityBase activity )
+
+		internal virtual DefaultableBoolean IsAllDayEvent { get { return DefaultableBoolean.Default; } }
+
+		internal virtual bool IsSameAs(ActivityBase activity)
 		{
-			return default(bool);
+			return activity == this;
 		}
-		public virtual bool IsSelected { get { return default(bool); } }
-		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
+
+		public virtual object Tag { get { return this.tagValue; } set { this.tagValue = value; } }
+
+		internal static DateTime Ceiling(DateTime value)
 		{
+			DateTime floor = Floor(value);
+			return floor == value ? value : floor.AddMinutes(1);
 		}
-		public virtual Infragistics.Win.UltraWinSchedule.Owner Owner { get { return default(Infragistics.Win.UltraWinSchedule.Owner); } set { } }
-		internal virtual int SortWeight { get { return default(int); } }
-		public virtual DateTime Start { get { return default(DateTime); } }
-		public virtual object Tag { get { return default(object); } set { } }
-		public virtual string Text { get { return default(string); } }
-		public virtual bool Visible { get { return default(bool); } set { } }
-		public virtual bool VisibleResolved { get { return default(bool); } }
+
+		internal static TimeSpan Ceiling(TimeSpan value)
+		{
+			TimeSpan floor = Floor(value);
+			return floor == value ? value : floor + TimeSpan.FromMinutes(1);
+		}
+
+		internal static DateTime Floor(DateTime value)
+		{
+			return new DateTime(value.Ticks - value.Ticks % TimeSpan.TicksPerMinute, value.Kind);
+		}
+
+		internal static TimeSpan Floor(TimeSpan value)
+		{
+			return new TimeSpan(value.Ticks - value.Ticks % TimeSpan.TicksPerMinute);
+		}
+
+		internal static void SubtractOneSecond(ref TimeSpan value)
+		{
+			value -= OneSecond;
+		}
+
+		// Adds the span to the date; with clamp, a sum past the ends of the calendar stops at them.
+		internal static void Add(ref DateTime date, TimeSpan span, bool clamp)
+		{
+			if (clamp && span > TimeSpan.Zero && DateTime.MaxValue - date < span)
+				date = DateTime.MaxValue;
+			else if (clamp && span < TimeSpan.Zero && date - DateTime.MinValue < span.Negate())
+				date = DateTime.MinValue;
+			else
+				date = date.Add(span);
+		}
 	}
 
 	public class ApptDisplayInfo

@@ -120,8 +120,11 @@ namespace Infragistics.Win.UltraWinSchedule
 		private Day activeDay;
 		private bool allowRecurringAppointments;
 		private FirstDayOfWeek firstDayOfWeek = FirstDayOfWeek.Default;
-		private DateTime minDate;
-		private DateTime maxDate;
+		private DateTime minDate = minDateDefault;
+		private DateTime maxDate = maxDateDefault;
+
+		// The default of MaxSelectedDays and MaxAlternateSelectedDays, as their fields start.
+		internal const int maxSelectedDaysDefault = 500;
 		private Hashtable disabledDates;
 		private Hashtable yearHash;
 		private DaysOfWeekCollection daysOfWeek;
