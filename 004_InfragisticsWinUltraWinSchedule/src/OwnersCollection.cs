@@ -745,31 +745,31 @@ namespace Infragistics.Win.UltraWinSchedule
             try
             {
                 // Set the values first.
-                PropertyDescriptor descriptor = dataBindings.PropertyDescriptors[(int)DataBindingColumnId.OwnerKey];
+                PropertyDescriptor descriptor = dataBindings.PropertyDescriptors[(int)OwnersDataBindingPropertyId.KeyMember];
                 if (descriptor != null)
                 {
                     descriptor.SetValue(newBindingListObj, owner.Key);
                 }
 
-                descriptor = dataBindings.PropertyDescriptors[(int)DataBindingColumnId.OwnerName];
+                descriptor = dataBindings.PropertyDescriptors[(int)OwnersDataBindingPropertyId.NameMember];
                 if (descriptor != null)
                 {
                     descriptor.SetValue(newBindingListObj, owner.Name);
                 }
 
-                descriptor = dataBindings.PropertyDescriptors[(int)DataBindingColumnId.OwnerEmail];
+                descriptor = dataBindings.PropertyDescriptors[(int)OwnersDataBindingPropertyId.EmailAddressMember];
                 if (descriptor != null)
                 {
                     descriptor.SetValue(newBindingListObj, owner.EmailAddress);
                 }
 
-                descriptor = dataBindings.PropertyDescriptors[(int)DataBindingColumnId.OwnerVisible];
+                descriptor = dataBindings.PropertyDescriptors[(int)OwnersDataBindingPropertyId.VisibleMember];
                 if (descriptor != null)
                 {
                     descriptor.SetValue(newBindingListObj, owner.Visible);
                 }
 
-                descriptor = dataBindings.PropertyDescriptors[(int)DataBindingColumnId.OwnerTag];
+                descriptor = dataBindings.PropertyDescriptors[(int)OwnersDataBindingPropertyId.AllPropertiesMember];
                 if (descriptor != null)
                 {
                     // The Tag column receives the owner's saved form from Save rather than the Tag

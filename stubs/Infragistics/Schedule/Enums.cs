@@ -585,13 +585,12 @@ namespace Infragistics.Win.UltraWinSchedule
 		Timeline,
 	}
 
-	[Flags]
 	public enum DateIntervalUnits
 	{
-		Days = 1,
-		Months = 2,
-		Years = 4,
-		Weeks = 8,
+		Days,
+		Months,
+		Years,
+		Weeks,
 	}
 
 	public enum DateNavigationDirection
@@ -603,11 +602,10 @@ namespace Infragistics.Win.UltraWinSchedule
 		Backward,
 	}
 
-	[Flags]
 	public enum DateSerializationMode
 	{
-		SerializeDatesAsLocalTime = 1,
-		SerializeDatesAsUniversalTime = 2,
+		SerializeDatesAsLocalTime,
+		SerializeDatesAsUniversalTime,
 	}
 
 	public enum DateValidationError
@@ -654,16 +652,15 @@ namespace Infragistics.Win.UltraWinSchedule
 		DayViewAllDayEventAreaScrollButton,
 	}
 
-	[Flags]
 	public enum DayViewColumnScrolling
 	{
-		None = 0,
-		Default = 1,
-		ColumnsAcrossGroups = 2,
-		ColumnsAndGroupsSeparately = 4,
-		GroupScrollButtonsOnly = 8,
-		GroupScrollbarOnly = 16,
-		ColumnsWithinGroupsOnly = 32,
+		None,
+		Default,
+		ColumnsAcrossGroups,
+		ColumnsAndGroupsSeparately,
+		GroupScrollButtonsOnly,
+		GroupScrollbarOnly,
+		ColumnsWithinGroupsOnly,
 	}
 
 	public enum DayViewEventGroups
@@ -717,14 +714,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		VisibleDay,
 	}
 
-	[Flags]
 	public enum DayViewGroupingStyle
 	{
-		None = 0,
-		OwnerWithinDate = 1,
-		DateWithinOwner = 2,
-		NoGrouping = 4,
-		Day = 8,
+		None,
+		OwnerWithinDate,
+		DateWithinOwner,
+		NoGrouping,
+		Day,
 	}
 
 	public enum DayViewInvertColumnsOption
@@ -893,14 +889,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		Visible,
 	}
 
-	[Flags]
 	public enum OwnersDataBindingPropertyId
 	{
-		KeyMember = 1,
-		EmailAddressMember = 2,
-		NameMember = 4,
-		VisibleMember = 8,
-		AllPropertiesMember = 16,
+		KeyMember,
+		EmailAddressMember,
+		NameMember,
+		VisibleMember,
+		AllPropertiesMember,
 	}
 
 	public enum PercentCompleteBarAlignment
@@ -928,12 +923,11 @@ namespace Infragistics.Win.UltraWinSchedule
 		KeyMember,
 	}
 
-	[Flags]
 	public enum RecurrenceDialogResult
 	{
-		Cancel = 1,
-		RemoveRecurrence = 2,
-		Ok = 4,
+		Cancel,
+		RemoveRecurrence,
+		Ok,
 	}
 
 	public enum RecurrenceEditType
@@ -957,14 +951,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		Delete,
 	}
 
-	[Flags]
 	public enum RecurrenceEngineTaskType
 	{
-		QueryHasActivity = 1,
-		PopulateList = 2,
-		CalculateRangeEndDate = 4,
-		GetNextOccurrence = 8,
-		GetOccurrences = 16,
+		QueryHasActivity,
+		PopulateList,
+		CalculateRangeEndDate,
+		GetNextOccurrence,
+		GetOccurrences,
 	}
 
 	[Flags]
@@ -1083,48 +1076,44 @@ namespace Infragistics.Win.UltraWinSchedule
 		SpecifiedDateRange,
 	}
 
-	[Flags]
 	public enum SchedulePrintStyle
 	{
-		Daily = 1,
-		TriFold = 2,
-		Weekly = 4,
-		Monthly = 8,
-		Timeline = 16,
-		Yearly = 32,
-		CalendarDetails = 64,
-		Memo = 128,
+		Daily,
+		TriFold,
+		Weekly,
+		Monthly,
+		Timeline,
+		Yearly,
+		CalendarDetails,
+		Memo,
 	}
 
-	[Flags]
 	public enum SelectType
 	{
-		None = 0,
-		Single = 1,
-		SingleAutoDrag = 2,
-		ExtendedAutoDrag = 4,
-		Extended = 8,
+		None,
+		Single,
+		SingleAutoDrag,
+		ExtendedAutoDrag,
+		Extended,
 	}
 
-	[Flags]
 	public enum SelectableTimeSlotType
 	{
-		TimeSlotSelection = 1,
-		AppointmentResizing = 2,
-		Normal = 4,
+		TimeSlotSelection,
+		AppointmentResizing,
+		Normal,
 	}
 
-	[Flags]
 	public enum SnoozeIntervalUnits
 	{
-		Minutes = 1,
-		Days = 2,
-		DaysBefore = 4,
-		Hours = 8,
-		HoursBefore = 16,
-		MinutesBefore = 32,
-		Months = 64,
-		MonthsBefore = 128,
+		Minutes,
+		Days,
+		DaysBefore,
+		Hours,
+		HoursBefore,
+		MinutesBefore,
+		Months,
+		MonthsBefore,
 	}
 
 	public enum SortableTaskField
@@ -1166,18 +1155,17 @@ namespace Infragistics.Win.UltraWinSchedule
 		Change,
 	}
 
-	[Flags]
 	public enum TaskConstraint
 	{
-		None = 0,
-		AsLateAsPossible = 1,
-		AsSoonAsPossible = 2,
-		StartNoEarlierThan = 4,
-		StartNoLaterThan = 8,
-		FinishNoEarlierThan = 16,
-		FinishNoLaterThan = 32,
-		MustStartOn = 64,
-		MustFinishOn = 128,
+		None,
+		AsLateAsPossible,
+		AsSoonAsPossible,
+		StartNoEarlierThan,
+		StartNoLaterThan,
+		FinishNoEarlierThan,
+		FinishNoLaterThan,
+		MustStartOn,
+		MustFinishOn,
 	}
 
 	public enum TaskConstraintViolationAction
@@ -1188,15 +1176,14 @@ namespace Infragistics.Win.UltraWinSchedule
 		CancelAssignment,
 	}
 
-	[Flags]
 	public enum TaskConstraintViolationReason
 	{
-		None = 0,
-		DependencyConflict = 1,
-		StartDateTimeConflict = 2,
-		ProjectStartDateConflict = 4,
-		SummaryConflict = 8,
-		SubTaskConflict = 16,
+		None,
+		DependencyConflict,
+		StartDateTimeConflict,
+		ProjectStartDateConflict,
+		SummaryConflict,
+		SubTaskConflict,
 	}
 
 	public enum TaskField
@@ -1281,13 +1268,12 @@ namespace Infragistics.Win.UltraWinSchedule
 		DragMove = 16,
 	}
 
-	[Flags]
 	public enum TaskWorkingHourMode
 	{
-		None = 0,
-		AutoAdjust = 1,
-		AllHours = 2,
-		Manual = 4,
+		None,
+		AutoAdjust,
+		AllHours,
+		Manual,
 	}
 
 	public enum TaskWorkingHourViolationAction
@@ -1345,18 +1331,17 @@ namespace Infragistics.Win.UltraWinSchedule
 		Hours,
 	}
 
-	[Flags]
 	public enum TimeScaleResolution
 	{
-		Day = 1,
-		Week = 2,
-		Month = 4,
-		Year = 8,
-		Minute = 16,
-		Hour = 32,
-		Undefined = 64,
-		HalfHour = 128,
-		Days = 256,
+		Day,
+		Week,
+		Month,
+		Year,
+		Minute,
+		Hour,
+		Undefined,
+		HalfHour,
+		Days,
 	}
 
 	public enum TimeSlotDescriptorLabelStyle
@@ -1367,14 +1352,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		Alternating,
 	}
 
-	[Flags]
 	public enum TimeSlotInterval
 	{
-		OneMinute = 1,
-		FifteenMinutes = 2,
-		Hour = 4,
-		Hourly = 8,
-		SixtyMinutes = 16,
+		OneMinute,
+		FifteenMinutes,
+		Hour,
+		Hourly,
+		SixtyMinutes,
 	}
 
 	public enum TimelineAppearance
@@ -1385,11 +1369,10 @@ namespace Infragistics.Win.UltraWinSchedule
 		TimeSlotNonWorkingHour,
 	}
 
-	[Flags]
 	public enum TimelineViewActivityScrollButtonVisibility
 	{
-		Hide = 1,
-		Show = 2,
+		Hide,
+		Show,
 	}
 
 	public enum TimelineViewActivityToolTipVisibility
@@ -1426,32 +1409,29 @@ namespace Infragistics.Win.UltraWinSchedule
 		ScrollUpButtonElement,
 	}
 
-	[Flags]
 	public enum TimelineViewAppointmentDragMode
 	{
-		Default = 1,
-		AcrossOwners = 2,
-		NotAllowed = 4,
+		Default,
+		AcrossOwners,
+		NotAllowed,
 	}
 
-	[Flags]
 	public enum TimelineViewAppointmentTimeVisibility
 	{
-		None = 0,
-		StartDateTime = 1,
-		BothSeparate = 2,
-		BothOnLeft = 4,
-		EndDateTime = 8,
-		BothOnRight = 16,
+		None,
+		StartDateTime,
+		BothSeparate,
+		BothOnLeft,
+		EndDateTime,
+		BothOnRight,
 	}
 
-	[Flags]
 	public enum TimelineViewAppointmentVisibility
 	{
-		Default = 1,
-		HideAllDayEvents = 2,
-		Show = 4,
-		Hide = 8,
+		Default,
+		HideAllDayEvents,
+		Show,
+		Hide,
 	}
 
 	public enum TimelineViewBarColorIndicatorVisibility
@@ -1479,23 +1459,21 @@ namespace Infragistics.Win.UltraWinSchedule
 		Column = 2,
 	}
 
-	[Flags]
 	public enum TimelineViewDateNavigationButtonAction
 	{
-		None = 0,
-		Default = 1,
-		ScrollByPage = 2,
-		ScrollByInterval = 4,
+		None,
+		Default,
+		ScrollByPage,
+		ScrollByInterval,
 	}
 
-	[Flags]
 	public enum TimelineViewDateNavigationButtonVisibility
 	{
-		Default = 1,
-		Hide = 2,
-		ShowOnAllHeaders = 4,
-		ShowOnFirstAndLastHeader = 8,
-		Show = 16,
+		Default,
+		Hide,
+		ShowOnAllHeaders,
+		ShowOnFirstAndLastHeader,
+		Show,
 	}
 
 	[Flags]
@@ -1547,19 +1525,17 @@ namespace Infragistics.Win.UltraWinSchedule
 		Short,
 	}
 
-	[Flags]
 	public enum TimelineViewHolidayVisibility
 	{
-		ShowForUnassignedOwner = 1,
-		ShowForAllOwners = 2,
+		ShowForUnassignedOwner,
+		ShowForAllOwners,
 	}
 
-	[Flags]
 	public enum TimelineViewOwnerGroupingStyle
 	{
-		Default = 1,
-		Merged = 2,
-		Separate = 4,
+		Default,
+		Merged,
+		Separate,
 	}
 
 	public enum TimelineViewOwnerScrollBarVisibility
@@ -1842,12 +1818,11 @@ namespace Infragistics.Win.UltraWinSchedule
 		WeekViewControlArea,
 	}
 
-	[Flags]
 	public enum WeekendDisplayStyleEnum
 	{
-		Default = 1,
-		Full = 2,
-		Compressed = 4,
+		Default,
+		Full,
+		Compressed,
 	}
 
 	public enum WeeklyLayoutStyle
@@ -1972,26 +1947,25 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 
 namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 {
-	[Flags]
 	public enum UltraMonthViewSingleAction
 	{
-		ScrollDownByLargeChange = 1,
-		ScrollUpByLargeChange = 2,
-		NextActivityByTab = 4,
-		PreviousActivityByTab = 8,
-		EnterEditMode = 16,
-		ExitEditModeAndSaveChanges = 32,
-		ExitEditModeAndCancelChanges = 64,
-		RemoveSelectedActivities = 128,
-		DisplayAppointmentDialog = 256,
-		AddNewAppointment = 512,
-		ToggleDaySelection = 1024,
-		NextDay = 2048,
-		PreviousDay = 4096,
-		SameDayOfWeekInNextWeek = 8192,
-		SameDayOfWeekInPreviousWeek = 16384,
-		FirstDayInWeek = 32768,
-		LastDayInWeek = 65536,
+		ScrollDownByLargeChange,
+		ScrollUpByLargeChange,
+		NextActivityByTab,
+		PreviousActivityByTab,
+		EnterEditMode,
+		ExitEditModeAndSaveChanges,
+		ExitEditModeAndCancelChanges,
+		RemoveSelectedActivities,
+		DisplayAppointmentDialog,
+		AddNewAppointment,
+		ToggleDaySelection,
+		NextDay,
+		PreviousDay,
+		SameDayOfWeekInNextWeek,
+		SameDayOfWeekInPreviousWeek,
+		FirstDayInWeek,
+		LastDayInWeek,
 	}
 }
 
@@ -2012,28 +1986,26 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
 
 namespace Infragistics.Win.UltraWinSchedule.Timeline
 {
-	[Flags]
 	public enum AppointmentAppearanceResolutionContext
 	{
-		Subject = 1,
-		Appointment = 2,
-		StartAndEndTime = 4,
-		StartTime = 8,
-		EndTime = 16,
-		Location = 32,
+		Subject,
+		Appointment,
+		StartAndEndTime,
+		StartTime,
+		EndTime,
+		Location,
 	}
 
-	[Flags]
 	public enum TimeSlotAppearanceResolutionContext
 	{
-		None = 0,
-		TimeSlotNonWorkingHour = 1,
-		TimeSlotWorkingHour = 2,
-		WorkDay = 4,
-		NonWorkDay = 8,
-		Week = 16,
-		Month = 32,
-		Year = 64,
+		None,
+		TimeSlotNonWorkingHour,
+		TimeSlotWorkingHour,
+		WorkDay,
+		NonWorkDay,
+		Week,
+		Month,
+		Year,
 	}
 }
 
@@ -2156,14 +2128,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		Image,
 	}
 
-	[Flags]
 	public enum FontDataPropIds
 	{
-		FontSize = 1,
-		FontName = 2,
-		Name = 4,
-		SizeInPoints = 8,
-		BoldAsDefault = 16,
+		FontSize,
+		FontName,
+		Name,
+		SizeInPoints,
+		BoldAsDefault,
 	}
 
 	public enum TaskColumnPropertyIds
@@ -2181,15 +2152,14 @@ namespace Infragistics.Win.UltraWinSchedule
 		RowAppearance,
 	}
 
-	[Flags]
 	public enum TimeDisplayStyleEnum
 	{
-		None = 0,
-		Clock = 1,
-		Time12Hour = 2,
-		Time24Hour = 4,
-		UseSystemSetting = 8,
-		StandardFormat = 16,
+		None,
+		Clock,
+		Time12Hour,
+		Time24Hour,
+		UseSystemSetting,
+		StandardFormat,
 	}
 
 	public enum TimelineSettingsPropertyIds

@@ -13,7 +13,29 @@ namespace Infragistics.Shared
 		string Key { get; set; }
 	}
 
-	public abstract class SubObjectsCollectionBase : SubObjectBase, ICollection
+	// A list of sub-objects that can be enumerated, counted, searched and copied.
+	// A sub-object a keyed collection can find by its key.
+	public class KeyedSubObjectBase : SubObjectBase, IKeyedSubObject
+	{
+		private string key;
+
+		public KeyedSubObjectBase()
+		{
+		}
+
+		public KeyedSubObjectBase(string key)
+		{
+			this.key = key;
+		}
+
+		public virtual string Key { get { return this.key; } set { this.key = value; } }
+
+		protected virtual void OnRemovedFromCollection(KeyedSubObjectsCollectionBase primaryCollection)
+		{
+		}
+	}
+
+	public abstract class DisposableObjectCollectionBase : SubObjectBase, ICollection
 	{
 		private ArrayList list;
 
@@ -31,8 +53,6 @@ namespace Infragistics.Shared
 
 		public virtual int Count { get { return this.list == null ? 0 : this.list.Count; } }
 
-		public virtual bool IsReadOnly { get { return false; } }
-
 		public virtual object GetItem(int index)
 		{
 			return this.List[index];
@@ -42,6 +62,30 @@ namespace Infragistics.Shared
 		{
 			return this.List.IndexOf(obj);
 		}
+
+		public bool Contains(object obj)
+		{
+			return this.List.Contains(obj);
+		}
+
+		public virtual void CopyTo(Array array, int index)
+		{
+			this.List.CopyTo(array, index);
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return this.List.GetEnumerator();
+		}
+
+		bool ICollection.IsSynchronized { get { return false; } }
+
+		object ICollection.SyncRoot { get { return this; } }
+	}
+
+	public abstract class SubObjectsCollectionBase : DisposableObjectCollectionBase
+	{
+		public virtual bool IsReadOnly { get { return false; } }
 
 		// The items in an array of the collection's own item type (CreateArray).
 		public virtual object[] All
@@ -64,11 +108,6 @@ namespace Infragistics.Shared
 		protected virtual object[] CreateArray()
 		{
 			return new object[this.Count];
-		}
-
-		public virtual void CopyTo(Array array, int index)
-		{
-			this.List.CopyTo(array, index);
 		}
 
 		protected int InternalAdd(object item)
@@ -112,15 +151,6 @@ namespace Infragistics.Shared
 		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
 		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return this.List.GetEnumerator();
-		}
-
-		bool ICollection.IsSynchronized { get { return false; } }
-
-		object ICollection.SyncRoot { get { return this; } }
 	}
 
 	public abstract class KeyedSubObjectsCollectionBase : SubObjectsCollectionBase
@@ -143,17 +173,25 @@ namespace Infragistics.Shared
 			return this.GetItem(key) != null;
 		}
 
+		protected void ValidateKeyDoesNotExist(string key)
+		{
+			this.ValidateKeyDoesNotExist(key, null);
+		}
+
+		// Throws when another item of the collection has the key.
 		protected virtual void ValidateKeyDoesNotExist(string key, IKeyedSubObject ignoreObject)
 		{
-			if (key == null || key.Length == 0)
-			{
-				if (!this.AllowEmptyKeys)
-					throw new ArgumentException("key");
-				return;
-			}
-			IKeyedSubObject existing = this.GetItem(key);
+			IKeyedSubObject existing = key == null || key.Length == 0 ? null : this.GetItem(key);
 			if (existing != null && existing != ignoreObject)
 				throw new ArgumentException("key");
+		}
+
+		// Throws for an empty key the collection does not allow, or a key another item has.
+		protected void ValidateKey(string key, IKeyedSubObject ignoreObject)
+		{
+			if ((key == null || key.Length == 0) && !this.AllowEmptyKeys)
+				throw new ArgumentException("key");
+			this.ValidateKeyDoesNotExist(key, ignoreObject);
 		}
 	}
 

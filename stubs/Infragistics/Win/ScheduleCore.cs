@@ -31,14 +31,6 @@ namespace Infragistics.Shared
 		bool DesignerChangeNotificationsEnabled { get; set; }
 	}
 
-	public class KeyedSubObjectBase : SubObjectBase
-	{
-		public virtual string Key { get { return default(string); } set { } }
-		protected virtual void OnRemovedFromCollection(KeyedSubObjectsCollectionBase primaryCollection)
-		{
-		}
-	}
-
 	public class PrimitiveTypeConverter : System.ComponentModel.ExpandableObjectConverter
 	{
 	}

@@ -13,17 +13,16 @@ namespace Infragistics.Shared
 
 namespace Infragistics.Win
 {
-	[Flags]
 	public enum AppearanceResolutionPhase
 	{
-		Active = 1,
-		General = 2,
-		Final = 4,
-		HotTracking = 8,
-		Control = 16,
-		EditMode = 32,
-		Selected = 64,
-		Pressed = 128,
+		Active,
+		General,
+		Final,
+		HotTracking,
+		Control,
+		EditMode,
+		Selected,
+		Pressed,
 	}
 
 	public enum BreakStyleForPrinting
@@ -74,12 +73,11 @@ namespace Infragistics.Win
 		Left,
 	}
 
-	[Flags]
 	public enum ResizeMode
 	{
-		SizeToCalendar = 1,
-		BaseOnControlSize = 2,
-		UseMonthDimensions = 4,
+		SizeToCalendar,
+		BaseOnControlSize,
+		UseMonthDimensions,
 	}
 
 	public enum RowSelectorHeaderStyle
@@ -129,14 +127,13 @@ namespace Infragistics.Win
 		FontData = 8,
 	}
 
-	[Flags]
 	public enum TaskDependencyType
 	{
-		FinishToStart = 1,
-		FinishToFinish = 2,
-		StartToStart = 4,
-		StartToFinish = 8,
-		FinishStart = 16,
+		FinishToStart,
+		FinishToFinish,
+		StartToStart,
+		StartToFinish,
+		FinishStart,
 	}
 
 	public delegate void UIElementEventHandler(object sender, UIElementEventArgs e);
@@ -181,15 +178,14 @@ namespace Infragistics.Win
 		ClearSelectedDateTimeRange,
 	}
 
-	[Flags]
 	public enum ViewStyle
 	{
-		Default = 1,
-		None = 0,
-		Office2003 = 2,
-		VisualStudio2005 = 4,
-		Office2007 = 8,
-		Standard = 16,
+		Default,
+		None,
+		Office2003,
+		VisualStudio2005,
+		Office2007,
+		Standard,
 	}
 }
 

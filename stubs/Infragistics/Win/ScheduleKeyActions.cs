@@ -8,42 +8,13 @@ using System.Windows.Forms;
 
 namespace Infragistics.Shared
 {
-	// A list of objects that can be enumerated, counted and copied.
-	public abstract class DisposableObjectCollectionBase : DisposableObject, ICollection
-	{
-		private ArrayList list = new ArrayList();
-
-		protected ArrayList List { get { return this.list; } }
-
-		public virtual int Count { get { return this.list.Count; } }
-
-		public virtual object GetItem(int index)
-		{
-			return this.list[index];
-		}
-
-		public virtual void CopyTo(Array array, int index)
-		{
-			this.list.CopyTo(array, index);
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return this.list.GetEnumerator();
-		}
-
-		bool ICollection.IsSynchronized { get { return false; } }
-
-		object ICollection.SyncRoot { get { return this; } }
-	}
-
 	// Walks a collection; typed enumerators add a typed Current.
-	public abstract class DisposableObjectEnumeratorBase : DisposableObject, IEnumerator
+	public class DisposableObjectEnumeratorBase : DisposableObject, IEnumerator
 	{
 		private IEnumerable collection;
 		private IEnumerator enumerator;
 
-		protected DisposableObjectEnumeratorBase(IEnumerable collection)
+		public DisposableObjectEnumeratorBase(IEnumerable collection)
 		{
 			this.collection = collection;
 		}
@@ -58,7 +29,7 @@ namespace Infragistics.Shared
 			}
 		}
 
-		object IEnumerator.Current { get { return this.Enumerator.Current; } }
+		public object Current { get { return this.Enumerator.Current; } }
 
 		public bool MoveNext()
 		{
