@@ -903,14 +903,15 @@ namespace Infragistics.Win.UltraWinSchedule
 		Default,
 	}
 
+	[Flags]
 	public enum ProjectBoundPropertyIds
 	{
-		None,
-		All,
-		Id,
-		Key,
-		Name,
-		StartDate,
+		None = 0,
+		Id = 1,
+		Key = 2,
+		Name = 4,
+		StartDate = 8,
+		All = Id | Key | Name | StartDate,
 	}
 
 	public enum ProjectsDataBindingPropertyIds

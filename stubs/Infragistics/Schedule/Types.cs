@@ -329,10 +329,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 	}
 
-	public class Project : KeyedSubObjectBase
-	{
-	}
-
 	public abstract class UltraMonthViewSingleBase : ControlWithActivityBase
 	{
 		internal class MonthViewSingleBaseBorderStyleCache
@@ -500,9 +496,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		internal virtual bool ShowSymbolCharacters { get { return default(bool); } }
 	}
 
-	public class UnassignedProject
-	{
-	}
 }
 
 namespace Infragistics.Win.UltraWinSchedule.DayView

@@ -500,8 +500,12 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class UltraApplicationSettingsBase
+	// Settings of a component kept under its settings key (the framework's application settings).
+	public class UltraApplicationSettingsBase : System.Configuration.ApplicationSettingsBase
 	{
+		public UltraApplicationSettingsBase(IComponent owner, string settingsKey) : base(owner, settingsKey)
+		{
+		}
 	}
 
 	public class UltraColumnBase : System.Windows.Forms.DataGridViewColumn
