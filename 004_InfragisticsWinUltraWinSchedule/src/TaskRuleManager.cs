@@ -908,7 +908,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				DateTime adjusted = dueDate;
 
-				if (Task.GetClosestWorkTime(calendarInfo, DateNavigationDirection.Forward, dueDate, out adjusted) != Task.WorkTimeHitTest.Work)
+				if (Task.GetClosestWorkTime(calendarInfo, DateNavigationDirection.Forward, dueDate, out adjusted) != Task.WorkTimeHitTest.InRange)
 					dueDate = adjusted;
 			}
 

@@ -845,7 +845,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				DateTime originalDttm = task.StartDateTimeUnresolved, adjustedDttm = originalDttm;
 				Task.WorkTimeHitTest result = Task.GetClosestWorkTime( calendarInfo, direction, task.StartDateTimeUnresolved, out adjustedDttm );
 
-				if ( result != Task.WorkTimeHitTest.None )
+				if ( result != Task.WorkTimeHitTest.InRange )
 				{
 					// Without the event the start is always adjusted. With it, any action other
 					// than Adjust rejects the task.
@@ -879,7 +879,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
                         result = Task.GetClosestWorkTime(calendarInfo, direction, subTask.StartDateTimeUnresolved, out adjustedDttm);
 
-                        if (result != Task.WorkTimeHitTest.None)
+                        if (result != Task.WorkTimeHitTest.InRange)
                             subTask.SetStartDateTime(adjustedDttm, Task.StartDateTimeVerification.None);
                     }
 				}

@@ -183,6 +183,11 @@ namespace Infragistics.Win.UltraWinSchedule
 			this.bindingDirtyProps |= propIds;
 		}
 
+		internal void DirtyBoundPropertyValue(ProjectsDataBindingPropertyIds propId)
+		{
+			this.DirtyBoundPropertyValue(ProjectsDataBinding.FromBoundPropId(propId));
+		}
+
 		internal void CleanBoundPropertyValue(ProjectBoundPropertyIds propIds)
 		{
 			this.bindingDirtyProps &= ~propIds;

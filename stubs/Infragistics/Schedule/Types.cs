@@ -207,8 +207,15 @@ namespace Infragistics.Win.UltraWinSchedule
 		bool ShouldProcessDialogKey(Keys keyData);
 	}
 
-	public interface ITaskPropertyOverride
+	// Values a task shows in place of its own while it is being dragged (the GanttView's drag manager gives them).
+	internal interface ITaskPropertyOverride
 	{
+		DateTime? Deadline { get; }
+		TimeSpan? GetDuration(DateTime start, bool workingTimeOnly, Task.DisplayArea displayArea);
+		float? GetPercentComplete(Task.DisplayArea displayArea);
+		DateTime? GetStartDateTime(Task.DisplayArea displayArea);
+		DateTime? GetEndDateTime(Task.DisplayArea displayArea);
+		DateTime? GetCompleteThrough(Task.DisplayArea displayArea);
 	}
 
 	public interface IUltraSchedulePrintDocument

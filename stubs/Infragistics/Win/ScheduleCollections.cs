@@ -186,6 +186,11 @@ namespace Infragistics.Shared
 				throw new ArgumentException("key");
 		}
 
+		protected void ValidateKey(string key)
+		{
+			this.ValidateKey(key, null);
+		}
+
 		// Throws for an empty key the collection does not allow, or a key another item has.
 		protected void ValidateKey(string key, IKeyedSubObject ignoreObject)
 		{
