@@ -147,7 +147,14 @@ namespace Infragistics.Win
 		}
 
 		public event KeyEventHandler KeyDown;
+		public event KeyPressEventHandler KeyPress;
 		public event KeyEventHandler KeyUp;
+
+		public virtual void RaiseKeyPress(KeyPressEventArgs e)
+		{
+			if (this.KeyPress != null)
+				this.KeyPress(this, e);
+		}
 
 		// Raises the key-down the editor received as the owner's.
 		public virtual void RaiseKeyDown(KeyEventArgs e)
@@ -295,6 +302,11 @@ namespace Infragistics.Win
 		private EmbeddableEditorOwnerBase defaultOwner;
 		private EmbeddableTextBox textBox;
 		private bool validateMaxLength = true;
+		private bool isDroppedDown;
+
+		public event CancelEventHandler BeforeDropDown;
+		public event EventHandler AfterDropDown;
+		public event EventHandler AfterCloseUp;
 
 		public EditorWithText()
 		{
@@ -324,15 +336,23 @@ namespace Infragistics.Win
 
 		public override bool SupportsSelectableText { get { return true; } }
 
+		// The edited text reads as a value.
+		public virtual bool IsValid { get { return true; } }
+
 		public override int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
 		public override int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
 
-		public virtual string CurrentEditText
+		public override string CurrentEditText
 		{
 			get { return this.IsInEditMode ? this.TextBox.Text : (this.Value == null ? string.Empty : this.Value.ToString()); }
 		}
 
 		public string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
+
+		public virtual string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return value == null || value is DBNull ? null : value.ToString();
+		}
 
 		public void SelectAll()
 		{
@@ -371,7 +391,51 @@ namespace Infragistics.Win
 			EditorWithText clone = (EditorWithText)base.Clone(owner);
 			clone.defaultOwner = owner;
 			clone.textBox = null;
+			clone.isDroppedDown = false;
+			clone.BeforeDropDown = null;
+			clone.AfterDropDown = null;
+			clone.AfterCloseUp = null;
 			return clone;
+		}
+
+		public virtual bool SupportsDropDown { get { return false; } }
+
+		public bool IsDroppedDown { get { return this.isDroppedDown; } }
+
+		public bool DropDown()
+		{
+			if (this.isDroppedDown)
+				return true;
+			if (!this.SupportsDropDown)
+				return false;
+			CancelEventArgs e = new CancelEventArgs();
+			if (this.BeforeDropDown != null)
+				this.BeforeDropDown(this, e);
+			if (e.Cancel || !this.DoDropDown())
+				return false;
+			this.isDroppedDown = true;
+			if (this.AfterDropDown != null)
+				this.AfterDropDown(this, EventArgs.Empty);
+			return true;
+		}
+
+		protected virtual bool DoDropDown()
+		{
+			return true;
+		}
+
+		public void CloseUp()
+		{
+			if (!this.isDroppedDown)
+				return;
+			this.isDroppedDown = false;
+			this.DoCloseUp();
+			if (this.AfterCloseUp != null)
+				this.AfterCloseUp(this, EventArgs.Empty);
+		}
+
+		protected virtual void DoCloseUp()
+		{
 		}
 
 		void IEmbeddableTextBoxListener.OnKeyDown(KeyEventArgs e)

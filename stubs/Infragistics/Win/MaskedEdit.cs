@@ -1,5 +1,6 @@
 // Stand-in for the masked-edit types of the missing Infragistics.Win core (EditorWithMask and its enums), with
-// the members the fragments call. The editor edits its value as text; no mask is applied.
+// the members the fragments call. The editor edits its value as text; no mask is applied. Also the serialization
+// helper and the empty namespaces the fragments name.
 using System;
 using System.Windows.Forms;
 
@@ -8,7 +9,6 @@ namespace Infragistics.Win
 	public enum MaskedEditTabNavigation
 	{
 		NextControl,
-		NextSection,
 	}
 
 	[Flags]
@@ -103,11 +103,6 @@ namespace Infragistics.Win
 				this.Value = text;
 		}
 
-		public string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
-		{
-			return value == null || value is DBNull ? null : value.ToString();
-		}
-
 		public Infragistics.Win.UltraWinMaskedEdit.KeyActionMappings KeyActionMappings { get { return this.keyActionMappings; } }
 
 		public MaskedEditState CurrentState { get { return this.IsInEditMode ? MaskedEditState.InEditMode : MaskedEditState.None; } }
@@ -124,9 +119,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 {
 	public enum MaskMode
 	{
-		Raw,
 		IncludeLiterals,
-		IncludePromptChars,
 		IncludeBoth,
 	}
 
@@ -137,6 +130,16 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 namespace Infragistics.Shared.Serialization
 {
+	public static class Utils
+	{
+		// The value's text in the invariant culture when asked, else the current one.
+		public static string ConvertToString(object value, bool invariant)
+		{
+			if (value == null || value is DBNull)
+				return string.Empty;
+			return Convert.ToString(value, invariant ? System.Globalization.CultureInfo.InvariantCulture : System.Globalization.CultureInfo.CurrentCulture);
+		}
+	}
 }
 
 // Namespaces the fragments name in using directives without using a type from them.

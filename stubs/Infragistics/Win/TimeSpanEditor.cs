@@ -20,8 +20,6 @@ namespace Infragistics.Win
 
 	public enum TimeSpanDaysPerWeek
 	{
-		Days5 = 5,
-		Days6 = 6,
 		Days7 = 7,
 	}
 
@@ -36,7 +34,6 @@ namespace Infragistics.Win
 
 	public enum ButtonAlignment
 	{
-		Left,
 		Right,
 	}
 
@@ -135,7 +132,7 @@ namespace Infragistics.Win
 		public ButtonAlignment SpinButtonAlignment { get { return this.spinButtonAlignment; } set { this.spinButtonAlignment = value; } }
 
 		// The edited text reads as a span.
-		public bool IsValid
+		public override bool IsValid
 		{
 			get
 			{
