@@ -509,6 +509,9 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 {
 	public class DayHeaderUIElement : UIElement
 	{
+		public DayHeaderUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class GroupsMetricBox
@@ -524,6 +527,9 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 {
 	public class DayUIElement : UIElement
 	{
+		public DayUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 }
 
@@ -579,6 +585,9 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 {
 	public class ActivityAreaUIElement : UIElement
 	{
+		public ActivityAreaUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 }
 
@@ -605,6 +614,9 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
 	public class ContainerUIElementBase : UIElement
 	{
+		public ContainerUIElementBase(UIElement parent) : base(parent)
+		{
+		}
 		protected virtual bool ClipChildren { get { return default(bool); } }
 		internal virtual void PositionChildElements(ITimelineControl timelineControl, TimelineMetricsBase metrics, UIElementsCollection oldElements, Rectangle rectInsideBorders)
 		{
@@ -662,5 +674,8 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 {
 	public class OwnerUIElement : UIElement
 	{
+		public OwnerUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 }

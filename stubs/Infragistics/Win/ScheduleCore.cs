@@ -508,36 +508,6 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class UltraColumnBase : System.Windows.Forms.DataGridViewColumn
-	{
-		protected internal class ColumnOwner
-		{
-		}
-
-	}
-
-	public class UltraTextEditorColumnBase : UltraColumnBase
-	{
-		protected internal new class ColumnOwner : UltraColumnBase.ColumnOwner
-		{
-		}
-
-		protected virtual EmbeddableEditorBase CreateEditor()
-		{
-			return default(EmbeddableEditorBase);
-		}
-		protected virtual UltraColumnBase.ColumnOwner CreateOwner()
-		{
-			return default(UltraColumnBase.ColumnOwner);
-		}
-		protected virtual void InitializeEditor()
-		{
-		}
-		protected virtual void InitializeFrom(UltraColumnBase source)
-		{
-		}
-	}
-
 	public class ValueListEditor
 	{
 	}

@@ -1,4 +1,5 @@
-// Stand-in for the serialization helpers of the missing Infragistics.Shared core, written from what part 004's
+// Stand-in (kept out of the build with the rest of stubs/Infragistics/Schedule until 004 builds; the editors
+// stand-in's Utils in Win/MaskedEdit.cs must then be partial too) for the serialization helpers of the missing Infragistics.Shared core, written from what part 004's
 // ISerializable objects call: a property is written under its name and read back converted to its type, the
 // stored value (or the given default when none is stored).
 using System;
@@ -7,7 +8,7 @@ using System.Runtime.Serialization;
 
 namespace Infragistics.Shared.Serialization
 {
-	public static class Utils
+	public static partial class Utils
 	{
 		public static void SerializeProperty(SerializationInfo info, string name, object value)
 		{
