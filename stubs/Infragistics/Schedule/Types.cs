@@ -614,9 +614,6 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
 	public class ContainerUIElementBase : UIElement
 	{
-		public ContainerUIElementBase(UIElement parent) : base(parent)
-		{
-		}
 		protected virtual bool ClipChildren { get { return default(bool); } }
 		internal virtual void PositionChildElements(ITimelineControl timelineControl, TimelineMetricsBase metrics, UIElementsCollection oldElements, Rectangle rectInsideBorders)
 		{
