@@ -1307,7 +1307,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// and shorter intervals such as FifteenMinutes give EveryTimeSlot. The comparison
 				// relies on the enum's numeric order following slot length.
 				if (defaultLabelStyle == TimeSlotDescriptorLabelStyle.Default)
-					return this.timeSlotInterval >= TimeSlotInterval.Hourly ? TimeSlotDescriptorLabelStyle.HourOnly : TimeSlotDescriptorLabelStyle.EveryTimeSlot;
+					return this.timeSlotInterval >= TimeSlotInterval.SixtyMinutes ? TimeSlotDescriptorLabelStyle.HourOnly : TimeSlotDescriptorLabelStyle.EveryTimeSlot;
 
 				return this.timeSlotDescriptorLabelStyle;
 			}

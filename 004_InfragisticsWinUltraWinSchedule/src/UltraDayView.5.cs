@@ -329,7 +329,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// every other interval. For example, with 15-minute slots an appointment
 						// ending at 10:00 maps to 9:59, which lies in the 9:45 slot.
 						double additionalMinutes = this.TimeSlotInterval == TimeSlotInterval.FifteenMinutes 
-							? -1 : this.TimeSlotInterval == TimeSlotInterval.Hour ? 0 : -2;
+							? -1 : this.TimeSlotInterval == TimeSlotInterval.SixtyMinutes ? 0 : -2;
 
 						// Time slot to which to set the selected time slot range.
 						DateTime timeSlot;
@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						{
 							// Only intervals ordered after Hour step forward. The step is also
 							// skipped when the range already ends on the last slot.
-							if ( this.TimeSlotInterval > TimeSlotInterval.Hour &&
+							if ( this.TimeSlotInterval > TimeSlotInterval.SixtyMinutes &&
 								this.SelectedTimeSlotRange.EndDateTimeSlotIndex < this.TimeSlots.Count - 1 )
 							{
 								this.PerformActionNextTimeSlot( shift, control );

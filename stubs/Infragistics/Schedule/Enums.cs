@@ -1353,13 +1353,12 @@ namespace Infragistics.Win.UltraWinSchedule
 		Alternating,
 	}
 
+	// The length of a day view time slot in minutes.
 	public enum TimeSlotInterval
 	{
-		OneMinute,
-		FifteenMinutes,
-		Hour,
-		Hourly,
-		SixtyMinutes,
+		OneMinute = 1,
+		FifteenMinutes = 15,
+		SixtyMinutes = 60,
 	}
 
 	public enum TimelineAppearance

@@ -263,14 +263,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		public virtual TaskCellSettings this[string key] { get { return default(TaskCellSettings); } set { } }
 	}
 
-	public class TimeSlot
-	{
-	}
-
-	public class TimeSlotsCollection
-	{
-	}
-
 	public class UltraCalendarCombo : UltraMonthViewMultiBase
 	{
 	}
