@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			get
 			{
 				UltraDayView dayView = this.DayView;
-				if (dayView.GroupingStyle == GroupingStyle.None)
+				if (dayView.GroupingStyle == DayViewGroupingStyle.None)
 				{
 					// In this case there should only be one all day area. which is a direct child.
 					yield return this.GetDescendant(typeof(AllDayEventAreaUIElement)) as AllDayEventAreaUIElement;
@@ -160,7 +160,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
             if (headingAreaWidth > 0)
             {
                 // we need to create an element for each group here
-                if (dayView.GroupingStyle != GroupingStyle.None)
+                if (dayView.GroupingStyle != DayViewGroupingStyle.None)
                 {
                     InViewColumn prevColumn = null;
                     InViewColumnsCollection inViewColumns = dayView.InViewColumns;

@@ -2178,3 +2178,166 @@ namespace Infragistics.Win.UltraWinSchedule
 		Holidays = 4,
 	}
 }
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public enum AppointmentPartVisibility
+	{
+		Never,
+	}
+
+	public enum BarColorIndicatorVisibility
+	{
+		Hide,
+	}
+
+	public enum CalendarComboAppStyling
+	{
+		Roles,
+	}
+
+	[Flags]
+	public enum DateTimeContinuationIndicatorVisibility
+	{
+		Hide = 1,
+	}
+
+	public enum DateTimeIntervalResolution
+	{
+		Day,
+	}
+
+	public enum DayOfWeekCaptionStyle
+	{
+		ShortDescription,
+	}
+
+	public enum GridSettingsPropertyIds
+	{
+		AllowColumnMoving,
+		AllowChangeIndentation,
+		RowSelectorHeaderStyle,
+		SelectionOverlayColor,
+		SelectionOverlayBorderColor,
+		SelectionOverlayBorderThickness,
+		CellAppearance,
+		ColumnHeaderAppearance,
+		RowAppearance,
+		RowSelectorAppearance,
+		RowSelectorHeaderAppearance,
+		ColumnSettings,
+	}
+
+	public enum MonthCalendarAction
+	{
+		FirstVisibleDayKeepSelection,
+		FirstVisibleDay,
+		LastVisibleDayKeepSelection,
+		LastVisibleDay,
+		FirstDayOfMonth,
+		FirstDayOfMonthKeepSelection,
+		LastDayOfMonth,
+		LastDayOfMonthKeepSelection,
+		FirstVisibleDayOfWeekKeepSelection,
+		FirstVisibleDayOfWeek,
+		LastVisibleDayOfWeek,
+		LastVisibleDayOfWeekKeepSelection,
+		PreviousControl,
+		NextControl,
+		PreviousDayKeepSelection,
+		NextDayKeepSelection,
+		PreviousDay,
+		NextDay,
+		SameDayInPreviousWeekKeepSelection,
+		SameDayInPreviousWeek,
+		SameDayInNextWeek,
+		SameDayInNextWeekKeepSelection,
+		ScrollPrevious,
+		ScrollNext,
+		SameDayInPreviousMonth,
+		SameDayInPreviousMonthKeepSelection,
+		SameDayInNextMonth,
+		SameDayInNextMonthKeepSelection,
+		CloseMonthPopup,
+		ToggleDaySelection,
+	}
+
+	public enum MonthOrientation
+	{
+		VerticalDownFirst,
+	}
+
+	public enum OwnerDisplayStyle
+	{
+		Merged,
+	}
+
+	[Flags]
+	public enum OwnerNavigationStyle
+	{
+		None = 0,
+		ScrollButtons = 1,
+		DropDownList = 2,
+		DropDownAndScrollbar = 4,
+	}
+
+	public enum RecurrenceIndicatorVisibility
+	{
+		Hide,
+	}
+
+	public enum ReminderIndicatorVisibility
+	{
+		Hide,
+	}
+
+	public enum SelectTypeDay
+	{
+		None,
+	}
+
+	public enum TaskCellSettingsPropertyIds
+	{
+		Appearance,
+	}
+
+	public enum TaskColumnSettingsAppearanceIndex
+	{
+		Cell,
+		Header,
+	}
+
+	public enum TaskColumnSettingsPropertyIds
+	{
+		CellMultiLine,
+		Editor,
+		Format,
+		FormatInfo,
+		ImeMode,
+		Text,
+		ValueList,
+		Visible,
+		VisiblePosition,
+		Width,
+		CellAppearance,
+		HeaderAppearance,
+	}
+
+	public enum TaskFieldSettingsBasePropertyIds
+	{
+		Enabled,
+		ReadOnly,
+	}
+
+	public enum TaskSettingsPropertyIds
+	{
+		AllowAddNew,
+		AllowDelete,
+		AllowEditDeadline,
+		AllowEditDuration,
+		AllowEditPercentComplete,
+		AllowEditStartDateTime,
+		Enabled,
+		ReadOnly,
+	}
+}

@@ -668,3 +668,14 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 		}
 	}
 }
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public class MoreActivityIndicator
+	{
+	}
+
+	public class SchedulePrintUtilities
+	{
+	}
+}

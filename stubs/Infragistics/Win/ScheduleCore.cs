@@ -742,3 +742,30 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 	}
 }
+
+namespace Infragistics.Win
+{
+	public class DropDownManager
+	{
+	}
+
+	public class Office2003Colors
+	{
+	}
+
+	public class Office2007ColorTable
+	{
+	}
+
+	public class ToFromArrow
+	{
+	}
+
+	public class VisualStudio2005ColorTable
+	{
+	}
+
+	public class XPItemColor
+	{
+	}
+}

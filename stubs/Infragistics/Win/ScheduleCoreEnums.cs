@@ -378,3 +378,53 @@ namespace Infragistics.Win.UltraWinToolbars
 		Office2003,
 	}
 }
+
+namespace Infragistics.Win
+{
+	public enum AppearanceHolderType
+	{
+		Control,
+		ColumnHeader,
+		OwnerHeader,
+		NonWorkingHour,
+		SelectedDateTimeRange,
+		WorkingHour,
+		ActiveOwnerHeader,
+	}
+
+	public enum DrawCache
+	{
+		PenType,
+	}
+
+	public enum TextFlowDirection
+	{
+		Horizontal,
+		Vertical,
+	}
+
+	public enum ToolTipBorderStyle
+	{
+		Solid,
+	}
+
+	public enum ToolTipDisplayStyle
+	{
+		Default,
+		Office2007,
+		Standard,
+	}
+
+	[Flags]
+	public enum XPThemes
+	{
+		IsAppThemed = 1,
+		AppControlsThemeThemed = 2,
+		CurrentThemeName = 4,
+		ThemesSupported = 8,
+		IsThemeActive = 16,
+		Button = 32,
+		ScrollBar = 64,
+		Edit = 128,
+	}
+}
