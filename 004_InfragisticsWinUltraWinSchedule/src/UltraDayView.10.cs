@@ -329,7 +329,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 
 			
-			AppointmentResizeType type = resizeFromBottom ? AppointmentResizeType.ResizingAppointomentFromBottom : AppointmentResizeType.ResizingAppointmentFromTop;
+			AppointmentResizeType type = resizeFromBottom ? AppointmentResizeType.AdjustEndDateTime : AppointmentResizeType.AdjustStartDateTime;
 			AppointmentResizingEventArgs e =
 				new AppointmentResizingEventArgs(
 				phase,

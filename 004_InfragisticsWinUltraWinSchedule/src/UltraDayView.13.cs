@@ -787,8 +787,8 @@ namespace Infragistics.Win.UltraWinSchedule
                 try
                 {
                     Appointment appointment = arData.Appointment;
-                    AppointmentResizeType type = arData.ResizingFromBottom ? AppointmentResizeType.EndDateTime : AppointmentResizeType.StartDateTime;
-                    DateTime newDateResize = type == AppointmentResizeType.StartDateTime ? appointment.StartDateTime : appointment.EndDateTime;
+                    AppointmentResizeType type = arData.ResizingFromBottom ? AppointmentResizeType.AdjustEndDateTime : AppointmentResizeType.AdjustStartDateTime;
+                    DateTime newDateResize = type == AppointmentResizeType.AdjustStartDateTime ? appointment.StartDateTime : appointment.EndDateTime;
                     
                     // Commit the resize, then fire an event so the calling app can persist the
                     // the changes to its data store

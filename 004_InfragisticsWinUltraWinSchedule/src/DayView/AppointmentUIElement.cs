@@ -1191,7 +1191,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
             if ( operationIsResize && dayView != null )
             {
                 AppointmentResizeType resizeType = ( this.resizingFromBottom ) ?
-                    AppointmentResizeType.End : AppointmentResizeType.Start;
+                    AppointmentResizeType.AdjustEndDateTime : AppointmentResizeType.AdjustStartDateTime;
 
                 // Fire the AppointmentResizing event
                 //
@@ -1200,7 +1200,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 // The same edge time is passed as both the initial and the new time because the
                 // resize has not moved yet.
                 DateTime initialStartTime =
-                    ( resizeType == AppointmentResizeType.Start ) ?
+                    ( resizeType == AppointmentResizeType.AdjustStartDateTime ) ?
                     appt.StartDateTime : appt.EndDateTime;
 
                 AppointmentResizingEventArgs cancelArgs =

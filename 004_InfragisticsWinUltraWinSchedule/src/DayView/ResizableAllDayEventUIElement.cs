@@ -469,7 +469,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 {
                     DateTime resizeDateTime = this.IsRightResize ? activity.EndDateTime : activity.StartDateTime;
 
-                    AppointmentResizeType type = this.IsRightResize ? AppointmentResizeType.End : AppointmentResizeType.Start;
+                    AppointmentResizeType type = this.IsRightResize ? AppointmentResizeType.AdjustEndDateTime : AppointmentResizeType.AdjustStartDateTime;
 
                     // The host can still refuse at release. The dates then go back to the values
                     // saved at the start.

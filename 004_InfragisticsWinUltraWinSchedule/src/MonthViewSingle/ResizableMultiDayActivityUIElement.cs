@@ -227,7 +227,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 
 					AppointmentResizingEventArgs eventArgs = new AppointmentResizingEventArgs( AppointmentResizePhase.Beginning,
 						appointment, this.IsLeftResize 
-						? AppointmentResizeType.Left : AppointmentResizeType.Right, 
+						? AppointmentResizeType.AdjustStartDateTime : AppointmentResizeType.AdjustEndDateTime, 
 						appointmentTime, appointmentTime );
 
 					control.FireEvent( ControlWithActivityBaseEventIds.AppointmentResizing, eventArgs );
@@ -301,7 +301,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 					newD = newD.Add(d.TimeOfDay);
 
 					AppointmentResizingEventArgs eventArgs = new AppointmentResizingEventArgs( AppointmentResizePhase.Moving, appointment,
-						this.IsLeftResize ? AppointmentResizeType.Left : AppointmentResizeType.Right, d, newD);
+						this.IsLeftResize ? AppointmentResizeType.AdjustStartDateTime : AppointmentResizeType.AdjustEndDateTime, d, newD);
 
 					control.FireEvent( ControlWithActivityBaseEventIds.AppointmentResizing, eventArgs );
 					if ( eventArgs.Cancel )
@@ -372,7 +372,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 						currentDate = currentDate.Add(d.TimeOfDay);
 
 						AppointmentResizingEventArgs currentResizingEventArgs = new AppointmentResizingEventArgs( AppointmentResizePhase.Ending, appointment,
-							this.IsLeftResize ? AppointmentResizeType.Left : AppointmentResizeType.Right, d, currentDate );
+							this.IsLeftResize ? AppointmentResizeType.AdjustStartDateTime : AppointmentResizeType.AdjustEndDateTime, d, currentDate );
 
 
 						control.FireEvent( ControlWithActivityBaseEventIds.AppointmentResizing, currentResizingEventArgs );
@@ -385,7 +385,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 							return true;
 						}
 
-						AppointmentResizeType  resizeType = this.IsLeftResize ? AppointmentResizeType.Left : AppointmentResizeType.Right;
+						AppointmentResizeType  resizeType = this.IsLeftResize ? AppointmentResizeType.AdjustStartDateTime : AppointmentResizeType.AdjustEndDateTime;
 						AppointmentResizedEventArgs resizedArgs = new AppointmentResizedEventArgs( appointment, resizeType );
 						
 						// AppointmentResized fires only after the Ending phase has passed without
