@@ -910,7 +910,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		public int LastWeekNumberInYear(int year)
 		{
 			CalendarWeekRule calendarWeek = this.weekRule;
-			DayOfWeek firstDayOfWeek = (DayOfWeek)this.FirstDayOfWeekResolved;
+			System.DayOfWeek firstDayOfWeek = (System.DayOfWeek)this.FirstDayOfWeekResolved;
 			Calendar cal = System.Globalization.CultureInfo.CurrentCulture.Calendar;
 
 			// Walks back from Dec 31 past any days numbered week 1, which belong to next year's
@@ -937,7 +937,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		public DateTime GetFirstWeekOfYearDate(int year)
 		{
 			CalendarWeekRule rule	= this.weekRule;
-			DayOfWeek fdw			= (DayOfWeek)this.FirstDayOfWeekResolved;
+			System.DayOfWeek fdw			= (System.DayOfWeek)this.FirstDayOfWeekResolved;
 			Calendar cal            = System.Globalization.CultureInfo.CurrentCulture.Calendar;
 
 			// 1st January
@@ -1025,7 +1025,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// clamped to that range first.
 			VerifyDate(calendar, ref date);
 
-			week = calendar.GetWeekOfYear(date, this.WeekRule, (DayOfWeek)this.FirstDayOfWeekResolved);
+			week = calendar.GetWeekOfYear(date, this.WeekRule, (System.DayOfWeek)this.FirstDayOfWeekResolved);
 
 			// A low week number in the last month belongs to the next year; a high one in the first month to the previous year.
 			int yearContainingDateOfWeek = date.Year;
@@ -1158,7 +1158,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnCalendarInfoChanged(CalendarInfoChangedEventArgs e)
 		{
-			if (null == this.CalendarInfoChanged)
+			if (null == this.calendarInfoChanged)
 				return;
 
 			// verify that this event can be fired
@@ -1171,7 +1171,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			try
 			{                
 				// invoke the event
-				this.CalendarInfoChanged(this, e);
+				this.calendarInfoChanged(this, e);
 			}
 			finally
 			{
@@ -1438,7 +1438,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeDisplayAppointmentRecurrenceDialog(DisplayAppointmentRecurrenceDialogEventArgs e)
 		{
-			if (null == this.BeforeDisplayAppointmentRecurrenceDialog)
+			if (null == this.co)
 				return;
 
 			// verify that this event can be fired
@@ -1451,7 +1451,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			try
 			{
 				// invoke the event
-				this.BeforeDisplayAppointmentRecurrenceDialog(this, e);
+				this.co(this, e);
 			}
 			finally
 			{
@@ -1469,7 +1469,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnAfterCloseAppointmentRecurrenceDialog(AppointmentEventArgs e)
 		{
-			if (null == this.AfterCloseAppointmentRecurrenceDialog)
+			if (null == this.cp)
 				return;
 
 			// verify that this event can be fired
@@ -1482,7 +1482,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			try
 			{
 				// invoke the event
-				this.AfterCloseAppointmentRecurrenceDialog(this, e);
+				this.cp(this, e);
 			}
 			finally
 			{

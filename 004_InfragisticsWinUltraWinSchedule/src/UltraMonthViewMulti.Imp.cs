@@ -955,13 +955,13 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 
 			if (useStyleBefore)
-				Infragistics.Win.AppStyling.ApplicationStylingUtilities.ResolveAppearance(roleSpecific, roleState, ref appearance, ref requestedProps);
+				ApplicationStylingUtilities.ResolveAppearance(roleSpecific, roleState, ref appearance, ref requestedProps);
 
 			if (useControlInfo && this.HasAppearance)
 				this.Appearance.MergeData(ref appearance, ref requestedProps);
 
 			if (useStyleAfter)
-				Infragistics.Win.AppStyling.ApplicationStylingUtilities.ResolveAppearance(roleSpecific, roleState, ref appearance, ref requestedProps);
+				ApplicationStylingUtilities.ResolveAppearance(roleSpecific, roleState, ref appearance, ref requestedProps);
 
 			// Font defaults from Control.Font are applied only when asked. InitializeFontOverride
 			// passes false so it can tell whether anything actually resolved a font.
@@ -1124,7 +1124,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				{
 					this.appearance = new AppearanceHolder();
 
-					this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// Make sure the holders collection is set properly since the user can
@@ -1145,7 +1145,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						this.appearance = new AppearanceHolder();
 
-						this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// Make sure the holders collection is set properly.

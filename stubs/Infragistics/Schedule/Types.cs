@@ -1,0 +1,681 @@
+// Stand-in for the UltraWinSchedule classes and interfaces part 004 names but does not hold, with the members its files call.
+
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGanttView;
+using Infragistics.Win.AppStyling;
+using Infragistics.Win.UltraWinSpellChecker;
+using Infragistics.Shared;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public interface IAccessibleDayUIElement
+	{
+		AccessibleObject AccessibilityInstance { get; }
+		DateTime Date { get; }
+		Day Day { get; }
+		UIElement DayGroupingUIElement { get; }
+		UIElement DayUIElement { get; }
+		System.Collections.ArrayList GetAccessibleActivityUIElements();
+		UIElement MultiDayActivityContainingUIElement { get; }
+		AccessibleObject NavigateActivities(UIElement activityUIElement, AccessibleNavigation navdir);
+	}
+
+	// The base of the calendar's activities (appointments, holidays, notes): their time span, owner, visibility
+	// and selection, and the date arithmetic they share. Activity times are kept to whole minutes: Ceiling and
+	// Floor round a time with a seconds part up or down to the minute.
+	public abstract class ActivityBase : KeyedSubObjectBase
+	{
+		public static readonly TimeSpan OneSecond = TimeSpan.FromSeconds(1);
+		public static readonly TimeSpan OneDay = TimeSpan.FromDays(1);
+
+		internal abstract ActivityTypeEnum ActivityType { get; }
+		public abstract DateTime Start { get; }
+		public abstract DateTime End { get; }
+		public abstract string Text { get; }
+		public abstract bool IsSelected { get; }
+		public abstract Owner Owner { get; set; }
+		public abstract bool Visible { get; set; }
+		internal abstract int SortWeight { get; }
+		internal abstract SelectedActivitiesCollectionBase GetSelectionCollection(UltraCalendarInfo calendarInfo);
+
+		public virtual bool VisibleResolved { get { return this.Visible; } }
+
+		public TimeSpan Span { get { return this.End - this.Start; } }
+
+		// Orders activities by start, then by their kind's sort weight.
+		internal class SortComparer : System.Collections.IComparer
+		{
+			public int Compare(object x, object y)
+			{
+				ActivityBase a = (ActivityBase)x;
+				ActivityBase b = (ActivityBase)y;
+				int result = a.Start.CompareTo(b.Start);
+				return result != 0 ? result : a.SortWeight.CompareTo(b.SortWeight);
+			}
+		}
+
+		internal virtual DefaultableBoolean IsAllDayEvent { get { return DefaultableBoolean.Default; } }
+
+		internal virtual bool IsSameAs(ActivityBase activity)
+		{
+			return activity == this;
+		}
+
+		public virtual object Tag { get { return this.tagValue; } set { this.tagValue = value; } }
+
+		internal static DateTime Ceiling(DateTime value)
+		{
+			DateTime floor = Floor(value);
+			return floor == value ? value : floor.AddMinutes(1);
+		}
+
+		internal static TimeSpan Ceiling(TimeSpan value)
+		{
+			TimeSpan floor = Floor(value);
+			return floor == value ? value : floor + TimeSpan.FromMinutes(1);
+		}
+
+		internal static DateTime Floor(DateTime value)
+		{
+			return new DateTime(value.Ticks - value.Ticks % TimeSpan.TicksPerMinute, value.Kind);
+		}
+
+		internal static TimeSpan Floor(TimeSpan value)
+		{
+			return new TimeSpan(value.Ticks - value.Ticks % TimeSpan.TicksPerMinute);
+		}
+
+		internal static void SubtractOneSecond(ref TimeSpan value)
+		{
+			value -= OneSecond;
+		}
+
+		// Adds the span to the date; with clamp, a sum past the ends of the calendar stops at them.
+		internal static void Add(ref DateTime date, TimeSpan span, bool clamp)
+		{
+			if (clamp && span > TimeSpan.Zero && DateTime.MaxValue - date < span)
+				date = DateTime.MaxValue;
+			else if (clamp && span < TimeSpan.Zero && date - DateTime.MinValue < span.Negate())
+				date = DateTime.MinValue;
+			else
+				date = date.Add(span);
+		}
+	}
+
+	public class ApptDisplayInfo
+	{
+	}
+
+	public class DateTimeIntervalsCollection
+	{
+	}
+
+	public class DaySizeAndPositionInfo
+	{
+	}
+
+	public interface IActivity
+	{
+		DateTime End { get; }
+		bool HasAppearance { get; }
+		bool IsMultiDay { get; }
+		Owner Owner { get; }
+		DateTime Start { get; }
+	}
+
+	public interface IDataBoundItem
+	{
+		object CloneItem();
+		bool DirtyItem( UltraCalendarInfo calendarInfo, bool checkValidity );
+		void DirtyPropertyCache();
+		int ListIndex { get; set; }
+		object ListObject { get; set; }
+		void VerifyItem();
+	}
+
+	public interface IEditableActivity
+	{
+		ActivityTypeEnum ActivityType { get; }
+		UltraScheduleControlBase EditModeControl { get; set; }
+		object EditorContext { get; set; }
+		bool IsInEditMode { get; }
+		bool IsReadOnly { get; }
+		void ResolveAppearance( IEmbeddableEditorOwner infoProvider, ref AppearanceData resolvedAppearance, ref AppearancePropFlags requestedProps );
+	}
+
+	public interface IEmbeddableEditorOwner
+	{
+		IEditableActivity ActivityInEditMode { get; }
+		void EnterEditModeOnActivity(IEditableActivity activity, EmbeddableUIElementBase embeddableElement);
+		bool ExitEditMode(bool forceExit, bool applyChanges);
+		string GetActivityText(IEditableActivity activity);
+		EmbeddableEditorBase GetEditor(IEditableActivity activity);
+		IUltraSpellChecker GetSpellChecker(IEditableActivity activity);
+		bool IsActivityInEditMode(IEditableActivity activity);
+		bool IsActivityMultiline(IEditableActivity activity);
+		bool IsInEditMode { get; }
+		bool IsKeyMapped(Keys keyData);
+		void OnActivityDoubleClick(IEditableActivity activity);
+		bool OnEditorBeforeEnterEditMode(EmbeddableEditorBase editor, IEditableActivity activity);
+		void ResolveEditAppearance(IEditableActivity activity, bool isInEditMode, ref AppearanceData appearance, ref AppearancePropFlags requestedProps);
+		bool WrapActivityText(IEditableActivity activity);
+	}
+
+	public interface IProvideCustomColumns
+	{
+		TaskColumnsCollection TaskColumnsCollection { get; }
+	}
+
+	public interface ISelectionManager
+	{
+		bool ActivateItem(ISelectableItem item);
+		void ClearInitialSelection();
+		void DoDragScrollHorizontal(int timerInterval);
+		void DoDragScrollVertical(int timerInterval);
+		bool DoesDragNeedScrollHorizontal( Point mouseLocation, ref int timerInterval );
+		bool DoesDragNeedScrollVertical( Point mouseLocation, ref int timerInterval );
+		void EnterSnakingMode(ISelectableItem item);
+		Control GetControl();
+		ISelectableItem GetPivotItem(ISelectableItem item);
+		ISelectionStrategy GetSelectionStrategy(ISelectableItem item);
+		bool IsItemSelectableWithCurrentSelection(ISelectableItem item);
+		bool IsMaxSelectedItemsExceeded(ISelectableItem item);
+		ISelectableItem ItemNearestPoint(Point point, ISelectableItem item);
+		void OnDragEnd(bool canceled);
+		void OnDragMove(ref MouseMessageInfo msginfo);
+		bool OnDragStart(ISelectableItem item, Point mousePosition);
+		void OnMouseUp(ref MouseMessageInfo msginfo);
+		bool SelectItem(ISelectableItem item, bool clearExistingSelection);
+		bool SelectRange(ISelectableItem item, bool clearExistingSelection);
+		void SetInitialSelection(ISelectableItem item);
+		void SetPivotItem(ISelectableItem item, bool isRangeSelect);
+		void TranslateItem(ref ISelectableItem item);
+		bool UnselectItem(ISelectableItem item, bool clearExisting);
+		bool UnselectRange(ISelectableItem item, bool clearExisting);
+	}
+
+	public interface ISilentTextBoxOwner
+	{
+		void OnKeyDown(KeyEventArgs e);
+		void OnKeyPress(KeyPressEventArgs e);
+		void OnKeyUp(KeyEventArgs e);
+		bool ShouldProcessDialogKey(Keys keyData);
+	}
+
+	// Values a task shows in place of its own while it is being dragged (the GanttView's drag manager gives them).
+	internal interface ITaskPropertyOverride
+	{
+		DateTime? Deadline { get; }
+		TimeSpan? GetDuration(DateTime start, bool workingTimeOnly, Task.DisplayArea displayArea);
+		float? GetPercentComplete(Task.DisplayArea displayArea);
+		DateTime? GetStartDateTime(Task.DisplayArea displayArea);
+		DateTime? GetEndDateTime(Task.DisplayArea displayArea);
+		DateTime? GetCompleteThrough(Task.DisplayArea displayArea);
+	}
+
+	public interface IUltraSchedulePrintDocument
+	{
+		Graphics GetMeasurementGraphics();
+		bool IsDayOfWeekVisible(DayOfWeek dayOfWeek, UltraScheduleControlBase control);
+		ColorRenderMode PrintColorStyle { get; set; }
+	}
+
+	public class LogicalDayDurationTypeConverter : System.ComponentModel.ExpandableObjectConverter
+	{
+	}
+
+	public class LogicalDayDurationTypeEditor
+	{
+	}
+
+	public class LogicalDayOffsetTypeConverter : System.ComponentModel.ExpandableObjectConverter
+	{
+	}
+
+	public class LogicalDayOffsetTypeEditor
+	{
+	}
+
+	public class Margins
+	{
+	}
+
+	public class SubObjectsDictionaryBase
+	{
+		public virtual TaskColumnSettings GetValue( string key )
+		{
+			return default(TaskColumnSettings);
+		}
+		protected virtual void OnDispose()
+		{
+		}
+		protected virtual void OnSubObjectPropChanged( PropChangeInfo propChange )
+		{
+		}
+		protected virtual void ResetValue( TaskColumnSettings value )
+		{
+		}
+		public virtual TaskCellSettings this[string key] { get { return default(TaskCellSettings); } set { } }
+	}
+
+	public class UltraCalendarCombo : UltraMonthViewMultiBase
+	{
+	}
+
+	public abstract class UltraMonthViewMultiBase : UltraScheduleControlBase
+	{
+		protected virtual void AdjustSizeIfPossible()
+		{
+		}
+		protected virtual UIElementBorderStyle CalendarControlBorderStyleResolved()
+		{
+			return default(UIElementBorderStyle);
+		}
+		internal protected virtual ControlUIElementBase CalendarControlUIElement()
+		{
+			return default(ControlUIElementBase);
+		}
+		protected virtual void CalendarInfoChanged( CalendarInfoChangedEventArgs e )
+		{
+		}
+		protected virtual void CalendarLookChanged( CalendarLookChangedEventArgs e )
+		{
+		}
+		protected virtual void DirtyCalendarElements()
+		{
+		}
+		protected internal virtual void InitializeFontOverride(ref AppearanceData appearance)
+		{
+		}
+		protected virtual void InvalidateCalendarControlUIElement()
+		{
+		}
+		protected virtual void MetricsChanged()
+		{
+		}
+		protected virtual void OnAfterDisplayMonthPopup(AfterDisplayMonthPopupEventArgs e)
+		{
+		}
+		protected virtual void OnAfterMonthScroll(System.EventArgs e)
+		{
+		}
+		protected virtual void OnBeforeDisplayDayToolTip(DayToolTipEventArgs e)
+		{
+		}
+		protected virtual void OnBeforeDisplayMonthPopup(BeforeDisplayMonthPopupEventArgs e)
+		{
+		}
+		protected virtual void OnBeforeMonthScroll(BeforeMonthScrollEventArgs e)
+		{
+		}
+		protected virtual void OnVisibleMonthsChanged(System.EventArgs e)
+		{
+		}
+		protected internal virtual void ResolveCalendarAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+		}
+		protected virtual bool ShouldCalendarReceiveFocus()
+		{
+			return default(bool);
+		}
+		protected virtual void VerifyScrollButtonsEnabled()
+		{
+		}
+	}
+
+	public abstract class UltraMonthViewSingleBase : ControlWithActivityBase
+	{
+		internal class MonthViewSingleBaseBorderStyleCache
+		{
+			public virtual void Reset()
+			{
+			}
+		}
+
+		public class MonthViewSingleAccessibleObjectBase : Control.ControlAccessibleObject
+		{
+			public MonthViewSingleAccessibleObjectBase(UltraMonthViewSingleBase control) : base(control)
+			{
+			}
+
+			internal virtual AccessibleObject HitTestSpecial(int x, int y)
+			{
+				return null;
+			}
+		}
+
+		public class MonthViewSingleBaseActivitiesAccessibleObjectBase : AccessibleObject
+		{
+			private UltraMonthViewSingleBase control;
+
+			public MonthViewSingleBaseActivitiesAccessibleObjectBase(UltraMonthViewSingleBase control)
+			{
+				this.control = control;
+			}
+
+			public override AccessibleObject Parent { get { return this.control.AccessibilityObject; } }
+		}
+
+		public class OwnerAccessibleObjectBase : UIElementAccessibleObject
+		{
+			public OwnerAccessibleObjectBase(UIElement ownerElement) : base(ownerElement, AccessibleRole.Grouping)
+			{
+			}
+		}
+
+		public class DayAccessibleObjectBase : UIElementAccessibleObject
+		{
+			public DayAccessibleObjectBase(UIElement dayUIElement) : base(dayUIElement, AccessibleRole.Cell)
+			{
+			}
+		}
+
+		internal virtual Infragistics.Win.UltraWinSchedule.UltraMonthViewSingleBase.MonthViewSingleBaseBorderStyleCache BorderStyleCache { get { return default(Infragistics.Win.UltraWinSchedule.UltraMonthViewSingleBase.MonthViewSingleBaseBorderStyleCache); } }
+		protected internal virtual AccessibleObject CreateAccessibilityInstance(object[] relatedObjects)
+		{
+			return default(AccessibleObject);
+		}
+		internal virtual Type DayGroupingUIElementType { get { return default(Type); } }
+		protected internal virtual int DayNumberHeightPadding { get { return default(int); } }
+		protected internal virtual System.Type DayUIElementType { get { return default(System.Type); } }
+		protected virtual void DirtyControlChildElements( bool invalidate )
+		{
+		}
+		protected internal virtual bool FireWeekHeaderClickedEvent(Week week)
+		{
+			return default(bool);
+		}
+		public virtual Day FirstVisibleDay { get { return default(Day); } }
+		public virtual Appointment GetAppointmentFromPoint( int x, int y )
+		{
+			return default(Appointment);
+		}
+		protected virtual UIElement GetAppointmentTimeFromPoint( int x, int y )
+		{
+			return default(UIElement);
+		}
+		public virtual Day GetDayFromPoint( int x, int y )
+		{
+			return default(Day);
+		}
+		public virtual DayOfWeek GetDayOfWeekFromPoint( int x, int y )
+		{
+			return default(DayOfWeek);
+		}
+		protected internal virtual DateTime GetFirstVisibleDateInWeekFromDate( DateTime date )
+		{
+			return default(DateTime);
+		}
+		internal virtual DateTime GetFirstVisibleDayAsDateTime()
+		{
+			return default(DateTime);
+		}
+		protected internal virtual Rectangle GetGenericDayOfWeekHeaderRect()
+		{
+			return default(Rectangle);
+		}
+		public virtual Holiday GetHolidayFromPoint( int x, int y )
+		{
+			return default(Holiday);
+		}
+		internal virtual DateTime GetLastVisibleDayAsDateTime()
+		{
+			return default(DateTime);
+		}
+		public virtual Note GetNoteFromPoint( int x, int y )
+		{
+			return default(Note);
+		}
+		protected internal virtual int GetPreWeekAreaWidth()
+		{
+			return default(int);
+		}
+		protected internal virtual int GetRequiredDayOfWeekHeaderHeight()
+		{
+			return default(int);
+		}
+		protected virtual UIElement GetUIElementFromAppointment( Appointment appointment )
+		{
+			return default(UIElement);
+		}
+		protected virtual UIElement GetUIElementFromHoliday( Holiday holiday )
+		{
+			return default(UIElement);
+		}
+		protected virtual UIElement GetUIElementFromNote( Note note )
+		{
+			return default(UIElement);
+		}
+		public virtual Week GetWeekFromPoint( int x, int y )
+		{
+			return default(Week);
+		}
+		protected virtual void InitializeScrollbar()
+		{
+		}
+		internal protected virtual bool IsKeyMapped(Keys keyData)
+		{
+			return default(bool);
+		}
+		protected virtual bool IsScrollDateWithinRange( DateTime date, bool backward )
+		{
+			return default(bool);
+		}
+		protected virtual void OnCalendarInfoChanged( CalendarInfoChangedEventArgs args )
+		{
+		}
+		protected virtual void OnInternalScroll( ScrollEventArgs args )
+		{
+		}
+		protected virtual void OnScrollValueChanged( )
+		{
+		}
+		internal virtual void OnSelectedActivitiesChanged(SelectedActivitiesCollectionBase selectedActivities)
+		{
+		}
+		protected internal virtual void ResolveDayAppearance(DateTime date, ref AppearanceData appData, ref AppearancePropFlags requestedProps, Owner owner)
+		{
+		}
+		protected internal virtual void ResolveDayOfWeekHeaderAppearance(ref DayOfWeek dayOfWeek, ref AppearanceData appData, ref AppearancePropFlags requestedProps, Owner owner)
+		{
+		}
+		internal protected virtual void ResolveSelectedDayHeaderAppearance(DateTime date, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
+		{
+		}
+		public virtual int ScrollChangeLarge { get { return default(int); } set { } }
+		protected internal virtual bool ScrollControl( int numberOfWeeks, bool backward, ScrollEventType scrollEventType, bool fireEvents )
+		{
+			return default(bool);
+		}
+		internal virtual bool ShowSymbolCharacters { get { return default(bool); } }
+	}
+
+}
+
+namespace Infragistics.Win.UltraWinSchedule.DayView
+{
+	public class DayHeaderUIElement : UIElement
+	{
+		public DayHeaderUIElement(UIElement parent) : base(parent)
+		{
+		}
+	}
+
+	public class GroupsMetricBox
+	{
+	}
+
+	public class GroupsSubMetricBox
+	{
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
+{
+	public class DayUIElement : UIElement
+	{
+		public DayUIElement(UIElement parent) : base(parent)
+		{
+		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.Printing
+{
+	public class PrintManager
+	{
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.Timeline
+{
+	internal interface ITimelineControl
+	{
+		DateTimeIntervalsCollection AdditionalIntervals { get; }
+		TimelineControlAppearanceManagerBase AppearanceManager { get; }
+		UIElementBorderStyle BorderStyle { get; }
+		UltraCalendarInfo CalendarInfo { get; }
+		UltraCalendarLook CalendarLook { get; }
+		TimelineViewColumnAutoSizing ColumnAutoSizingResolved { get; }
+		Size ColumnHeaderImageSizeResolved { get; }
+		Size ColumnHeaderTextPadding { get; }
+		TimelineViewColumnSizing ColumnSizing { get; }
+		int ColumnWidth { get; set; }
+		int ColumnWidthResolved { get; }
+		UltraScheduleControlRoleBase ComponentRole { get; }
+		void ConfigureToolTipInfo(ref ToolTipInfo toolTipInfo, string toolTipText);
+		UltraScheduleControlBase Control { get; }
+		UIRole ControlRole { get; }
+		TimelineViewHeaderTextFormatStyle? DefaultHeaderTextFormatStyle { get; }
+		void DirtyControlElement(bool invalidate);
+		bool GetHorizontalScrollSettings(out Infragistics.Win.UltraWinSchedule.TimelineView.HorizontalScrollSettings scrollSettings);
+		bool GetLogicalDayProperties(out TimeSpan logicalDayOffset, out TimeSpan logicalDayDuration);
+		UIRole GetRole(int roleId);
+		UIRole GetRole(TimelineViewApplicationStylingRole roleId);
+		Size HeaderImagePadding { get; }
+		void MergeAppearance(TimelineAppearance appearanceId, ref AppearanceData appearance, ref AppearancePropFlags props);
+		TimelineMetricsBase Metrics { get; }
+		int MinimumColumnResizeWidthResolved { get; }
+		bool OwnerHeadersVisibleResolved { get; }
+		DateTimeInterval PrimaryInterval { get; }
+		void RaiseColumnHeaderInitializing(ColumnHeaderInitializingEventArgs eventArgs);
+		void RaiseDateNavigationButtonClicked(DateNavigationButtonClickedEventArgs eventArgs);
+		TimelineScrollManagerBase ScrollManager { get; }
+		bool SupportsDateTimeIntervalLabels { get; }
+		Infragistics.Win.UltraWinSchedule.Timeline.UIActionNotification.TimelineUIActionNotifierBase UIActionNotifier { get; }
+		ViewStyle ViewStyleResolved { get; }
+		DateTimeIntervalsCollectionBase VisibleIntervals { get; }
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.TimelineView
+{
+	public class ActivityAreaUIElement : UIElement
+	{
+		public ActivityAreaUIElement(UIElement parent) : base(parent)
+		{
+		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.TimelineView.UIActionNotification
+{
+	public interface IUIActionNotifier
+	{
+		event ColumnAutoSizedHandler ColumnAutoSized;
+		event ColumnAutoSizingHandler ColumnAutoSizing;
+		event ColumnResizedHandler ColumnResized;
+		event ColumnResizingHandler ColumnResizing;
+		event KeyActionPerformedHandler KeyActionPerformed;
+		event KeyActionPerformingHandler KeyActionPerforming;
+		event RowResizedHandler RowResized;
+		event RowResizingHandler RowResizing;
+		event ScrollHandler Scroll;
+		int VerticalScrollPosition { get; }
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.TimelineView
+{
+	using Infragistics.Win.UltraWinSchedule.Timeline;
+
+	public class ContainerUIElementBase : UIElement
+	{
+		protected virtual bool ClipChildren { get { return default(bool); } }
+		internal virtual void PositionChildElements(ITimelineControl timelineControl, TimelineMetricsBase metrics, UIElementsCollection oldElements, Rectangle rectInsideBorders)
+		{
+		}
+		public ContainerUIElementBase(UIElement parent) : base(parent)
+		{
+		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public class AppointmentTextSizeEstimationInfo
+	{
+	}
+
+	public class CalendarInfo
+	{
+	}
+
+	public class CalendarLook
+	{
+	}
+
+	public class CalendarLookBase
+	{
+	}
+
+	public class DayInfo
+	{
+	}
+
+	public class Editor
+	{
+	}
+
+	public class ScheduleCalendarInfo
+	{
+	}
+
+	public class SelectedActivitiesCollection
+	{
+	}
+
+	public class UltraMonthViewSingleCalendarLook
+	{
+	}
+
+	public class UltraWinScheduleControlBase
+	{
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule.TimelineView
+{
+	public class OwnerUIElement : UIElement
+	{
+		public OwnerUIElement(UIElement parent) : base(parent)
+		{
+		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public class MoreActivityIndicator
+	{
+	}
+
+	public class SchedulePrintUtilities
+	{
+	}
+}

@@ -1,0 +1,430 @@
+// Stand-in for the core (Infragistics.Win, Infragistics.Shared and sibling assemblies) enums and delegates part 004 names; the constants are the ones its files use.
+
+using System;
+
+namespace Infragistics.Shared
+{
+	public enum RelationalOperator
+	{
+
+	}
+
+}
+
+namespace Infragistics.Win
+{
+	public enum AppearanceResolutionPhase
+	{
+		Active,
+		General,
+		Final,
+		HotTracking,
+		Control,
+		EditMode,
+		Selected,
+		Pressed,
+	}
+
+	public enum BreakStyleForPrinting
+	{
+		Default,
+	}
+
+	public enum ColorRenderMode
+	{
+		Default,
+		GrayScale,
+		Monochrome,
+	}
+
+	[Flags]
+	public enum Corners
+	{
+		None = 0,
+		All = 1,
+		TopLeft = 2,
+		TopRight = 4,
+		BottomLeft = 8,
+		BottomRight = 16,
+		UpperLeft = 32,
+		LowerLeft = 64,
+		UpperRight = 128,
+		LowerRight = 256,
+	}
+
+	public enum EmbeddableClickEventArgs
+	{
+		EmbeddableElementType,
+	}
+
+	[Flags]
+	public enum LookObjects
+	{
+		None = 0,
+		YearLooks = 1,
+		WeekLooks = 2,
+		MonthLooks = 4,
+	}
+
+	public enum ResizeDirection
+	{
+		Undefined,
+		Right,
+		Left,
+	}
+
+	public enum ResizeMode
+	{
+		SizeToCalendar,
+		BaseOnControlSize,
+		UseMonthDimensions,
+	}
+
+	public enum RowSelectorHeaderStyle
+	{
+		Default,
+		ColumnChooserButton,
+	}
+
+	public enum SaveSettingsFormat
+	{
+		Binary,
+		Xml,
+		Soap,
+	}
+
+	public enum ShowEditorButtons
+	{
+		EditModeOnly,
+	}
+
+	[Flags]
+	public enum SpecialKeys
+	{
+		None = 0,
+		Shift = 1,
+		Ctrl = 2,
+		Alt = 4,
+		CtrlShift = Ctrl | Shift,
+		AltShift = Alt | Shift,
+		ShiftAlt = AltShift,
+		AltCtrl = Alt | Ctrl,
+		All = Shift | Ctrl | Alt,
+	}
+
+	public enum SpinButtonTypes
+	{
+
+	}
+
+	[Flags]
+	public enum SupportedRoleProperties
+	{
+		None = 0,
+		Image = 1,
+		ImageBackground = 2,
+		Appearance = 4,
+		FontData = 8,
+	}
+
+	public enum TaskDependencyType
+	{
+		FinishToStart,
+		FinishToFinish,
+		StartToStart,
+		StartToFinish,
+		FinishStart,
+	}
+
+	public delegate void UIElementEventHandler(object sender, UIElementEventArgs e);
+
+	public enum UIElementShadowPosition
+	{
+		BottomAndRightEdge,
+		BottomEdge,
+		RightEdge,
+	}
+
+	public enum UltraTimelineViewAction
+	{
+		EnterEditMode,
+		FirstVisibleOwner,
+		LastVisibleOwner,
+		PreviousVisibleOwner,
+		NextVisibleOwner,
+		PageDown,
+		PageUp,
+		SelectDateTimeRangeFirst,
+		SelectDateTimeRangeLast,
+		SelectDateTimeRangePrevious,
+		SelectDateTimeRangePreviousFromActivity,
+		SelectDateTimeRangeNextFromActivity,
+		SelectDateTimeRangeNext,
+		ExtendSelectedDateTimeRangeBackward,
+		ExtendSelectedDateTimeRangeForward,
+		AutoCreateAppointment,
+		LaunchAppointmentDialog,
+		ExitEditModeSave,
+		ExitEditModeCancel,
+		DeleteSelectedAppointments,
+		SelectNextActivity,
+		SelectPreviousActivity,
+		SelectFirstActivity,
+		SelectLastActivity,
+		ScrollHorizontalForward,
+		ScrollHorizontalBackward,
+		ScrollVerticalUp,
+		ScrollVerticalDown,
+		ClearSelectedDateTimeRange,
+	}
+
+	public enum ViewStyle
+	{
+		Default,
+		None,
+		Office2003,
+		VisualStudio2005,
+		Office2007,
+		Standard,
+	}
+}
+
+namespace Infragistics.Win.UIActionNotification
+{
+	public enum UIAction
+	{
+		None,
+		User,
+		Code,
+		AppointmentDrag,
+		MouseClick,
+		MouseActivation,
+		CodeExecution,
+		Unspecified,
+		Unknown,
+		ScrollCompleted,
+		ScrollByMousePan,
+		ScrollByDragging,
+		ScrollByMouseWheel,
+		WheelScroll,
+		ScrollBox,
+		Selection,
+		DisallowCancel,
+		ElementResizingStart,
+		ElementResizing,
+		ElementResizingEnd,
+		Mouse,
+		CalendarAppointment,
+		ResizingBegin,
+		ResizingCanceled,
+		Resizing,
+		ResizingEnd,
+		KeyboardControlPressed,
+		AccessibilityClick,
+		Initialize,
+		Cancel,
+		MouseMove,
+		MouseUp,
+		DoubleClick,
+		MouseDown,
+		CaptureLost,
+		Click,
+		DefaultAction,
+	}
+}
+
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum ScrollBarViewStyle
+	{
+		Default,
+		Standard,
+		Office2007,
+	}
+}
+
+namespace Infragistics.Win
+{
+	public enum GdiDrawStringFlags
+	{
+		UseGDITextRenderer,
+		UseGDIPlusTextRenderer,
+		MeasureTrailingSpaces,
+		DisableFontFallback,
+		IsPrinting,
+		UseGdi,
+		UseGdiPlus,
+	}
+
+	public enum GradientStyle
+	{
+		None,
+		Vertical,
+		GlassTop50,
+		Horizontal,
+		GlassLeft50,
+		VerticalMirror,
+	}
+
+	public enum NotifyId
+	{
+		StringOwnerKey,
+		Reset,
+		Owner,
+		Key,
+		Parentable_NewParentWithPendingChanges,
+	}
+
+	public enum Office2007ColorScheme
+	{
+		Black,
+		Silver,
+		Blue,
+	}
+
+	public delegate void PropChangeNotifyHandler(object sender, EventArgs e);
+
+	public enum TextPlacement
+	{
+		BelowImage,
+	}
+
+	public enum TextRenderingMode
+	{
+		GDI,
+		GDIPlus,
+	}
+
+	public enum TextTrimming
+	{
+		Word,
+		EllipsisCharacter,
+		Character,
+	}
+
+	public enum ThemedEdit
+	{
+		EditState,
+	}
+
+	public enum UltraWinTabs
+	{
+		TabOrientation,
+	}
+}
+
+namespace Infragistics.Win.AppStyling
+{
+	public enum ResolutionOrder
+	{
+		StyleThenControl,
+		ControlOnly,
+		ControlThenStyle,
+		ApplicationThenControl,
+	}
+}
+
+namespace Infragistics.Win.AppStyling.Runtime
+{
+	public enum ApplyAppStyling
+	{
+		No,
+		OnSpecifiedRoles,
+		UseDefaultStyleSet,
+		Disabled,
+	}
+}
+
+namespace Infragistics.Win.Misc
+{
+	public enum GroupBoxHeaderPosition
+	{
+		TopOnBorder,
+	}
+
+	public enum GroupBoxViewStyle
+	{
+		Office2003,
+		Office2007,
+	}
+}
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public delegate void BeforeToolDropdownEventHandler(object sender, EventArgs e);
+
+	public enum DockedPosition
+	{
+		Left,
+		Right,
+		Top,
+		Bottom,
+	}
+
+	public enum GrabHandleStyle
+	{
+		None,
+	}
+
+	public delegate void ToolClickEventHandler(object sender, EventArgs e);
+
+	public enum ToolDisplayStyle
+	{
+		ImageAndText,
+	}
+
+	public enum ToolbarStyle
+	{
+		Office2003,
+	}
+}
+
+namespace Infragistics.Win
+{
+	public enum AppearanceHolderType
+	{
+		Control,
+		ColumnHeader,
+		OwnerHeader,
+		NonWorkingHour,
+		SelectedDateTimeRange,
+		WorkingHour,
+		ActiveOwnerHeader,
+	}
+
+	public enum DrawCache
+	{
+		PenType,
+	}
+
+	public enum TextFlowDirection
+	{
+		Horizontal,
+		Vertical,
+	}
+
+	public enum ToolTipBorderStyle
+	{
+		Solid,
+	}
+
+	public enum ToolTipDisplayStyle
+	{
+		Default,
+		Office2007,
+		Standard,
+	}
+
+	[Flags]
+	public enum XPThemes
+	{
+		IsAppThemed = 1,
+		AppControlsThemeThemed = 2,
+		CurrentThemeName = 4,
+		ThemesSupported = 8,
+		IsThemeActive = 16,
+		Button = 32,
+		ScrollBar = 64,
+		Edit = 128,
+	}
+}
