@@ -1,4 +1,5 @@
 using System;
+using Drabetro.TaskMerlin.App;
 
 namespace Drabetro.TaskMerlin
 {

@@ -65,5 +65,25 @@ namespace TaskMerlin.Tests
 			Assert.False(IR.bjo(options, "Name", "Org", "Key:QUJDRA==", true));
 			Assert.Equal(string.Empty, options.TMReg.Registration.PSerial);
 		}
+
+		[Fact]
+		public void NewInstallRunsTheThirtyDayEvaluation()
+		{
+			AppOptions options = new AppOptions();
+			options.TMRegHandler.Initialize(Path.Combine(dir, "new.reg"));
+			Assert.True(Drabetro.TaskMerlin.App.LicenseChecker.Check(options));
+			Assert.Equal(Edition.Evaluation, EditionHelper.EditionFromRegistration(options.TMReg));
+			Assert.True(Drabetro.TaskMerlin.App.LicenseChecker.aki(options.TMReg));
+			Assert.Equal(30, EvaluationPeriod.El(options.TMReg));
+			Assert.True(Drabetro.TaskMerlin.App.LicenseChecker.CanUpdate(options.TMReg));
+			Assert.False(Drabetro.TaskMerlin.App.LicenseChecker.CanAddCustomTypes);
+
+			// 31 days later the period is over: no new items, and no registration passes unchecked
+			options.TMReg.Version.Installed -= 31 * 86400L;
+			options.TMReg.Registration.RegChecksum = "0";
+			Assert.True(EvaluationPeriod.bil(options.TMReg));
+			Assert.False(Drabetro.TaskMerlin.App.LicenseChecker.CanUpdate(options.TMReg));
+			Assert.True(Drabetro.TaskMerlin.App.LicenseChecker.aki(options.TMReg));
+		}
 	}
 }

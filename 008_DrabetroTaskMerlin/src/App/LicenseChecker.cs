@@ -71,6 +71,8 @@ namespace Drabetro.TaskMerlin.App
 			get { return registration != null && !IsLicensed(registration); }
 		}
 
+		internal static bool NotLicensed { get { return BX; } }
+
 		internal static string ER(TMReg reg) { return reg.Registration.Name; }
 
 		internal static string akh(TMReg reg) { return reg.Registration.Organization; }
@@ -79,6 +81,8 @@ namespace Drabetro.TaskMerlin.App
 		{
 			get { return registration == null ? string.Empty : EditionHelper.SerialPrefixFromRegistration(registration); }
 		}
+
+		internal static string InstalledProduct { get { return ProductCode; } }
 
 		/// <summary>New items may be made when licensed or within the evaluation period.</summary>
 		internal static bool CanUpdate(TMReg reg)
@@ -115,6 +119,11 @@ namespace Drabetro.TaskMerlin.App
 			}
 			if (entered) OnRenderMixChanged();
 			return entered;
+		}
+
+		internal static bool ShowLicenseDialog(AppOptions options)
+		{
+			return EnterLicenseKey(options);
 		}
 
 		private static void OnRenderMixChanged()
