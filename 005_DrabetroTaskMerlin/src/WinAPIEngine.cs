@@ -92,7 +92,9 @@ namespace Drabetro.TaskMerlin
       // Retrieve icon info structure.
       IconInfo ici;
       ici = new IconInfo();
-      GetIconInfo(ico.Handle, out ici);
+      try { GetIconInfo(ico.Handle, out ici); }
+      // Without the Windows icon API (Mono) the icon is drawn as it is.
+      catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { return ico.ToBitmap(); }
       // use Bitmap class to import hBitmap to bitmap object
       Bitmap ret = Image.FromHbitmap(ici.ColorBitmap);
       DestroyIcon(ici.ColorBitmap);
