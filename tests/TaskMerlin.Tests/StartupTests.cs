@@ -85,5 +85,19 @@ namespace TaskMerlin.Tests
 			Assert.False(Drabetro.TaskMerlin.App.LicenseChecker.CanUpdate(options.TMReg));
 			Assert.True(Drabetro.TaskMerlin.App.LicenseChecker.aki(options.TMReg));
 		}
+
+		[Fact]
+		public void CompactSwitchKeepsABackupAndACompactedDatabase()
+		{
+			string db = Path.Combine(dir, "tasks.tmdb");
+			System.IO.File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
+			LockManager.AK(db, true);
+			Assert.True(System.IO.File.Exists(db));
+			Assert.True(System.IO.File.Exists(Path.Combine(dir, "tasks.backup1.tmdb")));
+			SimpleDBPort port = new SimpleDBPort();
+			port.Filename = db;
+			Assert.True(port.Connect());
+			port.Disconnect();
+		}
 	}
 }
