@@ -274,16 +274,7 @@ namespace Drabetro.TaskMerlin
 			RegistrationInfo r = reg.Registration;
 			if ( r.RegChecksum == string.Empty )
 				return false;
-			string serialv;
-			try
-			{
-				if ( !WinAPIEngine.GetVolumeSerialNumber( out serialv ) )
-					serialv = ir.DefaultVolumeSerial;
-			}
-			catch
-			{
-				serialv = ir.DefaultVolumeSerial;
-			}
+			string serialv = ir.VolumeSerial( );
 			string vs = "0" + Assembly.GetExecutingAssembly( ).GetName( ).Version.Major.ToString( );
 			string pid = EditionHelper.SerialPrefixFromRegistration( reg );
 			foreach ( string v in new string[] { vs, vs + Assembly.GetExecutingAssembly( ).GetName( ).Version.ToString( ) } )
@@ -295,15 +286,27 @@ namespace Drabetro.TaskMerlin
 			return false;
 		}
 
-		private void SaveOptions( AppOptions options, string prodID, string userID, string serial, string vsid, string num, long data, string data_hu, string id )
+		/// <summary>
+		/// Falls back to "0" so a checksum can still be formed when the volume serial is
+		/// unavailable (also where the Windows volume API is missing).
+		/// </summary>
+		private string VolumeSerial( )
 		{
 			string serialv;
-			// Falls back to "0" so a checksum can still be formed when the volume serial is
-			// unavailable.
-			if ( !WinAPIEngine.GetVolumeSerialNumber( out serialv ) )
+			try
 			{
-				serialv = DefaultVolumeSerial;
+				if ( WinAPIEngine.GetVolumeSerialNumber( out serialv ) )
+					return serialv;
 			}
+			catch ( Exception ex ) when ( ex is EntryPointNotFoundException || ex is DllNotFoundException )
+			{
+			}
+			return DefaultVolumeSerial;
+		}
+
+		private void SaveOptions( AppOptions options, string prodID, string userID, string serial, string vsid, string num, long data, string data_hu, string id )
+		{
+			string serialv = VolumeSerial( );
 			string chksum = StringCodec.Base64ToHex(serial, true);
             chksum = StringCodec.ShiftForward(chksum);
             // Ties the registration string to this volume serial and the key checksum. The result
