@@ -99,5 +99,25 @@ namespace TaskMerlin.Tests
 			Assert.True(port.Connect());
 			port.Disconnect();
 		}
+
+		[Fact]
+		public void WizardCreatesANewDatabaseFromTheTemplate()
+		{
+			// The templates ship next to the program (SettingsFacade.GetTemplatePath)
+			string templates = Path.Combine(System.Windows.Forms.Application.StartupPath, "Templates");
+			Directory.CreateDirectory(templates);
+			System.IO.File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), Path.Combine(templates, "New_tmdb.dat"), true);
+			AppOptions options = new AppOptions();
+			options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
+			string db = Path.Combine(dir, "new.tmdb");
+			using (WelcomeForm wizard = new WelcomeForm(options))
+			{
+				Assert.True(wizard.CreateDatabase(db, false));
+			}
+			SimpleDBPort port = new SimpleDBPort();
+			port.Filename = db;
+			Assert.True(port.Connect());
+			port.Disconnect();
+		}
 	}
 }
