@@ -1,0 +1,13 @@
+using System.Drawing;
+
+namespace Drabetro.TaskMerlin.Resources.GridToolbar
+{
+	/// <summary>
+	/// Item grid toolbar images (blank placeholders, see Placeholder).
+	/// </summary>
+	internal class al
+	{
+		internal static Bitmap brd { get { return Placeholder.Image(); } }
+		internal static Bitmap DismissReminder { get { return Placeholder.Image(); } }
+	}
+}
