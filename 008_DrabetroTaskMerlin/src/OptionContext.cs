@@ -16,6 +16,8 @@ namespace Drabetro.TaskMerlin
         ShowDetails = 3,
         Dismiss = 4,
         EditUser = 5,
-        EditSettings = 6
+        EditSettings = 6,
+        Login = 7,		// The logged-in user's own options, with the Windows user and database pages
+        EMail = 8
     }
 }
