@@ -516,7 +516,7 @@ namespace Drabetro.TaskMerlin
         /// </summary>
         private void CheckUpdate()
         {
-            bool t = vdMain.C1;
+            bool t = vdMain.IsTreeSaved;
             bool c1 = Layer.DefaultCpt == GetAttribute1Cpt();
             bool c2 = true;
             bool c3 = true;

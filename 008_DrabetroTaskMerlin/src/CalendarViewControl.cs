@@ -1,0 +1,223 @@
+using System;
+using System.Windows.Forms;
+using Drabetro.Riverview;
+
+namespace Drabetro.TaskMerlin
+{
+	/// <summary>
+	/// Provides the calendar and its toolbar in the Calendar pane: new calendar items, the status
+	/// buttons and the secondary filter menu.
+	/// </summary>
+	public class CalendarViewControl : UserControl
+	{
+		internal ToolStrip tbCalendar;
+		internal ToolStripSplitButton NiiiNewItem;
+		internal ToolStripMenuItem NiiiNewItemInGrid;
+		internal ToolStripButton NmiCalendarEventItemLevelOrStatus;
+		internal ToolStripButton NmiCalendarStatus;
+		internal ToolStripDropDownButton tbiCalendarFilter;
+
+		internal ContextMenuStrip mnuCalendar;
+		internal ToolStripMenuItem NmiCalendarNewItem;
+		internal ToolStripMenuItem NmiCalendarItemLevelOrStatus;
+		internal ToolStripMenuItem NmiCalendarViewStatusType;
+
+		internal RCalendar Calendar;
+
+		private ImageContextMenu FilterMenu;
+		private ExplorerController Explorer;
+		private ItemCptCalendar CalendarCpt;
+
+		private DBCptLayers DBLayers { get { return Explorer.DBLayers; } }
+
+		internal event CptEventHandler FilterClicked;
+
+		public CalendarViewControl()
+		{
+			InitializeComponent();
+		}
+
+		private static ToolStripMenuItem MenuItem(string name, string text)
+		{
+			ToolStripMenuItem item = new ToolStripMenuItem(text);
+			item.Name = name;
+			return item;
+		}
+
+		private void InitializeComponent()
+		{
+			this.NiiiNewItemInGrid = MenuItem("NiiiNewItemInGrid", "New &Item");
+			this.NiiiNewItem = new ToolStripSplitButton();
+			this.NiiiNewItem.Name = "NiiiNewItem";
+			this.NiiiNewItem.DropDownItems.Add(this.NiiiNewItemInGrid);
+			this.NmiCalendarEventItemLevelOrStatus = new ToolStripButton();
+			this.NmiCalendarEventItemLevelOrStatus.Name = "NmiCalendarEventItemLevelOrStatus";
+			this.NmiCalendarEventItemLevelOrStatus.DisplayStyle = ToolStripItemDisplayStyle.Image;
+			this.NmiCalendarStatus = new ToolStripButton();
+			this.NmiCalendarStatus.Name = "NmiCalendarStatus";
+			this.NmiCalendarStatus.DisplayStyle = ToolStripItemDisplayStyle.Image;
+			this.NmiCalendarStatus.CheckOnClick = true;
+			this.tbiCalendarFilter = new ToolStripDropDownButton("Filter");
+			this.tbiCalendarFilter.Name = "tbiCalendarFilter";
+			this.tbiCalendarFilter.ToolTipText = "Show only the calendar items of a filter";
+			this.tbCalendar = new ToolStrip();
+			this.tbCalendar.Name = "tbCalendar";
+			this.tbCalendar.GripStyle = ToolStripGripStyle.Hidden;
+			this.tbCalendar.Items.AddRange(new ToolStripItem[] { this.NiiiNewItem, new ToolStripSeparator(), this.NmiCalendarEventItemLevelOrStatus, this.NmiCalendarStatus, this.tbiCalendarFilter });
+
+			this.NmiCalendarNewItem = MenuItem("NmiCalendarNewItem", "New &Item");
+			this.NmiCalendarItemLevelOrStatus = MenuItem("NmiCalendarItemLevelOrStatus", "Set the status of selected items");
+			this.NmiCalendarViewStatusType = MenuItem("NmiCalendarViewStatusType", "Show items within the calendar");
+			this.NmiCalendarViewStatusType.CheckOnClick = true;
+			this.mnuCalendar = new ContextMenuStrip();
+			this.mnuCalendar.Name = "mnuCalendar";
+			this.mnuCalendar.Items.AddRange(new ToolStripItem[] { this.NmiCalendarNewItem, new ToolStripSeparator(), this.NmiCalendarItemLevelOrStatus, this.NmiCalendarViewStatusType });
+
+			this.Calendar = new RCalendar();
+			this.Calendar.Name = "Calendar";
+			this.Calendar.Dock = DockStyle.Fill;
+			this.Calendar.ContextMenuStrip = this.mnuCalendar;
+			this.Controls.Add(this.Calendar);
+			this.Controls.Add(this.tbCalendar);
+			this.Name = "CalendarViewControl";
+		}
+
+		internal void Initialize(ExplorerController explorer, ItemCptCalendar calendarCpt)
+		{
+			Explorer = explorer;
+			CalendarCpt = calendarCpt;
+			ResetItemFilterMenu();
+			EnableCalendarItemType();
+			EnableStatusType();
+			SetTipName();
+			NmiCalendarStatus.Checked = NmiCalendarViewStatusType.Checked = DBLayers.ViewManager.ShowCheckedItemsInCalendar;
+			NiiiNewItem.ButtonClick += new EventHandler(NewItem_Click);
+			NiiiNewItemInGrid.Click += new EventHandler(NewItem_Click);
+			NmiCalendarNewItem.Click += new EventHandler(NewItem_Click);
+			NmiCalendarEventItemLevelOrStatus.Click += new EventHandler(SetStatus_Click);
+			NmiCalendarItemLevelOrStatus.Click += new EventHandler(SetStatus_Click);
+			NmiCalendarStatus.Click += new EventHandler(ShowStatus_Click);
+			NmiCalendarViewStatusType.Click += new EventHandler(ShowStatus_Click);
+		}
+
+		internal void Terminate()
+		{
+			NiiiNewItem.ButtonClick -= new EventHandler(NewItem_Click);
+			NiiiNewItemInGrid.Click -= new EventHandler(NewItem_Click);
+			NmiCalendarNewItem.Click -= new EventHandler(NewItem_Click);
+			NmiCalendarEventItemLevelOrStatus.Click -= new EventHandler(SetStatus_Click);
+			NmiCalendarItemLevelOrStatus.Click -= new EventHandler(SetStatus_Click);
+			NmiCalendarStatus.Click -= new EventHandler(ShowStatus_Click);
+			NmiCalendarViewStatusType.Click -= new EventHandler(ShowStatus_Click);
+			DestroyFilterMenu();
+			CalendarCpt = null;
+			Explorer = null;
+		}
+
+		internal void EnableCalendarItemType()
+		{
+			bool enabled = DBLayers.Attributes.ItemType.DefaultCalendarCpt != null;
+			NiiiNewItem.Enabled = enabled;
+			NmiCalendarNewItem.Enabled = enabled;
+		}
+
+		internal void EnableStatusType()
+		{
+			bool enabled = DBLayers.Attributes.StatusType.CheckedCpt != null;
+			NmiCalendarEventItemLevelOrStatus.Enabled = enabled;
+			NmiCalendarItemLevelOrStatus.Enabled = enabled;
+		}
+
+		/// <summary>
+		/// The new item button is named after the default calendar item type.
+		/// </summary>
+		internal void SetTipName()
+		{
+			AttributeCpt typeCpt = DBLayers.Attributes.ItemType.DefaultCalendarCpt;
+			NiiiNewItem.ToolTipText = "New " + (typeCpt == null ? "Item" : typeCpt.Name);
+		}
+
+		/// <summary>
+		/// The toolbar and menu are off while a calendar item is edited in place.
+		/// </summary>
+		internal void EnableEditControls(bool enabled)
+		{
+			tbCalendar.Enabled = enabled;
+			mnuCalendar.Enabled = enabled;
+		}
+
+		private void DestroyFilterMenu()
+		{
+			if (FilterMenu != null)
+			{
+				Cpts.Control.DestroyImageMenuItems(FilterMenu.Items, new EventHandler(Filter_Click));
+				FilterMenu.Dispose();
+				FilterMenu = null;
+			}
+		}
+
+		/// <summary>
+		/// Builds the filter menu from the filter view; its last item opens the filter manager.
+		/// </summary>
+		internal void ResetItemFilterMenu()
+		{
+			DestroyFilterMenu();
+			FilterMenu = Cpts.Filter.Control.CreateNewContextMenu(DBLayers.Filter, new EventHandler(Filter_Click));
+			ToolStripMenuItem manage = new ToolStripMenuItem("&Manage Filters...");
+			manage.Click += new EventHandler(Filter_Click);
+			FilterMenu.Items.Add(new ToolStripSeparator());
+			FilterMenu.Items.Add(manage);
+			tbiCalendarFilter.DropDown = FilterMenu;
+		}
+
+		private void Filter_Click(object sender, EventArgs e)
+		{
+			if (FilterClicked != null)
+			{
+				FilterClicked(this, new CptEventArgs(((ToolStripItem)sender).Tag as Cpt));
+			}
+		}
+
+		private void Run(Action action)
+		{
+			try
+			{
+				Explorer.Main.OnToolBarClicked();
+				action();
+			}
+			catch (Exception ex)
+			{
+				Explorer.MsgHandler.Warning("Calendar button click failed", "", ex);
+			}
+		}
+
+		private void NewItem_Click(object sender, EventArgs e)
+		{
+			Run(delegate { Explorer.CalendarViewPane.CreateItem(DBLayers.Attributes.ItemType.DefaultCalendarCpt); });
+		}
+
+		private void SetStatus_Click(object sender, EventArgs e)
+		{
+			Run(delegate
+			{
+				CptList cpts = CalendarCpt.SelectedCpts;
+				if (cpts == null || cpts.Count == 0)
+				{
+					Explorer.StatusStrip.ShowNoTasksError();
+					return;
+				}
+				API.Item.Check(cpts, DBLayers.Attributes.StatusType.CheckedCpt, DBLayers.LoginCpt.ID);
+			});
+		}
+
+		private void ShowStatus_Click(object sender, EventArgs e)
+		{
+			Run(delegate
+			{
+				bool show = ((ToolStripItem)sender == NmiCalendarStatus) ? NmiCalendarStatus.Checked : NmiCalendarViewStatusType.Checked;
+				DBLayers.ViewManager.ShowCheckedItemsInCalendar = show;
+				NmiCalendarStatus.Checked = NmiCalendarViewStatusType.Checked = show;
+			});
+		}
+	}
+}
