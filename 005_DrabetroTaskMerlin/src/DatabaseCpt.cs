@@ -159,7 +159,7 @@ namespace Drabetro.TaskMerlin
                 return 1;	// reserved
             }
         }
-        public override String Name
+        public override string Name
         {
             get
             {
@@ -173,14 +173,14 @@ namespace Drabetro.TaskMerlin
                 return 0;
             }
         }
-        protected override bool IsDatabaseRoot
+        protected override bool StoredInDatabase
         {
             get
             {
                 return true;
             }
         }
-        protected override bool IsNotOwnParent
+        protected override bool IsShown
         {
             get
             {
@@ -264,24 +264,24 @@ namespace Drabetro.TaskMerlin
             DBLayers.MsgHandler.StartupInformation("Loading components....");
 
             Profile.Main.Start("Load Global (permissions)");
-            Permission.Load();
+            Permission.LoadComponents();
             Profile.Main.Stop();
 
             Profile.Main.Start("Load Global (computer)");
-            Computer.Load();
+            Computer.LoadComponents();
             Profile.Main.Stop();
 
             Profile.Main.Start("Load Global (actor)");
-            Actor.Load();
+            Actor.LoadComponents();
             Profile.Main.Stop();
 
             Profile.Main.Start("Load Global (attributes)");
-            Attributes.Load();
+            Attributes.EnableLayers();
             Profile.Main.Stop();
 
             /// We need the actor set up to load the items
             Profile.Main.Start("Load Global (items)");
-            Item.Load();
+            Item.LoadComponents();
             Profile.Main.Stop();
 
             #endregion
@@ -351,15 +351,15 @@ namespace Drabetro.TaskMerlin
             /// Must be contextualized...
             DBLayers.HostComputer.Decontextualize();
 
-            Item.Unload();
+            Item.UnloadComponents();
 
-            Attributes.Unload();
+            Attributes.DisableLayers();
 
-            Actor.Unload();
+            Actor.UnloadComponents();
 
-            Computer.Unload();
+            Computer.UnloadComponents();
 
-            Permission.Unload();
+            Permission.UnloadComponents();
 
             #endregion
 
