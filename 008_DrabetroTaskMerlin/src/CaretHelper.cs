@@ -5,14 +5,12 @@ using System.Windows.Forms;
 namespace Drabetro.TaskMerlin
 {
 	/// <summary>
-	/// Keeps the caret where the user left it: when the main window is activated again, the
-	/// control that had the focus when it was left gets it back.
+	/// Window helpers: keeping the caret where the user left it in the main window, hiding the
+	/// caret of a read-only text box, the names of the hot key modifiers, and the
+	/// WM_WINDOWPOSCHANGING data the main window reads.
 	/// </summary>
-	internal static class CaretHelper
+	internal class CaretHelper
 	{
-		/// <summary>
-		/// The WINDOWPOS structure of WM_WINDOWPOSCHANGING.
-		/// </summary>
 		[StructLayout(LayoutKind.Sequential)]
 		internal struct WindowPosition
 		{
@@ -25,8 +23,44 @@ namespace Drabetro.TaskMerlin
 			internal int flags;
 		}
 
+		[DllImport("user32.dll")]
+		private static extern bool HideCaret(IntPtr hWnd);
+
+		/// <summary>
+		/// Hides the caret where the window system has one to hide.
+		/// </summary>
+		internal static void HideCaret(Control control)
+		{
+			try
+			{
+				HideCaret(control.Handle);
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		/// <summary>
+		/// The name of a hot key modifier (MOD_ALT 1, MOD_CONTROL 2, MOD_WIN 8); empty for any
+		/// other value.
+		/// </summary>
+		internal static string bbp(int modifier)
+		{
+			switch (modifier)
+			{
+				case 1: return "Alt";
+				case 2: return "Ctrl";
+				case 8: return "Windows";
+			}
+			return string.Empty;
+		}
+
 		private static Control LastFocused;
 
+		/// <summary>
+		/// When the form is activated again, the control that had the focus when it was left
+		/// gets it back.
+		/// </summary>
 		internal static void Attach(Form form)
 		{
 			form.Deactivate += new EventHandler(Form_Deactivate);
