@@ -45,7 +45,7 @@ namespace TaskMerlin.Tests
 			string cfg = Path.Combine(dir, "my.cfg");
 			AppOptions options = new AppOptions();
 			Assert.True(options.TMConfigHandler.Initialize(cfg));
-			Assert.True(File.Exists(cfg));
+			Assert.True(System.IO.File.Exists(cfg));
 			DatabaseConnector.bia(options, "", "tasks.tmdb");
 			options.TMConfigHandler.Write();
 
