@@ -8,6 +8,7 @@ using ComponentFactory.Krypton.Workspace;
 using ComponentFactory.Krypton.Navigator;
 
 using Drabetro.TaskMerlin.Utils;
+using Drabetro.TaskMerlin.CptControls.Explorer;
 using MessageType = Drabetro.TaskMerlin.Images.Index.MessageType;
 
 namespace Drabetro.TaskMerlin
@@ -107,8 +108,8 @@ namespace Drabetro.TaskMerlin
          ((System.Windows.Forms.Calendar.MonthView)MonthViewPane.MonthViewControl.MonthView).IsActiveCalendarDay      = new System.Windows.Forms.Calendar.MonthView.IsActiveCalendarDayDelegate(MonthView_IsActiveCalendarDay);
 
          FoldersPane.FolderTree.CptAfterSelect     += new CptTreeViewAfterSelectEventHandler(FolderView_CptAfterSelect);
-         FiltersPane.FilterViewControl.CptAfterSelect     += new CptTreeViewAfterSelectEventHandler(FilterView_CptAfterSelect);
-         FiltersPane.FilterViewControl.TreeChanged     += new System.EventHandler(FilterView_TreeChanged);
+         FiltersPane.FilterCptViewTreeView.CptAfterSelect     += new CptTreeViewAfterSelectEventHandler(FilterView_CptAfterSelect);
+         FiltersPane.FilterCptViewTreeView.TreeChanged     += new System.EventHandler(FilterView_TreeChanged);
          
          Tags.CptTagHandler        += new CptTagEventHandler(HandleTagSelected);        
          AttributeCptViewTreeView.OpenManageView      += new CptLayerEventHandler(AttributeItemViewTreeView_OpenManageView);
@@ -149,8 +150,8 @@ namespace Drabetro.TaskMerlin
          ((System.Windows.Forms.Calendar.MonthView)MonthViewPane.MonthViewControl.MonthView).IsActiveCalendarDay  = null;
 
          FoldersPane.FolderTree.CptAfterSelect  -= new CptTreeViewAfterSelectEventHandler(FolderView_CptAfterSelect);
-         FiltersPane.FilterViewControl.CptAfterSelect  -= new CptTreeViewAfterSelectEventHandler(FilterView_CptAfterSelect);
-         FiltersPane.FilterViewControl.TreeChanged  -= new System.EventHandler(FilterView_TreeChanged);
+         FiltersPane.FilterCptViewTreeView.CptAfterSelect  -= new CptTreeViewAfterSelectEventHandler(FilterView_CptAfterSelect);
+         FiltersPane.FilterCptViewTreeView.TreeChanged  -= new System.EventHandler(FilterView_TreeChanged);
          
          Tags.CptTagHandler     -= new CptTagEventHandler(HandleTagSelected);
          AttributeCptViewTreeView.OpenManageView   -= new CptLayerEventHandler(AttributeItemViewTreeView_OpenManageView);
@@ -311,7 +312,7 @@ namespace Drabetro.TaskMerlin
 
       private void FilterView_SavedManageView(object sender, CptLayerEventArgs e)
       {
-         this.FiltersPane.FilterViewControl.ReloadNodes();
+         this.FiltersPane.FilterCptViewTreeView.ReloadNodes();
          this.ItemGridPane.ItemGridControl.ResetItemFilterMenu();
          this.CalendarViewPane.CalendarViewControl.ResetItemFilterMenu();    
       }
@@ -320,12 +321,12 @@ namespace Drabetro.TaskMerlin
       {
          // When the tree is flagged as saved, nothing is written back and the filter menus are not
          // rebuilt.
-         if (this.FiltersPane.FilterViewControl.SavedTree)
+         if (this.FiltersPane.FilterCptViewTreeView.SavedTree)
          {
             return;
          }
 
-         string tree = this.FiltersPane.FilterViewControl.GetCurrentTree();
+         string tree = this.FiltersPane.FilterCptViewTreeView.GetCurrentTree();
          DBLayers.Filter.FilterViewTree = tree;
 
          this.ItemGridPane.ItemGridControl.ResetItemFilterMenu();
@@ -381,9 +382,9 @@ namespace Drabetro.TaskMerlin
       internal void ApplyStatusIcons()
       {
          System.Drawing.Image checkedIcon0 = Drabetro.TaskMerlin.Resources.Library.Library.TickGreenCircle; 
-         System.Drawing.Image checkedIcon1 = ((Component)DBLayers.Attributes.StatusType.CheckedCpt).ImageCopy; 
+         System.Drawing.Image checkedIcon1 = ((Cpt)DBLayers.Attributes.StatusType.CheckedCpt).ImageCopy; 
 
-         string itemStatusDesc = ((Component)DBLayers.Attributes.StatusType.CheckedCpt).Name;
+         string itemStatusDesc = ((Cpt)DBLayers.Attributes.StatusType.CheckedCpt).Name;
 
          // An unnamed checked status is shown as "<empty>", giving a tip such as "Show <empty>
          // items within the grid".
@@ -472,8 +473,8 @@ namespace Drabetro.TaskMerlin
             FilterViewContext filterViewContext = item as FilterViewContext;
             // As with the folder tree, clearing first makes the reselect count as a change so the
             // filter is shown again.
-            this.FiltersPane.FilterViewControl.SetSelectedCpt(null, 0);
-            this.FiltersPane.FilterViewControl.SetSelectedCpt(filterViewContext.Cpt, filterViewContext.CptIndex);
+            this.FiltersPane.FilterCptViewTreeView.SetSelectedCpt(null, 0);
+            this.FiltersPane.FilterCptViewTreeView.SetSelectedCpt(filterViewContext.Cpt, filterViewContext.CptIndex);
          }
          else if (item is ItemGridContext)
          {
@@ -533,17 +534,17 @@ namespace Drabetro.TaskMerlin
          this.ItemGrid_NoCallBack_Contextualize((ItemCpt)e.Cpt);
       }
 
-      private void FolderView_CptAfterSelect(object sender, Component cpt, System.Windows.Forms.TreeViewEventArgs e)
+      private void FolderView_CptAfterSelect(object sender, Cpt cpt, System.Windows.Forms.TreeViewEventArgs e)
       {
          this.FolderView_NoCallBack_Contextualize((ItemCpt)cpt);
       }
 
-      private void FilterView_CptAfterSelect(object sender, Component cpt, System.Windows.Forms.TreeViewEventArgs e)
+      private void FilterView_CptAfterSelect(object sender, Cpt cpt, System.Windows.Forms.TreeViewEventArgs e)
       {
          DBCpt filterCpt;
          int index;
          
-         this.FiltersPane.FilterViewControl.GetCptAndIndex(e.Node, out filterCpt, out index);
+         this.FiltersPane.FilterCptViewTreeView.GetCptAndIndex(e.Node, out filterCpt, out index);
          
          this.ShowFilter((FilterCpt)filterCpt, index);
       }
@@ -613,7 +614,7 @@ namespace Drabetro.TaskMerlin
             DBCpt cpt;
             int index;
             
-            FiltersPane.FilterViewControl.GetSelectedCptAndIndex(out cpt, out index);
+            FiltersPane.FilterCptViewTreeView.GetSelectedCptAndIndex(out cpt, out index);
             FilterCptViewTreeView.ManageItemView((DBCptLayer)DBLayers.Filter, cpt, index);
          }
          else
@@ -624,20 +625,20 @@ namespace Drabetro.TaskMerlin
                this.EditFilter(filterCpt);
                return;
             }
-            TreeNode node = FiltersPane.FilterViewControl.FindNode(filterCpt);
+            TreeNode node = FiltersPane.FilterCptViewTreeView.FindNode(filterCpt);
 
             if (node != null)
             {
                // The node exists in the tree, so the filter is shown through the tree's
                // after-select handling; the null selection forces that handler to run again.
-               this.FiltersPane.FilterViewControl.SetSelectedCpt(null, 0);   
-               this.FiltersPane.FilterViewControl.SetSelectedCpt(filterCpt, 0);   
+               this.FiltersPane.FilterCptViewTreeView.SetSelectedCpt(null, 0);   
+               this.FiltersPane.FilterCptViewTreeView.SetSelectedCpt(filterCpt, 0);   
             }
             else
             {
                // The filter has no node in the tree, so the tree selection is cleared and the
                // filter is attached directly.
-               this.FiltersPane.FilterViewControl.SetSelectedCpt(null, 0);    
+               this.FiltersPane.FilterCptViewTreeView.SetSelectedCpt(null, 0);    
                this.ShowFilter(filterCpt);
                this.ItemGridPane.ItemDataGrid.DataGrid.Focus();
             }
@@ -652,7 +653,7 @@ namespace Drabetro.TaskMerlin
             DBCpt cpt;
             int index;
             
-            FiltersPane.FilterViewControl.GetSelectedCptAndIndex(out cpt, out index);
+            FiltersPane.FilterCptViewTreeView.GetSelectedCptAndIndex(out cpt, out index);
             FilterCptViewTreeView.ManageItemView((DBCptLayer)DBLayers.Filter, cpt, index);
          }
          else
@@ -805,7 +806,7 @@ namespace Drabetro.TaskMerlin
             }
             else if (DBLayers.ViewManager.InFilterView)
             {
-               this.FiltersPane.FilterViewControl.TreeView.Focus();
+               this.FiltersPane.FilterCptViewTreeView.TreeView.Focus();
             }
             else
             {
@@ -818,9 +819,9 @@ namespace Drabetro.TaskMerlin
             if (createNeeded)
             {
                this.MsgHandler.StartupEnd();
-               this.TipOfTheDay.GetStartupTip();
-               this.QuickNotes.GetStartupTip();
-               this.ItemGridPane.Reminder.GetStartupTip(true);
+               this.TipOfTheDay.ShowAtStartup();
+               this.QuickNotes.ShowOnLogin();
+               this.ItemGridPane.Reminder.ShowDueReminders(true);
             }
 
             if (!createNeeded)
@@ -863,7 +864,7 @@ namespace Drabetro.TaskMerlin
             ExplorerSelectionState.SaveSelection(this, actorCpt);
 
             this.FoldersPane.FolderTree.SaveExpandedFolders();
-            this.FiltersPane.FilterViewControl.SaveExpandedFolders();
+            this.FiltersPane.FilterCptViewTreeView.SaveExpandedFolders();
 
             // Column layout is written to the actor only if the database still answers the ping.
             bool pinged = DBLayers.Database.PingQuietly(actorCpt.ID, DBLayers.HostCpt.ID);
@@ -1346,14 +1347,14 @@ namespace Drabetro.TaskMerlin
             {
                DBCpt c;
                int ix;
-               FiltersPane.FilterViewControl.GetSelectedCptAndIndex(out c, out ix);
+               FiltersPane.FilterCptViewTreeView.GetSelectedCptAndIndex(out c, out ix);
                if (c != null)
                {
                   // Reselecting the current filter node, cleared first so it counts as a change,
                   // replays the filter view after the filters page comes back.
-                  FiltersPane.FilterViewControl.SetSelectedCpt(null, 0);
-                  FiltersPane.FilterViewControl.SetSelectedCpt((Component)c, ix);
-                  FiltersPane.FilterViewControl.TreeView.Focus();
+                  FiltersPane.FilterCptViewTreeView.SetSelectedCpt(null, 0);
+                  FiltersPane.FilterCptViewTreeView.SetSelectedCpt((Cpt)c, ix);
+                  FiltersPane.FilterCptViewTreeView.TreeView.Focus();
                }
             }
          }
@@ -1744,7 +1745,7 @@ namespace Drabetro.TaskMerlin
       #endregion
 
       #region Item Grid Methods         
-      internal void HandleTagSelected(object sender, Component cpt, object e)
+      internal void HandleTagSelected(object sender, Cpt cpt, object e)
       {
          ItemCpt itemCpt = (ItemCpt)cpt;
 
@@ -1867,7 +1868,7 @@ namespace Drabetro.TaskMerlin
          }
          catch (System.Exception exception)
          {
-            StatusStrip.Show("Could not view item: "+exception.Message, MessageType.Error);
+            StatusStrip.Show("Could not view item: "+exception.Message, MessageType.Critical);
          }
       }
 
@@ -1880,7 +1881,7 @@ namespace Drabetro.TaskMerlin
             ItemGridPane.ItemDataGrid.SelectedCpts = null;
 
             DBLayers.ViewManager.AttachItemCpt(itemCpt);
-            FiltersPane.FilterViewControl.TreeView.HideSelection = true;
+            FiltersPane.FilterCptViewTreeView.TreeView.HideSelection = true;
             FoldersPane.FolderTree.TreeView.HideSelection = false;
             
             if (IsSelected(this.MainForm.kpFolders))
@@ -1893,7 +1894,7 @@ namespace Drabetro.TaskMerlin
          {
             // On failure the views are detached so the grid does not show a half-attached folder.
             DBLayers.ViewManager.DetachCpts();
-            StatusStrip.Show("Could not view folder items: " + exception.Message, MessageType.Error);
+            StatusStrip.Show("Could not view folder items: " + exception.Message, MessageType.Critical);
          }
       }
 
@@ -1919,13 +1920,13 @@ namespace Drabetro.TaskMerlin
             }
 
             FoldersPane.FolderTree.TreeView.HideSelection = true;
-            FiltersPane.FilterViewControl.TreeView.HideSelection = false;
+            FiltersPane.FilterCptViewTreeView.TreeView.HideSelection = false;
          }
          catch (System.Exception exception)
          {
             // As with folders, a failed filter leaves the views detached.
             DBLayers.ViewManager.DetachCpts();
-            StatusStrip.Show("Problem with current filter: " + exception.Message, MessageType.Error);
+            StatusStrip.Show("Problem with current filter: " + exception.Message, MessageType.Critical);
          }
       }
 
@@ -1963,13 +1964,13 @@ namespace Drabetro.TaskMerlin
          }
          catch (System.Exception exception)
          {
-            StatusStrip.Show("Could not view calendar item: " + exception.Message, MessageType.Error);
+            StatusStrip.Show("Could not view calendar item: " + exception.Message, MessageType.Critical);
          }
       }
 
       internal void EditFilter(FilterCpt cpt)
       {
-         this.FiltersPane.FilterViewControl.EditCpt(cpt);
+         this.FiltersPane.FilterCptViewTreeView.EditCpt(cpt);
       }
       #endregion
    }

@@ -858,11 +858,11 @@ namespace Drabetro.TaskMerlin
                 }
                 else if (item.Equals(CopyItemMenu))
                 {
-                    Explorer.Clipboard.bfc(ContextCpt, true);
+                    Explorer.Clipboard.CopyItem(ContextCpt, true);
                 }
                 else if (item.Equals(PasteItemMenu))
                 {
-                    Explorer.Clipboard.bfe(ContextCpt);
+                    Explorer.Clipboard.PasteItems(ContextCpt);
                 }
                 else if (item.Equals(MoveItemMenu))
                 {

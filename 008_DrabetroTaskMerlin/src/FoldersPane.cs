@@ -90,7 +90,7 @@ namespace Drabetro.TaskMerlin
 			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
 			return form.IH (e, attributeCpt);		
 		}
-		internal void ShowMessage (string message) { this.Explorer.ali.Show (message); }
+		internal void ShowMessage (string message) { this.Explorer.StatusStrip.Show (message); }
 		internal bool RemoveItem (ExplorerController explorer, ItemCpt cpt)
 		{
 			if (cpt == null) return false;

@@ -58,7 +58,7 @@ namespace Drabetro.TaskMerlin {
 
             try {
                 Explorer.ParentForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                Explorer.ali.Show("Copying items to the clipboard...");
+                Explorer.StatusStrip.Show("Copying items to the clipboard...");
 
                 CptList fields = new CptList();
 
@@ -75,9 +75,9 @@ namespace Drabetro.TaskMerlin {
                 count = clipboard.Count;
 
                 if (count == 0) {
-                    Explorer.ali.Show("No items copied");
+                    Explorer.StatusStrip.Show("No items copied");
                 } else {
-                    Explorer.ali.Show("Copied " + count + " item" + Utils.String.Plural(count) + " to the clipboard");
+                    Explorer.StatusStrip.Show("Copied " + count + " item" + Utils.String.Plural(count) + " to the clipboard");
                 }
 
             } catch (System.Exception exc) {
@@ -116,10 +116,10 @@ namespace Drabetro.TaskMerlin {
 
             try {
                 if (target == null) {
-                    target = Explorer.ana();
+                    target = Explorer.CurrentItem();
 
                     if (target == null) {
-                        if (Explorer.CalendarViewPane.bgf.Calendar.Focused) {
+                        if (Explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) {
                             target = DBLayers.Item.InvariantCpts.CalendarInboxCpt;
                         } else {
                             target = DBLayers.Item.InvariantCpts.InboxCpt;
@@ -140,7 +140,7 @@ namespace Drabetro.TaskMerlin {
 
                 if (!data.GetDataPresent(format.Name, false)) {
                     if (!data.GetDataPresent("FileGroupDescriptor", false)) {
-                        Explorer.ali.Show("No Item clipboard data present");
+                        Explorer.StatusStrip.Show("No Item clipboard data present");
                         return;
                     }
 
@@ -171,11 +171,11 @@ namespace Drabetro.TaskMerlin {
                         // An empty import list leaves firstItem null, which is reported as no data
                         // found.
                         if (firstItem == null) {
-                            Explorer.ali.Show("No Item clipboard data found");
+                            Explorer.StatusStrip.Show("No Item clipboard data found");
                             return;
                         }
 
-                        Explorer.ali.Show("Pasted Outlook item");
+                        Explorer.StatusStrip.Show("Pasted Outlook item");
 
                         // Without a calendar selection the first imported item is just selected in
                         // the explorer, and no dates are moved.
@@ -272,20 +272,20 @@ namespace Drabetro.TaskMerlin {
                 ItemCptClipList clipList = (ItemCptClipList)data.GetData(format.Name);
 
                 if (clipList == null) {
-                    Explorer.ali.Show("No Item clipboard data");
+                    Explorer.StatusStrip.Show("No Item clipboard data");
                     return;
                 }
 
                 // Outside folder view and without calendar focus the user must pick a folder;
                 // cancelling ends the paste.
                 if (!DBLayers.ViewManager.InFolderView &&
-                    !Explorer.CalendarViewPane.bgf.Calendar.Focused) {
+                    !Explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) {
                     System.Windows.Forms.DialogResult result = System.Windows.Forms.DialogResult.OK;
 
                     string message = "Select where to paste the item(s)";
                     string caption = "Paste Items";
 
-                    Drabetro.TaskMerlin.App.SelectItemForm selectForm = new Drabetro.TaskMerlin.App.SelectItemForm(Explorer.FoldersPane.ot, DBLayers, target,
+                    Drabetro.TaskMerlin.App.SelectItemForm selectForm = new Drabetro.TaskMerlin.App.SelectItemForm(Explorer.FoldersPane.FolderTree, DBLayers, target,
                         message, caption);
 
                     result = selectForm.ShowDialog();
@@ -303,12 +303,12 @@ namespace Drabetro.TaskMerlin {
 
                 // A calendar paste uses no parent folder; placement happens in OnCptPasting
                 // instead.
-                if (Explorer.CalendarViewPane.bgf.Calendar.Focused) {
+                if (Explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) {
                     target = null;
                 }
 
                 Explorer.ParentForm.Cursor = Cursors.WaitCursor;
-                Explorer.ali.Show("Pasting items from the clipboard...");
+                Explorer.StatusStrip.Show("Pasting items from the clipboard...");
 
                 ItemClipboard clipboard = new ItemClipboard(DBLayers.Item,
                     Explorer.MainForm.tsslGeneral);
@@ -321,9 +321,9 @@ namespace Drabetro.TaskMerlin {
 
                 clipboard.CptPasting -= new DepthClipEventHandler(OnCptPasting);
 
-                if (Explorer.CalendarViewPane.bgf.Calendar.Focused) {
+                if (Explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) {
                     ((System.Windows.Forms.Control)Explorer.CalendarViewPane.bgf).Refresh();
-                    Explorer.CalendarViewPane.bgf.SelectedCpts = pasted;
+                    Explorer.CalendarViewPane.CalendarCpt.SelectedCpts = pasted;
 
                 } else {
                     Explorer.ItemGridPane.K8.RefreshSort();
@@ -347,7 +347,7 @@ namespace Drabetro.TaskMerlin {
                     }
                 }
 
-                Explorer.ali.Show("Pasted " + clipboard.Count + " item" + Utils.String.Plural(clipboard.Count) + " from the clipboard");
+                Explorer.StatusStrip.Show("Pasted " + clipboard.Count + " item" + Utils.String.Plural(clipboard.Count) + " from the clipboard");
 
             } catch (System.Exception exc) {
                 Explorer.ParentForm.Cursor = System.Windows.Forms.Cursors.Default;

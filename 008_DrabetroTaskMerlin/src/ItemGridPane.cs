@@ -170,8 +170,8 @@ namespace Drabetro.TaskMerlin
 		{
 			this.DBLayers.ViewManager.AttachItemCpt (cpt);
 		}
-		internal void ShowMessage (string message) { this.Explorer.ali.Show (message);	}
-		internal void ShowMessage (string message, MessageType messageType) { this.Explorer.ali.Show (message, messageType);	}
+		internal void ShowMessage (string message) { this.Explorer.StatusStrip.Show (message);	}
+		internal void ShowMessage (string message, MessageType messageType) { this.Explorer.StatusStrip.Show (message, messageType);	}
 		internal ItemCpt CreateItem (ItemCpt parentCpt) { return this.CreateItem (parentCpt, null); }
 		internal ItemCpt CreateItem (ItemCpt parentCpt, AttributeCpt itemTypeCpt)
 		{

@@ -166,13 +166,13 @@ namespace Drabetro.TaskMerlin
 		private void Inline_BeginEditing(object sender, EventArgs e)
 		{
 			ItemPreviewControl.avn.Checked = true;
-			Explorer.alg.Jy(false);
+			Explorer.PreviewLayout.Jy(false);
 		}
 
 		private void Inline_EndEditing(object sender, EventArgs e)
 		{
 			ItemPreviewControl.avn.Checked = false;
-			Explorer.alg.Jy(true);
+			Explorer.PreviewLayout.Jy(true);
 		}
 		
 		private void OnMainFormHandler_CmdMinimize(object sender, EventArgs e)
@@ -182,7 +182,7 @@ namespace Drabetro.TaskMerlin
 			if (Explorer.ItemPreviewPane.IsPropertiesPaneOpen)
 			{
 				restorePropertiesPane = true;
-				Explorer.alg.M2(false);
+				Explorer.PreviewLayout.ToggleProperties(false);
 			}
 		}
 
@@ -193,7 +193,7 @@ namespace Drabetro.TaskMerlin
 				if (restorePropertiesPane)
 				{
 					restorePropertiesPane = false;
-					Explorer.alg.M2(true);
+					Explorer.PreviewLayout.ToggleProperties(true);
 				}
 			}							
 		}

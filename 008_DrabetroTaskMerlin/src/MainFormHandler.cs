@@ -98,7 +98,7 @@ namespace Drabetro.TaskMerlin
                 {
                     // The close is not cancelled here. The flag is set before the default close
                     // handling runs.
-                    Tray.XButton = true;                    
+                    Tray.CloseButtonPressed = true;                    
                 }
                 else if ((int)msg.WParam == SC_MINIMIZE)
                 {

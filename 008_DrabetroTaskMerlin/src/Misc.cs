@@ -7,8 +7,6 @@ using Microsoft.VisualBasic;
 using Drabetro.TaskMerlin.Resources.Program;
 using Cpts = Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.Cpts;
-using Drabetro.TaskMerlin.Controls;
-using Drabetro.Calendar;
 using Drabetro.TaskMerlin.DB;
 using Drabetro.Riverview;
 
@@ -62,8 +60,8 @@ namespace Drabetro.TaskMerlin
   {
     internal static void RestoreSelection(ExplorerController explorer, ActorCpt actor, Boolean allowHomeItem)
     {
-      ItemCptTreeView ictv = explorer.FoldersPane.ItemCptTreeView;
-      ItemCptDataGridEx grid = explorer.ItemGridPane.DataGrid;
+      ItemCptTreeView ictv = explorer.FoldersPane.FolderTree;
+      ItemCptDataGridEx grid = explorer.ItemGridPane.ItemDataGrid;
       FilterCptLayer fcl = explorer.DBLayers.Filter;
       ItemCptLayer icl = explorer.DBLayers.Item;
 
@@ -106,7 +104,7 @@ namespace Drabetro.TaskMerlin
               // within it.
               ictv.Expand(home.Parent);
               ictv.SetSelectedCpt(home.Parent);
-              explorer.Select(home, true);
+              explorer.SelectItem(home, true);
             }
           }
         }
@@ -123,7 +121,7 @@ namespace Drabetro.TaskMerlin
         ItemCpt itemCpt = icl.FindCptByID(actor.Settings.SelectedItemID);
 
 
-        if (explorer.CalendarViewPane.Visible) explorer.CalendarViewPane.CalendarView.Select(itemCpt);
+        if (explorer.CalendarViewPane.Visible) explorer.CalendarViewPane.CalendarCpt.Select(itemCpt);
         if (explorer.ItemGridPane.Visible) grid.SelectSingleCpt(itemCpt);
       }
       else if (actor.Settings.SelectedPane == 2)
@@ -152,7 +150,7 @@ namespace Drabetro.TaskMerlin
         //Folder
         ItemCpt home = icl.FindCptByID(actor.Settings.SelectedContainerID);
 
-        explorer.SetFilter((FilterCpt)null);
+        explorer.ShowFilter((FilterCpt)null);
         if (home == null)
         {
           ictv.SetSelectedCpt(icl.Root);
@@ -179,7 +177,7 @@ namespace Drabetro.TaskMerlin
       {
         ItemCpt item = icl.FindCptByID(actor.Settings.SelectedItemID);
 
-        explorer.SetFilter((FilterCpt)null);
+        explorer.ShowFilter((FilterCpt)null);
         if (item == null)
         {
           ictv.SetSelectedCpt(icl.Root);
@@ -188,7 +186,7 @@ namespace Drabetro.TaskMerlin
         {
           ictv.Expand(item.Parent);
           ictv.SetSelectedCpt(item.Parent);
-          explorer.Select(item, true);
+          explorer.SelectItem(item, true);
         }
       }
       else
@@ -239,7 +237,7 @@ namespace Drabetro.TaskMerlin
       }
       else
       {
-        selectedContainer1 = explorer.GetSelectedFolder();
+        selectedContainer1 = explorer.FoldersPane.FolderTree.GetSelectedCpt();
       }
 
       actor.Settings.SelectedContainerID = selectedContainer1 == null ? 0 : selectedContainer1.ID;
@@ -249,16 +247,16 @@ namespace Drabetro.TaskMerlin
       {
         if (explorer.ItemGridPane.Selected)
         {
-          selectedItem = explorer.ItemGridPane.DataGrid.GetSelectedCpt();
+          selectedItem = explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt();
         }
         else
         {
-          selectedItem = explorer.CalendarViewPane.CalendarView.GetSelectedCpt();
+          selectedItem = explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt();
         }
       }
       else
       {
-        selectedItem = explorer.ItemGridPane.DataGrid.GetSelectedCpt();
+        selectedItem = explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt();
       }
 
       if (selectedItem == null)

@@ -196,11 +196,11 @@ namespace Drabetro.TaskMerlin
                 {
                     if (Explorer.DBLayers.Database.Refreshed)
                     {
-                        Explorer.StatusStrip.Show("Close child windows to refresh data", Images.Index.MessageType.Info);
+                        Explorer.StatusStrip.Show("Close child windows to refresh data", Images.Index.MessageType.Information);
                     }
                     else
                     {
-                        Explorer.StatusStrip.Show("New data is available (close child windows to refresh data)", Images.Index.MessageType.ImportantWarning);
+                        Explorer.StatusStrip.Show("New data is available (close child windows to refresh data)", Images.Index.MessageType.Warning);
                     }
                 }
             }
@@ -304,7 +304,7 @@ namespace Drabetro.TaskMerlin
             catch (Exception ex)
             {
                 Explorer.StatusStrip.Show("Unable to determine refresh status: "
-                           + ex.Message, Images.Index.MessageType.Error);
+                           + ex.Message, Images.Index.MessageType.Critical);
             }
 
             // A zero result means either no matching items or a failed query. The error shows only

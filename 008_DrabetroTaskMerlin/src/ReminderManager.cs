@@ -40,7 +40,7 @@ namespace Drabetro.TaskMerlin
     private DBCptLayers DBLayers { get { return this.Explorer.DBLayers; } }
     private ActorCpt ActorCpt { get { return this.DBLayers.LoginCpt; } }
 
-    private ItemCptDataGridEx TaskGrid { get { return this.Explorer.ItemGridPane.DataGrid; } }
+    private ItemCptDataGridEx TaskGrid { get { return this.Explorer.ItemGridPane.ItemDataGrid; } }
 
     private ToolStripMenuItem miViewReminderPopup { get { return this.Explorer.MainForm.miViewReminderPopup; } }
     private ToolStripButton tbMainReminderPopup { get { return this.Explorer.MainForm.tbMainReminderPopup; } }
@@ -472,7 +472,7 @@ namespace Drabetro.TaskMerlin
       CptList cl = null;
       if (this.DBLayers.ViewManager.InReminders) cl = this.TaskGrid.SelectedCpts;
 
-      this.Explorer.SetFilter(all ? this.DBLayers.Filter.InvariantCpts.AllRemindersCpt : this.DBLayers.Filter.InvariantCpts.CurrentRemindersCpt);
+      this.Explorer.ShowFilter(all ? this.DBLayers.Filter.InvariantCpts.AllRemindersCpt : this.DBLayers.Filter.InvariantCpts.CurrentRemindersCpt);
       if (cl != null) this.TaskGrid.SelectedCpts = cl;
     }
     /// <summary>
@@ -484,7 +484,7 @@ namespace Drabetro.TaskMerlin
 
       if (this.DBLayers.ViewManager.InCurrentReminders)
       {
-        this.Explorer.SetFilter(this.DBLayers.Filter.InvariantCpts.CurrentRemindersCpt);
+        this.Explorer.ShowFilter(this.DBLayers.Filter.InvariantCpts.CurrentRemindersCpt);
       }
 
       this.RefreshData();

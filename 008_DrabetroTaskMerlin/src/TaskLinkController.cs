@@ -58,7 +58,7 @@ namespace Drabetro.TaskMerlin
         {
             get
             {
-                return this.Explorer.ItemGridPane.ItemGrid;
+                return this.Explorer.ItemGridPane.ItemDataGrid;
             }
         }
             

@@ -35,6 +35,20 @@ internal class TrayIconController : IDisposable
     internal bool AltDown;
 
     /// <summary>
+    /// Set when the window's close button was pressed; the closing main window reads and clears
+    /// it.
+    /// </summary>
+    internal bool CloseButtonPressed;
+
+    /// <summary>
+    /// With a tray icon, the close button hides the window into the tray.
+    /// </summary>
+    internal bool HideOnClose
+    {
+        get { return IsIconVisible; }
+    }
+
+    /// <summary>
     /// Define if the object is disposed
     /// </summary>
     private Boolean Disposed;
@@ -342,8 +356,8 @@ internal class TrayIconController : IDisposable
     /// </summary>
     internal void SetText(DocDB db, AppOptions options)
     {
-        string databasePath = DatabasePathParser.GetFullServerName(options.General.Server) +
-            System.IO.Path.GetFileName(options.General.ItemDatabase);
+        string databasePath = DatabasePathParser.GetFullServerName(options.General.ServerName) +
+            System.IO.Path.GetFileName(options.General.DatabasePath);
         string description = db.Tables.Information.Description;
         // With no database description, the tooltip shows only the product name and the database
         // path.

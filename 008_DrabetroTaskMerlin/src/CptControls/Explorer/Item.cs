@@ -9,7 +9,7 @@ using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.CptControls;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.Cpts.Item;
-using Drabetro.TaskMerlin.DB.DSDatabase;
+using static Drabetro.TaskMerlin.DB.DSDatabase;
 using Drabetro.TaskMerlin.Images;
 using Drabetro.TaskMerlin.Utils;
 
@@ -27,12 +27,12 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		#region  Shift, Normalize & Sort
 
 		internal static void ShiftItem(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			int offset)
 		{
 			ItemCpt itemCpt;
 
-			var itemCptGrid = explorer.ItemGridPane.ItemCptGrid;
+			var itemCptGrid = explorer.ItemGridPane.ItemDataGrid;
 
 			try
 			{
@@ -42,7 +42,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				if (itemCpt == null)
 				{
-					explorer.ProgressLabel.ShowNoSelection();
+					explorer.StatusStrip.ShowNoTasksError();
 					return;
 				}
 
@@ -67,7 +67,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 						itemCpt.Layer.DBLayers.LoginCpt.Settings.AutoSortOnItemShift = MessageBoxImg.OptionChecked;
 					}
 
-					explorer.ItemGridPane.ItemCptGrid.DefaultSortItems();
+					explorer.ItemGridPane.ItemDataGrid.DefaultSortItems();
 				}
 
 				var selectedRowIndex = itemCptGrid.DataGrid.CurrentRowIndex;
@@ -139,7 +139,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		internal static void NormalizeItems(
-			ItemExplorer explorer)
+			ExplorerController explorer)
 		{
 			try
 			{
@@ -153,7 +153,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				if (parentItemCpt == null)
 					return;
 
-				var itemCptGrid = explorer.ItemGridPane.ItemCptGrid;
+				var itemCptGrid = explorer.ItemGridPane.ItemDataGrid;
 
 				var result = MessageBox.Show(
 					"The current order of the items in this folder " +
@@ -192,12 +192,12 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		internal static void SortBySummary(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			ItemCpt folderCpt)
 		{
 			try
 			{
-				var itemCptGrid = explorer.ItemGridPane.ItemCptGrid;
+				var itemCptGrid = explorer.ItemGridPane.ItemDataGrid;
 
 				var result = MessageBox.Show(
 					"The items in this folder will be sorted by Summary order.",
@@ -237,7 +237,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		#region MoveItem
 		
 		internal static bool MoveItemToFolder(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			ItemCpt itemCpt)
 		{
 			var result = false;
@@ -250,7 +250,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				if (itemCpt.IsSystem)
 					return result;
 
-				explorer.ItemGridPane.ItemCptGrid.DataGrid.Invalidate();
+				explorer.ItemGridPane.ItemDataGrid.DataGrid.Invalidate();
 
 				var fromItem = itemCpt.Parent;
 
@@ -258,7 +258,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				var caption = "Move";
 
 				var selectItemForm = new SelectItemForm(
-					explorer.FoldersPane.FolderCptTree,
+					explorer.FoldersPane.FolderTree,
 					explorer.DBLayers, fromItem, prompt, caption);
 
 				// SelectedCpt is read before the result is checked. On Cancel the method returns
@@ -271,7 +271,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				API.Item.Move(itemCpt, fromItem);
 
-				explorer.FoldersPane.FolderCptTree.SetSelectedCpt(itemCpt);
+				explorer.FoldersPane.FolderTree.SetSelectedCpt(itemCpt);
 				
 				result = true;
 			}
@@ -289,26 +289,26 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				explorer.ParentForm.Cursor = Cursors.Default;
 
 				if (!result)
-					explorer.ProgressLabel.Clear();
+					explorer.StatusStrip.Clear();
 
-				explorer.ItemGridPane.ItemCptGrid.DataGrid.Refresh();
+				explorer.ItemGridPane.ItemDataGrid.DataGrid.Refresh();
 			}
 			return result;
 		}
 
 		internal static bool MoveSelectedItems(
-			ItemExplorer explorer)
+			ExplorerController explorer)
 		{
 			var result = false;
 
 			try
 			{
-				if (explorer.ItemGridPane.ItemCptGrid.DataGrid.SelectedCount == 0)
+				if (explorer.ItemGridPane.ItemDataGrid.DataGrid.SelectedCount == 0)
 					return result;
 
-				explorer.ItemGridPane.ItemCptGrid.DataGrid.Invalidate();
+				explorer.ItemGridPane.ItemDataGrid.DataGrid.Invalidate();
 
-				var itemCpts = explorer.ItemGridPane.ItemCptGrid.SelectedCpts;
+				var itemCpts = explorer.ItemGridPane.ItemDataGrid.SelectedCpts;
 
 				// System items are rejected before the folder picker opens, so no move starts on a
 				// selection that holds one.
@@ -326,14 +326,14 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				// The Inbox is the folder shown highlighted in the picker when nothing is
 				// selected; otherwise the first selected item's parent is used.
-				var fromItem = explorer.FoldersPane.FolderCptTree.Layer.InvariantCpts.InboxCpt;
+				var fromItem = explorer.FoldersPane.FolderTree.Layer.InvariantCpts.InboxCpt;
 
 				if (itemCpts.Count > 0)
 				{
 					fromItem = (ItemCpt)itemCpts[0].Parent;
 				}
 
-				var count = explorer.ItemGridPane.ItemCptGrid.DataGrid.SelectedCount;
+				var count = explorer.ItemGridPane.ItemDataGrid.DataGrid.SelectedCount;
 
 				var prompt = "Move item" + Drabetro.TaskMerlin.Utils.String.Plural(count) +
 					" to the selected folder";
@@ -341,7 +341,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				var caption = "Move";
 
 				var selectItemForm = new SelectItemForm(
-					explorer.FoldersPane.FolderCptTree,
+					explorer.FoldersPane.FolderTree,
 					explorer.DBLayers, fromItem, prompt, caption);
 
 				var r = selectItemForm.ShowDialog();
@@ -350,7 +350,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				if (r != DialogResult.OK)
 					return result;
 
-				explorer.ProgressLabel.Show("Moving item" + Drabetro.TaskMerlin.Utils.String.Plural(count) + "...");
+				explorer.StatusStrip.Show("Moving item" + Drabetro.TaskMerlin.Utils.String.Plural(count) + "...");
 				explorer.ParentForm.Cursor = Cursors.WaitCursor;
 
 				// The IsSystem check is repeated inside the move loop. A hit here returns after
@@ -370,7 +370,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				}
 
 				explorer.ParentForm.Cursor = Cursors.Default;
-				explorer.ProgressLabel.Show("Moved item" + Drabetro.TaskMerlin.Utils.String.Plural(count));
+				explorer.StatusStrip.Show("Moved item" + Drabetro.TaskMerlin.Utils.String.Plural(count));
 
 				result = true;
 			}
@@ -386,9 +386,9 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				explorer.ParentForm.Cursor = Cursors.Default;
 
 				if (!result)
-					explorer.ProgressLabel.Clear();
+					explorer.StatusStrip.Clear();
 
-				explorer.ItemGridPane.ItemCptGrid.DataGrid.Refresh();
+				explorer.ItemGridPane.ItemDataGrid.DataGrid.Refresh();
 			}
 			return result;
 		}
@@ -480,7 +480,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		internal static bool DeleteItem(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			ItemCpt itemCpt,
 			bool prompt)
 		{
@@ -556,7 +556,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				var text1 = itemCpt.DBRow.Folder ? "folder" : "item";
 
-				explorer.ProgressLabel.Show("Deleting " + text1 + " \"" + itemCpt.Name + "\"...");
+				explorer.StatusStrip.Show("Deleting " + text1 + " \"" + itemCpt.Name + "\"...");
 
 				explorer.ParentForm.Cursor = Cursors.WaitCursor;
 				explorer.ParentForm.Refresh();
@@ -572,7 +572,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				explorer.ParentForm.Cursor = Cursors.Default;
 
-				explorer.ProgressLabel.Show("Deleted " + text1);
+				explorer.StatusStrip.Show("Deleted " + text1);
 
 				result = true;
 			}
@@ -606,11 +606,11 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			return result;
 		}
 
-		private static bool IsDeleted(ItemExplorer explorer, int row)
+		private static bool IsDeleted(ExplorerController explorer, int row)
 		{
 			// The row index is an index into the DataView, in the grid's current sort and filter
 			// order.
-			var dataRow = (ItemRow)explorer.ItemGridPane.ItemCptGrid.DataView[row].Row;
+			var dataRow = (ItemRow)explorer.ItemGridPane.ItemDataGrid.DataView[row].Row;
 			return Convert.ToBoolean(dataRow[explorer.DBLayers.Database.Tables.Item.Columns.DeletedColumn]);
 		}
 		
@@ -619,14 +619,14 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		/// DeleteSelectedItems compares this with the selection count to decide between bin and
 		/// permanent deletion.
 		/// </summary>
-		internal static int CountDeletedSelected(ItemExplorer explorer)
+		internal static int CountDeletedSelected(ExplorerController explorer)
 		{
 			var getSelectedCount = 0;
-			var rowCount = explorer.ItemGridPane.ItemCptGrid.DataView.Count;
+			var rowCount = explorer.ItemGridPane.ItemDataGrid.DataView.Count;
 
 			for (var i = 0; i < rowCount; i++)
 			{
-				if (explorer.ItemGridPane.ItemCptGrid.DataGrid.IsSelected(i))
+				if (explorer.ItemGridPane.ItemDataGrid.DataGrid.IsSelected(i))
 				{
 					var deleted = IsDeleted(explorer, i);
 
@@ -638,7 +638,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		internal static bool DeleteSelectedItems(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			CptList itemCpts,
 			bool prompt)
 		{
@@ -648,7 +648,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 			if (count < 1)
 			{
-				explorer.ProgressLabel.ShowNoSelection();
+				explorer.StatusStrip.ShowNoTasksError();
 				return (false);
 			}
 
@@ -712,7 +712,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 						return false;
 				}
 
-				explorer.ProgressLabel.Show("Deleting items...");
+				explorer.StatusStrip.Show("Deleting items...");
 				explorer.ParentForm.Cursor = Cursors.WaitCursor;
 				explorer.ParentForm.Refresh();
 
@@ -737,8 +737,8 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 						return false;
 					}
 
-					explorer.ProgressLabel.Show("Deleting \"" + itemCpt3.Name + "\"...");
-					explorer.ProgressLabel.Refresh();
+					explorer.StatusStrip.Show("Deleting \"" + itemCpt3.Name + "\"...");
+					explorer.StatusStrip.Refresh();
 
 					if (useBin1)
 					{
@@ -752,7 +752,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				}
 
 				explorer.ParentForm.Cursor = Cursors.Default;
-				explorer.ProgressLabel.Show("Deleted items");
+				explorer.StatusStrip.Show("Deleted items");
 
 				result = true;
 			}
@@ -792,11 +792,11 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		#region EmptyBin
 
 		internal static void EmptyBin(
-			ItemExplorer explorer)
+			ExplorerController explorer)
 		{
 			try
 			{
-				var binCpt = explorer.FoldersPane.FolderCptTree.Layer.InvariantCpts.BinCpt;
+				var binCpt = explorer.FoldersPane.FolderTree.Layer.InvariantCpts.BinCpt;
 
 				if (binCpt.ChildList.Count == 0)
 					return;
@@ -808,7 +808,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					explorer.Reload();
 				}
 
-				binCpt = explorer.FoldersPane.FolderCptTree.Layer.InvariantCpts.BinCpt;
+				binCpt = explorer.FoldersPane.FolderTree.Layer.InvariantCpts.BinCpt;
 
 				if (binCpt.ChildList.Count == 0)
 				{
@@ -829,7 +829,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				if (result != DialogResult.Yes)
 					return;
 
-				explorer.ProgressLabel.Show("Emptying bin...");
+				explorer.StatusStrip.Show("Emptying bin...");
 				explorer.ParentForm.Cursor = Cursors.WaitCursor;
 
 				explorer.ParentForm.Refresh();
@@ -838,9 +838,9 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				explorer.ParentForm.Cursor = Cursors.Default;
 
-				explorer.ItemGridPane.ItemCptGrid.DataGrid.Refresh();
+				explorer.ItemGridPane.ItemDataGrid.DataGrid.Refresh();
 
-				explorer.ProgressLabel.Show("Emptied bin");
+				explorer.StatusStrip.Show("Emptied bin");
 			}
 			catch (Exception ex)
 			{
@@ -849,7 +849,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			}
 			finally
 			{
-				explorer.ItemGridPane.ItemCptGrid.DataGrid.Refresh();
+				explorer.ItemGridPane.ItemDataGrid.DataGrid.Refresh();
 			}
 		}
 
@@ -858,18 +858,18 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		#region ItemProperties
 
 		internal static void ConvertIdentity(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			bool convertToFolder)
 		{
 			try
 			{
-				var itemCptGrid = explorer.ItemGridPane.ItemCptGrid;
+				var itemCptGrid = explorer.ItemGridPane.ItemDataGrid;
 				itemCptGrid.Inline.UpdateSelection();
 				var count = itemCptGrid.DataGrid.SelectedCount;
 
 				if (count <= 0)
 				{
-					explorer.ProgressLabel.ShowNoSelection();
+					explorer.StatusStrip.ShowNoTasksError();
 					return;
 				}
 
@@ -902,18 +902,18 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				{
 					if (convertToFolder)
 					{
-						explorer.ProgressLabel.Show(
+						explorer.StatusStrip.Show(
 							"Converted item" + Drabetro.TaskMerlin.Utils.String.Plural(itemCpts.Count));
 					}
 					else
 					{
-						explorer.ProgressLabel.Show(
+						explorer.StatusStrip.Show(
 							"Converted folder" + Drabetro.TaskMerlin.Utils.String.Plural(itemCpts.Count));
 					}
 				}
 				else
 				{
-					explorer.ProgressLabel.Show(
+					explorer.StatusStrip.Show(
 						"Folders containing child items were not converted");
 				}
 			}
@@ -927,19 +927,19 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		internal static void SetSearchQuery(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			ItemFieldCpt itemFieldCpt,
 			object value,
 			string searchText)
 		{
 			explorer.DBLayers.Filter.InvariantCpts.SearchCpt.DBRow.Query = searchText;
 
-			explorer.SearchEnable(
+			explorer.ShowFilter(
 				explorer.DBLayers.Filter.InvariantCpts.SearchCpt);
 		}
 		
 		internal static void SetItemField(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			ItemFieldCpt itemFieldCpt,
 			object value)
 		{
@@ -948,7 +948,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		internal static void SetItemFlagField(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			ItemFieldCpt itemFieldCpt,
 			DBItemRow.FlagFields flag,
 			bool value)
@@ -958,7 +958,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		internal static void SetFolderField(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			ItemFieldCpt itemFieldCpt,
 			bool value)
 		{
@@ -967,13 +967,13 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		private static void SetItemField(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			ItemFieldCpt itemFieldCpt,
 			DBItemRow.FlagFields flag,
 			object value,
 			bool folder)
 		{
-			var itemCptGrid = explorer.ItemGridPane.ItemCptGrid;
+			var itemCptGrid = explorer.ItemGridPane.ItemDataGrid;
 
 			try
 			{
@@ -983,14 +983,14 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				if (count <= 0)
 				{
-					explorer.ProgressLabel.ShowNoSelection();
+					explorer.StatusStrip.ShowNoTasksError();
 					return;
 				}
 
 				var itemCpts = itemCptGrid.SelectedCpts;
 				explorer.ParentForm.Cursor = Cursors.WaitCursor;
 
-				explorer.ProgressLabel.Show(
+				explorer.StatusStrip.Show(
 					"Setting item" + Drabetro.TaskMerlin.Utils.String.Plural(itemCpts.Count) + "...");
 
 				var itemCpts2 = itemCpts;
@@ -1022,7 +1022,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				itemCptGrid.SelectedCpts = itemCpts;
 				itemCptGrid.DataGrid.Focus();
-				explorer.ProgressLabel.Show(
+				explorer.StatusStrip.Show(
 					"Set item" + Drabetro.TaskMerlin.Utils.String.Plural(itemCpts.Count));
 				explorer.ParentForm.Cursor = Cursors.Default;
 			}
@@ -1044,7 +1044,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			// once.
 			var childCpts = new CptList();
 
-			foreach (Component cpt in itemCpts)
+			foreach (Cpt cpt in itemCpts)
 			{
 				childCpts.Add(cpt);
 
@@ -1052,7 +1052,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				cpt.DepthList(expandedChildCpts);
 
-				foreach (Component xCpt in expandedChildCpts)
+				foreach (Cpt xCpt in expandedChildCpts)
 				{
 					if (!childCpts.Contains(xCpt))
 						childCpts.Add(xCpt);
@@ -1062,20 +1062,20 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		internal static void ShiftDateField(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			ItemFieldCpt itemFieldCpt,
 			int offset)
 		{
 			try
 			{
-				var itemCptGrid = explorer.ItemGridPane.ItemCptGrid;
+				var itemCptGrid = explorer.ItemGridPane.ItemDataGrid;
 				itemCptGrid.Inline.UpdateSelection();
 
 				var count = itemCptGrid.DataGrid.SelectedCount;
 
 				if (count <= 0)
 				{
-					explorer.ProgressLabel.ShowNoSelection();
+					explorer.StatusStrip.ShowNoTasksError();
 					return;
 				}
 
@@ -1086,7 +1086,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				itemCptGrid.SelectedCpts = itemCpts;
 				itemCptGrid.DataGrid.Focus();
 
-				explorer.ProgressLabel.Show(
+				explorer.StatusStrip.Show(
 					"Shift date for item" + Drabetro.TaskMerlin.Utils.String.Plural(itemCpts.Count));
 			}
 			catch (Exception ex)
@@ -1103,17 +1103,17 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		#region  GoTo event handlers
 
 		internal static void SelectParentFolder(
-			ItemExplorer explorer)
+			ExplorerController explorer)
 		{
 			if (!explorer.DBLayers.ViewManager.InFolderView)
 				return;
 
-			var folderCpt = explorer.FoldersPane.FolderCptTree.GetSelectedCpt() as ItemCpt;
+			var folderCpt = explorer.FoldersPane.FolderTree.GetSelectedCpt() as ItemCpt;
 
 			if (folderCpt != null)
 			{
-				explorer.FoldersPane.FolderCptTree.SetSelectedCpt(folderCpt.Parent);
-				explorer.FoldersPane.FolderCptTree.TreeView.Focus();
+				explorer.FoldersPane.FolderTree.SetSelectedCpt(folderCpt.Parent);
+				explorer.FoldersPane.FolderTree.TreeView.Focus();
 			}
 		}
 		#endregion
@@ -1121,18 +1121,18 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		#region  Email & Scheduler event handlers
 
 		internal static void EmailSelectedItem(
-			ItemExplorer explorer)
+			ExplorerController explorer)
 		{
-			explorer.ItemGridPane.ItemCptGrid.Inline.UpdateSelection();
+			explorer.ItemGridPane.ItemDataGrid.Inline.UpdateSelection();
 
 			var itemCpt =
 				(explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) ?
 				explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt() as ItemCpt :
-				explorer.ItemGridPane.ItemCptGrid.GetSelectedCpt() as ItemCpt;
+				explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt() as ItemCpt;
 
 			if (itemCpt == null)
 			{
-				explorer.ProgressLabel.ShowNoSelection();
+				explorer.StatusStrip.ShowNoTasksError();
 				return;
 			}
 
@@ -1140,18 +1140,18 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		internal static void AddItemToCalendar(
-			ItemExplorer explorer)
+			ExplorerController explorer)
 		{
-			explorer.ItemGridPane.ItemCptGrid.Inline.UpdateSelection();
+			explorer.ItemGridPane.ItemDataGrid.Inline.UpdateSelection();
 
 			var itemCpt =
 				(explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) ?
 				explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt() as ItemCpt :
-				explorer.ItemGridPane.ItemCptGrid.GetSelectedCpt() as ItemCpt;
+				explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt() as ItemCpt;
 
 			if (itemCpt == null)
 			{
-				explorer.ProgressLabel.ShowNoSelection();
+				explorer.StatusStrip.ShowNoTasksError();
 				return;
 			}
 
@@ -1165,12 +1165,12 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 			API.Item.Modify(itemCpt);
 
-			explorer.ProgressLabel.Show("\"" + itemCpt.Name + "\" has been added to the Calendar at " +
-				itemCpt.DBRow.DateStart.Value.ToShortDateString(), Index.MessageType.Alert);
+			explorer.StatusStrip.Show("\"" + itemCpt.Name + "\" has been added to the Calendar at " +
+				itemCpt.DBRow.DateStart.Value.ToShortDateString(), Index.MessageType.Information);
 		}
 
 		internal static void AddItemToOutlook(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			bool asCalendarEntry)
 		{
 			var regKeyName = (asCalendarEntry) ? "Calendar" : "To-Do List";
@@ -1201,11 +1201,11 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			var itemCpt =
 				(asCalendarEntry) ?
 				explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt() as ItemCpt :
-				explorer.ItemGridPane.ItemCptGrid.GetSelectedCpt() as ItemCpt;
+				explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt() as ItemCpt;
 
 			if (itemCpt == null)
 			{
-				explorer.ProgressLabel.ShowNoSelection();
+				explorer.StatusStrip.ShowNoTasksError();
 				return;
 			}
 
@@ -1234,21 +1234,21 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			else
 				Outlook.ExportTaskToOutlook(itemCpt);
 
-			explorer.ProgressLabel.Show("\"" + itemCpt.Name +
-				"\" has been added to the Outlook " + regKeyName, Index.MessageType.Alert);
+			explorer.StatusStrip.Show("\"" + itemCpt.Name +
+				"\" has been added to the Outlook " + regKeyName, Index.MessageType.Information);
 		}
 		#endregion
 
 		#region Search event handlers
 
 		internal static void FindItems(
-			ItemExplorer explorer,
+			ExplorerController explorer,
 			bool alteredQuery,
 			ItemCpt selectedFolder)
 		{
 			var searchCpt = explorer.DBLayers.Filter.InvariantCpts.SearchCpt;
-			var preFindQuery = explorer.ItemGridPane.ItemCptGrid.DataView.RowFilter;
-			var folder = (selectedFolder != null) ? selectedFolder : explorer.FoldersPane.FolderCptTree.GetSelectedCpt() as ItemCpt;
+			var preFindQuery = explorer.ItemGridPane.ItemDataGrid.DataView.RowFilter;
+			var folder = (selectedFolder != null) ? selectedFolder : explorer.FoldersPane.FolderTree.GetSelectedCpt() as ItemCpt;
 
 			if (alteredQuery)
 			{
@@ -1294,10 +1294,10 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					searchCpt.DBRow.Query = preFindQuery + " AND (" + searchCpt.DBRow.Query + ")";
 				}
 			}
-			explorer.SearchEnable(searchCpt);
+			explorer.ShowFilter(searchCpt);
 
-			if (!explorer.ItemGridPane.ItemCptGrid.Inline.IsEditing)
-				explorer.ItemGridPane.ItemCptGrid.DataGrid.Focus();
+			if (!explorer.ItemGridPane.ItemDataGrid.Inline.IsEditing)
+				explorer.ItemGridPane.ItemDataGrid.DataGrid.Focus();
 		}
 
 		private static void SetSelectedState(
