@@ -261,7 +261,7 @@ namespace Drabetro.TaskMerlin
             get { return DBLayers.HostCpt; }
         }
 
-        internal TipEventSource RefreshSource
+        internal RefreshSource RefreshSource
         {
             get { return Explorer.ViewState; }
         }

@@ -5,7 +5,8 @@ namespace Drabetro.TaskMerlin
 	/// <summary>
 	/// Raises the explorer's view requests from the main window: Changed when the user asks for
 	/// the shared data to be refreshed (the refresh toolbar button), Show when the tip of the day
-	/// is asked for. Its listeners know it as TipEventSource as well.
+	/// is asked for, bvr when the quick notes toolbar button is clicked. Its listeners know it as
+	/// TipEventSource as well.
 	/// </summary>
 	internal class RefreshSource : IDisposable
 	{
@@ -13,6 +14,7 @@ namespace Drabetro.TaskMerlin
 
 		internal event EventHandler Changed;
 		internal event EventHandler Show;
+		internal event EventHandler bvr;
 
 		internal RefreshSource(ExplorerController explorer)
 		{
@@ -23,12 +25,14 @@ namespace Drabetro.TaskMerlin
 		{
 			Explorer.MainForm.tbMainRefresh.Click += new EventHandler(Refresh_Click);
 			Explorer.MainForm.miHelpTips.Click += new EventHandler(Tips_Click);
+			Explorer.MainForm.tbQuickNotes.Click += new EventHandler(QuickNotes_Click);
 		}
 
 		internal void Terminate()
 		{
 			Explorer.MainForm.tbMainRefresh.Click -= new EventHandler(Refresh_Click);
 			Explorer.MainForm.miHelpTips.Click -= new EventHandler(Tips_Click);
+			Explorer.MainForm.tbQuickNotes.Click -= new EventHandler(QuickNotes_Click);
 		}
 
 		private void Refresh_Click(object sender, EventArgs e)
@@ -47,10 +51,19 @@ namespace Drabetro.TaskMerlin
 			}
 		}
 
+		private void QuickNotes_Click(object sender, EventArgs e)
+		{
+			if (bvr != null)
+			{
+				bvr(this, EventArgs.Empty);
+			}
+		}
+
 		public void Dispose()
 		{
 			Changed = null;
 			Show = null;
+			bvr = null;
 			Explorer = null;
 		}
 	}

@@ -13,7 +13,7 @@ namespace Drabetro.TaskMerlin
 		private Drabetro.TaskMerlin.App.TipOfTheDayForm Form;
 		private bool Disposed;
 
-		private TipEventSource ViewState
+		private RefreshSource ViewState
 		{
 			get
 			{

@@ -10,22 +10,22 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 	/// </summary>
 	internal class QuickNotes : IDisposable
 	{
-		private cc Explorer;
-		private Tv DBLayers;
+		private ExplorerController Explorer;
+		private DBCptLayers DBLayers;
 		private ActorCpt ActorCpt
 		{
-			get { return DBLayers.UserCpt; }
+			get { return DBLayers.LoginCpt; }
 		}
 		private Drabetro.TaskMerlin.App.EditNotesForm Form;
-		private Qu Hyperlink;
-		private GeneralOptions GeneralOptions;
+		private HyperlinkController Hyperlink;
+		private SettingsFacade GeneralOptions;
 		private bool Disposed;
-		private ko Notifier { get { return Explorer.bwd; } }
+		private RefreshSource Notifier { get { return Explorer.ViewState; } }
 		private ToolStripButton ToolbarButton { get { return Explorer.MainForm.tbQuickNotes; } }
 		private ToolStripMenuItem ViewMenuItem { get { return Explorer.MainForm.miViewQuickNotes; } }
 		private ToolStripMenuItem NotifyMenuItem { get { return Explorer.MainForm.miNotifyQuickNotes; } }
 
-		internal QuickNotes(cc explorer)
+		internal QuickNotes(ExplorerController explorer)
 		{
 			Explorer = explorer;
 			DBLayers = explorer.DBLayers;
@@ -36,8 +36,8 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		/// </summary>
 		internal void Initialize()
 		{
-			Hyperlink = Explorer.Qu;
-			GeneralOptions = Explorer.DBLayers.Database.Options.General;
+			Hyperlink = Explorer.Tags;
+			GeneralOptions = Explorer.Options.General;
 
 			UpdateImage();
 
@@ -170,7 +170,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				// A temporary rich text box counts the lines of the stored notes; empty notes give
 				// zero lines.
 				RichTextBoxEx field = new RichTextBoxEx();
-				Utils.Jd.bpk(field, ActorCpt.Layer.ang.Ja(ActorCpt.ID));
+				Utils.RTF.LoadRtf(field, DBLayers.Database.Tables.ActorSetting.GetActorQuickNotes(ActorCpt.ID));
 				int ret = field.Lines.Length;
 				field.Dispose();
 				return ret;
