@@ -16,6 +16,8 @@ namespace Drabetro.TaskMerlin
 		internal ToolStripButton NmiCalendarEventItemLevelOrStatus;
 		internal ToolStripButton NmiCalendarStatus;
 		internal ToolStripDropDownButton tbiCalendarFilter;
+		/// <summary>Sets a reminder on the selected calendar items; its menu is the snooze menu.</summary>
+		internal ToolStripSplitButton tbiCalendarReminder;
 
 		internal ContextMenuStrip mnuCalendar;
 		internal ToolStripMenuItem NmiCalendarNewItem;
@@ -60,10 +62,14 @@ namespace Drabetro.TaskMerlin
 			this.tbiCalendarFilter = new ToolStripDropDownButton("Filter");
 			this.tbiCalendarFilter.Name = "tbiCalendarFilter";
 			this.tbiCalendarFilter.ToolTipText = "Show only the calendar items of a filter";
+			this.tbiCalendarReminder = new ToolStripSplitButton();
+			this.tbiCalendarReminder.Name = "tbiCalendarReminder";
+			this.tbiCalendarReminder.DisplayStyle = ToolStripItemDisplayStyle.Image;
+			this.tbiCalendarReminder.ToolTipText = "Set a reminder on the selected items";
 			this.tbCalendar = new ToolStrip();
 			this.tbCalendar.Name = "tbCalendar";
 			this.tbCalendar.GripStyle = ToolStripGripStyle.Hidden;
-			this.tbCalendar.Items.AddRange(new ToolStripItem[] { this.NiiiNewItem, new ToolStripSeparator(), this.NmiCalendarEventItemLevelOrStatus, this.NmiCalendarStatus, this.tbiCalendarFilter });
+			this.tbCalendar.Items.AddRange(new ToolStripItem[] { this.NiiiNewItem, new ToolStripSeparator(), this.NmiCalendarEventItemLevelOrStatus, this.NmiCalendarStatus, this.tbiCalendarFilter, new ToolStripSeparator(), this.tbiCalendarReminder });
 
 			this.NmiCalendarNewItem = MenuItem("NmiCalendarNewItem", "New &Item");
 			this.NmiCalendarItemLevelOrStatus = MenuItem("NmiCalendarItemLevelOrStatus", "Set the status of selected items");

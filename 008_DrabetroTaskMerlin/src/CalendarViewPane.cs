@@ -12,7 +12,7 @@ namespace Drabetro.TaskMerlin
 		internal ItemCptCalendar CalendarCpt;
 		internal CalendarViewControl CalendarViewControl;
 		internal ReminderHandler SetReminder;
-		internal TaskPane2 TaskPane;
+		internal TaskPane TaskPane;
 		private AttributeCpt itemTypeCpt;
 
 		public override bool Visible
@@ -45,7 +45,7 @@ namespace Drabetro.TaskMerlin
 			this.CalendarViewControl = calendarViewControl;
 			this.CalendarCpt = new ItemCptCalendar(CalendarViewCV);
 			this.SetReminder = new ReminderHandler(explorer);
-			this.TaskPane = new TaskPane2(explorer);
+			this.TaskPane = new TaskPane(explorer);
 		}
 
 		protected override void Dispose(bool disposing)
