@@ -10,6 +10,7 @@ using ComponentFactory.Krypton.Navigator;
 using Drabetro.TaskMerlin.Utils;
 using Drabetro.TaskMerlin.CptControls.Explorer;
 using MessageType = Drabetro.TaskMerlin.Images.Index.MessageType;
+using Control = System.Windows.Forms.Control;
 
 namespace Drabetro.TaskMerlin
 {
@@ -698,7 +699,7 @@ namespace Drabetro.TaskMerlin
          // match. The display date types handler passes true for that reason.
          if ((skipCheck || (calStart != monthViewSelectStart || calEnd != monthViewSelectEnd)))
          {
-            MonthViewPane.MonthViewControl.SetMonthViewControlDates(calStart, calEnd);
+            MonthViewPane.MonthViewControl.SetSelectionRangeQuietly(calStart, calEnd);
          }
       }
 
@@ -1179,13 +1180,13 @@ namespace Drabetro.TaskMerlin
 
          if (!options.TMConfig.PropertiesPane.Visible)
          {
-            this.MainForm.ItemPreviewControl.splitContainer1.Panel2Collapsed = true;
-            this.MainForm.ItemPreviewControl.btnToggleProperties.Checked = false;
+            this.MainForm.ItemPreviewControl.ContentSplitter.Panel2Collapsed = true;
+            this.MainForm.ItemPreviewControl.DetailButton.Checked = false;
             this.MainForm.miViewPreviewPaneDetails.Checked = false;
          }
          else
          {
-            this.MainForm.ItemPreviewControl.btnToggleProperties.Checked = true;
+            this.MainForm.ItemPreviewControl.DetailButton.Checked = true;
          }
 
          // A stored width of zero means no width was saved; the properties pane gets 250 and its

@@ -4,7 +4,6 @@ using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Workspace;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin;
-using Drabetro.TaskMerlin.Controls;
 using Cpts = Drabetro.TaskMerlin.Cpts;
 
 namespace Drabetro.TaskMerlin

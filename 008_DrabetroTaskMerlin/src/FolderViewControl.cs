@@ -1577,7 +1577,7 @@ namespace Drabetro.TaskMerlin
         }
 
         /// <summary>Cancels selections that were not made by the user or by code</summary>
-        private void CptTreeView_CptBeforeSelect(object sender, Component cpt, System.Windows.Forms.TreeViewCancelEventArgs e)
+        private void CptTreeView_CptBeforeSelect(object sender, Cpt cpt, System.Windows.Forms.TreeViewCancelEventArgs e)
         {
             // TreeViewAction.Unknown covers selections not made by mouse, keyboard, collapse or
             // expand. These are cancelled unless CptTreeView.Selection_Action_Code is set.
@@ -1589,7 +1589,7 @@ namespace Drabetro.TaskMerlin
         }
 
         /// <summary>Expands an item when it is selected by mouse</summary>  
-        private void CptTreeView_CptAfterSelect(object sender, Component cpt, System.Windows.Forms.TreeViewEventArgs e)
+        private void CptTreeView_CptAfterSelect(object sender, Cpt cpt, System.Windows.Forms.TreeViewEventArgs e)
         {
             if ((cpt == null)) { return; }
             ItemCpt tcpt = CptTreeView.Cpt(e.Node);
@@ -1615,7 +1615,7 @@ namespace Drabetro.TaskMerlin
         private System.Windows.Forms.TreeViewHitTestLocations LocationForDoubleClick = System.Windows.Forms.TreeViewHitTestLocations.None;
 
 
-        private void CptTreeView_CptDoubleClick(object sender, Component cpt)
+        private void CptTreeView_CptDoubleClick(object sender, Cpt cpt)
         {
             // Validations - if it's not a label then return
             if (LocationForDoubleClick != System.Windows.Forms.TreeViewHitTestLocations.Label) { return; }

@@ -1,4 +1,3 @@
-using Drabetro.TaskMerlin.CptControls.Navigation;
 
 namespace Drabetro.TaskMerlin
 {
@@ -34,7 +33,7 @@ namespace Drabetro.TaskMerlin
 			this.FolderViewControl = folderViewControl;
 			// The tree wraps a control already placed on the main form, so it is built from that
 			// form's FolderViewControl rather than from the folderViewControl argument.
-			this.FolderTree = new ItemCptTreeView (mainForm.FolderViewControl.ln);
+			this.FolderTree = new ItemCptTreeView (mainForm.FolderViewControl.FoldersTreeView);
 		}
 		protected override void Dispose(bool disposing)
 		{

@@ -22,7 +22,7 @@ namespace Drabetro.TaskMerlin {
             get {
                 // Assumes the item grid pane's control is a DBCptDataGridEx; any other control
                 // type makes this cast throw.
-                return ((DBCptDataGridEx)Explorer.ItemGridPane.K8).DataGrid;
+                return ((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).DataGrid;
             }
         }
 
@@ -100,7 +100,7 @@ namespace Drabetro.TaskMerlin {
             if (App.LicenseChecker.CanUpdate(Explorer.Options.TMReg)) {
                 return true;
             } else {
-                LicenseMsgForm.Display(Explorer.Options, "Your evaluation period has ended. Purchasing a license is required to create new items.");
+                App.LicenseMsgForm.Display(Explorer.Options, "Your evaluation period has ended. Purchasing a license is required to create new items.");
                 return false;
             }
         }
@@ -145,7 +145,7 @@ namespace Drabetro.TaskMerlin {
                     }
 
                     try {
-                        ItemCptCalendar calendar = Explorer.CalendarViewPane.bgf;
+                        ItemCptCalendar calendar = Explorer.CalendarViewPane.CalendarCpt;
 
                         // Outside folder view the resolved target is dropped so imported items go
                         // to the calendar inbox or the importer's own default.
@@ -180,13 +180,13 @@ namespace Drabetro.TaskMerlin {
                         // Without a calendar selection the first imported item is just selected in
                         // the explorer, and no dates are moved.
                         if (!calendar.Calendar.Focused) {
-                            Explorer.amy(firstItem, true);
+                            Explorer.SelectItem(firstItem, true);
                             return;
                         }
 
                         if (calendar.Calendar.SelectedElementEnd == null ||
                             calendar.Calendar.SelectedElementStart == null) {
-                            Explorer.amy(firstItem, true);
+                            Explorer.SelectItem(firstItem, true);
                             return;
                         }
 
@@ -322,27 +322,27 @@ namespace Drabetro.TaskMerlin {
                 clipboard.CptPasting -= new DepthClipEventHandler(OnCptPasting);
 
                 if (Explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) {
-                    ((System.Windows.Forms.Control)Explorer.CalendarViewPane.bgf).Refresh();
+                    Explorer.CalendarViewPane.CalendarCpt.Refresh();
                     Explorer.CalendarViewPane.CalendarCpt.SelectedCpts = pasted;
 
                 } else {
-                    Explorer.ItemGridPane.K8.RefreshSort();
+                    Explorer.ItemGridPane.ItemDataGrid.RefreshSort();
                     DataGrid.Focus();
 
                     // Called before changing the selection so the grid does not index rows that
                     // the paste just added.
                     DataGrid.PreventIndexError();
-                    ((DBCptDataGridEx)Explorer.ItemGridPane.K8).SelectedCpts = pasted;
+                    ((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).SelectedCpts = pasted;
 
                     // The last pasted item becomes the current row; -1 means it is not in the
                     // current view, so the row is left alone.
                     if (pasted.Count > 0) {
-                        Component lastItem = (Component)pasted[pasted.Count - 1];
-                        int rowIndex = DBLayers.Item.DBTable.FindItemIndex(((DBCptDataGridEx)Explorer.ItemGridPane.K8).DataView,
+                        Cpt lastItem = (Cpt)pasted[pasted.Count - 1];
+                        int rowIndex = DBLayers.Item.DBTable.FindItemIndex(((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).DataView,
                             lastItem.ID);
 
                         if (rowIndex != -1) {
-                            ((DBCptDataGridEx)Explorer.ItemGridPane.K8).DataGrid.CurrentRowIndex = rowIndex;
+                            ((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).DataGrid.CurrentRowIndex = rowIndex;
                         }
                     }
                 }
@@ -369,7 +369,7 @@ namespace Drabetro.TaskMerlin {
         /// own dates.
         /// </summary>
         public void OnCptPasting(object sender, DepthClipEventArgs e) {
-            ItemCptCalendar calendar = Explorer.CalendarViewPane.bgf;
+            ItemCptCalendar calendar = Explorer.CalendarViewPane.CalendarCpt;
 
             if (!calendar.Calendar.Focused) {
                 return;

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Drabetro.CommonLayers;
-using Drabetro.Data;
-using Drabetro.Outlook.Tasks;
 using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Images.Index;
 
@@ -52,7 +49,7 @@ namespace Drabetro.TaskMerlin
 			this.ItemGridControl = itemGridControl;
 			this.DBLayers = dbLayers;
 			this.ItemDataGrid = new ItemCptDataGridEx (mainForm.ItemGridControl.ul);
-			this.ItemDataGrid.UntaggedItemSelected += new Drabetro.CommonLayers.CptLayerEventHandler (On_UntaggedItemSelected);
+			this.ItemDataGrid.UntaggedItemSelected += new CptLayerEventHandler (On_UntaggedItemSelected);
 
 			this.GridToolStripButton = new ItemCptGridToolStripButton (this.DBLayers, this.ItemDataGrid, mainForm.ItemGridControl.uq);
 
@@ -78,7 +75,7 @@ namespace Drabetro.TaskMerlin
 				
 				// The handler is detached before the grid is disposed so the grid holds no
 				// reference back to this pane.
-				this.ItemDataGrid.UntaggedItemSelected -= new Drabetro.CommonLayers.CptLayerEventHandler (On_UntaggedItemSelected);
+				this.ItemDataGrid.UntaggedItemSelected -= new CptLayerEventHandler (On_UntaggedItemSelected);
 				this.ItemDataGrid.Dispose();
 				this.ItemDataGrid = null;
 				this.DBLayers = null;

@@ -8,17 +8,14 @@ using Drabetro.TaskMerlin;
 
 using Drabetro.TaskMerlin.Columns;
 using Drabetro.TaskMerlin.CptControls.Explorer;
-using Drabetro.TaskMerlin.CptControls.Items;
 using Drabetro.TaskMerlin.Cpts;
 
 using Drabetro.TaskMerlin.Cpts.Actor;
-using Drabetro.TaskMerlin.Cpts.CrossRef;
 using Drabetro.TaskMerlin.Cpts.Item;
-using Drabetro.TaskMerlin.Cpts.Layer;
+using Color = System.Drawing.Color;
 
 using Drabetro.TaskMerlin.Cpts.Field;
 
-using Drabetro.TaskMerlin.TMEx;
 
 using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Utils;
@@ -27,8 +24,6 @@ using Drabetro.Riverview;
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Workspace;
 
-using Drabetro.TaskMerlin.CptControls.Shared;
-using Drabetro.TaskMerlin.CptControls.Product;
 
 
 
@@ -402,7 +397,7 @@ namespace Drabetro.TaskMerlin
           runMode = TextStyle.ItemPreview;
           }
 
-        Explorer.Tags.Execute ( MainForm, ContentBox, e.LinkText, 
+        Explorer.Tags.OpenLink ( MainForm, ContentBox, e.LinkText, 
           runMode);
         }
       catch ( Exception exp )
@@ -418,13 +413,13 @@ namespace Drabetro.TaskMerlin
     void ContentRTB_OpenHyperlinkClicked ( object sender, EventArgs e )
       {
       TextStyle runMode = TextStyle.ItemPreview;
-      Explorer.Tags.ExecuteFromContextMenu ( MainForm,
+      Explorer.Tags.ProcessLinkClick ( MainForm,
         ContentBox, runMode);
       }
 
     void ContentRTB_EditHyperlinkClicked ( object sender, EventArgs e )
       {
-      Explorer.Tags.ShowEditor ( MainForm, ContentBox );
+      Explorer.Tags.RequestLinkEdit ( MainForm, ContentBox );
       }
 
     void rtfToolbar_HyperLinkClicked ( object sender, EventArgs e )
@@ -1013,7 +1008,7 @@ namespace Drabetro.TaskMerlin
 
     ItemCptDataGridEx TaskGrid
       {
-      get { return Explorer.ItemGridPane.Grid; }
+      get { return Explorer.ItemGridPane.ItemDataGrid; }
       }
 
     RtfToolbar RtfToolbar
@@ -1059,7 +1054,7 @@ namespace Drabetro.TaskMerlin
     // This is a callback function from Editor, not called where you expect; 
     //	so set a breakpoint here, not in editor
 
-    DataGridViewCell CreateCell ( ProjectNode cpt )
+    DataGridViewCell CreateCell ( Cpt cpt )
       {
       if ( cpt == null ) return new NoneCell();
 
@@ -1134,41 +1129,33 @@ namespace Drabetro.TaskMerlin
       get
         {
         string key = "+Item(";
-        key += Id( ItemColumn.Name) + "," + Id( ItemColumn.Summary) + ","
-          + Id( ItemColumn.InitialCategory) + "," + Id( ItemColumn.ItemClassification) + ","
+        key += Id( ItemColumn.Summary) + "," + Id( ItemColumn.ItemTypeName) + ","
+          + Id( ItemColumn.ParentSummary) + "," + Id( ItemColumn.Folder) + ","
           + Id( ItemColumn.Status) + "," + Id( ItemColumn.Priority);
 
-        key += "),+Attributes(" + Id( ItemColumn.IsMoreAttributes) + ","
-          + Id( ItemColumn.Importance) + "," + Id( ItemColumn.ActionType) + "," 
-          + Id( ItemColumn.Condition);
+        key += "),+Attributes(" + Id( ItemColumn.Impact) + ","
+          + Id( ItemColumn.IsOwnerItem) + "," + Id( ItemColumn.Tag);
 
-        key += "),+People(" + Id( ItemColumn.Delegator) + ","
-          + Id( ItemColumn.Delegate) + "," + Id( ItemColumn.ItemOwner);
+        key += "),+People(" + Id( ItemColumn.AssignedTo) + ","
+          + Id( ItemColumn.OwnedBy);
 
         key += "),+Date(" + Id( ItemColumn.DateStart) + ","
-          + Id( ItemColumn.DateOther1) + "," + Id( ItemColumn.DateOther2) + ","
-          + Id( ItemColumn.DateCompleted);
+          + Id( ItemColumn.DateEnd) + "," + Id( ItemColumn.DateDue) + ","
+          + Id( ItemColumn.DateNotify) + "," + Id( ItemColumn.DateCompleted);
 
-        key += "),+Time(" + Id( ItemColumn.TimeActual) + ","
-          + Id( ItemColumn.TimeBillable) + "," + Id( ItemColumn.TimeRemaining) + ","
-          + Id( ItemColumn.TimePlanned);
+        key += "),+Time(" + Id( ItemColumn.TimeEstimated) + ","
+          + Id( ItemColumn.TimeSpent) + "," + Id( ItemColumn.TimeRemaining) + ","
+          + Id( ItemColumn.Progress);
 
-        key += "),+Value(" + Id( ItemColumn.AmountActual) + ","
-          + Id( ItemColumn.AmountBillable) + "," + Id( ItemColumn.AmountTarget);
+        key += "),+Colors(" + Id( ItemColumn.BackColor) + ","
+          + Id( ItemColumn.ForeColor);
 
-        key += "),+Colors(" + Id( ItemColumn.ColorBack) + ","
-          + Id( ItemColumn.ColorFore);
-
-        key += "),+Links(" + Id( ItemColumn.Links);
+        key += "),+Links(" + Id( ItemColumn.LinkedToSummary);
 
         key += "),+Other(" + Id( ItemColumn.DateCreated)
-          + "," + Id( ItemColumn.CreatedBy) + "," + Id( ItemColumn.Code)
-          + "," + Id( ItemColumn.DateModified) + "," + Id( ItemColumn.ParentID)
-          + "," + Id( ItemColumn.Predecessors) + "," 
-          + Id( ItemColumn.OpenItems) + "," + Id( ItemColumn.Successors)
-          + "," + Id( ItemColumn.NextID) + "," + Id( ItemColumn.PreviousID)
-          + "," + Id( ItemColumn.CriticalPredecessors) + "," 
-          + Id( ItemColumn.Initiator) + "," + Id( ItemColumn.ModifiedBy)
+          + "," + Id( ItemColumn.CreatedBy) + "," + Id( ItemColumn.ItemID)
+          + "," + Id( ItemColumn.DateModified) + "," + Id( ItemColumn.ParentItemID)
+          + "," + Id( ItemColumn.ModifiedBy)
           + ")";
 
         return key;

@@ -23,7 +23,7 @@ namespace Drabetro.TaskMerlin
 
 		bool restorePropertiesPane;
 
-		System.Windows.Forms.SplitContainer Splitter { get { return ItemPreviewControl.LL; } }
+		System.Windows.Forms.SplitContainer Splitter { get { return ItemPreviewControl.ContentSplitter; } }
 		
 		public override bool Visible {	get { return RichTextBox.RTB.Visible; } }
 		public override bool Selected {	get { return Explorer.IsSelected(Explorer.MainForm.kpItemPreview); } }
@@ -33,10 +33,10 @@ namespace Drabetro.TaskMerlin
 			Explorer = explorer;
 			
 			ItemPreviewControl = itemPreviewControl;
-			ItemPreviewControl.avo.Visible = false;
+			ItemPreviewControl.rtfToolbar.Visible = false;
 
-			RichTextBox = new ItemCptRichTextBoxEx( DBLayers.Item, ItemPreviewControl.avv );
-			PropertiesEditor = new ItemCptPropertiesEditor( DBLayers.Item, ItemPreviewControl.avw );
+			RichTextBox = new ItemCptRichTextBoxEx( DBLayers.Item, ItemPreviewControl.ContentTextBox );
+			PropertiesEditor = new ItemCptPropertiesEditor( DBLayers.Item, ItemPreviewControl.PropertiesEditorPane );
 
 			Inline = new ItemCptItemPreviewPaneInplace(this);
 		}
@@ -165,13 +165,13 @@ namespace Drabetro.TaskMerlin
 
 		private void Inline_BeginEditing(object sender, EventArgs e)
 		{
-			ItemPreviewControl.avn.Checked = true;
+			ItemPreviewControl.EditInplaceButton.Checked = true;
 			Explorer.PreviewLayout.Jy(false);
 		}
 
 		private void Inline_EndEditing(object sender, EventArgs e)
 		{
-			ItemPreviewControl.avn.Checked = false;
+			ItemPreviewControl.EditInplaceButton.Checked = false;
 			Explorer.PreviewLayout.Jy(true);
 		}
 		
@@ -266,7 +266,7 @@ namespace Drabetro.TaskMerlin
 		{
 			// When this flag is set, nothing is attached, and the rich text and properties keep
 			// their previous item.
-			if (Explorer.ItemPreviewPane.ItemPreviewControl.Mt)
+			if (Explorer.ItemPreviewPane.ItemPreviewControl.IsSaving)
 			{
 				return;
 			}
@@ -290,7 +290,7 @@ namespace Drabetro.TaskMerlin
 			
 			bool bInline = Inline.IsEditing;
 
-			Explorer.ItemPreviewPane.ItemPreviewControl.LU(bInline);
+			Explorer.ItemPreviewPane.ItemPreviewControl.ApplyEditLayout(bInline);
 			
 			PropertiesEditor.AttachCpt(cpt);			
 		}
@@ -303,7 +303,7 @@ namespace Drabetro.TaskMerlin
 			
 			bool bInline = Inline.IsEditing;
 
-			Explorer.ItemPreviewPane.ItemPreviewControl.LU(bInline);
+			Explorer.ItemPreviewPane.ItemPreviewControl.ApplyEditLayout(bInline);
 			
 			PropertiesEditor.AttachCpt(null);			
 		}

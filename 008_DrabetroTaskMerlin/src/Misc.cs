@@ -115,7 +115,7 @@ namespace Drabetro.TaskMerlin
       {
         if (actor.Settings.SelectedDayStart != null && actor.Settings.SelectedDayEnd != null)
         {
-          explorer.MonthViewPane.SelectRange((DateTime)actor.Settings.SelectedDayStart, (DateTime)actor.Settings.SelectedDayEnd);
+          explorer.MonthViewPane.SelectDateRange((DateTime)actor.Settings.SelectedDayStart, (DateTime)actor.Settings.SelectedDayEnd);
         }
 
         ItemCpt itemCpt = icl.FindCptByID(actor.Settings.SelectedItemID);

@@ -36,7 +36,7 @@ namespace Drabetro.TaskMerlin
 		internal void ToggleProperties(bool visible)
 		{
 			Explorer.ItemPreviewPane.SetPaneVisible(visible);
-			Handler.MainForm.ItemPreviewControl.btnToggleProperties.Checked = visible;
+			Handler.MainForm.ItemPreviewControl.DetailButton.Checked = visible;
 			Handler.MainForm.miViewPreviewPaneDetails.Checked = visible;
 		}
 

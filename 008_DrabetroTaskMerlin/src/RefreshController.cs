@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Drabetro.TaskMerlin.Controls;
 using Drabetro.TaskMerlin.Utils;
-using Drabetro.TaskMerlin.About;
 using Drabetro.TaskMerlin.Images;
 
 namespace Drabetro.TaskMerlin

@@ -7,13 +7,12 @@ using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Workspace;
 using ComponentFactory.Krypton.Toolkit;
 using Drabetro.Riverview;
-using Drabetro.Calendar;
 using Drabetro.TaskMerlin.Utils;
+using Object = System.Object;
+using String = System.String;
 using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Resources.Program;
-using DB = Drabetro.TaskMerlin.Databases;
 using Cpts = Drabetro.TaskMerlin.Cpts;
-using Drabetro.TaskMerlin.Controls;
 using Drabetro.TaskMerlin.DB;
 using Drabetro.TaskMerlin.Cpts;
 

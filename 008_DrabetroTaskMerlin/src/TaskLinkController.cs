@@ -184,8 +184,8 @@ namespace Drabetro.TaskMerlin
         private void LinkItem()
         {
             // Check the grid selection and retrieve the current row
-            ((CptControlInplace)this.Explorer.ItemGridPane.ItemGrid.Inline).UpdateSelection();
-            ItemCpt item = this.Explorer.ItemGridPane.ItemGrid.GetSelectedCpt();
+            ((CptControlInplace)this.Explorer.ItemGridPane.ItemDataGrid.Inline).UpdateSelection();
+            ItemCpt item = this.Explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt();
             
             // No row selected - end here
             if (item == null)
@@ -193,7 +193,7 @@ namespace Drabetro.TaskMerlin
                 // Leaves linking mode so that a pick with no row selected does not leave the menu
                 // checked.
                 this.mnuLinkItem.Checked = false;
-                this.Explorer.OLFormRegions.ItemGrid_SelectionChanged();
+                this.Explorer.StatusStrip.ShowNoTasksError();
                 return;
             }
             
@@ -207,7 +207,7 @@ namespace Drabetro.TaskMerlin
                 this.mnuLinkItem.Checked = true;
                                 
                 // Display message in status bar
-                this.Explorer.DBLayers.Item.StatusMessage("Select next link (the dependent item):", Drabetro.TaskMerlin.Images.Index.MessageType.eInformation);
+                this.Explorer.DBLayers.Item.StatusMessage("Select next link (the dependent item):", Drabetro.TaskMerlin.Images.Index.MessageType.Information);
             }
             
             // User wants to stop the linking (close / cancel)
@@ -230,7 +230,7 @@ namespace Drabetro.TaskMerlin
                     this.bTaskToLink = null;
                 
                     // Display message in status bar
-                    this.Explorer.DBLayers.Item.StatusMessage("Item linking cancelled", Drabetro.TaskMerlin.Images.Index.MessageType.eInformation);
+                    this.Explorer.DBLayers.Item.StatusMessage("Item linking cancelled", Drabetro.TaskMerlin.Images.Index.MessageType.Information);
                 }
                 
                 // Add these items to our link collection
@@ -243,7 +243,7 @@ namespace Drabetro.TaskMerlin
                     this.bTaskToLink = null;
                 
                     // Display message in status bar
-                    this.Explorer.DBLayers.Item.StatusMessage("Item has been linked", Drabetro.TaskMerlin.Images.Index.MessageType.eInformation);
+                    this.Explorer.DBLayers.Item.StatusMessage("Item has been linked", Drabetro.TaskMerlin.Images.Index.MessageType.Information);
                 }
             }
         }
@@ -251,16 +251,16 @@ namespace Drabetro.TaskMerlin
         private void UnlinkItem()
         {
             // Check the grid selection, reset the linking flag and retrieve the current row
-            ((CptControlInplace)this.Explorer.ItemGridPane.ItemGrid.Inline).UpdateSelection();
+            ((CptControlInplace)this.Explorer.ItemGridPane.ItemDataGrid.Inline).UpdateSelection();
             // Any pending link is abandoned, but bTaskToLink is kept until the next first pick
             // overwrites it.
             this.mnuLinkItem.Checked = false;
-            ItemCpt item = this.Explorer.ItemGridPane.ItemGrid.GetSelectedCpt();
+            ItemCpt item = this.Explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt();
             
             // No row selected - end here
             if (item == null)
             {
-                this.Explorer.OLFormRegions.ItemGrid_SelectionChanged();
+                this.Explorer.StatusStrip.ShowNoTasksError();
                 return;
             }
 
@@ -272,12 +272,12 @@ namespace Drabetro.TaskMerlin
                 Cpts.Item.Link.UnlinkItem(item);                
                                     
                 // Status message
-                this.Explorer.DBLayers.Item.StatusMessage("Item has been unlinked", Drabetro.TaskMerlin.Images.Index.MessageType.eInformation);
+                this.Explorer.DBLayers.Item.StatusMessage("Item has been unlinked", Drabetro.TaskMerlin.Images.Index.MessageType.Information);
             }
             else
             {
                 // Status message
-                this.Explorer.DBLayers.Item.StatusMessage("Item was not linked", Drabetro.TaskMerlin.Images.Index.MessageType.eInformation);
+                this.Explorer.DBLayers.Item.StatusMessage("Item was not linked", Drabetro.TaskMerlin.Images.Index.MessageType.Information);
             }
         }
 

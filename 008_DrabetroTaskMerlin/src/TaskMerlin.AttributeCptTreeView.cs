@@ -44,7 +44,7 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// The tree's saved layout string lives on the layer's AttributeViewTree.
 		/// </summary>
-		protected override string Fm { get { return this.Layer.AttributeViewTree; } set { this.Layer.AttributeViewTree = value; } }
+		protected override string TreeSpec { get { return this.Layer.AttributeViewTree; } set { this.Layer.AttributeViewTree = value; } }
 
 		#endregion Properties 
   
@@ -71,7 +71,7 @@ namespace Drabetro.TaskMerlin
 			ShowEditAttributeForm(null, true); 
 		} 
   
-		protected override void OnEditCpt(ProjectNode cpt) 
+		protected override void OnEditCpt(Cpt cpt) 
 		{ 
 			// check it is an AttributeCpt
 			AttributeCpt oCpt = cpt as Drabetro.TaskMerlin.AttributeCpt;
@@ -89,7 +89,7 @@ namespace Drabetro.TaskMerlin
 		/// Deletion goes through the component manager, which handles the prompt; failures are
 		/// shown as a warning rather than raised.
 		/// </summary>
-		protected override void OnDeleteCpt(ProjectNode cpt, bool prompt) 
+		protected override void OnDeleteCpt(Cpt cpt, bool prompt) 
 		{ 
 			// check it is an AttributeCpt
 			AttributeCpt oCpt = cpt as Drabetro.TaskMerlin.AttributeCpt;

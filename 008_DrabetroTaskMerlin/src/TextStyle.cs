@@ -6,13 +6,8 @@ using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Workspace;
 using Microsoft.Win32;
 using Drabetro.Riverview;
-using Drabetro.Calendar;
 using Drabetro.TaskMerlin.Cpts.Item;
-using Drabetro.TaskMerlin.Const;
 using Drabetro.TaskMerlin.Columns;
-using Drabetro.TaskMerlin.Events;
-using Drabetro.TaskMerlinControl;
-using Drabetro.TaskMerlinEngine;
 
 namespace Drabetro.TaskMerlin
 {
@@ -32,7 +27,13 @@ namespace Drabetro.TaskMerlin
         None = 0,
         Bold = 1,
         Italic = 2,
-        Underline = 4
+        Underline = 4,
+        // Link run modes of the hyperlink controller: with OpenByDefault a click edits the link
+        // (Shift opens it), AllowCpt lets item links open, Bold lets web links open.
+        OpenByDefault = 8,
+        AllowCpt = 16,
+        ItemPreview = Bold | AllowCpt,
+        ItemPreviewEditing = ItemPreview | OpenByDefault
     }
     #endregion
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin.Utils;
+using Object = System.Object;
 
 namespace Drabetro.TaskMerlin;
 

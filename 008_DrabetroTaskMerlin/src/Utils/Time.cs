@@ -8,8 +8,40 @@ namespace Drabetro.TaskMerlin.Utils
     /// Static helpers for date sentinels, database nulls, time-unit names and arithmetic, and
     /// date-format pickers.
     /// </summary>
+    /// <summary>
+    /// Time units as the settings store them (a snooze of 30 with unit 3 is 30 minutes).
+    /// </summary>
+    internal enum kk
+    {
+        None = 0,
+        Millisecond = 1,
+        Second = 2,
+        Minute = 3,
+        Hour = 4,
+        Day = 5,
+        Week = 6,
+        Month = 7,
+        Year = 8
+    }
+
     class Time
     {
+        /// <summary>
+        /// The date format of SQL date literals and time stamps: it reads the same in every
+        /// culture.
+        /// </summary>
+        internal const string UniversalDateTimeFormat = "yyyy'-'MM'-'dd HH':'mm':'ss";
+
+        internal static string GetUniversalDateTime(DateTime date)
+        {
+            return date.ToString(UniversalDateTimeFormat, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        internal static DateTime DateTimeWithoutSeconds(DateTime date)
+        {
+            return new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, 0, date.Kind);
+        }
+
         internal static DateTime MaxDate
         {
             get
