@@ -172,18 +172,18 @@ namespace Drabetro.TaskMerlin
 		internal ItemCpt CreateItem (ItemCpt parentCpt) { return this.CreateItem (parentCpt, null); }
 		internal ItemCpt CreateItem (ItemCpt parentCpt, AttributeCpt itemTypeCpt)
 		{
-			ItemGridEditor form = new ItemGridEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
+			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
 			return form.Create (parentCpt, itemTypeCpt);			
 		}
 		internal ItemCpt EditItem (ItemCpt cpt)
 		{
-			ItemGridEditor form = new ItemGridEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
+			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
 			return form.Edit (cpt);		
 		}
 		internal ItemCpt OpenItem (ItemCpt e) { return this.OpenItem (e, null); }
 		internal ItemCpt OpenItem (ItemCpt e, AttributeCpt attributeCpt)
 		{
-			ItemGridEditor form = new ItemGridEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
+			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
 			return form.IH (e, attributeCpt);		
 		}
 		internal bool RemoveItem (ExplorerController explorer, ItemCpt cpt)

@@ -326,7 +326,7 @@ namespace Drabetro.TaskMerlin
    
 		internal ItemCpt EditItem(ItemCpt cpt)
 		{
-			ItemCptEditor dlg = new ItemCptEditor(Explorer, Explorer.ParentForm, DBLayers);
+			ItemEditor dlg = new ItemEditor(Explorer, Explorer.ParentForm, DBLayers);
 
 			return dlg.Edit(cpt);
 		}

@@ -149,11 +149,11 @@ namespace Drabetro.TaskMerlin
                 if (Screen.IsLoggedIn) 
                 {
                     //an open item editor is closed first
-                    if (ItemCptEditor.IsOpen)
+                    if (ItemEditor.IsOpen)
                     {
-                        ItemCptEditor.Close();
+                        ItemEditor.Close();
                         // Close can leave the editor open. In that case the minimize is dropped.
-                        if (ItemCptEditor.IsOpen)
+                        if (ItemEditor.IsOpen)
                         {
                             return;//the editor refused to close. do nothing
                         }

@@ -142,8 +142,8 @@ namespace Drabetro.TaskMerlin {
 				}
 
 				// While the editor is open, this call closes it instead of creating an item.
-				if (ItemCptEditor.IsOpen) {
-					ItemCptEditor.Close();
+				if (ItemEditor.IsOpen) {
+					ItemEditor.Close();
 					return;
 				}
 				
