@@ -314,8 +314,8 @@ namespace Drabetro.TaskMerlin
                 try
                 {
                   TMDBSettings dbSettings = this.DBLayers.DBSettings;
-                  String subject = "Reminder: " + Item.EMail.Parse(ic, dbSettings.EMail.DefaultSubject);
-                  String body = Item.EMail.Parse(ic, dbSettings.EMail.DefaultMessage);
+                  String subject = "Reminder: " + Cpts.Item.EMail.Parse(ic, dbSettings.EMail.DefaultSubject);
+                  String body = Cpts.Item.EMail.Parse(ic, dbSettings.EMail.DefaultMessage);
                   Boolean attach = dbSettings.EMail.AttachItem;
 
                   Boolean sendToMe = this.ActorCpt.Settings.Reminders.SendEMail && this.ActorCpt.DBRow.EMailAddress != String.Empty;
@@ -385,7 +385,7 @@ namespace Drabetro.TaskMerlin
                   cmdLine = cmdLine.Trim();
                   // Arguments are passed through the same parser as the e-mail text, so they can
                   // carry item fields.
-                  cmdLine = Item.EMail.Parse(ic, cmdLine);
+                  cmdLine = Cpts.Item.EMail.Parse(ic, cmdLine);
                   System.Diagnostics.Process.Start(fileName, cmdLine);
                 }
                 catch { }

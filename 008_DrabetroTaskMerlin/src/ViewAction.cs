@@ -2,9 +2,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.Columns;
-using Drabetro.TaskMerlin.Database;
-using Drabetro.TaskMerlin.DatabaseTM;
-using Drabetro.TaskMerlin.Events;
 using Drabetro.TaskMerlin.Resources;
 using Drabetro.TaskMerlin.Utils;
 using System.Windows;
@@ -28,7 +25,8 @@ namespace Drabetro.TaskMerlin
         View = 2,
         Edit = 3,
         Delete = 4,
-        Export = 5
+        Export = 5,
+        Tick = 6		// the reminder timer found new reminders
     }
 
     #endregion
