@@ -840,7 +840,7 @@ namespace Drabetro.TaskMerlin
         }
         private void ShowHelp()
         {
-            App.Help.Show(@"WebHelp\Using\custom_type_manage_view.htm");
+            App.Help.ShowTopic(@"WebHelp\Using\custom_type_manage_view.htm");
         }
 
         private void btnHelp_Click(System.Object sender, System.EventArgs e)

@@ -310,7 +310,7 @@ namespace Drabetro.TaskMerlin
     }
 
     private void ShowHelp(){
-      App.Help.ShowHelpTopic("WebHelp\\Using\\filter_manage_view.htm");
+      App.Help.ShowTopic("WebHelp\\Using\\filter_manage_view.htm");
     }
 
     private void btnHelp_Click(object sender, System.EventArgs e){

@@ -13,57 +13,57 @@ namespace Drabetro.TaskMerlin
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
 			if (ptOptions.SelectedPaneNode.PropertyPane == ppTMU)
-				App.Help.ave(this, "OptionsTaskMerlinUser");
+				App.Help.ShowHelp(this, "OptionsTaskMerlinUser");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMULogin)
-				App.Help.ave(this, "OptionsTMUserLogin");
+				App.Help.ShowHelp(this, "OptionsTMUserLogin");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUItemGrid)
-				App.Help.ave(this, "OptionsItemGrid");
+				App.Help.ShowHelp(this, "OptionsItemGrid");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUCalendar)
-				App.Help.ave(this, "OptionsCalendar");
+				App.Help.ShowHelp(this, "OptionsCalendar");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUFolderView)
-				App.Help.ave(this, "OptionsFolderView");
+				App.Help.ShowHelp(this, "OptionsFolderView");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUDateTime)
-				App.Help.ave(this, "OptionsDateTime");
+				App.Help.ShowHelp(this, "OptionsDateTime");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUFontsAndColors)
-				App.Help.ave(this, "OptionsFontsAndColors");
+				App.Help.ShowHelp(this, "OptionsFontsAndColors");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUItemEditor)
-				App.Help.ave(this, "OptionsItemEditor");
+				App.Help.ShowHelp(this, "OptionsItemEditor");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUItemTemplate)
-				App.Help.ave(this, "OptionsItemTemplate");
+				App.Help.ShowHelp(this, "OptionsItemTemplate");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUFilters)
-				App.Help.ave(this, "OptionsFilters");
+				App.Help.ShowHelp(this, "OptionsFilters");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMURules)
-				App.Help.ave(this, "OptionsRules");
+				App.Help.ShowHelp(this, "OptionsRules");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUQuickNotes)
-				App.Help.ave(this, "OptionsQuickNotes");
+				App.Help.ShowHelp(this, "OptionsQuickNotes");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUReminders)
-				App.Help.ave(this, "OptionsReminders");
+				App.Help.ShowHelp(this, "OptionsReminders");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUEMail)
-				App.Help.ave(this, "OptionsTMUserEMail");
+				App.Help.ShowHelp(this, "OptionsTMUserEMail");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppTMUMiscellaneous)
-				App.Help.ave(this, "OptionsTMUserMiscellaneous");
+				App.Help.ShowHelp(this, "OptionsTMUserMiscellaneous");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppWU)
-				App.Help.ave(this, "OptionsWindowsUser");
+				App.Help.ShowHelp(this, "OptionsWindowsUser");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppWUStartup)
-				App.Help.ave(this, "OptionsStartUp");
+				App.Help.ShowHelp(this, "OptionsStartUp");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppWUVisual)
-				App.Help.ave(this, "OptionsWinUserVisual");
+				App.Help.ShowHelp(this, "OptionsWinUserVisual");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppWUMiscellaneous)
-				App.Help.ave(this, "OptionsWinUserMiscellaneous");
+				App.Help.ShowHelp(this, "OptionsWinUserMiscellaneous");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppDB)
-				App.Help.ave(this, "OptionsDatabase");
+				App.Help.ShowHelp(this, "OptionsDatabase");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppDBGeneral)
-				App.Help.ave(this, "OptionsConnection");
+				App.Help.ShowHelp(this, "OptionsConnection");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppDBEMail)
-				App.Help.ave(this, "OptionsDBEMail");
+				App.Help.ShowHelp(this, "OptionsDBEMail");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppDBOutlook)
-				App.Help.ave(this, "OptionsDBOutlook");
+				App.Help.ShowHelp(this, "OptionsDBOutlook");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppDBRecurrence)
-				App.Help.ave(this, "OptionsDBRecurrence");
+				App.Help.ShowHelp(this, "OptionsDBRecurrence");
 			else if (ptOptions.SelectedPaneNode.PropertyPane == ppDBFields)
-				App.Help.ave(this, "OptionsDBFieldInput");
+				App.Help.ShowHelp(this, "OptionsDBFieldInput");
 			else
-				App.Help.avd(@"WebHelp\Using\Options.htm");
+				App.Help.ShowTopic(@"WebHelp\Using\Options.htm");
 		}
 		/// <summary>
 		/// Fills both hotkey pickers and selects the modifier and key passed in.

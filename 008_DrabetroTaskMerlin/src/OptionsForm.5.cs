@@ -725,7 +725,7 @@ namespace Drabetro.TaskMerlin
 
 		void btnEMailHelp_Click(object sender, EventArgs e)
 		{
-			App.Help.ShowUserReferenceHelp("WebHelp\\Reference\\item_fields.htm");
+			App.Help.ShowTopic("WebHelp\\Reference\\item_fields.htm");
 		}
 	}
 }

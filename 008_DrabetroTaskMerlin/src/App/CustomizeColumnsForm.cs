@@ -692,7 +692,7 @@ namespace Drabetro.TaskMerlin.App
 
 		private void btnHelp_Click(System.Object sender, System.EventArgs e)
 		{
-			TaskMerlinEngine.Utility.Help.ShowHelp("WebHelp\\Using\\manage_columns.htm");
+			App.Help.ShowTopic("WebHelp\\Using\\manage_columns.htm");
 		}
 
 		/// <summary>

@@ -207,7 +207,7 @@ namespace Drabetro.TaskMerlin.App
         /// </summary>
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            Help.ShowHelp( "WebHelp\\Using\\export_items.htm" );
+            Help.ShowTopic( "WebHelp\\Using\\export_items.htm" );
         }
 
         /// <summary>

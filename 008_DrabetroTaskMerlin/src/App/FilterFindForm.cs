@@ -8,7 +8,6 @@ using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Workspace;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin.Cpts.Filter;
-using Drabetro.TaskMerlin.TaskMerlebDS;
 
 namespace Drabetro.TaskMerlin.App
 {
@@ -723,7 +722,7 @@ namespace Drabetro.TaskMerlin.App
         }
         private void ShowHelp()
         {
-            Help.avd("WebHelp\\Using\\find_items.htm");
+            Help.ShowTopic("WebHelp\\Using\\find_items.htm");
         }
     }
 }

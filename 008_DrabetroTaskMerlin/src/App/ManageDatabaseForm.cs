@@ -409,7 +409,7 @@ namespace Drabetro.TaskMerlin.App
 
 		private void btnHelp_Click(object sender, System.EventArgs e)
 		{
-			Help.ShowHelp("WebHelp\\Using\\database.htm");
+			Help.ShowTopic("WebHelp\\Using\\database.htm");
 		}
 
 		private void ManageDatabaseForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

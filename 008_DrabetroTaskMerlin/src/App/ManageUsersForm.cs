@@ -531,7 +531,7 @@ namespace Drabetro.TaskMerlin.App {
         }
 
         private void btnHelp_Click(object sender, EventArgs e) {
-            Help.avd("WebHelp\\Using\\manage_users.htm");
+            Help.ShowTopic("WebHelp\\Using\\manage_users.htm");
         }
 
         private void btnClose_Click(object sender, EventArgs e) {

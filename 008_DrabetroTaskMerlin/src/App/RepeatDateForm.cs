@@ -172,7 +172,7 @@ namespace Drabetro.TaskMerlin.App
 
         private void ShowHelp()
         {
-            Help.ShowHtml(@"WebHelp\Using\item_repeat.htm");
+            Help.ShowTopic(@"WebHelp\Using\item_repeat.htm");
         }
 
         private void rbRangeEndNever_CheckedChanged(object sender, EventArgs e)

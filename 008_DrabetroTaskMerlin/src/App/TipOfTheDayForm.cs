@@ -210,7 +210,7 @@ namespace Drabetro.TaskMerlin.App
                     // KeyData includes modifiers, so only a bare F1 opens help; Shift+F1 does not.
                     if (e.KeyData == Keys.F1)
                     {
-                        Help.Invoke("WebHelp\\Using\\tip_of_the_day.htm");
+                        Help.ShowTopic("WebHelp\\Using\\tip_of_the_day.htm");
                     }
                     break;
             }
