@@ -959,14 +959,14 @@ namespace Drabetro.TaskMerlin
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.ci(DBLayers.LoginCpt, false, ContextCpt);
+                        CptControls.Explorer.Print.PrintItem(Explorer, false, ContextCpt);
                     }
                 }
                 else if (item.Equals(PreviewMenu5))
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.ci(DBLayers.LoginCpt, true, ContextCpt);
+                        CptControls.Explorer.Print.PrintItem(Explorer, true, ContextCpt);
                     }
                 }
                 else if (item.Equals(RestoreColorsMenu))

@@ -253,7 +253,7 @@ namespace Drabetro.TaskMerlin
           return;
           }
 
-        Print.PrintItemPreview( Explorer, ActorCpt.Settings.PrintButtonPreviews,
+        Print.PrintItem( Explorer, ActorCpt.Settings.PrintButtonPreviews,
           item);
         }
       catch ( Exception ex )
@@ -489,12 +489,12 @@ namespace Drabetro.TaskMerlin
 
     void ContentRTB_PrintContentClicked ( object sender, EventArgs e )
       {
-      Print.PrintItemPreview ( Explorer, false, ItemRTB_CR.Cpt );
+      Print.PrintItem ( Explorer, false, ItemRTB_CR.Cpt );
       }
 
     void ContentRTB_PrintContentPreviewClicked ( object sender, EventArgs e )
       {
-      Print.PrintItemPreview ( Explorer, true, ItemRTB_CR.Cpt );
+      Print.PrintItem ( Explorer, true, ItemRTB_CR.Cpt );
       }
 
     #endregion ------ Context Menu Contents event handlers -------
