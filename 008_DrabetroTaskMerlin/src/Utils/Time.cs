@@ -5,10 +5,6 @@ using System.Windows.Forms;
 namespace Drabetro.TaskMerlin.Utils
 {
     /// <summary>
-    /// Static helpers for date sentinels, database nulls, time-unit names and arithmetic, and
-    /// date-format pickers.
-    /// </summary>
-    /// <summary>
     /// Time units as the settings store them (a snooze of 30 with unit 3 is 30 minutes).
     /// </summary>
     internal enum kk
@@ -24,24 +20,12 @@ namespace Drabetro.TaskMerlin.Utils
         Year = 8
     }
 
-    class Time
+    /// <summary>
+    /// Static helpers for date sentinels, database nulls, time-unit names and arithmetic, and
+    /// date-format pickers.
+    /// </summary>
+    partial class Time
     {
-        /// <summary>
-        /// The date format of SQL date literals and time stamps: it reads the same in every
-        /// culture.
-        /// </summary>
-        internal const string UniversalDateTimeFormat = "yyyy'-'MM'-'dd HH':'mm':'ss";
-
-        internal static string GetUniversalDateTime(DateTime date)
-        {
-            return date.ToString(UniversalDateTimeFormat, System.Globalization.CultureInfo.InvariantCulture);
-        }
-
-        internal static DateTime DateTimeWithoutSeconds(DateTime date)
-        {
-            return new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, 0, date.Kind);
-        }
-
         internal static DateTime MaxDate
         {
             get
@@ -130,62 +114,62 @@ namespace Drabetro.TaskMerlin.Utils
             if (amount.HasValue)
             {
                 string name = string.Empty;
-                kk timeUnit = kk.None;
+                TimeUnit timeUnit = TimeUnit.None;
                 if (unit.HasValue)
                 {
-                    timeUnit = ToTimeUnit(Convert.ToInt32(unit), kk.Minute);
+                    timeUnit = ToTimeUnit(Convert.ToInt32(unit), TimeUnit.Minute);
                 }
                 switch (timeUnit)
                 {
-                    case kk.None:
+                    case TimeUnit.None:
                         {
                             name = "(None)";
                             break;
                         }
 
-                    case kk.Millisecond:
+                    case TimeUnit.Millisecond:
                         {
                             name = "Millisecond";
                             break;
                         }
 
-                    case kk.Second:
+                    case TimeUnit.Second:
                         {
                             name = "Second";
                             break;
                         }
 
-                    case kk.Minute:
+                    case TimeUnit.Minute:
                         {
                             name = "Minute";
                             break;
                         }
 
-                    case kk.Hour:
+                    case TimeUnit.Hour:
                         {
                             name = "Hour";
                             break;
                         }
 
-                    case kk.Day:
+                    case TimeUnit.Day:
                         {
                             name = "Day";
                             break;
                         }
 
-                    case kk.Week:
+                    case TimeUnit.Week:
                         {
                             name = "Week";
                             break;
                         }
 
-                    case kk.Month:
+                    case TimeUnit.Month:
                         {
                             name = "Month";
                             break;
                         }
 
-                    case kk.Year:
+                    case TimeUnit.Year:
                         {
                             name = "Year";
                             break;
@@ -215,43 +199,43 @@ namespace Drabetro.TaskMerlin.Utils
         {
             switch (unit)
             {
-                case (int)kk.Millisecond:
+                case (int)TimeUnit.Millisecond:
                     {
                         return date.AddMilliseconds(amount);
                     }
 
-                case (int)kk.Second:
+                case (int)TimeUnit.Second:
                     {
                         return date.AddSeconds(amount);
                     }
 
-                case (int)kk.Minute:
+                case (int)TimeUnit.Minute:
                     {
                         return date.AddMinutes(amount);
                     }
 
-                case (int)kk.Hour:
+                case (int)TimeUnit.Hour:
                     {
                         return date.AddHours(amount);
                     }
 
-                case (int)kk.Day:
+                case (int)TimeUnit.Day:
                     {
                         return date.AddDays(amount);
                     }
 
-                case (int)kk.Week:
+                case (int)TimeUnit.Week:
                     {
                         // A week is added as seven days; for example, 3 weeks adds 21 days.
                         return date.AddDays(amount * 7);
                     }
 
-                case (int)kk.Month:
+                case (int)TimeUnit.Month:
                     {
                         return date.AddMonths(amount);
                     }
 
-                case (int)kk.Year:
+                case (int)TimeUnit.Year:
                     {
                         return date.AddYears(amount);
                     }
@@ -259,7 +243,7 @@ namespace Drabetro.TaskMerlin.Utils
             return date;
         }
 
-        internal static void FillUnitComboBox(ComboBox comboBox, kk minUnit, kk maxUnit, kk selectedUnit)
+        internal static void FillUnitComboBox(ComboBox comboBox, TimeUnit minUnit, TimeUnit maxUnit, TimeUnit selectedUnit)
         {
             FillUnitComboBox(comboBox, minUnit, maxUnit, selectedUnit, true);
         }
@@ -268,7 +252,7 @@ namespace Drabetro.TaskMerlin.Utils
         /// Items are added in enum order from minUnit to maxUnit, so an item's position equals its
         /// unit value minus minUnit.
         /// </summary>
-        internal static void FillUnitComboBox(ComboBox comboBox, kk minUnit, kk maxUnit, kk selectedUnit, bool plural)
+        internal static void FillUnitComboBox(ComboBox comboBox, TimeUnit minUnit, TimeUnit maxUnit, TimeUnit selectedUnit, bool plural)
         {
             comboBox.Items.Clear();
             // The blank entry stands for None and is listed only when the range includes the zero
@@ -277,35 +261,35 @@ namespace Drabetro.TaskMerlin.Utils
             {
                 comboBox.Items.Add(string.Empty);
             }
-            if (minUnit <= kk.Millisecond && maxUnit >= kk.Millisecond)
+            if (minUnit <= TimeUnit.Millisecond && maxUnit >= TimeUnit.Millisecond)
             {
                 comboBox.Items.Add("Millisecond" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Second && maxUnit >= kk.Second)
+            if (minUnit <= TimeUnit.Second && maxUnit >= TimeUnit.Second)
             {
                 comboBox.Items.Add("Second" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Minute && maxUnit >= kk.Minute)
+            if (minUnit <= TimeUnit.Minute && maxUnit >= TimeUnit.Minute)
             {
                 comboBox.Items.Add("Minute" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Hour && maxUnit >= kk.Hour)
+            if (minUnit <= TimeUnit.Hour && maxUnit >= TimeUnit.Hour)
             {
                 comboBox.Items.Add("Hour" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Day && maxUnit >= kk.Day)
+            if (minUnit <= TimeUnit.Day && maxUnit >= TimeUnit.Day)
             {
                 comboBox.Items.Add("Day" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Week && maxUnit >= kk.Week)
+            if (minUnit <= TimeUnit.Week && maxUnit >= TimeUnit.Week)
             {
                 comboBox.Items.Add("Week" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Month && maxUnit >= kk.Month)
+            if (minUnit <= TimeUnit.Month && maxUnit >= TimeUnit.Month)
             {
                 comboBox.Items.Add("Month" + (plural ? "s" : string.Empty));
             }
-            if (minUnit <= kk.Year && maxUnit >= kk.Year)
+            if (minUnit <= TimeUnit.Year && maxUnit >= TimeUnit.Year)
             {
                 comboBox.Items.Add("Year" + (plural ? "s" : string.Empty));
             }
@@ -329,12 +313,12 @@ namespace Drabetro.TaskMerlin.Utils
         /// <summary>
         /// Values outside 0..8 map to fallback; a null value maps to None, not to fallback.
         /// </summary>
-        internal static kk ToTimeUnit(int? value, kk fallback)
+        internal static TimeUnit ToTimeUnit(int? value, TimeUnit fallback)
         {
-            kk unit;
+            TimeUnit unit;
             if (!value.HasValue)
             {
-                unit = kk.None;
+                unit = TimeUnit.None;
             }
             else
             {
@@ -352,7 +336,7 @@ namespace Drabetro.TaskMerlin.Utils
                     }
                     else
                     {
-                        unit = (kk)value.Value;
+                        unit = (TimeUnit)value.Value;
                     }
                 }
             }
@@ -362,7 +346,7 @@ namespace Drabetro.TaskMerlin.Utils
         /// <summary>
         /// Steps a unit up or down by offset; stepping past either end yields fallback.
         /// </summary>
-        internal static kk ShiftTimeUnit(kk unit, int offset, kk fallback)
+        internal static TimeUnit ShiftTimeUnit(TimeUnit unit, int offset, TimeUnit fallback)
         {
             return Drabetro.TaskMerlin.Utils.Time.ToTimeUnit(new int?(((int)unit) + offset), fallback);
         }
