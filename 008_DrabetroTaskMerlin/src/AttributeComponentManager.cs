@@ -202,7 +202,7 @@ namespace Drabetro.TaskMerlin
                     if (prompt)
                     {
                         string msg = "Are you sure you want to permanently delete '" + name + "'?";
-                        DialogResult r = MessageBoxImg.Show(msg, "Confirm " + Layer.TypeName + " Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question);
+                        DialogResult r = MessageBoxImg.Show(msg, "Confirm " + Layer.TypeName + " Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question, null);
                         if (r == DialogResult.No)
                         {
                             return cpt;
@@ -214,7 +214,7 @@ namespace Drabetro.TaskMerlin
                     if (prompt)
                     {
                         string msg = "Are you sure you want to permanently delete '" + name + "'?\n\n(" + n.ToString() + " item reference" + Utils.String.Plural(n) + " will be reset to '" + defaultName + "')";
-                        DialogResult r = MessageBoxImg.Show(msg, "Confirm " + Layer.TypeName + " Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question);
+                        DialogResult r = MessageBoxImg.Show(msg, "Confirm " + Layer.TypeName + " Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question, null);
                         if (r == DialogResult.No)
                         {
                             return cpt;

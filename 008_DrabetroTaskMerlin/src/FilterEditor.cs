@@ -150,7 +150,7 @@ namespace Drabetro.TaskMerlin
                 if (prompt)
                 {
                     string msg = "Are you sure you want to permanently delete \"" + cpt.Name + "\"?";
-                    DialogResult re = MessageBoxImg.Show(msg, "Confirm Filter Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question);
+                    DialogResult re = MessageBoxImg.Show(msg, "Confirm Filter Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question, null);
                     // Only an explicit No cancels; the dialog offers just Yes and No.
                     if (re == DialogResult.No) return cpt;
                 }

@@ -150,7 +150,8 @@ namespace Drabetro.TaskMerlin
 		{
 			foreach (ItemCpt cpt in SelectedCpts())
 			{
-				Reminder.ClearReminder(cpt);
+				cpt.ClearReminderEvent();
+				cpt.CalculateReminderForCptOnly();
 			}
 			RefreshData(ViewAction.Refresh);
 		}
@@ -159,7 +160,8 @@ namespace Drabetro.TaskMerlin
 		{
 			foreach (ListViewItem item in lvReminders.Items)
 			{
-				Reminder.ClearReminder((ItemCpt)item.Tag);
+				((ItemCpt)item.Tag).ClearReminderEvent();
+				((ItemCpt)item.Tag).CalculateReminderForCptOnly();
 			}
 			RefreshData(ViewAction.Refresh);
 		}

@@ -523,9 +523,9 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 								itemCpt.Name + "' to the Bin?";
 						}
 
-						dialogResult = MessageBoxImg.ShowYesNoWithEscape(
+						dialogResult = MessageBoxImg.Show(
 							msg,
-							"Confirm Item Delete", MessageBoxImgIcon.Question);
+							"Confirm Item Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question, null);
 					}
 					else
 					{
@@ -545,9 +545,9 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 								itemCpt.Name + "'?";
 						}
 
-						dialogResult = MessageBoxImg.ShowYesNoWithEscape(
+						dialogResult = MessageBoxImg.Show(
 							msg,
-							"Confirm Item Delete", MessageBoxImgIcon.Error);
+							"Confirm Item Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Error, null);
 					}
 
 					if (dialogResult != DialogResult.Yes)
@@ -692,9 +692,9 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					{
 						str = "Are you sure you want to send these " + count + " items to the Bin?";
 
-						dialogResult3 = MessageBoxImg.ShowYesNoWithEscape(
+						dialogResult3 = MessageBoxImg.Show(
 							str,
-							"Confirm Multiple Item Delete", MessageBoxImgIcon.Question);
+							"Confirm Multiple Item Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question, null);
 					}
 					else
 					{
@@ -703,9 +703,9 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 						str = "Are you sure you want to permanently delete these " + count + " items?";
 
-						dialogResult3 = MessageBoxImg.ShowYesNoWithEscape(
+						dialogResult3 = MessageBoxImg.Show(
 							str,
-							"Confirm Multiple Item Delete", MessageBoxImgIcon.Error);
+							"Confirm Multiple Item Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Error, null);
 					}
 
 					if (dialogResult3 != DialogResult.Yes)
@@ -822,9 +822,9 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				var msg = "Are you sure you want to permanently delete these " +
 					binCpt.ChildList.Count + " items?";
 
-				var result = MessageBoxImg.ShowYesNoWithEscape(
+				var result = MessageBoxImg.Show(
 					msg,
-					"Confirm Multiple Item Delete", MessageBoxImgIcon.Error);
+					"Confirm Multiple Item Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Error, null);
 
 				if (result != DialogResult.Yes)
 					return;
