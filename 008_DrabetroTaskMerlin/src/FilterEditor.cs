@@ -141,7 +141,7 @@ namespace Drabetro.TaskMerlin
 
                 // Public filters may be deleted only by logins whose permission row allows editing
                 // them.
-                if (cpt.DBRow.Flags_PublicFilter && !DBLayers.LoginCpt.PermissionCpt.DBRow.Data.TMPermissions.CanEditPublicFilters)
+                if (cpt.DBRow.Flags_PublicFilter && !DBLayers.LoginCpt.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.General.CanEditPublicFilters)
                 {
                     MessageBox.Show("You do not have permission to delete a public filter", "Delete Filter", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return cpt;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DBLayers.UserCpt;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin.Utils;
 
@@ -182,7 +181,7 @@ namespace Drabetro.TaskMerlin
 		}
 		#endregion
 
-		internal void Populate(ILayer layer, string tree, DescriptionMethod descriptionMethod, Drabetro.TaskMerlin.Cpts.CellMethod cellMethod) {
+		internal void Populate(CptLayer layer, string tree, CptStringMethod descriptionMethod, Drabetro.TaskMerlin.Cpts.CptDataGridViewCellMethod cellMethod) {
 			Drabetro.TaskMerlin.Cpts.Control.PopulateTreeGridView(layer, tgvProperties, tree, 
 				0, descriptionMethod, cellMethod);
 		}
@@ -237,7 +236,7 @@ namespace Drabetro.TaskMerlin
 		/// skipped.
 		/// </summary>
 		internal void RestoreExpandedCategories(string tree) {
-			string token = Tokens.Get(tree);
+			string token = Utils.TreeParser.GetToken(tree);
 			while (token != string.Empty) {
 				int rowIdx = -1;
 				try { rowIdx = int.Parse(token); }
@@ -251,7 +250,7 @@ namespace Drabetro.TaskMerlin
 					tree = tree.Substring(token.Length + 1);
 				else
 					tree = string.Empty;
-				token = Tokens.Get(tree);
+				token = Utils.TreeParser.GetToken(tree);
 			}
 		}
 	}

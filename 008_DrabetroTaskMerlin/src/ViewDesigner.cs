@@ -796,7 +796,7 @@ namespace Drabetro.TaskMerlin
             const bool showDropDownItems = true;
             const bool forceIconSlots = true;
             const bool overrideImageList = false;
-            Utils.DisplayStyle itemDisplayStyle = Utils.DisplayStyle.IconOnly;
+            Utils.DisplayStyle itemDisplayStyle = Utils.DisplayStyle.Name;
             const bool removeImageBorders = true;
 
             if (miNewShortcutContextMenu != null)

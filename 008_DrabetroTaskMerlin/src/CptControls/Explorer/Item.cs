@@ -500,7 +500,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				// Items already in the bin, or a delete done with Shift held, skip the bin and are
 				// deleted permanently.
 				if ((itemCpt.DBRow.Deleted) ||
-					((Control.ModifierKeys & Keys.Shift) == Keys.Shift))
+					((System.Windows.Forms.Control.ModifierKeys & Keys.Shift) == Keys.Shift))
 				{
 					useBin = false;
 				}
@@ -668,7 +668,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			{
 				var useBin1 = true;
 
-				if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
+				if ((System.Windows.Forms.Control.ModifierKeys & Keys.Shift) == Keys.Shift)
 				{
 					useBin1 = false;
 				}
@@ -997,7 +997,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 				// With Shift held the change also applies to every descendant of the selected
 				// items.
-				var shiftPressed = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift);
+				var shiftPressed = ((System.Windows.Forms.Control.ModifierKeys & Keys.Shift) == Keys.Shift);
 
 				if (shiftPressed)
 					itemCpts2 = ItemChildCpts(itemCpts2);
@@ -1136,7 +1136,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				return;
 			}
 
-			EMail.Show(explorer.Options, explorer.DBLayers, itemCpt);
+			App.EMail.Show(explorer.Options, explorer.DBLayers, itemCpt);
 		}
 
 		internal static void AddItemToCalendar(
@@ -1166,7 +1166,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			API.Item.Modify(itemCpt);
 
 			explorer.StatusStrip.Show("\"" + itemCpt.Name + "\" has been added to the Calendar at " +
-				itemCpt.DBRow.DateStart.Value.ToShortDateString(), Index.MessageType.Information);
+				itemCpt.DBRow.DateStart.Value.ToShortDateString(), Images.Index.MessageType.Information);
 		}
 
 		internal static void AddItemToOutlook(
@@ -1235,7 +1235,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 				Outlook.ExportTaskToOutlook(itemCpt);
 
 			explorer.StatusStrip.Show("\"" + itemCpt.Name +
-				"\" has been added to the Outlook " + regKeyName, Index.MessageType.Information);
+				"\" has been added to the Outlook " + regKeyName, Images.Index.MessageType.Information);
 		}
 		#endregion
 

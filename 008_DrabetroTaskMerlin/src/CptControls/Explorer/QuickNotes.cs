@@ -169,10 +169,10 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			{
 				// A temporary rich text box counts the lines of the stored notes; empty notes give
 				// zero lines.
-				RichTextBoxEx field = new RichTextBoxEx();
-				Utils.RTF.LoadRtf(field, DBLayers.Database.Tables.ActorSetting.GetActorQuickNotes(ActorCpt.ID));
-				int ret = field.Lines.Length;
-				field.Dispose();
+				RichTextBoxEx box = new RichTextBoxEx();
+				Utils.RTF.LoadRtf(box, DBLayers.Database.Tables.ActorSetting.GetActorQuickNotes(ActorCpt.ID));
+				int ret = box.Lines.Length;
+				box.Dispose();
 				return ret;
 			}
 		}

@@ -9,8 +9,8 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 			rtb.Font = new Font(actorCpt.Settings.ContentFontAndColor.FontName, actorCpt.Settings.ContentFontAndColor.FontSize);
 			rtb.DefaultFontFace = actorCpt.Settings.ContentFontAndColor.FontName;
 			rtb.DefaultFontSize = actorCpt.Settings.ContentFontAndColor.FontSize;
-			rtb.ForeColor = Color.FromArgb(actorCpt.Settings.ContentFontAndColor.ForegroundColor);
-			rtb.BackColor = Color.FromArgb(actorCpt.Settings.ContentFontAndColor.BackgroundColor);
+			rtb.ForeColor = System.Drawing.Color.FromArgb(actorCpt.Settings.ContentFontAndColor.ForegroundColor);
+			rtb.BackColor = System.Drawing.Color.FromArgb(actorCpt.Settings.ContentFontAndColor.BackgroundColor);
 		}
 
 	}
