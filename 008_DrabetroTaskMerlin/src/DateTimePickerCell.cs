@@ -1,22 +1,21 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DBLayers.UserCpt;
 
 namespace Drabetro.TaskMerlin
 {
 	/// <summary>
 	/// Summary description for TaskMerlinDateTimePickerCell.
 	/// </summary>
-	internal class DateTimePickerCell : DGV_DocumentCell
+	internal class DateTimePickerCell : DGV_ItemCell
 	{
-		protected TaskMerlinDateTimePickerEditingControl EditingControl {
+		protected new TaskMerlinDateTimePickerEditingControl EditingControl {
 			get { return _EditingControl as TaskMerlinDateTimePickerEditingControl; }
 		}
 
-		internal DateTimePickerCell(TaskMerlin.DocumentField fieldCpt) : base(fieldCpt) {			
+		internal DateTimePickerCell(ItemCptContext view, ItemFieldCpt fieldCpt) : base(view, fieldCpt) {			
 			// Uses the same date format as the editor, so the painted and edited text agree.
-			this.Style.Format = Settings.DateFormat;
+			this.Style.Format = DBLayers.LoginCpt.Settings.DateTimeFormat;
 		}
 
 		protected override void Dispose(bool disposing) {
@@ -25,13 +24,11 @@ namespace Drabetro.TaskMerlin
 
 		protected override void OnCptLoaded() {
 			base.OnCptLoaded();
-			TaskMerlinFieldValueRetriever retriever = 
-				new TaskMerlinFieldValueRetriever( CurrentCpt, this.FieldCpt);
-			if (retriever.Cpt == null) {
+			if (CurrentCpt == null) {
 				this.Value = DateTime.Now;		// Any arbitrary date to make it non-null?
 				return;
 			}
-			this.Value = retriever.Cpt.Prototype.FieldValues[this.FieldCpt.FieldName];
+			this.Value = CurrentCpt.DBRow.DSRow[this.FieldCpt.MappingName];
 		}
 
 		protected override void OnCptSave() {		
@@ -39,9 +36,9 @@ namespace Drabetro.TaskMerlin
 
 			// An unchecked picker stores DBNull. A checked one stores its date.
 			if (EditingControl.Checked)
-				CurrentCpt.Prototype.FieldValues[this.FieldCpt.FieldName] = EditingControl.Value;
+				CurrentCpt.DBRow.DSRow[this.FieldCpt.MappingName] = EditingControl.Value;
 			else
-				CurrentCpt.Prototype.FieldValues[this.FieldCpt.FieldName] = DBNull.Value;
+				CurrentCpt.DBRow.DSRow[this.FieldCpt.MappingName] = DBNull.Value;
 		}
 
 		protected override bool IsDirty {
@@ -49,11 +46,11 @@ namespace Drabetro.TaskMerlin
 			// hold dates that differ. Needs a current record and an editing control, since both
 			// are dereferenced.
 			get {
-				if (CurrentCpt.Prototype.FieldValues[this.FieldCpt.FieldName] == DBNull.Value)
+				if (CurrentCpt.DBRow.DSRow[this.FieldCpt.MappingName] == DBNull.Value)
 					return EditingControl.Checked;
 				else if (EditingControl.Checked == false)
 					return true;
-				return (DateTime)CurrentCpt.Prototype.FieldValues[this.FieldCpt.FieldName] != EditingControl.Value;
+				return (DateTime)CurrentCpt.DBRow.DSRow[this.FieldCpt.MappingName] != EditingControl.Value;
 			}
 		}
 
@@ -62,7 +59,7 @@ namespace Drabetro.TaskMerlin
 			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			EditingControl.ShowCheckBox = false;
 			EditingControl.ShowCheckBox = true;
-			Utils.Time.SetFormat(this.EditingControl, Settings.DateFormat);
+			Utils.Time.SetPickerFormat(this.EditingControl, DBLayers.LoginCpt.Settings.DateTimeFormat);
 
 			if (CurrentCpt == null) {
 				return;

@@ -1,39 +1,31 @@
 using System;
 using System.Windows.Forms;
-using DBLayers.Document;
 using Drabetro.TaskMerlin.Columns;
-using RI = DBLayers.Document.RI;
 
 namespace Drabetro.TaskMerlin
 {
 	/// <summary>
 	/// Summary description for TaskMerlinReadOnlyTextBoxCell.
 	/// </summary>
-	internal class ReadOnlyTextBoxCell : DGV_DocumentCell
+	internal class ReadOnlyTextBoxCell : DGV_ItemCell
 	{
-		protected TaskMerlinTextBoxEditingControl EditingControl {
-			get { return _EditingControl as TaskMerlinTextBoxEditingControl; }
+		protected new ReadOnlyTextBoxEditingControl EditingControl {
+			get { return _EditingControl as ReadOnlyTextBoxEditingControl; }
 		}
  
-		internal ReadOnlyTextBoxCell(DocumentField fieldCpt) : base(fieldCpt) {  }
+		internal ReadOnlyTextBoxCell(ItemCptContext view, ItemFieldCpt fieldCpt) : base(view, fieldCpt) {  }
 
 		protected override void Dispose(bool disposing) {
 			base.Dispose(disposing);
 		}
 
 		/// <summary>
-		/// With no source record the cell shows an empty string. Otherwise it shows the record's
-		/// raw field value.
+		/// With no item the cell shows an empty string. Otherwise it shows the item's raw field
+		/// value.
 		/// </summary>
 		protected override void OnCptLoaded() {
 			base.OnCptLoaded();
-			TaskMerlinFieldValueRetriever retriever = 
-				new TaskMerlinFieldValueRetriever( CurrentCpt, this.FieldCpt);
-			if (retriever.Cpt == null) {
-				this.Value = string.Empty;
-				return;
-			}
-			this.Value = retriever.Cpt.Prototype.FieldValues[this.FieldCpt.FieldName];
+			this.Value = (CurrentCpt == null) ? string.Empty : Convert.ToString(CurrentCpt.DBRow.DSRow[this.FieldCpt.MappingName]);
 		}
 
 		protected override void OnCptSave() {		
@@ -62,7 +54,7 @@ namespace Drabetro.TaskMerlin
 		}
 
 		public override Type EditType {
-			get {	return typeof(TaskMerlinTextBoxEditingControl); }
+			get {	return typeof(ReadOnlyTextBoxEditingControl); }
 		}
 
 		public override Type ValueType {
@@ -79,19 +71,13 @@ namespace Drabetro.TaskMerlin
 			DataGridViewCellStyle cellStyle,
 			DataGridViewAdvancedBorderStyle advancedBorderStyle, 
 			DataGridViewPaintParts paintParts) { 
-			// For the total-time field, only the displayed text is replaced by the estimation
-			// formatted with its time unit; the cell value is untouched. If either field is
-			// DBNull, the base formatted value is painted.
-			if ((CurrentCpt != null)&&(this.FieldCpt.ID == DocumentColumn.TotalTime)) {
-				string estimationColumnName = RI.Columns.Estimation.ColumnName;
-				string effortUnitTypeColumnName = RI.TimeUnits.TimeRemainingUnitsColumn.ColumnName;
-				string formattedTime = string.Empty;
-				object val1 = CurrentCpt.Prototype.FieldValues[estimationColumnName];
-				object val2 = CurrentCpt.Prototype.FieldValues[effortUnitTypeColumnName];
-				if ((val1 != DBNull.Value)&&(val2 != DBNull.Value)) {
-					// Convert throws if either stored field is not numeric.
-					formattedTime = Utils.Time.Format((double?)Convert.ToDouble(val1), (int?)Convert.ToInt32(val2));
-					formattedValue = formattedTime;
+			// For the total-time field, only the displayed text is replaced by the total formatted
+			// with its time unit; the cell value is untouched.
+			if ((CurrentCpt != null)&&(this.FieldCpt.ID == ItemColumn.TotalTime)) {
+				double? total = CurrentCpt.DBRow.TotalTime;
+				int? units = CurrentCpt.DBRow.TotalTimeUnits;
+				if ((total != null)&&(units != null)) {
+					formattedValue = Utils.Time.FormatDuration(total, units);
 				}
 			}
 			base.Paint(graphics, clipBounds, cellBounds, rowIndex, 
