@@ -1,0 +1,72 @@
+using System;
+using System.Data;
+using System.IO;
+using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.Cpts.Filter;
+using Xunit;
+using ItemAPI = Drabetro.TaskMerlin.API.Item;
+
+namespace TaskMerlin.Tests
+{
+	/// <summary>
+	/// The explorer's filters over the layers of a new database (a copy of the template), logged
+	/// in as its Administrator.
+	/// </summary>
+	public class ExplorerTests : IDisposable
+	{
+		readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
+		readonly DBCptLayers layers;
+
+		public ExplorerTests()
+		{
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), file);
+			SimpleDBPort port = new SimpleDBPort();
+			port.Filename = file;
+			layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
+				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures());
+			layers.LoadData(true);
+			layers.LoadGlobal();
+			layers.LoadUserAndLogin(layers.Actor.FindCptByID(5));
+		}
+
+		public void Dispose()
+		{
+			layers.Dispose();
+			File.Delete(file);
+		}
+
+		int Found(string text, bool all)
+		{
+			FilterCpt search = layers.Filter.InvariantCpts.SearchCpt;
+			search.DBRow.Flags_SearchKindAll = all;
+			search.DBRow.Flags_SearchKindAny = !all;
+			DataView view = new DataView(layers.Item.DBTable.DSTable);
+			view.RowFilter = Query.GetQuery(layers.Item.Field, text, true, false, false, search);
+			return view.Count;
+		}
+
+		[Fact]
+		public void FindTakesAllOrAnyWordsOfTheSummary()
+		{
+			foreach (string summary in new[] { "Write report", "Read the report", "Call Ann's 100% [team]" })
+				ItemAPI.Create(layers.Item, layers.Item.Root, layers.Attributes.ItemType.DefaultCpt, summary);
+
+			Assert.Equal(1, Found("report write", true));
+			Assert.Equal(2, Found("report write", false));
+			// quotes and wild cards of the text are matched as they stand
+			Assert.Equal(1, Found("Ann's 100% [team]", true));
+		}
+
+		[Fact]
+		public void CalendarHistoryReadsThePeriodOfTheCalendarFilter()
+		{
+			DateTime start = new DateTime(2026, 12, 7), end = new DateTime(2026, 12, 14);
+			layers.Filter.SetCalendarCpt(start, end, true, true, true);
+
+			DateTime readStart, readEnd;
+			Query.GetCalendarFilterDates(layers.Filter.InvariantCpts.CalendarCpt.DBRow.Template, out readStart, out readEnd);
+			Assert.Equal(start, readStart);
+			Assert.Equal(end, readEnd);
+		}
+	}
+}
