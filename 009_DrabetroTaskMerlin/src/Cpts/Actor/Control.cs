@@ -13,7 +13,7 @@ namespace Drabetro.TaskMerlin.Cpts.Actor
 		public static void PopulateComboBoxMenu(
 			TM.DBCptLayer layer, Rx.ComboBoxMenu cbMenu,
 			bool imagesSupported, bool showImage, bool showVisualBlankImage,
-			Utils.DisplayStyle displayStyle,
+			TaskMerlin.Utils.DisplayStyle displayStyle,
 			bool includeAction, string sqlQuery, string sqlSort, bool includeLogin,
 			bool numericID)
 		{
@@ -65,8 +65,8 @@ namespace Drabetro.TaskMerlin.Cpts.Actor
 			selectHandler, EventHandler clickHandler, string text)
 		{
 			string sqlFilter = fieldCpt.DBRow.Data.TMField.SQLFilter;
-			string sqlSort = Utils.Display.GetSort(layer.DBTable.DSTable.ActorIDColumn.ColumnName,
-				layer.DBTable.DSTable.ShortNameColumn.ColumnName, Utils.DisplayStyle.Name);
+			string sqlSort = TaskMerlin.Utils.Display.GetSort(layer.DBTable.DSTable.ActorIDColumn.ColumnName,
+				layer.DBTable.DSTable.ShortNameColumn.ColumnName, TaskMerlin.Utils.DisplayStyle.Name);
 			string tree = ((TM.DBCptLayer)layer).QueryTree(sqlFilter, sqlSort, true);
 
 			return CreateMainMenu(layer, contextMenu, tree, selectHandler,
@@ -106,7 +106,7 @@ namespace Drabetro.TaskMerlin.Cpts.Actor
 			bool indenting = true;
 			bool showTreeItems = true;
 			bool showColors = false;
-			Utils.DisplayStyle displayStyle = Utils.DisplayStyle.Name;
+			TaskMerlin.Utils.DisplayStyle displayStyle = TaskMerlin.Utils.DisplayStyle.Name;
 			bool sortData = true;
 			int imageIndex = (int)Images.Index.Actor.Actor;
 			bool addHyphen = false;
