@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
+using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Cpts.Item;
 using Drabetro.TaskMerlin.DB;
 using Control = System.Windows.Forms.Control;

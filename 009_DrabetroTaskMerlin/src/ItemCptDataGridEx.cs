@@ -6,6 +6,7 @@ using Rx = Drabetro.Riverview;
 using TM = Drabetro.TaskMerlin;
 using Utils = Drabetro.TaskMerlin.Utils;
 using Cpts = Drabetro.TaskMerlin.Cpts;
+using Drabetro.TaskMerlin.App;
 
 namespace Drabetro.TaskMerlin
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using ComponentFactory.Krypton.Toolkit;
 
-using Drabetro.TaskMerlinEngine;
 
 
 namespace Drabetro.TaskMerlin.App
