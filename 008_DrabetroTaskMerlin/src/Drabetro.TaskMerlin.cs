@@ -1,12 +1,8 @@
 using Drabetro.ProductLib;
-using Drabetro.TaskMerlinEngine.Automation;
 using ComponentFactory.Krypton.Toolkit;
-using Drabetro.Calendar;
 using Drabetro.Interop.Outlook;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin;
-using Drabetro.TaskMerlin.Design;
-using Drabetro.TaskMerlinControl;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System.CodeDom.Compiler;

@@ -106,7 +106,7 @@ namespace Drabetro.TaskMerlin
         {
             // The title shows the root's name, HTML-encoded, and today's date in the current
             // culture's short format.
-            body = m_rootHPageTitle + HttpUtility.HtmlEncode(((ProjectNode)m_rootItem).Name) + " - " + DateTime.Today.ToShortDateString() + m_rootHPageTitleEnd;
+            body = m_rootHPageTitle + HttpUtility.HtmlEncode(((Cpt)m_rootItem).Name) + " - " + DateTime.Today.ToShortDateString() + m_rootHPageTitleEnd;
             body += BuildHtmlHeaderInTable();
 
             m_itemIndex = 0;
@@ -153,8 +153,8 @@ namespace Drabetro.TaskMerlin
             //Add the items cell images to the report first.
             if (m_doImages)
             {
-                // An item that is not a ProjectNode throws InvalidCastException here.
-                indexList.Add(((ProjectNode)itemToList).ImageIndex);
+                // An item that is not a Cpt throws InvalidCastException here.
+                indexList.Add(((Cpt)itemToList).ImageIndex);
             }
 
             //Add the items fields to the report.
@@ -169,7 +169,7 @@ namespace Drabetro.TaskMerlin
             }
 
             //Recursivly add all our children
-            foreach (ItemCpt child in ((ProjectNode)itemToList).ChildList)
+            foreach (ItemCpt child in ((Cpt)itemToList).ChildList)
             {
                 indexList.AddRange(RecurseGetColourIndexes(child));
             }

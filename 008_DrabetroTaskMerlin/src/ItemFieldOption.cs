@@ -4,15 +4,8 @@ using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Workspace;
 using ComponentFactory.Krypton.Toolkit;
 using Drabetro.Riverview;
-using Drabetro.Calendar;
-using Drabetro.TaskMerlin.Const;
 using Drabetro.TaskMerlin.Columns;
 using Drabetro.TaskMerlin.Cpts.Item;
-using Drabetro.TaskMerlin.Events;
-using Drabetro.TaskMerlinControl; 
-using Drabetro.TaskMerlin.DatabaseTM;
-using Drabetro.TaskMerlinEngine;
-
 namespace Drabetro.TaskMerlin
 {
 	#region Enums

@@ -11,9 +11,6 @@ using Drabetro.Interop.Outlook;
 using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Utils;
 using Drabetro.Riverview;
-using Drabetro.TaskMerlinControl;
-using Drabetro.TaskMerlinEngine;
-using Drabetro.TaskMerlin.Properties;
 using Drabetro.TaskMerlin.Columns;
 
 namespace Drabetro.TaskMerlin {

@@ -7,12 +7,8 @@ using ComponentFactory.Krypton.Workspace;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin.Utils;
 using Drabetro.TaskMerlin.Cpts;
-using Drabetro.TaskMerlin.Controls;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.Databases;
 using Drabetro.TaskMerlin.App;
-using Drabetro.Calendar;
-
 namespace Drabetro.TaskMerlin
 {
   #region NotesPrinter Class

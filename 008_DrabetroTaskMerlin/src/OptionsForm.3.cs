@@ -131,7 +131,7 @@ namespace Drabetro.TaskMerlin
 
                     #endregion
 
-                    Utils.FormsTime.LoadDateDesc(cbRecurDateFormat, DBSettings.RecurrenceSummaryDateFormat);
+                    Utils.Time.FillDateFormatComboBox(cbRecurDateFormat, DBSettings.RecurrenceSummaryDateFormat);
                     cbRecurDateFormat_TextChanged(this, EventArgs.Empty);
                 }
 
@@ -312,8 +312,8 @@ namespace Drabetro.TaskMerlin
                             break;
                     }
 
-                    Utils.FormsTime.SetDateTimePickerFormat(dtCalendarStartTime, Utils.Time.DefaultShortTimeFormat);
-                    Utils.FormsTime.SetDateTimePickerFormat(dtCalendarEndTime, Utils.Time.DefaultShortTimeFormat);
+                    Utils.Time.SetPickerFormat(dtCalendarStartTime, Utils.Time.DefaultShortTimeFormat);
+                    Utils.Time.SetPickerFormat(dtCalendarEndTime, Utils.Time.DefaultShortTimeFormat);
 
                     dtCalendarStartTime.Value           = ActorSettings.Calendar.StartTime;
                     dtCalendarEndTime.Value             = ActorSettings.Calendar.EndTime;
@@ -438,7 +438,7 @@ namespace Drabetro.TaskMerlin
 
                     #region General Settings
 
-                    Utils.FormsTime.LoadDateDesc(cbDateFormat, ActorSettings.DateTimeFormat);
+                    Utils.Time.FillDateFormatComboBox(cbDateFormat, ActorSettings.DateTimeFormat);
                     cbDateFormat_TextChanged(this, EventArgs.Empty);
 
                     chkInterpretCommonDates.Checked             = ActorSettings.InterpretCommonDates;
@@ -476,10 +476,10 @@ namespace Drabetro.TaskMerlin
                     cbtMoveItem.DropDownHeight = 292;
 
                     udSnooze.Value                          = ActorSettings.Reminders.SnoozePeriod;
-                    Utils.Time.TimeUnit snoozeTimeUnit      = Utils.Time.GetTimeUnit(ActorSettings.Reminders.SnoozeUnits, Utils.Time.TimeUnit.Hours);
-                    Utils.FormsTime.FillListWithTimeUnits(cbSnooze, Utils.Time.TimeUnit.Minutes, Utils.Time.TimeUnit.Years, snoozeTimeUnit);
+                    Utils.Time.TimeUnit snoozeTimeUnit      = Utils.Time.GetTimeUnit(ActorSettings.Reminders.SnoozeUnits, TimeUnit.Hours);
+                    Utils.Time.FillUnitComboBox(cbSnooze, TimeUnit.Minutes, TimeUnit.Years, snoozeTimeUnit);
 
-                    Utils.FormsTime.SetDateTimePickerFormat(dtMorningStart, Utils.Time.DefaultShortTimeFormat);
+                    Utils.Time.SetPickerFormat(dtMorningStart, Utils.Time.DefaultShortTimeFormat);
                     dtMorningStart.Value                    = DateTime.Today.Date.AddSeconds(ActorSettings.Reminders.MorningStartSeconds);
 
                     chkReminderPopup.Checked                = ActorSettings.Reminders.ShowPopup;

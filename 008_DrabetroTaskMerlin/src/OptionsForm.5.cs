@@ -9,13 +9,8 @@ using System.Net;
 using Microsoft.VisualBasic;
 using ComponentFactory.Krypton.Toolkit;
 using Drabetro.ProductLib;
-using Drabetro.Controls;
-using Drabetro.Calendar;
-using Drabetro.TaskMerlinControl;
 using Drabetro.TaskMerlin.Utils;
 using Drabetro.TaskMerlin.Cpts;
-using Drabetro.TaskMerlinEngine;
-
 namespace Drabetro.TaskMerlin
 {
 	internal partial class OptionsForm : KryptonForm

@@ -4,10 +4,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Drawing;
-using Drabetro.ASEUtilities;
-using Drabetro.TaskMerlinEngine;
 using Drabetro.Riverview;
-using Drabetro.MAPI;
 using Microsoft.Win32;
 
 namespace Drabetro.TaskMerlin

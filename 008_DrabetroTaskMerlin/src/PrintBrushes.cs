@@ -6,12 +6,8 @@ using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Workspace;
 using Microsoft.Win32;
 using Drabetro.Riverview;
-using Drabetro.Calendar;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.Columns;
-using Drabetro.TaskMerlin.Database;
-using Drabetro.TaskMerlin.DatabaseTM;
-using Drabetro.TaskMerlin.Events;
 using Drabetro.TaskMerlin.Utils;
 
 namespace Drabetro.TaskMerlin

@@ -5,12 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using Drabetro.TaskMerlin.Cpts.Item;
 using Drabetro.TaskMerlin.Columns;
-using Drabetro.TaskMerlin.Events;
-using Drabetro.TaskMerlin.Const;
-using Drabetro.TaskMerlin.Database;
-using Drabetro.TaskMerlin.DatabaseTM;
-using Drabetro.TaskMerlin.GridHandler;
-using Drabetro.TaskMerlin.Printing;
 using Drabetro.TaskMerlin.Utils;
 
 namespace Drabetro.TaskMerlin

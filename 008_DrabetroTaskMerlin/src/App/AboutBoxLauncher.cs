@@ -1,4 +1,3 @@
-using Drabetro.Data;
 using Drabetro.TaskMerlin.App;
 
 namespace Drabetro.TaskMerlin.App

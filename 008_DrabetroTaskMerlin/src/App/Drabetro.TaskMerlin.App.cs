@@ -1,10 +1,6 @@
-using Drabetro.TaskMerlinControl;
-using Drabetro.TaskMerlinEngine.Automation;
 using ComponentFactory.Krypton.Toolkit;
-using Drabetro.Calendar;
 using Drabetro.Interop.Outlook;
 using Drabetro.TaskMerlin;
-using Drabetro.TaskMerlin.Design;
 using Microsoft.VisualBasic;
 using System.CodeDom.Compiler;
 using System.ComponentModel;

@@ -8,9 +8,6 @@ namespace Drabetro.TaskMerlin.App
 
 	using System.Windows.Forms;
 	using ComponentFactory.Krypton.Toolkit;
-
-	using Drabetro.Licensing;
-
 	/// <summary>
 	/// Configure the Export Settings function.
 	/// </summary>

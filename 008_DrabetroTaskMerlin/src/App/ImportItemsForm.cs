@@ -7,8 +7,6 @@ using System.Data;
 using System.IO;
 
 using ComponentFactory.Krypton.Toolkit;
-
-using Drabetro.TaskMerlinControl;
 using Drabetro.Riverview;
 
 namespace Drabetro.TaskMerlin.App

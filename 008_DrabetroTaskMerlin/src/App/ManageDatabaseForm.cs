@@ -395,7 +395,7 @@ namespace Drabetro.TaskMerlin.App
 				DataView dv       = new DataView(DBLayers.Database.Tables.Filter.DSTable);
 						 // Only filters owned by the logged-in user with one of the three listed
 						 // editor types are counted.
-						 dv.RowFilter = "OwnedByID = " + ((ProjectNode)DBLayers.LoginCpt).ID + 
+						 dv.RowFilter = "OwnedByID = " + ((Cpt)DBLayers.LoginCpt).ID + 
                                     " AND EditorType IN (" + (Int32)FilterEditorType.Advanced + "," + (Int32)FilterEditorType.TitleContains + "," + (Int32)FilterEditorType.Explore + ")";
 
 				Int32 n = dv.Count;
@@ -437,7 +437,7 @@ namespace Drabetro.TaskMerlin.App
 				{
 					n++;
 				}
-				foreach (ComputerCpt x in ((ProjectNode)DBLayers.Computer.Root).ChildList)
+				foreach (ComputerCpt x in ((Cpt)DBLayers.Computer.Root).ChildList)
 				{
 					lis = ListAddComputerInfo(x);
 					if (lis)
@@ -466,7 +466,7 @@ namespace Drabetro.TaskMerlin.App
 			// The root computer is listed only while logged in; a child computer is listed in
 			// every login state. Either way, only LoggedIn counts toward the number of logged in
 			// users.
-			if (((ProjectNode)cpt).IsRoot && loginstate != ComputerLoginState.LoggedIn) return false;
+			if (((Cpt)cpt).IsRoot && loginstate != ComputerLoginState.LoggedIn) return false;
 				
 			// Current login state
 			String currentlogin = String.Empty;
@@ -487,7 +487,7 @@ namespace Drabetro.TaskMerlin.App
 			}
 
 			// Header
-			String line = ((ProjectNode)cpt).Name + ":\t" + currentlogin;
+			String line = ((Cpt)cpt).Name + ":\t" + currentlogin;
 			ListAdd(line, false);
 
 			// Last login
@@ -497,7 +497,7 @@ namespace Drabetro.TaskMerlin.App
 				ActorCpt lastloginby = DBLayers.Actor.FindCptByID(login.ActorID);
 				if (lastloginby != null)
 				{
-					actorname = ((ProjectNode)lastloginby).Name;
+					actorname = ((Cpt)lastloginby).Name;
 				}
 				line = "\t" + actorname + " last logged in on " + login.Time;
 				ListAdd(line, false);
@@ -510,7 +510,7 @@ namespace Drabetro.TaskMerlin.App
 				ActorCpt lastlogoutby = DBLayers.Actor.FindCptByID(logout.ActorID);
 				if (lastlogoutby != null)
 				{
-					actorname = ((ProjectNode)lastlogoutby).Name;
+					actorname = ((Cpt)lastlogoutby).Name;
 				}
 				line =  "\t" + actorname + " last logged out on " + logout.Time;
 				ListAdd(line, false);
@@ -523,7 +523,7 @@ namespace Drabetro.TaskMerlin.App
 				ActorCpt lastrefreshby = DBLayers.Actor.FindCptByID(refresh.ActorID);
 				if (lastrefreshby != null)
 				{
-					actorname = ((ProjectNode)lastrefreshby).Name;
+					actorname = ((Cpt)lastrefreshby).Name;
 				}
 				line = "\t" + actorname + " last refresh on " + refresh.Time;
 				ListAdd(line, false);

@@ -948,25 +948,25 @@ namespace Drabetro.TaskMerlin.App
 
     private void InitializeRecurrenceData(DBRecurrenceSettings recur)
     {
-      Utils.FormsTime.SetDateTimePickerFormat(dtRangeStart,Utils.Time.DefaultLongDateFormat);
+      Utils.Time.SetPickerFormat(dtRangeStart,Utils.Time.DefaultLongDateFormat);
       dtRangeStart.Value=Now();
 
-      Utils.FormsTime.SetDateTimePickerFormat(dtRangeEndBy,Utils.Time.DefaultLongDateFormat);
+      Utils.Time.SetPickerFormat(dtRangeEndBy,Utils.Time.DefaultLongDateFormat);
       udRangeEndAfter.Value=10;
       // The default end is the start plus as many days as the default occurrence count, 10.
       dtRangeEndBy.Value=Utils.Time.GetInstant(dtRangeStart.Value,(int)udRangeEndAfter.Value,(int)TimeUnit.Day);
 
       udRecurPeriod.Value=1;
-      Utils.FormsTime.FillListWithTimeUnits(cbRecurPeriod,TUStart,TUEnd,TUDefault);
+      Utils.Time.FillUnitComboBox(cbRecurPeriod,TUStart,TUEnd,TUDefault);
 
-      Utils.FormsTime.FillListWithTimeUnits(cbRecurOnPeriod,TimeUnit.Week,TimeUnit.Month,TimeUnit.Week,false);
+      Utils.Time.FillUnitComboBox(cbRecurOnPeriod,TimeUnit.Week,TimeUnit.Month,TimeUnit.Week,false);
       FillWeeks();
       FillMonths();
       FillDates();
       SetRecurOnPeriod(true);
 
       udCompletionPeriod.Value=1;
-      Utils.FormsTime.FillListWithTimeUnits(cbCompletionPeriod,TUStart,TUEnd,TUDefault);
+      Utils.Time.FillUnitComboBox(cbCompletionPeriod,TUStart,TUEnd,TUDefault);
 
       // The unit and period lists must be filled before this, because SetRecurrenceData selects
       // items by index and by text.
@@ -1536,7 +1536,7 @@ namespace Drabetro.TaskMerlin.App
         // so the row holds the new values when it is sent.
         GetRecurrenceData(Cpt.DBRow.Data.Item.Recurrence);
 				Cpt.DBRow.Data.Write();		
-        Cpt.DBRow.ModifiedByID=((ProjectNode)Cpt.Layer.DBLayers.LoginCpt).ID;
+        Cpt.DBRow.ModifiedByID=((Cpt)Cpt.Layer.DBLayers.LoginCpt).ID;
         Cpt.DBRow.DateModified=DateTime.Now;
         Cpt=API.Item.Modify(Cpt);
         // Modify's result replaces Cpt. A null result is treated as a failed save.

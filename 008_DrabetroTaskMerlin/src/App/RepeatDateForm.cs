@@ -46,8 +46,8 @@ namespace Drabetro.TaskMerlin.App
                 }
             }
 
-            FormsTime.SetDateTimePickerFormat(dtRangeStart, Time.DefaultLongDateFormat);
-            FormsTime.SetDateTimePickerFormat(dtRangeEndBy, Time.DefaultLongDateFormat);
+            Utils.Time.SetPickerFormat(dtRangeStart, Time.DefaultLongDateFormat);
+            Utils.Time.SetPickerFormat(dtRangeEndBy, Time.DefaultLongDateFormat);
 
             // With no stored start date, the item's own start date is used.
             if (Time.IsNullDate(repeat.StartDate))

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DBLayers.Document;
 using Drabetro.Riverview;
 
 namespace Drabetro.TaskMerlin.Utils
@@ -41,15 +40,15 @@ namespace Drabetro.TaskMerlin.Utils
 				throw new Exception("Invalid empty tree");
 			if (tree[0] != '+')
 				throw new Exception("Expecting category");
-			Tokens.GetName(tree, true);
-			string categoriesTree = Tokens.GetBody(tree);
-			string token1 = Tokens.Get(categoriesTree);
+			Utils.TreeParser.GetCategoryID(tree, true);
+			string categoriesTree = Utils.TreeParser.GetChildTokens(tree);
+			string token1 = Utils.TreeParser.GetToken(categoriesTree);
 			while(token1 != string.Empty) {
 				if (token1[0] == '+') {
-					string categoryName = Tokens.GetName(token1, true);
+					string categoryName = Utils.TreeParser.GetCategoryID(token1, true);
 					ListViewGroup rowGroup = listView.Groups.Add(categoryName, categoryName);
-					string rows = Tokens.GetBody(token1);
-					string token2 = Tokens.Get(rows);
+					string rows = Utils.TreeParser.GetChildTokens(token1);
+					string token2 = Utils.TreeParser.GetToken(rows);
 					while (token2 != string.Empty) {
 						// Nested '+' categories and "-" tokens add no row but are still stepped
 						// over below.
@@ -73,14 +72,14 @@ namespace Drabetro.TaskMerlin.Utils
 							rows = rows.Substring(token2.Length + 1);
 						else
 							rows = string.Empty;
-						token2 = Tokens.Get(rows);
+						token2 = Utils.TreeParser.GetToken(rows);
 					}
 				}
 				if (categoriesTree.Length > (token1.Length + 1))
 					categoriesTree = categoriesTree.Substring(token1.Length + 1);
 				else
 					categoriesTree = string.Empty;
-				token1 = Tokens.Get(categoriesTree);
+				token1 = Utils.TreeParser.GetToken(categoriesTree);
 			}
 		}
 

@@ -5,22 +5,6 @@ using System.Windows.Forms;
 namespace Drabetro.TaskMerlin.Utils
 {
     /// <summary>
-    /// Time units as the settings store them (a snooze of 30 with unit 3 is 30 minutes).
-    /// </summary>
-    internal enum kk
-    {
-        None = 0,
-        Millisecond = 1,
-        Second = 2,
-        Minute = 3,
-        Hour = 4,
-        Day = 5,
-        Week = 6,
-        Month = 7,
-        Year = 8
-    }
-
-    /// <summary>
     /// Static helpers for date sentinels, database nulls, time-unit names and arithmetic, and
     /// date-format pickers.
     /// </summary>
