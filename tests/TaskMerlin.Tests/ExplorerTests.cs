@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.Columns;
 using Drabetro.TaskMerlin.Cpts.Filter;
 using Xunit;
 using ItemAPI = Drabetro.TaskMerlin.API.Item;
@@ -67,6 +70,27 @@ namespace TaskMerlin.Tests
 			Query.GetCalendarFilterDates(layers.Filter.InvariantCpts.CalendarCpt.DBRow.Template, out readStart, out readEnd);
 			Assert.Equal(start, readStart);
 			Assert.Equal(end, readEnd);
+		}
+
+		[Fact]
+		public void HtmlReportListsTheFolderItemsInTheGridColumns()
+		{
+			ItemCpt folder = layers.Item.Root;
+			ItemAPI.Create(layers.Item, folder, layers.Attributes.ItemType.DefaultCpt, "Write <report>");
+			CptList items = new CptList();
+			folder.DepthList(items);
+			ItemFieldCpt status = layers.Item.Field.FieldCpt(ItemColumn.Status);
+			CptList fields = new CptList();
+			fields.Add(status);
+			PrintBrushes brushes = new PrintBrushes();
+			brushes.BorderBrush = brushes.LineBrush = brushes.SummaryTextBrush = brushes.Text = Brushes.Black;
+			brushes.SummaryBackBrush = brushes.AlternateBrush = brushes.HighlightBrush = brushes.GridColor = Brushes.White;
+
+			HtmlReport report = new HtmlReport(layers.LoginCpt, folder, items, fields, new List<int> { 200, 90 }, brushes, false, 0);
+			report.Render();
+
+			Assert.Contains("Write &lt;report&gt;", report.Html);
+			Assert.Contains(status.HeaderName, report.Html);
 		}
 	}
 }
