@@ -1,4 +1,4 @@
-using Drabetro.TaskMerlin.DB.DSDatabase;
+using static Drabetro.TaskMerlin.DB.DSDatabase;
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -373,7 +373,7 @@ internal class ItemGridPrinter
             //
             // Check if the item is a valid item
             //
-            ItemRow row = (ItemRow)editor[currentRow].Row;
+            DB.DSDatabase.ItemRow row = (DB.DSDatabase.ItemRow)editor[currentRow].Row;
             ItemCpt itemCpt = sender.Item.DBTable.Cpt(row);
             // Rows with no matching component are skipped, but still advance currentRow so the
             // loop keeps moving.

@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Drawing;
 using Drabetro.Riverview;
+using Drabetro.Dalvidex;
 using Microsoft.Win32;
 
 namespace Drabetro.TaskMerlin

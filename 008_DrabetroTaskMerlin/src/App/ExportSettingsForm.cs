@@ -131,7 +131,7 @@ namespace Drabetro.TaskMerlin.App
 			{
 				XmlSettings xmlTMSettings = new XmlSettings(this.SaveFileExport.FileName);
 
-				TableCpt tblCpt = this.DBLayers.Database.Tables.ActorSetting;
+				DBActorSettingTable tblCpt = this.DBLayers.Database.Tables.ActorSetting;
 				ActorCpt actorCpt = this.DBLayers.LoginCpt;
 
 				if(this.chkColumns.Checked)

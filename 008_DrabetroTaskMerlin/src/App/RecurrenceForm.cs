@@ -1043,7 +1043,7 @@ namespace Drabetro.TaskMerlin.App
       udRangeEndAfter.Value=10;
       if (recur.HasEndDate)
       {
-        if (recur.EndType==RecurrenceEndType.Instances) 
+        if (recur.EndType==RecurrenceEndType.Occurrences) 
         {
           rbRangeEndAfter.Checked=true;
           // NumericUpDown throws on values below its Minimum of 1, so a stored 0 keeps the default
@@ -1431,7 +1431,7 @@ namespace Drabetro.TaskMerlin.App
 			{
         if (rbRangeEndAfter.Checked)
 				{
-					recur.EndType=RecurrenceEndType.Instances;
+					recur.EndType=RecurrenceEndType.Occurrences;
 					recur.Occurrences=(int)udRangeEndAfter.Value;					
 				}
 				else if (rbRangeEndBy.Checked)
