@@ -91,6 +91,15 @@ namespace Drabetro.TaskMerlin.App
 			return -1;
 		}
 
+		/// <summary>
+		/// The column of the field in the table style; null when it shows none.
+		/// </summary>
+		public ItemGridColumn FindColumnStyle(DataGridTableStyle tableStyle, ItemColumn id)
+		{
+			int index = FindColumnStyleIndex(tableStyle, id);
+			return (index < 0) ? null : (ItemGridColumn)tableStyle.GridColumnStyles[index];
+		}
+
 		public string TableStyleToString(DataGridTableStyle tableStyle)
 		{
 			List<string> tokens = new List<string>();
