@@ -6,6 +6,7 @@ using System.Data;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin.Columns;
 using Drabetro.TaskMerlin.Utils;
+using Object = System.Object;
 
 namespace Drabetro.TaskMerlin;
 

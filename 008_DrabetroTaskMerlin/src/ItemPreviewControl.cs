@@ -14,7 +14,6 @@ using Drabetro.TaskMerlin.Cpts.Actor;
 using Drabetro.TaskMerlin.Cpts.Item;
 using Color = System.Drawing.Color;
 
-using Drabetro.TaskMerlin.Cpts.Field;
 
 
 using Drabetro.TaskMerlin.App;

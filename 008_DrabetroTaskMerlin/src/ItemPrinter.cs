@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Drawing.Printing;
+using String = System.String;
+using Exception = System.Exception;
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Workspace;

@@ -6,6 +6,8 @@ using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Workspace;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin.Utils;
+using Object = System.Object;
+using String = System.String;
 using Drabetro.TaskMerlin.Cpts;
 using Drabetro.TaskMerlin.DB;
 using Drabetro.TaskMerlin.App;

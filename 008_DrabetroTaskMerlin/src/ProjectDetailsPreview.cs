@@ -67,7 +67,7 @@ namespace Drabetro.TaskMerlin
             Document.BeginPrint += new System.Drawing.Printing.PrintEventHandler(OnBeginPrint);
             // The page handler overrides the base page event; it draws one page of rows and
             // decides whether another page follows.
-            Document.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(__nad600c7dced9aee9a726972b);
+            Document.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(OnPrintPage);
             Document.EndPrint += new System.Drawing.Printing.PrintEventHandler(OnEndPrint);
 			
             PreviewTitle = "Print Project Details Preview";
@@ -122,7 +122,7 @@ namespace Drabetro.TaskMerlin
             if (disposing) {
                 // Detach event handlers
                 Document.BeginPrint -= new System.Drawing.Printing.PrintEventHandler(OnBeginPrint);
-                Document.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(__nad600c7dced9aee9a726972b);
+                Document.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(OnPrintPage);
                 Document.EndPrint -= new System.Drawing.Printing.PrintEventHandler(OnEndPrint);
             }
             base.Dispose(disposing);
@@ -149,9 +149,9 @@ namespace Drabetro.TaskMerlin
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The event args.</param>
-        protected override void __nad600c7dced9aee9a726972b(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        protected override void OnPrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            base.__nad600c7dced9aee9a726972b(sender, e);
+            base.OnPrintPage(sender, e);
             
             // Call the mandatory printing routine
             PrintPageContent(sender, e);
