@@ -478,8 +478,7 @@ namespace Drabetro.TaskMerlin
 
             // The New submenu is built from the item type list. Its entries call
             // ContextMenu_ClickMenu, not ContextMenu_ClickItem.
-            NewItemContextMenu = Drabetro.TaskMerlin.Cpts.Attribute.Control.CreateNewImageMenuItem
-                (DBLayers.Attributes.ItemType, contextmenu, null, ContextMenu_ClickMenu);
+            NewItemContextMenu = NewItemTypeMenuItem(contextmenu);
 
             // This must stay first in the menu, because RebuildNewItemMenu reinserts it at
             // NewItemMenuIndex, which is 0.
@@ -1036,8 +1035,7 @@ namespace Drabetro.TaskMerlin
             // destroyed, and the new one takes the same position.
             TreeView.ContextMenuStrip.Items.Remove(NewItemContextMenu);
             DestroyNewItemContextMenu();
-            NewItemContextMenu = Drabetro.TaskMerlin.Cpts.Attribute.Control.CreateNewImageMenuItem
-                (DBLayers.Attributes.ItemType, (ImageContextMenu)TreeView.ContextMenuStrip, null, ContextMenu_ClickMenu);
+            NewItemContextMenu = NewItemTypeMenuItem((ImageContextMenu)TreeView.ContextMenuStrip);
             TreeView.ContextMenuStrip.Items.Insert(NewItemMenuIndex, NewItemContextMenu);
         }
 
@@ -1136,6 +1134,18 @@ namespace Drabetro.TaskMerlin
         /// Button visibility is applied before the toolbar handlers are registered, so
         /// InitializeButtonVisibility calls the handlers itself.
         /// </summary>
+        /// <summary>
+        /// The "New" menu item whose submenu lists the item types of the item type view.
+        /// </summary>
+        private ImageMenuItem NewItemTypeMenuItem(ImageContextMenu contextMenu)
+        {
+            ImageMenuItem item = Drabetro.TaskMerlin.Cpts.Control.PopulateImageContextMenu(DBLayers.Attributes.ItemType, false, contextMenu,
+                DBLayers.Attributes.ItemType.GetAttributeViewAndCategorizedTree(false, false), null, ContextMenu_ClickMenu,
+                true, true, false, Utils.DisplayStyle.Name, true, 0, false);
+            item.Text = "&New";
+            return item;
+        }
+
         private void InitializeEmbeddedControls()
         {
             // Preferences from the database
@@ -1480,7 +1490,7 @@ namespace Drabetro.TaskMerlin
             }
 
             // New Item
-            NewItemSplitButton.DropDown = Drabetro.TaskMerlin.Cpts.Attribute.Control.CreateNewContextMenu(DBLayers.Attributes.ItemType, OnNoOp, null, ToolbarNewMenu_ClickItem);
+            NewItemSplitButton.DropDown = Drabetro.TaskMerlin.Cpts.Control.CreateNewContextMenu(DBLayers.Attributes.ItemType, OnNoOp, null, ToolbarNewMenu_ClickItem, DBLayers.Attributes.ItemType.GetAttributeViewAndCategorizedTree(false, false));
         }
 
         #endregion Initialize Embedded Controls ======================================================================
