@@ -30,8 +30,8 @@ namespace Drabetro.TaskMerlin.App
 			if (reg.Version.Installed == 0)
 			{
 				// A new installation: the evaluation period starts today.
-				options.TMRegHandler.XmlFile.Reset();
-				reg.Registration.PSerial = EditionHelper.SerialFromEdition(Edition.Evaluation);
+				if (reg.Registration.PSerial == string.Empty)
+					reg.Registration.PSerial = EditionHelper.SerialFromEdition(Edition.Evaluation);
 				reg.Version.Installed = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 				options.TMRegHandler.Write();
 			}
