@@ -41,7 +41,6 @@ namespace Drabetro.TaskMerlin.App
 			{
 				rForm.ShowDialog();
 			}
-			OnRenderMixChanged();
 			return IsLicensed(options.TMReg) || !EvaluationPeriod.bil(options.TMReg);
 		}
 
