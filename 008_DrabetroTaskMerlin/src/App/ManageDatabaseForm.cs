@@ -396,7 +396,7 @@ namespace Drabetro.TaskMerlin.App
 						 // Only filters owned by the logged-in user with one of the three listed
 						 // editor types are counted.
 						 dv.RowFilter = "OwnedByID = " + ((Cpt)DBLayers.LoginCpt).ID + 
-                                    " AND EditorType IN (" + (Int32)FilterEditorType.Advanced + "," + (Int32)FilterEditorType.TitleContains + "," + (Int32)FilterEditorType.Explore + ")";
+                                    " AND EditorType IN (" + (Int32)DBFilter.EditorType.Wizard + "," + (Int32)DBFilter.EditorType.Design + "," + (Int32)DBFilter.EditorType.Query + ")";
 
 				Int32 n = dv.Count;
 				ListAdd(n.ToString()+" filters", false);
