@@ -10,6 +10,7 @@ using Microsoft.VisualBasic;
 using ComponentFactory.Krypton.Toolkit;
 using Drabetro.ProductLib;
 using Drabetro.TaskMerlin.Utils;
+using String = System.String;
 using Drabetro.TaskMerlin.Cpts;
 namespace Drabetro.TaskMerlin
 {

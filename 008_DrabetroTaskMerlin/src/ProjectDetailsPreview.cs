@@ -6,6 +6,7 @@ using System.Drawing.Printing;
 using Drabetro.TaskMerlin.Cpts.Item;
 using Drabetro.TaskMerlin.Columns;
 using Drabetro.TaskMerlin.Utils;
+using String = System.String;
 
 namespace Drabetro.TaskMerlin
 { 

@@ -3,7 +3,7 @@ namespace Drabetro.TaskMerlin.API {
         /// <summary>
         /// Entry point for tests; the body is empty, so calling it does nothing.
         /// </summary>
-        internal static void Run(TMMain tmMain) {
+        internal static void Run(MainApp tmMain) {
         }
     }
 }

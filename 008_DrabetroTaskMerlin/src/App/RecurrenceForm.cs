@@ -1021,7 +1021,7 @@ namespace Drabetro.TaskMerlin.App
           cbmRecurOnDates.Text=NumbersToMonthDays(recur.Dates);
           cbmRecurOnMonths.Text=NumbersToMonths(recur.Periods);
           break;
-        case RecurrenceType.Completion:										
+        case RecurrenceType.CompletionPeriod:										
           // Set CompletionPeriod					
           rbCompletionPeriod.Checked=true;
           udCompletionPeriod.Value=recur.Interval;
@@ -1420,7 +1420,7 @@ namespace Drabetro.TaskMerlin.App
 			}
 			else if (rbCompletionPeriod.Checked)
 			{
-        recur.Type=RecurrenceType.Completion;
+        recur.Type=RecurrenceType.CompletionPeriod;
         recur.Interval=(int)udCompletionPeriod.Value;
         recur.IntervalUnits=GetUnits(cbCompletionPeriod);
 			}
@@ -1568,7 +1568,7 @@ namespace Drabetro.TaskMerlin.App
       {
         DBRecurrenceSettings recur=GetRecurrenceData();
         // Completion recurrence has no fixed schedule, so there is no end date or count to derive.
-        if (recur.Type==RecurrenceType.Completion) 
+        if (recur.Type==RecurrenceType.CompletionPeriod) 
         {
           return;
         } 
@@ -1586,7 +1586,7 @@ namespace Drabetro.TaskMerlin.App
       try
       {
         DBRecurrenceSettings recur=GetRecurrenceData();
-        if (recur.Type==RecurrenceType.Completion) 
+        if (recur.Type==RecurrenceType.CompletionPeriod) 
         {
           return;
         } 

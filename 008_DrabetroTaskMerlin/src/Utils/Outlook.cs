@@ -192,7 +192,7 @@ namespace Drabetro.TaskMerlin.Utils
 						Path.GetFileName(entryID + "_" + attachment.FileName);
 					// An existing file is reused rather than overwritten, so a second import of
 					// the same item links the copy saved earlier.
-					if (!File.Exists(filePath))
+					if (!System.IO.File.Exists(filePath))
 					{
 						attachment.SaveAsFile(filePath);
 					}
@@ -249,7 +249,7 @@ namespace Drabetro.TaskMerlin.Utils
 
 					string filePath = attachmentsFolder + "\\" +
 						Path.GetFileName(entryID + "_" + attachment.FileName);
-					if (!File.Exists(filePath))
+					if (!System.IO.File.Exists(filePath))
 					{
 						attachment.SaveAsFile(filePath);
 					}
@@ -1116,7 +1116,7 @@ namespace Drabetro.TaskMerlin.Utils
 
 			// HasEndDate is computed from EndType before EndType is assigned below, so it reflects
 			// the earlier setting.
-			recSettings.HasEndDate = (recSettings.EndType != RecurrenceEndType.NoEnd);
+			recSettings.HasEndDate = (recSettings.EndType != RecurrenceEndType.None);
 			if (!recPat.NoEndDate)
 			{
 				recSettings.EndDate = recPat.PatternEndDate;
@@ -1128,7 +1128,7 @@ namespace Drabetro.TaskMerlin.Utils
 				// and zero means it never ends.
 				recSettings.Occurrences = recPat.Occurrences;
 				recSettings.EndType = ((recSettings.Occurrences > 0) ?
-					RecurrenceEndType.Occurrence : RecurrenceEndType.NoEnd);
+					RecurrenceEndType.Occurrences : RecurrenceEndType.None);
 			}
 			// The next date is calculated before the settings are written.
 			Cpts.Item.Recurrence.CalculateNextDate(itemCpt);
@@ -1252,8 +1252,8 @@ namespace Drabetro.TaskMerlin.Utils
 			// The body is separated from the header lines by a blank line.
 			rt.SelectedText = "\n" + itemBody;
 			// Content keeps the RTF. ContentText keeps the plain text after the RTF is reloaded.
-			itemCpt.DBRow.Content = Riverview.RTF.SaveRtf(rt);
-			Riverview.RTF.LoadRtf(rt, rt.VisibleRtf);
+			itemCpt.DBRow.Content = Utils.RTF.SaveRtf(rt);
+			Utils.RTF.LoadRtf(rt, rt.VisibleRtf);
 			itemCpt.DBRow.ContentText = rt.Text;
 		}
 
