@@ -5,8 +5,9 @@ using System.Windows.Forms;
 namespace Drabetro.TaskMerlin
 {
 	/// <summary>
-	/// Window helpers: hiding the caret of a read-only text box, and the WM_WINDOWPOSCHANGING
-	/// data the main window reads.
+	/// Window helpers: keeping the caret where the user left it in the main window, hiding the
+	/// caret of a read-only text box, the names of the hot key modifiers, and the
+	/// WM_WINDOWPOSCHANGING data the main window reads.
 	/// </summary>
 	internal class CaretHelper
 	{
@@ -36,6 +37,52 @@ namespace Drabetro.TaskMerlin
 			}
 			catch (Exception)
 			{
+			}
+		}
+
+		/// <summary>
+		/// The name of a hot key modifier (MOD_ALT 1, MOD_CONTROL 2, MOD_WIN 8); empty for any
+		/// other value.
+		/// </summary>
+		internal static string bbp(int modifier)
+		{
+			switch (modifier)
+			{
+				case 1: return "Alt";
+				case 2: return "Ctrl";
+				case 8: return "Windows";
+			}
+			return string.Empty;
+		}
+
+		private static Control LastFocused;
+
+		/// <summary>
+		/// When the form is activated again, the control that had the focus when it was left
+		/// gets it back.
+		/// </summary>
+		internal static void Attach(Form form)
+		{
+			form.Deactivate += new EventHandler(Form_Deactivate);
+			form.Activated += new EventHandler(Form_Activated);
+		}
+
+		private static void Form_Deactivate(object sender, EventArgs e)
+		{
+			Control control = ((Form)sender).ActiveControl;
+			// A container's own active control is the one holding the caret.
+			while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+			{
+				control = ((ContainerControl)control).ActiveControl;
+			}
+			LastFocused = control;
+		}
+
+		private static void Form_Activated(object sender, EventArgs e)
+		{
+			if (LastFocused != null && !LastFocused.IsDisposed && LastFocused.CanFocus)
+			{
+				LastFocused.Focus();
 			}
 		}
 	}

@@ -141,7 +141,7 @@ namespace Drabetro.TaskMerlin
 
                 // Public filters may be deleted only by logins whose permission row allows editing
                 // them.
-                if (cpt.DBRow.Flags_PublicFilter && !DBLayers.LoginCpt.PermissionCpt.DBRow.Data.TMPermissions.CanEditPublicFilters)
+                if (cpt.DBRow.Flags_PublicFilter && !DBLayers.LoginCpt.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.General.CanEditPublicFilters)
                 {
                     MessageBox.Show("You do not have permission to delete a public filter", "Delete Filter", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return cpt;
@@ -150,7 +150,7 @@ namespace Drabetro.TaskMerlin
                 if (prompt)
                 {
                     string msg = "Are you sure you want to permanently delete \"" + cpt.Name + "\"?";
-                    DialogResult re = MessageBoxImg.Show(msg, "Confirm Filter Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question);
+                    DialogResult re = MessageBoxImg.Show(msg, "Confirm Filter Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question, null);
                     // Only an explicit No cancels; the dialog offers just Yes and No.
                     if (re == DialogResult.No) return cpt;
                 }

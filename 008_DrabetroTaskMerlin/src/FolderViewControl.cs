@@ -478,8 +478,7 @@ namespace Drabetro.TaskMerlin
 
             // The New submenu is built from the item type list. Its entries call
             // ContextMenu_ClickMenu, not ContextMenu_ClickItem.
-            NewItemContextMenu = Drabetro.TaskMerlin.Cpts.Attribute.Control.CreateNewImageMenuItem
-                (DBLayers.Attributes.ItemType, contextmenu, null, ContextMenu_ClickMenu);
+            NewItemContextMenu = NewItemTypeMenuItem(contextmenu);
 
             // This must stay first in the menu, because RebuildNewItemMenu reinserts it at
             // NewItemMenuIndex, which is 0.
@@ -858,11 +857,11 @@ namespace Drabetro.TaskMerlin
                 }
                 else if (item.Equals(CopyItemMenu))
                 {
-                    Explorer.Clipboard.bfc(ContextCpt, true);
+                    Explorer.Clipboard.CopyItem(ContextCpt, true);
                 }
                 else if (item.Equals(PasteItemMenu))
                 {
-                    Explorer.Clipboard.bfe(ContextCpt);
+                    Explorer.Clipboard.PasteItems(ContextCpt);
                 }
                 else if (item.Equals(MoveItemMenu))
                 {
@@ -959,14 +958,14 @@ namespace Drabetro.TaskMerlin
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.ci(DBLayers.LoginCpt, false, ContextCpt);
+                        CptControls.Explorer.Print.PrintItem(Explorer, false, ContextCpt);
                     }
                 }
                 else if (item.Equals(PreviewMenu5))
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.ci(DBLayers.LoginCpt, true, ContextCpt);
+                        CptControls.Explorer.Print.PrintItem(Explorer, true, ContextCpt);
                     }
                 }
                 else if (item.Equals(RestoreColorsMenu))
@@ -1036,8 +1035,7 @@ namespace Drabetro.TaskMerlin
             // destroyed, and the new one takes the same position.
             TreeView.ContextMenuStrip.Items.Remove(NewItemContextMenu);
             DestroyNewItemContextMenu();
-            NewItemContextMenu = Drabetro.TaskMerlin.Cpts.Attribute.Control.CreateNewImageMenuItem
-                (DBLayers.Attributes.ItemType, (ImageContextMenu)TreeView.ContextMenuStrip, null, ContextMenu_ClickMenu);
+            NewItemContextMenu = NewItemTypeMenuItem((ImageContextMenu)TreeView.ContextMenuStrip);
             TreeView.ContextMenuStrip.Items.Insert(NewItemMenuIndex, NewItemContextMenu);
         }
 
@@ -1136,6 +1134,18 @@ namespace Drabetro.TaskMerlin
         /// Button visibility is applied before the toolbar handlers are registered, so
         /// InitializeButtonVisibility calls the handlers itself.
         /// </summary>
+        /// <summary>
+        /// The "New" menu item whose submenu lists the item types of the item type view.
+        /// </summary>
+        private ImageMenuItem NewItemTypeMenuItem(ImageContextMenu contextMenu)
+        {
+            ImageMenuItem item = Drabetro.TaskMerlin.Cpts.Control.PopulateImageContextMenu(DBLayers.Attributes.ItemType, false, contextMenu,
+                DBLayers.Attributes.ItemType.GetAttributeViewAndCategorizedTree(false, false), null, ContextMenu_ClickMenu,
+                true, true, false, Utils.DisplayStyle.Name, true, 0, false);
+            item.Text = "&New";
+            return item;
+        }
+
         private void InitializeEmbeddedControls()
         {
             // Preferences from the database
@@ -1480,7 +1490,7 @@ namespace Drabetro.TaskMerlin
             }
 
             // New Item
-            NewItemSplitButton.DropDown = Drabetro.TaskMerlin.Cpts.Attribute.Control.CreateNewContextMenu(DBLayers.Attributes.ItemType, OnNoOp, null, ToolbarNewMenu_ClickItem);
+            NewItemSplitButton.DropDown = Drabetro.TaskMerlin.Cpts.Control.CreateNewContextMenu(DBLayers.Attributes.ItemType, OnNoOp, null, ToolbarNewMenu_ClickItem, DBLayers.Attributes.ItemType.GetAttributeViewAndCategorizedTree(false, false));
         }
 
         #endregion Initialize Embedded Controls ======================================================================
@@ -1577,7 +1587,7 @@ namespace Drabetro.TaskMerlin
         }
 
         /// <summary>Cancels selections that were not made by the user or by code</summary>
-        private void CptTreeView_CptBeforeSelect(object sender, Component cpt, System.Windows.Forms.TreeViewCancelEventArgs e)
+        private void CptTreeView_CptBeforeSelect(object sender, Cpt cpt, System.Windows.Forms.TreeViewCancelEventArgs e)
         {
             // TreeViewAction.Unknown covers selections not made by mouse, keyboard, collapse or
             // expand. These are cancelled unless CptTreeView.Selection_Action_Code is set.
@@ -1589,7 +1599,7 @@ namespace Drabetro.TaskMerlin
         }
 
         /// <summary>Expands an item when it is selected by mouse</summary>  
-        private void CptTreeView_CptAfterSelect(object sender, Component cpt, System.Windows.Forms.TreeViewEventArgs e)
+        private void CptTreeView_CptAfterSelect(object sender, Cpt cpt, System.Windows.Forms.TreeViewEventArgs e)
         {
             if ((cpt == null)) { return; }
             ItemCpt tcpt = CptTreeView.Cpt(e.Node);
@@ -1615,7 +1625,7 @@ namespace Drabetro.TaskMerlin
         private System.Windows.Forms.TreeViewHitTestLocations LocationForDoubleClick = System.Windows.Forms.TreeViewHitTestLocations.None;
 
 
-        private void CptTreeView_CptDoubleClick(object sender, Component cpt)
+        private void CptTreeView_CptDoubleClick(object sender, Cpt cpt)
         {
             // Validations - if it's not a label then return
             if (LocationForDoubleClick != System.Windows.Forms.TreeViewHitTestLocations.Label) { return; }

@@ -22,7 +22,7 @@ namespace Drabetro.TaskMerlin {
             get {
                 // Assumes the item grid pane's control is a DBCptDataGridEx; any other control
                 // type makes this cast throw.
-                return ((DBCptDataGridEx)Explorer.ItemGridPane.K8).DataGrid;
+                return ((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).DataGrid;
             }
         }
 
@@ -58,7 +58,7 @@ namespace Drabetro.TaskMerlin {
 
             try {
                 Explorer.ParentForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                Explorer.ali.Show("Copying items to the clipboard...");
+                Explorer.StatusStrip.Show("Copying items to the clipboard...");
 
                 CptList fields = new CptList();
 
@@ -75,9 +75,9 @@ namespace Drabetro.TaskMerlin {
                 count = clipboard.Count;
 
                 if (count == 0) {
-                    Explorer.ali.Show("No items copied");
+                    Explorer.StatusStrip.Show("No items copied");
                 } else {
-                    Explorer.ali.Show("Copied " + count + " item" + Utils.String.Plural(count) + " to the clipboard");
+                    Explorer.StatusStrip.Show("Copied " + count + " item" + Utils.String.Plural(count) + " to the clipboard");
                 }
 
             } catch (System.Exception exc) {
@@ -100,7 +100,7 @@ namespace Drabetro.TaskMerlin {
             if (App.LicenseChecker.CanUpdate(Explorer.Options.TMReg)) {
                 return true;
             } else {
-                LicenseMsgForm.Display(Explorer.Options, "Your evaluation period has ended. Purchasing a license is required to create new items.");
+                App.LicenseMsgForm.Display(Explorer.Options, "Your evaluation period has ended. Purchasing a license is required to create new items.");
                 return false;
             }
         }
@@ -116,10 +116,10 @@ namespace Drabetro.TaskMerlin {
 
             try {
                 if (target == null) {
-                    target = Explorer.ana();
+                    target = Explorer.CurrentItem();
 
                     if (target == null) {
-                        if (Explorer.CalendarViewPane.bgf.Calendar.Focused) {
+                        if (Explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) {
                             target = DBLayers.Item.InvariantCpts.CalendarInboxCpt;
                         } else {
                             target = DBLayers.Item.InvariantCpts.InboxCpt;
@@ -140,12 +140,12 @@ namespace Drabetro.TaskMerlin {
 
                 if (!data.GetDataPresent(format.Name, false)) {
                     if (!data.GetDataPresent("FileGroupDescriptor", false)) {
-                        Explorer.ali.Show("No Item clipboard data present");
+                        Explorer.StatusStrip.Show("No Item clipboard data present");
                         return;
                     }
 
                     try {
-                        ItemCptCalendar calendar = Explorer.CalendarViewPane.bgf;
+                        ItemCptCalendar calendar = Explorer.CalendarViewPane.CalendarCpt;
 
                         // Outside folder view the resolved target is dropped so imported items go
                         // to the calendar inbox or the importer's own default.
@@ -171,22 +171,22 @@ namespace Drabetro.TaskMerlin {
                         // An empty import list leaves firstItem null, which is reported as no data
                         // found.
                         if (firstItem == null) {
-                            Explorer.ali.Show("No Item clipboard data found");
+                            Explorer.StatusStrip.Show("No Item clipboard data found");
                             return;
                         }
 
-                        Explorer.ali.Show("Pasted Outlook item");
+                        Explorer.StatusStrip.Show("Pasted Outlook item");
 
                         // Without a calendar selection the first imported item is just selected in
                         // the explorer, and no dates are moved.
                         if (!calendar.Calendar.Focused) {
-                            Explorer.amy(firstItem, true);
+                            Explorer.SelectItem(firstItem, true);
                             return;
                         }
 
                         if (calendar.Calendar.SelectedElementEnd == null ||
                             calendar.Calendar.SelectedElementStart == null) {
-                            Explorer.amy(firstItem, true);
+                            Explorer.SelectItem(firstItem, true);
                             return;
                         }
 
@@ -272,20 +272,20 @@ namespace Drabetro.TaskMerlin {
                 ItemCptClipList clipList = (ItemCptClipList)data.GetData(format.Name);
 
                 if (clipList == null) {
-                    Explorer.ali.Show("No Item clipboard data");
+                    Explorer.StatusStrip.Show("No Item clipboard data");
                     return;
                 }
 
                 // Outside folder view and without calendar focus the user must pick a folder;
                 // cancelling ends the paste.
                 if (!DBLayers.ViewManager.InFolderView &&
-                    !Explorer.CalendarViewPane.bgf.Calendar.Focused) {
+                    !Explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) {
                     System.Windows.Forms.DialogResult result = System.Windows.Forms.DialogResult.OK;
 
                     string message = "Select where to paste the item(s)";
                     string caption = "Paste Items";
 
-                    Drabetro.TaskMerlin.App.SelectItemForm selectForm = new Drabetro.TaskMerlin.App.SelectItemForm(Explorer.FoldersPane.ot, DBLayers, target,
+                    Drabetro.TaskMerlin.App.SelectItemForm selectForm = new Drabetro.TaskMerlin.App.SelectItemForm(Explorer.FoldersPane.FolderTree, DBLayers, target,
                         message, caption);
 
                     result = selectForm.ShowDialog();
@@ -303,12 +303,12 @@ namespace Drabetro.TaskMerlin {
 
                 // A calendar paste uses no parent folder; placement happens in OnCptPasting
                 // instead.
-                if (Explorer.CalendarViewPane.bgf.Calendar.Focused) {
+                if (Explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) {
                     target = null;
                 }
 
                 Explorer.ParentForm.Cursor = Cursors.WaitCursor;
-                Explorer.ali.Show("Pasting items from the clipboard...");
+                Explorer.StatusStrip.Show("Pasting items from the clipboard...");
 
                 ItemClipboard clipboard = new ItemClipboard(DBLayers.Item,
                     Explorer.MainForm.tsslGeneral);
@@ -321,33 +321,33 @@ namespace Drabetro.TaskMerlin {
 
                 clipboard.CptPasting -= new DepthClipEventHandler(OnCptPasting);
 
-                if (Explorer.CalendarViewPane.bgf.Calendar.Focused) {
-                    ((System.Windows.Forms.Control)Explorer.CalendarViewPane.bgf).Refresh();
-                    Explorer.CalendarViewPane.bgf.SelectedCpts = pasted;
+                if (Explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) {
+                    Explorer.CalendarViewPane.CalendarCpt.Refresh();
+                    Explorer.CalendarViewPane.CalendarCpt.SelectedCpts = pasted;
 
                 } else {
-                    Explorer.ItemGridPane.K8.RefreshSort();
+                    Explorer.ItemGridPane.ItemDataGrid.RefreshSort();
                     DataGrid.Focus();
 
                     // Called before changing the selection so the grid does not index rows that
                     // the paste just added.
                     DataGrid.PreventIndexError();
-                    ((DBCptDataGridEx)Explorer.ItemGridPane.K8).SelectedCpts = pasted;
+                    ((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).SelectedCpts = pasted;
 
                     // The last pasted item becomes the current row; -1 means it is not in the
                     // current view, so the row is left alone.
                     if (pasted.Count > 0) {
-                        Component lastItem = (Component)pasted[pasted.Count - 1];
-                        int rowIndex = DBLayers.Item.DBTable.FindItemIndex(((DBCptDataGridEx)Explorer.ItemGridPane.K8).DataView,
+                        Cpt lastItem = (Cpt)pasted[pasted.Count - 1];
+                        int rowIndex = DBLayers.Item.DBTable.FindItemIndex(((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).DataView,
                             lastItem.ID);
 
                         if (rowIndex != -1) {
-                            ((DBCptDataGridEx)Explorer.ItemGridPane.K8).DataGrid.CurrentRowIndex = rowIndex;
+                            ((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).DataGrid.CurrentRowIndex = rowIndex;
                         }
                     }
                 }
 
-                Explorer.ali.Show("Pasted " + clipboard.Count + " item" + Utils.String.Plural(clipboard.Count) + " from the clipboard");
+                Explorer.StatusStrip.Show("Pasted " + clipboard.Count + " item" + Utils.String.Plural(clipboard.Count) + " from the clipboard");
 
             } catch (System.Exception exc) {
                 Explorer.ParentForm.Cursor = System.Windows.Forms.Cursors.Default;
@@ -369,7 +369,7 @@ namespace Drabetro.TaskMerlin {
         /// own dates.
         /// </summary>
         public void OnCptPasting(object sender, DepthClipEventArgs e) {
-            ItemCptCalendar calendar = Explorer.CalendarViewPane.bgf;
+            ItemCptCalendar calendar = Explorer.CalendarViewPane.CalendarCpt;
 
             if (!calendar.Calendar.Focused) {
                 return;

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Drabetro.CommonLayers;
-using Drabetro.Data;
-using Drabetro.Outlook.Tasks;
 using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Images.Index;
 
@@ -52,7 +49,7 @@ namespace Drabetro.TaskMerlin
 			this.ItemGridControl = itemGridControl;
 			this.DBLayers = dbLayers;
 			this.ItemDataGrid = new ItemCptDataGridEx (mainForm.ItemGridControl.ul);
-			this.ItemDataGrid.UntaggedItemSelected += new Drabetro.CommonLayers.CptLayerEventHandler (On_UntaggedItemSelected);
+			this.ItemDataGrid.UntaggedItemSelected += new CptLayerEventHandler (On_UntaggedItemSelected);
 
 			this.GridToolStripButton = new ItemCptGridToolStripButton (this.DBLayers, this.ItemDataGrid, mainForm.ItemGridControl.uq);
 
@@ -78,7 +75,7 @@ namespace Drabetro.TaskMerlin
 				
 				// The handler is detached before the grid is disposed so the grid holds no
 				// reference back to this pane.
-				this.ItemDataGrid.UntaggedItemSelected -= new Drabetro.CommonLayers.CptLayerEventHandler (On_UntaggedItemSelected);
+				this.ItemDataGrid.UntaggedItemSelected -= new CptLayerEventHandler (On_UntaggedItemSelected);
 				this.ItemDataGrid.Dispose();
 				this.ItemDataGrid = null;
 				this.DBLayers = null;
@@ -170,23 +167,23 @@ namespace Drabetro.TaskMerlin
 		{
 			this.DBLayers.ViewManager.AttachItemCpt (cpt);
 		}
-		internal void ShowMessage (string message) { this.Explorer.ali.Show (message);	}
-		internal void ShowMessage (string message, MessageType messageType) { this.Explorer.ali.Show (message, messageType);	}
+		internal void ShowMessage (string message) { this.Explorer.StatusStrip.Show (message);	}
+		internal void ShowMessage (string message, MessageType messageType) { this.Explorer.StatusStrip.Show (message, messageType);	}
 		internal ItemCpt CreateItem (ItemCpt parentCpt) { return this.CreateItem (parentCpt, null); }
 		internal ItemCpt CreateItem (ItemCpt parentCpt, AttributeCpt itemTypeCpt)
 		{
-			ItemGridEditor form = new ItemGridEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
+			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
 			return form.Create (parentCpt, itemTypeCpt);			
 		}
 		internal ItemCpt EditItem (ItemCpt cpt)
 		{
-			ItemGridEditor form = new ItemGridEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
+			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
 			return form.Edit (cpt);		
 		}
 		internal ItemCpt OpenItem (ItemCpt e) { return this.OpenItem (e, null); }
 		internal ItemCpt OpenItem (ItemCpt e, AttributeCpt attributeCpt)
 		{
-			ItemGridEditor form = new ItemGridEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
+			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
 			return form.IH (e, attributeCpt);		
 		}
 		internal bool RemoveItem (ExplorerController explorer, ItemCpt cpt)

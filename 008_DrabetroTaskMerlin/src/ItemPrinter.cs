@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Drawing.Printing;
+using String = System.String;
+using Exception = System.Exception;
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Workspace;
@@ -11,9 +13,6 @@ using Drabetro.Interop.Outlook;
 using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Utils;
 using Drabetro.Riverview;
-using Drabetro.TaskMerlinControl;
-using Drabetro.TaskMerlinEngine;
-using Drabetro.TaskMerlin.Properties;
 using Drabetro.TaskMerlin.Columns;
 
 namespace Drabetro.TaskMerlin {

@@ -516,7 +516,7 @@ namespace Drabetro.TaskMerlin
         /// </summary>
         private void CheckUpdate()
         {
-            bool t = vdMain.C1;
+            bool t = vdMain.IsTreeSaved;
             bool c1 = Layer.DefaultCpt == GetAttribute1Cpt();
             bool c2 = true;
             bool c3 = true;
@@ -840,7 +840,7 @@ namespace Drabetro.TaskMerlin
         }
         private void ShowHelp()
         {
-            App.Help.Show(@"WebHelp\Using\custom_type_manage_view.htm");
+            App.Help.ShowTopic(@"WebHelp\Using\custom_type_manage_view.htm");
         }
 
         private void btnHelp_Click(System.Object sender, System.EventArgs e)

@@ -6,13 +6,11 @@ using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Workspace;
 using Drabetro.Riverview;
 using Drabetro.TaskMerlin.Utils;
+using Object = System.Object;
+using String = System.String;
 using Drabetro.TaskMerlin.Cpts;
-using Drabetro.TaskMerlin.Controls;
 using Drabetro.TaskMerlin.DB;
-using Drabetro.TaskMerlin.Databases;
 using Drabetro.TaskMerlin.App;
-using Drabetro.Calendar;
-
 namespace Drabetro.TaskMerlin
 {
   #region NotesPrinter Class

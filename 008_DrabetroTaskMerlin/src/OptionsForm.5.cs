@@ -9,13 +9,9 @@ using System.Net;
 using Microsoft.VisualBasic;
 using ComponentFactory.Krypton.Toolkit;
 using Drabetro.ProductLib;
-using Drabetro.Controls;
-using Drabetro.Calendar;
-using Drabetro.TaskMerlinControl;
 using Drabetro.TaskMerlin.Utils;
+using String = System.String;
 using Drabetro.TaskMerlin.Cpts;
-using Drabetro.TaskMerlinEngine;
-
 namespace Drabetro.TaskMerlin
 {
 	internal partial class OptionsForm : KryptonForm
@@ -725,7 +721,7 @@ namespace Drabetro.TaskMerlin
 
 		void btnEMailHelp_Click(object sender, EventArgs e)
 		{
-			App.Help.ShowUserReferenceHelp("WebHelp\\Reference\\item_fields.htm");
+			App.Help.ShowTopic("WebHelp\\Reference\\item_fields.htm");
 		}
 	}
 }

@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Drawing;
-using Drabetro.ASEUtilities;
-using Drabetro.TaskMerlinEngine;
 using Drabetro.Riverview;
-using Drabetro.MAPI;
+using Drabetro.Dalvidex;
 using Microsoft.Win32;
 
 namespace Drabetro.TaskMerlin

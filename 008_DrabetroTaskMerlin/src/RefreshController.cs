@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Drabetro.TaskMerlin.Controls;
 using Drabetro.TaskMerlin.Utils;
-using Drabetro.TaskMerlin.About;
 using Drabetro.TaskMerlin.Images;
 
 namespace Drabetro.TaskMerlin
@@ -196,11 +194,11 @@ namespace Drabetro.TaskMerlin
                 {
                     if (Explorer.DBLayers.Database.Refreshed)
                     {
-                        Explorer.StatusStrip.Show("Close child windows to refresh data", Images.Index.MessageType.Info);
+                        Explorer.StatusStrip.Show("Close child windows to refresh data", Images.Index.MessageType.Information);
                     }
                     else
                     {
-                        Explorer.StatusStrip.Show("New data is available (close child windows to refresh data)", Images.Index.MessageType.ImportantWarning);
+                        Explorer.StatusStrip.Show("New data is available (close child windows to refresh data)", Images.Index.MessageType.Warning);
                     }
                 }
             }
@@ -261,7 +259,7 @@ namespace Drabetro.TaskMerlin
             get { return DBLayers.HostCpt; }
         }
 
-        internal TipEventSource RefreshSource
+        internal RefreshSource RefreshSource
         {
             get { return Explorer.ViewState; }
         }
@@ -304,7 +302,7 @@ namespace Drabetro.TaskMerlin
             catch (Exception ex)
             {
                 Explorer.StatusStrip.Show("Unable to determine refresh status: "
-                           + ex.Message, Images.Index.MessageType.Error);
+                           + ex.Message, Images.Index.MessageType.Critical);
             }
 
             // A zero result means either no matching items or a failed query. The error shows only

@@ -7,13 +7,12 @@ using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Workspace;
 using ComponentFactory.Krypton.Toolkit;
 using Drabetro.Riverview;
-using Drabetro.Calendar;
 using Drabetro.TaskMerlin.Utils;
+using Object = System.Object;
+using String = System.String;
 using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Resources.Program;
-using DB = Drabetro.TaskMerlin.Databases;
 using Cpts = Drabetro.TaskMerlin.Cpts;
-using Drabetro.TaskMerlin.Controls;
 using Drabetro.TaskMerlin.DB;
 using Drabetro.TaskMerlin.Cpts;
 
@@ -40,7 +39,7 @@ namespace Drabetro.TaskMerlin
     private DBCptLayers DBLayers { get { return this.Explorer.DBLayers; } }
     private ActorCpt ActorCpt { get { return this.DBLayers.LoginCpt; } }
 
-    private ItemCptDataGridEx TaskGrid { get { return this.Explorer.ItemGridPane.DataGrid; } }
+    private ItemCptDataGridEx TaskGrid { get { return this.Explorer.ItemGridPane.ItemDataGrid; } }
 
     private ToolStripMenuItem miViewReminderPopup { get { return this.Explorer.MainForm.miViewReminderPopup; } }
     private ToolStripButton tbMainReminderPopup { get { return this.Explorer.MainForm.tbMainReminderPopup; } }
@@ -315,8 +314,8 @@ namespace Drabetro.TaskMerlin
                 try
                 {
                   TMDBSettings dbSettings = this.DBLayers.DBSettings;
-                  String subject = "Reminder: " + Item.EMail.Parse(ic, dbSettings.EMail.DefaultSubject);
-                  String body = Item.EMail.Parse(ic, dbSettings.EMail.DefaultMessage);
+                  String subject = "Reminder: " + Cpts.Item.EMail.Parse(ic, dbSettings.EMail.DefaultSubject);
+                  String body = Cpts.Item.EMail.Parse(ic, dbSettings.EMail.DefaultMessage);
                   Boolean attach = dbSettings.EMail.AttachItem;
 
                   Boolean sendToMe = this.ActorCpt.Settings.Reminders.SendEMail && this.ActorCpt.DBRow.EMailAddress != String.Empty;
@@ -386,7 +385,7 @@ namespace Drabetro.TaskMerlin
                   cmdLine = cmdLine.Trim();
                   // Arguments are passed through the same parser as the e-mail text, so they can
                   // carry item fields.
-                  cmdLine = Item.EMail.Parse(ic, cmdLine);
+                  cmdLine = Cpts.Item.EMail.Parse(ic, cmdLine);
                   System.Diagnostics.Process.Start(fileName, cmdLine);
                 }
                 catch { }
@@ -472,7 +471,7 @@ namespace Drabetro.TaskMerlin
       CptList cl = null;
       if (this.DBLayers.ViewManager.InReminders) cl = this.TaskGrid.SelectedCpts;
 
-      this.Explorer.SetFilter(all ? this.DBLayers.Filter.InvariantCpts.AllRemindersCpt : this.DBLayers.Filter.InvariantCpts.CurrentRemindersCpt);
+      this.Explorer.ShowFilter(all ? this.DBLayers.Filter.InvariantCpts.AllRemindersCpt : this.DBLayers.Filter.InvariantCpts.CurrentRemindersCpt);
       if (cl != null) this.TaskGrid.SelectedCpts = cl;
     }
     /// <summary>
@@ -484,7 +483,7 @@ namespace Drabetro.TaskMerlin
 
       if (this.DBLayers.ViewManager.InCurrentReminders)
       {
-        this.Explorer.SetFilter(this.DBLayers.Filter.InvariantCpts.CurrentRemindersCpt);
+        this.Explorer.ShowFilter(this.DBLayers.Filter.InvariantCpts.CurrentRemindersCpt);
       }
 
       this.RefreshData();

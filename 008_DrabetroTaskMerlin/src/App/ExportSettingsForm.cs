@@ -8,9 +8,6 @@ namespace Drabetro.TaskMerlin.App
 
 	using System.Windows.Forms;
 	using ComponentFactory.Krypton.Toolkit;
-
-	using Drabetro.Licensing;
-
 	/// <summary>
 	/// Configure the Export Settings function.
 	/// </summary>
@@ -134,7 +131,7 @@ namespace Drabetro.TaskMerlin.App
 			{
 				XmlSettings xmlTMSettings = new XmlSettings(this.SaveFileExport.FileName);
 
-				TableCpt tblCpt = this.DBLayers.Database.Tables.ActorSetting;
+				DBActorSettingTable tblCpt = this.DBLayers.Database.Tables.ActorSetting;
 				ActorCpt actorCpt = this.DBLayers.LoginCpt;
 
 				if(this.chkColumns.Checked)

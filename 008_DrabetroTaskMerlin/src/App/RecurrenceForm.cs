@@ -948,25 +948,25 @@ namespace Drabetro.TaskMerlin.App
 
     private void InitializeRecurrenceData(DBRecurrenceSettings recur)
     {
-      Utils.FormsTime.SetDateTimePickerFormat(dtRangeStart,Utils.Time.DefaultLongDateFormat);
+      Utils.Time.SetPickerFormat(dtRangeStart,Utils.Time.DefaultLongDateFormat);
       dtRangeStart.Value=Now();
 
-      Utils.FormsTime.SetDateTimePickerFormat(dtRangeEndBy,Utils.Time.DefaultLongDateFormat);
+      Utils.Time.SetPickerFormat(dtRangeEndBy,Utils.Time.DefaultLongDateFormat);
       udRangeEndAfter.Value=10;
       // The default end is the start plus as many days as the default occurrence count, 10.
       dtRangeEndBy.Value=Utils.Time.GetInstant(dtRangeStart.Value,(int)udRangeEndAfter.Value,(int)TimeUnit.Day);
 
       udRecurPeriod.Value=1;
-      Utils.FormsTime.FillListWithTimeUnits(cbRecurPeriod,TUStart,TUEnd,TUDefault);
+      Utils.Time.FillUnitComboBox(cbRecurPeriod,TUStart,TUEnd,TUDefault);
 
-      Utils.FormsTime.FillListWithTimeUnits(cbRecurOnPeriod,TimeUnit.Week,TimeUnit.Month,TimeUnit.Week,false);
+      Utils.Time.FillUnitComboBox(cbRecurOnPeriod,TimeUnit.Week,TimeUnit.Month,TimeUnit.Week,false);
       FillWeeks();
       FillMonths();
       FillDates();
       SetRecurOnPeriod(true);
 
       udCompletionPeriod.Value=1;
-      Utils.FormsTime.FillListWithTimeUnits(cbCompletionPeriod,TUStart,TUEnd,TUDefault);
+      Utils.Time.FillUnitComboBox(cbCompletionPeriod,TUStart,TUEnd,TUDefault);
 
       // The unit and period lists must be filled before this, because SetRecurrenceData selects
       // items by index and by text.
@@ -1021,7 +1021,7 @@ namespace Drabetro.TaskMerlin.App
           cbmRecurOnDates.Text=NumbersToMonthDays(recur.Dates);
           cbmRecurOnMonths.Text=NumbersToMonths(recur.Periods);
           break;
-        case RecurrenceType.Completion:										
+        case RecurrenceType.CompletionPeriod:										
           // Set CompletionPeriod					
           rbCompletionPeriod.Checked=true;
           udCompletionPeriod.Value=recur.Interval;
@@ -1043,7 +1043,7 @@ namespace Drabetro.TaskMerlin.App
       udRangeEndAfter.Value=10;
       if (recur.HasEndDate)
       {
-        if (recur.EndType==RecurrenceEndType.Instances) 
+        if (recur.EndType==RecurrenceEndType.Occurrences) 
         {
           rbRangeEndAfter.Checked=true;
           // NumericUpDown throws on values below its Minimum of 1, so a stored 0 keeps the default
@@ -1420,7 +1420,7 @@ namespace Drabetro.TaskMerlin.App
 			}
 			else if (rbCompletionPeriod.Checked)
 			{
-        recur.Type=RecurrenceType.Completion;
+        recur.Type=RecurrenceType.CompletionPeriod;
         recur.Interval=(int)udCompletionPeriod.Value;
         recur.IntervalUnits=GetUnits(cbCompletionPeriod);
 			}
@@ -1431,7 +1431,7 @@ namespace Drabetro.TaskMerlin.App
 			{
         if (rbRangeEndAfter.Checked)
 				{
-					recur.EndType=RecurrenceEndType.Instances;
+					recur.EndType=RecurrenceEndType.Occurrences;
 					recur.Occurrences=(int)udRangeEndAfter.Value;					
 				}
 				else if (rbRangeEndBy.Checked)
@@ -1536,7 +1536,7 @@ namespace Drabetro.TaskMerlin.App
         // so the row holds the new values when it is sent.
         GetRecurrenceData(Cpt.DBRow.Data.Item.Recurrence);
 				Cpt.DBRow.Data.Write();		
-        Cpt.DBRow.ModifiedByID=((ProjectNode)Cpt.Layer.DBLayers.LoginCpt).ID;
+        Cpt.DBRow.ModifiedByID=((Cpt)Cpt.Layer.DBLayers.LoginCpt).ID;
         Cpt.DBRow.DateModified=DateTime.Now;
         Cpt=API.Item.Modify(Cpt);
         // Modify's result replaces Cpt. A null result is treated as a failed save.
@@ -1568,7 +1568,7 @@ namespace Drabetro.TaskMerlin.App
       {
         DBRecurrenceSettings recur=GetRecurrenceData();
         // Completion recurrence has no fixed schedule, so there is no end date or count to derive.
-        if (recur.Type==RecurrenceType.Completion) 
+        if (recur.Type==RecurrenceType.CompletionPeriod) 
         {
           return;
         } 
@@ -1586,7 +1586,7 @@ namespace Drabetro.TaskMerlin.App
       try
       {
         DBRecurrenceSettings recur=GetRecurrenceData();
-        if (recur.Type==RecurrenceType.Completion) 
+        if (recur.Type==RecurrenceType.CompletionPeriod) 
         {
           return;
         } 

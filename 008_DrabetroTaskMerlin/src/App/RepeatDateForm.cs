@@ -46,8 +46,8 @@ namespace Drabetro.TaskMerlin.App
                 }
             }
 
-            FormsTime.SetDateTimePickerFormat(dtRangeStart, Time.DefaultLongDateFormat);
-            FormsTime.SetDateTimePickerFormat(dtRangeEndBy, Time.DefaultLongDateFormat);
+            Utils.Time.SetPickerFormat(dtRangeStart, Time.DefaultLongDateFormat);
+            Utils.Time.SetPickerFormat(dtRangeEndBy, Time.DefaultLongDateFormat);
 
             // With no stored start date, the item's own start date is used.
             if (Time.IsNullDate(repeat.StartDate))
@@ -172,7 +172,7 @@ namespace Drabetro.TaskMerlin.App
 
         private void ShowHelp()
         {
-            Help.ShowHtml(@"WebHelp\Using\item_repeat.htm");
+            Help.ShowTopic(@"WebHelp\Using\item_repeat.htm");
         }
 
         private void rbRangeEndNever_CheckedChanged(object sender, EventArgs e)

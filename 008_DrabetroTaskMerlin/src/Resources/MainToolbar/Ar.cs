@@ -3,12 +3,12 @@ using System.Drawing;
 namespace Drabetro.TaskMerlin.Resources.MainToolbar
 {
 	/// <summary>
-	/// Main toolbar images. The image files are not part of the source, so each is a blank
-	/// (transparent) 16x16 placeholder.
+	/// Main toolbar images (blank placeholders, see Placeholder).
 	/// </summary>
 	internal class Ar
 	{
-		internal static Bitmap bsk { get { return new Bitmap(16, 16); } }
-		internal static Bitmap ama { get { return new Bitmap(16, 16); } }
+		internal static Bitmap ama_AlertNormal { get { return Placeholder.Image(); } }
+		internal static Bitmap ama_AlertBad { get { return Placeholder.Image(); } }
+		internal static Bitmap bsk { get { return Placeholder.Image(); } }
 	}
 }
