@@ -72,6 +72,26 @@ namespace Drabetro.TaskMerlin.App
 
 		internal static bool NotLicensed { get { return BX; } }
 
+		internal static bool IsUnlicensed { get { return BX; } }
+
+		/// <summary>The edition of the registration checked last, e.g. "Evaluation Edition"</summary>
+		internal static string EditionLabel
+		{
+			get { return registration == null ? string.Empty : EditionHelper.GetEditionName(EditionHelper.EditionFromRegistration(registration)); }
+		}
+
+		/// <summary>The edition, with the days left while it is an evaluation</summary>
+		internal static string GetLicenseEdition(TMReg reg)
+		{
+			return EditionHelper.GetEvaluationStatus(EditionHelper.EditionFromRegistration(reg), reg);
+		}
+
+		internal static string GetLicenseName(TMReg reg) { return ER(reg); }
+
+		internal static string GetLicenseOrganization(TMReg reg) { return akh(reg); }
+
+		internal static string LicenseCount(TMReg reg) { return reg.Registration.Count; }
+
 		internal static string ER(TMReg reg) { return reg.Registration.Name; }
 
 		internal static string akh(TMReg reg) { return reg.Registration.Organization; }
@@ -121,6 +141,11 @@ namespace Drabetro.TaskMerlin.App
 		}
 
 		internal static bool ShowLicenseDialog(AppOptions options)
+		{
+			return EnterLicenseKey(options);
+		}
+
+		internal static bool EditLicense(AppOptions options)
 		{
 			return EnterLicenseKey(options);
 		}
