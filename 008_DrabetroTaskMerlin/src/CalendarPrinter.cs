@@ -218,8 +218,8 @@ namespace Drabetro.TaskMerlin
             e.Graphics.SetClip(e.MarginBounds);
             y = (float)(bottom - (lineheight * 1.5f));
 
-            txt = DateTime.Today.ToString(Utils.Time.DefaultShortDateFormat);
-            txt += App.LicenseChecker.FooterText;
+            txt = DateTime.Today.ToString(Utils.Time.ShortDateFormat);
+            txt += App.LicenseChecker.bqd;
             float textwidth = e.Graphics.MeasureString(txt, TextFont).Width;
             // Centres the footer between the left and right margins.
             x = left + (right - left - textwidth) / 2.0f;

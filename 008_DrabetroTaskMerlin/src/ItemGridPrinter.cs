@@ -457,7 +457,7 @@ internal class ItemGridPrinter
                         {
                             Rectangle rect = new Rectangle((int)xOffset + 3, (int)yOffset + 3, 10, (int)size1.Height - 6);
                             Brush colorBrush = new SolidBrush(
-                               ((DataGridColumnEx)column).FieldCpt.ID == ItemColumn.Color
+                               ((DataGridColumnEx)column).FieldCpt.ID == ItemColumn.ForeColor
                                ? cellDetails.ForeColor : cellDetails.BackColor);
                             printEventArgs.Graphics.FillRectangle(colorBrush, rect);
                             colorBrush.Dispose();
@@ -526,9 +526,9 @@ internal class ItemGridPrinter
         // margin, whatever the last row position was.
         yOffset = marginBottom - (printLineHeight * 1.5f);
 
-        string text = DateTime.Today.ToString(Time.DefaultShortDateFormat) + " : Page " +
+        string text = DateTime.Today.ToString(Time.ShortDateFormat) + " : Page " +
           currentPage.ToString();
-        text += App.LicenseChecker.CopyrightMessage;
+        text += App.LicenseChecker.bqd;
         float textWidth = printEventArgs.Graphics.MeasureString(text, printFont1).Width;
         xOffset = marginLeft + (marginRight - marginLeft - textWidth) / 2;
         printEventArgs.Graphics.DrawString(text, printFont1, Brushes.Black, xOffset, yOffset);

@@ -157,7 +157,7 @@ namespace Drabetro.TaskMerlin {
 		}
 
 	    private string DateString(DateTime? value) {
-	        return Time.DateString(value, ActorCpt.Settings.DateTimeFormat);
+	        return Time.FormatDate(value, ActorCpt.Settings.DateTimeFormat);
 	    }
 
 	    private void OnPrintPage(object sender, PrintPageEventArgs e) {
@@ -292,20 +292,20 @@ namespace Drabetro.TaskMerlin {
 					if (CurrentCpt.DBRow.Progress > 0.0 || CurrentCpt.DBRow.DateCompleted != null) y += heightWithSpace;
 					if (CurrentCpt.DBRow.TimeEstimated != null) {
 						e.Graphics.DrawString("Time Est:", boldFont, Brushes.Black, x2, y);
-						e.Graphics.DrawString(Time.TimeQuantityString(CurrentCpt.DBRow.TimeEstimated, CurrentCpt.DBRow.TimeEstimatedUnits), regularFont, Brushes.Black, x3, y);
+						e.Graphics.DrawString(Time.FormatDuration(CurrentCpt.DBRow.TimeEstimated, CurrentCpt.DBRow.TimeEstimatedUnits), regularFont, Brushes.Black, x3, y);
 					}
 					if (CurrentCpt.DBRow.TotalTime != null) {
 						e.Graphics.DrawString("Total Time:", boldFont, Brushes.Black, x4, y);
-						e.Graphics.DrawString(Time.TimeQuantityString(CurrentCpt.DBRow.TotalTime, CurrentCpt.DBRow.TotalTimeUnits), regularFont, Brushes.Black, x5, y);
+						e.Graphics.DrawString(Time.FormatDuration(CurrentCpt.DBRow.TotalTime, CurrentCpt.DBRow.TotalTimeUnits), regularFont, Brushes.Black, x5, y);
 					}
 					if (CurrentCpt.DBRow.TimeEstimated != null || CurrentCpt.DBRow.TotalTime != null) y += heightWithSpace;
 					if (CurrentCpt.DBRow.TimeSpent != null) {
 						e.Graphics.DrawString("Time Spent:", boldFont, Brushes.Black, x2, y);
-						e.Graphics.DrawString(Time.TimeQuantityString(CurrentCpt.DBRow.TimeSpent, CurrentCpt.DBRow.TimeSpentUnits), regularFont, Brushes.Black, x3, y);
+						e.Graphics.DrawString(Time.FormatDuration(CurrentCpt.DBRow.TimeSpent, CurrentCpt.DBRow.TimeSpentUnits), regularFont, Brushes.Black, x3, y);
 					}
 					if (CurrentCpt.DBRow.TimeRemaining != null) {
 						e.Graphics.DrawString("Time Left:", boldFont, Brushes.Black, x4, y);
-						e.Graphics.DrawString(Time.TimeQuantityString(CurrentCpt.DBRow.TimeRemaining, CurrentCpt.DBRow.TimeRemainingUnits), regularFont, Brushes.Black, x5, y);
+						e.Graphics.DrawString(Time.FormatDuration(CurrentCpt.DBRow.TimeRemaining, CurrentCpt.DBRow.TimeRemainingUnits), regularFont, Brushes.Black, x5, y);
 					}
 					if (CurrentCpt.DBRow.TimeSpent != null || CurrentCpt.DBRow.TimeRemaining != null) y += heightWithSpace;
 					if (CurrentCpt.DBRow.PlannedValue != null) {
@@ -367,43 +367,43 @@ namespace Drabetro.TaskMerlin {
 							e.Graphics.DrawString(complete, regularFont, Brushes.Black, x3, y);
 							y += heightWithSpace;
 						}
-						var timeEst = GetTime(ItemColumn.TimeEstimated, ItemColumn.TotalTimeEstimatedUnits);
+						var timeEst = GetTime(ItemColumn.TimeEstimated, ItemColumn.TimeEstimatedUnits);
 						if (timeEst != null) {
 							e.Graphics.DrawString("  Time Est:", boldFont, Brushes.Black, x2, y);
 							e.Graphics.DrawString(timeEst, regularFont, Brushes.Black, x3, y);
 						}
-						var totalTime = GetTime(ItemColumn.TotalTime, ItemColumn.TotalTotalTimeUnits);
+						var totalTime = GetTime(ItemColumn.TotalTime, ItemColumn.TotalTimeUnits);
 						if (totalTime != null) {
 							e.Graphics.DrawString("  Total Time:", boldFont, Brushes.Black, x4, y);
 							e.Graphics.DrawString(totalTime, regularFont, Brushes.Black, x5, y);
 						}
 						if (timeEst != null || totalTime != null) y += heightWithSpace;
 
-						var timeSpent = GetTime(ItemColumn.TimeSpent, ItemColumn.TotalTimeSpentUnits);
+						var timeSpent = GetTime(ItemColumn.TimeSpent, ItemColumn.TimeSpentUnits);
 						if (timeSpent != null) {
 							e.Graphics.DrawString("  Time Spent:", boldFont, Brushes.Black, x2, y);
 							e.Graphics.DrawString(timeSpent, regularFont, Brushes.Black, x3, y);
 						}
-						var timeLeft = GetTime(ItemColumn.TimeRemaining, ItemColumn.TotalTimeRemainingUnits); 
+						var timeLeft = GetTime(ItemColumn.TimeRemaining, ItemColumn.TimeRemainingUnits); 
 						if (timeLeft != null) {
 							e.Graphics.DrawString("  Time Left:", boldFont, Brushes.Black, x4, y);
 							e.Graphics.DrawString(timeLeft, regularFont, Brushes.Black, x5, y);
 						}
 						if (timeSpent != null || timeLeft != null) y += heightWithSpace;
 
-						String plannedValue = GetEVM(ItemColumn.TotalPlannedValue);
+						String plannedValue = GetEVM(ItemColumn.PlannedValue);
 						if (plannedValue != null) {
 							e.Graphics.DrawString("  Planned Value:", boldFont, Brushes.Black, x2, y);
 							e.Graphics.DrawString(plannedValue, regularFont, Brushes.Black, x3, y);
 						}
-						String actualValue = GetEVM(ItemColumn.TotalActualCost);
+						String actualValue = GetEVM(ItemColumn.ActualCost);
 						if (actualValue != null) {
 							e.Graphics.DrawString("  Actual Cost:", boldFont, Brushes.Black, x4, y);
 							e.Graphics.DrawString(actualValue, regularFont, Brushes.Black, x5, y);
 						}
 						if (plannedValue != null || actualValue != null) y += heightWithSpace;
 
-						String earnedValue = GetEVM(ItemColumn.TotalEarnedValue);
+						String earnedValue = GetEVM(ItemColumn.EarnedValue);
 						if (earnedValue != null) {
 							e.Graphics.DrawString("  Earned Value:", boldFont, Brushes.Black, x2, y);
 							e.Graphics.DrawString(earnedValue, regularFont, Brushes.Black, x3, y);
@@ -431,8 +431,8 @@ namespace Drabetro.TaskMerlin {
 			y = bottom - height*1.5f;
 			// The footer shows today's date and the page number within the current item, because
 			// the page count restarts at 1 for each item.
-			var s2 = System.DateTime.Today.ToString(Time.DefaultShortDateFormat) + " : Page " + pageNumber.ToString();
-            s2 += LicenseChecker.bqd;
+			var s2 = System.DateTime.Today.ToString(Time.ShortDateFormat) + " : Page " + pageNumber.ToString();
+            s2 += App.LicenseChecker.bqd;
 			float width = e.Graphics.MeasureString(s2, regularFont).Width;
 			// The footer is centred between the margins using its measured width.
 			x = left + (right - left - width)/2f;
@@ -465,7 +465,7 @@ namespace Drabetro.TaskMerlin {
             // A zero total returns null, so the caller leaves the row out.
             if (fullTimeInMinutes == 0) return null;
 			var result = fullTimeInMinutes.ToString("0.##");
-		    var unitsString = Time.TimeUnitsString(fullTimeInMinutes, ((int) unit));
+		    var unitsString = Time.UnitName(fullTimeInMinutes, ((int) unit));
             return result + " " + unitsString;
 		}
 

@@ -201,8 +201,8 @@ namespace Drabetro.TaskMerlin
       blackPen.Dispose();
       blackPen = null;
       headerY = bottomMargin - printFontHeight * 1.5f;
-      String headerText = DateTime.Today.ToString(Time.DefaultShortDateFormat) + " : Page " + this.currentPageNumber.ToString();
-      headerText += LicenseChecker.FootNoteText;
+      String headerText = DateTime.Today.ToString(Time.ShortDateFormat) + " : Page " + this.currentPageNumber.ToString();
+      headerText += App.LicenseChecker.bqd;
       Single headerTextWidth = e.Graphics.MeasureString(headerText, this.font).Width;
       // Centres the footer; with margins 100 to 700 and a 200-wide text it starts at x 300.
       headerX = marginLeft + ((marginRight - marginLeft - headerTextWidth) / 2.0f);

@@ -535,9 +535,9 @@ namespace Drabetro.TaskMerlin
                 // Test whether a colour column, then exit
                 if (TMField.IsColor) {
                     colorRect = new Rectangle((int)x + 3, (int)top + 3, 10, (int)textRect.Height - 6);
-                    // The Dt column shows the cell's fore colour; other colour columns show its
+                    // The ForeColor column shows the cell's fore colour; other colour columns show its
                     // back colour.
-                    colorBrush = new System.Drawing.SolidBrush(field.ID == ItemColumn.Dt ? cell.ForeColor : cell.BackColor);
+                    colorBrush = new System.Drawing.SolidBrush(field.ID == ItemColumn.ForeColor ? cell.ForeColor : cell.BackColor);
                     e.Graphics.FillRectangle(colorBrush, colorRect);
                     colorBrush.Dispose();
                     colorBrush = null;

@@ -480,7 +480,7 @@ namespace Drabetro.TaskMerlin
 							continue; 
 
 						this.continued = false; 
-						if (field.ID == ItemColumn.NOTE) 
+						if (field.ID == ItemColumn.Content) 
 						{ 
 							// continue with the next line
 							if (!splitField)
@@ -505,7 +505,7 @@ namespace Drabetro.TaskMerlin
 					// The 5 unit gap keeps the value column clear of the label.
 					float maxWidth = this.GetLabelWidth(notAttribute, args) + 5.0f;
 
-					if (field.ID == ItemColumn.NOTE) 
+					if (field.ID == ItemColumn.Content) 
 					{
 						// this is the last field, so display the print friendly consolidated view
 						if (headingColumn)
@@ -528,7 +528,7 @@ namespace Drabetro.TaskMerlin
 							layout.Right); 
 					}
 
-                    if (field.ID == ItemColumn.NOTE)
+                    if (field.ID == ItemColumn.Content)
                     {
                         this.PrintNote(sender, args, layout, ref x, ref y, 36);
 
@@ -663,7 +663,7 @@ namespace Drabetro.TaskMerlin
 					string cellText = details.Text;
 					if (details.Field.IsColor && cellText == "-1")
 						cellText = string.Empty;
-					else if (field.ID == ItemColumn.DONE && this.CurrentCpt.DBRow.Progress == 0)
+					else if (field.ID == ItemColumn.Progress && this.CurrentCpt.DBRow.Progress == 0)
 						cellText = string.Empty;
 
 					SizeF size = args.Graphics.MeasureString(cellText, this.BodyFont,
@@ -787,7 +787,7 @@ namespace Drabetro.TaskMerlin
 
 			if (details.Field.IsColor && line == "-1")
 				line = string.Empty;
-			else if (field.ID == ItemColumn.DONE && this.CurrentCpt.DBRow.Progress == 0)
+			else if (field.ID == ItemColumn.Progress && this.CurrentCpt.DBRow.Progress == 0)
 				line = string.Empty;
 
 			line = Truncate(line, 200); 

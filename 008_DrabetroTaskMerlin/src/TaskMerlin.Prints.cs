@@ -216,7 +216,7 @@ namespace Drabetro.TaskMerlin
 			linePen = null; 
   
 			y = bottom - fontHeight * (float)1.5; 
-			footer = DateTime.Today.ToString(Utils.Time.DefaultShortDateFormat) + " : Page " + PageNumber.ToString();  
+			footer = DateTime.Today.ToString(Utils.Time.ShortDateFormat) + " : Page " + PageNumber.ToString();  
 			footer += App.LicenseChecker.bqd;
 			textWidth = args.Graphics.MeasureString(footer, BodyFont).Width; 
 			// Centres within the margins, e.g. margins 100..700 and text 200 wide gives textX 300.

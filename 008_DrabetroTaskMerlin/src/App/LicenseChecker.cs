@@ -80,6 +80,12 @@ namespace Drabetro.TaskMerlin.App
 			get { return registration == null ? string.Empty : EditionHelper.GetEditionName(EditionHelper.EditionFromRegistration(registration)); }
 		}
 
+		/// <summary>The printout footer's edition note while the program runs unlicensed, e.g. " : Evaluation Edition"</summary>
+		internal static string bqd
+		{
+			get { return BX ? " : " + EditionLabel : string.Empty; }
+		}
+
 		/// <summary>The edition, with the days left while it is an evaluation</summary>
 		internal static string GetLicenseEdition(TMReg reg)
 		{
