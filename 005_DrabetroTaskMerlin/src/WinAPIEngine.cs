@@ -79,7 +79,9 @@ namespace Drabetro.TaskMerlin
     /// <param name="ico"></param>
     public static void DestroyIcon(Icon ico)
     {
-      DestroyIcon(ico.Handle);
+      try { DestroyIcon(ico.Handle); }
+      // Without the Windows icon API (Mono) the icon's Dispose releases it.
+      catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { }
     }
 
     /// <summary>
