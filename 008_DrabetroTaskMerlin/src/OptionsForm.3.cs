@@ -62,8 +62,8 @@ namespace Drabetro.TaskMerlin
                     rbOpenLastDB.Checked = true;
                 }
 
-                Utils.Control.FontNameFill(cbFontName);
-                Utils.Control.FontSizeFill(cbFontSize);
+                Utils.Control.PopulateWithFonts(cbFontName);
+                Utils.Control.PopulateWithFontSizes(cbFontSize);
 
                 txtDBDesc.Text                              = DBLayers.Database.Tables.Information.Description;
                 DBDescChanged                               = false;
@@ -312,8 +312,8 @@ namespace Drabetro.TaskMerlin
                             break;
                     }
 
-                    Utils.Time.SetPickerFormat(dtCalendarStartTime, Utils.Time.DefaultShortTimeFormat);
-                    Utils.Time.SetPickerFormat(dtCalendarEndTime, Utils.Time.DefaultShortTimeFormat);
+                    Utils.Time.SetPickerFormat(dtCalendarStartTime, Utils.Time.ShortTimeFormat);
+                    Utils.Time.SetPickerFormat(dtCalendarEndTime, Utils.Time.ShortTimeFormat);
 
                     dtCalendarStartTime.Value           = ActorSettings.Calendar.StartTime;
                     dtCalendarEndTime.Value             = ActorSettings.Calendar.EndTime;
@@ -476,10 +476,10 @@ namespace Drabetro.TaskMerlin
                     cbtMoveItem.DropDownHeight = 292;
 
                     udSnooze.Value                          = ActorSettings.Reminders.SnoozePeriod;
-                    Utils.Time.TimeUnit snoozeTimeUnit      = Utils.Time.GetTimeUnit(ActorSettings.Reminders.SnoozeUnits, TimeUnit.Hours);
+                    TimeUnit snoozeTimeUnit      = Utils.Time.ToTimeUnit(ActorSettings.Reminders.SnoozeUnits, TimeUnit.Hours);
                     Utils.Time.FillUnitComboBox(cbSnooze, TimeUnit.Minutes, TimeUnit.Years, snoozeTimeUnit);
 
-                    Utils.Time.SetPickerFormat(dtMorningStart, Utils.Time.DefaultShortTimeFormat);
+                    Utils.Time.SetPickerFormat(dtMorningStart, Utils.Time.ShortTimeFormat);
                     dtMorningStart.Value                    = DateTime.Today.Date.AddSeconds(ActorSettings.Reminders.MorningStartSeconds);
 
                     chkReminderPopup.Checked                = ActorSettings.Reminders.ShowPopup;

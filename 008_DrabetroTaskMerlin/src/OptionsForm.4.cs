@@ -184,7 +184,7 @@ namespace Drabetro.TaskMerlin
     {
       // Called on every keystroke and on every selection, so the example follows partly typed
       // formats too.
-      label.Text = Drabetro.TaskMerlin.Utils.Time.GetExampleDateTime(comboBox.Text);
+      label.Text = Drabetro.TaskMerlin.Utils.Time.FormatSample(comboBox.Text);
     }
 
 

@@ -393,7 +393,7 @@ namespace Drabetro.TaskMerlin
 					}
 
 					ActorSettings.Reminders.SnoozePeriod = Convert.ToInt32(udSnooze.Value);
-					ActorSettings.Reminders.SnoozeUnits = (int)Utils.Time.GetTimeUnitFromList(TimeUnit.Day,cbSnooze.SelectedIndex,TimeUnit.Minute);
+					ActorSettings.Reminders.SnoozeUnits = (int)Utils.Time.ShiftTimeUnit(TimeUnit.Minute,cbSnooze.SelectedIndex,TimeUnit.Day);
 					ActorSettings.Reminders.MorningStartSeconds = (int)dtMorningStart.Value.TimeOfDay.TotalSeconds;
 					ActorSettings.Reminders.ShowPopup = chkReminderPopup.Checked;
 					ActorSettings.Reminders.TopMost = chkReminderTopMost.Checked;

@@ -948,13 +948,13 @@ namespace Drabetro.TaskMerlin.App
 
     private void InitializeRecurrenceData(DBRecurrenceSettings recur)
     {
-      Utils.Time.SetPickerFormat(dtRangeStart,Utils.Time.DefaultLongDateFormat);
+      Utils.Time.SetPickerFormat(dtRangeStart,Utils.Time.LongDateFormat);
       dtRangeStart.Value=Now();
 
-      Utils.Time.SetPickerFormat(dtRangeEndBy,Utils.Time.DefaultLongDateFormat);
+      Utils.Time.SetPickerFormat(dtRangeEndBy,Utils.Time.LongDateFormat);
       udRangeEndAfter.Value=10;
       // The default end is the start plus as many days as the default occurrence count, 10.
-      dtRangeEndBy.Value=Utils.Time.GetInstant(dtRangeStart.Value,(int)udRangeEndAfter.Value,(int)TimeUnit.Day);
+      dtRangeEndBy.Value=Utils.Time.AddUnits(dtRangeStart.Value,(int)udRangeEndAfter.Value,(int)TimeUnit.Day);
 
       udRecurPeriod.Value=1;
       Utils.Time.FillUnitComboBox(cbRecurPeriod,TUStart,TUEnd,TUDefault);
@@ -1000,22 +1000,22 @@ namespace Drabetro.TaskMerlin.App
         case RecurrenceType.None:				
           rbNone.Checked=true;
           break;
-        case RecurrenceType.Simple:
+        case RecurrenceType.Period:
           // Set RecurPeriod
           rbRecurPeriod.Checked=true;
           udRecurPeriod.Value=recur.Interval;
           // The list is filled from TUStart to TUEnd, so index 0 is TUStart and the index is the
           // unit minus TUStart. GetUnits applies the reverse. When TUStart moves from Hour to Day,
           // every stored unit maps to a different index.
-          cbRecurPeriod.SelectedIndex=(int)Utils.Time.GetTimeUnit((int)recur.IntervalUnits,TUDefault)-(int)TUStart;
+          cbRecurPeriod.SelectedIndex=(int)Utils.Time.ToTimeUnit((int)recur.IntervalUnits,TUDefault)-(int)TUStart;
           break;
-        case RecurrenceType.Weekly:
+        case RecurrenceType.WeekDays:
           // Set RecurOnPeriod
           rbRecurOnDays.Checked=true;
           cbRecurOnPeriod.Text="Week";
           cbmRecurOnDays.Text=NumbersToWeekDays(recur.Periods);
           break;
-        case RecurrenceType.Monthly:
+        case RecurrenceType.MonthDays:
           rbRecurOnDays.Checked=true;
           cbRecurOnPeriod.Text="Month";
           cbmRecurOnDates.Text=NumbersToMonthDays(recur.Dates);
@@ -1025,12 +1025,12 @@ namespace Drabetro.TaskMerlin.App
           // Set CompletionPeriod					
           rbCompletionPeriod.Checked=true;
           udCompletionPeriod.Value=recur.Interval;
-          cbCompletionPeriod.SelectedIndex=(int)Utils.Time.GetTimeUnit((int)recur.IntervalUnits,TUDefault)-(int)TUStart;
+          cbCompletionPeriod.SelectedIndex=(int)Utils.Time.ToTimeUnit((int)recur.IntervalUnits,TUDefault)-(int)TUStart;
           break;
       }
 			
       // Set Range
-      if (Utils.Time.IsNullDate(recur.StartDate)) 
+      if (Utils.Time.IsMaxDate(recur.StartDate)) 
       {
         dtRangeStart.Value=Now();
       }
@@ -1058,7 +1058,7 @@ namespace Drabetro.TaskMerlin.App
           rbRangeEndBy.Checked=true;
           // A null end date keeps the default set in InitializeRecurrenceData, the start date plus
           // 10 days.
-          if (!Utils.Time.IsNullDate(recur.EndDate))
+          if (!Utils.Time.IsMaxDate(recur.EndDate))
           {
             dtRangeEndBy.Value=recur.EndDate;
           }
@@ -1081,48 +1081,48 @@ namespace Drabetro.TaskMerlin.App
       cbmRecurOnDays.CanCheck=true;
       cbmRecurOnDays.CanSelectOnlyTaggedItems=false;
       // The order Sun to Sat matches the numbers 0 to 6 used by WeekDaysToNumbers.
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnDays,"Sun",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnDays,"Mon",true);
-			Utils.Control.AddComboBoxMenuItem(cbmRecurOnDays,"Tue",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnDays,"Wed",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnDays,"Thu",true);
-			Utils.Control.AddComboBoxMenuItem(cbmRecurOnDays,"Fri",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnDays,"Sat",true);
+      Utils.Control.AddMenuItem(cbmRecurOnDays,"Sun",true);
+      Utils.Control.AddMenuItem(cbmRecurOnDays,"Mon",true);
+			Utils.Control.AddMenuItem(cbmRecurOnDays,"Tue",true);
+      Utils.Control.AddMenuItem(cbmRecurOnDays,"Wed",true);
+      Utils.Control.AddMenuItem(cbmRecurOnDays,"Thu",true);
+			Utils.Control.AddMenuItem(cbmRecurOnDays,"Fri",true);
+      Utils.Control.AddMenuItem(cbmRecurOnDays,"Sat",true);
       Cpts.Control.SetDropDownWidth(cbmRecurOnDays);
 		}
 
     private void FillDates() 
     {
       cbmRecurOnDates.DropDownMenu.Items.Clear();
-      Riverview.ImageMenuItem submenu1=Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,"1st - 7th");
-      Riverview.ImageMenuItem submenu2=Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,"8th - 14th");
-      Riverview.ImageMenuItem submenu3=Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,"15th - 21st");
-      Riverview.ImageMenuItem submenu4=Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,"22nd - 28th");
-      Riverview.ImageMenuItem submenu5=Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,"29th - Last Day");
+      Riverview.ImageMenuItem submenu1=Utils.Control.AddMenuItem(cbmRecurOnDates,"1st - 7th");
+      Riverview.ImageMenuItem submenu2=Utils.Control.AddMenuItem(cbmRecurOnDates,"8th - 14th");
+      Riverview.ImageMenuItem submenu3=Utils.Control.AddMenuItem(cbmRecurOnDates,"15th - 21st");
+      Riverview.ImageMenuItem submenu4=Utils.Control.AddMenuItem(cbmRecurOnDates,"22nd - 28th");
+      Riverview.ImageMenuItem submenu5=Utils.Control.AddMenuItem(cbmRecurOnDates,"29th - Last Day");
       for (int k=1; k<=7;k++)	
       {
-        Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,submenu1.DropDownItems,k.ToString(),true);
+        Utils.Control.AddMenuItem(cbmRecurOnDates,submenu1.DropDownItems,k.ToString(),true);
       }
       for (int k=8; k<=14;k++)	
       {
-        Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,submenu2.DropDownItems,k.ToString(),true);
+        Utils.Control.AddMenuItem(cbmRecurOnDates,submenu2.DropDownItems,k.ToString(),true);
       }			
       for (int k=15; k<=21;k++)	
       {
-        Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,submenu3.DropDownItems,k.ToString(),true);
+        Utils.Control.AddMenuItem(cbmRecurOnDates,submenu3.DropDownItems,k.ToString(),true);
       }
       for (int k=22; k<=28;k++)	
       {
-        Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,submenu4.DropDownItems,k.ToString(),true);
+        Utils.Control.AddMenuItem(cbmRecurOnDates,submenu4.DropDownItems,k.ToString(),true);
       }
       for (int k=29; k<=31;k++)	
       {
-        Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,submenu5.DropDownItems,k.ToString(),true);
+        Utils.Control.AddMenuItem(cbmRecurOnDates,submenu5.DropDownItems,k.ToString(),true);
       }
       // These last three entries are stored as -3, -2 and -1 by MonthDaysToNumbers.
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,submenu5.DropDownItems,"3rd Last",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,submenu5.DropDownItems,"2nd Last",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnDates,submenu5.DropDownItems,"Last",true);
+      Utils.Control.AddMenuItem(cbmRecurOnDates,submenu5.DropDownItems,"3rd Last",true);
+      Utils.Control.AddMenuItem(cbmRecurOnDates,submenu5.DropDownItems,"2nd Last",true);
+      Utils.Control.AddMenuItem(cbmRecurOnDates,submenu5.DropDownItems,"Last",true);
       Cpts.Control.SetDropDownWidth(cbmRecurOnDates);
 
       cbmRecurOnDates.CanSelectOnlyTaggedItems=false;
@@ -1132,18 +1132,18 @@ namespace Drabetro.TaskMerlin.App
     private void FillMonths()  
     {
       cbmRecurOnMonths.DropDownMenu.Items.Clear();
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Jan",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Feb",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Mar",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Apr",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"May",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Jun",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Jul",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Aug",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Sep",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Oct",true);
-			Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Nov",true);
-      Utils.Control.AddComboBoxMenuItem(cbmRecurOnMonths,"Dec",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Jan",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Feb",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Mar",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Apr",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"May",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Jun",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Jul",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Aug",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Sep",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Oct",true);
+			Utils.Control.AddMenuItem(cbmRecurOnMonths,"Nov",true);
+      Utils.Control.AddMenuItem(cbmRecurOnMonths,"Dec",true);
       Cpts.Control.SetDropDownWidth(cbmRecurOnMonths);
 
       cbmRecurOnMonths.CanSelectOnlyTaggedItems=false;
@@ -1390,11 +1390,11 @@ namespace Drabetro.TaskMerlin.App
       recur.Sequence=(int)udSummarySequence.Value;
       recur.SpecifyNextSummary=chkSummary.Checked;
       recur.NextSummary=txtSummary.Text;
-      recur.NextDate=Utils.Time.NullDate;
+      recur.NextDate=Utils.Time.MaxDate;
 		
 			if (rbRecurPeriod.Checked)
 			{
-				recur.Type=RecurrenceType.Simple;
+				recur.Type=RecurrenceType.Period;
 				recur.Interval=(int)udRecurPeriod.Value;
         recur.IntervalUnits=GetUnits(cbRecurPeriod);
 			}
@@ -1405,13 +1405,13 @@ namespace Drabetro.TaskMerlin.App
 				// strings.
 				if (cbRecurOnPeriod.Text=="Week")	
 				{
-					recur.Type=RecurrenceType.Weekly;
+					recur.Type=RecurrenceType.WeekDays;
           string days=cbmRecurOnDays.CreateText();
 					recur.Periods=WeekDaysToNumbers(days);
 				}
 				else												
 				{
-					recur.Type=RecurrenceType.Monthly;
+					recur.Type=RecurrenceType.MonthDays;
           string dates=cbmRecurOnDates.CreateText();
           string months=cbmRecurOnMonths.CreateText();
           recur.Dates=MonthDaysToNumbers(dates);
@@ -1573,7 +1573,7 @@ namespace Drabetro.TaskMerlin.App
           return;
         } 
         DateTime end=Cpts.Item.Recurrence.CalculateEndDate(recur);
-        if (!Utils.Time.IsNullDate(end))
+        if (!Utils.Time.IsMaxDate(end))
         {
           dtRangeEndBy.Value=end;
         }

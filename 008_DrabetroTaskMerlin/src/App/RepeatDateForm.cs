@@ -46,11 +46,11 @@ namespace Drabetro.TaskMerlin.App
                 }
             }
 
-            Utils.Time.SetPickerFormat(dtRangeStart, Time.DefaultLongDateFormat);
-            Utils.Time.SetPickerFormat(dtRangeEndBy, Time.DefaultLongDateFormat);
+            Utils.Time.SetPickerFormat(dtRangeStart, Time.LongDateFormat);
+            Utils.Time.SetPickerFormat(dtRangeEndBy, Time.LongDateFormat);
 
             // With no stored start date, the item's own start date is used.
-            if (Time.IsNullDate(repeat.StartDate))
+            if (Time.IsMaxDate(repeat.StartDate))
             {
                 dtRangeStart.Value = Cpt.DBRow.DateStart.Value;
             }
@@ -65,7 +65,7 @@ namespace Drabetro.TaskMerlin.App
                 if (repeat.EndType == RepeatEndType.By)
                 {
                     rbRangeEndBy.Checked = true;
-                    if (!Time.IsNullDate(repeat.EndDate))
+                    if (!Time.IsMaxDate(repeat.EndDate))
                     {
                         dtRangeEndBy.Value = repeat.EndDate;
                     }
