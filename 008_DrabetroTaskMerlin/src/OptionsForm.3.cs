@@ -331,9 +331,9 @@ namespace Drabetro.TaskMerlin
                     #region Templates
 
                     var ownedByTMField = DBLayers.Item.Field.InvariantCpts.OwnedBy.DBRow.Data.TMField;
-                    string ownedBySortOption = Utils.Display.GetSort(DBLayers.Database.DSDatabase.Actor.ActorIDColumn.ColumnName, DBLayers.Database.DSDatabase.Actor.ShortNameColumn.ColumnName, Utils.DisplayStyle.AbbreviationAndNameWithID);
+                    string ownedBySortOption = Utils.Display.GetSort(DBLayers.Database.DSDatabase.Actor.ActorIDColumn.ColumnName, DBLayers.Database.DSDatabase.Actor.ShortNameColumn.ColumnName, Utils.DisplayStyle.IDAndName);
 
-                    Cpts.Actor.Control.PopulateComboBoxMenu((DBCptLayer) DBLayers.Actor, cbmTemplateOwnedBy, true, true, false, Utils.DisplayStyle.AbbreviationAndNameWithID, false, ownedByTMField.SQLFilter, ownedBySortOption, true, ownedByTMField.IsNumericID);
+                    Cpts.Actor.Control.PopulateComboBoxMenu((DBCptLayer) DBLayers.Actor, cbmTemplateOwnedBy, true, true, false, Utils.DisplayStyle.IDAndName, false, ownedByTMField.SQLFilter, ownedBySortOption, true, ownedByTMField.IsNumericID);
 
                     ActorCpt ownedByActorCpt = DBLayers.Actor.FindCptByID(ActorSettings.DefaultOwnedByID);
                     string ownedByName = (ownedByActorCpt == null) ? "(Login User Name)" : ownedByActorCpt.Name;
@@ -349,9 +349,9 @@ namespace Drabetro.TaskMerlin
                     }
 
                     var assignedToTMField = DBLayers.Item.Field.InvariantCpts.AssignedTo.DBRow.Data.TMField;
-                    string assignedToSortOption = Utils.Display.GetSort(DBLayers.Database.DSDatabase.Actor.ActorIDColumn.ColumnName, DBLayers.Database.DSDatabase.Actor.ShortNameColumn.ColumnName, Utils.DisplayStyle.AbbreviationAndNameWithID);
+                    string assignedToSortOption = Utils.Display.GetSort(DBLayers.Database.DSDatabase.Actor.ActorIDColumn.ColumnName, DBLayers.Database.DSDatabase.Actor.ShortNameColumn.ColumnName, Utils.DisplayStyle.IDAndName);
 
-                    Cpts.Actor.Control.PopulateComboBoxMenu((DBCptLayer) DBLayers.Actor, cbmTemplateAssignedTo, true, true, false, Utils.DisplayStyle.AbbreviationAndNameWithID, false, assignedToTMField.SQLFilter, assignedToSortOption, true, assignedToTMField.IsNumericID);
+                    Cpts.Actor.Control.PopulateComboBoxMenu((DBCptLayer) DBLayers.Actor, cbmTemplateAssignedTo, true, true, false, Utils.DisplayStyle.IDAndName, false, assignedToTMField.SQLFilter, assignedToSortOption, true, assignedToTMField.IsNumericID);
 
                     ActorCpt assignedToActorCpt = DBLayers.Actor.FindCptByID(ActorSettings.DefaultAssignedToID);
                     string assignedToName = (assignedToActorCpt == null) ? "(Login User Name)" : assignedToActorCpt.Name;
@@ -367,9 +367,9 @@ namespace Drabetro.TaskMerlin
                     }
 
                     var contactTMField = DBLayers.Item.Field.InvariantCpts.Contact.DBRow.Data.TMField;
-                    string contactSortOption = Utils.Display.GetSort(DBLayers.Database.DSDatabase.Actor.ActorIDColumn.ColumnName, DBLayers.Database.DSDatabase.Actor.ShortNameColumn.ColumnName, Utils.DisplayStyle.AbbreviationAndNameWithID);
+                    string contactSortOption = Utils.Display.GetSort(DBLayers.Database.DSDatabase.Actor.ActorIDColumn.ColumnName, DBLayers.Database.DSDatabase.Actor.ShortNameColumn.ColumnName, Utils.DisplayStyle.IDAndName);
 
-                    Cpts.Actor.Control.PopulateComboBoxMenu((DBCptLayer) DBLayers.Actor, cbmTemplateContact, true, true, false, Utils.DisplayStyle.AbbreviationAndNameWithID, false, contactTMField.SQLFilter, contactSortOption, true, contactTMField.IsNumericID);
+                    Cpts.Actor.Control.PopulateComboBoxMenu((DBCptLayer) DBLayers.Actor, cbmTemplateContact, true, true, false, Utils.DisplayStyle.IDAndName, false, contactTMField.SQLFilter, contactSortOption, true, contactTMField.IsNumericID);
 
                     ActorCpt contactActorCpt = DBLayers.Actor.FindCptByID(ActorSettings.DefaultContactID);
                     string contactName = (contactActorCpt == null) ? "(Login User Name)" : contactActorCpt.Name;
@@ -507,14 +507,14 @@ namespace Drabetro.TaskMerlin
 
                     switch (ActorSettings.EMail.SecureConnection)
                     {
-                        case SecureConnectionType.SecureTLS:
+                        case SecureConnectionType.TLS:
                             rbSMTPSecureTLS.Checked         = true;
                             break;
-                        case SecureConnectionType.SecureSSL:
+                        case SecureConnectionType.SSL:
                             rbSMTPSecureSSL.Checked         = true;
                             break;
                         default:
-                        case SecureConnectionType.Insecure:
+                        case SecureConnectionType.None:
                             rbSMTPSecureNone.Checked        = true;
                             break;
                     }

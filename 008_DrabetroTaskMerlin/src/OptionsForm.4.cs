@@ -11,6 +11,7 @@ namespace Drabetro.TaskMerlin
   using System.Xml.XPath;
   using ComponentFactory.Krypton.Toolkit;
   using Drabetro.Riverview;
+  using Drabetro.Dalvidex;
 
 
 

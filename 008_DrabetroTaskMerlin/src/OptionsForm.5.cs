@@ -416,7 +416,7 @@ namespace Drabetro.TaskMerlin
 					}
 					if(rbSMTPSecureTLS.Checked)
 					{
-						ActorSettings.EMail.SecureConnection = SecureConnectionType.StartTLS;
+						ActorSettings.EMail.SecureConnection = SecureConnectionType.TLS;
 					}
 					else if(rbSMTPSecureSSL.Checked)
 					{
@@ -674,7 +674,7 @@ namespace Drabetro.TaskMerlin
 				enc = SecureConnectionType.None;
 				if(rbSMTPSecureTLS.Checked)
 				{
-					enc = SecureConnectionType.StartTLS;
+					enc = SecureConnectionType.TLS;
 				}
 				else if(rbSMTPSecureSSL.Checked)
 				{
