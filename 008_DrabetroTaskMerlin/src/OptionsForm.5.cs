@@ -507,10 +507,10 @@ namespace Drabetro.TaskMerlin
 			DatabaseSettings dbconfig;
 
 			dbconfig = new DatabaseSettings();
-			dbconfig.Path = Options.General.DBPath;
-			dbconfig.Server = Options.General.lastServer;
-			dbconfig.AutoLogin = Options.General.Autologin;
-			dbconfig.AutoLoginKey = Options.General.AutologinKey;
+			dbconfig.Path = Options.General.DatabasePath;
+			dbconfig.Server = Options.General.ServerName;
+			dbconfig.AutoLogin = Options.General.AutoLoginEnabled;
+			dbconfig.AutoLoginKey = Options.General.AutoLoginKey;
 			dbconfig.LastLoginID = ActorCpt.ID;
 			txtStartupDB.Text = dbconfig.Path;
 		}
