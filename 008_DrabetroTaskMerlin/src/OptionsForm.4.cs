@@ -11,6 +11,7 @@ namespace Drabetro.TaskMerlin
   using System.Xml.XPath;
   using ComponentFactory.Krypton.Toolkit;
   using Drabetro.Riverview;
+  using Drabetro.Dalvidex;
 
 
 
@@ -184,7 +185,7 @@ namespace Drabetro.TaskMerlin
     {
       // Called on every keystroke and on every selection, so the example follows partly typed
       // formats too.
-      label.Text = Drabetro.TaskMerlin.Utils.Time.GetExampleDateTime(comboBox.Text);
+      label.Text = Drabetro.TaskMerlin.Utils.Time.FormatSample(comboBox.Text);
     }
 
 
