@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Runtime.Serialization;
 
 namespace Infragistics.Shared
 {
@@ -52,7 +53,15 @@ namespace Infragistics.Shared
 
 		public bool Disposed { get { return this.disposed; } }
 
-		public void Dispose()
+		// Whether the type comes from an assembly signed with the same public key as this one.
+		public static bool HasSamePublicKey(Type type)
+		{
+			byte[] own = typeof(DisposableObject).Assembly.GetName().GetPublicKey() ?? new byte[0];
+			byte[] other = type.Assembly.GetName().GetPublicKey() ?? new byte[0];
+			return System.Linq.Enumerable.SequenceEqual(own, other);
+		}
+
+		public virtual void Dispose()
 		{
 			if (this.disposed)
 				return;
@@ -68,8 +77,68 @@ namespace Infragistics.Shared
 
 	public abstract class SubObjectBase : DisposableObject
 	{
+		public enum NotifyId
+		{
+			StringOwnerKey,
+			Reset,
+			Owner,
+			Key,
+			Parentable_NewParentWithPendingChanges,
+		}
+
 		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
 		public event SubObjectDisposedEventHandler SubObjectDisposed;
+
+		protected object tagValue;
+		private SubObjectPropChangeEventHandler subObjectPropChangeHandler;
+
+		public virtual object Tag { get { return this.tagValue; } set { this.tagValue = value; } }
+
+		public bool ShouldSerializeTag()
+		{
+			return this.tagValue != null && Infragistics.Shared.Serialization.Utils.IsSafelySerializable(this.tagValue);
+		}
+
+		public void ResetTag()
+		{
+			this.tagValue = null;
+		}
+
+		protected void SerializeTag(SerializationInfo info)
+		{
+			this.SerializeTag(info, "Tag");
+		}
+
+		protected void SerializeTag(SerializationInfo info, string name)
+		{
+			if (this.ShouldSerializeTag())
+				info.AddValue(name, this.tagValue);
+		}
+
+		protected void DeserializeTag(SerializationEntry entry)
+		{
+			this.tagValue = entry.Value;
+		}
+
+		protected void DeserializeTag(SerializationInfo info, string name)
+		{
+			this.tagValue = info.GetValue(name, typeof(object));
+		}
+
+		// The handler that passes a sub-object's changes on to OnSubObjectPropChanged, made once.
+		protected SubObjectPropChangeEventHandler SubObjectPropChangeHandler
+		{
+			get
+			{
+				if (this.subObjectPropChangeHandler == null)
+					this.subObjectPropChangeHandler = new SubObjectPropChangeEventHandler(this.OnSubObjectPropChanged);
+				return this.subObjectPropChangeHandler;
+			}
+		}
+
+		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
+		{
+		}
 
 		protected override void OnDispose()
 		{
@@ -91,9 +160,14 @@ namespace Infragistics.Shared
 
 		protected virtual void NotifyPropChange(Enum propId, PropChangeInfo trigger)
 		{
+			this.OnObjectPropChanged(new PropChangeInfo(this, propId, trigger));
+		}
+
+		protected virtual void OnObjectPropChanged(PropChangeInfo propChange)
+		{
 			SubObjectPropChangeEventHandler handler = this.SubObjectPropChanged;
 			if (handler != null)
-				handler(new PropChangeInfo(this, propId, trigger));
+				handler(propChange);
 		}
 	}
 

@@ -148,9 +148,6 @@ namespace Infragistics.Shared
 				this.List.Reverse();
 		}
 
-		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
-		{
-		}
 	}
 
 	public abstract class KeyedSubObjectsCollectionBase : SubObjectsCollectionBase
@@ -256,9 +253,6 @@ namespace Infragistics.Shared
 			return this.Dictionary.Count > 0;
 		}
 
-		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
-		{
-		}
 
 		protected void DisposeValues()
 		{

@@ -50,21 +50,11 @@ namespace Infragistics.Win
 	public class AdjustableUIElement : UIElement
 	{
 		protected virtual bool DrawAdjustmentBarWhileSizing { get { return default(bool); } }
-		public virtual System.Windows.Forms.AccessibleObject AccessibilityInstance { get { return default(System.Windows.Forms.AccessibleObject); } }
 		public virtual bool Adjustable { get { return default(bool); } set { } }
 		public virtual void ApplyAdjustment(Point delta)
 		{
 		}
 		public virtual bool CancelCaptureOnEscape { get { return default(bool); } }
-		protected virtual bool ClipChildren { get { return default(bool); } }
-		protected virtual bool ClipSelf { get { return default(bool); } }
-		public virtual Cursor Cursor { get { return default(Cursor); } }
-		protected virtual void DrawBorders( ref UIElementDrawParams drawParams )
-		{
-		}
-		protected virtual void DrawForeground( ref UIElementDrawParams drawParams )
-		{
-		}
 		public virtual Cursor GetAdjustableCursor( Point point )
 		{
 			return default(Cursor);
@@ -73,15 +63,7 @@ namespace Infragistics.Win
 		{
 			range = default;
 		}
-		public virtual object GetContext(System.Type type, bool checkParentElementContexts)
-		{
-			return default(object);
-		}
-		public virtual bool IsAccessibleElement { get { return default(bool); } }
 		protected virtual void OnCaptureAborted()
-		{
-		}
-		protected virtual void OnDoubleClick( bool adjustableArea )
 		{
 		}
 		public virtual void OnElementAdjusted(Point delta)
@@ -91,13 +73,6 @@ namespace Infragistics.Win
 		{
 		}
 		protected virtual void OnElementAdjustmentStart( bool isUpDownAdjustment, bool initialUpDownAdjustmentPointInBottomBorder, bool isLeftRightAdjustment, bool initialLeftRightAdjustmentPointInRightBorder )
-		{
-		}
-		protected virtual bool OnMouseDown( MouseEventArgs args, bool adjustableArea, ref UIElement captureMouseForElement )
-		{
-			return default(bool);
-		}
-		protected virtual void OnMouseHover()
 		{
 		}
 		protected virtual void OnMouseMove( MouseEventArgs args )
@@ -110,11 +85,8 @@ namespace Infragistics.Win
 		protected virtual void OnNewDeltaX(int newDeltaX)
 		{
 		}
-		public virtual Region Region { get { return default(Region); } }
-		public virtual Infragistics.Shared.ISelectableItem SelectableItem { get { return default(Infragistics.Shared.ISelectableItem); } }
 		protected virtual bool SupportsLeftRightAdjustmentsFromLeftBorder { get { return default(bool); } }
 		protected virtual bool SupportsLeftRightAdjustmentsFromRightBorder { get { return default(bool); } }
-		protected virtual bool WantsMouseHoverNotification { get { return default(bool); } }
 		public AdjustableUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -122,22 +94,10 @@ namespace Infragistics.Win
 
 	public class ButtonUIElement : UIElement
 	{
-		public virtual System.Windows.Forms.AccessibleObject AccessibilityInstance { get { return default(System.Windows.Forms.AccessibleObject); } }
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
-		protected virtual void DrawForeground(ref UIElementDrawParams drawParams)
-		{
-		}
-		public virtual bool IsAccessibleElement { get { return default(bool); } }
 		protected virtual void OnButtonStateChange()
 		{
 		}
-		protected virtual void OnClick()
-		{
-		}
-		protected virtual void OnMouseHover()
-		{
-		}
-		protected virtual bool WantsMouseHoverNotification { get { return default(bool); } }
 		public ButtonUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -163,21 +123,11 @@ namespace Infragistics.Win
 
 	public class DropDownButtonUIElement : UIElement
 	{
-		public virtual AccessibleObject AccessibilityInstance { get { return default(AccessibleObject); } }
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
-		protected virtual bool DrawTheme(ref UIElementDrawParams drawParams)
-		{
-			return default(bool);
-		}
 		protected virtual void InitializeDefaultAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
 		}
-		public virtual bool IsAccessibleElement { get { return default(bool); } }
 		public virtual bool IsPressed { get { return default(bool); } }
-		protected virtual bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
-		{
-			return default(bool);
-		}
 		public DropDownButtonUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -205,7 +155,6 @@ namespace Infragistics.Win
 
 	public class HeaderUIElementBase : UIElement
 	{
-		public virtual System.Windows.Forms.AccessibleObject AccessibilityInstance { get { return default(System.Windows.Forms.AccessibleObject); } }
 		protected virtual bool ActiveThemeMouseTracking { get { return default(bool); } }
 		public virtual bool Adjustable { get { return default(bool); } }
 		public virtual void ApplyAdjustment(Point delta)
@@ -213,10 +162,6 @@ namespace Infragistics.Win
 		}
 		protected virtual void DrawChildElements(ref UIElementDrawParams drawParams)
 		{
-		}
-		protected virtual bool DrawTheme( ref UIElementDrawParams drawParams )
-		{
-			return default(bool);
 		}
 		public virtual Cursor GetAdjustableCursor(Point point)
 		{
@@ -226,14 +171,7 @@ namespace Infragistics.Win
 		{
 			range = default;
 		}
-		public virtual object GetContext(Type type, bool checkParentElementContexts)
-		{
-			return default(object);
-		}
 		protected virtual void OnCaptureAborted()
-		{
-		}
-		protected virtual void OnDoubleClick(bool adjustableArea)
 		{
 		}
 		public virtual void OnElementAdjusted(Point delta)
@@ -241,10 +179,6 @@ namespace Infragistics.Win
 		}
 		protected virtual void OnElementAdjustmentStart(bool isUpDownAdjustment, bool initialUpDownAdjustmentPointInBottomBorder, bool isLeftRightAdjustment, bool initialLeftRightAdjustmentPointInRightBorder)
 		{
-		}
-		protected virtual bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
-		{
-			return default(bool);
 		}
 		protected virtual void OnNewDeltaX(int newDeltaX)
 		{
@@ -338,10 +272,6 @@ namespace Infragistics.Win
 
 	public class ImageUIElement : UIElement
 	{
-		public virtual object GetContext( Type type, bool checkParentElementContexts )
-		{
-			return default(object);
-		}
 		public ImageUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -365,23 +295,8 @@ namespace Infragistics.Win
 
 	public class ScrollButtonUIElement : UIElement
 	{
-		public virtual AccessibleObject AccessibilityInstance { get { return default(AccessibleObject); } }
 		protected virtual bool BaseArrowSizeOnSystemSize { get { return default(bool); } }
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
-		protected virtual void DrawForeground( ref UIElementDrawParams drawParams )
-		{
-		}
-		protected virtual void DrawImageBackground( ref UIElementDrawParams drawParams )
-		{
-		}
-		protected virtual bool DrawTheme(ref UIElementDrawParams drawParams)
-		{
-			return default(bool);
-		}
-		public virtual bool IsAccessibleElement { get { return default(bool); } }
-		protected virtual void OnClick()
-		{
-		}
 		public ScrollButtonUIElement(UIElement parent) : base(parent)
 		{
 		}
@@ -422,10 +337,6 @@ namespace Infragistics.Win
 		{
 			return default(SpinScrollButtonUIElement);
 		}
-		protected virtual bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
-		{
-			return default(bool);
-		}
 		protected virtual void SpinButtonClick(ScrollButton direction)
 		{
 		}
@@ -454,9 +365,6 @@ namespace Infragistics.Win
 
 		protected virtual Enum[] AppearanceManagerPropIds { get { return default(Enum[]); } }
 		protected virtual void GetObjectData( SerializationInfo info, StreamingContext context )
-		{
-		}
-		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
 		}
 		public virtual void Reset()

@@ -266,15 +266,6 @@ namespace Infragistics.Win
 		VerticalMirror,
 	}
 
-	public enum NotifyId
-	{
-		StringOwnerKey,
-		Reset,
-		Owner,
-		Key,
-		Parentable_NewParentWithPendingChanges,
-	}
-
 	public enum Office2007ColorScheme
 	{
 		Black,

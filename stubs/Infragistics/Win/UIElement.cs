@@ -62,7 +62,7 @@ namespace Infragistics.Win
 
 		public virtual UIElementBorderStyle BorderStyle { get { return UIElementBorderStyle.None; } set { } }
 
-		public virtual Border3DSide BorderSides { get { return Border3DSide.All; } }
+		public virtual Border3DSide BorderSides { get { return Border3DSide.All; } set { } }
 
 		public virtual Infragistics.Win.AppStyling.UIRole UIRole { get { return null; } }
 
@@ -147,9 +147,150 @@ namespace Infragistics.Win
 
 		public void Invalidate()
 		{
+			this.Invalidate(false);
+		}
+
+		// Invalidates the element's area of the control; with update, the control repaints at once.
+		public virtual void Invalidate(bool update)
+		{
 			Control control = this.Control;
-			if (control != null && !control.IsDisposed)
-				control.Invalidate(this.rect);
+			if (control == null || control.IsDisposed)
+				return;
+			control.Invalidate(this.rect);
+			if (update)
+				control.Update();
+		}
+
+		// The context of the given type this element (or, when asked, an element above it) stands for.
+		public virtual object GetContext(Type type, bool checkParentElementContexts)
+		{
+			return checkParentElementContexts && this.parentElement != null ? this.parentElement.GetContext(type, true) : null;
+		}
+
+		// The first element of the type below this one whose contexts include all those given.
+		public virtual UIElement GetDescendant(Type type, object[] contexts)
+		{
+			this.VerifyChildElements(false);
+			if (this.childElementsCollection == null)
+				return null;
+			foreach (UIElement child in this.childElementsCollection)
+			{
+				if (type.IsInstanceOfType(child) && child.HasContexts(contexts))
+					return child;
+				if (!child.ContinueDescendantSearch(type, contexts))
+					continue;
+				UIElement found = child.GetDescendant(type, contexts);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		private bool HasContexts(object[] contexts)
+		{
+			if (contexts != null)
+				foreach (object context in contexts)
+					if (context != null && this.GetContext(context.GetType(), true) != context)
+						return false;
+			return true;
+		}
+
+		protected virtual bool ContinueDescendantSearch(Type type, object[] contexts)
+		{
+			return true;
+		}
+
+		public virtual bool Contains(Point point, bool ignoreClipping)
+		{
+			return this.rect.Contains(point);
+		}
+
+		public virtual bool IsElementDrawn { get { return !this.disposed && this.rect.Width > 0 && this.rect.Height > 0; } }
+
+		public virtual Region Region { get { return null; } }
+
+		public virtual Cursor Cursor { get { return null; } }
+
+		public virtual Infragistics.Shared.ISelectableItem SelectableItem { get { return null; } }
+
+		public virtual AccessibleObject AccessibilityInstance { get { return null; } }
+
+		public virtual bool IsAccessibleElement { get { return false; } }
+
+		protected virtual int ChildElementArrayCapacity { get { return 4; } }
+
+		protected virtual bool ClipChildren { get { return false; } }
+
+		protected virtual bool ClipSelf { get { return false; } }
+
+		protected virtual bool DrawsBackColor { get { return true; } }
+
+		protected virtual bool DrawsImageBackground { get { return true; } }
+
+		protected virtual bool DrawsFocusRect { get { return false; } }
+
+		protected virtual void DrawImageBackground(ref UIElementDrawParams drawParams)
+		{
+		}
+
+		protected virtual void DrawImage(ref UIElementDrawParams drawParams)
+		{
+		}
+
+		protected virtual void DrawBorders(ref UIElementDrawParams drawParams)
+		{
+		}
+
+		protected virtual void DrawForeground(ref UIElementDrawParams drawParams)
+		{
+		}
+
+		// True when the element drew itself with the system theme.
+		protected virtual bool DrawTheme(ref UIElementDrawParams drawParams)
+		{
+			return false;
+		}
+
+		protected virtual bool WantsMouseHoverNotification { get { return false; } }
+
+		protected virtual void OnMouseHover()
+		{
+		}
+
+		protected virtual void OnClick()
+		{
+		}
+
+		protected virtual void OnDoubleClick(bool adjustableArea)
+		{
+		}
+
+		// True when the element handled the press.
+		protected virtual bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		{
+			return false;
+		}
+
+		protected virtual bool SupportsVerticalMousePanning { get { return false; } }
+
+		protected virtual void OnMousePanVertical(int delta)
+		{
+		}
+
+		public virtual bool PointInAdjustableArea(Point point)
+		{
+			return false;
+		}
+
+		public virtual bool SupportsUpDownAdjustmentsFromPoint(Point point)
+		{
+			return false;
+		}
+
+		protected virtual bool SupportsUpDownAdjustmentsFromTopBorder { get { return false; } }
+
+		protected virtual void OnNewDeltaY(int newDeltaY)
+		{
 		}
 
 		public void Dispose()

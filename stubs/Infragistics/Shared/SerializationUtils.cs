@@ -1,5 +1,5 @@
-// Stand-in (kept out of the build with the rest of stubs/Infragistics/Schedule until 004 builds; the editors
-// stand-in's Utils in Win/MaskedEdit.cs must then be partial too) for the serialization helpers of the missing Infragistics.Shared core, written from what part 004's
+// Stand-in for the serialization helpers of the missing Infragistics.Shared core (the other half of Utils is in
+// Win/MaskedEdit.cs), written from what part 004's
 // ISerializable objects call: a property is written under its name and read back converted to its type, the
 // stored value (or the given default when none is stored).
 using System;
