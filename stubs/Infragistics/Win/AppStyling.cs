@@ -132,13 +132,6 @@ namespace Infragistics.Win.AppStyling
 		}
 	}
 
-	[Flags]
-	public enum SupportedComponentProperties
-	{
-		None = 0,
-		CustomProperties = 0x1,
-	}
-
 	public class UIRoleDefinition
 	{
 	}
@@ -174,7 +167,7 @@ namespace Infragistics.Win.AppStyling
 		private Type componentType;
 		private string[] relatedRoles;
 		private AppStyleProperty[] customProperties;
-		private SupportedComponentProperties supportedProperties;
+		private Infragistics.Win.AppStyling.Definitions.SupportedComponentProperties supportedProperties;
 
 		public ComponentRoleDefinition(string name, Type componentType)
 		{
@@ -184,7 +177,7 @@ namespace Infragistics.Win.AppStyling
 
 		public string[] RelatedRoles { get { return this.relatedRoles; } set { this.relatedRoles = value; } }
 		public AppStyleProperty[] CustomProperties { get { return this.customProperties; } set { this.customProperties = value; } }
-		public SupportedComponentProperties SupportedProperties { get { return this.supportedProperties; } set { this.supportedProperties = value; } }
+		public Infragistics.Win.AppStyling.Definitions.SupportedComponentProperties SupportedProperties { get { return this.supportedProperties; } set { this.supportedProperties = value; } }
 	}
 
 	public abstract class AssemblyStyleInfo
@@ -225,6 +218,16 @@ namespace Infragistics.Win.AppStyling
 
 namespace Infragistics.Win.AppStyling.Definitions
 {
+	[Flags]
+	public enum SupportedComponentProperties
+	{
+		None = 0,
+		CustomProperties = 0x1,
+		Appearance = 0x2,
+		BorderStyle = 0x4,
+		UseOsThemes = 0x8,
+		ViewStyle = 0x10,
+	}
 }
 
 namespace Infragistics.Win.AppStyling.Runtime

@@ -38,7 +38,18 @@ namespace Infragistics.Win
 			}
 		}
 
-		protected abstract ComponentRole CreateComponentRole();
+		protected virtual ComponentRole CreateComponentRole()
+		{
+			return null;
+		}
+
+		// The control's accessible object; the framework's serves the control's name, role and bounds.
+		public class UltraControlAccessibleObject : ControlAccessibleObject
+		{
+			public UltraControlAccessibleObject(UltraControlBase owner) : base(owner)
+			{
+			}
+		}
 
 		protected abstract ControlUIElementBase ControlUIElement { get; }
 
@@ -130,6 +141,33 @@ namespace Infragistics.Win
 			this.ChildElements.Add(element);
 			return element;
 		}
+
+		// What made a tooltip show.
+		public enum ToolTipTrigger
+		{
+		}
+
+		// Lets the element fill in or cancel (true) a tooltip about to show over one of its elements.
+		protected virtual bool OnBeforeDisplayToolTip(IUltraControl ultraControl, UIElement element, ref ToolTipInfo toolTipInfo, ToolTipTrigger trigger)
+		{
+			return false;
+		}
+
+		// The control's state bits that key action mappings test; the base control has none.
+		protected virtual long CurrentState { get { return 0; } }
+
+		protected virtual KeyActionMappingsBase KeyActionMappings { get { return null; } }
+
+		// Performs the action the key mapped to; true when it was performed.
+		protected virtual bool PerformKeyAction(Enum actionCode, bool shift, bool control)
+		{
+			return false;
+		}
+
+		// The element draws for a printout.
+		public virtual bool IsPrint { get { return false; } }
+
+		public virtual ColorRenderMode PrintColorMode { get { return ColorRenderMode.Default; } }
 
 		// Called before the control handles a mouse press; true when the element took it.
 		protected virtual bool OnPreMouseDown(ref MouseMessageInfo msgInfo)

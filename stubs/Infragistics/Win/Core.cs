@@ -112,6 +112,15 @@ namespace Infragistics.Win
 
 		public virtual bool IsEditorAlwaysInEditMode { get { return false; } }
 
+		public virtual bool IsInEditMode { get { return this.editor != null && this.editor.ElementBeingEdited == this; } }
+
+		// The whole value fits the element.
+		public virtual bool IsDataFullyVisible { get { return true; } }
+
+		protected virtual void OnBeforeDraw()
+		{
+		}
+
 		protected void RaiseMouseDown(EmbeddableMouseDownEventArgs e)
 		{
 			if (this.MouseDown != null)
@@ -128,6 +137,15 @@ namespace Infragistics.Win
 	// An editor keeps its value, enters and leaves edit mode on an element and raises the events around it.
 	public abstract class EmbeddableEditorBase : SubObjectBase
 	{
+		// Converters of the editor properties of a component or control; an editor is shown by its type name.
+		public class EmbeddableEditorComponentConverter : TypeConverter
+		{
+		}
+
+		public class EmbeddableEditorControlConverter : TypeConverter
+		{
+		}
+
 		// The control whose entering of edit mode was cancelled last; the fragments read and clear it.
 		public static Control pendingCanceledEditModeControl;
 

@@ -268,6 +268,104 @@ namespace Infragistics.Win
 			nullText = null;
 			return false;
 		}
+
+		public virtual DefaultableBoolean DrawAsActive(object ownerContext)
+		{
+			return DefaultableBoolean.Default;
+		}
+
+		public virtual bool EnterEditModeOnClick(object ownerContext)
+		{
+			return false;
+		}
+
+		public virtual EmbeddableElementDisplayStyle GetDisplayStyle(object ownerContext)
+		{
+			return EmbeddableElementDisplayStyle.Default;
+		}
+
+		public virtual Size GetDropDownListOffset(object ownerContext)
+		{
+			return Size.Empty;
+		}
+
+		// The owner keeps no editor context of its own.
+		public virtual object GetEditorContext(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual void SetEditorContext(object ownerContext, object editorContext)
+		{
+		}
+
+		public virtual object GetExternalContext(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual object GetMaxValue(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual object GetMinValue(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual Infragistics.Win.UltraWinScrollBar.ScrollBarLook GetScrollBarLook(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual Infragistics.Win.UltraWinSpellChecker.IUltraSpellChecker GetSpellChecker(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual bool IsKeyMapped(Keys keyData, EmbeddableUIElementBase element)
+		{
+			return false;
+		}
+
+		public virtual bool IsMultiLine(object ownerContext)
+		{
+			return false;
+		}
+
+		public virtual bool IsReadOnly(object ownerContext)
+		{
+			return false;
+		}
+
+		public virtual bool UseDefaultEditorCursor(object ownerContext)
+		{
+			return true;
+		}
+
+		public virtual bool WrapText(object ownerContext)
+		{
+			return false;
+		}
+
+		// True cancels the editor's entering edit mode.
+		protected virtual bool OnEditorBeforeEnterEditMode(EmbeddableEditorBase editor, EmbeddableUIElementBase element)
+		{
+			return false;
+		}
+
+		public virtual void OnEditorDoubleClick(EmbeddableUIElementBase embeddableElem, EmbeddableClickEventArgs e)
+		{
+		}
+
+		public virtual void OnEditorMouseDown(EmbeddableUIElementBase embeddableElem, EmbeddableMouseDownEventArgs e)
+		{
+		}
+
+		public virtual void OnLeaveEditor(EmbeddableEditorBase editor)
+		{
+		}
 	}
 
 	public abstract class EmbeddableEditorButtonBase : EmbeddableEditorBase
@@ -473,6 +571,11 @@ namespace Infragistics.Win
 		}
 
 		public string Text { get { return this.text; } set { this.text = value; } }
+
+		// Lets a derived element narrow the rectangle its text is drawn in.
+		protected virtual void AdjustTextDisplayRect(ref Rectangle displayRect)
+		{
+		}
 
 		public int GetLineCount()
 		{
