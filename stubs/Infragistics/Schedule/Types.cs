@@ -265,6 +265,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public class UltraCalendarCombo : UltraMonthViewMultiBase
 	{
+		protected override ControlUIElementBase ControlUIElement { get { return null; } }
+		protected internal override UIRole ControlAreaRole { get { return null; } }
 	}
 
 	public abstract class UltraMonthViewMultiBase : UltraScheduleControlBase
@@ -330,6 +332,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public abstract class UltraMonthViewSingleBase : ControlWithActivityBase
 	{
+		internal override IEmbeddableEditorOwner GetIEmbeddableEditorOwnerImplementation() { return null; }
 		internal class MonthViewSingleBaseBorderStyleCache
 		{
 			public virtual void Reset()

@@ -153,12 +153,12 @@ namespace Infragistics.Shared
 			this.SubObjectDisposed = null;
 		}
 
-		protected virtual void NotifyPropChange(Enum propId)
+		protected internal virtual void NotifyPropChange(Enum propId)
 		{
 			this.NotifyPropChange(propId, null);
 		}
 
-		protected virtual void NotifyPropChange(Enum propId, PropChangeInfo trigger)
+		protected internal virtual void NotifyPropChange(Enum propId, PropChangeInfo trigger)
 		{
 			this.OnObjectPropChanged(new PropChangeInfo(this, propId, trigger));
 		}

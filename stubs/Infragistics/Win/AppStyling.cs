@@ -122,6 +122,7 @@ namespace Infragistics.Win.AppStyling
 		HotTracked = 0x1,
 		ReadOnly = 0x2,
 		Active = 0x4,
+		Selected = 0x8,
 	}
 
 	// A role of an application style. No style library is loaded, so a role sets no appearance or border.

@@ -143,6 +143,29 @@ namespace Infragistics.Win
 			return this.HasFontData;
 		}
 
+		// Whether any of the given properties has a value set on this appearance.
+		public bool HavePropertiesBeenSet(AppearancePropFlags props)
+		{
+			AppearanceData appData = new AppearanceData();
+			AppearancePropFlags unresolved = props;
+			this.MergeData(ref appData, ref unresolved);
+			return unresolved != props;
+		}
+
+		// A copy with the same values and none of this one's listeners.
+		public AppearanceBase Clone()
+		{
+			AppearanceBase copy = (AppearanceBase)this.MemberwiseClone();
+			copy.ClearEventHandlers();
+			if (this.fontData != null)
+			{
+				copy.fontData = new FontData();
+				copy.fontData.Name = this.fontData.Name;
+				copy.fontData.SizeInPoints = this.fontData.SizeInPoints;
+			}
+			return copy;
+		}
+
 		// Copies the values this appearance has set, for the requested properties that are still unresolved.
 		public void MergeData(ref AppearanceData appData, ref AppearancePropFlags flags)
 		{
@@ -244,6 +267,16 @@ namespace Infragistics.Win
 		public void Reset()
 		{
 			this.Appearance = null;
+		}
+
+		// A holder of the same collection with its own copy of the appearance.
+		public AppearanceHolder Clone()
+		{
+			AppearanceHolder clone = new AppearanceHolder();
+			clone.collection = this.collection;
+			if (this.appearance != null)
+				clone.Appearance = this.appearance.Clone();
+			return clone;
 		}
 	}
 

@@ -385,7 +385,7 @@ namespace Infragistics.Win
 			return 0;
 		}
 
-		protected override void NotifyPropChange(Enum propId, PropChangeInfo trigger)
+		protected internal override void NotifyPropChange(Enum propId, PropChangeInfo trigger)
 		{
 			base.NotifyPropChange(propId, trigger);
 			if (this.PropertyChanged != null)

@@ -85,6 +85,15 @@ namespace Infragistics.Shared
 
 	public abstract class SubObjectsCollectionBase : DisposableObjectCollectionBase
 	{
+		protected SubObjectsCollectionBase()
+		{
+		}
+
+		// A derived collection reads its own entries back.
+		protected SubObjectsCollectionBase(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		{
+		}
+
 		public virtual bool IsReadOnly { get { return false; } }
 
 		// The items in an array of the collection's own item type (CreateArray).

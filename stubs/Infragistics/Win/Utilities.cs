@@ -23,6 +23,36 @@ namespace Infragistics.Win
 
 	public static class Utilities
 	{
+		// Stable merge sort of the list by the comparer: items that compare equal keep their order.
+		public static void SortMerge(System.Collections.IList list, System.Collections.IComparer comparer)
+		{
+			object[] items = new object[list.Count];
+			list.CopyTo(items, 0);
+			System.Collections.Generic.List<object> sorted = new System.Collections.Generic.List<object>(items);
+			SortMergeGeneric(sorted, System.Collections.Generic.Comparer<object>.Create(comparer.Compare));
+			for (int i = 0; i < sorted.Count; i++)
+				list[i] = sorted[i];
+		}
+
+		public static void SortMergeGeneric<T>(System.Collections.Generic.List<T> list, System.Collections.Generic.IComparer<T> comparer)
+		{
+			T[] sorted = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(list, item => item, comparer));
+			list.Clear();
+			list.AddRange(sorted);
+		}
+
+		// Orders two values: null and DBNull first, strings by text (ignoring case when asked, or compared as text
+		// when both are to be), others by their own order.
+		public static int DefaultCompare(object x, object y, bool ignoreCase, bool compareAsText)
+		{
+			bool xNull = x == null || x is DBNull, yNull = y == null || y is DBNull;
+			if (xNull || yNull)
+				return xNull == yNull ? 0 : xNull ? -1 : 1;
+			if (compareAsText || x is string || x.GetType() != y.GetType() || !(x is IComparable))
+				return string.Compare(x.ToString(), y.ToString(), ignoreCase, System.Globalization.CultureInfo.CurrentCulture);
+			return ((IComparable)x).CompareTo(y);
+		}
+
 		// Full trust is assumed, so a permission may be asserted.
 		public static bool CanAssert { get { return true; } }
 

@@ -448,6 +448,51 @@ namespace Infragistics.Win
 		{
 			return dataSource == null || context == null ? null : context[dataSource, dataMember ?? string.Empty] as CurrencyManager;
 		}
+
+		public delegate PropertyDescriptor ValuePropertyDescriptorCreator(Type type, string name);
+
+		// The item properties of the bound list; a list of plain values has none, so its value is the one field.
+		public static PropertyDescriptorCollection GetItemProperties(BindingManagerBase manager, ValuePropertyDescriptorCreator creator)
+		{
+			PropertyDescriptorCollection properties = manager.GetItemProperties();
+			IList list = manager is CurrencyManager ? ((CurrencyManager)manager).List : null;
+			if (properties.Count > 0 || creator == null || list == null || list.Count == 0 || list[0] == null)
+				return properties;
+			return new PropertyDescriptorCollection(new PropertyDescriptor[] { creator(list[0].GetType(), "Value") });
+		}
+
+		// The object a list item stands for: a DataRowView's row, else the item.
+		public static object GetObjectForComparison(object listObject)
+		{
+			System.Data.DataRowView rowView = listObject as System.Data.DataRowView;
+			return rowView != null ? rowView.Row : listObject;
+		}
+
+		// Converts a bound value to the type; a string is parsed with the format where one is given.
+		// isValid is false (and null returned) for a null value or one that does not convert.
+		public static object DataBindConvert(object source, Type destinationType, System.Globalization.CultureInfo culture, string format, IFormatProvider formatProvider, out bool isValid)
+		{
+			isValid = source != null && !(source is DBNull);
+			if (!isValid || destinationType.IsInstanceOfType(source))
+				return isValid ? source : null;
+			IFormatProvider provider = formatProvider ?? culture;
+			try
+			{
+				if (destinationType == typeof(string))
+					return source is IFormattable && format != null ? ((IFormattable)source).ToString(format, provider) : Convert.ToString(source, provider);
+				if (destinationType == typeof(DateTime) && source is string && !string.IsNullOrEmpty(format))
+					return DateTime.ParseExact((string)source, format, provider);
+				TypeConverter converter = TypeDescriptor.GetConverter(destinationType);
+				if (converter.CanConvertFrom(source.GetType()))
+					return converter.ConvertFrom(null, culture, source);
+				return Convert.ChangeType(source, destinationType, provider);
+			}
+			catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is NotSupportedException || e is ArgumentException)
+			{
+				isValid = false;
+				return null;
+			}
+		}
 	}
 
 	// Makes an item for each row of DataSource/DataMember: ValueMember gives its value, DisplayMember its text.
