@@ -123,6 +123,22 @@ namespace Infragistics.Win.AppStyling
 		ReadOnly = 0x2,
 		Active = 0x4,
 		Selected = 0x8,
+		Disabled = 0x10,
+		Pressed = 0x20,
+		HotTracking = 0x40,
+		Hot = HotTracking,
+		MouseOver = 0x80,
+		EditMode = 0x100,
+		Edited = 0x200,
+		Locked = 0x400,
+		Sibling = 0x800,
+		Default = 0x1000,
+		Today = 0x2000,
+		CurrentDay = 0x4000,
+		HasActivity = 0x8000,
+		DayWithActivity = HasActivity,
+		AlternateMonth = 0x10000,
+		DayInDisplayedButNotViewedMonth = 0x20000,
 	}
 
 	// A role of an application style. No style library is loaded, so a role sets no appearance or border.

@@ -13,6 +13,12 @@ namespace Infragistics.Win
 	public enum UltraControlPropIds
 	{
 		Font,
+		BorderStyle,
+		UseOsThemes,
+		UseAppStyling,
+		StyleSetName,
+		StyleLibraryName,
+		ViewStyle,
 	}
 
 	public interface IUltraControlElement

@@ -43,6 +43,13 @@ namespace Infragistics.Win
 		Button3D,
 		Flat,
 		WindowsXPCommandButton,
+		FlatBorderless,
+		ButtonSoft,
+		PopupSoft,
+		PopupBorderless,
+		WindowsVistaButton,
+		Office2007RibbonButton,
+		Office2007ScrollbarButton,
 	}
 
 	public enum EmbeddableEditorArea

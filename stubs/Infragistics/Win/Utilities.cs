@@ -7,10 +7,18 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
+	[Flags]
 	public enum UIElementButtonState
 	{
-		Normal,
-		Border3DPressed,
+		Normal = 0,
+		Border3DPressed = 0x1,
+		ButtonPressed = 0x2,
+		ButtonPressedSelected = 0x4,
+		MouseDown = 0x8,
+		MouseOver = 0x10,
+		Hot = MouseOver,
+		MouseDownAndOver = MouseDown | MouseOver,
+		Active = 0x20,
 	}
 
 	public struct UIElementBorderWidths
