@@ -153,6 +153,33 @@ namespace Infragistics.Win
 			get { return this.sizeInPoints; }
 			set { this.sizeInPoints = value; }
 		}
+
+		public DefaultableBoolean Bold;
+		public DefaultableBoolean Italic;
+		public DefaultableBoolean Underline;
+		public DefaultableBoolean Strikeout;
+
+		internal bool IsSet
+		{
+			get { return this.sizeInPoints > 0 || this.name != null || this.Bold != DefaultableBoolean.Default || this.Italic != DefaultableBoolean.Default || this.Underline != DefaultableBoolean.Default || this.Strikeout != DefaultableBoolean.Default; }
+		}
+
+		// Takes each value this font data leaves unset from the other.
+		internal void MergeFrom(FontData other)
+		{
+			if (this.name == null)
+				this.name = other.name;
+			if (this.sizeInPoints <= 0)
+				this.sizeInPoints = other.sizeInPoints;
+			if (this.Bold == DefaultableBoolean.Default)
+				this.Bold = other.Bold;
+			if (this.Italic == DefaultableBoolean.Default)
+				this.Italic = other.Italic;
+			if (this.Underline == DefaultableBoolean.Default)
+				this.Underline = other.Underline;
+			if (this.Strikeout == DefaultableBoolean.Default)
+				this.Strikeout = other.Strikeout;
+		}
 	}
 
 	// An appearance keeps the values set on it and tells its listeners when one changes.
@@ -189,7 +216,7 @@ namespace Infragistics.Win
 			}
 		}
 
-		internal bool HasFontData { get { return this.fontData != null && (this.fontData.SizeInPoints > 0 || this.fontData.Name != null); } }
+		internal bool HasFontData { get { return this.fontData != null && this.fontData.IsSet; } }
 
 		public bool ShouldSerialize()
 		{
@@ -244,8 +271,7 @@ namespace Infragistics.Win
 			}
 			if ((flags & AppearancePropFlags.FontData) != 0 && this.HasFontData)
 			{
-				appData.FontName = this.fontData.Name;
-				appData.FontSizeInPoints = this.fontData.SizeInPoints;
+				appData.FontData.MergeFrom(this.fontData);
 				flags &= ~AppearancePropFlags.FontData;
 			}
 			if ((flags & AppearancePropFlags.Image) != 0 && this.image != null)
@@ -353,15 +379,108 @@ namespace Infragistics.Win
 		public VAlign ImageVAlign;
 		public HAlign TextHAlign;
 		public VAlign TextVAlign;
-		internal string FontName;
-		internal float FontSizeInPoints;
+		public Color BackColor2;
+		public Color BackColorDisabled2;
+		public Color BorderColor2;
+		public GradientStyle BackGradientStyle;
+		public Alpha BackColorAlpha;
+		public Alpha BorderAlpha;
+		public Alpha ForegroundAlpha;
+		public Alpha ImageAlpha;
+		public Alpha ImageBackgroundAlpha;
+		public Alpha ThemedElementAlpha;
+		public short AlphaLevel;
+		public ImageBackgroundStyle ImageBackgroundStyle;
+		public TextTrimming TextTrimming;
+		private FontData fontData;
+
+		// Made on first use; a copy of the data shares it.
+		public FontData FontData
+		{
+			get
+			{
+				if (this.fontData == null)
+					this.fontData = new FontData();
+				return this.fontData;
+			}
+		}
+
+		public bool HasFontData { get { return this.fontData != null && this.fontData.IsSet; } }
 
 		// A font from the resolved font data on the base font, or null when no font data was resolved.
 		public Font CreateFont(Font baseFont)
 		{
-			if ((this.FontSizeInPoints <= 0 && this.FontName == null) || baseFont == null)
+			if (!this.HasFontData || baseFont == null)
 				return null;
-			return new Font(this.FontName ?? baseFont.Name, this.FontSizeInPoints > 0 ? this.FontSizeInPoints : baseFont.SizeInPoints, baseFont.Style);
+			FontStyle style = baseFont.Style;
+			style = Styled(style, FontStyle.Bold, this.fontData.Bold);
+			style = Styled(style, FontStyle.Italic, this.fontData.Italic);
+			style = Styled(style, FontStyle.Underline, this.fontData.Underline);
+			style = Styled(style, FontStyle.Strikeout, this.fontData.Strikeout);
+			return new Font(this.fontData.Name ?? baseFont.Name, this.fontData.SizeInPoints > 0 ? this.fontData.SizeInPoints : baseFont.SizeInPoints, style);
+		}
+
+		private static FontStyle Styled(FontStyle style, FontStyle flag, DefaultableBoolean value)
+		{
+			return value == DefaultableBoolean.True ? style | flag : value == DefaultableBoolean.False ? style & ~flag : style;
+		}
+
+		// Copies into the destination each requested property the source has set, and clears it from the request.
+		public static void Merge(ref AppearanceData destination, ref AppearanceData source, ref AppearancePropFlags requestedProps)
+		{
+			AppearancePropFlags props = requestedProps;
+			foreach (AppearancePropFlags prop in MergedProps)
+			{
+				if ((props & prop) == 0 || !source.HasPropertyBeenSet(prop))
+					continue;
+				destination.CopyProperty(ref source, prop);
+				requestedProps &= ~prop;
+			}
+		}
+
+		private static readonly AppearancePropFlags[] MergedProps =
+		{
+			AppearancePropFlags.ForeColor, AppearancePropFlags.BackColor, AppearancePropFlags.BorderColor, AppearancePropFlags.BackColorDisabled,
+			AppearancePropFlags.ForeColorDisabled, AppearancePropFlags.BorderColor3DBase, AppearancePropFlags.Cursor, AppearancePropFlags.Image,
+			AppearancePropFlags.ImageBackground, AppearancePropFlags.ImageHAlign, AppearancePropFlags.ImageVAlign, AppearancePropFlags.TextHAlign,
+			AppearancePropFlags.TextVAlign, AppearancePropFlags.FontData, AppearancePropFlags.BackColor2, AppearancePropFlags.BackColorDisabled2,
+			AppearancePropFlags.BorderColor2, AppearancePropFlags.BackGradientStyle, AppearancePropFlags.BackColorAlpha, AppearancePropFlags.BorderAlpha,
+			AppearancePropFlags.ForegroundAlpha, AppearancePropFlags.ImageAlpha, AppearancePropFlags.ImageBackgroundAlpha,
+			AppearancePropFlags.ThemedElementAlpha, AppearancePropFlags.AlphaLevel, AppearancePropFlags.ImageBackgroundStyle, AppearancePropFlags.TextTrimming,
+		};
+
+		private void CopyProperty(ref AppearanceData source, AppearancePropFlags prop)
+		{
+			switch (prop)
+			{
+				case AppearancePropFlags.ForeColor: this.ForeColor = source.ForeColor; break;
+				case AppearancePropFlags.BackColor: this.BackColor = source.BackColor; break;
+				case AppearancePropFlags.BorderColor: this.BorderColor = source.BorderColor; break;
+				case AppearancePropFlags.BackColorDisabled: this.BackColorDisabled = source.BackColorDisabled; break;
+				case AppearancePropFlags.ForeColorDisabled: this.ForeColorDisabled = source.ForeColorDisabled; break;
+				case AppearancePropFlags.BorderColor3DBase: this.BorderColor3DBase = source.BorderColor3DBase; break;
+				case AppearancePropFlags.Cursor: this.Cursor = source.Cursor; break;
+				case AppearancePropFlags.Image: this.Image = source.Image; break;
+				case AppearancePropFlags.ImageBackground: this.ImageBackground = source.ImageBackground; break;
+				case AppearancePropFlags.ImageHAlign: this.ImageHAlign = source.ImageHAlign; break;
+				case AppearancePropFlags.ImageVAlign: this.ImageVAlign = source.ImageVAlign; break;
+				case AppearancePropFlags.TextHAlign: this.TextHAlign = source.TextHAlign; break;
+				case AppearancePropFlags.TextVAlign: this.TextVAlign = source.TextVAlign; break;
+				case AppearancePropFlags.FontData: this.FontData.MergeFrom(source.fontData); break;
+				case AppearancePropFlags.BackColor2: this.BackColor2 = source.BackColor2; break;
+				case AppearancePropFlags.BackColorDisabled2: this.BackColorDisabled2 = source.BackColorDisabled2; break;
+				case AppearancePropFlags.BorderColor2: this.BorderColor2 = source.BorderColor2; break;
+				case AppearancePropFlags.BackGradientStyle: this.BackGradientStyle = source.BackGradientStyle; break;
+				case AppearancePropFlags.BackColorAlpha: this.BackColorAlpha = source.BackColorAlpha; break;
+				case AppearancePropFlags.BorderAlpha: this.BorderAlpha = source.BorderAlpha; break;
+				case AppearancePropFlags.ForegroundAlpha: this.ForegroundAlpha = source.ForegroundAlpha; break;
+				case AppearancePropFlags.ImageAlpha: this.ImageAlpha = source.ImageAlpha; break;
+				case AppearancePropFlags.ImageBackgroundAlpha: this.ImageBackgroundAlpha = source.ImageBackgroundAlpha; break;
+				case AppearancePropFlags.ThemedElementAlpha: this.ThemedElementAlpha = source.ThemedElementAlpha; break;
+				case AppearancePropFlags.AlphaLevel: this.AlphaLevel = source.AlphaLevel; break;
+				case AppearancePropFlags.ImageBackgroundStyle: this.ImageBackgroundStyle = source.ImageBackgroundStyle; break;
+				case AppearancePropFlags.TextTrimming: this.TextTrimming = source.TextTrimming; break;
+			}
 		}
 
 		// The image itself, or the one at that index or key in the image list.
@@ -395,7 +514,20 @@ namespace Infragistics.Win
 				case AppearancePropFlags.ImageVAlign: return this.ImageVAlign != VAlign.Default;
 				case AppearancePropFlags.TextHAlign: return this.TextHAlign != HAlign.Default;
 				case AppearancePropFlags.TextVAlign: return this.TextVAlign != VAlign.Default;
-				case AppearancePropFlags.FontData: return this.FontSizeInPoints > 0 || this.FontName != null;
+				case AppearancePropFlags.FontData: return this.HasFontData;
+				case AppearancePropFlags.BackColor2: return !this.BackColor2.IsEmpty;
+				case AppearancePropFlags.BackColorDisabled2: return !this.BackColorDisabled2.IsEmpty;
+				case AppearancePropFlags.BorderColor2: return !this.BorderColor2.IsEmpty;
+				case AppearancePropFlags.BackGradientStyle: return this.BackGradientStyle != GradientStyle.Default;
+				case AppearancePropFlags.BackColorAlpha: return this.BackColorAlpha != Alpha.Default;
+				case AppearancePropFlags.BorderAlpha: return this.BorderAlpha != Alpha.Default;
+				case AppearancePropFlags.ForegroundAlpha: return this.ForegroundAlpha != Alpha.Default;
+				case AppearancePropFlags.ImageAlpha: return this.ImageAlpha != Alpha.Default;
+				case AppearancePropFlags.ImageBackgroundAlpha: return this.ImageBackgroundAlpha != Alpha.Default;
+				case AppearancePropFlags.ThemedElementAlpha: return this.ThemedElementAlpha != Alpha.Default;
+				case AppearancePropFlags.AlphaLevel: return this.AlphaLevel != 0;
+				case AppearancePropFlags.ImageBackgroundStyle: return this.ImageBackgroundStyle != ImageBackgroundStyle.Default;
+				case AppearancePropFlags.TextTrimming: return this.TextTrimming != TextTrimming.Default;
 			}
 			return false;
 		}

@@ -258,6 +258,7 @@ namespace Infragistics.Win
 
 	public enum GradientStyle
 	{
+		Default,
 		None,
 		Vertical,
 		GlassTop50,
@@ -288,6 +289,7 @@ namespace Infragistics.Win
 
 	public enum TextTrimming
 	{
+		Default,
 		Word,
 		EllipsisCharacter,
 		Character,

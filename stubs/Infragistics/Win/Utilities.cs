@@ -61,6 +61,8 @@ namespace Infragistics.Win
 			return ((IComparable)x).CompareTo(y);
 		}
 
+		public static bool IsHighContrast { get { return SystemInformation.HighContrast; } }
+
 		// Full trust is assumed, so a permission may be asserted.
 		public static bool CanAssert { get { return true; } }
 
