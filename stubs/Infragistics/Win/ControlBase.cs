@@ -26,7 +26,7 @@ namespace Infragistics.Win
 		UIElement MainUIElement { get; }
 	}
 
-	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement
+	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement, IUltraControl
 	{
 		private ComponentRole componentRole;
 		private DefaultableBoolean useOsThemes;
@@ -120,11 +120,15 @@ namespace Infragistics.Win
 	public class ControlUIElementBase : UIElement
 	{
 		private Control control;
+		private IUltraControl ultraControl;
 
 		public ControlUIElementBase(Control control, object ultraControl) : base(null)
 		{
 			this.control = control;
+			this.ultraControl = ultraControl as IUltraControl;
 		}
+
+		public IUltraControl UltraControl { get { return this.ultraControl; } }
 
 		public override Control Control { get { return this.control; } }
 

@@ -57,6 +57,67 @@ namespace Infragistics.Win
 	public struct UIElementDrawParams
 	{
 		public Graphics Graphics;
+		public AppearanceData AppearanceData;
+		public Rectangle InvalidRect;
+		public ControlUIElementBase ControlElement;
+		private DrawCache drawCache;
+
+		// The appearance's font on the control's.
+		public Font Font
+		{
+			get
+			{
+				Font baseFont = this.ControlElement != null ? this.ControlElement.Control.Font : Control.DefaultFont;
+				return this.AppearanceData.CreateFont(baseFont) ?? baseFont;
+			}
+		}
+
+		public Pen GetPen(DrawCache.PenType penType, Color color)
+		{
+			if (this.drawCache == null)
+				this.drawCache = new DrawCache();
+			return this.drawCache.GetPen(penType, this.GetAlphaBlendColor(color));
+		}
+
+		// The colour with the appearance's alpha level, when it sets one.
+		public Color GetAlphaBlendColor(Color color)
+		{
+			return this.AppearanceData.AlphaLevel > 0 && this.AppearanceData.AlphaLevel < 255 ? Color.FromArgb(this.AppearanceData.AlphaLevel, color) : color;
+		}
+
+		public SolidBrush CreateSolidBrush(Color color)
+		{
+			return new SolidBrush(this.GetAlphaBlendColor(color));
+		}
+
+		public void DrawBackColor(Rectangle rect)
+		{
+			if (this.AppearanceData.BackColor.IsEmpty)
+				return;
+			using (SolidBrush brush = this.CreateSolidBrush(this.AppearanceData.BackColor))
+				this.Graphics.FillRectangle(brush, rect);
+		}
+
+		public void DrawImage(Image image, Rectangle destRect, Rectangle sourceRect, System.Drawing.Imaging.ImageAttributes attributes)
+		{
+			this.Graphics.DrawImage(image, destRect, sourceRect.X, sourceRect.Y, sourceRect.Width, sourceRect.Height, GraphicsUnit.Pixel, attributes);
+		}
+
+		// Draws a one-pixel line in the colour on each given side; no border style draws nothing.
+		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides, Color color, Rectangle rect, Rectangle invalidRect)
+		{
+			if (borderStyle == UIElementBorderStyle.None || !rect.IntersectsWith(invalidRect))
+				return;
+			Pen pen = this.GetPen(DrawCache.PenType.ColorPen, color);
+			if ((sides & Border3DSide.Left) != 0)
+				this.Graphics.DrawLine(pen, rect.Left, rect.Top, rect.Left, rect.Bottom - 1);
+			if ((sides & Border3DSide.Top) != 0)
+				this.Graphics.DrawLine(pen, rect.Left, rect.Top, rect.Right - 1, rect.Top);
+			if ((sides & Border3DSide.Right) != 0)
+				this.Graphics.DrawLine(pen, rect.Right - 1, rect.Top, rect.Right - 1, rect.Bottom - 1);
+			if ((sides & Border3DSide.Bottom) != 0)
+				this.Graphics.DrawLine(pen, rect.Left, rect.Bottom - 1, rect.Right - 1, rect.Bottom - 1);
+		}
 
 		public static readonly GlyphInfoBase StandardCheckBoxGlyphInfo = new GlyphInfoBase(new Size(13, 13));
 		public static readonly GlyphInfoBase Office2007CheckBoxGlyphInfo = new GlyphInfoBase(new Size(13, 13));

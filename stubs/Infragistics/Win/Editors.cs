@@ -579,6 +579,14 @@ namespace Infragistics.Win
 
 		public string Text { get { return this.text; } set { this.text = value; } }
 
+		public HAlign TextHAlign;
+		public VAlign TextVAlign;
+		public bool WrapText;
+		public bool MultiLine;
+		public bool Vertical;
+		public bool Rotated;
+		public TextOrientationInfo TextOrientation;
+
 		// Lets a derived element narrow the rectangle its text is drawn in.
 		protected virtual void AdjustTextDisplayRect(ref Rectangle displayRect)
 		{

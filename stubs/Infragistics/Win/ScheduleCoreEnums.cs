@@ -385,9 +385,42 @@ namespace Infragistics.Win
 		ActiveOwnerHeader,
 	}
 
-	public enum DrawCache
+	// The pens of one paint, made once for each kind and colour.
+	public class DrawCache : IDisposable
 	{
-		PenType,
+		public enum PenType
+		{
+			Normal,
+			Alpha,
+			Border3DPen,
+			ColorPen,
+			DarkColor,
+			ElementBorders,
+			LightColor,
+			LineColor,
+			RegularColored,
+			SystemColors_ControlDark,
+			SystemColors_ControlDarkDark,
+			SystemPen,
+		}
+
+		private System.Collections.Generic.Dictionary<System.Collections.Generic.KeyValuePair<PenType, System.Drawing.Color>, System.Drawing.Pen> pens = new System.Collections.Generic.Dictionary<System.Collections.Generic.KeyValuePair<PenType, System.Drawing.Color>, System.Drawing.Pen>();
+
+		public System.Drawing.Pen GetPen(PenType penType, System.Drawing.Color color)
+		{
+			System.Collections.Generic.KeyValuePair<PenType, System.Drawing.Color> key = new System.Collections.Generic.KeyValuePair<PenType, System.Drawing.Color>(penType, color);
+			System.Drawing.Pen pen;
+			if (!this.pens.TryGetValue(key, out pen))
+				this.pens[key] = pen = new System.Drawing.Pen(color);
+			return pen;
+		}
+
+		public void Dispose()
+		{
+			foreach (System.Drawing.Pen pen in this.pens.Values)
+				pen.Dispose();
+			this.pens.Clear();
+		}
 	}
 
 	public enum TextFlowDirection

@@ -30,6 +30,8 @@ namespace Infragistics.Win
 		private Rectangle rect;
 		private bool childElementsDirty = true;
 		private bool disposed;
+		private object primaryContext;
+		private bool enabled = true;
 
 		public UIElement(UIElement parent)
 		{
@@ -161,10 +163,89 @@ namespace Infragistics.Win
 				control.Update();
 		}
 
+		// The object the element stands for.
+		public object PrimaryContext { get { return this.primaryContext; } set { this.primaryContext = value; } }
+
+		public bool IsContextOfType(Type type)
+		{
+			return this.primaryContext != null && type.IsInstanceOfType(this.primaryContext);
+		}
+
 		// The context of the given type this element (or, when asked, an element above it) stands for.
 		public virtual object GetContext(Type type, bool checkParentElementContexts)
 		{
+			if (this.IsContextOfType(type))
+				return this.primaryContext;
 			return checkParentElementContexts && this.parentElement != null ? this.parentElement.GetContext(type, true) : null;
+		}
+
+		// An element is enabled when it and every element above it are.
+		public bool Enabled
+		{
+			get { return this.enabled && (this.parentElement == null || this.parentElement.Enabled); }
+			set { this.enabled = value; }
+		}
+
+		// The nearest element above this one of the given type.
+		public UIElement GetAncestor(Type type)
+		{
+			for (UIElement element = this.parentElement; element != null; element = element.parentElement)
+				if (type.IsInstanceOfType(element))
+					return element;
+			return null;
+		}
+
+		// The element at the top of the tree, the control's own.
+		public ControlUIElementBase ControlElement
+		{
+			get
+			{
+				UIElement element = this;
+				while (element.parentElement != null)
+					element = element.parentElement;
+				return element as ControlUIElementBase;
+			}
+		}
+
+		// The deepest element under the point, this one when no child holds it, or null when it is outside.
+		public UIElement ElementFromPoint(Point point)
+		{
+			if (!this.Contains(point, false))
+				return null;
+			this.VerifyChildElements(false);
+			if (this.childElementsCollection != null)
+				for (int i = this.childElementsCollection.Count - 1; i >= 0; i--)
+				{
+					UIElement found = this.childElementsCollection[i].ElementFromPoint(point);
+					if (found != null)
+						return found;
+				}
+			return this;
+		}
+
+		public bool PointInElement(Point point)
+		{
+			return this.PointInElement(point, true);
+		}
+
+		public bool PointInElement(Point point, bool ignoreClipping)
+		{
+			return this.Contains(point, ignoreClipping);
+		}
+
+		// The part of the element not clipped away by the elements above it.
+		public Rectangle ClipRect
+		{
+			get { return this.parentElement == null ? this.rect : Rectangle.Intersect(this.rect, this.parentElement.ClipRect); }
+		}
+
+		// Moves the element and its children.
+		public void Offset(int deltaX, int deltaY)
+		{
+			this.rect.Offset(deltaX, deltaY);
+			if (this.childElementsCollection != null)
+				foreach (UIElement child in this.childElementsCollection)
+					child.Offset(deltaX, deltaY);
 		}
 
 		// The first element of the type below this one whose contexts include all those given.
