@@ -265,8 +265,6 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public class UltraCalendarCombo : UltraMonthViewMultiBase
 	{
-		protected override ControlUIElementBase ControlUIElement { get { return null; } }
-		protected internal override UIRole ControlAreaRole { get { return null; } }
 	}
 
 	public abstract class UltraMonthViewMultiBase : UltraScheduleControlBase
@@ -332,7 +330,6 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public abstract class UltraMonthViewSingleBase : ControlWithActivityBase
 	{
-		internal override IEmbeddableEditorOwner GetIEmbeddableEditorOwnerImplementation() { return null; }
 		internal class MonthViewSingleBaseBorderStyleCache
 		{
 			public virtual void Reset()
