@@ -265,6 +265,23 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public class UltraCalendarCombo : UltraMonthViewMultiBase
 	{
+		private Infragistics.Win.UltraWinSchedule.CalendarCombo.UltraCalendarComboUIElement controlUIElement;
+
+		// The control's main element, made on first use as UltraMonthViewMulti makes its own.
+		protected override ControlUIElementBase ControlUIElement
+		{
+			get
+			{
+				if (this.controlUIElement == null)
+					this.controlUIElement = new Infragistics.Win.UltraWinSchedule.CalendarCombo.UltraCalendarComboUIElement(this);
+				return this.controlUIElement;
+			}
+		}
+
+		protected internal override UIRole ControlAreaRole
+		{
+			get { return ((UltraCalendarComboRole)this.ComponentRole).GetRole(CalendarComboApplicationStylingRole.CalendarComboControlArea); }
+		}
 	}
 
 	public abstract class UltraMonthViewMultiBase : UltraScheduleControlBase
