@@ -444,6 +444,37 @@ namespace Infragistics.Win
 		}
 
 		UIElement IEmbeddedControl.OwningElement { get { return this.owningElement; } }
+
+		// The editor told of the box's keys, text changes and leaving.
+		internal IEmbeddableTextBoxListener Listener;
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (this.Listener != null && !e.Handled)
+				this.Listener.OnKeyDown(e);
+		}
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			base.OnKeyPress(e);
+			if (this.Listener != null && !e.Handled)
+				this.Listener.OnKeyPress(e);
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (this.Listener != null)
+				this.Listener.OnTextChanged();
+		}
+
+		protected override void OnLeave(EventArgs e)
+		{
+			base.OnLeave(e);
+			if (this.Listener != null)
+				this.Listener.OnLeave();
+		}
 	}
 
 	public interface IProvideTextBox

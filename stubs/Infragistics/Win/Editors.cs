@@ -120,6 +120,8 @@ namespace Infragistics.Win
 	{
 		void OnKeyDown(KeyEventArgs e);
 		void OnKeyPress(KeyPressEventArgs e);
+		void OnTextChanged();
+		void OnLeave();
 	}
 
 	public abstract class EmbeddableEditorOwnerBase
@@ -431,6 +433,7 @@ namespace Infragistics.Win
 				if (this.textBox == null)
 				{
 					this.textBox = new EmbeddableTextBox();
+					this.textBox.Listener = this;
 					this.textBox.Visible = false;
 				}
 				return this.textBox;
@@ -551,6 +554,14 @@ namespace Infragistics.Win
 		void IEmbeddableTextBoxListener.OnKeyPress(KeyPressEventArgs e)
 		{
 			this.RaiseKeyPress(e);
+		}
+
+		void IEmbeddableTextBoxListener.OnTextChanged()
+		{
+		}
+
+		void IEmbeddableTextBoxListener.OnLeave()
+		{
 		}
 
 		protected override void OnDispose()
