@@ -303,6 +303,12 @@ namespace Infragistics.Win
 		// The element that shows this editor for the owner, reusing the previous one where given.
 		public virtual EmbeddableUIElementBase GetEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, EmbeddableUIElementBase previousElement)
 		{
+			return this.GetEmbeddableElement(parent, owner, ownerContext, includeEditElements, reserveSpaceForEditElements, drawOuterBorders, false, previousElement);
+		}
+
+		// The element that shows the owner's value, reusing the previous one.
+		public virtual EmbeddableUIElementBase GetEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, bool isToolTip, EmbeddableUIElementBase previousElement)
+		{
 			if (previousElement == null)
 				return this.CreateEmbeddableElement(parent, owner, ownerContext);
 			previousElement.Initialize(parent, owner, ownerContext);
@@ -338,13 +344,12 @@ namespace Infragistics.Win
 		{
 			if (this.IsInEditMode)
 				return true;
-			CancelEventArgs e = new CancelEventArgs();
+			bool cancel = false;
 			this.isEnteringEditMode = true;
 			try
 			{
-				if (this.BeforeEnterEditMode != null)
-					this.BeforeEnterEditMode(this, e);
-				if (e.Cancel)
+				this.OnBeforeEnterEditMode(ref cancel);
+				if (cancel)
 					return false;
 				this.elementBeingEdited = element;
 				this.OnEnterEditMode();
@@ -355,15 +360,37 @@ namespace Infragistics.Win
 			}
 			if (takeFocus)
 				this.Focus();
+			this.OnAfterEnterEditMode();
+			return true;
+		}
+
+		protected virtual void OnBeforeEnterEditMode(ref bool cancel)
+		{
+			CancelEventArgs e = new CancelEventArgs(cancel);
+			if (this.BeforeEnterEditMode != null)
+				this.BeforeEnterEditMode(this, e);
+			cancel = e.Cancel;
+		}
+
+		protected virtual void OnAfterEnterEditMode()
+		{
 			if (this.AfterEnterEditMode != null)
 				this.AfterEnterEditMode(this, EventArgs.Empty);
-			return true;
+		}
+
+		// Lets a derived editor refuse (cancel) leaving edit mode before the event is raised.
+		protected virtual void OnBeforeExitEditMode(ref bool cancel, bool forceExit, bool applyChanges)
+		{
 		}
 
 		public virtual bool ExitEditMode(bool forceExit, bool applyChanges)
 		{
 			if (!this.IsInEditMode)
 				return true;
+			bool cancel = false;
+			this.OnBeforeExitEditMode(ref cancel, forceExit, applyChanges);
+			if (cancel && !forceExit)
+				return false;
 			BeforeExitEditModeEventArgs e = new BeforeExitEditModeEventArgs(forceExit, applyChanges);
 			if (this.BeforeExitEditMode != null)
 				this.BeforeExitEditMode(this, e);

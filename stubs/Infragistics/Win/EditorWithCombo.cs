@@ -247,9 +247,9 @@ namespace Infragistics.Win
 			}
 		}
 
-		public void SetEditorValueInternal(object value)
+		public override void SetEditorValueInternal(object value)
 		{
-			this.Value = value;
+			base.SetEditorValueInternal(value);
 			if (this.SelectionChanged != null)
 				this.SelectionChanged(this, EventArgs.Empty);
 		}

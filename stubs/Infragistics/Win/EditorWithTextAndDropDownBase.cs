@@ -39,23 +39,13 @@ namespace Infragistics.Win
 			return this.CreateEmbeddableUIElement(parent, owner, ownerContext, true, true, true, false);
 		}
 
-		public virtual Type GetEmbeddableElementType()
+		public override Type GetEmbeddableElementType()
 		{
 			return typeof(EditorWithTextAndDropDownUIElementBase);
 		}
 
 		// The value the editor last took.
 		public object EditorValue { get { return base.Value; } }
-
-		public virtual bool CanRenderType(Type type)
-		{
-			return true;
-		}
-
-		public virtual bool CanEditType(Type type)
-		{
-			return true;
-		}
 
 		public void InitializeFrom(EmbeddableEditorBase source)
 		{
@@ -77,14 +67,6 @@ namespace Infragistics.Win
 				this.Value = this.ControlToDropValue;
 				this.TextBox.Text = Convert.ToString(this.ControlToDropValue);
 			}
-		}
-
-		// The value as the destination type; valid when it converts.
-		protected virtual object GetAutoConvertedDestinationValue(ConversionDirection direction, object sourceVal, Type destinationType, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
-		{
-			object value = destinationType == null ? sourceVal : ValueConstraint.ValueToDataValue(sourceVal, destinationType, null, null);
-			isValidConversion = value != null || sourceVal == null;
-			return value;
 		}
 
 		// The edited text converted for the owner's data type.

@@ -548,7 +548,60 @@ namespace Infragistics.Win
 
 		void IEmbeddableTextBoxListener.OnKeyDown(KeyEventArgs e)
 		{
+			this.OnOwnerKeyDown(e);
 			this.RaiseKeyDown(e);
+		}
+
+		// A key pressed in the owner while editing.
+		protected virtual void OnOwnerKeyDown(KeyEventArgs e)
+		{
+		}
+
+		public virtual Type GetEmbeddableElementType()
+		{
+			return typeof(EditorWithTextUIElement);
+		}
+
+		public virtual bool CanRenderType(Type type)
+		{
+			return true;
+		}
+
+		public virtual bool CanEditType(Type type)
+		{
+			return true;
+		}
+
+		// The type of value the editor edits.
+		public virtual Type ExpectedType { get { return typeof(string); } }
+
+		protected virtual bool AppliesFormatStringWhenInEditMode { get { return false; } }
+
+		protected virtual EditorWithTextUIElement EditorWithTextUIElement { get { return this.ElementBeingEdited as EditorWithTextUIElement; } }
+
+		protected virtual object GetEditorValue()
+		{
+			return this.Value;
+		}
+
+		public virtual void SetEditorValueInternal(object value)
+		{
+			this.Value = value;
+		}
+
+		// The value as the destination type; valid when it converts.
+		protected virtual object GetAutoConvertedDestinationValue(ConversionDirection direction, object sourceVal, Type destinationType, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			object value = destinationType == null ? sourceVal : ValueConstraint.ValueToDataValue(sourceVal, destinationType, null, null);
+			isValidConversion = value != null || sourceVal == null;
+			return value;
+		}
+
+		// Whether the converted value may be given to the owner; message tells why not.
+		protected virtual bool IsDestinationValueValid(ConversionDirection direction, object destinationVal, EmbeddableEditorOwnerBase owner, object ownerContext, out string message)
+		{
+			message = null;
+			return true;
 		}
 
 		void IEmbeddableTextBoxListener.OnKeyPress(KeyPressEventArgs e)
