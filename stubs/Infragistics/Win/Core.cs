@@ -198,6 +198,95 @@ namespace Infragistics.Win
 	// An editor keeps its value, enters and leaves edit mode on an element and raises the events around it.
 	public abstract class EmbeddableEditorBase : SubObjectBase
 	{
+		// What GetSize is asked to measure.
+		public struct EditorSizeInfo
+		{
+			public EmbeddableEditorOwnerBase Owner;
+			public object OwnerContext;
+			public bool ValueOnly;
+			public bool Full;
+			public bool IncludeEditElements;
+		}
+
+		// The size the editor needs to show the owner's value.
+		public Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool full, bool includeEditElements)
+		{
+			EditorSizeInfo sizeInfo = new EditorSizeInfo();
+			sizeInfo.Owner = owner;
+			sizeInfo.OwnerContext = ownerContext;
+			sizeInfo.ValueOnly = valueOnly;
+			sizeInfo.Full = full;
+			sizeInfo.IncludeEditElements = includeEditElements;
+			return this.GetSize(ref sizeInfo);
+		}
+
+		// The value's text measured in the owner's control font.
+		protected virtual Size GetSize(ref EditorSizeInfo sizeInfo)
+		{
+			object value = sizeInfo.Owner.GetValue(sizeInfo.OwnerContext);
+			Control control = sizeInfo.Owner.GetControl(sizeInfo.OwnerContext);
+			return TextRenderer.MeasureText(value == null ? string.Empty : value.ToString(), control != null ? control.Font : Control.DefaultFont);
+		}
+
+		protected bool AreTouchMetricsEnabled(EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled(owner.GetControl(ownerContext));
+		}
+
+		// The accessible object of the editor shown in an owner context: its bounds are those of the editor's element.
+		public class EmbeddableEditorAccessibleObject : AccessibleObjectWrapper
+		{
+			private AccessibleObject parent;
+			private EmbeddableEditorBase editor;
+			private EmbeddableEditorOwnerBase owner;
+			private object ownerContext;
+
+			public EmbeddableEditorAccessibleObject(AccessibleObject parent, EmbeddableEditorBase editor, EmbeddableEditorOwnerBase owner, object ownerContext)
+			{
+				this.parent = parent;
+				this.editor = editor;
+				this.owner = owner;
+				this.ownerContext = ownerContext;
+			}
+
+			public override AccessibleObject Parent { get { return this.parent; } }
+
+			public UIElement UIElement { get { return this.owner.GetEditorElement(this.ownerContext); } }
+
+			public override Rectangle Bounds
+			{
+				get
+				{
+					UIElement element = this.UIElement;
+					Control control = element == null ? null : element.Control;
+					return control == null ? Rectangle.Empty : control.RectangleToScreen(element.Rect);
+				}
+			}
+
+			// The element a child accessible object stands for; the editor's own children stand for none.
+			protected virtual UIElement GetChildUIElement(AccessibleObjectWrapper child)
+			{
+				return null;
+			}
+
+			// The accessible object of the editor's drop-down button.
+			public class DropDownButtonAccessibleObject : AccessibleObjectWrapper
+			{
+				private EmbeddableEditorAccessibleObject parent;
+
+				public DropDownButtonAccessibleObject(EmbeddableEditorAccessibleObject parent)
+				{
+					this.parent = parent;
+				}
+
+				public AccessibleObject AccessibleObject { get { return this; } }
+
+				public override AccessibleObject Parent { get { return this.parent; } }
+
+				public override AccessibleRole Role { get { return AccessibleRole.PushButton; } }
+			}
+		}
+
 		// Converters of the editor properties of a component or control; an editor is shown by its type name.
 		public class EmbeddableEditorComponentConverter : TypeConverter
 		{

@@ -552,6 +552,13 @@ namespace Infragistics.Win
 			this.RaiseKeyDown(e);
 		}
 
+		public class EditorWithTextAccessibleObject : EmbeddableEditorAccessibleObject
+		{
+			public EditorWithTextAccessibleObject(AccessibleObject parent, EditorWithText editor, EmbeddableEditorOwnerBase owner, object ownerContext) : base(parent, editor, owner, ownerContext)
+			{
+			}
+		}
+
 		// A key pressed in the owner while editing.
 		protected virtual void OnOwnerKeyDown(KeyEventArgs e)
 		{

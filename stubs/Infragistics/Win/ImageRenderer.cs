@@ -36,9 +36,9 @@ namespace Infragistics.Win
 		public bool RenderGrayScaleDisabledImages { get { return this.renderGrayScaleDisabledImages; } set { this.renderGrayScaleDisabledImages = value; } }
 
 		// The size the owner's image (or the default image) needs, with its shadow.
-		public Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool includeEditElements, bool includeBorders)
+		protected override Size GetSize(ref EditorSizeInfo sizeInfo)
 		{
-			Image image = owner.GetValue(ownerContext) as Image ?? this.defaultImage;
+			Image image = sizeInfo.Owner.GetValue(sizeInfo.OwnerContext) as Image ?? this.defaultImage;
 			if (image == null)
 				return Size.Empty;
 			int shadow = this.drawBorderShadow ? this.borderShadowDepth : 0;
