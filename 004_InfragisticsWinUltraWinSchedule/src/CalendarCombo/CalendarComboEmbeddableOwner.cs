@@ -208,7 +208,7 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
 		{
 			// The editor element is searched for under the control's main element; the result is
 			// null before that element exists.
-			UIElement controlElement = ( (IUltraControlElement)this.control ).MainUIElement;
+			UIElement controlElement = ( (Infragistics.Win.IUltraControlElement)this.control ).MainUIElement;
 
 			if ( controlElement == null )
 				return null;

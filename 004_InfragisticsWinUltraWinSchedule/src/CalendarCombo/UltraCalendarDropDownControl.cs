@@ -18,7 +18,7 @@ namespace  Infragistics.Win.UltraWinSchedule.CalendarCombo
 	/// The underlying UltraCalendarDropDownControl for the CalendarComboEditor.
 	/// </remarks>
 	[ToolboxItem( false )]
-	public class UltraCalendarDropDownControl : Control, IUltraControlElement
+	public class UltraCalendarDropDownControl : Control, Infragistics.Win.IUltraControlElement
 	{
 		#region Private Members
 
@@ -156,7 +156,7 @@ namespace  Infragistics.Win.UltraWinSchedule.CalendarCombo
 
 		#region UltraCalendarDropDownControl
 
-		ControlUIElementBase IUltraControlElement.MainUIElement
+		ControlUIElementBase Infragistics.Win.IUltraControlElement.MainUIElement
 		{
 			get { return this.calendarComboControl.CalendarDropDownUIElement; }
 		}

@@ -23,7 +23,7 @@ namespace Infragistics.Win
 
 	public interface IUltraControlElement
 	{
-		UIElement MainUIElement { get; }
+		ControlUIElementBase MainUIElement { get; }
 	}
 
 	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement, IUltraControl
@@ -59,7 +59,7 @@ namespace Infragistics.Win
 
 		protected abstract ControlUIElementBase ControlUIElement { get; }
 
-		UIElement IUltraControlElement.MainUIElement { get { return this.ControlUIElement; } }
+		ControlUIElementBase IUltraControlElement.MainUIElement { get { return this.ControlUIElement; } }
 
 		// No UI Automation client listens, so no event is raised.
 		protected void RaiseUIAutomationPropertyChangedEvent(object propertyId, object oldValue, object newValue, System.Windows.Automation.Provider.IRawElementProviderFragment provider)

@@ -579,8 +579,10 @@ namespace Infragistics.Win
 			return true;
 		}
 
+		private Type expectedType = typeof(string);
+
 		// The type of value the editor edits.
-		public virtual Type ExpectedType { get { return typeof(string); } }
+		public virtual Type ExpectedType { get { return this.expectedType; } set { this.expectedType = value; } }
 
 		protected virtual bool AppliesFormatStringWhenInEditMode { get { return false; } }
 
