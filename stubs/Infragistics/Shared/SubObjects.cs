@@ -37,6 +37,15 @@ namespace Infragistics.Shared
 			return null;
 		}
 
+		// The first source down the trigger chain that is of the type.
+		public object FindSource(Type type)
+		{
+			for (PropChangeInfo info = this; info != null; info = info.trigger)
+				if (type.IsInstanceOfType(info.source))
+					return info.source;
+			return null;
+		}
+
 		// The first change down the chain from the given source; with no source, the change that started it.
 		public PropChangeInfo FindTrigger(object source)
 		{
