@@ -122,6 +122,23 @@ namespace Infragistics.Win.AppStyling
 		HotTracked = 0x1,
 		ReadOnly = 0x2,
 		Active = 0x4,
+		Selected = 0x8,
+		Disabled = 0x10,
+		Pressed = 0x20,
+		HotTracking = 0x40,
+		Hot = HotTracking,
+		MouseOver = 0x80,
+		EditMode = 0x100,
+		Edited = 0x200,
+		Locked = 0x400,
+		Sibling = 0x800,
+		Default = 0x1000,
+		Today = 0x2000,
+		CurrentDay = 0x4000,
+		HasActivity = 0x8000,
+		DayWithActivity = HasActivity,
+		AlternateMonth = 0x10000,
+		DayInDisplayedButNotViewedMonth = 0x20000,
 	}
 
 	// A role of an application style. No style library is loaded, so a role sets no appearance or border.
@@ -130,13 +147,6 @@ namespace Infragistics.Win.AppStyling
 		public void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags flags, RoleState state)
 		{
 		}
-	}
-
-	[Flags]
-	public enum SupportedComponentProperties
-	{
-		None = 0,
-		CustomProperties = 0x1,
 	}
 
 	public class UIRoleDefinition
@@ -174,7 +184,7 @@ namespace Infragistics.Win.AppStyling
 		private Type componentType;
 		private string[] relatedRoles;
 		private AppStyleProperty[] customProperties;
-		private SupportedComponentProperties supportedProperties;
+		private Infragistics.Win.AppStyling.Definitions.SupportedComponentProperties supportedProperties;
 
 		public ComponentRoleDefinition(string name, Type componentType)
 		{
@@ -184,7 +194,7 @@ namespace Infragistics.Win.AppStyling
 
 		public string[] RelatedRoles { get { return this.relatedRoles; } set { this.relatedRoles = value; } }
 		public AppStyleProperty[] CustomProperties { get { return this.customProperties; } set { this.customProperties = value; } }
-		public SupportedComponentProperties SupportedProperties { get { return this.supportedProperties; } set { this.supportedProperties = value; } }
+		public Infragistics.Win.AppStyling.Definitions.SupportedComponentProperties SupportedProperties { get { return this.supportedProperties; } set { this.supportedProperties = value; } }
 	}
 
 	public abstract class AssemblyStyleInfo
@@ -225,6 +235,16 @@ namespace Infragistics.Win.AppStyling
 
 namespace Infragistics.Win.AppStyling.Definitions
 {
+	[Flags]
+	public enum SupportedComponentProperties
+	{
+		None = 0,
+		CustomProperties = 0x1,
+		Appearance = 0x2,
+		BorderStyle = 0x4,
+		UseOsThemes = 0x8,
+		ViewStyle = 0x10,
+	}
 }
 
 namespace Infragistics.Win.AppStyling.Runtime

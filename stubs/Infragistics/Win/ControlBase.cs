@@ -13,14 +13,20 @@ namespace Infragistics.Win
 	public enum UltraControlPropIds
 	{
 		Font,
+		BorderStyle,
+		UseOsThemes,
+		UseAppStyling,
+		StyleSetName,
+		StyleLibraryName,
+		ViewStyle,
 	}
 
 	public interface IUltraControlElement
 	{
-		UIElement MainUIElement { get; }
+		ControlUIElementBase MainUIElement { get; }
 	}
 
-	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement
+	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement, IUltraControl
 	{
 		private ComponentRole componentRole;
 		private DefaultableBoolean useOsThemes;
@@ -38,11 +44,22 @@ namespace Infragistics.Win
 			}
 		}
 
-		protected abstract ComponentRole CreateComponentRole();
+		protected virtual ComponentRole CreateComponentRole()
+		{
+			return null;
+		}
+
+		// The control's accessible object; the framework's serves the control's name, role and bounds.
+		public class UltraControlAccessibleObject : ControlAccessibleObject
+		{
+			public UltraControlAccessibleObject(UltraControlBase owner) : base(owner)
+			{
+			}
+		}
 
 		protected abstract ControlUIElementBase ControlUIElement { get; }
 
-		UIElement IUltraControlElement.MainUIElement { get { return this.ControlUIElement; } }
+		ControlUIElementBase IUltraControlElement.MainUIElement { get { return this.ControlUIElement; } }
 
 		// No UI Automation client listens, so no event is raised.
 		protected void RaiseUIAutomationPropertyChangedEvent(object propertyId, object oldValue, object newValue, System.Windows.Automation.Provider.IRawElementProviderFragment provider)
@@ -103,11 +120,15 @@ namespace Infragistics.Win
 	public class ControlUIElementBase : UIElement
 	{
 		private Control control;
+		private IUltraControl ultraControl;
 
 		public ControlUIElementBase(Control control, object ultraControl) : base(null)
 		{
 			this.control = control;
+			this.ultraControl = ultraControl as IUltraControl;
 		}
+
+		public IUltraControl UltraControl { get { return this.ultraControl; } }
 
 		public override Control Control { get { return this.control; } }
 
@@ -130,6 +151,33 @@ namespace Infragistics.Win
 			this.ChildElements.Add(element);
 			return element;
 		}
+
+		// What made a tooltip show.
+		public enum ToolTipTrigger
+		{
+		}
+
+		// Lets the element fill in or cancel (true) a tooltip about to show over one of its elements.
+		protected virtual bool OnBeforeDisplayToolTip(IUltraControl ultraControl, UIElement element, ref ToolTipInfo toolTipInfo, ToolTipTrigger trigger)
+		{
+			return false;
+		}
+
+		// The control's state bits that key action mappings test; the base control has none.
+		protected virtual long CurrentState { get { return 0; } }
+
+		protected virtual KeyActionMappingsBase KeyActionMappings { get { return null; } }
+
+		// Performs the action the key mapped to; true when it was performed.
+		protected virtual bool PerformKeyAction(Enum actionCode, bool shift, bool control)
+		{
+			return false;
+		}
+
+		// The element draws for a printout.
+		public virtual bool IsPrint { get { return false; } }
+
+		public virtual ColorRenderMode PrintColorMode { get { return ColorRenderMode.Default; } }
 
 		// Called before the control handles a mouse press; true when the element took it.
 		protected virtual bool OnPreMouseDown(ref MouseMessageInfo msgInfo)

@@ -57,6 +57,67 @@ namespace Infragistics.Win
 	public struct UIElementDrawParams
 	{
 		public Graphics Graphics;
+		public AppearanceData AppearanceData;
+		public Rectangle InvalidRect;
+		public ControlUIElementBase ControlElement;
+		private DrawCache drawCache;
+
+		// The appearance's font on the control's.
+		public Font Font
+		{
+			get
+			{
+				Font baseFont = this.ControlElement != null ? this.ControlElement.Control.Font : Control.DefaultFont;
+				return this.AppearanceData.CreateFont(baseFont) ?? baseFont;
+			}
+		}
+
+		public Pen GetPen(DrawCache.PenType penType, Color color)
+		{
+			if (this.drawCache == null)
+				this.drawCache = new DrawCache();
+			return this.drawCache.GetPen(penType, this.GetAlphaBlendColor(color));
+		}
+
+		// The colour with the appearance's alpha level, when it sets one.
+		public Color GetAlphaBlendColor(Color color)
+		{
+			return this.AppearanceData.AlphaLevel > 0 && this.AppearanceData.AlphaLevel < 255 ? Color.FromArgb(this.AppearanceData.AlphaLevel, color) : color;
+		}
+
+		public SolidBrush CreateSolidBrush(Color color)
+		{
+			return new SolidBrush(this.GetAlphaBlendColor(color));
+		}
+
+		public void DrawBackColor(Rectangle rect)
+		{
+			if (this.AppearanceData.BackColor.IsEmpty)
+				return;
+			using (SolidBrush brush = this.CreateSolidBrush(this.AppearanceData.BackColor))
+				this.Graphics.FillRectangle(brush, rect);
+		}
+
+		public void DrawImage(Image image, Rectangle destRect, Rectangle sourceRect, System.Drawing.Imaging.ImageAttributes attributes)
+		{
+			this.Graphics.DrawImage(image, destRect, sourceRect.X, sourceRect.Y, sourceRect.Width, sourceRect.Height, GraphicsUnit.Pixel, attributes);
+		}
+
+		// Draws a one-pixel line in the colour on each given side; no border style draws nothing.
+		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides, Color color, Rectangle rect, Rectangle invalidRect)
+		{
+			if (borderStyle == UIElementBorderStyle.None || !rect.IntersectsWith(invalidRect))
+				return;
+			Pen pen = this.GetPen(DrawCache.PenType.ColorPen, color);
+			if ((sides & Border3DSide.Left) != 0)
+				this.Graphics.DrawLine(pen, rect.Left, rect.Top, rect.Left, rect.Bottom - 1);
+			if ((sides & Border3DSide.Top) != 0)
+				this.Graphics.DrawLine(pen, rect.Left, rect.Top, rect.Right - 1, rect.Top);
+			if ((sides & Border3DSide.Right) != 0)
+				this.Graphics.DrawLine(pen, rect.Right - 1, rect.Top, rect.Right - 1, rect.Bottom - 1);
+			if ((sides & Border3DSide.Bottom) != 0)
+				this.Graphics.DrawLine(pen, rect.Left, rect.Bottom - 1, rect.Right - 1, rect.Bottom - 1);
+		}
 
 		public static readonly GlyphInfoBase StandardCheckBoxGlyphInfo = new GlyphInfoBase(new Size(13, 13));
 		public static readonly GlyphInfoBase Office2007CheckBoxGlyphInfo = new GlyphInfoBase(new Size(13, 13));
@@ -112,6 +173,15 @@ namespace Infragistics.Win
 
 		public virtual bool IsEditorAlwaysInEditMode { get { return false; } }
 
+		public virtual bool IsInEditMode { get { return this.editor != null && this.editor.ElementBeingEdited == this; } }
+
+		// The whole value fits the element.
+		public virtual bool IsDataFullyVisible { get { return true; } }
+
+		protected virtual void OnBeforeDraw()
+		{
+		}
+
 		protected void RaiseMouseDown(EmbeddableMouseDownEventArgs e)
 		{
 			if (this.MouseDown != null)
@@ -128,6 +198,104 @@ namespace Infragistics.Win
 	// An editor keeps its value, enters and leaves edit mode on an element and raises the events around it.
 	public abstract class EmbeddableEditorBase : SubObjectBase
 	{
+		// What GetSize is asked to measure.
+		public struct EditorSizeInfo
+		{
+			public EmbeddableEditorOwnerBase Owner;
+			public object OwnerContext;
+			public bool ValueOnly;
+			public bool Full;
+			public bool IncludeEditElements;
+		}
+
+		// The size the editor needs to show the owner's value.
+		public Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool full, bool includeEditElements)
+		{
+			EditorSizeInfo sizeInfo = new EditorSizeInfo();
+			sizeInfo.Owner = owner;
+			sizeInfo.OwnerContext = ownerContext;
+			sizeInfo.ValueOnly = valueOnly;
+			sizeInfo.Full = full;
+			sizeInfo.IncludeEditElements = includeEditElements;
+			return this.GetSize(ref sizeInfo);
+		}
+
+		// The value's text measured in the owner's control font.
+		protected virtual Size GetSize(ref EditorSizeInfo sizeInfo)
+		{
+			object value = sizeInfo.Owner.GetValue(sizeInfo.OwnerContext);
+			Control control = sizeInfo.Owner.GetControl(sizeInfo.OwnerContext);
+			return TextRenderer.MeasureText(value == null ? string.Empty : value.ToString(), control != null ? control.Font : Control.DefaultFont);
+		}
+
+		protected bool AreTouchMetricsEnabled(EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled(owner.GetControl(ownerContext));
+		}
+
+		// The accessible object of the editor shown in an owner context: its bounds are those of the editor's element.
+		public class EmbeddableEditorAccessibleObject : AccessibleObjectWrapper
+		{
+			private AccessibleObject parent;
+			private EmbeddableEditorBase editor;
+			private EmbeddableEditorOwnerBase owner;
+			private object ownerContext;
+
+			public EmbeddableEditorAccessibleObject(AccessibleObject parent, EmbeddableEditorBase editor, EmbeddableEditorOwnerBase owner, object ownerContext)
+			{
+				this.parent = parent;
+				this.editor = editor;
+				this.owner = owner;
+				this.ownerContext = ownerContext;
+			}
+
+			public override AccessibleObject Parent { get { return this.parent; } }
+
+			public UIElement UIElement { get { return this.owner.GetEditorElement(this.ownerContext); } }
+
+			public override Rectangle Bounds
+			{
+				get
+				{
+					UIElement element = this.UIElement;
+					Control control = element == null ? null : element.Control;
+					return control == null ? Rectangle.Empty : control.RectangleToScreen(element.Rect);
+				}
+			}
+
+			// The element a child accessible object stands for; the editor's own children stand for none.
+			protected virtual UIElement GetChildUIElement(AccessibleObjectWrapper child)
+			{
+				return null;
+			}
+
+			// The accessible object of the editor's drop-down button.
+			public class DropDownButtonAccessibleObject : AccessibleObjectWrapper
+			{
+				private EmbeddableEditorAccessibleObject parent;
+
+				public DropDownButtonAccessibleObject(EmbeddableEditorAccessibleObject parent)
+				{
+					this.parent = parent;
+				}
+
+				public AccessibleObject AccessibleObject { get { return this; } }
+
+				public override AccessibleObject Parent { get { return this.parent; } }
+
+				public override AccessibleRole Role { get { return AccessibleRole.PushButton; } }
+			}
+		}
+
+		// Converters of the editor properties of a component or control; an editor is shown by its type name.
+		public class EmbeddableEditorComponentConverter : TypeConverter
+		{
+		}
+
+		public class EmbeddableEditorControlConverter : TypeConverter
+		{
+		}
+
 		// The control whose entering of edit mode was cancelled last; the fragments read and clear it.
 		public static Control pendingCanceledEditModeControl;
 
@@ -224,6 +392,12 @@ namespace Infragistics.Win
 		// The element that shows this editor for the owner, reusing the previous one where given.
 		public virtual EmbeddableUIElementBase GetEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, EmbeddableUIElementBase previousElement)
 		{
+			return this.GetEmbeddableElement(parent, owner, ownerContext, includeEditElements, reserveSpaceForEditElements, drawOuterBorders, false, previousElement);
+		}
+
+		// The element that shows the owner's value, reusing the previous one.
+		public virtual EmbeddableUIElementBase GetEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, bool isToolTip, EmbeddableUIElementBase previousElement)
+		{
 			if (previousElement == null)
 				return this.CreateEmbeddableElement(parent, owner, ownerContext);
 			previousElement.Initialize(parent, owner, ownerContext);
@@ -259,13 +433,12 @@ namespace Infragistics.Win
 		{
 			if (this.IsInEditMode)
 				return true;
-			CancelEventArgs e = new CancelEventArgs();
+			bool cancel = false;
 			this.isEnteringEditMode = true;
 			try
 			{
-				if (this.BeforeEnterEditMode != null)
-					this.BeforeEnterEditMode(this, e);
-				if (e.Cancel)
+				this.OnBeforeEnterEditMode(ref cancel);
+				if (cancel)
 					return false;
 				this.elementBeingEdited = element;
 				this.OnEnterEditMode();
@@ -276,15 +449,37 @@ namespace Infragistics.Win
 			}
 			if (takeFocus)
 				this.Focus();
+			this.OnAfterEnterEditMode();
+			return true;
+		}
+
+		protected virtual void OnBeforeEnterEditMode(ref bool cancel)
+		{
+			CancelEventArgs e = new CancelEventArgs(cancel);
+			if (this.BeforeEnterEditMode != null)
+				this.BeforeEnterEditMode(this, e);
+			cancel = e.Cancel;
+		}
+
+		protected virtual void OnAfterEnterEditMode()
+		{
 			if (this.AfterEnterEditMode != null)
 				this.AfterEnterEditMode(this, EventArgs.Empty);
-			return true;
+		}
+
+		// Lets a derived editor refuse (cancel) leaving edit mode before the event is raised.
+		protected virtual void OnBeforeExitEditMode(ref bool cancel, bool forceExit, bool applyChanges)
+		{
 		}
 
 		public virtual bool ExitEditMode(bool forceExit, bool applyChanges)
 		{
 			if (!this.IsInEditMode)
 				return true;
+			bool cancel = false;
+			this.OnBeforeExitEditMode(ref cancel, forceExit, applyChanges);
+			if (cancel && !forceExit)
+				return false;
 			BeforeExitEditModeEventArgs e = new BeforeExitEditModeEventArgs(forceExit, applyChanges);
 			if (this.BeforeExitEditMode != null)
 				this.BeforeExitEditMode(this, e);
@@ -365,6 +560,37 @@ namespace Infragistics.Win
 		}
 
 		UIElement IEmbeddedControl.OwningElement { get { return this.owningElement; } }
+
+		// The editor told of the box's keys, text changes and leaving.
+		internal IEmbeddableTextBoxListener Listener;
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (this.Listener != null && !e.Handled)
+				this.Listener.OnKeyDown(e);
+		}
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			base.OnKeyPress(e);
+			if (this.Listener != null && !e.Handled)
+				this.Listener.OnKeyPress(e);
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (this.Listener != null)
+				this.Listener.OnTextChanged();
+		}
+
+		protected override void OnLeave(EventArgs e)
+		{
+			base.OnLeave(e);
+			if (this.Listener != null)
+				this.Listener.OnLeave();
+		}
 	}
 
 	public interface IProvideTextBox

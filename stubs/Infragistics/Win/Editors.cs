@@ -43,6 +43,13 @@ namespace Infragistics.Win
 		Button3D,
 		Flat,
 		WindowsXPCommandButton,
+		FlatBorderless,
+		ButtonSoft,
+		PopupSoft,
+		PopupBorderless,
+		WindowsVistaButton,
+		Office2007RibbonButton,
+		Office2007ScrollbarButton,
 	}
 
 	public enum EmbeddableEditorArea
@@ -113,6 +120,8 @@ namespace Infragistics.Win
 	{
 		void OnKeyDown(KeyEventArgs e);
 		void OnKeyPress(KeyPressEventArgs e);
+		void OnTextChanged();
+		void OnLeave();
 	}
 
 	public abstract class EmbeddableEditorOwnerBase
@@ -268,6 +277,104 @@ namespace Infragistics.Win
 			nullText = null;
 			return false;
 		}
+
+		public virtual DefaultableBoolean DrawAsActive(object ownerContext)
+		{
+			return DefaultableBoolean.Default;
+		}
+
+		public virtual bool EnterEditModeOnClick(object ownerContext)
+		{
+			return false;
+		}
+
+		public virtual EmbeddableElementDisplayStyle GetDisplayStyle(object ownerContext)
+		{
+			return EmbeddableElementDisplayStyle.Default;
+		}
+
+		public virtual Size GetDropDownListOffset(object ownerContext)
+		{
+			return Size.Empty;
+		}
+
+		// The owner keeps no editor context of its own.
+		public virtual object GetEditorContext(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual void SetEditorContext(object ownerContext, object editorContext)
+		{
+		}
+
+		public virtual object GetExternalContext(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual object GetMaxValue(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual object GetMinValue(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual Infragistics.Win.UltraWinScrollBar.ScrollBarLook GetScrollBarLook(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual Infragistics.Win.UltraWinSpellChecker.IUltraSpellChecker GetSpellChecker(object ownerContext)
+		{
+			return null;
+		}
+
+		public virtual bool IsKeyMapped(Keys keyData, EmbeddableUIElementBase element)
+		{
+			return false;
+		}
+
+		public virtual bool IsMultiLine(object ownerContext)
+		{
+			return false;
+		}
+
+		public virtual bool IsReadOnly(object ownerContext)
+		{
+			return false;
+		}
+
+		public virtual bool UseDefaultEditorCursor(object ownerContext)
+		{
+			return true;
+		}
+
+		public virtual bool WrapText(object ownerContext)
+		{
+			return false;
+		}
+
+		// True cancels the editor's entering edit mode.
+		protected virtual bool OnEditorBeforeEnterEditMode(EmbeddableEditorBase editor, EmbeddableUIElementBase element)
+		{
+			return false;
+		}
+
+		public virtual void OnEditorDoubleClick(EmbeddableUIElementBase embeddableElem, EmbeddableClickEventArgs e)
+		{
+		}
+
+		public virtual void OnEditorMouseDown(EmbeddableUIElementBase embeddableElem, EmbeddableMouseDownEventArgs e)
+		{
+		}
+
+		public virtual void OnLeaveEditor(EmbeddableEditorBase editor)
+		{
+		}
 	}
 
 	public abstract class EmbeddableEditorButtonBase : EmbeddableEditorBase
@@ -287,7 +394,7 @@ namespace Infragistics.Win
 			return 0;
 		}
 
-		protected override void NotifyPropChange(Enum propId, PropChangeInfo trigger)
+		protected internal override void NotifyPropChange(Enum propId, PropChangeInfo trigger)
 		{
 			base.NotifyPropChange(propId, trigger);
 			if (this.PropertyChanged != null)
@@ -326,6 +433,7 @@ namespace Infragistics.Win
 				if (this.textBox == null)
 				{
 					this.textBox = new EmbeddableTextBox();
+					this.textBox.Listener = this;
 					this.textBox.Visible = false;
 				}
 				return this.textBox;
@@ -440,12 +548,82 @@ namespace Infragistics.Win
 
 		void IEmbeddableTextBoxListener.OnKeyDown(KeyEventArgs e)
 		{
+			this.OnOwnerKeyDown(e);
 			this.RaiseKeyDown(e);
+		}
+
+		public class EditorWithTextAccessibleObject : EmbeddableEditorAccessibleObject
+		{
+			public EditorWithTextAccessibleObject(AccessibleObject parent, EditorWithText editor, EmbeddableEditorOwnerBase owner, object ownerContext) : base(parent, editor, owner, ownerContext)
+			{
+			}
+		}
+
+		// A key pressed in the owner while editing.
+		protected virtual void OnOwnerKeyDown(KeyEventArgs e)
+		{
+		}
+
+		public virtual Type GetEmbeddableElementType()
+		{
+			return typeof(EditorWithTextUIElement);
+		}
+
+		public virtual bool CanRenderType(Type type)
+		{
+			return true;
+		}
+
+		public virtual bool CanEditType(Type type)
+		{
+			return true;
+		}
+
+		private Type expectedType = typeof(string);
+
+		// The type of value the editor edits.
+		public virtual Type ExpectedType { get { return this.expectedType; } set { this.expectedType = value; } }
+
+		protected virtual bool AppliesFormatStringWhenInEditMode { get { return false; } }
+
+		protected virtual EditorWithTextUIElement EditorWithTextUIElement { get { return this.ElementBeingEdited as EditorWithTextUIElement; } }
+
+		protected virtual object GetEditorValue()
+		{
+			return this.Value;
+		}
+
+		public virtual void SetEditorValueInternal(object value)
+		{
+			this.Value = value;
+		}
+
+		// The value as the destination type; valid when it converts.
+		protected virtual object GetAutoConvertedDestinationValue(ConversionDirection direction, object sourceVal, Type destinationType, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			object value = destinationType == null ? sourceVal : ValueConstraint.ValueToDataValue(sourceVal, destinationType, null, null);
+			isValidConversion = value != null || sourceVal == null;
+			return value;
+		}
+
+		// Whether the converted value may be given to the owner; message tells why not.
+		protected virtual bool IsDestinationValueValid(ConversionDirection direction, object destinationVal, EmbeddableEditorOwnerBase owner, object ownerContext, out string message)
+		{
+			message = null;
+			return true;
 		}
 
 		void IEmbeddableTextBoxListener.OnKeyPress(KeyPressEventArgs e)
 		{
 			this.RaiseKeyPress(e);
+		}
+
+		void IEmbeddableTextBoxListener.OnTextChanged()
+		{
+		}
+
+		void IEmbeddableTextBoxListener.OnLeave()
+		{
 		}
 
 		protected override void OnDispose()
@@ -473,6 +651,19 @@ namespace Infragistics.Win
 		}
 
 		public string Text { get { return this.text; } set { this.text = value; } }
+
+		public HAlign TextHAlign;
+		public VAlign TextVAlign;
+		public bool WrapText;
+		public bool MultiLine;
+		public bool Vertical;
+		public bool Rotated;
+		public TextOrientationInfo TextOrientation;
+
+		// Lets a derived element narrow the rectangle its text is drawn in.
+		protected virtual void AdjustTextDisplayRect(ref Rectangle displayRect)
+		{
+		}
 
 		public int GetLineCount()
 		{

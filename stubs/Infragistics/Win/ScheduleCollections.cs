@@ -85,6 +85,15 @@ namespace Infragistics.Shared
 
 	public abstract class SubObjectsCollectionBase : DisposableObjectCollectionBase
 	{
+		protected SubObjectsCollectionBase()
+		{
+		}
+
+		// A derived collection reads its own entries back.
+		protected SubObjectsCollectionBase(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		{
+		}
+
 		public virtual bool IsReadOnly { get { return false; } }
 
 		// The items in an array of the collection's own item type (CreateArray).
@@ -148,9 +157,6 @@ namespace Infragistics.Shared
 				this.List.Reverse();
 		}
 
-		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
-		{
-		}
 	}
 
 	public abstract class KeyedSubObjectsCollectionBase : SubObjectsCollectionBase
@@ -256,9 +262,6 @@ namespace Infragistics.Shared
 			return this.Dictionary.Count > 0;
 		}
 
-		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
-		{
-		}
 
 		protected void DisposeValues()
 		{

@@ -7,10 +7,18 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
+	[Flags]
 	public enum UIElementButtonState
 	{
-		Normal,
-		Border3DPressed,
+		Normal = 0,
+		Border3DPressed = 0x1,
+		ButtonPressed = 0x2,
+		ButtonPressedSelected = 0x4,
+		MouseDown = 0x8,
+		MouseOver = 0x10,
+		Hot = MouseOver,
+		MouseDownAndOver = MouseDown | MouseOver,
+		Active = 0x20,
 	}
 
 	public struct UIElementBorderWidths
@@ -23,6 +31,38 @@ namespace Infragistics.Win
 
 	public static class Utilities
 	{
+		// Stable merge sort of the list by the comparer: items that compare equal keep their order.
+		public static void SortMerge(System.Collections.IList list, System.Collections.IComparer comparer)
+		{
+			object[] items = new object[list.Count];
+			list.CopyTo(items, 0);
+			System.Collections.Generic.List<object> sorted = new System.Collections.Generic.List<object>(items);
+			SortMergeGeneric(sorted, System.Collections.Generic.Comparer<object>.Create(comparer.Compare));
+			for (int i = 0; i < sorted.Count; i++)
+				list[i] = sorted[i];
+		}
+
+		public static void SortMergeGeneric<T>(System.Collections.Generic.List<T> list, System.Collections.Generic.IComparer<T> comparer)
+		{
+			T[] sorted = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(list, item => item, comparer));
+			list.Clear();
+			list.AddRange(sorted);
+		}
+
+		// Orders two values: null and DBNull first, strings by text (ignoring case when asked, or compared as text
+		// when both are to be), others by their own order.
+		public static int DefaultCompare(object x, object y, bool ignoreCase, bool compareAsText)
+		{
+			bool xNull = x == null || x is DBNull, yNull = y == null || y is DBNull;
+			if (xNull || yNull)
+				return xNull == yNull ? 0 : xNull ? -1 : 1;
+			if (compareAsText || x is string || x.GetType() != y.GetType() || !(x is IComparable))
+				return string.Compare(x.ToString(), y.ToString(), ignoreCase, System.Globalization.CultureInfo.CurrentCulture);
+			return ((IComparable)x).CompareTo(y);
+		}
+
+		public static bool IsHighContrast { get { return SystemInformation.HighContrast; } }
+
 		// Full trust is assumed, so a permission may be asserted.
 		public static bool CanAssert { get { return true; } }
 
