@@ -130,7 +130,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 namespace Infragistics.Shared.Serialization
 {
-	public static class Utils
+	public static partial class Utils
 	{
 		// The value's text in the invariant culture when asked, else the current one.
 		public static string ConvertToString(object value, bool invariant)

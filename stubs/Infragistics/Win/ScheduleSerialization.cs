@@ -7,7 +7,7 @@ using System.Runtime.Serialization;
 
 namespace Infragistics.Shared.Serialization
 {
-	public static class Utils
+	public static partial class Utils
 	{
 		public static void SerializeProperty(SerializationInfo info, string name, object value)
 		{
