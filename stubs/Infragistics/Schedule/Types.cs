@@ -207,8 +207,15 @@ namespace Infragistics.Win.UltraWinSchedule
 		bool ShouldProcessDialogKey(Keys keyData);
 	}
 
-	public interface ITaskPropertyOverride
+	// Values a task shows in place of its own while it is being dragged (the GanttView's drag manager gives them).
+	internal interface ITaskPropertyOverride
 	{
+		DateTime? Deadline { get; }
+		TimeSpan? GetDuration(DateTime start, bool workingTimeOnly, Task.DisplayArea displayArea);
+		float? GetPercentComplete(Task.DisplayArea displayArea);
+		DateTime? GetStartDateTime(Task.DisplayArea displayArea);
+		DateTime? GetEndDateTime(Task.DisplayArea displayArea);
+		DateTime? GetCompleteThrough(Task.DisplayArea displayArea);
 	}
 
 	public interface IUltraSchedulePrintDocument
@@ -254,14 +261,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 		}
 		public virtual TaskCellSettings this[string key] { get { return default(TaskCellSettings); } set { } }
-	}
-
-	public class TimeSlot
-	{
-	}
-
-	public class TimeSlotsCollection
-	{
 	}
 
 	public class UltraCalendarCombo : UltraMonthViewMultiBase
@@ -327,10 +326,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		protected virtual void VerifyScrollButtonsEnabled()
 		{
 		}
-	}
-
-	public class Project : KeyedSubObjectBase
-	{
 	}
 
 	public abstract class UltraMonthViewSingleBase : ControlWithActivityBase
@@ -500,15 +495,15 @@ namespace Infragistics.Win.UltraWinSchedule
 		internal virtual bool ShowSymbolCharacters { get { return default(bool); } }
 	}
 
-	public class UnassignedProject
-	{
-	}
 }
 
 namespace Infragistics.Win.UltraWinSchedule.DayView
 {
 	public class DayHeaderUIElement : UIElement
 	{
+		public DayHeaderUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 
 	public class GroupsMetricBox
@@ -524,6 +519,9 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 {
 	public class DayUIElement : UIElement
 	{
+		public DayUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 }
 
@@ -579,6 +577,9 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 {
 	public class ActivityAreaUIElement : UIElement
 	{
+		public ActivityAreaUIElement(UIElement parent) : base(parent)
+		{
+		}
 	}
 }
 
@@ -661,6 +662,20 @@ namespace Infragistics.Win.UltraWinSchedule
 namespace Infragistics.Win.UltraWinSchedule.TimelineView
 {
 	public class OwnerUIElement : UIElement
+	{
+		public OwnerUIElement(UIElement parent) : base(parent)
+		{
+		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public class MoreActivityIndicator
+	{
+	}
+
+	public class SchedulePrintUtilities
 	{
 	}
 }

@@ -31,14 +31,6 @@ namespace Infragistics.Shared
 		bool DesignerChangeNotificationsEnabled { get; set; }
 	}
 
-	public class KeyedSubObjectBase : SubObjectBase
-	{
-		public virtual string Key { get { return default(string); } set { } }
-		protected virtual void OnRemovedFromCollection(KeyedSubObjectsCollectionBase primaryCollection)
-		{
-		}
-	}
-
 	public class PrimitiveTypeConverter : System.ComponentModel.ExpandableObjectConverter
 	{
 	}
@@ -508,36 +500,10 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class UltraApplicationSettingsBase
+	// Settings of a component kept under its settings key (the framework's application settings).
+	public class UltraApplicationSettingsBase : System.Configuration.ApplicationSettingsBase
 	{
-	}
-
-	public class UltraColumnBase : System.Windows.Forms.DataGridViewColumn
-	{
-		protected internal class ColumnOwner
-		{
-		}
-
-	}
-
-	public class UltraTextEditorColumnBase : UltraColumnBase
-	{
-		protected internal new class ColumnOwner : UltraColumnBase.ColumnOwner
-		{
-		}
-
-		protected virtual EmbeddableEditorBase CreateEditor()
-		{
-			return default(EmbeddableEditorBase);
-		}
-		protected virtual UltraColumnBase.ColumnOwner CreateOwner()
-		{
-			return default(UltraColumnBase.ColumnOwner);
-		}
-		protected virtual void InitializeEditor()
-		{
-		}
-		protected virtual void InitializeFrom(UltraColumnBase source)
+		public UltraApplicationSettingsBase(IComponent owner, string settingsKey) : base(owner, settingsKey)
 		{
 		}
 	}
@@ -773,6 +739,33 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	public class UltraToolbar
+	{
+	}
+}
+
+namespace Infragistics.Win
+{
+	public class DropDownManager
+	{
+	}
+
+	public class Office2003Colors
+	{
+	}
+
+	public class Office2007ColorTable
+	{
+	}
+
+	public class ToFromArrow
+	{
+	}
+
+	public class VisualStudio2005ColorTable
+	{
+	}
+
+	public class XPItemColor
 	{
 	}
 }
