@@ -19,6 +19,8 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		UltraLicense IUltraLicensedComponent.License { get { return this.license; } }
 
+		// The control's role and main element are part 006's UltraGanttViewRole and UltraGanttViewUIElement, not in
+		// the build yet; no instance gets past the licence check to ask for them.
 		protected override ComponentRole CreateComponentRole()
 		{
 			throw new NotImplementedException();
