@@ -56,5 +56,53 @@ namespace TaskMerlin.Tests
 				Assert.Equal("1,10,12", read.Periods.Replace(" ", ""));
 			}
 		}
+
+		/// <summary>
+		/// Job 25: the options window opens on the login's pages, and OK writes what was changed
+		/// back to the login's settings and the configuration file.
+		/// </summary>
+		[Fact]
+		public void OptionsFormSavesOnOK()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			AppOptions options = new AppOptions();
+			options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
+			options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
+			options.TMDBConfigHandler.Initialize(Path.Combine(dir, "my.tmdbcfg"));
+			Warnings warnings = new Warnings();
+			layers.MsgHandler = warnings;
+			bool tray = options.TMConfig.ShowInStatusArea;
+			bool previews = layers.LoginCpt.Settings.PrintButtonPreviews;
+
+			using (OptionsForm form = new OptionsForm(options, layers, layers.LoginCpt, OptionContext.Login))
+			{
+				form.OptionsSaved += delegate { };
+				form.Show();
+				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				((System.Windows.Forms.CheckBox)typeof(OptionsForm).GetField("chkTray", flags).GetValue(form)).Checked = !tray;
+				((System.Windows.Forms.CheckBox)typeof(OptionsForm).GetField("chkPrintButtonPreviews", flags).GetValue(form)).Checked = !previews;
+				((System.Windows.Forms.Button)typeof(OptionsForm).GetField("btnOK", flags).GetValue(form)).PerformClick();
+			}
+
+			Assert.Equal("", warnings.Text);
+			AppOptions read = new AppOptions();
+			read.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
+			read.TMConfigHandler.Read();
+			Assert.Equal(!tray, read.TMConfig.ShowInStatusArea);
+			layers.LoginCpt.RefreshActorSettings();
+			Assert.Equal(!previews, layers.LoginCpt.Settings.PrintButtonPreviews);
+			Directory.Delete(dir, true);
+		}
+
+		class Warnings : SimpleMsgHandler
+		{
+			internal string Text = "";
+
+			public override void Warning(string msg, string msg2, Exception ex)
+			{
+				Text += msg + ": " + msg2 + " " + ex + "\n";
+			}
+		}
 	}
 }

@@ -132,6 +132,15 @@ namespace Drabetro.TaskMerlin.App
 
 		internal static bool CanReplicate { get { return bqc; } }
 
+		/// <summary>Web locking and auto-refresh (the multi-user settings) come with the Professional Edition features</summary>
+		internal static bool IsEditionWebAccessAvailable { get { return bqc; } }
+
+		/// <summary>
+		/// The database-wide multi-user settings are written only where the edition has them; the
+		/// database pages themselves are shown to administrator logins alone (OptionsForm.LoadPanes).
+		/// </summary>
+		internal static bool IsDBSysAdmin { get { return IsEditionWebAccessAvailable; } }
+
 		/// <summary>
 		/// Asks for name, organization and license key; true when a key was accepted.
 		/// </summary>
