@@ -449,7 +449,6 @@ namespace Drabetro.TaskMerlin
 			Lay(grpRecurDateFormat, cbRecurDateFormat, btnRecurDateFormat, lblRecurDateExample);
 			Lay(ppDBFields, pbDBFields, label2, lblFieldsValue, txtFieldsValue, chkFieldsValuesPrependUnits);
 			Lay(ppDebug, lbDebug);
-			Lay(pnlMain, pbIcon, lblUsers, lblDivider);
 
 			pbIcon.Location = new Point(8, 4);
 			lblUsers.Location = new Point(48, 14);
@@ -457,6 +456,7 @@ namespace Drabetro.TaskMerlin
 			lblDivider.AutoSize = false;
 			lblDivider.Height = 2;
 			lblDivider.BorderStyle = BorderStyle.Fixed3D;
+			pnlMain.Controls.AddRange(new Control[] { pbIcon, lblUsers, lblDivider });
 			pnlMain.Dock = DockStyle.Top;
 			pnlMain.Height = 40;
 			ptOptions.Dock = DockStyle.Fill;
