@@ -142,14 +142,6 @@ namespace Drabetro.TaskMerlin.App
 		internal static bool IsDBSysAdmin { get { return IsEditionWebAccessAvailable; } }
 
 		/// <summary>
-		/// Sharing a database over the network (web locking, auto-refresh) is a Professional
-		/// Edition feature; the options save these settings only where they could be edited.
-		/// </summary>
-		internal static bool IsEditionWebAccessAvailable { get { return bqc; } }
-
-		internal static bool IsDBSysAdmin { get { return IsEditionWebAccessAvailable; } }
-
-		/// <summary>
 		/// Asks for name, organization and license key; true when a key was accepted.
 		/// </summary>
 		internal static bool EnterLicenseKey(AppOptions options)
