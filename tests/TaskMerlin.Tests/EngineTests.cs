@@ -16,7 +16,7 @@ namespace TaskMerlin.Tests
 		/// The layers as the program builds them (MainApp /clearlocks, the data API) over a copy of
 		/// the new-database template, logged in as its Administrator.
 		/// </summary>
-		static DBCptLayers OpenTemplateCopy(string file)
+		internal static DBCptLayers OpenTemplateCopy(string file)
 		{
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), file);
 			SimpleDBPort port = new SimpleDBPort();

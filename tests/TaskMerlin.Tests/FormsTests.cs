@@ -15,14 +15,7 @@ namespace TaskMerlin.Tests
 
 		public FormsTests()
 		{
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), file);
-			SimpleDBPort port = new SimpleDBPort();
-			port.Filename = file;
-			layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
-				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures());
-			layers.LoadData(true);
-			layers.LoadGlobal();
-			layers.LoadUserAndLogin(layers.Actor.FindCptByID(5));
+			layers = EngineTests.OpenTemplateCopy(file);
 		}
 
 		public void Dispose()
