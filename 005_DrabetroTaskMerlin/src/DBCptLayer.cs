@@ -578,7 +578,7 @@ namespace Drabetro.TaskMerlin
                 // The ID is taken now because after a reload this node is no longer the one in the
                 // tree.
                 int oldID = cpt.ID;
-                string msg = "The latest " + operationName + " information will be retrieved from the database.";
+                string msg = dbEx.HandledMessage ?? "The latest " + operationName + " information will be retrieved from the database.";
 
                 if ((dbEx.ShowModifiedMsg) && (cpt.DBRow.State == DBRowState.Stale))
                 {

@@ -12,6 +12,7 @@ namespace Drabetro.TaskMerlin
 		public bool ShowDeletedMsg = true;
 		public bool ShowInvalidMsg = true;
 		public bool ReloadOnError = true;
+		public string HandledMessage;
 		public Form Form;
 		public bool Changed;
 		public Cpt NewCpt;

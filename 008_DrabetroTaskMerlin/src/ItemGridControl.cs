@@ -232,7 +232,8 @@ namespace Drabetro.TaskMerlin
 		internal void ResetItemFilterMenu()
 		{
 			DestroyFilterMenu();
-			FilterMenu = Cpts.Filter.Control.CreateNewContextMenu(DBLayers.Filter, new EventHandler(Filter_Click));
+			string tree = DBLayers.Filter.GetFilterViewAndCategorizedTree(false);
+			FilterMenu = tree.Length == 0 ? new ImageContextMenu(DBLayers.Filter.SimpleImageList) : Cpts.Control.CreateNewContextMenu(DBLayers.Filter, null, null, new EventHandler(Filter_Click), tree);
 			ToolStripMenuItem manage = new ToolStripMenuItem("&Manage Filters...");
 			manage.Click += new EventHandler(Filter_Click);
 			FilterMenu.Items.Add(new ToolStripSeparator());

@@ -35,6 +35,9 @@ namespace Drabetro.TaskMerlin
 
 			DBLayers = new DBCptLayers(application, port, App.MsgHandler, new TMImagesHandler(), new Features(options));
 			App.MsgHandler.SetDatabase(DBLayers.Database);
+			if (!port.IsConnected) return;
+			DBLayers.LoadData(true);
+			DBLayers.LoadGlobal();
 		}
 
 		/// <summary>
@@ -43,6 +46,11 @@ namespace Drabetro.TaskMerlin
 		internal void UnloadData()
 		{
 			App.MsgHandler.ClearDatabase();
+			if (DBLayers != null && DBLayers.DBPort.IsConnected)
+			{
+				DBLayers.UnloadGlobal();
+				DBLayers.UnloadData(true);
+			}
 			Dispose();
 			App.Options.TMDBConfigHandler.Write();
 			App.Options.TMDBConfigHandler.Terminate();

@@ -317,7 +317,7 @@ namespace Drabetro.TaskMerlin.Utils
 						strcoll.Clear();
 						strcoll.Add(pathInTemp);
 						MemoryStream ms = fileStreams[i];
-						FileStream fs = File.Create(pathInTemp);
+						FileStream fs = System.IO.File.Create(pathInTemp);
 						ms.WriteTo(fs);
 						fs.Close();
 
@@ -328,7 +328,7 @@ namespace Drabetro.TaskMerlin.Utils
 						{
 							// A failed delete is ignored, so the temporary copy can be left in the
 							// folder.
-							File.Delete(pathInTemp);
+							System.IO.File.Delete(pathInTemp);
 						}
 						catch
 						{
@@ -1093,7 +1093,7 @@ namespace Drabetro.TaskMerlin.Utils
 		internal static void ApplyRecurrencePattern(ItemCpt itemCpt, RecurrencePattern recPat)
 		{
 			DBRecurrenceSettings recSettings = itemCpt.DBRow.Data.Item.Recurrence;
-			recSettings.Type = RecurrenceType.Basic;
+			recSettings.Type = RecurrenceType.Period;
 			recSettings.Interval = recPat.Interval;
 			switch (recPat.RecurrenceType)
 			{
@@ -1120,7 +1120,7 @@ namespace Drabetro.TaskMerlin.Utils
 			if (!recPat.NoEndDate)
 			{
 				recSettings.EndDate = recPat.PatternEndDate;
-				recSettings.EndType = RecurrenceEndType.EndDate;
+				recSettings.EndType = RecurrenceEndType.Date;
 			}
 			else
 			{
