@@ -37,7 +37,7 @@ namespace Drabetro.TaskMerlin
 		internal void Terminate()
 		{
 			UnloadEventHandlers();
-			SplitButton.DropDown = null;
+			// Mono's ToolStripDropDownItem.DropDown setter takes no null, so the menu stays attached until disposed.
 			SnoozeMenu.Dispose();
 			SnoozeMenu = null;
 		}

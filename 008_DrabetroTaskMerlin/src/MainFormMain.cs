@@ -97,6 +97,8 @@ namespace Drabetro.TaskMerlin
 			MainForm.tbMainForward.Click += new EventHandler(Forward_Click);
 			MainForm.miViewResetLayout.Click += new EventHandler(ResetLayout_Click);
 			MainForm.miNotifyNewItem.Click += new EventHandler(NotifyNewItem_Click);
+			MainForm.miFileNewItem.Click += new EventHandler(NotifyNewItem_Click);
+			MainForm.miFileExit.Click += new EventHandler(FileExit_Click);
 			MainForm.miFileGotoItem.Click += new EventHandler(GotoItem_Click);
 			MainForm.miFileImportExport.Click += new EventHandler(ImportExport_Click);
 			MainForm.miFileDatabaseProperties.Click += new EventHandler(DatabaseProperties_Click);
@@ -129,6 +131,8 @@ namespace Drabetro.TaskMerlin
 			MainForm.tbMainForward.Click -= new EventHandler(Forward_Click);
 			MainForm.miViewResetLayout.Click -= new EventHandler(ResetLayout_Click);
 			MainForm.miNotifyNewItem.Click -= new EventHandler(NotifyNewItem_Click);
+			MainForm.miFileNewItem.Click -= new EventHandler(NotifyNewItem_Click);
+			MainForm.miFileExit.Click -= new EventHandler(FileExit_Click);
 			MainForm.miFileGotoItem.Click -= new EventHandler(GotoItem_Click);
 			MainForm.miFileImportExport.Click -= new EventHandler(ImportExport_Click);
 			MainForm.miFileDatabaseProperties.Click -= new EventHandler(DatabaseProperties_Click);
@@ -236,6 +240,11 @@ namespace Drabetro.TaskMerlin
 		private void NotifyNewItem_Click(object sender, EventArgs e)
 		{
 			Run("New item", delegate { CreateItem(DBLayers.Item.InvariantCpts.InboxCpt, DBLayers.Attributes.ItemType.DefaultCpt); });
+		}
+
+		private void FileExit_Click(object sender, EventArgs e)
+		{
+			Explorer.MainFormHandler.CloseApp();
 		}
 
 		private void GotoItem_Click(object sender, EventArgs e)
