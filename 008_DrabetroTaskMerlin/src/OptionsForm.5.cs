@@ -393,7 +393,7 @@ namespace Drabetro.TaskMerlin
 					}
 
 					ActorSettings.Reminders.SnoozePeriod = Convert.ToInt32(udSnooze.Value);
-					ActorSettings.Reminders.SnoozeUnits = (int)Utils.Time.GetTimeUnitFromList(TimeUnit.Day,cbSnooze.SelectedIndex,TimeUnit.Minute);
+					ActorSettings.Reminders.SnoozeUnits = (int)Utils.Time.ShiftTimeUnit(TimeUnit.Minute,cbSnooze.SelectedIndex,TimeUnit.Day);
 					ActorSettings.Reminders.MorningStartSeconds = (int)dtMorningStart.Value.TimeOfDay.TotalSeconds;
 					ActorSettings.Reminders.ShowPopup = chkReminderPopup.Checked;
 					ActorSettings.Reminders.TopMost = chkReminderTopMost.Checked;
@@ -416,7 +416,7 @@ namespace Drabetro.TaskMerlin
 					}
 					if(rbSMTPSecureTLS.Checked)
 					{
-						ActorSettings.EMail.SecureConnection = SecureConnectionType.StartTLS;
+						ActorSettings.EMail.SecureConnection = SecureConnectionType.TLS;
 					}
 					else if(rbSMTPSecureSSL.Checked)
 					{
@@ -507,10 +507,10 @@ namespace Drabetro.TaskMerlin
 			DatabaseSettings dbconfig;
 
 			dbconfig = new DatabaseSettings();
-			dbconfig.Path = Options.General.DBPath;
-			dbconfig.Server = Options.General.lastServer;
-			dbconfig.AutoLogin = Options.General.Autologin;
-			dbconfig.AutoLoginKey = Options.General.AutologinKey;
+			dbconfig.Path = Options.General.DatabasePath;
+			dbconfig.Server = Options.General.ServerName;
+			dbconfig.AutoLogin = Options.General.AutoLoginEnabled;
+			dbconfig.AutoLoginKey = Options.General.AutoLoginKey;
 			dbconfig.LastLoginID = ActorCpt.ID;
 			txtStartupDB.Text = dbconfig.Path;
 		}
@@ -674,7 +674,7 @@ namespace Drabetro.TaskMerlin
 				enc = SecureConnectionType.None;
 				if(rbSMTPSecureTLS.Checked)
 				{
-					enc = SecureConnectionType.StartTLS;
+					enc = SecureConnectionType.TLS;
 				}
 				else if(rbSMTPSecureSSL.Checked)
 				{
