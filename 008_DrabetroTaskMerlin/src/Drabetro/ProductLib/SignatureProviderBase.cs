@@ -29,13 +29,18 @@ namespace Drabetro.ProductLib
 		{
 			try
 			{
-				byte[] hash = new SHA1CryptoServiceProvider().ComputeHash(Encoding.ASCII.GetBytes(text));
-				return VerifyHash(hash, signature);
+				return VerifyHash(bak(text), signature);
 			}
 			catch (CryptographicException)
 			{
 				return false;
 			}
+		}
+
+		/// <summary>The hash that is signed and verified for a text.</summary>
+		internal byte[] bak(string text)
+		{
+			return new SHA1CryptoServiceProvider().ComputeHash(Encoding.ASCII.GetBytes(text));
 		}
 
 		internal bool bal(string text, byte[] signature)
