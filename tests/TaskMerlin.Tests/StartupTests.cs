@@ -21,6 +21,32 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void MainWindowOpensTheNewDatabaseWithItsFolders()
+		{
+			string db = Path.Combine(dir, "tasks.tmdb");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
+			MainApp app = new MainApp();
+			app.Options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
+			app.Options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
+			DatabaseConnector.bia(app.Options, "", db);
+			MainData data = new MainData(app);
+			data.LoadData();
+			ActorCpt admin = data.DBLayers.Actor.FindCptByID(5);
+			app.Options.General.LastLoginID = admin.ID;
+			app.Options.General.AutoLoginEnabled = true;
+			app.Options.General.AutoLoginKey = admin.GeneratePCKey(admin.DBRow.Password);
+			using (MainForm form = new MainForm(app, data.DBLayers))
+			{
+				form.Show();
+				Assert.True(form.Handler.Screen.IsLoggedIn);
+				Assert.Equal("Desktop", form.FolderViewControl.FoldersTreeView.Nodes[0].Text);
+				Assert.Contains("tasks.tmdb", form.Text);
+				form.Close();
+			}
+			data.UnloadData();
+		}
+
+		[Fact]
 		public void SwitchesAreReadFromTheCommandLine()
 		{
 			StartupSettings.Parse(new[] { "/CFG:my.xml", "/reg:\"r.xml\"", "/db:srv|tasks.tmdb", "/compact:quiet", "/edit:#12", "stray" });
