@@ -15,6 +15,11 @@ namespace Infragistics.Win.UltraWinSchedule
 {
 	public abstract class UltraMonthViewSingleBase : ControlWithActivityBase
 	{
+		internal override IEmbeddableEditorOwner GetIEmbeddableEditorOwnerImplementation()
+		{
+			return this as IEmbeddableEditorOwner;
+		}
+
 		internal class MonthViewSingleBaseBorderStyleCache
 		{
 			public virtual void Reset()
