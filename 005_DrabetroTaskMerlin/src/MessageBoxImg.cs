@@ -90,7 +90,7 @@ namespace Drabetro.TaskMerlin
 			using (MessageBoxImg box = new MessageBoxImg(text, caption, buttons, icon, null))
 			{
 				box.option.Visible = false;
-				return box.ShowDialog(WinAPIEngine.ForegroundWindow.Instance);
+				return box.ShowDialog();
 			}
 		}
 
@@ -99,7 +99,7 @@ namespace Drabetro.TaskMerlin
 			using (MessageBoxImg box = new MessageBoxImg(text, caption, buttons, icon, optionText))
 			{
 				box.option.Checked = OptionChecked;
-				DialogResult result = box.ShowDialog(WinAPIEngine.ForegroundWindow.Instance);
+				DialogResult result = box.ShowDialog();
 				OptionChecked = box.option.Checked;
 				return result;
 			}

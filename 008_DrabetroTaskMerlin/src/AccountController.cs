@@ -17,7 +17,7 @@ namespace Drabetro.TaskMerlin
 		internal AccountController(MainFormHandler handler)
 		{
 			Handler = handler;
-			LoginForm = new LoginForm();
+			LoginForm = new LoginForm(handler.App.Options);
 		}
 
 		internal bool IsLoggedIn(DBCptLayers dbLayers)

@@ -23,6 +23,7 @@ namespace Drabetro.TaskMerlin
 		internal bool AutoLogin;
 
 		private DBCptLayers DBLayers;
+		private AppOptions Options;
 
 		private class UserItem
 		{
@@ -31,8 +32,9 @@ namespace Drabetro.TaskMerlin
 			public override string ToString() { return Cpt.Name; }
 		}
 
-		internal LoginForm()
+		internal LoginForm(AppOptions options)
 		{
+			Options = options;
 			InitializeComponent();
 		}
 
@@ -127,7 +129,10 @@ namespace Drabetro.TaskMerlin
 			string password = item.Cpt.DBRow.Password;
 			if (password != string.Empty && item.Cpt.GenerateDBPassword(txtPassword.Text) != password)
 			{
-				MessageBox.Show(this, "The password is not correct.", Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				if (MessageBox.Show(this, "The password is not correct.\n\nReset the password with the license key?", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+				{
+					ResetPassword(item.Cpt);
+				}
 				txtPassword.SelectAll();
 				txtPassword.Focus();
 				return;
@@ -135,6 +140,24 @@ namespace Drabetro.TaskMerlin
 			ActorCpt = item.Cpt;
 			AutoLogin = chkAutoLogin.Checked;
 			DialogResult = DialogResult.OK;
+		}
+
+		/// <summary>
+		/// R3Form takes the license key in place of the forgotten password; the user's password is
+		/// then cleared.
+		/// </summary>
+		private void ResetPassword(ActorCpt cpt)
+		{
+			using (R3Form form = new R3Form(Options))
+			{
+				if (form.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+			}
+			cpt.DBRow.Password = string.Empty;
+			DBLayers.Actor.ModifyComponentRow(cpt);
+			MessageBox.Show(this, "The password of " + cpt.Name + " has been cleared.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 	}
 }

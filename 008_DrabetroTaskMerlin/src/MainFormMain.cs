@@ -365,7 +365,12 @@ namespace Drabetro.TaskMerlin
 			Run("Repeat dates", delegate
 			{
 				ItemCpt cpt = SelectedItem();
-				if (cpt != null)
+				// Dates repeat from the item's start date (RepeatDateForm and Cpts.Item.Repeat read it).
+				if (cpt != null && !cpt.DBRow.DateStart.HasValue)
+				{
+					MessageBox.Show(MainForm, "Give the item a start date before it repeats.", "Repeat Dates", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				}
+				else if (cpt != null)
 				{
 					RepeatDateForm form = new RepeatDateForm(DBLayers, cpt);
 					form.ShowDialog();
@@ -402,12 +407,7 @@ namespace Drabetro.TaskMerlin
 
 		private void HelpLicense_Click(object sender, EventArgs e)
 		{
-			Run("Enter license key", delegate
-			{
-				R3Form form = new R3Form(Explorer.Options);
-				form.ShowDialog();
-				form.Dispose();
-			});
+			Run("Enter license key", delegate { App.LicenseChecker.EditLicense(Explorer.Options); });
 		}
 
 		private void HelpUpdates_Click(object sender, EventArgs e)

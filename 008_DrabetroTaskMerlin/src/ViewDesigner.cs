@@ -432,8 +432,9 @@ namespace Drabetro.TaskMerlin
         {
             if (miNewShortcut.DropDown != null)
             {
+                // Mono's ToolStripDropDownItem.DropDown setter takes no null: the disposed menu stays
+                // until UpdateNewItemMenuItem sets the next one.
                 miNewShortcut.DropDown.Dispose();
-                miNewShortcut.DropDown = null;
             }
         }
 

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.App;
 using Xunit;
@@ -20,8 +23,7 @@ namespace TaskMerlin.Tests
 			Directory.Delete(dir, true);
 		}
 
-		[Fact]
-		public void MainWindowOpensTheNewDatabaseWithItsFolders()
+		MainForm OpenMainWindow(out MainData data)
 		{
 			string db = Path.Combine(dir, "tasks.tmdb");
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
@@ -29,21 +31,53 @@ namespace TaskMerlin.Tests
 			app.Options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
 			app.Options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
 			DatabaseConnector.bia(app.Options, "", db);
-			MainData data = new MainData(app);
+			data = new MainData(app);
 			data.LoadData();
 			ActorCpt admin = data.DBLayers.Actor.FindCptByID(5);
 			app.Options.General.LastLoginID = admin.ID;
 			app.Options.General.AutoLoginEnabled = true;
 			app.Options.General.AutoLoginKey = admin.GeneratePCKey(admin.DBRow.Password);
-			using (MainForm form = new MainForm(app, data.DBLayers))
+			MainForm form = new MainForm(app, data.DBLayers);
+			form.Show();
+			return form;
+		}
+
+		[Fact]
+		public void MainWindowOpensTheNewDatabaseWithItsFolders()
+		{
+			MainData data;
+			using (MainForm form = OpenMainWindow(out data))
 			{
-				form.Show();
 				Assert.True(form.Handler.Screen.IsLoggedIn);
 				Assert.Equal("Desktop", form.FolderViewControl.FoldersTreeView.Nodes[0].Text);
 				Assert.Contains("tasks.tmdb", form.Text);
 				form.Close();
 			}
 			data.UnloadData();
+		}
+
+		[Fact]
+		public void MainMenuOpensTheDialogOfEachCommand()
+		{
+			MainData data;
+			List<string> opened = new List<string>();
+			EventHandler closeDialogs = delegate
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
+					if (!(dialog is MainForm) && !(dialog is TipOfTheDayForm) && dialog.Visible && !opened.Contains(dialog.GetType().Name)) { opened.Add(dialog.GetType().Name); dialog.Close(); }
+			};
+			Application.Idle += closeDialogs;
+			using (MainForm form = OpenMainWindow(out data))
+			{
+				foreach (ToolStripMenuItem item in new[] { form.miFileGotoItem, form.miFileImportExport, form.miFileDatabaseProperties, form.miViewQuickNotes,
+					form.miViewReminderPopup, form.miItemRecurrence, form.miItemColumns, form.miToolsOptions, form.miToolsUsers, form.miHelpLicense, form.miHelpAbout })
+					item.PerformClick();
+				Application.Idle -= closeDialogs;
+				form.Close();
+			}
+			data.UnloadData();
+			Assert.Equal(new[] { "GotoItemForm", "ImportExportForm", "ManageDatabaseForm", "EditNotesForm", "ReminderForm", "RecurrenceForm",
+				"CustomizeColumnsForm", "OptionsForm", "ManageUsersForm", "LicenseKeyForm", "AboutBoxForm" }, opened);
 		}
 
 		[Fact]
