@@ -2029,8 +2029,8 @@ namespace Infragistics.Win.UltraWinSchedule
 						}
 						else
 						{
-							DialogResult message = UltraMessageBox.UltraMessageBoxManager.Show( this, Infragistics.Shared.SR.GetString("AppointmentDialogReminderTimePastError",this.txtSubject.Text), Infragistics.Shared.SR.GetString("AppointmentDialogMessageTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning );
-							if ( message == DialogResult.No )
+							DialogResult answer = UltraMessageBox.UltraMessageBoxManager.Show( this, Infragistics.Shared.SR.GetString("AppointmentDialogReminderTimePastError",this.txtSubject.Text), Infragistics.Shared.SR.GetString("AppointmentDialogMessageTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning );
+							if ( answer == DialogResult.No )
 							{
 								return false;
 							}

@@ -204,7 +204,7 @@ namespace Infragistics.Win.AppStyling
 		public abstract ComponentRoleDefinition[] GetComponents();
 	}
 
-	public static class StyleUtilities
+	public static partial class StyleUtilities
 	{
 		// The display style the role's view style gives; with no style loaded, the default.
 		public static EmbeddableElementDisplayStyle ViewStyleToEditorDisplayStyle(ComponentRole role)

@@ -1,55 +1,10 @@
-// Stand-in for the Infragistics label, button, group box, formatted text, list view and text editor controls
+// Stand-in for the Infragistics formatted text and list view controls
 // that the fragments place on their dialogs: plain Windows Forms controls with the members the fragments call.
 using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-
-namespace Infragistics.Win.Misc
-{
-	public enum GroupBoxBorderStyle
-	{
-		Default,
-		None,
-	}
-
-	public class UltraLabel : Label
-	{
-		private Appearance appearance;
-		private string styleSetName;
-		private Size padding;
-
-		public Appearance Appearance { get { return this.appearance; } set { this.appearance = value; } }
-		public string StyleSetName { get { return this.styleSetName; } set { this.styleSetName = value; } }
-		public new Size Padding { get { return this.padding; } set { this.padding = value; } }
-	}
-
-	public class UltraButton : Button
-	{
-		private Appearance appearance;
-		private string styleSetName;
-
-		public Appearance Appearance { get { return this.appearance; } set { this.appearance = value; } }
-		public string StyleSetName { get { return this.styleSetName; } set { this.styleSetName = value; } }
-	}
-
-	public class UltraGroupBox : GroupBox, ISupportInitialize
-	{
-		private Appearance appearance;
-		private string styleSetName;
-		private GroupBoxBorderStyle borderStyle;
-		private UIElementBorderStyle headerBorderStyle;
-
-		public Appearance Appearance { get { return this.appearance; } set { this.appearance = value; } }
-		public string StyleSetName { get { return this.styleSetName; } set { this.styleSetName = value; } }
-		public GroupBoxBorderStyle BorderStyle { get { return this.borderStyle; } set { this.borderStyle = value; } }
-		public UIElementBorderStyle HeaderBorderStyle { get { return this.headerBorderStyle; } set { this.headerBorderStyle = value; } }
-
-		void ISupportInitialize.BeginInit() { }
-		void ISupportInitialize.EndInit() { }
-	}
-}
 
 namespace Infragistics.Win.FormattedLinkLabel
 {

@@ -435,20 +435,6 @@ namespace Infragistics.Win.AppStyling
 	}
 }
 
-namespace Infragistics.Win.AppStyling.Runtime
-{
-	public class InboxControlStyler
-	{
-	}
-}
-
-namespace Infragistics.Win.Misc
-{
-	public class UltraDropDownButton : System.Windows.Forms.Button
-	{
-	}
-}
-
 namespace Infragistics.Win.Printing
 {
 	public class PagePrintedEventArgs : System.EventArgs
@@ -531,47 +517,13 @@ namespace Infragistics.Win.UltraWinScrollBar
 	}
 }
 
-namespace Infragistics.Win.UltraWinToolbars
-{
-	public class UltraToolbarsDockArea : System.Windows.Forms.Control
-	{
-	}
-
-	public class UltraToolbarsManager : System.ComponentModel.Component
-	{
-	}
-
-	public class ToolClickEventArgs : System.EventArgs
-	{
-	}
-
-	public class BeforeToolDropdownEventArgs : System.ComponentModel.CancelEventArgs
-	{
-	}
-}
-
-namespace Infragistics.Win.UltraWinTabControl
-{
-	public class UltraTabControl : System.Windows.Forms.Control
-	{
-	}
-
-	public class UltraTabPageControl : System.Windows.Forms.Panel
-	{
-	}
-
-	public class UltraTabSharedControlsPage : System.Windows.Forms.Panel
-	{
-	}
-}
-
 namespace Infragistics.Win.IGControls
 {
 	public class IGContextMenu : System.Windows.Forms.ContextMenu
 	{
 	}
 
-	public class IGMenuItem : System.Windows.Forms.MenuItem
+	public partial class IGMenuItem : System.Windows.Forms.MenuItem
 	{
 	}
 }
@@ -614,39 +566,6 @@ namespace Infragistics.Win
 	}
 
 	public class ValidatorManager
-	{
-	}
-}
-
-namespace Infragistics.Win.AppStyling.Runtime
-{
-	public class InboxControlStyleSettings
-	{
-	}
-}
-
-namespace Infragistics.Win.UltraWinTabControl
-{
-	public class UltraTab
-	{
-	}
-}
-
-namespace Infragistics.Win.UltraWinToolbars
-{
-	public class ButtonTool
-	{
-	}
-
-	public class PopupMenuTool
-	{
-	}
-
-	public class ToolBase
-	{
-	}
-
-	public class UltraToolbar
 	{
 	}
 }

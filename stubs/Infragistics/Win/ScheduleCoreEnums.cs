@@ -299,11 +299,6 @@ namespace Infragistics.Win
 	{
 		EditState,
 	}
-
-	public enum UltraWinTabs
-	{
-		TabOrientation,
-	}
 }
 
 namespace Infragistics.Win.AppStyling
@@ -325,50 +320,6 @@ namespace Infragistics.Win.AppStyling.Runtime
 		OnSpecifiedRoles,
 		UseDefaultStyleSet,
 		Disabled,
-	}
-}
-
-namespace Infragistics.Win.Misc
-{
-	public enum GroupBoxHeaderPosition
-	{
-		TopOnBorder,
-	}
-
-	public enum GroupBoxViewStyle
-	{
-		Office2003,
-		Office2007,
-	}
-}
-
-namespace Infragistics.Win.UltraWinToolbars
-{
-	public delegate void BeforeToolDropdownEventHandler(object sender, EventArgs e);
-
-	public enum DockedPosition
-	{
-		Left,
-		Right,
-		Top,
-		Bottom,
-	}
-
-	public enum GrabHandleStyle
-	{
-		None,
-	}
-
-	public delegate void ToolClickEventHandler(object sender, EventArgs e);
-
-	public enum ToolDisplayStyle
-	{
-		ImageAndText,
-	}
-
-	public enum ToolbarStyle
-	{
-		Office2003,
 	}
 }
 

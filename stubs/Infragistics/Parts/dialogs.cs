@@ -1,0 +1,65 @@
+// Members part 004's dialogs call on core stand-ins of the Infragistics.Win assembly, kept apart from those types'
+// own files (helper "dialogs").
+
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	public static partial class Utilities
+	{
+		public static Timer CreateTimer(IContainer container)
+		{
+			return new Timer(container);
+		}
+	}
+
+	public static partial class DrawUtility
+	{
+		private static bool useGDIPlusTextRendering = true;
+
+		public static bool UseGDIPlusTextRendering { get { return useGDIPlusTextRendering; } set { useGDIPlusTextRendering = value; } }
+
+		// The size of the text wrapped at the given width, measured by the renderer the flags name.
+		public static SizeF MeasureString(Graphics graphics, string text, Font font, int width, StringFormat format, GdiDrawStringFlags flags)
+		{
+			if (flags == GdiDrawStringFlags.UseGDITextRenderer)
+				return TextRenderer.MeasureText(graphics, text, font, new Size(width, int.MaxValue), TextFormatFlags.WordBreak);
+			return graphics.MeasureString(text, font, width, format);
+		}
+	}
+
+	public abstract partial class UltraControlBase
+	{
+		private string styleSetName;
+
+		public string StyleSetName { get { return this.styleSetName; } set { this.styleSetName = value; } }
+	}
+}
+
+namespace Infragistics.Win.AppStyling
+{
+	public static partial class StyleUtilities
+	{
+		public static void SynchronizeComponentRoleSettingsOnChildren(Control parent, bool useAppStyling, string styleSetName, bool recursive, string styleLibraryName)
+		{
+			SynchronizeComponentRoleSettingsOnChildren(parent, useAppStyling, styleSetName, recursive, styleLibraryName, null);
+		}
+	}
+}
+
+namespace Infragistics.Win.IGControls
+{
+	public partial class IGMenuItem
+	{
+		public IGMenuItem()
+		{
+		}
+
+		public IGMenuItem(string text, EventHandler onClick) : base(text, onClick)
+		{
+		}
+	}
+}
