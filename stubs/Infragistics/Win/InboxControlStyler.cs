@@ -21,9 +21,6 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this.styleSetName = styleSetName;
 			this.useAppStyling = useAppStyling;
 		}
-
-		public string StyleSetName { get { return this.styleSetName; } }
-		public DefaultableBoolean UseAppStyling { get { return this.useAppStyling; } }
 	}
 
 	public class InboxControlStyler : Component, ISupportInitialize

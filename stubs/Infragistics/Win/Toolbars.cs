@@ -161,7 +161,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal ToolStripItem CreateInstance(UltraToolbarsManager manager, bool inMenu)
 		{
-			ToolBase root = manager.Tools.Contains(this.key) ? manager.Tools[this.key] : this;
+			ToolBase root = manager.Tools.Find(this.key) ?? this;
 			ToolStripItem item = root.CreateItem(manager, inMenu);
 			item.Tag = this.instanceProps;
 			root.sharedProps.Bind(item);
@@ -218,29 +218,25 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	public class ToolsCollection : ReadOnlyCollectionBase
 	{
-		public ToolBase this[int index] { get { return (ToolBase)this.InnerList[index]; } }
-
 		public ToolBase this[string key]
 		{
 			get
 			{
-				foreach (ToolBase tool in this.InnerList)
-				{
-					if (tool.Key == key)
-						return tool;
-				}
-				throw new ArgumentException(key);
+				ToolBase tool = this.Find(key);
+				if (tool == null)
+					throw new ArgumentException(key);
+				return tool;
 			}
 		}
 
-		public bool Contains(string key)
+		internal ToolBase Find(string key)
 		{
 			foreach (ToolBase tool in this.InnerList)
 			{
 				if (tool.Key == key)
-					return true;
+					return tool;
 			}
-			return false;
+			return null;
 		}
 
 		public void AddRange(ToolBase[] tools)
@@ -274,7 +270,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.key = key;
 		}
 
-		public string Key { get { return this.key; } }
 		public string Text { get { return this.text; } set { this.text = value; } }
 		public int DockedColumn { get { return this.dockedColumn; } set { this.dockedColumn = value; } }
 		public int DockedRow { get { return this.dockedRow; } set { this.dockedRow = value; } }
@@ -295,8 +290,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	public class UltraToolbarsCollection : ReadOnlyCollectionBase
 	{
-		public UltraToolbar this[int index] { get { return (UltraToolbar)this.InnerList[index]; } }
-
 		public void AddRange(UltraToolbar[] toolbars)
 		{
 			this.InnerList.AddRange(toolbars);
