@@ -3,7 +3,6 @@
 
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace Infragistics.Win
@@ -13,21 +12,6 @@ namespace Infragistics.Win
 		public static Timer CreateTimer(IContainer container)
 		{
 			return new Timer(container);
-		}
-	}
-
-	public static partial class DrawUtility
-	{
-		private static bool useGDIPlusTextRendering = true;
-
-		public static bool UseGDIPlusTextRendering { get { return useGDIPlusTextRendering; } set { useGDIPlusTextRendering = value; } }
-
-		// The size of the text wrapped at the given width, measured by the renderer the flags name.
-		public static SizeF MeasureString(Graphics graphics, string text, Font font, int width, StringFormat format, GdiDrawStringFlags flags)
-		{
-			if (flags == GdiDrawStringFlags.UseGDITextRenderer)
-				return TextRenderer.MeasureText(graphics, text, font, new Size(width, int.MaxValue), TextFormatFlags.WordBreak);
-			return graphics.MeasureString(text, font, width, format);
 		}
 	}
 
