@@ -80,7 +80,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
             // Declarations
             //
             UltraMonthViewMultiBase		monthViewMulti		= (UltraMonthViewMultiBase)this.ControlElement.UltraControl;
-            ScheduleCalendarInfo		calendarInfo		= monthViewMulti.CalendarInfo;
+            UltraCalendarInfo		calendarInfo		= monthViewMulti.CalendarInfo;
 			
 			Rectangle				elementsRect	= this.RectInsideBorders;
 			Week					week			= this.Week;

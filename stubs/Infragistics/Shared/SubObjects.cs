@@ -180,7 +180,7 @@ namespace Infragistics.Shared
 		}
 	}
 
-	public abstract class EventManagerBase
+	public abstract partial class EventManagerBase
 	{
 		private bool[] disabled;
 		private int[] inProgress;

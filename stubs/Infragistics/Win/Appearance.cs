@@ -364,7 +364,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public struct AppearanceData
+	public partial struct AppearanceData
 	{
 		public Color ForeColor;
 		public Color BackColor;

@@ -124,7 +124,7 @@ namespace Infragistics.Win
 		void OnLeave();
 	}
 
-	public abstract class EmbeddableEditorOwnerBase
+	public abstract partial class EmbeddableEditorOwnerBase
 	{
 		public virtual object GetValue(object ownerContext)
 		{

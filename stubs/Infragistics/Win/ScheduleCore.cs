@@ -39,7 +39,7 @@ namespace Infragistics.Shared
 
 namespace Infragistics.Win
 {
-	public class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
+	public partial class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
 	{
 		protected virtual System.Windows.Forms.Control GetMarshallingControl()
 		{
@@ -114,7 +114,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class DependentTextUIElement : UIElement
+	public partial class DependentTextUIElement : UIElement
 	{
 		public DependentTextUIElement(UIElement parent) : base(parent)
 		{
@@ -133,7 +133,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class EditorWithTextBaseDropDownButtonUIElement : UIElement
+	public partial class EditorWithTextBaseDropDownButtonUIElement : UIElement
 	{
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
 		public EditorWithTextBaseDropDownButtonUIElement(UIElement parent) : base(parent)
@@ -153,7 +153,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class HeaderUIElementBase : UIElement
+	public partial class HeaderUIElementBase : UIElement
 	{
 		protected virtual bool ActiveThemeMouseTracking { get { return default(bool); } }
 		public virtual bool Adjustable { get { return default(bool); } }
@@ -270,7 +270,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class ImageUIElement : UIElement
+	public partial class ImageUIElement : UIElement
 	{
 		public ImageUIElement(UIElement parent) : base(parent)
 		{
@@ -293,7 +293,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class ScrollButtonUIElement : UIElement
+	public partial class ScrollButtonUIElement : UIElement
 	{
 		protected virtual bool BaseArrowSizeOnSystemSize { get { return default(bool); } }
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
@@ -396,7 +396,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class ToolTipInfo
+	public partial class ToolTipInfo
 	{
 	}
 
@@ -653,7 +653,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 namespace Infragistics.Win
 {
-	public class DropDownManager
+	public partial class DropDownManager
 	{
 	}
 

@@ -8,9 +8,9 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
-	public class UIElementsCollection : CollectionBase
+	public partial class UIElementsCollection : CollectionBase
 	{
-		public UIElement this[int index] { get { return (UIElement)this.InnerList[index]; } }
+		public UIElement this[int index] { get { return (UIElement)this.InnerList[index]; } set { this.InnerList[index] = value; } }
 
 		public void Add(UIElement element)
 		{
@@ -23,7 +23,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class UIElement : IDisposable
+	public partial class UIElement : IDisposable
 	{
 		protected UIElement parentElement;
 		protected UIElementsCollection childElementsCollection;
