@@ -270,3 +270,18 @@ namespace Infragistics.Shared
 		}
 	}
 }
+
+namespace Infragistics.Win.AppStyling
+{
+	public abstract partial class ComponentRole
+	{
+		public object Component { get { return this.component; } }
+
+		// The role of the given index in the component's role names.
+		protected UIRole GetRole(int roleId)
+		{
+			string[] names = this.GetRoleNames();
+			return names != null && roleId >= 0 && roleId < names.Length ? this.GetRole(names[roleId]) : null;
+		}
+	}
+}

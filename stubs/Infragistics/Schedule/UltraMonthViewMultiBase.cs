@@ -38,6 +38,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		private UltraMonthPopupControl monthPopup;
 		private bool accessibilityNotifyReorder;
 		private UltraCalendarInfo attachedInfo;
+		private bool resettingMonths;
 
 		private bool weekNumbersVisible;
 		private bool placeHoldersVisible;
@@ -74,6 +75,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			internal const float WeekNumberPercent = 0.75f;
 
 			private UltraMonthViewMultiBase control;
+			private Size daySize;
+			private int daySizeVersion;
 
 			public MetricInfo(UltraMonthViewMultiBase control)
 			{
@@ -96,13 +99,19 @@ namespace Infragistics.Win.UltraWinSchedule
 				}
 			}
 
+			// A day holds a two-digit day number; measured once per metrics version.
 			public Size DaySize
 			{
 				get
 				{
-					Size text = TextRenderer.MeasureText("00", this.control.Font);
-					Size min = this.control.MinimumDaySize;
-					return new Size(Math.Max(text.Width + 4, min.Width), Math.Max(text.Height + 2, min.Height));
+					if (this.daySizeVersion != this.control.MetricsVersion || this.daySize.IsEmpty)
+					{
+						Size text = TextRenderer.MeasureText("00", this.control.Font);
+						Size min = this.control.MinimumDaySize;
+						this.daySize = new Size(Math.Max(text.Width + 4, min.Width), Math.Max(text.Height + 2, min.Height));
+						this.daySizeVersion = this.control.MetricsVersion;
+					}
+					return this.daySize;
 				}
 			}
 
@@ -222,11 +231,12 @@ namespace Infragistics.Win.UltraWinSchedule
 			// How many month columns and rows fit into the size.
 			public void GetMaxMonthSize(int width, int height, out int maxWidth, out int maxHeight)
 			{
-				Size one = this.GetPotentialControlSize(1, 1, this.control.DayOfWeekDisplayStyle, this.control.resizeModeValue,
+				DayOfWeekDisplayStyle style = this.control.DayOfWeekDisplayStyle;
+				Size one = this.GetPotentialControlSize(1, 1, style, this.control.resizeModeValue,
 					this.control.CalendarControlBorderStyleResolved(), this.control.BorderStyleCalendarResolved);
-				Size single = this.SingleMonthWithoutHeader;
-				maxWidth = single.Width > 0 ? 1 + (width - one.Width) / single.Width : 0;
-				maxHeight = single.Height > 0 ? 1 + (height - one.Height) / single.Height : 0;
+				Size step = this.GetMonthAreaSize(2, 2, style) - this.GetMonthAreaSize(1, 1, style);
+				maxWidth = step.Width > 0 ? 1 + (width - one.Width) / step.Width : 0;
+				maxHeight = step.Height > 0 ? 1 + (height - one.Height) / step.Height : 0;
 			}
 		}
 
@@ -249,7 +259,26 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 
 
-		public VisibleMonths VisibleMonths { get { return this.visibleMonths; } }
+		// The months shown, laid out on first use.
+		public VisibleMonths VisibleMonths
+		{
+			get
+			{
+				if (this.visibleMonths.Count == 0 && !this.resettingMonths)
+				{
+					this.resettingMonths = true;
+					try
+					{
+						this.visibleMonths.Reset();
+					}
+					finally
+					{
+						this.resettingMonths = false;
+					}
+				}
+				return this.visibleMonths;
+			}
+		}
 
 		public MetricInfo MonthSizeInfo
 		{
@@ -362,7 +391,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			return false;
 		}
 
-		internal bool UseCalendarBorderStyle { get { return this.resizeModeValue != ResizeMode.BaseOnControlSize; } }
+		// The months stand in an area of their own inside the control, unless the control is sized to them.
+		internal bool UseCalendarBorderStyle { get { return this.resizeModeValue != ResizeMode.SizeToCalendar; } }
 
 		internal void FireOnVisibleMonthsChanged()
 		{
@@ -375,10 +405,10 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			get
 			{
-				if (this.visibleMonths.Count == 0)
+				if (this.VisibleMonths.Count == 0)
 					return false;
-				DateTime first = this.GetMonthStart(this.visibleMonths[0].Month).AddDays(-7);
-				DateTime last = this.GetMonthStart(this.visibleMonths[this.visibleMonths.Count - 1].Month).AddMonths(1).AddDays(7);
+				DateTime first = this.GetMonthStart(this.VisibleMonths[0].Month).AddDays(-7);
+				DateTime last = this.GetMonthStart(this.VisibleMonths[this.VisibleMonths.Count - 1].Month).AddMonths(1).AddDays(7);
 				foreach (DateRange range in this.SelectedDateRanges)
 					if (range.StartDate <= last && range.EndDate >= first)
 						return true;
@@ -439,37 +469,19 @@ namespace Infragistics.Win.UltraWinSchedule
 		public DayOfWeekDisplayStyle DayOfWeekDisplayStyle
 		{
 			get { return this.dayOfWeekDisplayStyle; }
-			set
-			{
-				if (value == this.dayOfWeekDisplayStyle)
-					return;
-				this.dayOfWeekDisplayStyle = value;
-				this.OnMetricsSettingChanged(PropertyIds.DayOfWeekDisplayStyle);
-			}
+			set { this.SetMetricsSetting(ref this.dayOfWeekDisplayStyle, value, PropertyIds.DayOfWeekDisplayStyle); }
 		}
 
 		public DayOfWeekCaptionStyle DayOfWeekCaptionStyle
 		{
 			get { return this.dayOfWeekCaptionStyle; }
-			set
-			{
-				if (value == this.dayOfWeekCaptionStyle)
-					return;
-				this.dayOfWeekCaptionStyle = value;
-				this.OnMetricsSettingChanged(PropertyIds.DayOfWeekCaptionStyle);
-			}
+			set { this.SetMetricsSetting(ref this.dayOfWeekCaptionStyle, value, PropertyIds.DayOfWeekCaptionStyle); }
 		}
 
 		public MonthHeaderCaptionStyle MonthHeaderCaptionStyle
 		{
 			get { return this.monthHeaderCaptionStyle; }
-			set
-			{
-				if (value == this.monthHeaderCaptionStyle)
-					return;
-				this.monthHeaderCaptionStyle = value;
-				this.OnMetricsSettingChanged(PropertyIds.MonthHeaderCaptionStyle);
-			}
+			set { this.SetMetricsSetting(ref this.monthHeaderCaptionStyle, value, PropertyIds.MonthHeaderCaptionStyle); }
 		}
 
 		public MonthOrientation MonthOrientation
@@ -582,12 +594,9 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		private void SetBorderStyle(ref UIElementBorderStyle field, UIElementBorderStyle value, PropertyIds propId)
 		{
-			if (value == field)
-				return;
 			if (!Enum.IsDefined(typeof(UIElementBorderStyle), value))
 				throw new InvalidEnumArgumentException("value", (int)value, typeof(UIElementBorderStyle));
-			field = value;
-			this.OnMetricsSettingChanged(propId);
+			this.SetMetricsSetting(ref field, value, propId);
 		}
 
 		private void SetScrollButtonsVisible(ref DefaultableBoolean field, DefaultableBoolean value, PropertyIds propId)
@@ -703,7 +712,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		private bool ScrollTo(DateTime firstDate)
 		{
 			DateTime min = new DateTime(this.MinDate.Year, this.MinDate.Month, 1);
-			int count = Math.Max(this.visibleMonths.Count, 1);
+			int count = Math.Max(this.VisibleMonths.Count, 1);
 			DateTime max = this.AddMonths(this.MaxDate.Month, this.MaxDate.Year, 1 - count);
 			if (firstDate > max)
 				firstDate = max;
@@ -731,7 +740,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		internal void ScrollMonths(ScrollButton scrollButton)
 		{
-			int count = Math.Max(this.visibleMonths.Count, 1);
+			int count = Math.Max(this.VisibleMonths.Count, 1);
 			this.InternalScroll(scrollButton == ScrollButton.Left ? -count : count);
 		}
 
@@ -743,14 +752,14 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		internal bool CanScroll(MonthViewMultiScrollButtonType buttonType, ScrollButton scrollButton)
 		{
-			if (this.visibleMonths.Count == 0)
+			if (this.VisibleMonths.Count == 0)
 				return false;
 			if (scrollButton == ScrollButton.Left)
 			{
-				Month first = this.visibleMonths[0].Month;
+				Month first = this.VisibleMonths[0].Month;
 				return this.GetMonthStart(first) > this.MinDate;
 			}
-			Month last = this.visibleMonths[this.visibleMonths.Count - 1].Month;
+			Month last = this.VisibleMonths[this.VisibleMonths.Count - 1].Month;
 			return this.GetMonthStart(last).AddMonths(1) <= this.MaxDate;
 		}
 
@@ -759,7 +768,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (month == null)
 				return;
 			DateTime date = this.GetMonthStart(month);
-			int count = Math.Max(this.visibleMonths.Count, 1);
+			int count = Math.Max(this.VisibleMonths.Count, 1);
 			DateTime first = this.GetMonthStart(this.FirstMonth);
 			if (date < first)
 				this.ScrollTo(date);
@@ -852,7 +861,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			DropDownManager.dropDowns.Remove(this);
 			popup.ClosePopup();
 			Month selected = popup.SelectedMonth;
-			Month clicked = this.visibleMonths.Count > popup.OriginalVisibleMonthIndex ? this.visibleMonths[popup.OriginalVisibleMonthIndex].Month : null;
+			Month clicked = this.VisibleMonths.Count > popup.OriginalVisibleMonthIndex ? this.VisibleMonths[popup.OriginalVisibleMonthIndex].Month : null;
 			Form form = popup.FindForm();
 			if (form != null)
 				form.Dispose();
@@ -942,12 +951,12 @@ namespace Infragistics.Win.UltraWinSchedule
 				return true;
 			}
 			if (action == MonthCalendarAction.PreviousControl || action == MonthCalendarAction.NextControl)
-				return this.SelectNextControl(this, action == MonthCalendarAction.NextControl, true, true, true);
-			if (this.visibleMonths.Count == 0)
+				return this.Parent != null && this.Parent.SelectNextControl(this, action == MonthCalendarAction.NextControl, true, true, true);
+			if (this.VisibleMonths.Count == 0)
 				return false;
 			DateTime date = activeDay != null ? activeDay.Date : DateTime.Today;
-			DateTime firstVisible = this.GetMonthStart(this.visibleMonths[0].Month);
-			DateTime lastVisible = this.GetMonthStart(this.visibleMonths[this.visibleMonths.Count - 1].Month).AddMonths(1).AddDays(-1);
+			DateTime firstVisible = this.GetMonthStart(this.VisibleMonths[0].Month);
+			DateTime lastVisible = this.GetMonthStart(this.VisibleMonths[this.VisibleMonths.Count - 1].Month).AddMonths(1).AddDays(-1);
 			DateTime monthStart = new DateTime(date.Year, date.Month, 1);
 			bool keepSelection = false;
 			switch (action)
