@@ -304,7 +304,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		BorderStyleCalendar,
 		BorderStyleDay,
 		BorderStyleMonthHeader,
-		BorderStyleMonthPopup,
 		ButtonStyle,
 		DayDisplayStyle,
 		DayOfWeekCaptionStyle,

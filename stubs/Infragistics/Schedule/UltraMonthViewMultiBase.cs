@@ -58,16 +58,12 @@ namespace Infragistics.Win.UltraWinSchedule
 		private UIElementBorderStyle borderStyleCalendar;
 		private UIElementBorderStyle borderStyleDay;
 		private UIElementBorderStyle borderStyleMonthHeader;
-		private UIElementBorderStyle borderStyleMonthPopup;
 		private UIElementButtonStyle buttonStyle;
 		private Size monthPadding = new Size(2, 2);
 		private Size monthHeaderPadding = new Size(2, 2);
 		private Size minimumDaySize;
 		private DefaultableBoolean monthScrollButtonsVisible;
 		private DefaultableBoolean yearScrollButtonsVisible;
-		private int yearScrollChange = 1;
-		private AppearanceHolder monthPopupAppearance;
-		private AppearanceHolder scrollButtonAppearance;
 
 		// The layout sizes of the months, measured from the control's font and settings.
 		public class MetricInfo
@@ -82,8 +78,6 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				this.control = control;
 			}
-
-			protected UltraMonthViewMultiBase Control { get { return this.control; } }
 
 			private int FontHeight { get { return this.control.Font.Height; } }
 
@@ -258,7 +252,6 @@ namespace Infragistics.Win.UltraWinSchedule
 			return owner;
 		}
 
-
 		// The months shown, laid out on first use.
 		public VisibleMonths VisibleMonths
 		{
@@ -285,14 +278,9 @@ namespace Infragistics.Win.UltraWinSchedule
 			get
 			{
 				if (this.monthSizeInfo == null)
-					this.monthSizeInfo = this.CreateMetricInfo();
+					this.monthSizeInfo = new MetricInfo(this);
 				return this.monthSizeInfo;
 			}
-		}
-
-		protected virtual MetricInfo CreateMetricInfo()
-		{
-			return new MetricInfo(this);
 		}
 
 		internal int MetricsVersion { get { return this.metricsVersion; } }
@@ -355,7 +343,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			this.metricsVersion++;
 			this.appearanceCacheVersionNumber++;
-			if (this.resizeModeValue == ResizeMode.BaseOnControlSize && this.monthSizeInfo != null && this.IsHandleCreated)
+			if (this.resizeModeValue == ResizeMode.BaseOnControlSize)
 			{
 				int columns, rows;
 				this.MonthSizeInfo.GetMaxMonthSize(this.Width, this.Height, out columns, out rows);
@@ -420,8 +408,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			return new DateTime(month.Year.YearNumber, month.MonthNumber, 1);
 		}
-
-
 
 		public bool WeekNumbersVisible { get { return this.weekNumbersVisible; } set { this.SetMetricsSetting(ref this.weekNumbersVisible, value, PropertyIds.WeekNumbersVisible); } }
 
@@ -517,15 +503,13 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		public UIElementBorderStyle BorderStyleMonthHeader { get { return this.borderStyleMonthHeader; } set { this.SetBorderStyle(ref this.borderStyleMonthHeader, value, PropertyIds.BorderStyleMonthHeader); } }
 
-		public UIElementBorderStyle BorderStyleMonthPopup { get { return this.borderStyleMonthPopup; } set { this.SetBorderStyle(ref this.borderStyleMonthPopup, value, PropertyIds.BorderStyleMonthPopup); } }
-
 		internal UIElementBorderStyle BorderStyleCalendarResolved { get { return this.borderStyleCalendar == UIElementBorderStyle.Default ? UIElementBorderStyle.None : this.borderStyleCalendar; } }
 
 		internal UIElementBorderStyle BorderStyleDayResolved { get { return this.borderStyleDay == UIElementBorderStyle.Default ? UIElementBorderStyle.None : this.borderStyleDay; } }
 
 		internal UIElementBorderStyle BorderStyleMonthHeaderResolved { get { return this.borderStyleMonthHeader == UIElementBorderStyle.Default ? UIElementBorderStyle.None : this.borderStyleMonthHeader; } }
 
-		internal UIElementBorderStyle BorderStyleMonthPopupResolved { get { return this.borderStyleMonthPopup == UIElementBorderStyle.Default ? UIElementBorderStyle.Solid : this.borderStyleMonthPopup; } }
+		internal UIElementBorderStyle BorderStyleMonthPopupResolved { get { return UIElementBorderStyle.Solid; } }
 
 		public UIElementButtonStyle ButtonStyle
 		{
@@ -556,18 +540,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		internal bool ScrollButtonsVisibleResolved { get { return this.MonthScrollButtonsVisibleResolved || this.YearScrollButtonsVisibleResolved; } }
 
-		public int YearScrollChange
-		{
-			get { return this.yearScrollChange; }
-			set
-			{
-				if (value < 1)
-					throw new ArgumentOutOfRangeException("value");
-				this.yearScrollChange = value;
-			}
-		}
-
-		internal int YearScrollChangeResolved { get { return this.yearScrollChange; } }
+		// The year buttons scroll by one year.
+		internal int YearScrollChangeResolved { get { return 1; } }
 
 		internal bool AccessibilityNotifyReorder { get { return this.accessibilityNotifyReorder; } set { this.accessibilityNotifyReorder = value; } }
 
@@ -608,15 +582,14 @@ namespace Infragistics.Win.UltraWinSchedule
 			this.NotifyPropChange(propId);
 		}
 
+		// The pop-up and the scroll buttons have no appearance of their own to set.
+		internal bool HasMonthPopupAppearance { get { return false; } }
 
+		internal AppearanceBase MonthPopupRootAppearance { get { return null; } }
 
-		internal bool HasMonthPopupAppearance { get { return this.monthPopupAppearance != null && this.monthPopupAppearance.HasAppearance; } }
+		internal bool HasScrollButtonAppearance { get { return false; } }
 
-		internal AppearanceBase MonthPopupRootAppearance { get { return this.monthPopupAppearance != null ? this.monthPopupAppearance.RootAppearance : null; } }
-
-		internal bool HasScrollButtonAppearance { get { return this.scrollButtonAppearance != null && this.scrollButtonAppearance.HasAppearance; } }
-
-		internal AppearanceBase ScrollButtonRootAppearance { get { return this.scrollButtonAppearance != null ? this.scrollButtonAppearance.RootAppearance : null; } }
+		internal AppearanceBase ScrollButtonRootAppearance { get { return null; } }
 
 		protected internal virtual void ResolveCalendarAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
@@ -673,8 +646,6 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		internal void ResolveMonthPopupAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
-			if (this.HasMonthPopupAppearance)
-				this.MonthPopupRootAppearance.MergeData(ref appearance, ref requestedProps);
 			this.ResolveCalendarAppearance(ref appearance, ref requestedProps);
 		}
 
@@ -683,10 +654,9 @@ namespace Infragistics.Win.UltraWinSchedule
 			this.ResolveMonthPopupAppearance(ref appearance, ref requestedProps);
 		}
 
+		// The buttons take the element's own defaults.
 		internal void ResolveScrollButtonAppearanceHelper(MonthViewMultiScrollButtonType buttonType, ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
-			if (this.HasScrollButtonAppearance)
-				this.ScrollButtonRootAppearance.MergeData(ref appearance, ref requestedProps);
 		}
 
 		// Puts the control's font into the appearance when the font settings override the look's.
@@ -705,8 +675,6 @@ namespace Infragistics.Win.UltraWinSchedule
 			string name = this.monthHeaderCaptionStyle == MonthHeaderCaptionStyle.ShortDescriptionWithYear ? monthOfYear.ShortDescriptionResolved : monthOfYear.LongDescriptionResolved;
 			return name + " " + year.ToString();
 		}
-
-
 
 		// Makes the month the first one shown, after BeforeMonthScroll lets it through.
 		private bool ScrollTo(DateTime firstDate)
@@ -822,8 +790,6 @@ namespace Infragistics.Win.UltraWinSchedule
 			return buttons;
 		}
 
-
-
 		// Lists the months around the clicked one under its header until a month is picked.
 		internal void ShowMonthPopup(VisibleMonth visibleMonth, UIElement headerElement)
 		{
@@ -837,13 +803,12 @@ namespace Infragistics.Win.UltraWinSchedule
 			popup.Initialize(visibleMonth);
 			Size size = popup.GetRequiredSize();
 			Point center = new Point(headerElement.Rect.Left + headerElement.Rect.Width / 2, headerElement.Rect.Top + headerElement.Rect.Height / 2);
-			popup.Bounds = new Rectangle(host.PointToScreen(new Point(center.X - size.Width / 2, center.Y - size.Height / 2)), size);
 			Form form = new Form();
 			form.FormBorderStyle = FormBorderStyle.None;
 			form.ShowInTaskbar = false;
 			form.StartPosition = FormStartPosition.Manual;
-			form.Bounds = popup.Bounds;
-			popup.Location = Point.Empty;
+			form.Bounds = new Rectangle(host.PointToScreen(new Point(center.X - size.Width / 2, center.Y - size.Height / 2)), size);
+			popup.Dock = DockStyle.Fill;
 			form.Controls.Add(popup);
 			this.monthPopup = popup;
 			DropDownManager.dropDowns[this] = popup;
@@ -862,18 +827,18 @@ namespace Infragistics.Win.UltraWinSchedule
 			popup.ClosePopup();
 			Month selected = popup.SelectedMonth;
 			Month clicked = this.VisibleMonths.Count > popup.OriginalVisibleMonthIndex ? this.VisibleMonths[popup.OriginalVisibleMonthIndex].Month : null;
+			// The pop-up calls this from its own mouse handler, so its form goes away once that returns.
 			Form form = popup.FindForm();
-			if (form != null)
-				form.Dispose();
+			form.Hide();
+			if (this.IsHandleCreated)
+				this.BeginInvoke(new MethodInvoker(form.Dispose));
 			else
-				popup.Dispose();
+				form.Dispose();
 			if (selected != null && selected != clicked)
 				this.ScrollTo(this.AddMonths(selected.MonthNumber, selected.Year.YearNumber, -popup.OriginalVisibleMonthIndex));
 			if (clicked != null)
 				this.OnAfterDisplayMonthPopup(new AfterDisplayMonthPopupEventArgs(clicked, selected));
 		}
-
-
 
 		internal ISelectableItem PivotItem { get { return this.pivotItem; } set { this.pivotItem = value; } }
 
@@ -1004,8 +969,6 @@ namespace Infragistics.Win.UltraWinSchedule
 			return true;
 		}
 
-
-
 		internal void DisplayDayToolTip(DateTime date)
 		{
 			DayToolTipEventArgs e = new DayToolTipEventArgs(date, string.Empty, this);
@@ -1022,8 +985,6 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (this.ToolTipComponent != null)
 				this.ToolTipComponent.Hide();
 		}
-
-
 
 		protected internal virtual AccessibleObject CreateAccessibilityInstance(UIElement element)
 		{
@@ -1076,8 +1037,6 @@ namespace Infragistics.Win.UltraWinSchedule
 			return null;
 		}
 
-
-
 		protected override void OnCalendarInfoAttach(UltraCalendarInfo newInfo, UltraCalendarInfo oldInfo)
 		{
 			if (this.attachedInfo != null)
@@ -1109,8 +1068,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			this.appearanceCacheVersionNumber++;
 		}
-
-
 
 		protected virtual void OnAfterDisplayMonthPopup(AfterDisplayMonthPopupEventArgs e)
 		{
