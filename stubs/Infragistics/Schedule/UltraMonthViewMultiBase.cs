@@ -39,6 +39,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		private bool accessibilityNotifyReorder;
 		private UltraCalendarInfo attachedInfo;
 		private bool resettingMonths;
+		private MonthViewMultiBaseBorderStyleCache borderStyleCache = new MonthViewMultiBaseBorderStyleCache();
 
 		private bool weekNumbersVisible;
 		private bool placeHoldersVisible;
@@ -343,6 +344,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			this.metricsVersion++;
 			this.appearanceCacheVersionNumber++;
+			this.borderStyleCache.Reset();
 			if (this.resizeModeValue == ResizeMode.BaseOnControlSize)
 			{
 				int columns, rows;
@@ -503,13 +505,33 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		public UIElementBorderStyle BorderStyleMonthHeader { get { return this.borderStyleMonthHeader; } set { this.SetBorderStyle(ref this.borderStyleMonthHeader, value, PropertyIds.BorderStyleMonthHeader); } }
 
-		internal UIElementBorderStyle BorderStyleCalendarResolved { get { return this.borderStyleCalendar == UIElementBorderStyle.Default ? UIElementBorderStyle.None : this.borderStyleCalendar; } }
+		internal UIElementBorderStyle BorderStyleCalendarResolved { get { return this.ResolveBorderStyle(ref this.borderStyleCache.borderStyleCalendar, this.borderStyleCalendar, null, UIElementBorderStyle.None); } }
 
-		internal UIElementBorderStyle BorderStyleDayResolved { get { return this.borderStyleDay == UIElementBorderStyle.Default ? UIElementBorderStyle.None : this.borderStyleDay; } }
+		internal UIElementBorderStyle BorderStyleDayResolved { get { return this.ResolveBorderStyle(ref this.borderStyleCache.borderStyleDay, this.borderStyleDay, null, UIElementBorderStyle.None); } }
 
-		internal UIElementBorderStyle BorderStyleMonthHeaderResolved { get { return this.borderStyleMonthHeader == UIElementBorderStyle.Default ? UIElementBorderStyle.None : this.borderStyleMonthHeader; } }
+		internal UIElementBorderStyle BorderStyleMonthHeaderResolved { get { return this.ResolveBorderStyle(ref this.borderStyleCache.borderStyleMonthHeader, this.borderStyleMonthHeader, null, UIElementBorderStyle.None); } }
 
-		internal UIElementBorderStyle BorderStyleMonthPopupResolved { get { return UIElementBorderStyle.Solid; } }
+		internal UIElementBorderStyle BorderStyleMonthPopupResolved
+		{
+			get
+			{
+				UltraMonthViewMultiBaseRole role = this.ComponentRole as UltraMonthViewMultiBaseRole;
+				UIRole popupRole = role != null ? role.GetRole(MonthViewMultiBaseApplicationStylingRole.MonthViewMultiMonthPopup) : null;
+				return this.ResolveBorderStyle(ref this.borderStyleCache.borderStyleMonthPopup, UIElementBorderStyle.Default, popupRole, UIElementBorderStyle.Solid);
+			}
+		}
+
+		// The border style from the style and the control's setting, kept until the metrics change.
+		private UIElementBorderStyle ResolveBorderStyle(ref UIElementBorderStyle cached, UIElementBorderStyle controlValue, UIRole role, UIElementBorderStyle ultimateDefaultValue)
+		{
+			if (cached == UIElementBorderStyle.Default)
+			{
+				ComponentRole componentRole = this.ComponentRole;
+				ResolutionOrderInfo order = componentRole != null ? componentRole.GetResolutionOrderInfo() : new ResolutionOrderInfo(false, true, false);
+				cached = GetResolvedBorderStyleHelper(role, order, controlValue, ultimateDefaultValue);
+			}
+			return cached;
+		}
 
 		public UIElementButtonStyle ButtonStyle
 		{
