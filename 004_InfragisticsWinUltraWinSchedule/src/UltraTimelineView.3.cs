@@ -680,13 +680,13 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             get
             {
-                return this.GetAppearance((int)AppearanceIndex.NonWorkingHours);
+                return this.GetAppearance(NonWorkingHourAppearanceIndex);
             }
             set
             {
                 // Property-change notification is only raised when SetAppearance reports that
                 // something changed.
-                bool valueChanged = this.SetAppearance((int)AppearanceIndex.NonWorkingHours, value);
+                bool valueChanged = this.SetAppearance(NonWorkingHourAppearanceIndex, value);
 
                 if (valueChanged)
                     this.NotifyPropChange(TimelineViewPropertyIds.NonWorkingHourAppearance);
@@ -701,7 +701,7 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             get
             {
-                return this.GetHasAppearance((int)AppearanceIndex.NonWorkingHours);
+                return this.GetHasAppearance(NonWorkingHourAppearanceIndex);
             }
         }
 
@@ -713,7 +713,7 @@ namespace Infragistics.Win.UltraWinSchedule
         ]
         protected bool ShouldSerializeNonWorkingHourAppearance()
         {
-            return this.GetShouldSerializeAppearance((int)AppearanceIndex.NonWorkingHours);
+            return this.GetShouldSerializeAppearance(NonWorkingHourAppearanceIndex);
         }
 
         /// <summary>
@@ -722,7 +722,7 @@ namespace Infragistics.Win.UltraWinSchedule
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public void ResetNonWorkingHourAppearance()
         {
-            this.ResetAppearance((int)AppearanceIndex.NonWorkingHours);
+            this.ResetAppearance(NonWorkingHourAppearanceIndex);
         }
 
         #endregion NonWorkingHourAppearance
@@ -987,11 +987,11 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             get
             {
-                return this.GetAppearance((int)AppearanceIndex.SelectedDateTimeRange);
+                return this.GetAppearance(SelectedDateTimeRangeAppearanceIndex);
             }
             set
             {
-                bool valueChanged = this.SetAppearance((int)AppearanceIndex.SelectedDateTimeRange, value);
+                bool valueChanged = this.SetAppearance(SelectedDateTimeRangeAppearanceIndex, value);
 
                 if (valueChanged)
                     this.NotifyPropChange(TimelineViewPropertyIds.SelectedDateTimeRangeAppearance);
@@ -1007,7 +1007,7 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             get
             {
-                return this.GetHasAppearance((int)AppearanceIndex.SelectedDateTimeRange);
+                return this.GetHasAppearance(SelectedDateTimeRangeAppearanceIndex);
             }
         }
 
@@ -1019,7 +1019,7 @@ namespace Infragistics.Win.UltraWinSchedule
         ]
         protected bool ShouldSerializeSelectedDateTimeRangeAppearance()
         {
-            return this.GetShouldSerializeAppearance((int)AppearanceIndex.SelectedDateTimeRange);
+            return this.GetShouldSerializeAppearance(SelectedDateTimeRangeAppearanceIndex);
         }
 
         /// <summary>
@@ -1028,7 +1028,7 @@ namespace Infragistics.Win.UltraWinSchedule
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public void ResetSelectedDateTimeRangeAppearance()
         {
-            this.ResetAppearance((int)AppearanceIndex.SelectedDateTimeRange);
+            this.ResetAppearance(SelectedDateTimeRangeAppearanceIndex);
         }
 
         #endregion // SelectedDateTimeRange
@@ -1152,11 +1152,11 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             get
             {
-                return this.GetAppearance((int)AppearanceIndex.WorkingHours);
+                return this.GetAppearance(WorkingHourAppearanceIndex);
             }
             set
             {
-                bool valueChanged = this.SetAppearance((int)AppearanceIndex.WorkingHours, value);
+                bool valueChanged = this.SetAppearance(WorkingHourAppearanceIndex, value);
 
                 if (valueChanged)
                     this.NotifyPropChange(TimelineViewPropertyIds.WorkingHourAppearance);
@@ -1171,7 +1171,7 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             get
             {
-                return this.GetHasAppearance((int)AppearanceIndex.WorkingHours);
+                return this.GetHasAppearance(WorkingHourAppearanceIndex);
             }
         }
 
@@ -1183,7 +1183,7 @@ namespace Infragistics.Win.UltraWinSchedule
         ]
         protected bool ShouldSerializeWorkingHourAppearance()
         {
-            return this.GetShouldSerializeAppearance((int)AppearanceIndex.WorkingHours);
+            return this.GetShouldSerializeAppearance(WorkingHourAppearanceIndex);
         }
 
         /// <summary>
@@ -1192,7 +1192,7 @@ namespace Infragistics.Win.UltraWinSchedule
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public void ResetWorkingHourAppearance()
         {
-            this.ResetAppearance((int)AppearanceIndex.WorkingHours);
+            this.ResetAppearance(WorkingHourAppearanceIndex);
         }
         #endregion WorkingHourAppearance
 		#region ActivityScrollButtonVisibility

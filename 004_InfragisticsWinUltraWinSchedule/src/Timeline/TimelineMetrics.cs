@@ -665,7 +665,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
                     this.cachedActivityHeight = GetActivityHeight(this.control, Size.Empty, appearance, UIElementBorderStyle.Rounded4Thick);
 
                     AppointmentDisplaySettings settings = this.control.AppointmentDisplaySettings;
-                    if (settings.BarColorIndicatorVisibility != BarColorIndicatorVisibility.Hide)
+                    if (settings.BarColorIndicatorVisibility != TimelineViewBarColorIndicatorVisibility.None)
                     {
                         // The bar color indicator is stacked on top of the text height. The
                         // indicators below only raise the height to their own size, so they can
@@ -673,21 +673,21 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
                         this.cachedActivityHeight += this.BarColorIndicatorHeight;
                     }
 
-                    if (settings.DateTimeContinuationIndicatorVisibility != DateTimeContinuationIndicatorVisibility.Hide)
+                    if (settings.DateTimeContinuationIndicatorVisibility != TimelineViewDateTimeContinuationIndicatorVisibility.None)
                     {
                         this.cachedActivityHeight = Math.Max(
                             this.cachedActivityHeight.Value,
                             AppointmentDisplaySettings.DateTimeContinuationIndicatorSize.Height);
                     }
 
-                    if (settings.ReminderIndicatorVisibility != ReminderIndicatorVisibility.Hide)
+                    if (settings.ReminderIndicatorVisibility != TimelineViewReminderIndicatorVisibility.None)
                     {
                         this.cachedActivityHeight = Math.Max(
                             this.cachedActivityHeight.Value, 
                             AppointmentDisplaySettings.ReminderIndicatorSize.Height);
                     }
 
-                    if (settings.RecurrenceIndicatorVisibility != RecurrenceIndicatorVisibility.Hide)
+                    if (settings.RecurrenceIndicatorVisibility != TimelineViewRecurrenceIndicatorVisibility.None)
                     {
                         this.cachedActivityHeight = Math.Max(
                             this.cachedActivityHeight.Value, 
@@ -824,7 +824,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
             {
                 AppointmentDisplaySettings settings = this.control.AppointmentDisplaySettings;
 
-                if (settings.BarColorIndicatorVisibility == BarColorIndicatorVisibility.Hide) { return 0; }
+                if (settings.BarColorIndicatorVisibility == TimelineViewBarColorIndicatorVisibility.None) { return 0; }
 
                 // The resolved height is capped at the control's resolved activity height.
                 int barColorIndicatorHeight = settings.BarColorIndicatorHeightResolved;

@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
 			// Consolidated core API functionality into helper method.
 			// 
-			bool scrolled = timelineView.ActivityScrollButtonClickHelper( owner, this.Direction, UIActionNotification.UIAction.Click );
+			bool scrolled = timelineView.ActivityScrollButtonClickHelper( owner, this.Direction, Win.UIActionNotification.UIAction.Click );
 			// Base click handling runs only when the view did not scroll.
 			if ( ! scrolled )
 				base.OnClick( );
@@ -609,7 +609,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 			{
 				UltraTimelineView timelineView = this.element.Control as UltraTimelineView;
 				if ( null != timelineView )
-					timelineView.ActivityScrollButtonClickHelper( this.element.Owner, this.element.Direction, UIActionNotification.UIAction.DefaultAction );
+					timelineView.ActivityScrollButtonClickHelper( this.element.Owner, this.element.Direction, Win.UIActionNotification.UIAction.DefaultAction );
 			}
 
 			#endregion // DoDefaultAction

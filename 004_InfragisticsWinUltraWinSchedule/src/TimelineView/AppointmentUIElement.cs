@@ -304,7 +304,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
         protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
             UltraTimelineView control = this.TimelineView;
-            CalendarInfo calendarInfo = control.CalendarInfo;
+            UltraCalendarInfo calendarInfo = control.CalendarInfo;
 
             Appointment appointment = this.Appointment;
 
@@ -543,7 +543,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
                                             showDefaultTooltip = true;
                                         // Check if the reminder indicator is visible
                                         //
-                                        else if ( AppointmentPartVisibility.Never != ds.ReminderIndicatorVisibility
+                                        else if ( TimelineViewReminderIndicatorVisibility.None != ds.ReminderIndicatorVisibility
                                              && appointment.GetHasReminder( true )
                                              && null == this.GetDescendant( typeof( AppointmentTimeUIElement ),
                                                 AppointmentHitTestArea.Reminder ) )
@@ -556,7 +556,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
                                         }
                                         // Check if the recurrence indicator is visible
                                         //
-                                        else if ( AppointmentPartVisibility.Never != ds.RecurrenceIndicatorVisibility
+                                        else if ( TimelineViewRecurrenceIndicatorVisibility.None != ds.RecurrenceIndicatorVisibility
                                             && appointment.RecurringAppointmentRoot != null
                                             && appointment.RecurringAppointmentRoot.Recurrence != null
                                             && null == this.GetDescendant( typeof( AppointmentTimeUIElement ),

@@ -96,7 +96,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
         protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
             UltraTimelineView control = this.TimelineView;
-            CalendarInfo calendarInfo = control.CalendarInfo;
+            UltraCalendarInfo calendarInfo = control.CalendarInfo;
 
             Holiday holiday = this.Holiday;
             // Holidays have no edit mode, so only Selected is added to the role state.

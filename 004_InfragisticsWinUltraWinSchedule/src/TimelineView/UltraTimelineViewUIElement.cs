@@ -163,7 +163,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 			// The cast requires every action code in the key mappings to be an
 			// UltraTimelineViewAction; cancel is not allowed for keyboard actions.
 			return this.TimelineView.PerformActionHelper( (UltraTimelineViewAction)actionCode, shift, control,
-				UIActionNotification.UIAction.DisallowCancel );
+				Win.UIActionNotification.UIAction.DisallowCancel );
 		}
 		#endregion PerformKeyAction
 

@@ -147,7 +147,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 namespace Infragistics.Win.UltraWinSchedule.TimelineView
 {
-	public delegate void RectDelegate(object sender, RectDelegate e);
+	public delegate void RectDelegate(System.Drawing.Rectangle rect);
 }
 
 namespace Infragistics.Win.UltraWinSchedule.TimelineView.UIActionNotification

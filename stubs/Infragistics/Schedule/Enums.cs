@@ -1437,6 +1437,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	public enum TimelineViewBarColorIndicatorVisibility
 	{
 		ShowOnTop,
+		None,
 	}
 
 	public enum TimelineViewColumnAutoSizing
@@ -1481,7 +1482,8 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 		From = 1,
 		To = 2,
-		Both = 4,
+		Both = 3,
+		None = 0,
 	}
 
 	public enum TimelineViewEventGroups
@@ -1645,19 +1647,6 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 		None,
 		Left,
-	}
-
-	public enum TimelineViewUINotification
-	{
-		RowResizing,
-		RowResized,
-		ColumnResizing,
-		ColumnResized,
-		ColumnAutoSizing,
-		ColumnAutoSized,
-		Scroll,
-		KeyActionPerforming,
-		KeyActionPerformed,
 	}
 
 	public enum TriFoldLayoutStyle
@@ -2181,27 +2170,12 @@ namespace Infragistics.Win.UltraWinSchedule
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public enum AppointmentPartVisibility
-	{
-		Never,
-	}
-
-	public enum BarColorIndicatorVisibility
-	{
-		Hide,
-	}
-
 	public enum CalendarComboAppStyling
 	{
 		Roles,
 	}
 
 	[Flags]
-	public enum DateTimeContinuationIndicatorVisibility
-	{
-		Hide = 1,
-	}
-
 	public enum DateTimeIntervalResolution
 	{
 		Day,
@@ -2279,16 +2253,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		ScrollButtons = 1,
 		DropDownList = 2,
 		DropDownAndScrollbar = 4,
-	}
-
-	public enum RecurrenceIndicatorVisibility
-	{
-		Hide,
-	}
-
-	public enum ReminderIndicatorVisibility
-	{
-		Hide,
 	}
 
 	public enum SelectTypeDay

@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	// The base of the calendar's activities (appointments, holidays, notes): their time span, owner, visibility
 	// and selection, and the date arithmetic they share. Activity times are kept to whole minutes: Ceiling and
 	// Floor round a time with a seconds part up or down to the minute.
-	public abstract class ActivityBase : KeyedSubObjectBase
+	public abstract partial class ActivityBase : KeyedSubObjectBase
 	{
 		public static readonly TimeSpan OneSecond = TimeSpan.FromSeconds(1);
 		public static readonly TimeSpan OneDay = TimeSpan.FromDays(1);
@@ -48,7 +48,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		public TimeSpan Span { get { return this.End - this.Start; } }
 
 		// Orders activities by start, then by their kind's sort weight.
-		internal class SortComparer : System.Collections.IComparer
+		internal partial class SortComparer : System.Collections.IComparer
 		{
 			public int Compare(object x, object y)
 			{
@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class DateTimeIntervalsCollection
+	public partial class DateTimeIntervalsCollection
 	{
 	}
 
@@ -336,7 +336,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
 
 namespace Infragistics.Win.UltraWinSchedule.TimelineView
 {
-	public class ActivityAreaUIElement : UIElement
+	public partial class ActivityAreaUIElement : UIElement
 	{
 		public ActivityAreaUIElement(UIElement parent) : base(parent)
 		{
@@ -422,7 +422,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 namespace Infragistics.Win.UltraWinSchedule.TimelineView
 {
-	public class OwnerUIElement : UIElement
+	public partial class OwnerUIElement : UIElement
 	{
 		public OwnerUIElement(UIElement parent) : base(parent)
 		{

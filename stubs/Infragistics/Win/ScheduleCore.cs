@@ -356,26 +356,6 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class SubObjectBaseWithAppearanceManager : SubObjectBase, ISerializable
-	{
-		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
-		{
-			this.GetObjectData(info, context);
-		}
-
-		protected virtual Enum[] AppearanceManagerPropIds { get { return default(Enum[]); } }
-		protected virtual void GetObjectData( SerializationInfo info, StreamingContext context )
-		{
-		}
-		public virtual void Reset()
-		{
-		}
-		public virtual bool ShouldSerialize()
-		{
-			return default(bool);
-		}
-	}
-
 	public class TextOrientationInfo
 	{
 	}
@@ -490,11 +470,11 @@ namespace Infragistics.Win.Printing
 
 namespace Infragistics.Win.UIActionNotification
 {
-	public class UIActionCancelableEventArgs : System.EventArgs
+	public partial class UIActionCancelableEventArgs : System.EventArgs
 	{
 	}
 
-	public class UIActionEventArgs : System.EventArgs
+	public partial class UIActionEventArgs : System.EventArgs
 	{
 	}
 }

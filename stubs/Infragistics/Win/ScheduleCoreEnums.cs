@@ -230,6 +230,7 @@ namespace Infragistics.Win.UIActionNotification
 		CaptureLost,
 		Click,
 		DefaultAction,
+		Automation,
 	}
 }
 
