@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
 {
     #region TimelineViewMetrics
 
-    internal class TimelineViewMetrics : TimelineMetricsBase
+    internal partial class TimelineViewMetrics : TimelineMetricsBase
     {
         private UltraTimelineView control;
 

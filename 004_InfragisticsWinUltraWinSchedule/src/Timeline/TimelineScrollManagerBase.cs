@@ -1054,7 +1054,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
 			if (containerBounds.Width <= 0)
 				return;
 
-			BorderStyle borderStyle							= this.timelineControl.BorderStyle;
+			UIElementBorderStyle borderStyle							= this.timelineControl.BorderStyle;
 
 			DateTime visibleDateTimeStart					= DateTime.MinValue;
 			DateTimeRange visibleDateTimeRange				= this.GetVisibleDateTimeRange(out visibleDateTimeStart);

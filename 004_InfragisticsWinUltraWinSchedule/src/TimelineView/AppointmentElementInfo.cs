@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 			AppointmentDisplaySettings settings = control.AppointmentDisplaySettings;
 			Size elementSize = Size.Empty;
 
-			AppointmentTextSizeEstimationInfo measurementProps = TimelineMetricsBase.MeasurementProps;
+			AppearancePropFlags measurementProps = TimelineMetricsBase.MeasurementProps;
 
 			// In edit mode the editor takes the whole bounds and no other part is shown.
 			if (isInEditMode)

@@ -444,7 +444,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 						selection.Count > 0	)
 				{
 					Appointment apt1 = activity as Appointment;
-					Appointment apt2 = selection[0] as Appointment;
+					Appointment apt2 = selection.GetItem(0) as Appointment;
 
 					if (	apt1 != null	&&
 							apt2 != null	&&

@@ -67,6 +67,17 @@ namespace Infragistics.Win.UltraWinSchedule
 	}
 }
 
+namespace Infragistics.Win.UltraWinSchedule.Timeline
+{
+	internal partial class TimelineViewMetrics
+	{
+		private List<Rectangle> startEndDateTimeSingleSpanRects = new List<Rectangle>();
+
+		// The places where an appointment's start and end times show as one span; none is laid out here.
+		internal List<Rectangle> StartEndDateTimeSingleSpanRects { get { return this.startEndDateTimeSingleSpanRects; } }
+	}
+}
+
 namespace Infragistics.Win.UltraWinSchedule.TimelineView
 {
 	public partial class ActivityAreaUIElement

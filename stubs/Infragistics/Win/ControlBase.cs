@@ -26,7 +26,7 @@ namespace Infragistics.Win
 		ControlUIElementBase MainUIElement { get; }
 	}
 
-	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement, IUltraControl
+	public abstract partial class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement, IUltraControl
 	{
 		private ComponentRole componentRole;
 		private DefaultableBoolean useOsThemes;
@@ -50,7 +50,7 @@ namespace Infragistics.Win
 		}
 
 		// The control's accessible object; the framework's serves the control's name, role and bounds.
-		public class UltraControlAccessibleObject : ControlAccessibleObject
+		public partial class UltraControlAccessibleObject : ControlAccessibleObject
 		{
 			public UltraControlAccessibleObject(UltraControlBase owner) : base(owner)
 			{
@@ -117,7 +117,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class ControlUIElementBase : UIElement
+	public partial class ControlUIElementBase : UIElement
 	{
 		private Control control;
 		private IUltraControl ultraControl;

@@ -196,7 +196,7 @@ namespace Infragistics.Win
 	}
 
 	// An editor keeps its value, enters and leaves edit mode on an element and raises the events around it.
-	public abstract class EmbeddableEditorBase : SubObjectBase
+	public abstract partial class EmbeddableEditorBase : SubObjectBase
 	{
 		// What GetSize is asked to measure.
 		public struct EditorSizeInfo

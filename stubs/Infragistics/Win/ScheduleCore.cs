@@ -47,7 +47,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class AdjustableUIElement : UIElement
+	public partial class AdjustableUIElement : UIElement
 	{
 		protected virtual bool DrawAdjustmentBarWhileSizing { get { return default(bool); } }
 		public virtual bool Adjustable { get { return default(bool); } set { } }
@@ -153,37 +153,37 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class HeaderUIElementBase : UIElement
+	public partial class HeaderUIElementBase : AdjustableUIElement
 	{
 		protected virtual bool ActiveThemeMouseTracking { get { return default(bool); } }
-		public virtual bool Adjustable { get { return default(bool); } }
-		public virtual void ApplyAdjustment(Point delta)
+		public override bool Adjustable { get { return default(bool); } }
+		public override void ApplyAdjustment(Point delta)
 		{
 		}
 		protected virtual void DrawChildElements(ref UIElementDrawParams drawParams)
 		{
 		}
-		public virtual Cursor GetAdjustableCursor(Point point)
+		public override Cursor GetAdjustableCursor(Point point)
 		{
 			return default(Cursor);
 		}
-		public virtual void GetAdjustmentRange(Point cursorPos, out UIElementAdjustmentRangeParams range)
+		public override void GetAdjustmentRange(Point cursorPos, out UIElementAdjustmentRangeParams range)
 		{
 			range = default;
 		}
-		protected virtual void OnCaptureAborted()
+		protected override void OnCaptureAborted()
 		{
 		}
-		public virtual void OnElementAdjusted(Point delta)
+		public override void OnElementAdjusted(Point delta)
 		{
 		}
-		protected virtual void OnElementAdjustmentStart(bool isUpDownAdjustment, bool initialUpDownAdjustmentPointInBottomBorder, bool isLeftRightAdjustment, bool initialLeftRightAdjustmentPointInRightBorder)
+		protected override void OnElementAdjustmentStart(bool isUpDownAdjustment, bool initialUpDownAdjustmentPointInBottomBorder, bool isLeftRightAdjustment, bool initialLeftRightAdjustmentPointInRightBorder)
 		{
 		}
-		protected virtual void OnNewDeltaX(int newDeltaX)
+		protected override void OnNewDeltaX(int newDeltaX)
 		{
 		}
-		protected virtual bool SupportsLeftRightAdjustmentsFromLeftBorder { get { return default(bool); } }
+		protected override bool SupportsLeftRightAdjustmentsFromLeftBorder { get { return default(bool); } }
 		public HeaderUIElementBase(UIElement parent) : base(parent)
 		{
 		}
@@ -356,7 +356,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class TextOrientationInfo
+	public partial class TextOrientationInfo
 	{
 	}
 
@@ -570,7 +570,7 @@ namespace Infragistics.Win.Serialization
 
 namespace Infragistics.Win
 {
-	public class DrawStringParameters
+	public partial class DrawStringParameters
 	{
 	}
 
