@@ -43,112 +43,18 @@ namespace Infragistics.Win
 		// Where the adjustment that is under way began: on the right border, on the bottom border.
 		protected bool initialLeftRightAdjustmentPointInRightBorder;
 		protected bool initialUpDownAdjustmentPointInBottomBorder;
-		private bool supportsLeftRightAdjustments;
-		private bool supportsUpDownAdjustments;
-
-		public AdjustableUIElement(UIElement parent, bool supportsLeftRightAdjustments, bool supportsUpDownAdjustments) : base(parent)
-		{
-			this.supportsLeftRightAdjustments = supportsLeftRightAdjustments;
-			this.supportsUpDownAdjustments = supportsUpDownAdjustments;
-		}
-
-		public bool SupportsLeftRightAdjustments { get { return this.supportsLeftRightAdjustments; } }
-
-		public bool SupportsUpDownAdjustments { get { return this.supportsUpDownAdjustments; } }
-	}
-
-	public partial class HeaderUIElementBase
-	{
-		public HeaderUIElementBase(UIElement parent, bool supportsLeftRightAdjustments, bool supportsUpDownAdjustments) : base(parent, supportsLeftRightAdjustments, supportsUpDownAdjustments)
-		{
-		}
-	}
-
-	public partial class ControlUIElementBase
-	{
-		// Ends the mouse capture the control holds.
-		public void TerminateCapture()
-		{
-			Control control = this.Control;
-			if (control != null)
-				control.Capture = false;
-		}
-
-		// Performs the action of every key mapping the key matches in the control's current state.
-		public void ProcessKeyDown(KeyEventArgs e)
-		{
-			KeyActionMappingsBase mappings = this.KeyActionMappings;
-			if (mappings == null || !mappings.IsKeyMapped(e.KeyData, this.CurrentState))
-				return;
-			foreach (KeyActionMappingBase mapping in mappings)
-			{
-				if (mapping.Matches(e.KeyData, this.CurrentState) && this.PerformKeyAction(mapping.ActionCode, e.Shift, e.Control))
-					e.Handled = true;
-			}
-		}
 	}
 
 	public abstract partial class UltraControlBase
 	{
-		public partial class UltraControlAccessibleObject
-		{
-			// The accessible object of the child control that has the focus.
-			protected AccessibleObject GetFocusedChildControl()
-			{
-				foreach (Control child in this.Owner.Controls)
-				{
-					if (child.ContainsFocus)
-						return child.AccessibilityObject;
-				}
-				return null;
-			}
+		private TextRenderingMode textRenderingMode;
 
-			// The accessible object of the visible child control at the screen point.
-			protected AccessibleObject GetChildControlAccessibleObject(int x, int y)
-			{
-				Point point = this.Owner.PointToClient(new Point(x, y));
-				foreach (Control child in this.Owner.Controls)
-				{
-					if (child.Visible && child.Bounds.Contains(point))
-						return child.AccessibilityObject;
-				}
-				return null;
-			}
-		}
+		// Which text renderer draws and measures the control's text.
+		public TextRenderingMode TextRenderingMode { get { return this.textRenderingMode; } set { this.textRenderingMode = value; } }
 	}
 
 	public abstract partial class EmbeddableEditorBase
 	{
-		public virtual Type GetEmbeddableElementType()
-		{
-			return typeof(EmbeddableUIElementBase);
-		}
-
-		public virtual bool CanEditType(Type type)
-		{
-			return type == typeof(string);
-		}
-
-		public virtual bool IsValid { get { return true; } }
-
-		public virtual string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
-		{
-			return value == null || value is DBNull ? null : value.ToString();
-		}
-
-		public virtual void SelectAll()
-		{
-		}
-
-		// The size the editor needs, no wider than the available width when one is given.
-		public Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool full, bool includeEditElements, int availableWidth)
-		{
-			Size size = this.GetSize(owner, ownerContext, valueOnly, full, includeEditElements);
-			if (availableWidth > 0 && size.Width > availableWidth)
-				size.Width = availableWidth;
-			return size;
-		}
-
 		public EmbeddableUIElementBase GetEmbeddableElement(UIElement parent, EmbeddableEditorOwnerBase owner, object ownerContext, EmbeddableUIElementBase previousElement)
 		{
 			return this.GetEmbeddableElement(parent, owner, ownerContext, false, false, false, previousElement);

@@ -50,7 +50,7 @@ namespace Infragistics.Win
 		}
 
 		// The control's accessible object; the framework's serves the control's name, role and bounds.
-		public partial class UltraControlAccessibleObject : ControlAccessibleObject
+		public class UltraControlAccessibleObject : ControlAccessibleObject
 		{
 			public UltraControlAccessibleObject(UltraControlBase owner) : base(owner)
 			{
@@ -117,7 +117,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public partial class ControlUIElementBase : UIElement
+	public class ControlUIElementBase : UIElement
 	{
 		private Control control;
 		private IUltraControl ultraControl;

@@ -445,7 +445,7 @@ namespace Infragistics.Win
 		public override bool SupportsSelectableText { get { return true; } }
 
 		// The edited text reads as a value.
-		public override bool IsValid { get { return true; } }
+		public virtual bool IsValid { get { return true; } }
 
 		public override int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
 		public override int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
@@ -457,12 +457,12 @@ namespace Infragistics.Win
 
 		public string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
 
-		public override string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+		public virtual string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			return value == null || value is DBNull ? null : value.ToString();
 		}
 
-		public override void SelectAll()
+		public void SelectAll()
 		{
 			this.TextBox.SelectAll();
 		}
@@ -564,7 +564,7 @@ namespace Infragistics.Win
 		{
 		}
 
-		public override Type GetEmbeddableElementType()
+		public virtual Type GetEmbeddableElementType()
 		{
 			return typeof(EditorWithTextUIElement);
 		}
@@ -574,7 +574,7 @@ namespace Infragistics.Win
 			return true;
 		}
 
-		public override bool CanEditType(Type type)
+		public virtual bool CanEditType(Type type)
 		{
 			return true;
 		}
