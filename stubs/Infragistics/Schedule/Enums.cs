@@ -1458,6 +1458,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	public enum TimelineViewBarColorIndicatorVisibility
 	{
 		ShowOnTop,
+		None,
 	}
 
 	public enum TimelineViewColumnAutoSizing
@@ -1502,7 +1503,8 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 		From = 1,
 		To = 2,
-		Both = 4,
+		Both = 3,
+		None = 0,
 	}
 
 	public enum TimelineViewEventGroups
@@ -1666,19 +1668,6 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 		None,
 		Left,
-	}
-
-	public enum TimelineViewUINotification
-	{
-		RowResizing,
-		RowResized,
-		ColumnResizing,
-		ColumnResized,
-		ColumnAutoSizing,
-		ColumnAutoSized,
-		Scroll,
-		KeyActionPerforming,
-		KeyActionPerformed,
 	}
 
 	public enum TriFoldLayoutStyle
@@ -2202,27 +2191,12 @@ namespace Infragistics.Win.UltraWinSchedule
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public enum AppointmentPartVisibility
-	{
-		Never,
-	}
-
-	public enum BarColorIndicatorVisibility
-	{
-		Hide,
-	}
-
 	public enum CalendarComboAppStyling
 	{
 		Roles,
 	}
 
 	[Flags]
-	public enum DateTimeContinuationIndicatorVisibility
-	{
-		Hide = 1,
-	}
-
 	public enum DateTimeIntervalResolution
 	{
 		Day,
@@ -2300,16 +2274,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		ScrollButtons = 1,
 		DropDownList = 2,
 		DropDownAndScrollbar = 4,
-	}
-
-	public enum RecurrenceIndicatorVisibility
-	{
-		Hide,
-	}
-
-	public enum ReminderIndicatorVisibility
-	{
-		Hide,
 	}
 
 	public enum SelectTypeDay
