@@ -345,8 +345,9 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class SpinIncrementUnit
+	public enum SpinIncrementUnit
 	{
+		Days,
 	}
 
 	public class SpinScrollButtonUIElement : UIElement
