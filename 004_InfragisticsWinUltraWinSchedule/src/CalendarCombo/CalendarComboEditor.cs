@@ -178,7 +178,7 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
 			// If the view is set to with a selection type of day, then select the
 			// dateInEdit when it is dropped down.
 			//
-			if (SelectTypeDay.None != this.CalendarComboControl.SelectTypeDay &&
+			if (SelectType.None != this.CalendarComboControl.SelectTypeDay &&
 				this.CalendarComboControl.AutoSelect )
 			{
 				// Always set the bool to false. This parameter is only relevent when performing a mouse move.

@@ -83,3 +83,16 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 	}
 }
+
+namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
+{
+	// DayUIElement: the day cells the drop-down reports to accessibility.
+	public partial class DayUIElement
+	{
+		// The whole cell shows in its control.
+		internal bool IsFullyVisible
+		{
+			get { return this.Control != null && this.Control.ClientRectangle.Contains(this.Rect); }
+		}
+	}
+}

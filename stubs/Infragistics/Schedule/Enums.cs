@@ -2191,11 +2191,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		Hide,
 	}
 
-	public enum CalendarComboAppStyling
-	{
-		Roles,
-	}
-
 	[Flags]
 	public enum DateTimeContinuationIndicatorVisibility
 	{

@@ -396,7 +396,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		public UIElementBorderStyle BorderStyleResolved
 		{
-			get { return this.borderStyle == UIElementBorderStyle.Default ? UIElementBorderStyle.InsetSoft : this.borderStyle; }
+			get { return this.borderStyle == UIElementBorderStyle.Default ? UIElementBorderStyle.Inset : this.borderStyle; }
 		}
 
 		public UIElementBorderStyle BorderStyleDropDown
@@ -951,5 +951,22 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 
 		#endregion // Accessibility
+	}
+
+	// The combo's application-styling roles by name.
+	internal static class CalendarComboAppStyling
+	{
+		internal static class Roles
+		{
+			internal static WinScheduleRoleInfo CalendarComboDateButton { get { return Get(CalendarComboApplicationStylingRole.CalendarComboDateButton); } }
+
+			private static WinScheduleRoleInfo Get(CalendarComboApplicationStylingRole id)
+			{
+				for (int i = 0; i < UltraCalendarComboRole.Roles.Count; i++)
+					if (object.Equals(UltraCalendarComboRole.Roles.GetItem(i).Identifier, id))
+						return UltraCalendarComboRole.Roles.GetItem(i);
+				return null;
+			}
+		}
 	}
 }

@@ -56,7 +56,7 @@ namespace Infragistics.Shared
 		}
 	}
 
-	public abstract class DisposableObject : IDisposable
+	public abstract partial class DisposableObject : IDisposable
 	{
 		private bool disposed;
 
@@ -180,7 +180,7 @@ namespace Infragistics.Shared
 		}
 	}
 
-	public abstract class EventManagerBase
+	public abstract partial class EventManagerBase
 	{
 		private bool[] disabled;
 		private int[] inProgress;

@@ -29,7 +29,7 @@ namespace Infragistics.Win.AppStyling
 		public bool UseStyleAfter { get { return this.useStyleAfter; } }
 	}
 
-	public abstract class ComponentRole
+	public abstract partial class ComponentRole
 	{
 		private object component;
 		private string roleName;

@@ -26,7 +26,7 @@ namespace Infragistics.Win
 		ControlUIElementBase MainUIElement { get; }
 	}
 
-	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement, IUltraControl
+	public abstract partial class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement, IUltraControl
 	{
 		private ComponentRole componentRole;
 		private DefaultableBoolean useOsThemes;
@@ -117,7 +117,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class ControlUIElementBase : UIElement
+	public partial class ControlUIElementBase : UIElement
 	{
 		private Control control;
 		private IUltraControl ultraControl;

@@ -133,7 +133,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public abstract class EmbeddableUIElementBase : UIElement
+	public abstract partial class EmbeddableUIElementBase : UIElement
 	{
 		private EmbeddableEditorBase editor;
 		private EmbeddableEditorOwnerBase owner;
@@ -196,7 +196,7 @@ namespace Infragistics.Win
 	}
 
 	// An editor keeps its value, enters and leaves edit mode on an element and raises the events around it.
-	public abstract class EmbeddableEditorBase : SubObjectBase
+	public abstract partial class EmbeddableEditorBase : SubObjectBase
 	{
 		// What GetSize is asked to measure.
 		public struct EditorSizeInfo
@@ -543,7 +543,7 @@ namespace Infragistics.Win
 		UIElement OwningElement { get; }
 	}
 
-	public class EmbeddableTextBox : TextBox, IEmbeddedControl
+	public partial class EmbeddableTextBox : TextBox, IEmbeddedControl
 	{
 		private UIElement owningElement;
 

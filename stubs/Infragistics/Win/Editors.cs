@@ -50,6 +50,9 @@ namespace Infragistics.Win
 		WindowsVistaButton,
 		Office2007RibbonButton,
 		Office2007ScrollbarButton,
+		Office2007GlassButton,
+		VisualStudio2005Button,
+		Office2003Button,
 	}
 
 	public enum EmbeddableEditorArea
@@ -59,6 +62,9 @@ namespace Infragistics.Win
 		Text,
 		Button,
 		CustomAppearance,
+		DateTime,
+		CustomArea,
+		EditorButton,
 	}
 
 	public enum EditorButtonPropertyId
@@ -124,7 +130,7 @@ namespace Infragistics.Win
 		void OnLeave();
 	}
 
-	public abstract class EmbeddableEditorOwnerBase
+	public abstract partial class EmbeddableEditorOwnerBase
 	{
 		public virtual object GetValue(object ownerContext)
 		{
@@ -404,7 +410,7 @@ namespace Infragistics.Win
 
 	// Edits the value as text in an EmbeddableTextBox: entering edit mode shows the value's text, leaving it
 	// with applyChanges takes the text back as the value.
-	public class EditorWithText : EmbeddableEditorButtonBase, IEmbeddableTextBoxListener
+	public partial class EditorWithText : EmbeddableEditorButtonBase, IEmbeddableTextBoxListener
 	{
 		private EmbeddableEditorOwnerBase defaultOwner;
 		private EmbeddableTextBox textBox;
@@ -536,8 +542,8 @@ namespace Infragistics.Win
 		{
 			if (!this.isDroppedDown)
 				return;
-			this.isDroppedDown = false;
 			this.DoCloseUp();
+			this.isDroppedDown = false;
 			if (this.AfterCloseUp != null)
 				this.AfterCloseUp(this, EventArgs.Empty);
 		}
@@ -634,7 +640,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class EditorWithTextUIElement : EmbeddableUIElementBase
+	public partial class EditorWithTextUIElement : EmbeddableUIElementBase
 	{
 		public EditorWithTextUIElement(UIElement parent, EmbeddableEditorOwnerBase owner, EmbeddableEditorBase editor, object ownerContext) : base(parent, owner, editor, ownerContext)
 		{

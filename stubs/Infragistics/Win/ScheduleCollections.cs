@@ -15,7 +15,7 @@ namespace Infragistics.Shared
 
 	// A list of sub-objects that can be enumerated, counted, searched and copied.
 	// A sub-object a keyed collection can find by its key.
-	public class KeyedSubObjectBase : SubObjectBase, IKeyedSubObject
+	public partial class KeyedSubObjectBase : SubObjectBase, IKeyedSubObject
 	{
 		private string key;
 

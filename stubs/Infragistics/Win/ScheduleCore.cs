@@ -39,7 +39,7 @@ namespace Infragistics.Shared
 
 namespace Infragistics.Win
 {
-	public class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
+	public partial class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
 	{
 		protected virtual System.Windows.Forms.Control GetMarshallingControl()
 		{
@@ -92,7 +92,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class ButtonUIElement : UIElement
+	public partial class ButtonUIElement : UIElement
 	{
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
 		protected virtual void OnButtonStateChange()
@@ -133,7 +133,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class EditorWithTextBaseDropDownButtonUIElement : UIElement
+	public partial class EditorWithTextBaseDropDownButtonUIElement : UIElement
 	{
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
 		public EditorWithTextBaseDropDownButtonUIElement(UIElement parent) : base(parent)
@@ -326,7 +326,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class SpinButtonUIElement : UIElement
+	public partial class SpinButtonUIElement : UIElement
 	{
 		protected virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
 		protected virtual bool CanSpin( ScrollButton direction)
@@ -350,7 +350,7 @@ namespace Infragistics.Win
 		Days,
 	}
 
-	public class SpinScrollButtonUIElement : UIElement
+	public partial class SpinScrollButtonUIElement : UIElement
 	{
 		public SpinScrollButtonUIElement(UIElement parent) : base(parent)
 		{
@@ -502,7 +502,7 @@ namespace Infragistics.Win.UIActionNotification
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public class EditorButtonSpinScrollButtonUIElementBase : UIElement
+	public partial class EditorButtonSpinScrollButtonUIElementBase : SpinScrollButtonUIElement
 	{
 		protected virtual UIElementButtonStyle GetButtonStyle()
 		{
@@ -614,7 +614,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class ValidatorManager
+	public partial class ValidatorManager
 	{
 	}
 }
@@ -654,7 +654,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 namespace Infragistics.Win
 {
-	public class DropDownManager
+	public partial class DropDownManager
 	{
 	}
 

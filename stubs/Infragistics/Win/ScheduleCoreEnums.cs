@@ -295,11 +295,6 @@ namespace Infragistics.Win
 		Character,
 	}
 
-	public enum ThemedEdit
-	{
-		EditState,
-	}
-
 	public enum UltraWinTabs
 	{
 		TabOrientation,

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace Infragistics.Win.UltraDataGridView
 {
-	public abstract class UltraTextEditorColumnBase : UltraColumnBase
+	public abstract partial class UltraTextEditorColumnBase : UltraColumnBase
 	{
 		protected UltraTextEditorColumnBase(IContainer container)
 		{

@@ -86,7 +86,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public abstract class KeyActionMappingsBase : Infragistics.Shared.DisposableObjectCollectionBase
+	public abstract partial class KeyActionMappingsBase : Infragistics.Shared.DisposableObjectCollectionBase
 	{
 		private bool mappingsLoaded;
 		private ActionStateMappingsCollection actionStateMappings;

@@ -29,7 +29,7 @@ namespace Infragistics.Win
 		public int Bottom;
 	}
 
-	public static class Utilities
+	public static partial class Utilities
 	{
 		// Stable merge sort of the list by the comparer: items that compare equal keep their order.
 		public static void SortMerge(System.Collections.IList list, System.Collections.IComparer comparer)
@@ -109,7 +109,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public static class DrawUtility
+	public static partial class DrawUtility
 	{
 		public static SizeF MeasureString(Graphics graphics, string text, Font font, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
