@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 	/// UIElement for a non-leading or non-trailing day (a day that is a member of the
 	/// current month).
 	/// </summary>
-	public partial class DayUIElement : TextUIElement
+	public class DayUIElement : TextUIElement
 	{
         internal static AppearanceData    defaultAppData;
 

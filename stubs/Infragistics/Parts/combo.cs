@@ -17,19 +17,23 @@ namespace Infragistics.Win
 	// How an element tree blends colours with alpha when drawn.
 	public enum AlphaBlendMode
 	{
+		Optimized,
 	}
 
 	public partial class UIElement
 	{
+		public object GetContext(Type type)
+		{
+			return this.GetContext(type, false);
+		}
+
 		public UIElement GetDescendant(Type type, object context)
 		{
 			return this.GetDescendant(type, new object[] { context });
 		}
 
-		public object GetContext(Type type)
-		{
-			return this.GetContext(type, false);
-		}
+		// The element is not clipped by the elements above it.
+		public bool IsFullyVisible { get { return this.ClipRect == this.rect; } }
 
 		public bool IsMouseOverElement
 		{
@@ -40,14 +44,14 @@ namespace Infragistics.Win
 			}
 		}
 
-		// The accessible object of the accessible element under the screen point, or null.
+		// The accessible object of the element under the screen point, or of the nearest element above it that has one.
 		public AccessibleObject HitTest(int x, int y)
 		{
 			Control control = this.Control;
 			if (control == null)
 				return null;
-			for (UIElement element = this.ElementFromPoint(control.PointToClient(new Point(x, y))); element != null; element = element.parentElement)
-				if (element.IsAccessibleElement)
+			for (UIElement element = this.ElementFromPoint(control.PointToClient(new Point(x, y))); element != null; element = element.Parent)
+				if (element.AccessibilityInstance != null)
 					return element.AccessibilityInstance;
 			return null;
 		}
@@ -101,6 +105,10 @@ namespace Infragistics.Win
 
 	public abstract partial class UltraControlBase
 	{
+		private AlphaBlendMode alphaBlendMode;
+
+		public AlphaBlendMode AlphaBlendMode { get { return this.alphaBlendMode; } set { this.alphaBlendMode = value; this.Invalidate(); } }
+
 		// Themes draw only when the control does not turn them off and the application draws with visual styles.
 		public bool UseOsThemesResolved
 		{
@@ -262,9 +270,10 @@ namespace Infragistics.Win
 	public partial class EditorWithTextBaseDropDownButtonUIElement
 	{
 		private UIElementButtonState buttonState;
-		private bool pushed;
 
 		public UIElementButtonState ButtonState { get { return this.buttonState; } set { this.buttonState = value; } }
+
+		private bool pushed;
 
 		public bool Pushed { get { return this.pushed; } set { this.pushed = value; } }
 
@@ -318,8 +327,10 @@ namespace Infragistics.Win
 	// Shows a control as a pop-up below its owner and tells the owner when it closes on its own.
 	public partial class DropDownManager
 	{
-		private static readonly Hashtable openDropDowns = new Hashtable();
-		private static readonly Hashtable popups = new Hashtable();
+		// The drop-down each owner control shows.
+		internal static readonly Hashtable dropDowns = new Hashtable();
+
+				private static readonly Hashtable popups = new Hashtable();
 
 		public static void DropDown(Control owner, Control dropDownControl, Control focusControl, EventHandler closeUpHandler, Rectangle excludeRect, Size size, Point location, bool alignRight)
 		{
@@ -344,13 +355,13 @@ namespace Infragistics.Win
 
 			popup.Closed += delegate(object sender, ToolStripDropDownClosedEventArgs e)
 			{
-				if (openDropDowns[owner] != popup)
+				if (dropDowns[owner] != popup)
 					return;
-				openDropDowns.Remove(owner);
+				dropDowns.Remove(owner);
 				if (closeUpHandler != null)
 					closeUpHandler(owner, EventArgs.Empty);
 			};
-			openDropDowns[owner] = popup;
+			dropDowns[owner] = popup;
 			popup.Show(alignRight ? new Point(location.X - size.Width, location.Y) : location);
 			if (focusControl != null)
 				focusControl.Focus();
@@ -359,22 +370,22 @@ namespace Infragistics.Win
 		// Closes what the owner dropped down; the close-up handler is only for closes the pop-up makes itself.
 		public static void CloseDropDown(Control owner)
 		{
-			ToolStripDropDown popup = (ToolStripDropDown)openDropDowns[owner];
+			ToolStripDropDown popup = (ToolStripDropDown)dropDowns[owner];
 			if (popup == null)
 				return;
-			openDropDowns.Remove(owner);
+			dropDowns.Remove(owner);
 			popup.Close();
 		}
 
 		public static bool IsDroppedDown(Control owner)
 		{
-			return owner != null && openDropDowns.ContainsKey(owner);
+			return owner != null && dropDowns.ContainsKey(owner);
 		}
 	}
 
 	public partial class AccessibleObjectWrapper
 	{
-		public AccessibleObject AccessibleObject { get { return this; } }
+		public System.Windows.Forms.AccessibleObject AccessibleObject { get { return this; } }
 	}
 
 	public static partial class Utilities
@@ -439,6 +450,15 @@ namespace Infragistics.Win.AppStyling
 {
 	public abstract partial class ComponentRole
 	{
+		public object Component { get { return this.component; } }
+
+		// The role of the given index in the component's role names.
+		protected UIRole GetRole(int roleId)
+		{
+			string[] names = this.GetRoleNames();
+			return names != null && roleId >= 0 && roleId < names.Length ? this.GetRole(names[roleId]) : null;
+		}
+
 		// The role's resolution order; without a role the control's own settings alone.
 		public static ResolutionOrderInfo GetResolutionOrderInfo(ComponentRole role)
 		{
@@ -509,6 +529,7 @@ namespace Infragistics.Shared
 
 	public abstract partial class EventManagerBase
 	{
+		// True when every event of the list is enabled.
 		protected bool IsEnabled(int[] eventIds)
 		{
 			foreach (int eventId in eventIds)

@@ -1,4 +1,4 @@
-// Members the calendar combo (stubs/Infragistics/Schedule/UltraCalendarCombo.cs and 004's CalendarCombo/ files) needs on schedule types other helpers hold (kept under Schedule/, which only the 004 build takes in); each group names its type.
+// Members the calendar combo (stubs/Infragistics/Schedule/UltraCalendarCombo.cs and 004's CalendarCombo/ files) needs on UltraMonthViewMultiBase, which helper "mvm" writes in full; these keep the same signatures and give way to that version (kept under Schedule/, which only the 004 build takes in).
 
 using System;
 using System.Drawing;
@@ -8,15 +8,39 @@ using Infragistics.Win.UltraWinSchedule.MonthViewMulti;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	// UltraMonthViewMultiBase: the calendar the combo drops down.
 	public abstract partial class UltraMonthViewMultiBase
 	{
 		private Control monthCalendarControl;
 		private VisibleMonths visibleMonths;
 		private MetricInfo monthSizeInfo;
 		private bool accessibilityNotifyReorder;
-		private UIElementButtonStyle buttonStyle = UIElementButtonStyle.Default;
-		private Size monthDimensions = new Size(1, 1);
+		private UIElementButtonStyle buttonStyle;
+
+		// The sizes the month calendar's layout works with; the stand-in measures nothing.
+		public class MetricInfo
+		{
+			private UltraMonthViewMultiBase control;
+
+			public MetricInfo(UltraMonthViewMultiBase control)
+			{
+				this.control = control;
+			}
+
+			protected UltraMonthViewMultiBase Control { get { return this.control; } }
+
+			public Size MonthHeaderPadding { get { return Size.Empty; } }
+
+			public Size ScrollButtonSize { get { return Size.Empty; } }
+
+			public Size MaxMonthAreaSize { get { return Size.Empty; } }
+
+			public Size SizeToShowAllMonths { get { return Size.Empty; } }
+
+			public Size BorderWidth(UIElementBorderStyle borderStyle, bool includeBothSides)
+			{
+				return Size.Empty;
+			}
+		}
 
 		// The control the months are drawn in.
 		internal Control MonthCalendarControl { get { return this.monthCalendarControl; } set { this.monthCalendarControl = value; } }
@@ -31,23 +55,26 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 		}
 
-		internal MetricInfo MonthSizeInfo
+		public MetricInfo MonthSizeInfo
 		{
 			get
 			{
 				if (this.monthSizeInfo == null)
-					this.monthSizeInfo = new MetricInfo();
+					this.monthSizeInfo = this.CreateMetricInfo();
 				return this.monthSizeInfo;
 			}
 		}
 
-		public Size MonthDimensionsResolved { get { return this.monthDimensions; } }
+		protected virtual MetricInfo CreateMetricInfo()
+		{
+			return new MetricInfo(this);
+		}
+
+		public Size MonthDimensionsResolved { get { return new Size(1, 1); } }
 
 		public UIElementButtonStyle ButtonStyle { get { return this.buttonStyle; } set { this.buttonStyle = value; } }
 
 		internal bool AccessibilityNotifyReorder { get { return this.accessibilityNotifyReorder; } set { this.accessibilityNotifyReorder = value; } }
-
-		public AlphaBlendMode AlphaBlendMode { get { return default(AlphaBlendMode); } }
 
 		internal bool MonthScrollButtonsVisibleResolved { get { return true; } }
 
@@ -57,6 +84,11 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		internal UIElementBorderStyle BorderStyleMonthHeaderResolved { get { return UIElementBorderStyle.None; } }
 
+		protected internal virtual AccessibleObject CreateAccessibilityInstance(UIElement element)
+		{
+			return null;
+		}
+
 		internal AccessibleObject ActiveDayAccessibleObject { get { return null; } }
 
 		internal AccessibleObject LeftMonthScrollButtonAccessibleObject { get { return null; } }
@@ -65,34 +97,6 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		internal void InternalEnsureVisible(Month month)
 		{
-		}
-
-		// The sizes the month calendar's layout works with.
-		internal class MetricInfo
-		{
-			internal Size SizeToShowAllMonths { get { return Size.Empty; } }
-
-			internal Size ScrollButtonSize { get { return Size.Empty; } }
-
-			internal Size MonthHeaderPadding { get { return Size.Empty; } }
-
-			internal Size BorderWidth(UIElementBorderStyle borderStyle, bool includeSpacing)
-			{
-				return Size.Empty;
-			}
-		}
-	}
-}
-
-namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
-{
-	// DayUIElement: the day cells the drop-down reports to accessibility.
-	public partial class DayUIElement
-	{
-		// The whole cell shows in its control.
-		internal bool IsFullyVisible
-		{
-			get { return this.Control != null && this.Control.ClientRectangle.Contains(this.Rect); }
 		}
 	}
 }

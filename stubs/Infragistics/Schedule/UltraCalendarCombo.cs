@@ -80,6 +80,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			this.license = LicenseManager.Validate(typeof(UltraCalendarCombo), this) as UltraLicense;
 			this.isEditorProvider = isEditorProvider;
 			this.calendarDropDownControl = new UltraCalendarDropDownControl(this);
+			this.calendarDropDownControl.MouseUp += this.OnCalendarDropDownMouseUp;
 			this.MonthCalendarControl = this.calendarDropDownControl;
 		}
 
@@ -160,7 +161,10 @@ namespace Infragistics.Win.UltraWinSchedule
 			get
 			{
 				if (this.editor == null)
+				{
 					this.editor = new CalendarComboEditor(this, !this.isEditorProvider);
+					this.editor.ValueChanged += this.OnEditorValueChanged;
+				}
 				return this.editor;
 			}
 		}
@@ -235,11 +239,20 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (!success || !this.IsDateValid(editorValue, ref error))
 					throw new ArgumentException(SR.GetString("LER_Exception_371", error.ToString()));
 
+				if (this.SetDateValue(editorValue))
+					this.FireEvent(CalendarComboEventIds.ValueChanged, EventArgs.Empty);
 				if (this.editor != null && this.editor.IsInEditMode)
 					this.editor.Value = editorValue;
-				else if (this.SetDateValue(editorValue))
-					this.FireEvent(CalendarComboEventIds.ValueChanged, EventArgs.Empty);
 			}
+		}
+
+		// The date typed in the edit area becomes the value.
+		private void OnEditorValueChanged(object sender, EventArgs e)
+		{
+			if (!this.editor.IsInEditMode)
+				return;
+			if (this.SetDateValue(this.ConvertEditorValueToOwnerValue(this.editor.GetDateFromTextBoxText())))
+				this.FireEvent(CalendarComboEventIds.ValueChanged, EventArgs.Empty);
 		}
 
 		// Stores a new date value; true when it differs from the one held.
@@ -605,6 +618,31 @@ namespace Infragistics.Win.UltraWinSchedule
 			this.FireEvent(CalendarComboEventIds.AfterCloseUp, e);
 		}
 
+		// Closes the calendar from the combo's side; the drop-down's own closes come through InternalOnCalendarCloseUp.
+		private void CloseUpCalendar()
+		{
+			if (this.editor == null || !this.editor.IsDroppedDown)
+				return;
+			this.editor.CloseUp();
+			if (!this.isEditorProvider)
+				this.FireEvent(CalendarComboEventIds.AfterCloseUp, EventArgs.Empty);
+		}
+
+		// A left click on a day of the drop-down takes that day as the value and closes the calendar.
+		private void OnCalendarDropDownMouseUp(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left)
+				return;
+			UIElement element = this.CalendarDropDownUIElement.ElementFromPoint(e.Location);
+			Infragistics.Win.UltraWinSchedule.MonthViewMulti.DayUIElement dayElement = element as Infragistics.Win.UltraWinSchedule.MonthViewMulti.DayUIElement;
+			if (dayElement == null && element != null)
+				dayElement = element.GetAncestor(typeof(Infragistics.Win.UltraWinSchedule.MonthViewMulti.DayUIElement)) as Infragistics.Win.UltraWinSchedule.MonthViewMulti.DayUIElement;
+			if (dayElement == null || dayElement.Day == null || this.readOnly)
+				return;
+			this.ApplyDate(dayElement.Day.Date);
+			this.CloseUpCalendar();
+		}
+
 		internal void ForwardMessage(ForwardableMessages message, EventArgs e)
 		{
 			switch (message)
@@ -648,14 +686,14 @@ namespace Infragistics.Win.UltraWinSchedule
 				case CalendarComboAction.CloseUp:
 					if (activeDay != null)
 						this.ApplyDate(activeDay.Date);
-					comboEditor.CloseUp();
+					this.CloseUpCalendar();
 					return true;
 				case CalendarComboAction.CancelCloseUp:
-					comboEditor.CloseUp();
+					this.CloseUpCalendar();
 					return true;
 				case CalendarComboAction.ToggleDropDown:
 					if (comboEditor.IsDroppedDown)
-						comboEditor.CloseUp();
+						this.CloseUpCalendar();
 					else
 						comboEditor.DropDown();
 					return true;
@@ -789,8 +827,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (!this.IsDateButtonEnabled(dateButton))
 				return;
 			this.ApplyDate(this.GetDateButtonDate(dateButton));
-			if (this.editor != null && this.editor.IsDroppedDown)
-				this.editor.CloseUp();
+			this.CloseUpCalendar();
 		}
 
 		internal void DisplayButtonToolTip(DateButton dateButton)
@@ -811,50 +848,34 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		internal ComboMetricsClass ComboMonthSizeInfo
 		{
-			get { return new ComboMetricsClass(this); }
+			get { return (ComboMetricsClass)this.MonthSizeInfo; }
+		}
+
+		protected override MetricInfo CreateMetricInfo()
+		{
+			return new ComboMetricsClass(this);
 		}
 
 		// The drop-down's layout: the calendar the months need, and below it a strip of date buttons sized to their captions.
-		internal class ComboMetricsClass
+		internal class ComboMetricsClass : MetricInfo
 		{
 			private const int ButtonTextPadding = 6;
 
-			private UltraCalendarCombo combo;
-			private MetricInfo monthSizeInfo;
-
-			internal ComboMetricsClass(UltraCalendarCombo combo)
+			internal ComboMetricsClass(UltraCalendarCombo combo) : base(combo)
 			{
-				this.combo = combo;
-				this.monthSizeInfo = combo.MonthSizeInfo;
 			}
 
-			internal Size ScrollButtonSize { get { return this.monthSizeInfo.ScrollButtonSize; } }
+			private UltraCalendarCombo Combo { get { return (UltraCalendarCombo)this.Control; } }
 
-			internal Size MonthHeaderPadding { get { return this.monthSizeInfo.MonthHeaderPadding; } }
-
-			internal Size BorderWidth(UIElementBorderStyle borderStyle, bool includeSpacing)
-			{
-				return this.monthSizeInfo.BorderWidth(borderStyle, includeSpacing);
-			}
-
+			// The drop-down less the date-button strip.
 			internal Size TotalCalendarSize
 			{
 				get
 				{
-					Size size = this.monthSizeInfo.SizeToShowAllMonths;
-					if (this.combo.DateButtonAreaVisible)
+					Size size = this.SizeToShowAllMonths;
+					if (this.Combo.DateButtonAreaVisible)
 						size.Height = Math.Max(0, size.Height - this.DateButtonAreaSize.Height - this.DateButtonAreaSpacing.Height);
 					return size;
-				}
-			}
-
-			internal Size MaxMonthAreaSize
-			{
-				get
-				{
-					Size months = this.combo.MonthDimensionsResolved;
-					Size size = this.monthSizeInfo.SizeToShowAllMonths;
-					return new Size(size.Width / Math.Max(1, months.Width), size.Height / Math.Max(1, months.Height));
 				}
 			}
 
@@ -864,10 +885,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			internal Size DateButtonAreaSize
 			{
-				get
-				{
-					return new Size(this.monthSizeInfo.SizeToShowAllMonths.Width, this.DateButtonSize.Height + 2 * this.DateButtonAreaPadding.Height);
-				}
+				get { return new Size(this.SizeToShowAllMonths.Width, this.DateButtonSize.Height + 2 * this.DateButtonAreaPadding.Height); }
 			}
 
 			private int VisibleButtonCount
@@ -875,7 +893,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				get
 				{
 					int count = 0;
-					foreach (DateButton dateButton in this.combo.DateButtons)
+					foreach (DateButton dateButton in this.Combo.DateButtons)
 						if (dateButton.Visible)
 							count++;
 					return count;
@@ -887,10 +905,11 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				get
 				{
-					Size size = new Size(0, this.combo.Font.Height);
-					foreach (DateButton dateButton in this.combo.DateButtons)
+					Font font = this.Combo.Font;
+					Size size = new Size(0, font.Height);
+					foreach (DateButton dateButton in this.Combo.DateButtons)
 						if (dateButton.Visible)
-							size.Width = Math.Max(size.Width, TextRenderer.MeasureText(dateButton.Caption ?? string.Empty, this.combo.Font).Width);
+							size.Width = Math.Max(size.Width, TextRenderer.MeasureText(dateButton.Caption ?? string.Empty, font).Width);
 					return new Size(size.Width + ButtonTextPadding, size.Height + ButtonTextPadding);
 				}
 			}
@@ -945,9 +964,11 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		#region Accessibility
 
-		internal AccessibleObject CreateAccessibilityInstance(DateButtonUIElement element)
+		protected internal override AccessibleObject CreateAccessibilityInstance(UIElement element)
 		{
-			return new DateButtonUIElement.DateButtonAccessibleObject(element).AccessibleObject;
+			if (element is DateButtonUIElement)
+				return new DateButtonUIElement.DateButtonAccessibleObject((DateButtonUIElement)element).AccessibleObject;
+			return base.CreateAccessibilityInstance(element);
 		}
 
 		#endregion // Accessibility
