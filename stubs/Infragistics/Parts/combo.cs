@@ -145,8 +145,6 @@ namespace Infragistics.Win
 
 		public bool DrawOuterBorders { get { return this.drawOuterBorders; } }
 
-		public bool IsToolTip { get { return this.isToolTip; } }
-
 		protected bool AreTouchMetricsEnabled
 		{
 			get { return this.Owner != null && Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled(this.Owner.GetControl(this.OwnerContext)); }
@@ -296,12 +294,6 @@ namespace Infragistics.Win
 			this.autoRepeatDelay = autoRepeatDelay;
 			this.initialDelay = initialDelay;
 		}
-
-		public Orientation Orientation { get { return this.orientation; } }
-
-		public int AutoRepeatDelay { get { return this.autoRepeatDelay; } }
-
-		public int InitialDelay { get { return this.initialDelay; } }
 	}
 
 	public partial class SpinScrollButtonUIElement
@@ -312,8 +304,6 @@ namespace Infragistics.Win
 		{
 			this.direction = direction;
 		}
-
-		public ScrollButton Direction { get { return this.direction; } }
 	}
 
 	public partial class ValidatorManager
@@ -481,8 +471,6 @@ namespace Infragistics.Win.UltraWinEditors
 		public EditorButtonSpinScrollButtonUIElementBase(SpinButtonUIElement parent, ScrollButton direction, int autoRepeatDelay, int initialDelay) : base(parent, direction)
 		{
 		}
-
-		public SpinButtonTypes ButtonType { get { return this.buttonType; } }
 	}
 }
 

@@ -689,6 +689,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					this.CloseUpCalendar();
 					return true;
 				case CalendarComboAction.CancelCloseUp:
+					this.RestorePreDropDownSelection();
 					this.CloseUpCalendar();
 					return true;
 				case CalendarComboAction.ToggleDropDown:
@@ -739,6 +740,16 @@ namespace Infragistics.Win.UltraWinSchedule
 				this.SelectedDateRanges.ApplySelectionChange(null, date, date, true, true, ref multipleDateRangesAdded);
 			}
 			return true;
+		}
+
+		// Puts back the days selected before the calendar dropped down.
+		private void RestorePreDropDownSelection()
+		{
+			if (this.preDropDownSelection == null)
+				return;
+			this.SelectedDateRanges.Clear();
+			for (int i = 0; i < this.preDropDownSelection.Count; i++)
+				this.SelectedDateRanges.Add(this.preDropDownSelection[i].StartDate, this.preDropDownSelection[i].EndDate);
 		}
 
 		// Sets the value to a date of the calendar, keeping the time of day of the value held.
