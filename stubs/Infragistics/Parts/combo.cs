@@ -419,19 +419,14 @@ namespace Infragistics.Win
 		}
 	}
 
-	public partial class ThemedEdit
+	// The same as helper "dayview"'s; one of the two goes at merge.
+	public static class ThemedEdit
 	{
 		public enum EditState
 		{
 			Normal,
 			ReadOnly,
 			Disabled,
-		}
-
-		// The stand-in has no theme renderer: nothing is drawn and the caller draws the plain edit area.
-		public bool DrawEditArea(EditState state, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle invalidRect)
-		{
-			return false;
 		}
 	}
 }
@@ -502,7 +497,7 @@ namespace Infragistics.Shared
 	public abstract partial class DisposableObject
 	{
 		// A copy of the object made by serializing it and reading it back with the binder.
-		public static object CloneSerializableObject(object source, SerializationBinder binder)
+		public static object CloneSerializableObject(ISerializable source, SerializationBinder binder)
 		{
 			BinaryFormatter formatter = new BinaryFormatter();
 			formatter.Binder = binder;
