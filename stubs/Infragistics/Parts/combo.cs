@@ -319,8 +319,7 @@ namespace Infragistics.Win
 	{
 		// The drop-down each owner control shows.
 		internal static readonly Hashtable dropDowns = new Hashtable();
-
-				private static readonly Hashtable popups = new Hashtable();
+		private static readonly Hashtable popups = new Hashtable();
 
 		public static void DropDown(Control owner, Control dropDownControl, Control focusControl, EventHandler closeUpHandler, Rectangle excludeRect, Size size, Point location, bool alignRight)
 		{
@@ -343,14 +342,17 @@ namespace Infragistics.Win
 			popup.Size = size;
 			popup.Items[0].Size = size;
 
-			popup.Closed += delegate(object sender, ToolStripDropDownClosedEventArgs e)
+			ToolStripDropDownClosedEventHandler closed = null;
+			closed = delegate(object sender, ToolStripDropDownClosedEventArgs e)
 			{
+				popup.Closed -= closed;
 				if (dropDowns[owner] != popup)
 					return;
 				dropDowns.Remove(owner);
 				if (closeUpHandler != null)
 					closeUpHandler(owner, EventArgs.Empty);
 			};
+			popup.Closed += closed;
 			dropDowns[owner] = popup;
 			popup.Show(alignRight ? new Point(location.X - size.Width, location.Y) : location);
 			if (focusControl != null)
