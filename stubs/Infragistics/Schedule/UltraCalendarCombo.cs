@@ -726,6 +726,8 @@ namespace Infragistics.Win.UltraWinSchedule
 				case CalendarComboAction.SameDayInNextMonth: case CalendarComboAction.SameDayInNextMonthKeepSelection: date = date.AddMonths(1); break;
 				case CalendarComboAction.FirstDayOfMonth: case CalendarComboAction.FirstDayOfMonthKeepSelection: date = date.AddDays(1 - date.Day); break;
 				case CalendarComboAction.LastDayOfMonth: case CalendarComboAction.LastDayOfMonthKeepSelection: date = date.AddDays(DateTime.DaysInMonth(date.Year, date.Month) - date.Day); break;
+				case CalendarComboAction.FirstVisibleDayOfWeek: case CalendarComboAction.FirstVisibleDayOfWeekKeepSelection: date = date.AddDays(-this.DaysFromWeekStart(date)); break;
+				case CalendarComboAction.LastVisibleDayOfWeek: case CalendarComboAction.LastVisibleDayOfWeekKeepSelection: date = date.AddDays(6 - this.DaysFromWeekStart(date)); break;
 				default: return false;
 			}
 
@@ -740,6 +742,12 @@ namespace Infragistics.Win.UltraWinSchedule
 				this.SelectedDateRanges.ApplySelectionChange(null, date, date, true, true, ref multipleDateRangesAdded);
 			}
 			return true;
+		}
+
+		// How far the date lies past the first day of its week.
+		private int DaysFromWeekStart(DateTime date)
+		{
+			return ((int)date.DayOfWeek - (int)this.CalendarInfo.FirstDayOfWeekResolved + 7) % 7;
 		}
 
 		// Puts back the days selected before the calendar dropped down.
