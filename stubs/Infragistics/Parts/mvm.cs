@@ -15,16 +15,6 @@ namespace Infragistics.Win
 		// The element's rectangle, set without dirtying its children.
 		protected Rectangle rectValue { get { return this.rect; } set { this.rect = value; } }
 
-		public object GetContext(Type type)
-		{
-			return this.GetContext(type, false);
-		}
-
-		public UIElement GetDescendant(Type type, object context)
-		{
-			return this.GetDescendant(type, new object[] { context });
-		}
-
 		// Moves the element and, when asked, its children.
 		public void Offset(int deltaX, int deltaY, bool recursive)
 		{
@@ -36,22 +26,7 @@ namespace Infragistics.Win
 			this.rect.Offset(deltaX, deltaY);
 		}
 
-		// The element is not clipped by the elements above it.
-		public bool IsFullyVisible { get { return this.ClipRect == this.rect; } }
-
 		public IToolTipItem ToolTipItem { get { return this.toolTipItem; } set { this.toolTipItem = value; } }
-
-		// The accessible object of the element under the screen point, or of the nearest element above it that has one.
-		public AccessibleObject HitTest(int x, int y)
-		{
-			Control control = this.Control;
-			if (control == null)
-				return null;
-			for (UIElement element = this.ElementFromPoint(control.PointToClient(new Point(x, y))); element != null; element = element.Parent)
-				if (element.AccessibilityInstance != null)
-					return element.AccessibilityInstance;
-			return null;
-		}
 	}
 
 	public partial class UIElementsCollection
@@ -60,11 +35,6 @@ namespace Infragistics.Win
 		{
 			return this.InnerList.IndexOf(element);
 		}
-	}
-
-	public partial class AccessibleObjectWrapper
-	{
-		public System.Windows.Forms.AccessibleObject AccessibleObject { get { return this; } }
 	}
 
 	public partial class DependentTextUIElement
@@ -177,13 +147,6 @@ namespace Infragistics.Win
 		}
 	}
 
-	public partial class EditorWithTextBaseDropDownButtonUIElement
-	{
-		private UIElementButtonState buttonState;
-
-		public UIElementButtonState ButtonState { get { return this.buttonState; } set { this.buttonState = value; } }
-	}
-
 	public partial class ToolTipInfo
 	{
 		private string toolTipText;
@@ -202,39 +165,17 @@ namespace Infragistics.Win
 		}
 	}
 
-	public partial class DropDownManager
-	{
-		// The drop-down each owner control shows.
-		internal static readonly Hashtable dropDowns = new Hashtable();
-
-		public static bool IsDroppedDown(Control owner)
-		{
-			return owner != null && dropDowns.ContainsKey(owner);
-		}
-	}
-
 	public abstract partial class UltraControlBase
 	{
 		private IUIElementDrawFilter drawFilter;
 		private IUIElementCreationFilter creationFilter;
 		private IUIElementCursorFilter cursorFilter;
-		private AlphaBlendMode alphaBlendMode;
 
 		public IUIElementDrawFilter DrawFilter { get { return this.drawFilter; } set { this.drawFilter = value; this.Invalidate(); } }
 
 		public IUIElementCreationFilter CreationFilter { get { return this.creationFilter; } set { this.creationFilter = value; } }
 
 		public IUIElementCursorFilter CursorFilter { get { return this.cursorFilter; } set { this.cursorFilter = value; } }
-
-		public AlphaBlendMode AlphaBlendMode { get { return this.alphaBlendMode; } set { this.alphaBlendMode = value; this.Invalidate(); } }
-	}
-
-	public abstract partial class EmbeddableEditorOwnerBase
-	{
-		public bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking)
-		{
-			return this.ResolveAppearance(ownerContext, ref appearance, ref requestedProps, area, hotTracking, null);
-		}
 	}
 }
 
@@ -243,45 +184,6 @@ namespace Infragistics.Win
 	public interface IUIElementCursorFilter
 	{
 	}
-
-	public enum AlphaBlendMode
-	{
-		Optimized,
-	}
 }
 
-namespace Infragistics.Shared
-{
-	public abstract partial class EventManagerBase
-	{
-		// True when every event of the list is enabled.
-		protected bool IsEnabled(int[] eventIds)
-		{
-			foreach (int eventId in eventIds)
-				if (!this.IsEnabled(eventId))
-					return false;
-			return true;
-		}
 
-		protected void SetEnabled(int[] eventIds, bool enabled)
-		{
-			foreach (int eventId in eventIds)
-				this.SetEnabled(eventId, enabled);
-		}
-	}
-}
-
-namespace Infragistics.Win.AppStyling
-{
-	public abstract partial class ComponentRole
-	{
-		public object Component { get { return this.component; } }
-
-		// The role of the given index in the component's role names.
-		protected UIRole GetRole(int roleId)
-		{
-			string[] names = this.GetRoleNames();
-			return names != null && roleId >= 0 && roleId < names.Length ? this.GetRole(names[roleId]) : null;
-		}
-	}
-}

@@ -2191,11 +2191,6 @@ namespace Infragistics.Win.UltraWinSchedule
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public enum CalendarComboAppStyling
-	{
-		Roles,
-	}
-
 	[Flags]
 	public enum DateTimeIntervalResolution
 	{

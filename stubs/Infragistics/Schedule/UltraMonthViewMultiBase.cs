@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		ShortDescriptionWithYear,
 	}
 
-	public abstract class UltraMonthViewMultiBase : UltraScheduleControlBase
+	public abstract partial class UltraMonthViewMultiBase : UltraScheduleControlBase
 	{
 		internal ResizeMode resizeModeValue;
 		private VisibleMonths visibleMonths;
@@ -279,9 +279,14 @@ namespace Infragistics.Win.UltraWinSchedule
 			get
 			{
 				if (this.monthSizeInfo == null)
-					this.monthSizeInfo = new MetricInfo(this);
+					this.monthSizeInfo = this.CreateMetricInfo();
 				return this.monthSizeInfo;
 			}
+		}
+
+		protected virtual MetricInfo CreateMetricInfo()
+		{
+			return new MetricInfo(this);
 		}
 
 		internal int MetricsVersion { get { return this.metricsVersion; } }

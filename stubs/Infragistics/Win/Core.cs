@@ -133,7 +133,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public abstract class EmbeddableUIElementBase : UIElement
+	public abstract partial class EmbeddableUIElementBase : UIElement
 	{
 		private EmbeddableEditorBase editor;
 		private EmbeddableEditorOwnerBase owner;
@@ -543,7 +543,7 @@ namespace Infragistics.Win
 		UIElement OwningElement { get; }
 	}
 
-	public class EmbeddableTextBox : TextBox, IEmbeddedControl
+	public partial class EmbeddableTextBox : TextBox, IEmbeddedControl
 	{
 		private UIElement owningElement;
 

@@ -92,7 +92,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class ButtonUIElement : UIElement
+	public partial class ButtonUIElement : UIElement
 	{
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
 		protected virtual void OnButtonStateChange()
@@ -326,7 +326,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class SpinButtonUIElement : UIElement
+	public partial class SpinButtonUIElement : UIElement
 	{
 		protected virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
 		protected virtual bool CanSpin( ScrollButton direction)
@@ -345,11 +345,12 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class SpinIncrementUnit
+	public enum SpinIncrementUnit
 	{
+		Days,
 	}
 
-	public class SpinScrollButtonUIElement : UIElement
+	public partial class SpinScrollButtonUIElement : UIElement
 	{
 		public SpinScrollButtonUIElement(UIElement parent) : base(parent)
 		{
@@ -467,7 +468,7 @@ namespace Infragistics.Win.UIActionNotification
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public class EditorButtonSpinScrollButtonUIElementBase : UIElement
+	public partial class EditorButtonSpinScrollButtonUIElementBase : SpinScrollButtonUIElement
 	{
 		protected virtual UIElementButtonStyle GetButtonStyle()
 		{
@@ -545,7 +546,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class ValidatorManager
+	public partial class ValidatorManager
 	{
 	}
 }

@@ -296,10 +296,6 @@ namespace Infragistics.Win
 		Character,
 	}
 
-	public enum ThemedEdit
-	{
-		EditState,
-	}
 }
 
 namespace Infragistics.Win.AppStyling
