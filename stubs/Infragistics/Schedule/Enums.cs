@@ -1738,6 +1738,11 @@ namespace Infragistics.Win.UltraWinSchedule
 		WeekHeaderClicked,
 		AfterPerformAction,
 		BeforePerformAction,
+		BeforeScroll,
+		AfterScroll,
+		MoreActivityIndicatorClicked,
+		BeforeActivitiesDeleted,
+		AfterActivitiesDeleted,
 	}
 
 	[Flags]
@@ -2270,6 +2275,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	public enum OwnerDisplayStyle
 	{
 		Merged,
+		Separate,
 	}
 
 	[Flags]
