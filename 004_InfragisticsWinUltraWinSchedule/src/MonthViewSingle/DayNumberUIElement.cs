@@ -39,7 +39,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			// The line drawn on today's date is not drawn for the Standard and Office2007 view styles
 
 			UltraMonthViewSingle monthControl = drawParams.ControlElement.Control as UltraMonthViewSingle;
-			UltraMonthViewSingleCalendarLook calendarLook = monthControl.CalendarLook;
+			UltraCalendarLook calendarLook = monthControl.CalendarLook;
 			ViewStyle viewStyleResolved			= monthControl.ViewStyleResolved;
 
 			if ( viewStyleResolved == ViewStyle.Standard ||
@@ -338,7 +338,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			{
 				UltraMonthViewSingle monthView = (this.Control as UltraMonthViewSingle);
 
-				UltraMonthViewSingleCalendarLook calendarLook = monthView.CalendarLook;
+				UltraCalendarLook calendarLook = monthView.CalendarLook;
 				ViewStyle viewStyleResolved = monthView.ViewStyleResolved;
 
 				DayUIElement parent = this.GetAncestor( typeof( DayUIElement ) ) as DayUIElement;

@@ -297,7 +297,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 
 			Infragistics.Win.UltraWinSchedule.Note	note = this.Note as Note;
 			//NOTE: we don't need to resolve the appearance here; that was done above
-			Editor.IEditableActivity ia = note as IEditableActivity;
+			IEditableActivity ia = note as IEditableActivity;
 			EmbeddableEditorBase editor = ultraMonthViewSingleBase.EditorInfoProvider.GetEditor(ia);
 			// Reusing the matching element from the previous layout keeps the same embeddable
 			// element for this note across layout passes.

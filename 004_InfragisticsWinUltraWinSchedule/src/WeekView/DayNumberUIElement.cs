@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
 			// in the standard and office2007 styles, or when the BorderStyleDayHeader is set,
 			// since it would end up looking cluttered.
 			//
-			CalendarLook calendarLook = ultraWeekView.CalendarLook;
+			UltraCalendarLook calendarLook = ultraWeekView.CalendarLook;
 			ViewStyle viewStyle = ultraWeekView.ViewStyleResolved;
 			if ( viewStyle == ViewStyle.Standard || viewStyle == ViewStyle.Office2007 )
 				return;
@@ -174,7 +174,7 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
 			{
 				UltraWeekView ultraWeekView = this.Control as UltraWeekView;
 
-				CalendarLook calendarLook = ultraWeekView.CalendarLook;
+				UltraCalendarLook calendarLook = ultraWeekView.CalendarLook;
 				ViewStyle viewStyle = ultraWeekView.ViewStyleResolved;
 
 				DayUIElement thisDayUIElement = this.GetAncestor( typeof( DayUIElement ) ) as DayUIElement;

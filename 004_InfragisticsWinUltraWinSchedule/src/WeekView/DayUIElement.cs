@@ -1024,7 +1024,7 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
         /// <param name="appointment">Appointment object to base the UIElement on.</param>
         private bool AddMultiDayAppointmentUIElement( UIElementsCollection oldElements, Appointment appointment, bool isOffice2007 )
         {
-			UltraScheduleControlBase scheduleControl = (UltraScheduleControlBase)this.Control;
+			UltraMonthViewSingleBase scheduleControl = (UltraMonthViewSingleBase)this.Control;
 
 			UltraCalendarInfo calInfo = scheduleControl.CalendarInfo;
 

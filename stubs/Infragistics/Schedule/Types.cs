@@ -115,10 +115,6 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class DaySizeAndPositionInfo
-	{
-	}
-
 	public interface IActivity
 	{
 		DateTime End { get; }
@@ -280,16 +276,6 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
 	public class GroupsSubMetricBox
 	{
-	}
-}
-
-namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
-{
-	public class DayUIElement : UIElement
-	{
-		public DayUIElement(UIElement parent) : base(parent)
-		{
-		}
 	}
 }
 

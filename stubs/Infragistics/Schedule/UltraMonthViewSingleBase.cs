@@ -72,16 +72,91 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 		}
 
-		public class DayAccessibleObjectBase : UIElementAccessibleObject
+		public class DayAccessibleObjectBase : AccessibleObjectWrapper
 		{
-			public DayAccessibleObjectBase(UIElement dayUIElement) : base(dayUIElement, AccessibleRole.Cell)
+			private IAccessibleDayUIElement dayUIElement;
+
+			public DayAccessibleObjectBase(IAccessibleDayUIElement dayUIElement)
 			{
+				this.dayUIElement = dayUIElement;
+			}
+
+			public IAccessibleDayUIElement DayUIElement
+			{
+				get { return this.dayUIElement; }
+			}
+
+			public override AccessibleRole Role
+			{
+				get { return AccessibleRole.Cell; }
+			}
+
+			public override string Name
+			{
+				get { return this.dayUIElement.Date.ToLongDateString(); }
+				set { }
+			}
+
+			public override Rectangle Bounds
+			{
+				get
+				{
+					UIElement element = this.dayUIElement.DayUIElement;
+					Control control = element.Control;
+					return control == null ? Rectangle.Empty : control.RectangleToScreen(element.Rect);
+				}
+			}
+
+			public override AccessibleStates State
+			{
+				get
+				{
+					AccessibleStates state = AccessibleStates.Selectable | AccessibleStates.Focusable;
+					Day day = this.dayUIElement.Day;
+					UltraScheduleControlBase control = this.dayUIElement.DayUIElement.Control as UltraScheduleControlBase;
+
+					if (day != null && control != null && day.IsSelectedInControl(control))
+						state |= AccessibleStates.Selected;
+
+					if (day != null && day.Activated)
+						state |= AccessibleStates.Focused;
+
+					return state;
+				}
+			}
+
+			public override AccessibleObject Parent
+			{
+				get
+				{
+					UIElement group = this.dayUIElement.DayGroupingUIElement;
+					return group != null ? group.AccessibilityInstance : null;
+				}
+			}
+
+			public override int GetChildCount()
+			{
+				return this.dayUIElement.GetAccessibleActivityUIElements().Count;
+			}
+
+			public override AccessibleObject GetChild(int index)
+			{
+				ArrayList activities = this.dayUIElement.GetAccessibleActivityUIElements();
+				return index >= 0 && index < activities.Count ? ((UIElement)activities[index]).AccessibilityInstance : null;
+			}
+
+			public override void DoDefaultAction()
+			{
+				Day day = this.dayUIElement.Day;
+				if (day != null)
+					day.Activated = true;
 			}
 		}
 
-		protected internal virtual AccessibleObject CreateAccessibilityInstance(object[] relatedObjects)
+		protected internal virtual AccessibleObject CreateAccessibilityInstance(params object[] relatedObjects)
 		{
-			return default(AccessibleObject);
+			UIElement element = relatedObjects.Length > 0 ? relatedObjects[0] as UIElement : null;
+			return element != null ? new UIElementAccessibleObject(element, AccessibleRole.Grouping) : null;
 		}
 		internal virtual Type DayGroupingUIElementType { get { return default(Type); } }
 		protected internal virtual int DayNumberHeightPadding { get { return default(int); } }
@@ -733,6 +808,11 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 		}
 
+		internal bool IsInEditMode
+		{
+			get { return this.EditorInfoProvider.IsInEditMode; }
+		}
+
 		internal bool ShouldDisplayAppointmentTooltips
 		{
 			get { return (this.tipStyleActivity & TipStyleActivity.Appointments) != 0; }
@@ -798,6 +878,25 @@ namespace Infragistics.Win.UltraWinSchedule
 				designator = designator.Substring(0, 1);
 
 			return time.ToString("h:mm") + designator;
+		}
+
+		internal DateTime GetNextVisibleDay(DateTime date)
+		{
+			return this.GetVisibleDayFrom(date, 1);
+		}
+
+		internal DateTime GetPreviousVisibleDay(DateTime date)
+		{
+			return this.GetVisibleDayFrom(date, -1);
+		}
+
+		private DateTime GetVisibleDayFrom(DateTime date, int step)
+		{
+			DateTime day = date.AddDays(step);
+			for (int i = 1; i < 7 && !this.IsDayOfWeekVisible(day.DayOfWeek); i++)
+				day = day.AddDays(step);
+
+			return day;
 		}
 
 		internal DateTime RemoveTime(DateTime date)
@@ -1445,21 +1544,19 @@ namespace Infragistics.Win.UltraWinSchedule
 		internal static ArrayList GetAccessibleActivityUIElements(IAccessibleDayUIElement dayElement)
 		{
 			ArrayList list = new ArrayList();
-			UIElement container = dayElement.MultiDayActivityContainingUIElement ?? dayElement.DayUIElement;
-			if (container == null)
-				return list;
-
+			UIElement[] containers = new UIElement[] { dayElement.MultiDayActivityContainingUIElement, dayElement.DayUIElement, dayElement.DayGroupingUIElement };
 			DateTime date = dayElement.Date.Date;
-			foreach (UIElement element in container.ChildElements)
+
+			for (int i = 0; i < containers.Length; i++)
 			{
-				ActivityUIElement activityElement = element as ActivityUIElement;
-				IActivity activity = activityElement != null ? activityElement.PrimaryContext as IActivity : null;
-				if (activity != null && activity.Start.Date <= date && activity.End >= date)
-					list.Add(activityElement);
-				else if (activity == null && element is ResizableMultiDayActivityUIElement)
+				if (containers[i] == null || Array.IndexOf(containers, containers[i]) < i)
+					continue;
+
+				foreach (UIElement element in containers[i].ChildElements)
 				{
-					Appointment appointment = element.GetContext(typeof(Appointment), false) as Appointment;
-					if (appointment != null && appointment.StartDateTime.Date <= date && appointment.EndDateTime >= date)
+					IActivity activity = element.GetContext(typeof(IActivity), false) as IActivity;
+					if (activity != null && element.IsAccessibleElement && !list.Contains(element)
+						&& activity.Start.Date <= date && (activity.End.Date >= date || activity.Start.Date == date))
 						list.Add(element);
 				}
 			}
