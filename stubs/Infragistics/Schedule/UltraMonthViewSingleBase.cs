@@ -246,6 +246,61 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 		protected virtual void OnCalendarInfoChanged( CalendarInfoChangedEventArgs args )
 		{
+			if (!(args.PropChangeInfo.PropId is PropertyIds))
+				return;
+
+			switch ((PropertyIds)args.PropChangeInfo.PropId)
+			{
+				case PropertyIds.SelectedAppointments:
+					this.OnSelectedActivitiesChanged(this.CalendarInfo.SelectedAppointments);
+					break;
+				case PropertyIds.SelectedHolidays:
+					this.OnSelectedActivitiesChanged(this.CalendarInfo.SelectedHolidays);
+					break;
+				case PropertyIds.SelectedNotes:
+					this.OnSelectedActivitiesChanged(this.CalendarInfo.SelectedNotes);
+					break;
+				case PropertyIds.Owners:
+				case PropertyIds.VisibleOwners:
+					if (this.horizontalScrollbar != null)
+						this.VerifyHorizontalScrollBar();
+					break;
+			}
+		}
+
+		private void OnCalendarInfoChanged(object sender, CalendarInfoChangedEventArgs e)
+		{
+			if (!this.IsDisposed)
+				this.OnCalendarInfoChanged(e);
+		}
+
+		protected override void OnCalendarInfoAttach(UltraCalendarInfo newInfo, UltraCalendarInfo oldInfo)
+		{
+			base.OnCalendarInfoAttach(newInfo, oldInfo);
+
+			if (oldInfo != null)
+				oldInfo.CalendarInfoChanged -= this.OnCalendarInfoChanged;
+
+			if (newInfo != null)
+				newInfo.CalendarInfoChanged += this.OnCalendarInfoChanged;
+
+			this.pivotItem = null;
+			this.ResetSelectionStrategyDay();
+			this.ResetSelectionStrategyActivity();
+		}
+
+		protected override void OnCalendarLookAttach(UltraCalendarLook newLook, UltraCalendarLook oldLook)
+		{
+			base.OnCalendarLookAttach(newLook, oldLook);
+
+			if (newLook == null)
+				return;
+
+			if (this.verticalScrollBar != null)
+				this.verticalScrollBar.ScrollBarLook = newLook.ScrollBarLook;
+
+			if (this.horizontalScrollbar != null)
+				this.horizontalScrollbar.ScrollBarLook = newLook.ScrollBarLook;
 		}
 		protected virtual void OnInternalScroll( ScrollEventArgs args )
 		{
@@ -255,6 +310,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 		internal virtual void OnSelectedActivitiesChanged(SelectedActivitiesCollectionBase selectedActivities)
 		{
+			this.DirtyControlChildElements(true);
 		}
 		protected internal virtual void ResolveDayAppearance(DateTime date, ref AppearanceData appData, ref AppearancePropFlags requestedProps, Owner owner)
 		{
@@ -805,6 +861,30 @@ namespace Infragistics.Win.UltraWinSchedule
 
 				this.weekDisplayMode = value;
 				this.DirtyControlChildElements(true);
+			}
+		}
+
+		protected internal override ToolTip ToolTipComponent
+		{
+			get { return this.toolTip; }
+		}
+
+		protected internal override void ConfigureToolTip()
+		{
+			this.toolTip.AutoPopDelay = 0;
+
+			if (this.ViewStyleResolved == ViewStyle.Office2007)
+			{
+				this.toolTip.DisplayStyle = ToolTipDisplayStyle.Office2007;
+				this.toolTip.InitialDelay = 250;
+			}
+			else
+			{
+				this.toolTip.DisplayStyle = ToolTipDisplayStyle.Standard;
+				this.toolTip.BackColor = SystemColors.Info;
+				this.toolTip.ForeColor = SystemColors.InfoText;
+				this.toolTip.BorderStyle = ToolTipBorderStyle.Solid;
+				this.toolTip.InitialDelay = 750;
 			}
 		}
 
@@ -1593,7 +1673,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		internal AccessibleObject GetRelativeDayAccessibleObject(UIElement group, DateTime date, int offset)
 		{
-			UIElement dayElement = group.GetDescendant(this.DayUIElementType, this.CalendarInfo.GetDay(date.AddDays(offset), false));
+			UIElement dayElement = group.GetDescendant(this.DayUIElementType, new object[] { this.CalendarInfo.GetDay(date.AddDays(offset), true) });
 			return dayElement != null ? dayElement.AccessibilityInstance : null;
 		}
 
