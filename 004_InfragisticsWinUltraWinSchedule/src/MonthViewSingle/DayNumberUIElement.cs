@@ -148,7 +148,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 						Border3DSide borderSides = day.BorderSides | Border3DSide.Top;
 						return borderSides;
 					default:
-						return Border3DSide.None;
+						return (Border3DSide)0;
 				}
 			}
 		}

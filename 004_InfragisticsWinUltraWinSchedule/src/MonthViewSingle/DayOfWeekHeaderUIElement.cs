@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
             get
 			{
 				if ( this.BorderStyle == UIElementBorderStyle.None )
-					return Border3DSide.None;
+					return (Border3DSide)0;
 
 				// override this functionality...
 				return this.GetBorderSides();

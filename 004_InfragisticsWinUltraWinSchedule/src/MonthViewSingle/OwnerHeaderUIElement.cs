@@ -503,7 +503,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			{
 				UltraMonthViewSingleBase monthViewSingle = this.UltraMonthViewSingleBase;
 				if ( monthViewSingle != null && 
-					 monthViewSingle.CalendarLook.ViewStyle == Infragistics.Win.ViewStyle.Office2007 )
+					 monthViewSingle.CalendarLook.ViewStyle == ViewStyle.Office2007 )
 					return Infragistics.Win.UltraWinScrollBar.ScrollBarViewStyle.Office2007;
 				return Infragistics.Win.UltraWinScrollBar.ScrollBarViewStyle.Standard;
 			}
@@ -515,7 +515,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			{
 				UltraMonthViewSingleBase monthViewSingle = this.UltraMonthViewSingleBase;
 				if ( monthViewSingle != null && 
-					 monthViewSingle.CalendarLook.ViewStyle == Infragistics.Win.ViewStyle.Office2007 )
+					 monthViewSingle.CalendarLook.ViewStyle == ViewStyle.Office2007 )
 					return EmbeddableElementDisplayStyle.Office2007NavButtons;
 				return EmbeddableElementDisplayStyle.Default;
 			}

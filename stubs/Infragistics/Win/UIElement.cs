@@ -23,7 +23,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class UIElement : IDisposable
+	public partial class UIElement : IDisposable
 	{
 		protected UIElement parentElement;
 		protected UIElementsCollection childElementsCollection;
