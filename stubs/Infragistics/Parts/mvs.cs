@@ -1,6 +1,5 @@
 // Members of the core stand-ins (stubs/Infragistics/Win) that the month and week view files call and that their owners'
-// declarations do not hold: keyboard navigation between sibling elements, the owner drop-down of a value list, an
-// editor's AcceptsReturn flag.
+// declarations do not hold: keyboard navigation between sibling elements.
 
 using System;
 using System.Drawing;
@@ -55,85 +54,5 @@ namespace Infragistics.Win
 
 			return best != null ? best.AccessibilityInstance : null;
 		}
-	}
-
-	public partial interface IValueList
-	{
-		bool IsDroppedDown { get; }
-
-		void Activate(IValueListOwner owner);
-
-		void DeActivate(IValueListOwner owner);
-
-		void DropDown(Rectangle rect, int selectedIndex, string text);
-	}
-
-	// The drop-down of a value list shown for an owner: a list box under the owner's rectangle; picking an item selects
-	// it and tells the owner, closing it tells the owner it closed up.
-	public partial class ValueList
-	{
-		private IValueListOwner activeOwner;
-		private ToolStripDropDown dropDown;
-		private int dropDownListMinWidth;
-
-		public int DropDownListMinWidth { get { return this.dropDownListMinWidth; } set { this.dropDownListMinWidth = value; } }
-
-		bool IValueList.IsDroppedDown
-		{
-			get { return this.dropDown != null && this.dropDown.Visible; }
-		}
-
-		void IValueList.Activate(IValueListOwner owner)
-		{
-			this.activeOwner = owner;
-		}
-
-		void IValueList.DeActivate(IValueListOwner owner)
-		{
-			if (this.activeOwner != owner)
-				return;
-
-			this.activeOwner = null;
-			if (this.dropDown != null)
-				this.dropDown.Close();
-		}
-
-		void IValueList.DropDown(Rectangle rect, int selectedIndex, string text)
-		{
-			IValueListOwner owner = this.activeOwner;
-			if (owner == null || owner.Control == null)
-				return;
-
-			ListBox listBox = new ListBox();
-			listBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			for (int i = 0; i < this.ValueListItems.Count; i++)
-				listBox.Items.Add(this.ValueListItems[i].DisplayText);
-
-			listBox.SelectedIndex = selectedIndex >= 0 && selectedIndex < listBox.Items.Count ? selectedIndex : this.FindStringExact(text);
-			listBox.Width = Math.Max(this.DropDownListWidth > 0 ? this.DropDownListWidth : rect.Width, this.dropDownListMinWidth);
-			listBox.Height = listBox.ItemHeight * Math.Max(1, Math.Min(this.ValueListItems.Count, this.MaxDropDownItems)) + 2;
-			listBox.Click += delegate
-			{
-				if (listBox.SelectedIndex < 0)
-					return;
-
-				this.SelectedIndex = listBox.SelectedIndex;
-				owner.OnSelectedItemChanged();
-				owner.OnSelectionChangeCommitted();
-				this.dropDown.Close();
-			};
-
-			this.dropDown = new ToolStripDropDown();
-			this.dropDown.Items.Add(new ToolStripControlHost(listBox) { AutoSize = false, Size = listBox.Size });
-			this.dropDown.Closed += delegate { owner.OnCloseUp(); };
-			this.dropDown.Show(new Point(rect.Left, rect.Bottom));
-		}
-	}
-
-	public partial class EditorWithText
-	{
-		private bool acceptsReturn;
-
-		public bool AcceptsReturn { get { return this.acceptsReturn; } set { this.acceptsReturn = value; } }
 	}
 }

@@ -18,7 +18,6 @@ namespace Infragistics.Win
 		Office2003,
 		VisualStudio2005,
 		Office2007,
-		Office2007NavButtons,
 	}
 
 	public enum HAlign
@@ -405,7 +404,7 @@ namespace Infragistics.Win
 
 	// Edits the value as text in an EmbeddableTextBox: entering edit mode shows the value's text, leaving it
 	// with applyChanges takes the text back as the value.
-	public partial class EditorWithText : EmbeddableEditorButtonBase, IEmbeddableTextBoxListener
+	public class EditorWithText : EmbeddableEditorButtonBase, IEmbeddableTextBoxListener
 	{
 		private EmbeddableEditorOwnerBase defaultOwner;
 		private EmbeddableTextBox textBox;

@@ -11,7 +11,7 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win
 {
-	public partial interface IValueList
+	public interface IValueList
 	{
 		string GetText(int index);
 
@@ -178,7 +178,7 @@ namespace Infragistics.Win
 		ValueListItems,
 	}
 
-	public partial class ValueList : SubObjectBase, IValueList, ICheckedItemList
+	public class ValueList : SubObjectBase, IValueList, ICheckedItemList
 	{
 		private ValueListSortStyle sortStyle;
 		private int maxDropDownItems = 8;
