@@ -254,7 +254,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 					if (!note.Visible || owner != null && !note.IsAssociatedWithOwner(owner))
 						continue;
 
-					NoteUIElement noteElement = monthArea != null ? monthArea.GetDescendant(typeof(NoteUIElement), new object[] { note }) as NoteUIElement : null;
+					NoteUIElement noteElement = FindChild(monthArea, typeof(NoteUIElement), note) as NoteUIElement;
 					if (noteElement == null)
 						continue;
 
@@ -285,7 +285,23 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 
 		private bool IsShownInWeek(Type elementType, object activity)
 		{
-			return this.Parent != null && this.Parent.GetDescendant(elementType, new object[] { activity }) != null;
+			return FindChild(this.Parent, elementType, activity) != null;
+		}
+
+		// The child of the container (the week row holds the multi-day activities, the month area the notes) of the
+		// given type that stands for the activity.
+		private static UIElement FindChild(UIElement container, Type elementType, object activity)
+		{
+			if (container == null)
+				return null;
+
+			foreach (UIElement child in container.ChildElements)
+			{
+				if (elementType.IsInstanceOfType(child) && child.GetContext(activity.GetType(), false) == activity)
+					return child;
+			}
+
+			return null;
 		}
 
 		private void AddActivityElement(UIElement element, ref Rectangle area, int height, int padding, int verticalPadding)
