@@ -95,8 +95,12 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				UltraMonthViewSingle control = (UltraMonthViewSingle)this.Control;
 				Rectangle rect = this.RectInsideBorders;
 				int headerHeight = Math.Min(rect.Height, control.GetDayHeaderHeight(this.date));
+				int height = rect.Height - headerHeight;
 
-				return new Rectangle(rect.Left, rect.Top + headerHeight, rect.Width, rect.Height - headerHeight);
+				if (control.ShowClickToAddIndicatorResolved)
+					height = Math.Max(0, height - control.GetAppointmentRectHeight(null));
+
+				return new Rectangle(rect.Left, rect.Top + headerHeight, rect.Width, height);
 			}
 		}
 
@@ -189,9 +193,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			dayNumber.Rect = dayNumberRect;
 			this.ChildElements.Add(dayNumber);
 
-			Day currentDay = control.CalendarInfo.GetDay(this.date, false);
-			if (currentDay == null)
-				return;
+			Day currentDay = control.CalendarInfo.GetDay(this.date, true);
 
 			Rectangle area = this.MultiDayActivityArea;
 			int padding = control.HorizontalActivityPadding;
@@ -231,8 +233,9 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 					if (!appointment.Visible || owner != null && !appointment.IsAssociatedWithOwner(owner) || this.IsShownInWeek(typeof(MultiDayAppointmentUIElement), appointment))
 						continue;
 
+					bool isClickToAdd = appointment == control.clickToAddAppointment;
 					int height = control.GetAppointmentRectHeight(appointment);
-					if (height + verticalPadding > area.Height)
+					if (!isClickToAdd && height + verticalPadding > area.Height)
 					{
 						overflow = true;
 						break;
@@ -242,7 +245,13 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 					if (element == null || element.Appointment != appointment)
 						element = new SingleDayAppointmentUIElement(this, appointment);
 
-					this.AddActivityElement(element, ref area, height, padding, verticalPadding);
+					if (isClickToAdd)
+					{
+						element.Rect = control.GetClickToAddIndicatorRect(rect);
+						this.ChildElements.Add(element);
+					}
+					else
+						this.AddActivityElement(element, ref area, height, padding, verticalPadding);
 				}
 			}
 
@@ -274,6 +283,9 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 					area = new Rectangle(area.Left, area.Top + height + verticalPadding, area.Width, area.Height - height - verticalPadding);
 				}
 			}
+
+			if (control.ShouldDisplayClickToAddAppointmentUIElement(control.ShowClickToAddIndicatorResolved, this.date, owner) && ClickToAddAppointmentUIElement.IsParent(this))
+				UltraScheduleControlBase.AddClickToAddAppointmentUIElement(this, control.GetClickToAddIndicatorRect(rect), true, false);
 
 			WeekUIElement week = this.Parent as WeekUIElement;
 			if (overflow && week != null && !control.HideMoreActivityIndicator)
@@ -309,6 +321,25 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			element.Rect = new Rectangle(area.Left + padding, area.Top, Math.Max(0, area.Width - padding * 2), height);
 			this.ChildElements.Add(element);
 			area = new Rectangle(area.Left, area.Top + height + verticalPadding, area.Width, area.Height - height - verticalPadding);
+		}
+
+		protected override void OnMouseHover()
+		{
+			base.OnMouseHover();
+
+			UltraMonthViewSingleBase control = (UltraMonthViewSingleBase)this.Control;
+			control.OnDayUIElementMouseHover(this, control.PointToClient(Control.MousePosition));
+		}
+
+		protected override bool WantsMouseHoverNotification
+		{
+			get { return ((UltraMonthViewSingleBase)this.Control).ShowClickToAddIndicatorResolved; }
+		}
+
+		protected override void OnMouseLeave()
+		{
+			base.OnMouseLeave();
+			((UltraMonthViewSingleBase)this.Control).OnDayUIElementMouseLeave(this);
 		}
 
 		public override bool IsAccessibleElement

@@ -1586,22 +1586,21 @@ namespace Infragistics.Win.UltraWinSchedule
 		internal Rectangle GetClickToAddIndicatorRect(Rectangle dayRect)
 		{
 			int height = Math.Min(this.GetAppointmentRectHeight(null), dayRect.Height);
-			return new Rectangle(dayRect.Left + this.HorizontalActivityPadding, dayRect.Top, Math.Max(0, dayRect.Width - this.HorizontalActivityPadding * 2), height);
+			return new Rectangle(dayRect.Left + this.HorizontalActivityPadding, dayRect.Bottom - height, Math.Max(0, dayRect.Width - this.HorizontalActivityPadding * 2), height);
 		}
 
 		internal void OnDayUIElementMouseHover(UIElement dayElement, Point point)
 		{
-			if (!this.ShowClickToAddIndicatorResolved || this.EditorInfoProvider.IsInEditMode)
-				return;
+			object date = dayElement.GetContext(typeof(DateTime), false);
+			Owner owner = dayElement.GetContext(typeof(Owner), true) as Owner;
 
-			dayElement.DirtyChildElements(true);
+			if (date is DateTime && this.ShouldDisplayClickToAddAppointmentUIElement(this.ShowClickToAddIndicatorResolved, (DateTime)date, owner))
+				UltraScheduleControlBase.AddClickToAddAppointmentUIElement(dayElement, this.GetClickToAddIndicatorRect(dayElement.RectInsideBorders), true, true);
 		}
 
 		internal void OnDayUIElementMouseLeave(UIElement dayElement)
 		{
-			if (this.ShowClickToAddIndicatorResolved)
-				dayElement.DirtyChildElements(true);
-
+			UltraScheduleControlBase.RemoveClickToAddAppointmentUIElement(dayElement, true);
 			this.toolTip.Hide();
 		}
 
