@@ -1748,6 +1748,11 @@ namespace Infragistics.Win.UltraWinSchedule
 		WeekHeaderClicked,
 		AfterPerformAction,
 		BeforePerformAction,
+		BeforeScroll,
+		AfterScroll,
+		MoreActivityIndicatorClicked,
+		BeforeActivitiesDeleted,
+		AfterActivitiesDeleted,
 	}
 
 	[Flags]
@@ -2260,6 +2265,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	public enum OwnerDisplayStyle
 	{
 		Merged,
+		Separate,
 	}
 
 	[Flags]
