@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class DateTimeIntervalsCollection
+	public partial class DateTimeIntervalsCollection
 	{
 	}
 
@@ -241,7 +241,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class Margins
+	public partial class Margins
 	{
 	}
 
@@ -436,7 +436,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class SchedulePrintUtilities
+	public partial class SchedulePrintUtilities
 	{
 	}
 }

@@ -183,7 +183,7 @@ namespace Infragistics.Win
 	}
 
 	// An appearance keeps the values set on it and tells its listeners when one changes.
-	public abstract class AppearanceBase : SubObjectBase
+	public abstract partial class AppearanceBase : SubObjectBase
 	{
 		private Color backColor = Color.Empty;
 		private Color foreColor = Color.Empty;
@@ -301,12 +301,12 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class AppearancesCollection : System.Collections.CollectionBase
+	public partial class AppearancesCollection : System.Collections.CollectionBase
 	{
 	}
 
 	// Holds an appearance for its owner, made on first use.
-	public class AppearanceHolder
+	public partial class AppearanceHolder
 	{
 		private AppearanceBase appearance;
 		private AppearancesCollection collection;

@@ -285,7 +285,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class ObjectStreamer
+	public partial class ObjectStreamer
 	{
 	}
 
@@ -455,11 +455,11 @@ namespace Infragistics.Win.Printing
 	{
 	}
 
-	public class PagePrintingEventArgs : System.EventArgs
+	public partial class PagePrintingEventArgs : System.EventArgs
 	{
 	}
 
-	public class UltraPrintDocument : System.Drawing.Printing.PrintDocument
+	public partial class UltraPrintDocument : System.Drawing.Printing.PrintDocument
 	{
 		protected virtual void DeserializeProperty(SerializationEntry entry)
 		{
@@ -515,7 +515,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 namespace Infragistics.Win.UltraWinScrollBar
 {
-	public class ScrollBarInfo
+	public partial class ScrollBarInfo
 	{
 	}
 

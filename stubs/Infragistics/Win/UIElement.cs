@@ -8,7 +8,7 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
-	public class UIElementsCollection : CollectionBase
+	public partial class UIElementsCollection : CollectionBase
 	{
 		public UIElement this[int index] { get { return (UIElement)this.InnerList[index]; } }
 
