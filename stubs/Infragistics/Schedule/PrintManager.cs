@@ -305,14 +305,18 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
 			}
 		}
 
-		// The views show the calendar's (alternate) selection: the print controls show the page's dates
-		// through the alternate selection, which EndPrint gives back to the user.
+		// The day, week and month views show the calendar's (alternate) selection: the print controls show the
+		// page's dates through the alternate selection, which EndPrint gives back to the user. A multi-month view
+		// scrolls to the page's first month.
 		private void ShowPageDates(UltraScheduleControlBase control)
 		{
-			if (control is UltraTimelineView)
-				return;
-			control.UseAlternateSelectedDateRanges = true;
-			control.CalendarInfo.AlternateSelectedDateRanges.Add(this.PageStartDate, this.PageEndDate.Date, true);
+			if (control is UltraMonthViewMulti)
+				((UltraMonthViewMulti)control).EnsureVisible(control.CalendarInfo.GetMonth(this.PageStartDate));
+			else if (!(control is UltraTimelineView))
+			{
+				control.UseAlternateSelectedDateRanges = true;
+				control.CalendarInfo.AlternateSelectedDateRanges.Add(this.PageStartDate, this.PageEndDate.Date, true);
+			}
 		}
 
 		// Lays the print control out on the page body and the schedule controls on their placeholders.
