@@ -213,7 +213,7 @@ namespace Infragistics.Win.Printing
 		private ColorRenderMode printColorStyle;
 		private SubObjectPropChangeEventHandler subObjectPropChangeHandler;
 
-		public event SubObjectPropChangeEventHandler PropChanged;
+		public event PropertyChangedEventHandler PropertyChanged;
 
 		public UltraPrintDocument(IContainer container)
 		{
@@ -242,9 +242,9 @@ namespace Infragistics.Win.Printing
 
 		protected void NotifyPropChange(Enum propId, PropChangeInfo trigger)
 		{
-			SubObjectPropChangeEventHandler handler = this.PropChanged;
+			PropertyChangedEventHandler handler = this.PropertyChanged;
 			if (handler != null)
-				handler(new PropChangeInfo(this, propId, trigger));
+				handler(this, new PropertyChangedEventArgs(new PropChangeInfo(this, propId, trigger)));
 		}
 
 		// Each page goes through OnPagePrinting, then (unless cancelled) OnPrintPageBody, then OnPagePrinted.
