@@ -306,8 +306,8 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
 		}
 
 		// The day, week and month views show the calendar's (alternate) selection: the print controls show the
-		// page's dates through the alternate selection, which EndPrint gives back to the user. A multi-month view
-		// scrolls to the page's first month.
+		// page's dates through the alternate selection, which EndPrint gives back to the user. A day view starts at
+		// the document's start time; a multi-month view scrolls to the page's first month.
 		private void ShowPageDates(UltraScheduleControlBase control)
 		{
 			if (control is UltraMonthViewMulti)
@@ -316,6 +316,8 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
 			{
 				control.UseAlternateSelectedDateRanges = true;
 				control.CalendarInfo.AlternateSelectedDateRanges.Add(this.PageStartDate, this.PageEndDate.Date, true);
+				if (control is UltraDayView)
+					((UltraDayView)control).EnsureTimeSlotVisible(this.printDocument.StartTimeResolved.Hours, this.printDocument.StartTimeResolved.Minutes, true);
 			}
 		}
 
@@ -332,11 +334,21 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
 			element.DirtyChildElements(false);
 			element.VerifyChildElements(true);
 
-			ScheduleControlPlaceHolderUIElement placeHolder = (ScheduleControlPlaceHolderUIElement)element.GetDescendant(typeof(ScheduleControlPlaceHolderUIElement));
-			if (placeHolder != null && placeHolder.ScheduleControl != null)
-				placeHolder.ScheduleControl.Bounds = placeHolder.Rect;
+			PlaceScheduleControls(element);
 
 			e.HasMorePages = !this.pageInfo.IsLastPageInLogicalPage || this.HasMoreLogicalPages();
+		}
+
+		// Each placeholder's schedule control takes the placeholder's rectangle.
+		private static void PlaceScheduleControls(UIElement element)
+		{
+			foreach (UIElement child in element.ChildElements)
+			{
+				ScheduleControlPlaceHolderUIElement placeHolder = child as ScheduleControlPlaceHolderUIElement;
+				if (placeHolder != null && placeHolder.ScheduleControl != null)
+					placeHolder.ScheduleControl.Bounds = placeHolder.Rect;
+				PlaceScheduleControls(child);
+			}
 		}
 
 		private bool HasMoreLogicalPages()
