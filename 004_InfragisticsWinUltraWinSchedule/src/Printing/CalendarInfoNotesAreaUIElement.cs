@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
 
             // The old children are kept aside so their note elements can be reused instead of
             // recreated each layout.
-            UIElementsCollection originalChildElementsCollection = this.childElementsCollection;
+            ArrayList originalChildElementsCollection = this.childElementsCollection;
             this.childElementsCollection = null;
             this.ChildElements.Clear();
 

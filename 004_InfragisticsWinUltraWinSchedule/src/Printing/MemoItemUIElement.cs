@@ -59,7 +59,7 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
 		/// workRect with that row's height taken off its top. For example, a workRect at Y=100 with
 		/// Height=300 and a row height of 20 comes back at Y=120 with Height=280.
 		/// </summary>
-		private Rectangle PositionLabelAndValueElements( UIElementsCollection oldElements, string label, string value, int labelWidth, int valueWidth, int height, Rectangle workRect )
+		private Rectangle PositionLabelAndValueElements( ArrayList oldElements, string label, string value, int labelWidth, int valueWidth, int height, Rectangle workRect )
 		{
 			string labelStr = label;
 			string valueStr = value;
@@ -109,7 +109,7 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
 			// The old child list is detached and the collection is nulled, so ChildElements builds
 			// a fresh list. Elements needed again are pulled out of oldElements, and any left
 			// there are dropped.
-			UIElementsCollection oldElements = this.childElementsCollection;
+			ArrayList oldElements = this.childElementsCollection;
 			this.childElementsCollection = null;
 
 			this.ChildElements.Clear();

@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
         /// one; a second section of the same type gets a different instance because extraction
         /// removes it.
         /// </summary>
-        private UIElement CreateTriFoldSectionElement(UIElementsCollection oldElements, TriFoldSectionStyle sectionStyle)
+        private UIElement CreateTriFoldSectionElement(ArrayList oldElements, TriFoldSectionStyle sectionStyle)
         {
             switch (sectionStyle)
             {
@@ -173,7 +173,7 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
             if (calendarDetails == null || calendarDetails.Length == 0)
                 return;
 
-            UIElementsCollection oldElements = this.childElementsCollection;
+            ArrayList oldElements = this.childElementsCollection;
             
             // Setting the child elements collection to null will allow
             // the control to treat any setting as temporary.
@@ -240,7 +240,7 @@ namespace Infragistics.Win.UltraWinSchedule.Printing
             if (memoItems == null || memoItems.Length == 0)
                 return;
 
-            UIElementsCollection oldElements = this.childElementsCollection;
+            ArrayList oldElements = this.childElementsCollection;
 
             // Setting the child elements collection to null will allow
             // the control to treat any setting as temporary.

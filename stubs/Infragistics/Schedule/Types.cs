@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public partial class DateTimeIntervalsCollection
+	public class DateTimeIntervalsCollection
 	{
 	}
 

@@ -183,7 +183,7 @@ namespace Infragistics.Win
 	}
 
 	// An appearance keeps the values set on it and tells its listeners when one changes.
-	public abstract partial class AppearanceBase : SubObjectBase
+	public abstract class AppearanceBase : SubObjectBase
 	{
 		private Color backColor = Color.Empty;
 		private Color foreColor = Color.Empty;
@@ -301,12 +301,12 @@ namespace Infragistics.Win
 	{
 	}
 
-	public partial class AppearancesCollection : System.Collections.CollectionBase
+	public class AppearancesCollection : System.Collections.CollectionBase
 	{
 	}
 
 	// Holds an appearance for its owner, made on first use.
-	public partial class AppearanceHolder
+	public class AppearanceHolder
 	{
 		private AppearanceBase appearance;
 		private AppearancesCollection collection;

@@ -515,7 +515,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 namespace Infragistics.Win.UltraWinScrollBar
 {
-	public partial class ScrollBarInfo
+	public class ScrollBarInfo
 	{
 	}
 

@@ -8,7 +8,7 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
-	public partial class UIElementsCollection : CollectionBase
+	public class UIElementsCollection : CollectionBase
 	{
 		public UIElement this[int index] { get { return (UIElement)this.InnerList[index]; } }
 
