@@ -162,11 +162,4 @@ namespace Infragistics.Win.UltraWinSchedule
 		// The appearance properties a note's printed text is drawn with.
 		internal const AppearancePropFlags NoteTextAppearancePropFlags = AppearancePropFlags.FontData | AppearancePropFlags.ForeColor | AppearancePropFlags.TextHAlign | AppearancePropFlags.TextVAlign | AppearancePropFlags.TextTrimming;
 	}
-
-	public partial class UltraTimelineView
-	{
-		private DefaultableBoolean useFlatMode;
-
-		public DefaultableBoolean UseFlatMode { get { return this.useFlatMode; } set { this.useFlatMode = value; } }
-	}
 }
