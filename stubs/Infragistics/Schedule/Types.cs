@@ -237,7 +237,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class Margins
+	public partial class Margins
 	{
 	}
 
@@ -422,7 +422,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class SchedulePrintUtilities
+	public partial class SchedulePrintUtilities
 	{
 	}
 }
