@@ -11,11 +11,6 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win
 {
-	public enum AlphaBlendMode
-	{
-		Default,
-	}
-
 	public static partial class DrawUtility
 	{
 		// Fills the visible part of the rectangle with the appearance's back colour, in grey for a grey-scale print.
