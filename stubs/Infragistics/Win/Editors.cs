@@ -641,16 +641,19 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class TextUIElement : UIElement
+	public class TextUIElement : TextUIElementBase
 	{
-		private string text;
+		private bool trackCharactersRendered;
 
 		public TextUIElement(UIElement parent, string text) : base(parent)
 		{
-			this.text = text;
+			this.Text = text;
 		}
 
-		public string Text { get { return this.text; } set { this.text = value; } }
+		// Whether the element notes how much of its text fit; the stand-in draws no text, so all of it counts as shown.
+		public bool TrackCharactersRendered { get { return this.trackCharactersRendered; } set { this.trackCharactersRendered = value; } }
+
+		public bool IsTextFullyVisible { get { return true; } }
 
 		public HAlign TextHAlign;
 		public VAlign TextVAlign;
@@ -667,17 +670,18 @@ namespace Infragistics.Win
 
 		public int GetLineCount()
 		{
-			return this.text == null ? 1 : this.text.Split('\n').Length;
+			return this.Text == null ? 1 : this.Text.Split('\n').Length;
 		}
 
 		// The zero-based line holding the character at the given position.
 		public int GetLineNumber(int charIndex)
 		{
-			if (this.text == null)
+			string text = this.Text;
+			if (text == null)
 				return 0;
 			int line = 0;
-			for (int i = 0; i < charIndex && i < this.text.Length; i++)
-				if (this.text[i] == '\n')
+			for (int i = 0; i < charIndex && i < text.Length; i++)
+				if (text[i] == '\n')
 					line++;
 			return line;
 		}

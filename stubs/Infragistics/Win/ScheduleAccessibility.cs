@@ -31,6 +31,8 @@ namespace Infragistics.Win
 
 		public UIElement UIElement { get { return this.uiElement; } }
 
+		public AccessibleObject AccessibleObject { get { return this; } }
+
 		public override AccessibleRole Role { get { return this.role; } }
 
 		public override string Name { get { return this.name; } set { this.name = value; } }

@@ -41,6 +41,8 @@ namespace Infragistics.Win
 {
 	public class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
 	{
+		public System.Windows.Forms.AccessibleObject AccessibleObject { get { return this; } }
+
 		protected virtual System.Windows.Forms.Control GetMarshallingControl()
 		{
 			return default(System.Windows.Forms.Control);
@@ -92,8 +94,34 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class ButtonUIElement : UIElement
+	// A button element keeps its pressed and mouse state.
+	public class ButtonUIElementBase : UIElement
 	{
+		private UIElementButtonState buttonState;
+		private bool pushed;
+
+		public ButtonUIElementBase(UIElement parent) : base(parent)
+		{
+		}
+
+		public UIElementButtonState ButtonState { get { return this.buttonState; } set { this.buttonState = value; } }
+		public bool Pushed { get { return this.pushed; } set { this.pushed = value; } }
+		public bool IsMouseOver { get { return (this.buttonState & UIElementButtonState.MouseOver) != 0; } }
+		public bool IsMouseDownAndOver { get { return (this.buttonState & UIElementButtonState.MouseDownAndOver) == UIElementButtonState.MouseDownAndOver; } }
+		public virtual bool CanClickButton { get { return this.Enabled; } }
+
+		protected void ResetCaptureFlags()
+		{
+			this.buttonState &= ~UIElementButtonState.MouseDown;
+		}
+	}
+
+	public class ButtonUIElement : ButtonUIElementBase
+	{
+		public string Text;
+		public HAlign TextHAlign;
+		public VAlign TextVAlign;
+
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
 		protected virtual void OnButtonStateChange()
 		{
@@ -121,7 +149,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class DropDownButtonUIElement : UIElement
+	public class DropDownButtonUIElement : ButtonUIElementBase
 	{
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
 		protected virtual void InitializeDefaultAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
@@ -133,7 +161,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class EditorWithTextBaseDropDownButtonUIElement : UIElement
+	public class EditorWithTextBaseDropDownButtonUIElement : ButtonUIElementBase
 	{
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
 		public EditorWithTextBaseDropDownButtonUIElement(UIElement parent) : base(parent)
@@ -155,6 +183,10 @@ namespace Infragistics.Win
 
 	public class HeaderUIElementBase : UIElement
 	{
+		private UIElementButtonState headerState;
+
+		public UIElementButtonState HeaderState { get { return this.headerState; } set { this.headerState = value; } }
+
 		protected virtual bool ActiveThemeMouseTracking { get { return default(bool); } }
 		public virtual bool Adjustable { get { return default(bool); } }
 		public virtual void ApplyAdjustment(Point delta)
@@ -270,10 +302,49 @@ namespace Infragistics.Win
 	{
 	}
 
+	// Draws an image in its rectangle: scaled to it, or at its own size (centred when asked).
 	public class ImageUIElement : UIElement
 	{
-		public ImageUIElement(UIElement parent) : base(parent)
+		private Image image;
+		private bool scaled = true;
+		private bool centerImage;
+		private System.Drawing.Imaging.ColorMap[] colorMaps;
+
+		public ImageUIElement(UIElement parent, Image image) : base(parent)
 		{
+			this.image = image;
+		}
+
+		public Image Image { get { return this.image; } set { this.image = value; } }
+		public bool Scaled { get { return this.scaled; } set { this.scaled = value; } }
+		public bool CenterImage { get { return this.centerImage; } set { this.centerImage = value; } }
+		public System.Drawing.Imaging.ColorMap[] ColorMaps { get { return this.colorMaps; } set { this.colorMaps = value; } }
+
+		protected void InitImageElement(Image image)
+		{
+			this.image = image;
+		}
+
+		protected override void DrawImage(ref UIElementDrawParams drawParams)
+		{
+			if (this.image == null || drawParams.Graphics == null)
+				return;
+			Rectangle rect = this.Rect;
+			if (!this.scaled)
+			{
+				Size size = this.image.Size;
+				rect = this.centerImage ? new Rectangle(rect.X + (rect.Width - size.Width) / 2, rect.Y + (rect.Height - size.Height) / 2, size.Width, size.Height) : new Rectangle(rect.Location, size);
+			}
+			if (this.colorMaps == null)
+			{
+				drawParams.Graphics.DrawImage(this.image, rect);
+				return;
+			}
+			using (System.Drawing.Imaging.ImageAttributes attributes = new System.Drawing.Imaging.ImageAttributes())
+			{
+				attributes.SetRemapTable(this.colorMaps);
+				drawParams.Graphics.DrawImage(this.image, rect, 0, 0, this.image.Width, this.image.Height, GraphicsUnit.Pixel, attributes);
+			}
 		}
 	}
 
@@ -293,13 +364,20 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class ScrollButtonUIElement : UIElement
+	public class ScrollButtonUIElement : ButtonUIElementBase
 	{
 		protected virtual bool BaseArrowSizeOnSystemSize { get { return default(bool); } }
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
-		public ScrollButtonUIElement(UIElement parent) : base(parent)
+		private ScrollButton scrollButtonType;
+		private bool drawFilledScrollArrow = true;
+
+		public ScrollButtonUIElement(UIElement parent, ScrollButton scrollButtonType) : base(parent)
 		{
+			this.scrollButtonType = scrollButtonType;
 		}
+
+		public ScrollButton ScrollButtonType { get { return this.scrollButtonType; } set { this.scrollButtonType = value; } }
+		public bool DrawFilledScrollArrow { get { return this.drawFilledScrollArrow; } set { this.drawFilledScrollArrow = value; } }
 	}
 
 	public class SelectionStrategyBase
@@ -515,19 +593,129 @@ namespace Infragistics.Win.UltraWinEditors
 
 namespace Infragistics.Win.UltraWinScrollBar
 {
-	public class ScrollBarInfo
+	// A scroll bar's range and position, as a Windows scroll bar keeps them: the value runs from Minimum to
+	// Maximum - LargeChange + 1. Setting the value raises ValueChanged; Scroll is raised by the scroll bar element.
+	public class ScrollBarInfo : IDisposable
 	{
+		private Control control;
+		private Orientation orientation;
+		private AppearancesCollection appearances;
+		private ScrollBarLook scrollBarLook;
+		private ScrollBarViewStyle viewStyle;
+		private int minimum;
+		private int maximum = 100;
+		private int value;
+		private int smallChange = 1;
+		private int largeChange = 10;
+		private bool enabled = true;
+
+		public event ScrollEventHandler Scroll;
+		public event EventHandler ValueChanged;
+
+		public ScrollBarInfo(Control control, Orientation orientation, AppearancesCollection appearances)
+		{
+			this.control = control;
+			this.orientation = orientation;
+			this.appearances = appearances;
+		}
+
+		public Control Control { get { return this.control; } }
+		public Orientation Orientation { get { return this.orientation; } }
+		public ScrollBarLook ScrollBarLook { get { return this.scrollBarLook; } set { this.scrollBarLook = value; } }
+		public ScrollBarViewStyle ViewStyle { get { return this.viewStyle; } set { this.viewStyle = value; } }
+		public bool Enabled { get { return this.enabled; } set { this.enabled = value; } }
+		public int Minimum { get { return this.minimum; } set { this.minimum = value; } }
+		public int Maximum { get { return this.maximum; } set { this.maximum = value; } }
+		public int SmallChange { get { return this.smallChange; } set { this.smallChange = value; } }
+		public int LargeChange { get { return this.largeChange; } set { this.largeChange = value; } }
+
+		// The largest value the thumb can be dragged to.
+		public int MaximumDragValue { get { return Math.Max(this.minimum, this.maximum - this.largeChange + 1); } }
+
+		public int Value
+		{
+			get { return this.value; }
+			set
+			{
+				if (this.value == value)
+					return;
+				this.value = value;
+				if (this.ValueChanged != null)
+					this.ValueChanged(this, EventArgs.Empty);
+			}
+		}
+
+		public void Initialize(int minimum, int maximum, int smallChange, int largeChange)
+		{
+			this.minimum = minimum;
+			this.maximum = maximum;
+			this.smallChange = smallChange;
+			this.largeChange = largeChange;
+			this.Value = Math.Max(minimum, Math.Min(this.value, this.MaximumDragValue));
+		}
+
+		// Moves the value as the user would, raising Scroll before the change.
+		public void PerformScroll(ScrollEventType type, int newValue)
+		{
+			newValue = Math.Max(this.minimum, Math.Min(newValue, this.MaximumDragValue));
+			if (this.Scroll != null)
+				this.Scroll(this, new ScrollEventArgs(type, this.value, newValue, this.orientation == Orientation.Horizontal ? ScrollOrientation.HorizontalScroll : ScrollOrientation.VerticalScroll));
+			this.Value = newValue;
+		}
+
+		public void Dispose()
+		{
+			this.Scroll = null;
+			this.ValueChanged = null;
+		}
 	}
 
 	public class ScrollBarLook : SubObjectBase
 	{
+		private AppearancesCollection appearances;
+
+		public ScrollBarLook(AppearancesCollection appearances)
+		{
+			this.appearances = appearances;
+		}
+
+		public void InitializeAppearances(AppearancesCollection appearances)
+		{
+			this.appearances = appearances;
+		}
+
+		public bool ShouldSerialize()
+		{
+			return false;
+		}
+
+		public void Reset()
+		{
+		}
+
+		public static int GetHorizontalScrollBarHeightResolved(ScrollBarLook look, ComponentRole role)
+		{
+			return SystemInformation.HorizontalScrollBarHeight;
+		}
+
+		public static int GetVerticalScrollBarWidthResolved(ScrollBarLook look, ComponentRole role)
+		{
+			return SystemInformation.VerticalScrollBarWidth;
+		}
 	}
 
 	public class ScrollBarUIElement : UIElement
 	{
-		public ScrollBarUIElement(UIElement parent) : base(parent)
+		private ScrollBarInfo scrollBarInfo;
+
+		public ScrollBarUIElement(UIElement parent, ScrollBarInfo scrollBarInfo) : base(parent)
 		{
+			this.scrollBarInfo = scrollBarInfo;
 		}
+
+		public ScrollBarInfo ScrollBarInfo { get { return this.scrollBarInfo; } }
+
+		public Orientation Orientation { get { return this.scrollBarInfo.Orientation; } }
 	}
 }
 
@@ -608,9 +796,13 @@ namespace Infragistics.Win
 
 	public class TextUIElementBase : UIElement
 	{
+		private string text;
+
 		public TextUIElementBase(UIElement parent) : base(parent)
 		{
 		}
+
+		public string Text { get { return this.text; } set { this.text = value; } }
 	}
 
 	public class ValidatorManager

@@ -8,18 +8,48 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
-	public class UIElementsCollection : CollectionBase
+	public class UIElementsCollection : ArrayList
 	{
-		public UIElement this[int index] { get { return (UIElement)this.InnerList[index]; } }
+		public new UIElement this[int index] { get { return (UIElement)base[index]; } }
 
 		public void Add(UIElement element)
 		{
-			this.InnerList.Add(element);
+			base.Add(element);
 		}
 
 		public void Remove(UIElement element)
 		{
-			this.InnerList.Remove(element);
+			base.Remove(element);
+		}
+
+		public new UIElementEnumerator GetEnumerator()
+		{
+			return new UIElementEnumerator(this);
+		}
+
+		public class UIElementEnumerator : IEnumerator
+		{
+			private UIElementsCollection collection;
+			private int index = -1;
+
+			public UIElementEnumerator(UIElementsCollection collection)
+			{
+				this.collection = collection;
+			}
+
+			public UIElement Current { get { return this.collection[this.index]; } }
+
+			object IEnumerator.Current { get { return this.Current; } }
+
+			public bool MoveNext()
+			{
+				return ++this.index < this.collection.Count;
+			}
+
+			public void Reset()
+			{
+				this.index = -1;
+			}
 		}
 	}
 
@@ -27,7 +57,8 @@ namespace Infragistics.Win
 	{
 		protected UIElement parentElement;
 		protected UIElementsCollection childElementsCollection;
-		private Rectangle rect;
+		protected Rectangle rectValue;
+		private IToolTipItem toolTipItem;
 		private bool childElementsDirty = true;
 		private bool disposed;
 		private object primaryContext;
@@ -42,9 +73,9 @@ namespace Infragistics.Win
 
 		public virtual Control Control { get { return this.parentElement != null ? this.parentElement.Control : null; } }
 
-		public virtual Rectangle Rect { get { return this.rect; } set { this.rect = value; this.childElementsDirty = true; } }
+		public virtual Rectangle Rect { get { return this.rectValue; } set { this.rectValue = value; this.childElementsDirty = true; } }
 
-		public virtual Rectangle RectInsideBorders { get { return this.rect; } }
+		public virtual Rectangle RectInsideBorders { get { return this.rectValue; } }
 
 		public bool Disposed { get { return this.disposed; } }
 
@@ -131,13 +162,19 @@ namespace Infragistics.Win
 		}
 
 		// Takes an element of the given type out of the old children so it can be reused.
-		protected static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove)
+		protected static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove)
+		{
+			return ExtractExistingElement(elements, type, remove, null);
+		}
+
+		// The same, of an element that stands for the given context when one is given.
+		protected static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove, object context)
 		{
 			if (elements == null)
 				return null;
 			foreach (UIElement element in elements)
 			{
-				if (type.IsInstanceOfType(element))
+				if (type.IsInstanceOfType(element) && (context == null || object.Equals(element.primaryContext, context)))
 				{
 					if (remove)
 						elements.Remove(element);
@@ -158,7 +195,7 @@ namespace Infragistics.Win
 			Control control = this.Control;
 			if (control == null || control.IsDisposed)
 				return;
-			control.Invalidate(this.rect);
+			control.Invalidate(this.rectValue);
 			if (update)
 				control.Update();
 		}
@@ -169,6 +206,16 @@ namespace Infragistics.Win
 		public bool IsContextOfType(Type type)
 		{
 			return this.primaryContext != null && type.IsInstanceOfType(this.primaryContext);
+		}
+
+		public static bool IsContextOfType(UIElement element, Type type)
+		{
+			return element != null && element.IsContextOfType(type);
+		}
+
+		public object GetContext(Type type)
+		{
+			return this.GetContext(type, true);
 		}
 
 		// The context of the given type this element (or, when asked, an element above it) stands for.
@@ -236,13 +283,13 @@ namespace Infragistics.Win
 		// The part of the element not clipped away by the elements above it.
 		public Rectangle ClipRect
 		{
-			get { return this.parentElement == null ? this.rect : Rectangle.Intersect(this.rect, this.parentElement.ClipRect); }
+			get { return this.parentElement == null ? this.rectValue : Rectangle.Intersect(this.rectValue, this.parentElement.ClipRect); }
 		}
 
 		// Moves the element and its children.
 		public void Offset(int deltaX, int deltaY)
 		{
-			this.rect.Offset(deltaX, deltaY);
+			this.rectValue.Offset(deltaX, deltaY);
 			if (this.childElementsCollection != null)
 				foreach (UIElement child in this.childElementsCollection)
 					child.Offset(deltaX, deltaY);
@@ -283,10 +330,10 @@ namespace Infragistics.Win
 
 		public virtual bool Contains(Point point, bool ignoreClipping)
 		{
-			return this.rect.Contains(point);
+			return this.rectValue.Contains(point);
 		}
 
-		public virtual bool IsElementDrawn { get { return !this.disposed && this.rect.Width > 0 && this.rect.Height > 0; } }
+		public virtual bool IsElementDrawn { get { return !this.disposed && this.rectValue.Width > 0 && this.rectValue.Height > 0; } }
 
 		public virtual Region Region { get { return null; } }
 
@@ -372,6 +419,29 @@ namespace Infragistics.Win
 
 		protected virtual void OnNewDeltaY(int newDeltaY)
 		{
+		}
+
+		// The element that shows a tool tip for this one.
+		public virtual IToolTipItem ToolTipItem { get { return this.toolTipItem; } set { this.toolTipItem = value; } }
+
+		// Inverts the rectangle on the screen; a second call with the same rectangle undoes it.
+		protected void InvertRect(Rectangle rect)
+		{
+			Control control = this.Control;
+			if (control != null && control.IsHandleCreated)
+				ControlPaint.FillReversibleRectangle(control.RectangleToScreen(rect), Color.Black);
+		}
+
+		// The accessible object of the accessible element under the screen point, or null.
+		public AccessibleObject HitTest(int x, int y)
+		{
+			Control control = this.Control;
+			if (control == null)
+				return null;
+			for (UIElement element = this.ElementFromPoint(control.PointToClient(new Point(x, y))); element != null; element = element.parentElement)
+				if (element.IsAccessibleElement)
+					return element.AccessibilityInstance;
+			return null;
 		}
 
 		public void Dispose()
