@@ -105,6 +105,7 @@ namespace Infragistics.Win
 		AllRenderingProps = 0xFFFFFFFFFF & ~Cursor,
 		AllRenderingRelated = AllRenderingProps,
 		AllRenderAndCursor = AllRenderingProps | Cursor,
+		AppearanceData = AllRenderAndCursor,
 	}
 
 	public enum AppearancePropIds
@@ -135,6 +136,15 @@ namespace Infragistics.Win
 		ForegroundAlpha,
 		ImageHAlign,
 		ImageVAlign,
+		ForeColorDisabled,
+		ImageAlpha,
+		ImageBackgroundAlpha,
+		ImageBackgroundDisabled,
+		ImageBackgroundOrigin,
+		ImageBackgroundStretchMargins,
+		ImageBackgroundStyle,
+		TextTrimming,
+		ThemedElementAlpha,
 	}
 
 	public class FontData
@@ -182,29 +192,85 @@ namespace Infragistics.Win
 		}
 	}
 
-	// An appearance keeps the values set on it and tells its listeners when one changes.
+	public enum GradientAlignment
+	{
+		Default,
+		Element,
+		Container,
+		Form,
+		Client,
+	}
+
+	public enum BackHatchStyle
+	{
+		Default,
+		None,
+	}
+
+	public enum ImageBackgroundOrigin
+	{
+		Default,
+		Element,
+		Container,
+		Form,
+	}
+
+	public class ImageBackgroundStretchMargins
+	{
+	}
+
+	// An appearance keeps the values set on it and tells its listeners when one changes; a value equal to the
+	// type's default counts as not set.
 	public abstract class AppearanceBase : SubObjectBase
 	{
-		private Color backColor = Color.Empty;
-		private Color foreColor = Color.Empty;
-		private Color borderColor = Color.Empty;
+		private System.Collections.Generic.Dictionary<AppearancePropFlags, object> values = new System.Collections.Generic.Dictionary<AppearancePropFlags, object>();
 		private FontData fontData;
-		private Alpha themedElementAlpha;
-		private Image imageBackground;
-		private ImageBackgroundStyle imageBackgroundStyle;
-		private object image;
-		private Cursor cursor;
-		private HAlign textHAlign;
 
-		public Color BackColor { get { return this.backColor; } set { this.backColor = value; this.NotifyPropChange(AppearancePropIds.BackColor); } }
-		public Color ForeColor { get { return this.foreColor; } set { this.foreColor = value; this.NotifyPropChange(AppearancePropIds.ForeColor); } }
-		public Color BorderColor { get { return this.borderColor; } set { this.borderColor = value; this.NotifyPropChange(AppearancePropIds.BorderColor); } }
-		public Alpha ThemedElementAlpha { get { return this.themedElementAlpha; } set { this.themedElementAlpha = value; } }
-		public Image ImageBackground { get { return this.imageBackground; } set { this.imageBackground = value; this.NotifyPropChange(AppearancePropIds.ImageBackground); } }
-		public ImageBackgroundStyle ImageBackgroundStyle { get { return this.imageBackgroundStyle; } set { this.imageBackgroundStyle = value; } }
-		public object Image { get { return this.image; } set { this.image = value; this.NotifyPropChange(AppearancePropIds.Image); } }
-		public Cursor Cursor { get { return this.cursor; } set { this.cursor = value; this.NotifyPropChange(AppearancePropIds.Cursor); } }
-		public HAlign TextHAlign { get { return this.textHAlign; } set { this.textHAlign = value; this.NotifyPropChange(AppearancePropIds.TextHAlign); } }
+		private T Get<T>(AppearancePropFlags prop)
+		{
+			object value;
+			return this.values.TryGetValue(prop, out value) ? (T)value : default(T);
+		}
+
+		private void Set<T>(AppearancePropFlags prop, T value, AppearancePropIds propId)
+		{
+			if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(value, default(T)))
+				this.values.Remove(prop);
+			else
+				this.values[prop] = value;
+			this.NotifyPropChange(propId);
+		}
+
+		public Color BackColor { get { return this.Get<Color>(AppearancePropFlags.BackColor); } set { this.Set(AppearancePropFlags.BackColor, value, AppearancePropIds.BackColor); } }
+		public Color BackColor2 { get { return this.Get<Color>(AppearancePropFlags.BackColor2); } set { this.Set(AppearancePropFlags.BackColor2, value, AppearancePropIds.BackColor2); } }
+		public Color BackColorDisabled { get { return this.Get<Color>(AppearancePropFlags.BackColorDisabled); } set { this.Set(AppearancePropFlags.BackColorDisabled, value, AppearancePropIds.BackColorDisabled); } }
+		public Color BackColorDisabled2 { get { return this.Get<Color>(AppearancePropFlags.BackColorDisabled2); } set { this.Set(AppearancePropFlags.BackColorDisabled2, value, AppearancePropIds.BackColorDisabled2); } }
+		public Alpha BackColorAlpha { get { return this.Get<Alpha>(AppearancePropFlags.BackColorAlpha); } set { this.Set(AppearancePropFlags.BackColorAlpha, value, AppearancePropIds.BackColorAlpha); } }
+		public BackHatchStyle BackHatchStyle { get { return this.Get<BackHatchStyle>(AppearancePropFlags.BackHatchStyle); } set { this.Set(AppearancePropFlags.BackHatchStyle, value, AppearancePropIds.BackHatchStyle); } }
+		public GradientStyle BackGradientStyle { get { return this.Get<GradientStyle>(AppearancePropFlags.BackGradientStyle); } set { this.Set(AppearancePropFlags.BackGradientStyle, value, AppearancePropIds.BackGradientStyle); } }
+		public GradientAlignment BackGradientAlignment { get { return this.Get<GradientAlignment>(AppearancePropFlags.BackGradientAlignment); } set { this.Set(AppearancePropFlags.BackGradientAlignment, value, AppearancePropIds.BackGradientAlignment); } }
+		public Color ForeColor { get { return this.Get<Color>(AppearancePropFlags.ForeColor); } set { this.Set(AppearancePropFlags.ForeColor, value, AppearancePropIds.ForeColor); } }
+		public Color ForeColorDisabled { get { return this.Get<Color>(AppearancePropFlags.ForeColorDisabled); } set { this.Set(AppearancePropFlags.ForeColorDisabled, value, AppearancePropIds.ForeColorDisabled); } }
+		public Alpha ForegroundAlpha { get { return this.Get<Alpha>(AppearancePropFlags.ForegroundAlpha); } set { this.Set(AppearancePropFlags.ForegroundAlpha, value, AppearancePropIds.ForegroundAlpha); } }
+		public Color BorderColor { get { return this.Get<Color>(AppearancePropFlags.BorderColor); } set { this.Set(AppearancePropFlags.BorderColor, value, AppearancePropIds.BorderColor); } }
+		public Color BorderColor3DBase { get { return this.Get<Color>(AppearancePropFlags.BorderColor3DBase); } set { this.Set(AppearancePropFlags.BorderColor3DBase, value, AppearancePropIds.BorderColor3DBase); } }
+		public Alpha BorderAlpha { get { return this.Get<Alpha>(AppearancePropFlags.BorderAlpha); } set { this.Set(AppearancePropFlags.BorderAlpha, value, AppearancePropIds.BorderAlpha); } }
+		public HAlign TextHAlign { get { return this.Get<HAlign>(AppearancePropFlags.TextHAlign); } set { this.Set(AppearancePropFlags.TextHAlign, value, AppearancePropIds.TextHAlign); } }
+		public VAlign TextVAlign { get { return this.Get<VAlign>(AppearancePropFlags.TextVAlign); } set { this.Set(AppearancePropFlags.TextVAlign, value, AppearancePropIds.TextVAlign); } }
+		public TextTrimming TextTrimming { get { return this.Get<TextTrimming>(AppearancePropFlags.TextTrimming); } set { this.Set(AppearancePropFlags.TextTrimming, value, AppearancePropIds.TextTrimming); } }
+		public object Image { get { return this.Get<object>(AppearancePropFlags.Image); } set { this.Set(AppearancePropFlags.Image, value, AppearancePropIds.Image); } }
+		public HAlign ImageHAlign { get { return this.Get<HAlign>(AppearancePropFlags.ImageHAlign); } set { this.Set(AppearancePropFlags.ImageHAlign, value, AppearancePropIds.ImageHAlign); } }
+		public VAlign ImageVAlign { get { return this.Get<VAlign>(AppearancePropFlags.ImageVAlign); } set { this.Set(AppearancePropFlags.ImageVAlign, value, AppearancePropIds.ImageVAlign); } }
+		public Alpha ImageAlpha { get { return this.Get<Alpha>(AppearancePropFlags.ImageAlpha); } set { this.Set(AppearancePropFlags.ImageAlpha, value, AppearancePropIds.ImageAlpha); } }
+		public Image ImageBackground { get { return this.Get<Image>(AppearancePropFlags.ImageBackground); } set { this.Set(AppearancePropFlags.ImageBackground, value, AppearancePropIds.ImageBackground); } }
+		public Image ImageBackgroundDisabled { get { return this.Get<Image>(AppearancePropFlags.ImageBackgroundDisabled); } set { this.Set(AppearancePropFlags.ImageBackgroundDisabled, value, AppearancePropIds.ImageBackgroundDisabled); } }
+		public Alpha ImageBackgroundAlpha { get { return this.Get<Alpha>(AppearancePropFlags.ImageBackgroundAlpha); } set { this.Set(AppearancePropFlags.ImageBackgroundAlpha, value, AppearancePropIds.ImageBackgroundAlpha); } }
+		public ImageBackgroundStyle ImageBackgroundStyle { get { return this.Get<ImageBackgroundStyle>(AppearancePropFlags.ImageBackgroundStyle); } set { this.Set(AppearancePropFlags.ImageBackgroundStyle, value, AppearancePropIds.ImageBackgroundStyle); } }
+		public ImageBackgroundOrigin ImageBackgroundOrigin { get { return this.Get<ImageBackgroundOrigin>(AppearancePropFlags.ImageBackgroundOrigin); } set { this.Set(AppearancePropFlags.ImageBackgroundOrigin, value, AppearancePropIds.ImageBackgroundOrigin); } }
+		public ImageBackgroundStretchMargins ImageBackgroundStretchMargins { get { return this.Get<ImageBackgroundStretchMargins>(AppearancePropFlags.ImageBackgroundStretchMargins); } set { this.Set(AppearancePropFlags.ImageBackgroundStretchMargins, value, AppearancePropIds.ImageBackgroundStretchMargins); } }
+		public Alpha ThemedElementAlpha { get { return this.Get<Alpha>(AppearancePropFlags.ThemedElementAlpha); } set { this.Set(AppearancePropFlags.ThemedElementAlpha, value, AppearancePropIds.ThemedElementAlpha); } }
+		public short AlphaLevel { get { return this.Get<short>(AppearancePropFlags.AlphaLevel); } set { this.Set(AppearancePropFlags.AlphaLevel, value, AppearancePropIds.AlphaLevel); } }
+		public Cursor Cursor { get { return this.Get<Cursor>(AppearancePropFlags.Cursor); } set { this.Set(AppearancePropFlags.Cursor, value, AppearancePropIds.Cursor); } }
 
 		public FontData FontData
 		{
@@ -220,7 +286,7 @@ namespace Infragistics.Win
 
 		public bool ShouldSerialize()
 		{
-			return !this.backColor.IsEmpty || !this.foreColor.IsEmpty || !this.borderColor.IsEmpty || this.HasFontData || this.image != null || this.imageBackground != null || this.cursor != null || this.textHAlign != HAlign.Default;
+			return this.values.Count > 0 || this.HasFontData;
 		}
 
 		public bool ShouldSerializeFontData()
@@ -229,12 +295,19 @@ namespace Infragistics.Win
 		}
 
 		// Whether any of the given properties has a value set on this appearance.
+		public bool HasPropertyBeenSet(AppearancePropFlags props)
+		{
+			if ((props & AppearancePropFlags.FontData) != 0 && this.HasFontData)
+				return true;
+			foreach (AppearancePropFlags prop in this.values.Keys)
+				if ((props & prop) != 0)
+					return true;
+			return false;
+		}
+
 		public bool HavePropertiesBeenSet(AppearancePropFlags props)
 		{
-			AppearanceData appData = new AppearanceData();
-			AppearancePropFlags unresolved = props;
-			this.MergeData(ref appData, ref unresolved);
-			return unresolved != props;
+			return this.HasPropertyBeenSet(props);
 		}
 
 		// A copy with the same values and none of this one's listeners.
@@ -242,11 +315,11 @@ namespace Infragistics.Win
 		{
 			AppearanceBase copy = (AppearanceBase)this.MemberwiseClone();
 			copy.ClearEventHandlers();
+			copy.values = new System.Collections.Generic.Dictionary<AppearancePropFlags, object>(this.values);
 			if (this.fontData != null)
 			{
 				copy.fontData = new FontData();
-				copy.fontData.Name = this.fontData.Name;
-				copy.fontData.SizeInPoints = this.fontData.SizeInPoints;
+				copy.fontData.MergeFrom(this.fontData);
 			}
 			return copy;
 		}
@@ -254,55 +327,80 @@ namespace Infragistics.Win
 		// Copies the values this appearance has set, for the requested properties that are still unresolved.
 		public void MergeData(ref AppearanceData appData, ref AppearancePropFlags flags)
 		{
-			if ((flags & AppearancePropFlags.ForeColor) != 0 && !this.foreColor.IsEmpty)
-			{
-				appData.ForeColor = this.foreColor;
-				flags &= ~AppearancePropFlags.ForeColor;
-			}
-			if ((flags & AppearancePropFlags.BackColor) != 0 && !this.backColor.IsEmpty)
-			{
-				appData.BackColor = this.backColor;
-				flags &= ~AppearancePropFlags.BackColor;
-			}
-			if ((flags & AppearancePropFlags.BorderColor) != 0 && !this.borderColor.IsEmpty)
-			{
-				appData.BorderColor = this.borderColor;
-				flags &= ~AppearancePropFlags.BorderColor;
-			}
-			if ((flags & AppearancePropFlags.FontData) != 0 && this.HasFontData)
-			{
-				appData.FontData.MergeFrom(this.fontData);
-				flags &= ~AppearancePropFlags.FontData;
-			}
-			if ((flags & AppearancePropFlags.Image) != 0 && this.image != null)
-			{
-				appData.Image = this.image;
-				flags &= ~AppearancePropFlags.Image;
-			}
-			if ((flags & AppearancePropFlags.ImageBackground) != 0 && this.imageBackground != null)
-			{
-				appData.ImageBackground = this.imageBackground;
-				flags &= ~AppearancePropFlags.ImageBackground;
-			}
-			if ((flags & AppearancePropFlags.Cursor) != 0 && this.cursor != null)
-			{
-				appData.Cursor = this.cursor;
-				flags &= ~AppearancePropFlags.Cursor;
-			}
-			if ((flags & AppearancePropFlags.TextHAlign) != 0 && this.textHAlign != HAlign.Default)
-			{
-				appData.TextHAlign = this.textHAlign;
-				flags &= ~AppearancePropFlags.TextHAlign;
-			}
+			AppearanceData own = new AppearanceData();
+			foreach (System.Collections.Generic.KeyValuePair<AppearancePropFlags, object> pair in this.values)
+				own.SetProperty(pair.Key, pair.Value);
+			if (this.HasFontData)
+				own.FontData.MergeFrom(this.fontData);
+			AppearanceData.Merge(ref appData, ref own, ref flags);
 		}
 	}
 
 	public class Appearance : AppearanceBase
 	{
+		private string forceApplyResources;
+
+		// The designer's list of properties to take from the resources.
+		public string ForceApplyResources { get { return this.forceApplyResources; } set { this.forceApplyResources = value; } }
+
+		public string TextHAlignAsString
+		{
+			get { return this.TextHAlign.ToString(); }
+			set { this.TextHAlign = (HAlign)Enum.Parse(typeof(HAlign), value); }
+		}
 	}
 
+	// The appearances of a component; a change to one of them is passed on to the collection's listeners.
 	public class AppearancesCollection : System.Collections.CollectionBase
 	{
+		private IImageListProvider imageListProvider;
+
+		public event SubObjectPropChangeEventHandler SubObjectPropChanged;
+
+		public AppearancesCollection()
+		{
+		}
+
+		public AppearancesCollection(IImageListProvider imageListProvider)
+		{
+			this.imageListProvider = imageListProvider;
+		}
+
+		public AppearanceBase this[int index] { get { return (AppearanceBase)this.InnerList[index]; } }
+
+		public int Add(AppearanceBase appearance)
+		{
+			return this.List.Add(appearance);
+		}
+
+		// Adds a copy of each appearance of the source.
+		public void CloneAndAppendContents(AppearancesCollection source)
+		{
+			foreach (AppearanceBase appearance in source)
+				this.Add(appearance.Clone());
+		}
+
+		protected override void OnInsertComplete(int index, object value)
+		{
+			((AppearanceBase)value).SubObjectPropChanged += this.OnAppearancePropChanged;
+		}
+
+		protected override void OnRemoveComplete(int index, object value)
+		{
+			((AppearanceBase)value).SubObjectPropChanged -= this.OnAppearancePropChanged;
+		}
+
+		protected override void OnClear()
+		{
+			foreach (AppearanceBase appearance in this.InnerList)
+				appearance.SubObjectPropChanged -= this.OnAppearancePropChanged;
+		}
+
+		private void OnAppearancePropChanged(PropChangeInfo propChange)
+		{
+			if (this.SubObjectPropChanged != null)
+				this.SubObjectPropChanged(new PropChangeInfo(this, AppearancePropIds.Appearances, propChange));
+		}
 	}
 
 	// Holds an appearance for its owner, made on first use.
@@ -351,6 +449,13 @@ namespace Infragistics.Win
 		public void Reset()
 		{
 			this.Appearance = null;
+		}
+
+		// Takes the other holder's collection and a copy of its appearance.
+		public void InitializeFrom(AppearanceHolder source)
+		{
+			this.collection = source.collection;
+			this.Appearance = source.appearance != null ? source.appearance.Clone() : null;
 		}
 
 		// A holder of the same collection with its own copy of the appearance.
@@ -495,6 +600,56 @@ namespace Infragistics.Win
 			if (this.Image is string)
 				return imageList.Images[(string)this.Image];
 			return null;
+		}
+
+		// Sets one property from a value of its type.
+		internal void SetProperty(AppearancePropFlags prop, object value)
+		{
+			switch (prop)
+			{
+				case AppearancePropFlags.ForeColor: this.ForeColor = (Color)value; break;
+				case AppearancePropFlags.BackColor: this.BackColor = (Color)value; break;
+				case AppearancePropFlags.BorderColor: this.BorderColor = (Color)value; break;
+				case AppearancePropFlags.BackColorDisabled: this.BackColorDisabled = (Color)value; break;
+				case AppearancePropFlags.ForeColorDisabled: this.ForeColorDisabled = (Color)value; break;
+				case AppearancePropFlags.BorderColor3DBase: this.BorderColor3DBase = (Color)value; break;
+				case AppearancePropFlags.Cursor: this.Cursor = (Cursor)value; break;
+				case AppearancePropFlags.Image: this.Image = value; break;
+				case AppearancePropFlags.ImageBackground: this.ImageBackground = (Image)value; break;
+				case AppearancePropFlags.ImageHAlign: this.ImageHAlign = (HAlign)value; break;
+				case AppearancePropFlags.ImageVAlign: this.ImageVAlign = (VAlign)value; break;
+				case AppearancePropFlags.TextHAlign: this.TextHAlign = (HAlign)value; break;
+				case AppearancePropFlags.TextVAlign: this.TextVAlign = (VAlign)value; break;
+				case AppearancePropFlags.BackColor2: this.BackColor2 = (Color)value; break;
+				case AppearancePropFlags.BackColorDisabled2: this.BackColorDisabled2 = (Color)value; break;
+				case AppearancePropFlags.BorderColor2: this.BorderColor2 = (Color)value; break;
+				case AppearancePropFlags.BackGradientStyle: this.BackGradientStyle = (GradientStyle)value; break;
+				case AppearancePropFlags.BackColorAlpha: this.BackColorAlpha = (Alpha)value; break;
+				case AppearancePropFlags.BorderAlpha: this.BorderAlpha = (Alpha)value; break;
+				case AppearancePropFlags.ForegroundAlpha: this.ForegroundAlpha = (Alpha)value; break;
+				case AppearancePropFlags.ImageAlpha: this.ImageAlpha = (Alpha)value; break;
+				case AppearancePropFlags.ImageBackgroundAlpha: this.ImageBackgroundAlpha = (Alpha)value; break;
+				case AppearancePropFlags.ThemedElementAlpha: this.ThemedElementAlpha = (Alpha)value; break;
+				case AppearancePropFlags.AlphaLevel: this.AlphaLevel = (short)value; break;
+				case AppearancePropFlags.ImageBackgroundStyle: this.ImageBackgroundStyle = (ImageBackgroundStyle)value; break;
+				case AppearancePropFlags.TextTrimming: this.TextTrimming = (TextTrimming)value; break;
+			}
+		}
+
+		public static ContentAlignment ContentAlignmentFromHVAlign(HAlign hAlign, VAlign vAlign)
+		{
+			int column = hAlign == HAlign.Center ? 1 : hAlign == HAlign.Right ? 2 : 0;
+			int row = vAlign == VAlign.Middle ? 1 : vAlign == VAlign.Bottom ? 2 : 0;
+			return (ContentAlignment)(1 << (row * 4 + column));
+		}
+
+		public static void HVAlignFromContentAlignment(ContentAlignment alignment, ref HAlign hAlign, ref VAlign vAlign)
+		{
+			int bit = 0;
+			while ((1 << bit) != (int)alignment && bit < 11)
+				bit++;
+			hAlign = (bit % 4) == 1 ? HAlign.Center : (bit % 4) == 2 ? HAlign.Right : HAlign.Left;
+			vAlign = (bit / 4) == 1 ? VAlign.Middle : (bit / 4) == 2 ? VAlign.Bottom : VAlign.Top;
 		}
 
 		public bool HasPropertyBeenSet(AppearancePropFlags prop)
