@@ -11,7 +11,6 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.UIActionNotification;
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinSchedule;
 
 namespace Infragistics.Shared
 {
@@ -225,96 +224,6 @@ namespace Infragistics.Win
 	public interface ISelectionStrategy
 	{
 		bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control);
-	}
-
-	// Selects items for a selection manager as the keyboard moves to them: the plain strategy selects the item
-	// alone and makes it the pivot; one that allows ranges selects from the pivot with shift, and with control
-	// only activates the item.
-	public abstract class SelectionStrategyBase : ISelectionStrategy
-	{
-		private ISelectionManager manager;
-
-		protected SelectionStrategyBase(ISelectionManager manager)
-		{
-			this.manager = manager;
-		}
-
-		protected ISelectionManager SelectionManager { get { return this.manager; } }
-
-		protected virtual bool AllowsRange { get { return false; } }
-
-		protected virtual bool CallMouseUpAfterDragEnd { get { return true; } }
-
-		protected virtual bool SetPivotItemOnMouseUp { get { return true; } }
-
-		public virtual bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control)
-		{
-			if (item == null || !item.IsSelectable)
-				return false;
-			if (this.AllowsRange && control && !shift)
-				return this.manager.ActivateItem(item);
-			bool changed;
-			if (this.AllowsRange && shift && this.manager.GetPivotItem(item) != null)
-				changed = this.manager.SelectRange(item, !control);
-			else
-			{
-				changed = this.manager.SelectItem(item, true);
-				this.manager.SetPivotItem(item, false);
-			}
-			this.manager.ActivateItem(item);
-			return changed;
-		}
-	}
-
-	public class SelectionStrategyNone : SelectionStrategyBase
-	{
-		public SelectionStrategyNone(ISelectionManager manager) : base(manager)
-		{
-		}
-
-		public override bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control)
-		{
-			return false;
-		}
-	}
-
-	public class SelectionStrategySingle : SelectionStrategyBase
-	{
-		public SelectionStrategySingle(ISelectionManager manager) : base(manager)
-		{
-		}
-	}
-
-	public class SelectionStrategySingleAutoDrag : SelectionStrategySingle
-	{
-		public SelectionStrategySingleAutoDrag(ISelectionManager manager) : base(manager)
-		{
-		}
-	}
-
-	public class SelectionStrategyContiguous : SelectionStrategyBase
-	{
-		public SelectionStrategyContiguous(ISelectionManager manager) : base(manager)
-		{
-		}
-
-		protected override bool AllowsRange { get { return true; } }
-	}
-
-	public class SelectionStrategyExtended : SelectionStrategyBase
-	{
-		public SelectionStrategyExtended(ISelectionManager manager) : base(manager)
-		{
-		}
-
-		protected override bool AllowsRange { get { return true; } }
-	}
-
-	public class SelectionStrategyExtendedAutoDrag : SelectionStrategyExtended
-	{
-		public SelectionStrategyExtendedAutoDrag(ISelectionManager manager) : base(manager)
-		{
-		}
 	}
 
 	public interface ISupportsActiveBorders
