@@ -9,6 +9,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 	using Infragistics.Shared;
 	using Infragistics.Win.AppStyling;
 	using Infragistics.Win.UltraWinSchedule;
+	using ViewStyle = Infragistics.Win.UltraWinSchedule.ViewStyle;
 	using System.Runtime.CompilerServices;
 	using System.Diagnostics.CodeAnalysis;
 

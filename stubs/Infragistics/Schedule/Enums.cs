@@ -4,6 +4,16 @@ using System;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
+	public enum ViewStyle
+	{
+		Default,
+		None,
+		Office2003,
+		VisualStudio2005,
+		Office2007,
+		Standard,
+	}
+
 	public enum PropertyIds
 	{
 		Action,

@@ -11,6 +11,15 @@ namespace Infragistics.Win.AppStyling
 		ComponentRole ComponentRole { get; }
 	}
 
+	public enum ViewStyle
+	{
+		Default,
+		Standard,
+		Office2003,
+		VisualStudio2005,
+		Office2007,
+	}
+
 	public class ResolutionOrderInfo
 	{
 		private bool useStyleBefore;
@@ -22,6 +31,10 @@ namespace Infragistics.Win.AppStyling
 			this.useStyleBefore = useStyleBefore;
 			this.useControlInfo = useControlInfo;
 			this.useStyleAfter = useStyleAfter;
+		}
+
+		public ResolutionOrderInfo(ResolutionOrder order) : this(order == ResolutionOrder.StyleThenControl || order == ResolutionOrder.ApplicationThenControl, true, order == ResolutionOrder.ControlThenStyle)
+		{
 		}
 
 		public bool UseStyleBefore { get { return this.useStyleBefore; } }
@@ -45,7 +58,11 @@ namespace Infragistics.Win.AppStyling
 			this.roleName = roleName;
 		}
 
+		public object Component { get { return this.component; } }
 		public bool Enabled { get { return this.enabled; } set { this.enabled = value; } }
+
+		// No style is loaded, so the style sets no view style.
+		public ViewStyle ViewStyle { get { return ViewStyle.Default; } }
 		public string StyleSetName { get { return this.styleSetName; } set { this.styleSetName = value; } }
 		public string StyleLibraryName { get { return this.styleLibraryName; } set { this.styleLibraryName = value; } }
 
@@ -74,6 +91,11 @@ namespace Infragistics.Win.AppStyling
 
 		// No style is loaded, so the component has no role of that name.
 		public UIRole GetRole(string roleName)
+		{
+			return null;
+		}
+
+		public UIRole GetRole(int roleIndex)
 		{
 			return null;
 		}
@@ -144,6 +166,13 @@ namespace Infragistics.Win.AppStyling
 	// A role of an application style. No style library is loaded, so a role sets no appearance or border.
 	public class UIRole
 	{
+		public UIElementBorderStyle BorderStyle { get { return UIElementBorderStyle.Default; } }
+
+		public bool HasAppearance(RoleState state)
+		{
+			return false;
+		}
+
 		public void ResolveAppearance(ref AppearanceData appData, ref AppearancePropFlags flags, RoleState state)
 		{
 		}
@@ -151,6 +180,18 @@ namespace Infragistics.Win.AppStyling
 
 	public class UIRoleDefinition
 	{
+		private string name;
+		private string baseName;
+		private RoleState states;
+		private SupportedRoleProperties supportedProperties;
+
+		public UIRoleDefinition(string name, string baseName, RoleState states, SupportedRoleProperties supportedProperties)
+		{
+			this.name = name;
+			this.baseName = baseName;
+			this.states = states;
+			this.supportedProperties = supportedProperties;
+		}
 	}
 
 	public class AppStylePropertyConverter : TypeConverter
@@ -192,6 +233,11 @@ namespace Infragistics.Win.AppStyling
 			this.componentType = componentType;
 		}
 
+		public const string AllEditors = "*";
+
+		public string EditorType;
+		public bool UsesScrollbars;
+		public bool UsesToolTips;
 		public string[] RelatedRoles { get { return this.relatedRoles; } set { this.relatedRoles = value; } }
 		public AppStyleProperty[] CustomProperties { get { return this.customProperties; } set { this.customProperties = value; } }
 		public Infragistics.Win.AppStyling.Definitions.SupportedComponentProperties SupportedProperties { get { return this.supportedProperties; } set { this.supportedProperties = value; } }

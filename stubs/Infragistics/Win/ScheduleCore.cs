@@ -453,6 +453,57 @@ namespace Infragistics.Win
 
 	public class ToolTipInfo
 	{
+		public string ToolTipText;
+		public Point Location;
+		public ToolTipDisplayStyle DisplayStyle;
+	}
+
+	// A tool tip over a control: shows its text at a rectangle on the screen until hidden (shown through the
+	// framework's tool tip).
+	public class ToolTip : IDisposable
+	{
+		private Control control;
+		private System.Windows.Forms.ToolTip tip = new System.Windows.Forms.ToolTip();
+
+		public ToolTip(Control control)
+		{
+			this.control = control;
+		}
+
+		public string ToolTipText;
+		public Form Owner;
+		public Font Font;
+		public Color BackColor;
+		public Color ForeColor;
+		public ToolTipBorderStyle BorderStyle;
+		public ToolTipDisplayStyle DisplayStyle;
+		public int InitialDelay { get { return this.tip.InitialDelay; } set { this.tip.InitialDelay = value; } }
+		public int AutoPopDelay { get { return this.tip.AutoPopDelay; } set { this.tip.AutoPopDelay = value; } }
+
+		// The size the text needs in the tool tip's font, with a margin.
+		public Size CalcRequiredSize()
+		{
+			Size size = TextRenderer.MeasureText(this.ToolTipText ?? string.Empty, this.Font ?? Control.DefaultFont);
+			return new Size(size.Width + 6, size.Height + 4);
+		}
+
+		public void Show(Rectangle screenRect)
+		{
+			if (this.control == null || this.control.IsDisposed || string.IsNullOrEmpty(this.ToolTipText))
+				return;
+			this.tip.Show(this.ToolTipText, this.control, this.control.PointToClient(screenRect.Location));
+		}
+
+		public void Hide()
+		{
+			if (this.control != null && !this.control.IsDisposed)
+				this.tip.Hide(this.control);
+		}
+
+		public void Dispose()
+		{
+			this.tip.Dispose();
+		}
 	}
 
 	public class UIElementAdjustmentRangeParams

@@ -178,15 +178,6 @@ namespace Infragistics.Win
 		ClearSelectedDateTimeRange,
 	}
 
-	public enum ViewStyle
-	{
-		Default,
-		None,
-		Office2003,
-		VisualStudio2005,
-		Office2007,
-		Standard,
-	}
 }
 
 namespace Infragistics.Win.UIActionNotification
