@@ -746,7 +746,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		bool IEmbeddableEditorOwner.IsKeyMapped( Keys keyData )
 		{
-			return UltraDayView.KeyActionMappings.IsKeyMapped( keyData, (long)this.CurrentState );
+			return this.KeyActionMappings.IsKeyMapped( keyData, (long)this.CurrentState );
 		}
 
 		#endregion // IsKeyMapped

@@ -314,7 +314,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				{
 					this.editAppearanceHolder = new AppearanceHolder();
 					// AS - 11/16/01 UWG94
-					this.editAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+					this.editAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
 				// The Appearances collection is reassigned on every get, so the holder always
@@ -335,7 +335,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						this.editAppearanceHolder = new AppearanceHolder();
 						// AS - 11/16/01 UWG94
-						this.editAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+						this.editAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 
 					this.editAppearanceHolder.Collection = this.Appearances;
@@ -1152,7 +1152,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if ( null == this.nonWorkingHourTimeSlotAppearanceHolder )
 				{
 					this.nonWorkingHourTimeSlotAppearanceHolder = new AppearanceHolder();
-					this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+					this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
 				this.nonWorkingHourTimeSlotAppearanceHolder.Collection = this.Appearances;
@@ -1169,7 +1169,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( null == this.nonWorkingHourTimeSlotAppearanceHolder )
 					{
 						this.nonWorkingHourTimeSlotAppearanceHolder = new AppearanceHolder();
-						this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+						this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 				
 					this.nonWorkingHourTimeSlotAppearanceHolder.Collection = this.Appearances;
@@ -1404,7 +1404,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if ( null == this.selectedVisibleDayAppearanceHolder )
 				{
 					this.selectedVisibleDayAppearanceHolder = new AppearanceHolder();
-					this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+					this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
 				this.selectedVisibleDayAppearanceHolder.Collection = this.Appearances;
@@ -1421,7 +1421,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( null == this.selectedVisibleDayAppearanceHolder )
 					{
 						this.selectedVisibleDayAppearanceHolder = new AppearanceHolder();
-						this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+						this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 				
 					this.selectedVisibleDayAppearanceHolder.Collection = this.Appearances;

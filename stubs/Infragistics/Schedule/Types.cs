@@ -268,10 +268,81 @@ namespace Infragistics.Win.UltraWinSchedule
 
 namespace Infragistics.Win.UltraWinSchedule.DayView
 {
-	public class DayHeaderUIElement : UIElement
+	// The header of a day column in the day view: shows the visible day's own text, else its date, and selects
+	// the day when clicked; the day, its date and its owner are its contexts.
+	public class DayHeaderUIElement : GroupColumnHeaderUIElementBase
 	{
-		public DayHeaderUIElement(UIElement parent) : base(parent)
+		internal static readonly string FONT_NAME = "Tahoma";
+		internal static readonly int FONT_SIZE = 8;
+
+		private DateTime date;
+		private Owner owner;
+
+		public DayHeaderUIElement(UIElement parent, DateTime date, bool isGroupHeader, bool isFirstVisibleHeader, bool isLastVisibleHeader, Owner owner) : base(parent, isGroupHeader, isFirstVisibleHeader, isLastVisibleHeader)
 		{
+			this.date = date;
+			this.owner = owner;
+		}
+
+		internal void Initialize(DateTime date, bool isGroupHeader, bool isFirstVisibleHeader, bool isLastVisibleHeader, Owner owner)
+		{
+			this.Initialize(isGroupHeader, isFirstVisibleHeader, isLastVisibleHeader);
+			this.date = date;
+			this.owner = owner;
+		}
+
+		public DateTime Date { get { return this.date; } }
+
+		public Owner Owner { get { return this.owner; } }
+
+		private VisibleDay VisibleDay { get { return this.DayView != null ? this.DayView.VisibleDays[this.date] : null; } }
+
+		public override ISelectableItem SelectableItem
+		{
+			get { return this.IsGroupHeader || this.VisibleDay == null ? base.SelectableItem : this.VisibleDay; }
+		}
+
+		public override object GetContext(Type type, bool checkParentElementContexts)
+		{
+			if (type == typeof(DateTime))
+				return this.date;
+			if (type == typeof(Owner) && this.owner != null)
+				return this.owner;
+			VisibleDay visibleDay = this.VisibleDay;
+			if (visibleDay != null && type.IsInstanceOfType(visibleDay))
+				return visibleDay;
+			return base.GetContext(type, checkParentElementContexts);
+		}
+
+		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			this.DayView.ResolveDayHeaderAppearance(this.date, ref appearance, ref requestedProps, this.owner, false);
+			base.InitAppearance(ref appearance, ref requestedProps);
+		}
+
+		protected override void PositionChildElements()
+		{
+			UIElementsCollection oldElements = this.ChildElements;
+			this.childElementsCollection = null;
+			VisibleDay visibleDay = this.VisibleDay;
+			string text = visibleDay != null && !string.IsNullOrEmpty(visibleDay.Text) ? visibleDay.Text : string.Empty;
+			if (this.DayView.ViewStyleResolved == ViewStyle.Office2007)
+			{
+				ScheduleDrawUtility.PositionChildElementsOffice2007DayHeader(this, oldElements, this.date, this.owner, text);
+				return;
+			}
+			TextUIElement textElement = ExtractElement(oldElements, typeof(TextUIElement)) as TextUIElement;
+			if (textElement == null)
+				textElement = new TextUIElement(this, null);
+			textElement.Text = text.Length > 0 ? text : this.date.ToLongDateString();
+			textElement.Rect = this.RectInsideBorders;
+			this.ChildElements.Add(textElement);
+		}
+
+		// Takes an element of the type out of the old children for reuse.
+		internal static UIElement ExtractElement(UIElementsCollection oldElements, Type type)
+		{
+			return ExtractExistingElement(oldElements, type, true);
 		}
 	}
 

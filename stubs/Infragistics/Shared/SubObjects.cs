@@ -213,6 +213,21 @@ namespace Infragistics.Shared
 			this.disabled[eventId] = !enabled;
 		}
 
+		// Whether every one of the events is enabled.
+		protected bool IsEnabled(int[] eventIds)
+		{
+			foreach (int eventId in eventIds)
+				if (!this.IsEnabled(eventId))
+					return false;
+			return true;
+		}
+
+		protected void SetEnabled(int[] eventIds, bool enabled)
+		{
+			foreach (int eventId in eventIds)
+				this.SetEnabled(eventId, enabled);
+		}
+
 		protected void IncrementInProgress(int eventId)
 		{
 			this.inProgress[eventId]++;

@@ -869,23 +869,152 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class Office2003Colors
+	// The Office 2003 colours; with no theme colour table loaded they come from the system colours.
+	public static class Office2003Colors
 	{
+		public static Color DockAreaGradientDark { get { return SystemColors.ControlDark; } }
+		public static Color OutlookNavPaneSelectedGroupHeaderGradientLight { get { return SystemColors.ControlLight; } }
 	}
 
-	public class Office2007ColorTable
+	// The application-wide Office 2007 colour scheme (blue unless set).
+	public static class Office2007ColorTable
 	{
+		private static Office2007ColorScheme colorScheme = Office2007ColorScheme.Blue;
+
+		public static event EventHandler ColorSchemeChanged;
+
+		public static Office2007ColorScheme ColorScheme
+		{
+			get { return colorScheme; }
+			set
+			{
+				if (colorScheme == value)
+					return;
+				colorScheme = value;
+				if (ColorSchemeChanged != null)
+					ColorSchemeChanged(null, EventArgs.Empty);
+			}
+		}
+
+		public static Office2007ColorScheme ColorSchemeResolved { get { return colorScheme; } }
 	}
 
-	public class ToFromArrow
+	// The small arrows that mark an activity continuing from or to another day.
+	public static class ToFromArrow
 	{
+		public static readonly Size imageSize = new Size(8, 8);
+
+		public static Image GetFromArrowImage()
+		{
+			return CreateArrow(true);
+		}
+
+		public static Image GetToArrowImage()
+		{
+			return CreateArrow(false);
+		}
+
+		private static Image CreateArrow(bool pointsLeft)
+		{
+			Bitmap bitmap = new Bitmap(imageSize.Width, imageSize.Height);
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				int w = imageSize.Width - 1, h = imageSize.Height - 1;
+				Point[] points = pointsLeft
+					? new Point[] { new Point(0, h / 2), new Point(w, 0), new Point(w, h) }
+					: new Point[] { new Point(w, h / 2), new Point(0, 0), new Point(0, h) };
+				g.FillPolygon(Brushes.Black, points);
+			}
+			return bitmap;
+		}
 	}
 
+	// The Visual Studio 2005 colours; with no theme colour table loaded they come from the system colours.
 	public class VisualStudio2005ColorTable
 	{
+		private static readonly VisualStudio2005ColorTable colors = new VisualStudio2005ColorTable();
+
+		public static VisualStudio2005ColorTable Colors { get { return colors; } }
+
+		public Color DockManagerTabAreaGradientLight { get { return SystemColors.Control; } }
+		public Color DockManagerTabAreaGradientDark { get { return SystemColors.ControlDark; } }
+		public Color HighlightMouseDownGradientLight { get { return SystemColors.Highlight; } }
+		public Color HighlightNotPressedGradientLight { get { return SystemColors.ControlLight; } }
+		public Color ToolBorder { get { return SystemColors.ControlDark; } }
+		public Color ToolbarGradientLight { get { return SystemColors.ControlLightLight; } }
+		public Color ToolbarGradientDark { get { return SystemColors.Control; } }
+		public Color ToolboxGroupHeaderBackColor { get { return SystemColors.Control; } }
 	}
 
-	public class XPItemColor
+	public static class XPItemColor
 	{
+		public static Color HighlightStateToolPressed { get { return SystemColors.Highlight; } }
+
+		// The colour of the hue (degrees), lightness and saturation (0 to 1).
+		public static Color ColorFromHLS(float hue, float lightness, float saturation)
+		{
+			if (saturation == 0)
+			{
+				int grey = (int)Math.Round(lightness * 255);
+				return Color.FromArgb(grey, grey, grey);
+			}
+			float q = lightness < 0.5f ? lightness * (1 + saturation) : lightness + saturation - lightness * saturation;
+			float p = 2 * lightness - q;
+			float h = (hue % 360) / 360f;
+			return Color.FromArgb(HueToRgb(p, q, h + 1f / 3), HueToRgb(p, q, h), HueToRgb(p, q, h - 1f / 3));
+		}
+
+		private static int HueToRgb(float p, float q, float t)
+		{
+			if (t < 0)
+				t += 1;
+			if (t > 1)
+				t -= 1;
+			float value = t < 1f / 6 ? p + (q - p) * 6 * t : t < 0.5f ? q : t < 2f / 3 ? p + (q - p) * (2f / 3 - t) * 6 : p;
+			return Math.Max(0, Math.Min(255, (int)Math.Round(value * 255)));
+		}
+	}
+
+	public static class ThemedEdit
+	{
+		public enum EditState
+		{
+			Normal,
+			ReadOnly,
+			Disabled,
+		}
+	}
+
+	// The operating system's visual styles as the framework reports them. Nothing is drawn through a theme by
+	// the stand-in, so the drawing helpers report that they drew nothing and the caller draws the part itself.
+	public static class XPThemes
+	{
+		public static bool ThemesSupported { get { return System.Windows.Forms.VisualStyles.VisualStyleInformation.IsSupportedByOS; } }
+		public static bool IsThemeActive { get { return ThemesSupported && System.Windows.Forms.VisualStyles.VisualStyleInformation.IsEnabledByUser; } }
+		public static bool IsAppThemed { get { return IsThemeActive && Application.RenderWithVisualStyles; } }
+		public static bool AppControlsThemeThemed { get { return IsAppThemed && (Application.VisualStyleState & System.Windows.Forms.VisualStyles.VisualStyleState.ClientAreaEnabled) != 0; } }
+		public static string CurrentThemeName { get { return IsThemeActive ? System.Windows.Forms.VisualStyles.VisualStyleInformation.ColorScheme : null; } }
+
+		public static class Button
+		{
+			public static Color ScrollButtonForeColor { get { return SystemColors.ControlText; } }
+			public static Color ScrollButtonForeColorDisabled { get { return SystemColors.GrayText; } }
+		}
+
+		public static class ScrollBar
+		{
+			public static bool DrawScrollThumb(Orientation orientation, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle invalidRect, UIElementButtonState state, bool pressed)
+			{
+				return false;
+			}
+		}
+
+		public static class Edit
+		{
+			public static bool DrawEditArea(ThemedEdit.EditState state, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle invalidRect)
+			{
+				return false;
+			}
+		}
 	}
 }

@@ -265,7 +265,6 @@ namespace Infragistics.Win
 		Blue,
 	}
 
-	public delegate void PropChangeNotifyHandler(object sender, EventArgs e);
 
 	public enum TextPlacement
 	{
@@ -286,10 +285,6 @@ namespace Infragistics.Win
 		Character,
 	}
 
-	public enum ThemedEdit
-	{
-		EditState,
-	}
 
 	public enum UltraWinTabs
 	{
@@ -430,18 +425,5 @@ namespace Infragistics.Win
 		Default,
 		Office2007,
 		Standard,
-	}
-
-	[Flags]
-	public enum XPThemes
-	{
-		IsAppThemed = 1,
-		AppControlsThemeThemed = 2,
-		CurrentThemeName = 4,
-		ThemesSupported = 8,
-		IsThemeActive = 16,
-		Button = 32,
-		ScrollBar = 64,
-		Edit = 128,
 	}
 }

@@ -213,6 +213,16 @@ namespace Infragistics.Win
 			return element != null && element.IsContextOfType(type);
 		}
 
+		public object GetContext()
+		{
+			return this.primaryContext;
+		}
+
+		public UIElement GetDescendant(Type type, object context)
+		{
+			return this.GetDescendant(type, new object[] { context });
+		}
+
 		public object GetContext(Type type)
 		{
 			return this.GetContext(type, true);

@@ -31,6 +31,63 @@ namespace Infragistics.Win
 
 	public static class Utilities
 	{
+		public static Pen CreatePen(Color color)
+		{
+			return new Pen(color);
+		}
+
+		public static SolidBrush CreateSolidBrush(Color color)
+		{
+			return new SolidBrush(color);
+		}
+
+		public static Timer CreateTimer()
+		{
+			return new Timer();
+		}
+
+		public static Screen GetPrimaryScreen()
+		{
+			return Screen.PrimaryScreen;
+		}
+
+		// The drag-scroll timer interval: the further the mouse is past the edge (as a part of the range), the
+		// shorter the interval, from the slowest down to the fastest.
+		public static int DragScrollTimerIntervalFromDelta(int delta, int range, int fastest, int slowest)
+		{
+			if (range <= 0)
+				return slowest;
+			double part = Math.Min(1.0, Math.Abs(delta) / (double)range);
+			return (int)Math.Round(slowest - (slowest - fastest) * part);
+		}
+
+		// The component in the container control's fields, or in its site's container, with that name.
+		public static System.ComponentModel.Component FindContainedComponentByName(Control container, string name)
+		{
+			if (container == null || string.IsNullOrEmpty(name))
+				return null;
+			for (Type type = container.GetType(); type != null; type = type.BaseType)
+			{
+				System.Reflection.FieldInfo field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field != null && field.GetValue(container) is System.ComponentModel.Component)
+					return (System.ComponentModel.Component)field.GetValue(container);
+			}
+			if (container.Site != null && container.Site.Container != null)
+				return container.Site.Container.Components[name] as System.ComponentModel.Component;
+			return null;
+		}
+
+		public static Type GetUnderlyingType(Type type)
+		{
+			return Nullable.GetUnderlyingType(type) ?? type;
+		}
+
+		public static bool IsControlOnActiveForm(Control control)
+		{
+			Form form = control == null ? null : control.FindForm();
+			return form != null && (form == Form.ActiveForm || (form.IsMdiChild && form.MdiParent == Form.ActiveForm));
+		}
+
 		// Stable merge sort of the list by the comparer: items that compare equal keep their order.
 		public static void SortMerge(System.Collections.IList list, System.Collections.IComparer comparer)
 		{
@@ -114,6 +171,126 @@ namespace Infragistics.Win
 		public static SizeF MeasureString(Graphics graphics, string text, Font font, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			return graphics.MeasureString(text, font);
+		}
+
+		public static SizeF MeasureString(Graphics graphics, string text, Font font)
+		{
+			return graphics.MeasureString(text, font);
+		}
+
+		public static SizeF MeasureString(Graphics graphics, string text, Font font, int width)
+		{
+			return graphics.MeasureString(text, font, width);
+		}
+
+		public static SizeF MeasureString(Graphics graphics, string text, Font font, GdiDrawStringFlags flags)
+		{
+			return graphics.MeasureString(text, font, PointF.Empty, StringFormat.GenericTypographic);
+		}
+
+		public static SizeF MeasureString(Graphics graphics, string text, Font font, int width, GdiDrawStringFlags flags)
+		{
+			return graphics.MeasureString(text, font, width);
+		}
+
+		public static SizeF MeasureString(Graphics graphics, string text, Font font, StringFormat format, GdiDrawStringFlags flags)
+		{
+			return graphics.MeasureString(text, font, PointF.Empty, format);
+		}
+
+		public static SizeF MeasureString(Graphics graphics, string text, Font font, int width, StringFormat format, GdiDrawStringFlags flags)
+		{
+			return graphics.MeasureString(text, font, width, format);
+		}
+
+		// Text is drawn with GDI+ unless the application asked for GDI text rendering.
+		public static bool UseGDIPlusTextRendering { get { return true; } }
+
+		public static GdiDrawStringFlags GetGdiDrawStringFlags(object controlOrElement)
+		{
+			return UseGDIPlusTextRendering ? GdiDrawStringFlags.UseGDIPlusTextRenderer : GdiDrawStringFlags.UseGDITextRenderer;
+		}
+
+		public static Graphics GetCachedGraphics(Control control)
+		{
+			return control.CreateGraphics();
+		}
+
+		public static void ReleaseCachedGraphics(Graphics graphics)
+		{
+			if (graphics != null)
+				graphics.Dispose();
+		}
+
+		// The region of the rectangle with the given corners rounded by the radius.
+		public static Region CreateRoundedRegion(Rectangle rect, int radius, Corners corners)
+		{
+			bool all = (corners & Corners.All) != 0;
+			int d = radius * 2;
+			using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
+			{
+				if (all || (corners & (Corners.TopLeft | Corners.UpperLeft)) != 0)
+					path.AddArc(rect.Left, rect.Top, d, d, 180, 90);
+				else
+					path.AddLine(rect.Left, rect.Top, rect.Left, rect.Top);
+				if (all || (corners & Corners.TopRight) != 0)
+					path.AddArc(rect.Right - d, rect.Top, d, d, 270, 90);
+				else
+					path.AddLine(rect.Right, rect.Top, rect.Right, rect.Top);
+				if (all || (corners & Corners.BottomRight) != 0)
+					path.AddArc(rect.Right - d, rect.Bottom - d, d, d, 0, 90);
+				else
+					path.AddLine(rect.Right, rect.Bottom, rect.Right, rect.Bottom);
+				if (all || (corners & (Corners.BottomLeft | Corners.LowerLeft)) != 0)
+					path.AddArc(rect.Left, rect.Bottom - d, d, d, 90, 90);
+				else
+					path.AddLine(rect.Left, rect.Bottom, rect.Left, rect.Bottom);
+				path.CloseFigure();
+				return new Region(path);
+			}
+		}
+
+		// The colour at the alpha level (0 to 255).
+		public static Color GetAlphaBlendColor(Color color, short alphaLevel)
+		{
+			return Color.FromArgb(Math.Max(0, Math.Min(255, (int)alphaLevel)), color);
+		}
+
+		public static Color ConvertToGrayScale(Color color)
+		{
+			int grey = (int)Math.Round(color.R * 0.3 + color.G * 0.59 + color.B * 0.11);
+			return Color.FromArgb(color.A, grey, grey, grey);
+		}
+
+		// Moves the rectangle across the container as the alignment asks.
+		public static void AdjustHAlign(HAlign align, ref Rectangle rect, Rectangle container)
+		{
+			if (align == HAlign.Center)
+				rect.X = container.X + (container.Width - rect.Width) / 2;
+			else if (align == HAlign.Right)
+				rect.X = container.Right - rect.Width;
+			else
+				rect.X = container.X;
+		}
+
+		public static void AdjustVAlign(VAlign align, ref Rectangle rect, Rectangle container)
+		{
+			if (align == VAlign.Middle)
+				rect.Y = container.Y + (container.Height - rect.Height) / 2;
+			else if (align == VAlign.Bottom)
+				rect.Y = container.Bottom - rect.Height;
+			else
+				rect.Y = container.Y;
+		}
+
+		public static Image CreateDisabledImage(Image image, Color transparentColor)
+		{
+			return ToolStripRenderer.CreateDisabledImage(image);
+		}
+
+		public static UIElementBorderWidths CalculateBorderWidths(UIElementBorderStyle borderStyle)
+		{
+			return CalculateBorderWidths(borderStyle, Border3DSide.All, null);
 		}
 
 		public static UIElementBorderWidths CalculateButtonBorderWidths(UIElementButtonStyle buttonStyle, UIElementButtonState state)
