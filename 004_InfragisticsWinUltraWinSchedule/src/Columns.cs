@@ -363,7 +363,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			
             // Check whether the appointment is associated with the owner of this column.
             //
-            if (appointment.IsAssociatedWithOwners(owner) == false)
+            if (appointment.IsAssociatedWithOwner(owner) == false)
                 return false; 
 
             return true;

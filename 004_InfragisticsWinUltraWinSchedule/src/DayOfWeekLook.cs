@@ -51,7 +51,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		#region Constructor/Destructor
 
         // PublicizedMissingDeserializeCtor
-		public DayOfWeekLook(DayOfWeek dayOfWeek )
+		public DayOfWeekLook(System.DayOfWeek dayOfWeek )
 		{
 			// Casting relies on DayOfWeekEnum sharing System.DayOfWeek's numeric values. ToString
 			// and the type converter cast back the same way.

@@ -1140,7 +1140,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				// The local is never used. Reading CalendarLook is what makes it initialise before
 				// the view style is resolved.
-				CalendarLookBase l = this.CalendarLook; // Init CalendarLook
+				UltraCalendarLook l = this.CalendarLook; // Init CalendarLook
 				
 				ViewStyle viewStyle = this.ViewStyleResolved;
 
@@ -1153,7 +1153,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			get
 			{
 				// The same initialising read as for the working hour colour.
-				CalendarLookBase l = this.CalendarLook; // Init CalendarLook
+				UltraCalendarLook l = this.CalendarLook; // Init CalendarLook
 				
 				ViewStyle viewStyle = this.ViewStyleResolved;
 

@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 	/// <summary>
 	/// A region associated with an all day event.
 	/// </summary>    
-	public class AllDayEventUIElement : ResizableAllDayEventUIElement
+	public partial class AllDayEventUIElement : ResizableAllDayEventUIElement
 	{	
 		#region Constants
 

@@ -1088,7 +1088,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 					AppearancePropFlags.BorderColor3DBase;
 
 				dayView.ResolveControlAppearanceHelper( ref appData, ref flags, 
-					this.Control.ComponentRole as UltraDayViewRole );
+					dayView.ComponentRole as UltraDayViewRole );
 
 				string tooltipText = dayView.GetActivityToolTipTextOffice2007(appt, ref appData, ref textRect);
 
@@ -1195,7 +1195,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
                 // Fire the AppointmentResizing event
                 //
-                SelectedActivitiesCollection initialSelectedAppointments = dayView.CalendarInfo.SelectedAppointments;
+                SelectedAppointmentsCollection initialSelectedAppointments = dayView.CalendarInfo.SelectedAppointments;
 
                 // The same edge time is passed as both the initial and the new time because the
                 // resize has not moved yet.

@@ -993,7 +993,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			}
 			else
 			{
-				DayInfo dayInfo = dayView.CalendarInfo.GetDay(date.Date, true);
+				var dayInfo = dayView.CalendarInfo.GetDay(date.Date, true);
 				appts = dayInfo.Appointments;
 			}
 			

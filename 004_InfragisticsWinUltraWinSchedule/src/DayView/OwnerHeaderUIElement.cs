@@ -368,8 +368,8 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 UltraDayView dayView = this.Control as UltraDayView;
                 if (dayView != null)
                 {
-                    // Don't cast the ComponentRole, cast the UltraWinScheduleControlBase
-                    UltraDayViewRole ultraDayViewRole = ((UltraWinScheduleControlBase)dayView).ComponentRole as UltraDayViewRole;
+                    // Don't cast the ComponentRole, cast the UltraScheduleControlBase
+                    UltraDayViewRole ultraDayViewRole = ((UltraScheduleControlBase)dayView).ComponentRole as UltraDayViewRole;
                     return ultraDayViewRole.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleOwnerHeader);
                 }
 

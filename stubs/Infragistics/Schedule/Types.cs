@@ -463,14 +463,6 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class CalendarLookBase
-	{
-	}
-
-	public class DayInfo
-	{
-	}
-
 	public class Editor
 	{
 	}
@@ -479,15 +471,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class SelectedActivitiesCollection
-	{
-	}
-
 	public class UltraMonthViewSingleCalendarLook
-	{
-	}
-
-	public class UltraWinScheduleControlBase
 	{
 	}
 }

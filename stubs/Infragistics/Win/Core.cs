@@ -206,6 +206,20 @@ namespace Infragistics.Win
 			public bool ValueOnly;
 			public bool Full;
 			public bool IncludeEditElements;
+			public int MaxWidth;
+		}
+
+		// The same, with the text wrapped at the width when it is above 0.
+		public Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool full, bool includeEditElements, int maxWidth)
+		{
+			EditorSizeInfo sizeInfo = new EditorSizeInfo();
+			sizeInfo.Owner = owner;
+			sizeInfo.OwnerContext = ownerContext;
+			sizeInfo.ValueOnly = valueOnly;
+			sizeInfo.Full = full;
+			sizeInfo.IncludeEditElements = includeEditElements;
+			sizeInfo.MaxWidth = maxWidth;
+			return this.GetSize(ref sizeInfo);
 		}
 
 		// The size the editor needs to show the owner's value.
@@ -225,7 +239,11 @@ namespace Infragistics.Win
 		{
 			object value = sizeInfo.Owner.GetValue(sizeInfo.OwnerContext);
 			Control control = sizeInfo.Owner.GetControl(sizeInfo.OwnerContext);
-			return TextRenderer.MeasureText(value == null ? string.Empty : value.ToString(), control != null ? control.Font : Control.DefaultFont);
+			string text = value == null ? string.Empty : value.ToString();
+			Font font = control != null ? control.Font : Control.DefaultFont;
+			if (sizeInfo.MaxWidth > 0)
+				return TextRenderer.MeasureText(text, font, new Size(sizeInfo.MaxWidth, int.MaxValue), TextFormatFlags.WordBreak);
+			return TextRenderer.MeasureText(text, font);
 		}
 
 		protected bool AreTouchMetricsEnabled(EmbeddableEditorOwnerBase owner, object ownerContext)
@@ -324,6 +342,29 @@ namespace Infragistics.Win
 		public virtual bool SupportsSpellChecking { get { return false; } }
 
 		public virtual bool SupportsSelectableText { get { return false; } }
+
+		public virtual bool IsValid { get { return true; } }
+
+		public virtual bool IsDroppedDown { get { return false; } }
+
+		public virtual string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return value == null || value is DBNull ? null : value.ToString();
+		}
+
+		public virtual Type GetEmbeddableElementType()
+		{
+			return typeof(EmbeddableUIElementBase);
+		}
+
+		public virtual bool CanEditType(Type type)
+		{
+			return true;
+		}
+
+		public virtual void SelectAll()
+		{
+		}
 
 		public virtual void OnTouchMetricsChanged(bool touchMetricsEnabled)
 		{

@@ -368,6 +368,26 @@ namespace Infragistics.Win
 		public string StandardName { get { return this.zone.StandardName; } }
 		public TimeSpan UtcOffset { get { return this.zone.BaseUtcOffset; } }
 
+		public static TimeZoneInfo CurrentTimeZone { get { return new TimeZoneInfo(System.TimeZoneInfo.Local); } }
+
+		// The system time zone of that standard name, or null (or, when asked, an exception) when there is none.
+		public static TimeZoneInfo FromStandardName(string standardName, bool throwIfNotFound)
+		{
+			foreach (System.TimeZoneInfo zone in System.TimeZoneInfo.GetSystemTimeZones())
+				if (zone.StandardName == standardName || zone.Id == standardName)
+					return new TimeZoneInfo(zone);
+			if (throwIfNotFound)
+				throw new ArgumentException(standardName);
+			return null;
+		}
+
+		// The time in this zone of a time of the given kind (UTC or local).
+		public DateTime ToLocalTime(DateTime time, DateTimeKind kind)
+		{
+			DateTime utc = kind == DateTimeKind.Local ? System.TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(time, DateTimeKind.Local)) : DateTime.SpecifyKind(time, DateTimeKind.Utc);
+			return DateTime.SpecifyKind(System.TimeZoneInfo.ConvertTimeFromUtc(utc, this.zone), DateTimeKind.Unspecified);
+		}
+
 		public override string ToString()
 		{
 			return this.DisplayName;

@@ -445,7 +445,7 @@ namespace Infragistics.Win
 		public override bool SupportsSelectableText { get { return true; } }
 
 		// The edited text reads as a value.
-		public virtual bool IsValid { get { return true; } }
+		public override bool IsValid { get { return true; } }
 
 		public override int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
 		public override int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
@@ -457,12 +457,12 @@ namespace Infragistics.Win
 
 		public string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
 
-		public virtual string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+		public override string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			return value == null || value is DBNull ? null : value.ToString();
 		}
 
-		public void SelectAll()
+		public override void SelectAll()
 		{
 			this.TextBox.SelectAll();
 		}
@@ -508,7 +508,7 @@ namespace Infragistics.Win
 
 		public virtual bool SupportsDropDown { get { return false; } }
 
-		public bool IsDroppedDown { get { return this.isDroppedDown; } }
+		public override bool IsDroppedDown { get { return this.isDroppedDown; } }
 
 		public bool DropDown()
 		{
@@ -564,7 +564,7 @@ namespace Infragistics.Win
 		{
 		}
 
-		public virtual Type GetEmbeddableElementType()
+		public override Type GetEmbeddableElementType()
 		{
 			return typeof(EditorWithTextUIElement);
 		}
@@ -574,7 +574,7 @@ namespace Infragistics.Win
 			return true;
 		}
 
-		public virtual bool CanEditType(Type type)
+		public override bool CanEditType(Type type)
 		{
 			return true;
 		}
@@ -657,6 +657,7 @@ namespace Infragistics.Win
 
 		public HAlign TextHAlign;
 		public VAlign TextVAlign;
+		public Size Padding;
 		public bool WrapText;
 		public bool MultiLine;
 		public bool Vertical;

@@ -89,9 +89,21 @@ namespace Infragistics.Win
 		}
 		protected virtual bool SupportsLeftRightAdjustmentsFromLeftBorder { get { return default(bool); } }
 		protected virtual bool SupportsLeftRightAdjustmentsFromRightBorder { get { return default(bool); } }
+		private bool supportsLeftRightAdjustments;
+		private bool supportsUpDownAdjustments;
+
 		public AdjustableUIElement(UIElement parent) : base(parent)
 		{
 		}
+
+		public AdjustableUIElement(UIElement parent, bool supportsLeftRightAdjustments, bool supportsUpDownAdjustments) : base(parent)
+		{
+			this.supportsLeftRightAdjustments = supportsLeftRightAdjustments;
+			this.supportsUpDownAdjustments = supportsUpDownAdjustments;
+		}
+
+		public bool SupportsLeftRightAdjustments { get { return this.supportsLeftRightAdjustments; } }
+		public bool SupportsUpDownAdjustments { get { return this.supportsUpDownAdjustments; } }
 	}
 
 	// A button element keeps its pressed and mouse state.
@@ -506,8 +518,15 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class UIElementAdjustmentRangeParams
+	// How far an adjustable element may be dragged each way, and the bars drawn while it is.
+	public struct UIElementAdjustmentRangeParams
 	{
+		public int maxDeltaLeft;
+		public int maxDeltaRight;
+		public int maxDeltaUp;
+		public int maxDeltaDown;
+		public Rectangle leftRightAdjustmentBar;
+		public Rectangle upDownAdjustmentBar;
 	}
 
 	public class UIElementEventArgs : System.EventArgs

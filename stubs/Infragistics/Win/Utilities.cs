@@ -36,6 +36,11 @@ namespace Infragistics.Win
 			return new Pen(color);
 		}
 
+		public static Pen CreatePen(Color color, float width)
+		{
+			return new Pen(color, width);
+		}
+
 		public static SolidBrush CreateSolidBrush(Color color)
 		{
 			return new SolidBrush(color);
@@ -163,6 +168,31 @@ namespace Infragistics.Win
 			if (role != null && order.UseStyleAfter)
 				role.ResolveAppearance(ref appData, ref flags, RoleState.Normal);
 			return appData.BackColor.IsEmpty ? backColor : appData.BackColor;
+		}
+	}
+
+	// The window calls of the core, done through the framework's controls so they also work where there is no user32.
+	internal static class NativeWindowMethods
+	{
+		internal static IntPtr SetFocusApi(IntPtr hWnd)
+		{
+			Control control = Control.FromHandle(hWnd);
+			if (control != null)
+				control.Focus();
+			return IntPtr.Zero;
+		}
+
+		internal static IntPtr SetCaptureApi(IntPtr hWnd)
+		{
+			Control control = Control.FromHandle(hWnd);
+			if (control != null)
+				control.Capture = true;
+			return IntPtr.Zero;
+		}
+
+		internal static void Beep()
+		{
+			System.Media.SystemSounds.Beep.Play();
 		}
 	}
 
