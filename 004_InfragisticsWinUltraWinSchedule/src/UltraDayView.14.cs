@@ -866,7 +866,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// Editor elements are left out only in the mode that shows them on the active slot
 			// outside edit mode, and then only for activities that are not entering or in edit
 			// mode.
-			return EmbeddableElementDisplayStyle.OnActiveTimeSlotWhenNotInEditMode != this.ShowEditorButtons
+			return ShowEditorButtons.OnActiveTimeSlotWhenNotInEditMode != this.ShowEditorButtons
 				|| ( ( null != activity ) && ( ( activity == this.activityEnteringEditMode ) || ( activity == this.editModeActivity ) ) );
 		}
 

@@ -230,17 +230,17 @@ namespace Infragistics.Win.UltraWinSchedule
 				// this for them.
 				if( this.selectedTimeSlotRange != null )
 				{
-					// These locals are overwritten by the out arguments below, and only the bool
+					// These locals are overwritten by the ref arguments below, and only the bool
 					// results are used here.
 					DateTime previousDay = this.selectedTimeSlotRange.StartDateTime.Date;
 					DateTime nextDay = this.selectedTimeSlotRange.EndDateTime.Date;
 
 					// Check to see if the previous day is within the min/max range
-					if( this.CalendarInfo.GetClosestSelectableDate( previousDay, ClosestDayToReturn.Before, out previousDay ) )
+					if( this.CalendarInfo.GetClosestSelectableDate( previousDay, ClosestDayToReturn.Before, ref previousDay ) )
 						currentState |= UltraDayViewState.PreviousDayIsInMinMaxRange;
 
 					// Check to see if the next day is within the min/max range
-					if( this.CalendarInfo.GetClosestSelectableDate( nextDay, ClosestDayToReturn.After, out nextDay ) )
+					if( this.CalendarInfo.GetClosestSelectableDate( nextDay, ClosestDayToReturn.After, ref nextDay ) )
 						currentState |= UltraDayViewState.NextDayIsInMinMaxRange;
 				}
 			
@@ -262,7 +262,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					currentState |= UltraDayViewState.AutoAppointmentCreate;
 			
 				// check to see if the user can scroll the all day event area
-				if( this.allDayEventAreaScrolling != AllDayEventAreaScrolling.AlwaysHidden )
+				if( this.allDayEventAreaScrolling != AllDayEventAreaScrolling.None )
 				{
 					AllDayEventManager allDayEventManager = this.AllDayEventManager;
 

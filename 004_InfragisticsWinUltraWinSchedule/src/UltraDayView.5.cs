@@ -539,7 +539,7 @@ namespace Infragistics.Win.UltraWinSchedule
             if (element.GetType() == typeof(AppointmentUIElement))
                 return ((AppointmentUIElement)element).Appointment;
             else if (element.GetType() == typeof(AllDayEventUIElement))
-                return ((AllDayEventUIElement)element).AllDayEvent;
+                return ((AllDayEventUIElement)element).AllDayEvent as Appointment;
             else
                 return null;
 

@@ -787,7 +787,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						foreach( Object obj in this.CalendarInfo.SelectedAppointments.All )
 						{
 						    appointment = obj as Appointment;
-							if(debugging) Debug.WriteLine("appt: " + appointment.DataKey + " owner: " + appointment.Owner.DataKey);
+							if(debugging) Debug.WriteLine("appt: " + appointment.DataKey + " owner: " + appointment.Owner.Key);
 
 							if (false == appointment.LockedResolved)
 							{

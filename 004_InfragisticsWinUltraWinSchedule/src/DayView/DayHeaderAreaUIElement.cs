@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 // Office2007 headers draw their own borders on every side, so the area itself
                 // draws none.
                 if (this.DayView.ViewStyleResolved == ViewStyle.Office2007)
-                    return Border3DSide.None;
+                    return (Border3DSide)0;
 
                 // if we are not within from a group UI element then just draw
                 // left and right borders of the day header area

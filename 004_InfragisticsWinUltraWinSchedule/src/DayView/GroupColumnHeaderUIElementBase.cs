@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
         {
             get
             {
-                Border3DSide borderSides = Border3DSide.None;
+                Border3DSide borderSides = (Border3DSide)0;
 
                 UltraDayView dayView = this.DayView;
 

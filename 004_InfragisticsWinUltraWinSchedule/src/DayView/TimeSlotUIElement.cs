@@ -359,8 +359,8 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			// appointments associated with that group.
 			// 
 			Owner owner = null;
-			// In unbound grouping, owner stays null and events of every owner are considered.
-			if ( GroupingStyle.Unbound != ctrl.GroupingStyle )
+			// Without grouping, owner stays null and events of every owner are considered.
+			if ( DayViewGroupingStyle.NoGrouping != ctrl.GroupingStyle )
 			{
 				DayUIElement dayElem = (DayUIElement)this.GetAncestor( typeof( DayUIElement ) );
 				if ( null != dayElem )

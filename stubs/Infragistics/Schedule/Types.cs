@@ -488,8 +488,24 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public class MoreActivityIndicator
+	// The arrow that tells of activities out of view above or below.
+	public static class MoreActivityIndicator
 	{
+		public static readonly Size imageSize = new Size(11, 11);
+
+		public static Image GetMoreActivityIndicator(UltraScheduleControlRoleBase role, bool down)
+		{
+			Bitmap bitmap = new Bitmap(imageSize.Width, imageSize.Height);
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				int w = imageSize.Width - 1, h = imageSize.Height - 1;
+				Point[] points = down
+					? new Point[] { new Point(0, h / 4), new Point(w, h / 4), new Point(w / 2, h * 3 / 4) }
+					: new Point[] { new Point(0, h * 3 / 4), new Point(w, h * 3 / 4), new Point(w / 2, h / 4) };
+				g.FillPolygon(Brushes.Black, points);
+			}
+			return bitmap;
+		}
 	}
 
 	public class SchedulePrintUtilities

@@ -70,6 +70,19 @@ namespace Infragistics.Shared
 			return System.Linq.Enumerable.SequenceEqual(own, other);
 		}
 
+		// A copy made by serializing the object and reading it back through the binder.
+		public static object CloneSerializableObject(ISerializable obj, SerializationBinder binder)
+		{
+			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			formatter.Binder = binder;
+			using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+			{
+				formatter.Serialize(stream, obj);
+				stream.Position = 0;
+				return formatter.Deserialize(stream);
+			}
+		}
+
 		public virtual void Dispose()
 		{
 			if (this.disposed)

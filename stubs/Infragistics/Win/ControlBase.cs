@@ -55,6 +55,25 @@ namespace Infragistics.Win
 			public UltraControlAccessibleObject(UltraControlBase owner) : base(owner)
 			{
 			}
+
+			// The accessible object of the child control that has the focus, or null.
+			protected AccessibleObject GetFocusedChildControl()
+			{
+				foreach (Control child in this.Owner.Controls)
+					if (child.ContainsFocus)
+						return child.AccessibilityObject;
+				return null;
+			}
+
+			// The accessible object of the visible child control under the screen point, or null.
+			protected AccessibleObject GetChildControlAccessibleObject(int x, int y)
+			{
+				Point point = this.Owner.PointToClient(new Point(x, y));
+				foreach (Control child in this.Owner.Controls)
+					if (child.Visible && child.Bounds.Contains(point))
+						return child.AccessibilityObject;
+				return null;
+			}
 		}
 
 		protected abstract ControlUIElementBase ControlUIElement { get; }
@@ -176,6 +195,41 @@ namespace Infragistics.Win
 
 		// The element draws for a printout.
 		public virtual bool IsPrint { get { return false; } }
+
+		private UIElement captureElement;
+
+		// The element that gets the mouse while it is captured.
+		public UIElement CaptureElement { get { return this.captureElement; } }
+
+		public void CaptureMouseForElement(UIElement element)
+		{
+			this.captureElement = element;
+			this.control.Capture = element != null;
+		}
+
+		public void TerminateCapture()
+		{
+			if (this.captureElement == null)
+				return;
+			this.captureElement = null;
+			this.control.Capture = false;
+		}
+
+		// Performs the first action mapped to the key that the control's current state allows.
+		public void ProcessKeyDown(KeyEventArgs e)
+		{
+			KeyActionMappingsBase mappings = this.KeyActionMappings;
+			if (mappings == null)
+				return;
+			foreach (KeyActionMappingBase mapping in mappings)
+			{
+				if (mapping.Matches(e.KeyData, this.CurrentState) && this.PerformKeyAction(mapping.ActionCode, e.Shift, e.Control))
+				{
+					e.Handled = true;
+					return;
+				}
+			}
+		}
 
 		public virtual ColorRenderMode PrintColorMode { get { return ColorRenderMode.Default; } }
 

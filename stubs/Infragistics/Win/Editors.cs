@@ -112,9 +112,39 @@ namespace Infragistics.Win
 
 		// The press is handled and goes no further.
 		public bool EatMessage { get { return this.eatMessage; } set { this.eatMessage = value; } }
+
+		private bool notifyParentElement = true;
+		private EmbeddableClickEventArgs.EmbeddableElementType elementType;
+
+		// Whether the element above the editor's also gets the press.
+		public bool NotifyParentElement { get { return this.notifyParentElement; } set { this.notifyParentElement = value; } }
+
+		public EmbeddableClickEventArgs.EmbeddableElementType ElementType { get { return this.elementType; } set { this.elementType = value; } }
+
+		public bool IsButton { get { return this.elementType == EmbeddableClickEventArgs.EmbeddableElementType.Button; } }
 	}
 
 	public delegate void EmbeddableMouseDownEventHandler(object sender, EmbeddableMouseDownEventArgs e);
+
+	// A click on an editor's element: which kind of element took it.
+	public class EmbeddableClickEventArgs : EventArgs
+	{
+		public enum EmbeddableElementType
+		{
+			Other,
+			Text,
+			Button,
+		}
+
+		private EmbeddableElementType elementType;
+
+		public EmbeddableClickEventArgs(EmbeddableElementType elementType)
+		{
+			this.elementType = elementType;
+		}
+
+		public EmbeddableElementType ElementType { get { return this.elementType; } }
+	}
 
 	public interface IEmbeddableTextBoxListener
 	{

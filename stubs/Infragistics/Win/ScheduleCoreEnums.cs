@@ -52,11 +52,6 @@ namespace Infragistics.Win
 		LowerRight = 256,
 	}
 
-	public enum EmbeddableClickEventArgs
-	{
-		EmbeddableElementType,
-	}
-
 	[Flags]
 	public enum LookObjects
 	{
@@ -96,6 +91,7 @@ namespace Infragistics.Win
 	public enum ShowEditorButtons
 	{
 		EditModeOnly,
+		OnActiveTimeSlotWhenNotInEditMode,
 	}
 
 	[Flags]
