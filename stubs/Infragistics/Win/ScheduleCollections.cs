@@ -30,6 +30,16 @@ namespace Infragistics.Shared
 
 		public virtual string Key { get { return this.key; } set { this.key = value; } }
 
+		public bool ShouldSerializeKey()
+		{
+			return !string.IsNullOrEmpty(this.key);
+		}
+
+		public void ResetKey()
+		{
+			this.Key = null;
+		}
+
 		protected virtual void OnRemovedFromCollection(KeyedSubObjectsCollectionBase primaryCollection)
 		{
 		}
