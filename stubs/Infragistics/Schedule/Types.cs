@@ -535,6 +535,17 @@ namespace Infragistics.Win
 
 		protected virtual bool SetPivotItemOnMouseUp { get { return true; } }
 
+		// With toggle, control alone selects or unselects the item and keeps the rest of the selection.
+		public virtual bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control, bool toggle)
+		{
+			if (!toggle || !this.AllowsRange || !control || shift || item == null || !item.IsSelectable)
+				return this.ProcessKeyBoardItem(item, shift, control);
+			bool changed = item.IsSelected ? this.manager.UnselectItem(item, false) : this.manager.SelectItem(item, false);
+			this.manager.SetPivotItem(item, false);
+			this.manager.ActivateItem(item);
+			return changed;
+		}
+
 		public virtual bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control)
 		{
 			if (item == null || !item.IsSelectable)
@@ -561,6 +572,11 @@ namespace Infragistics.Win
 		}
 
 		public override bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control)
+		{
+			return false;
+		}
+
+		public override bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control, bool toggle)
 		{
 			return false;
 		}

@@ -18,6 +18,7 @@ namespace Infragistics.Win
 		Office2003,
 		VisualStudio2005,
 		Office2007,
+		Office2007NavButtons,
 	}
 
 	public enum HAlign
@@ -471,6 +472,9 @@ namespace Infragistics.Win
 		}
 
 		public bool ValidateMaxLength { get { return this.validateMaxLength; } set { this.validateMaxLength = value; } }
+
+		// Whether the return key makes a new line while editing.
+		public bool AcceptsReturn { get { return this.TextBox.AcceptsReturn; } set { this.TextBox.AcceptsReturn = value; this.TextBox.Multiline |= value; } }
 
 		public override bool SupportsSelectableText { get { return true; } }
 

@@ -236,6 +236,8 @@ namespace Infragistics.Win
 	public interface ISelectionStrategy
 	{
 		bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control);
+
+		bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control, bool toggle);
 	}
 
 	public interface ISupportsActiveBorders

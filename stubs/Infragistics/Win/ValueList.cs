@@ -22,6 +22,14 @@ namespace Infragistics.Win
 		object GetValue(int index);
 
 		void Activate(EmbeddableEditorBase editor);
+
+		void Activate(IValueListOwner owner);
+
+		void DeActivate(IValueListOwner owner);
+
+		bool IsDroppedDown { get; }
+
+		void DropDown(Rectangle screenRect, int selectedIndex, string text);
 	}
 
 	public enum ValueListPropIds
@@ -399,6 +407,56 @@ namespace Infragistics.Win
 
 		public virtual void ReSyncContents()
 		{
+		}
+
+		private IValueListOwner listOwner;
+		private ToolStripDropDown dropDown;
+		private int dropDownListMinWidth;
+
+		public int DropDownListMinWidth { get { return this.dropDownListMinWidth; } set { this.dropDownListMinWidth = value; } }
+
+		void IValueList.Activate(IValueListOwner owner)
+		{
+			this.listOwner = owner;
+		}
+
+		void IValueList.DeActivate(IValueListOwner owner)
+		{
+			if (this.listOwner == owner)
+				this.listOwner = null;
+		}
+
+		bool IValueList.IsDroppedDown { get { return this.dropDown != null && this.dropDown.Visible; } }
+
+		// Shows the items under the screen rectangle for the active owner: a picked item becomes the selected
+		// one and the owner hears of it; the owner hears when the list closes.
+		void IValueList.DropDown(Rectangle screenRect, int selectedIndex, string text)
+		{
+			IValueListOwner owner = this.listOwner;
+			this.dropDown = new ToolStripDropDown();
+			for (int i = 0; i < this.items.Count; i++)
+			{
+				int index = i;
+				ToolStripMenuItem menuItem = new ToolStripMenuItem(this.items[i].DisplayText);
+				menuItem.Checked = i == selectedIndex;
+				menuItem.Click += delegate
+				{
+					this.SelectedIndex = index;
+					if (owner != null)
+					{
+						owner.OnSelectedItemChanged();
+						owner.OnSelectionChangeCommitted();
+					}
+				};
+				this.dropDown.Items.Add(menuItem);
+			}
+			this.dropDown.MinimumSize = new Size(Math.Max(this.dropDownListMinWidth, this.dropDownListWidth), 0);
+			this.dropDown.Closed += delegate
+			{
+				if (owner != null)
+					owner.OnCloseUp();
+			};
+			this.dropDown.Show(new Point(screenRect.Left, screenRect.Bottom));
 		}
 
 		void IValueList.Activate(EmbeddableEditorBase editor)
