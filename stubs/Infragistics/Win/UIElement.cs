@@ -174,7 +174,7 @@ namespace Infragistics.Win
 				return null;
 			foreach (UIElement element in elements)
 			{
-				if (type.IsInstanceOfType(element) && (context == null || object.Equals(element.primaryContext, context)))
+				if (type.IsInstanceOfType(element) && (context == null || object.Equals(element.primaryContext, context) || object.Equals(element.GetContext(context.GetType(), false), context)))
 				{
 					if (remove)
 						elements.Remove(element);
