@@ -495,16 +495,10 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		public static Image GetMoreActivityIndicator(UltraScheduleControlRoleBase role, bool down)
 		{
-			Bitmap bitmap = new Bitmap(imageSize.Width, imageSize.Height);
-			using (Graphics g = Graphics.FromImage(bitmap))
-			{
-				int w = imageSize.Width - 1, h = imageSize.Height - 1;
-				Point[] points = down
-					? new Point[] { new Point(0, h / 4), new Point(w, h / 4), new Point(w / 2, h * 3 / 4) }
-					: new Point[] { new Point(0, h * 3 / 4), new Point(w, h * 3 / 4), new Point(w / 2, h / 4) };
-				g.FillPolygon(Brushes.Black, points);
-			}
-			return bitmap;
+			int w = imageSize.Width - 1, h = imageSize.Height - 1;
+			return DrawUtility.CreatePolygonImage(imageSize, down
+				? new Point[] { new Point(0, h / 4), new Point(w, h / 4), new Point(w / 2, h * 3 / 4) }
+				: new Point[] { new Point(0, h * 3 / 4), new Point(w, h * 3 / 4), new Point(w / 2, h / 4) });
 		}
 	}
 

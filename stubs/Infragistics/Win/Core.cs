@@ -225,13 +225,7 @@ namespace Infragistics.Win
 		// The size the editor needs to show the owner's value.
 		public Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool full, bool includeEditElements)
 		{
-			EditorSizeInfo sizeInfo = new EditorSizeInfo();
-			sizeInfo.Owner = owner;
-			sizeInfo.OwnerContext = ownerContext;
-			sizeInfo.ValueOnly = valueOnly;
-			sizeInfo.Full = full;
-			sizeInfo.IncludeEditElements = includeEditElements;
-			return this.GetSize(ref sizeInfo);
+			return this.GetSize(owner, ownerContext, valueOnly, full, includeEditElements, 0);
 		}
 
 		// The value's text measured in the owner's control font.

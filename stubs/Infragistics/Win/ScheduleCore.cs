@@ -937,16 +937,10 @@ namespace Infragistics.Win
 
 		private static Image CreateArrow(bool pointsLeft)
 		{
-			Bitmap bitmap = new Bitmap(imageSize.Width, imageSize.Height);
-			using (Graphics g = Graphics.FromImage(bitmap))
-			{
-				int w = imageSize.Width - 1, h = imageSize.Height - 1;
-				Point[] points = pointsLeft
-					? new Point[] { new Point(0, h / 2), new Point(w, 0), new Point(w, h) }
-					: new Point[] { new Point(w, h / 2), new Point(0, 0), new Point(0, h) };
-				g.FillPolygon(Brushes.Black, points);
-			}
-			return bitmap;
+			int w = imageSize.Width - 1, h = imageSize.Height - 1;
+			return DrawUtility.CreatePolygonImage(imageSize, pointsLeft
+				? new Point[] { new Point(0, h / 2), new Point(w, 0), new Point(w, h) }
+				: new Point[] { new Point(w, h / 2), new Point(0, 0), new Point(0, h) });
 		}
 	}
 

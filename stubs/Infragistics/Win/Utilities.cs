@@ -313,6 +313,15 @@ namespace Infragistics.Win
 				rect.Y = container.Y;
 		}
 
+		// An image of the size with the polygon filled in black.
+		internal static Image CreatePolygonImage(Size size, Point[] points)
+		{
+			Bitmap bitmap = new Bitmap(size.Width, size.Height);
+			using (Graphics g = Graphics.FromImage(bitmap))
+				g.FillPolygon(Brushes.Black, points);
+			return bitmap;
+		}
+
 		public static Image CreateDisabledImage(Image image, Color transparentColor)
 		{
 			return ToolStripRenderer.CreateDisabledImage(image);
