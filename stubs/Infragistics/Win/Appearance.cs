@@ -221,7 +221,7 @@ namespace Infragistics.Win
 
 	// An appearance keeps the values set on it and tells its listeners when one changes; a value equal to the
 	// type's default counts as not set.
-	public abstract class AppearanceBase : SubObjectBase
+	public abstract partial class AppearanceBase : SubObjectBase
 	{
 		private System.Collections.Generic.Dictionary<AppearancePropFlags, object> values = new System.Collections.Generic.Dictionary<AppearancePropFlags, object>();
 		private FontData fontData;
@@ -336,7 +336,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class Appearance : AppearanceBase
+	public partial class Appearance : AppearanceBase
 	{
 		private string forceApplyResources;
 
@@ -351,7 +351,7 @@ namespace Infragistics.Win
 	}
 
 	// The appearances of a component; a change to one of them is passed on to the collection's listeners.
-	public class AppearancesCollection : System.Collections.CollectionBase
+	public partial class AppearancesCollection : System.Collections.CollectionBase
 	{
 		private IImageListProvider imageListProvider;
 
@@ -404,7 +404,7 @@ namespace Infragistics.Win
 	}
 
 	// Holds an appearance for its owner, made on first use.
-	public class AppearanceHolder
+	public partial class AppearanceHolder
 	{
 		private AppearanceBase appearance;
 		private AppearancesCollection collection;

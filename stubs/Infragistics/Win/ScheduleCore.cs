@@ -39,7 +39,7 @@ namespace Infragistics.Shared
 
 namespace Infragistics.Win
 {
-	public class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
+	public partial class AccessibleObjectWrapper : System.Windows.Forms.AccessibleObject
 	{
 		public System.Windows.Forms.AccessibleObject AccessibleObject { get { return this; } }
 
@@ -49,7 +49,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class AdjustableUIElement : UIElement
+	public partial class AdjustableUIElement : UIElement
 	{
 		protected virtual bool DrawAdjustmentBarWhileSizing { get { return default(bool); } }
 		public virtual bool Adjustable { get { return default(bool); } set { } }
@@ -128,7 +128,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class ButtonUIElement : ButtonUIElementBase
+	public partial class ButtonUIElement : ButtonUIElementBase
 	{
 		public string Text;
 		public HAlign TextHAlign;
@@ -173,7 +173,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class EditorWithTextBaseDropDownButtonUIElement : ButtonUIElementBase
+	public partial class EditorWithTextBaseDropDownButtonUIElement : ButtonUIElementBase
 	{
 		public virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } set { } }
 		public EditorWithTextBaseDropDownButtonUIElement(UIElement parent) : base(parent)
@@ -193,7 +193,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class HeaderUIElementBase : UIElement
+	public partial class HeaderUIElementBase : UIElement
 	{
 		private UIElementButtonState headerState;
 
@@ -371,7 +371,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class ObjectStreamer
+	public partial class ObjectStreamer
 	{
 	}
 
@@ -395,7 +395,7 @@ namespace Infragistics.Win
 		public bool DrawFilledScrollArrow { get { return this.drawFilledScrollArrow; } set { this.drawFilledScrollArrow = value; } }
 	}
 
-	public class SpinButtonUIElement : UIElement
+	public partial class SpinButtonUIElement : UIElement
 	{
 		protected virtual UIElementButtonStyle ButtonStyle { get { return default(UIElementButtonStyle); } }
 		protected virtual bool CanSpin( ScrollButton direction)
@@ -418,7 +418,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class SpinScrollButtonUIElement : UIElement
+	public partial class SpinScrollButtonUIElement : UIElement
 	{
 		public SpinScrollButtonUIElement(UIElement parent) : base(parent)
 		{
@@ -547,7 +547,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class ValueListsCollection
+	public partial class ValueListsCollection
 	{
 	}
 }
@@ -578,15 +578,15 @@ namespace Infragistics.Win.Misc
 
 namespace Infragistics.Win.Printing
 {
-	public class PagePrintedEventArgs : System.EventArgs
+	public partial class PagePrintedEventArgs : System.EventArgs
 	{
 	}
 
-	public class PagePrintingEventArgs : System.EventArgs
+	public partial class PagePrintingEventArgs : System.EventArgs
 	{
 	}
 
-	public class UltraPrintDocument : System.Drawing.Printing.PrintDocument
+	public partial class UltraPrintDocument : System.Drawing.Printing.PrintDocument
 	{
 		protected virtual void DeserializeProperty(SerializationEntry entry)
 		{
@@ -644,7 +644,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 {
 	// A scroll bar's range and position, as a Windows scroll bar keeps them: the value runs from Minimum to
 	// Maximum - LargeChange + 1. Setting the value raises ValueChanged; Scroll is raised by the scroll bar element.
-	public class ScrollBarInfo : IDisposable
+	public partial class ScrollBarInfo : IDisposable
 	{
 		private Control control;
 		private Orientation orientation;
@@ -846,7 +846,7 @@ namespace Infragistics.Win
 		public string Text { get { return this.text; } set { this.text = value; } }
 	}
 
-	public class ValidatorManager
+	public partial class ValidatorManager
 	{
 	}
 }
@@ -886,7 +886,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 namespace Infragistics.Win
 {
-	public class DropDownManager
+	public partial class DropDownManager
 	{
 	}
 

@@ -8,7 +8,7 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
-	public class UIElementsCollection : ArrayList
+	public partial class UIElementsCollection : ArrayList
 	{
 		public new UIElement this[int index] { get { return (UIElement)base[index]; } }
 
@@ -53,7 +53,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class UIElement : IDisposable
+	public partial class UIElement : IDisposable
 	{
 		protected UIElement parentElement;
 		protected UIElementsCollection childElementsCollection;

@@ -29,7 +29,7 @@ namespace Infragistics.Win
 		public int Bottom;
 	}
 
-	public static class Utilities
+	public static partial class Utilities
 	{
 		public static Pen CreatePen(Color color)
 		{
@@ -196,7 +196,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public static class DrawUtility
+	public static partial class DrawUtility
 	{
 		public static SizeF MeasureString(Graphics graphics, string text, Font font, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
