@@ -454,7 +454,7 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			this.disposed = true;
 		}
