@@ -13,7 +13,7 @@ using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public abstract partial class UltraMonthViewMultiBase : UltraScheduleControlBase
+	public abstract class UltraMonthViewMultiBase : UltraScheduleControlBase
 	{
 		protected virtual void AdjustSizeIfPossible()
 		{
