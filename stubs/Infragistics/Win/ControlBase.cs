@@ -115,16 +115,10 @@ namespace Infragistics.Win
 			this.NotifyPropChange(propId, null);
 		}
 
-		private int propChangeVersion;
-
-		// Counts the property changes, so a cache of resolved values knows when it is stale.
-		internal int PropChangeVersion { get { return this.propChangeVersion; } }
-
 		public bool UseOsThemesResolved { get { return this.UseOsThemes != DefaultableBoolean.False; } }
 
 		protected void NotifyPropChange(Enum propId, PropChangeInfo trigger)
 		{
-			this.propChangeVersion++;
 			this.OnPropertyChanged(new PropertyChangedEventArgs(new PropChangeInfo(this, propId, trigger)));
 		}
 
