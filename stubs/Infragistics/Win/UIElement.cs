@@ -57,7 +57,7 @@ namespace Infragistics.Win
 	{
 		protected UIElement parentElement;
 		protected UIElementsCollection childElementsCollection;
-		protected Rectangle rectValue;
+		private Rectangle rect;
 		private IToolTipItem toolTipItem;
 		private bool childElementsDirty = true;
 		private bool disposed;
@@ -71,11 +71,14 @@ namespace Infragistics.Win
 
 		public UIElement Parent { get { return this.parentElement; } }
 
+		// The element's rectangle, set without dirtying its children.
+		protected Rectangle rectValue { get { return this.rect; } set { this.rect = value; } }
+
 		public virtual Control Control { get { return this.parentElement != null ? this.parentElement.Control : null; } }
 
-		public virtual Rectangle Rect { get { return this.rectValue; } set { this.rectValue = value; this.childElementsDirty = true; } }
+		public virtual Rectangle Rect { get { return this.rect; } set { this.rect = value; this.childElementsDirty = true; } }
 
-		public virtual Rectangle RectInsideBorders { get { return this.rectValue; } }
+		public virtual Rectangle RectInsideBorders { get { return this.rect; } }
 
 		public bool Disposed { get { return this.disposed; } }
 
@@ -195,7 +198,7 @@ namespace Infragistics.Win
 			Control control = this.Control;
 			if (control == null || control.IsDisposed)
 				return;
-			control.Invalidate(this.rectValue);
+			control.Invalidate(this.rect);
 			if (update)
 				control.Update();
 		}
@@ -293,13 +296,13 @@ namespace Infragistics.Win
 		// The part of the element not clipped away by the elements above it.
 		public Rectangle ClipRect
 		{
-			get { return this.parentElement == null ? this.rectValue : Rectangle.Intersect(this.rectValue, this.parentElement.ClipRect); }
+			get { return this.parentElement == null ? this.rect : Rectangle.Intersect(this.rect, this.parentElement.ClipRect); }
 		}
 
 		// Moves the element and its children.
 		public void Offset(int deltaX, int deltaY)
 		{
-			this.rectValue.Offset(deltaX, deltaY);
+			this.rect.Offset(deltaX, deltaY);
 			if (this.childElementsCollection != null)
 				foreach (UIElement child in this.childElementsCollection)
 					child.Offset(deltaX, deltaY);
@@ -340,10 +343,10 @@ namespace Infragistics.Win
 
 		public virtual bool Contains(Point point, bool ignoreClipping)
 		{
-			return this.rectValue.Contains(point);
+			return this.rect.Contains(point);
 		}
 
-		public virtual bool IsElementDrawn { get { return !this.disposed && this.rectValue.Width > 0 && this.rectValue.Height > 0; } }
+		public virtual bool IsElementDrawn { get { return !this.disposed && this.rect.Width > 0 && this.rect.Height > 0; } }
 
 		public virtual Region Region { get { return null; } }
 
