@@ -10,7 +10,7 @@ namespace Infragistics.Win
 {
 	public partial class UIElementsCollection : ArrayList
 	{
-		public new UIElement this[int index] { get { return (UIElement)base[index]; } }
+		public new UIElement this[int index] { get { return (UIElement)base[index]; } set { base[index] = value; } }
 
 		public void Add(UIElement element)
 		{
