@@ -642,8 +642,9 @@ namespace Infragistics.Win.UltraWinEditors
 
 namespace Infragistics.Win.UltraWinScrollBar
 {
-	// A scroll bar's range and position, as a Windows scroll bar keeps them: the value runs from Minimum to
-	// Maximum - LargeChange + 1. Setting the value raises ValueChanged; Scroll is raised by the scroll bar element.
+	// A scroll bar's range and position, as a Windows scroll bar keeps them: the value stays from Minimum to
+	// Maximum - LargeChange + 1. A change of the value raises ValueChanged; Scroll is for the user's scrolling, which
+	// the stand-in's elements (no renderer, no mouse) never do.
 	public partial class ScrollBarInfo : IDisposable
 	{
 		private Control control;
@@ -686,6 +687,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			get { return this.value; }
 			set
 			{
+				value = Math.Max(this.minimum, Math.Min(value, this.MaximumDragValue));
 				if (this.value == value)
 					return;
 				this.value = value;
@@ -700,16 +702,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			this.maximum = maximum;
 			this.smallChange = smallChange;
 			this.largeChange = largeChange;
-			this.Value = Math.Max(minimum, Math.Min(this.value, this.MaximumDragValue));
-		}
-
-		// Moves the value as the user would, raising Scroll before the change.
-		public void PerformScroll(ScrollEventType type, int newValue)
-		{
-			newValue = Math.Max(this.minimum, Math.Min(newValue, this.MaximumDragValue));
-			if (this.Scroll != null)
-				this.Scroll(this, new ScrollEventArgs(type, this.value, newValue, this.orientation == Orientation.Horizontal ? ScrollOrientation.HorizontalScroll : ScrollOrientation.VerticalScroll));
-			this.Value = newValue;
+			this.Value = this.value;
 		}
 
 		public void Dispose()
