@@ -200,9 +200,6 @@ namespace Infragistics.Win
 
 		private UIElement captureElement;
 
-		// The element that gets the mouse while it is captured.
-		public UIElement CaptureElement { get { return this.captureElement; } }
-
 		public void CaptureMouseForElement(UIElement element)
 		{
 			this.captureElement = element;

@@ -127,7 +127,7 @@ namespace Infragistics.Win
 
 	public delegate void EmbeddableMouseDownEventHandler(object sender, EmbeddableMouseDownEventArgs e);
 
-	// A click on an editor's element: which kind of element took it.
+	// A click on an editor's element; its element kinds.
 	public class EmbeddableClickEventArgs : EventArgs
 	{
 		public enum EmbeddableElementType
@@ -136,15 +136,6 @@ namespace Infragistics.Win
 			Text,
 			Button,
 		}
-
-		private EmbeddableElementType elementType;
-
-		public EmbeddableClickEventArgs(EmbeddableElementType elementType)
-		{
-			this.elementType = elementType;
-		}
-
-		public EmbeddableElementType ElementType { get { return this.elementType; } }
 	}
 
 	public interface IEmbeddableTextBoxListener

@@ -669,7 +669,6 @@ namespace Infragistics.Win.UltraWinScrollBar
 			this.appearances = appearances;
 		}
 
-		public Control Control { get { return this.control; } }
 		public Orientation Orientation { get { return this.orientation; } }
 		public ScrollBarLook ScrollBarLook { get { return this.scrollBarLook; } set { this.scrollBarLook = value; } }
 		public ScrollBarViewStyle ViewStyle { get { return this.viewStyle; } set { this.viewStyle = value; } }
@@ -754,8 +753,6 @@ namespace Infragistics.Win.UltraWinScrollBar
 		{
 			this.scrollBarInfo = scrollBarInfo;
 		}
-
-		public ScrollBarInfo ScrollBarInfo { get { return this.scrollBarInfo; } }
 
 		public Orientation Orientation { get { return this.scrollBarInfo.Orientation; } }
 	}
