@@ -746,7 +746,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		bool IEmbeddableEditorOwner.IsKeyMapped( Keys keyData )
 		{
-			return UltraDayView.KeyActionMappings.IsKeyMapped( keyData, (long)this.CurrentState );
+			return this.KeyActionMappings.IsKeyMapped( keyData, (long)this.CurrentState );
 		}
 
 		#endregion // IsKeyMapped
@@ -866,7 +866,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// Editor elements are left out only in the mode that shows them on the active slot
 			// outside edit mode, and then only for activities that are not entering or in edit
 			// mode.
-			return EmbeddableElementDisplayStyle.OnActiveTimeSlotWhenNotInEditMode != this.ShowEditorButtons
+			return ShowEditorButtons.OnActiveTimeSlotWhenNotInEditMode != this.ShowEditorButtons
 				|| ( ( null != activity ) && ( ( activity == this.activityEnteringEditMode ) || ( activity == this.editModeActivity ) ) );
 		}
 
@@ -1140,7 +1140,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				// The local is never used. Reading CalendarLook is what makes it initialise before
 				// the view style is resolved.
-				CalendarLookBase l = this.CalendarLook; // Init CalendarLook
+				UltraCalendarLook l = this.CalendarLook; // Init CalendarLook
 				
 				ViewStyle viewStyle = this.ViewStyleResolved;
 
@@ -1153,7 +1153,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			get
 			{
 				// The same initialising read as for the working hour colour.
-				CalendarLookBase l = this.CalendarLook; // Init CalendarLook
+				UltraCalendarLook l = this.CalendarLook; // Init CalendarLook
 				
 				ViewStyle viewStyle = this.ViewStyleResolved;
 

@@ -230,17 +230,17 @@ namespace Infragistics.Win.UltraWinSchedule
 				// this for them.
 				if( this.selectedTimeSlotRange != null )
 				{
-					// These locals are overwritten by the out arguments below, and only the bool
+					// These locals are overwritten by the ref arguments below, and only the bool
 					// results are used here.
 					DateTime previousDay = this.selectedTimeSlotRange.StartDateTime.Date;
 					DateTime nextDay = this.selectedTimeSlotRange.EndDateTime.Date;
 
 					// Check to see if the previous day is within the min/max range
-					if( this.CalendarInfo.GetClosestSelectableDate( previousDay, ClosestDayToReturn.Before, out previousDay ) )
+					if( this.CalendarInfo.GetClosestSelectableDate( previousDay, ClosestDayToReturn.Before, ref previousDay ) )
 						currentState |= UltraDayViewState.PreviousDayIsInMinMaxRange;
 
 					// Check to see if the next day is within the min/max range
-					if( this.CalendarInfo.GetClosestSelectableDate( nextDay, ClosestDayToReturn.After, out nextDay ) )
+					if( this.CalendarInfo.GetClosestSelectableDate( nextDay, ClosestDayToReturn.After, ref nextDay ) )
 						currentState |= UltraDayViewState.NextDayIsInMinMaxRange;
 				}
 			
@@ -262,7 +262,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					currentState |= UltraDayViewState.AutoAppointmentCreate;
 			
 				// check to see if the user can scroll the all day event area
-				if( this.allDayEventAreaScrolling != AllDayEventAreaScrolling.AlwaysHidden )
+				if( this.allDayEventAreaScrolling != AllDayEventAreaScrolling.None )
 				{
 					AllDayEventManager allDayEventManager = this.AllDayEventManager;
 
@@ -314,7 +314,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				{
 					this.editAppearanceHolder = new AppearanceHolder();
 					// AS - 11/16/01 UWG94
-					this.editAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+					this.editAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
 				// The Appearances collection is reassigned on every get, so the holder always
@@ -335,7 +335,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						this.editAppearanceHolder = new AppearanceHolder();
 						// AS - 11/16/01 UWG94
-						this.editAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+						this.editAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 
 					this.editAppearanceHolder.Collection = this.Appearances;
@@ -1152,7 +1152,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if ( null == this.nonWorkingHourTimeSlotAppearanceHolder )
 				{
 					this.nonWorkingHourTimeSlotAppearanceHolder = new AppearanceHolder();
-					this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+					this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
 				this.nonWorkingHourTimeSlotAppearanceHolder.Collection = this.Appearances;
@@ -1169,7 +1169,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( null == this.nonWorkingHourTimeSlotAppearanceHolder )
 					{
 						this.nonWorkingHourTimeSlotAppearanceHolder = new AppearanceHolder();
-						this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+						this.nonWorkingHourTimeSlotAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 				
 					this.nonWorkingHourTimeSlotAppearanceHolder.Collection = this.Appearances;
@@ -1404,7 +1404,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if ( null == this.selectedVisibleDayAppearanceHolder )
 				{
 					this.selectedVisibleDayAppearanceHolder = new AppearanceHolder();
-					this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+					this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
 				this.selectedVisibleDayAppearanceHolder.Collection = this.Appearances;
@@ -1421,7 +1421,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( null == this.selectedVisibleDayAppearanceHolder )
 					{
 						this.selectedVisibleDayAppearanceHolder = new AppearanceHolder();
-						this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged += new PropChangeNotifyHandler(this.SubObjectPropChangeHandler);
+						this.selectedVisibleDayAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 				
 					this.selectedVisibleDayAppearanceHolder.Collection = this.Appearances;

@@ -22,16 +22,6 @@ namespace Infragistics.Win
 
 	public partial class UIElement
 	{
-		public object GetContext(Type type)
-		{
-			return this.GetContext(type, false);
-		}
-
-		public UIElement GetDescendant(Type type, object context)
-		{
-			return this.GetDescendant(type, new object[] { context });
-		}
-
 		// The element is not clipped by the elements above it.
 		public bool IsFullyVisible { get { return this.ClipRect == this.rect; } }
 
@@ -42,18 +32,6 @@ namespace Infragistics.Win
 				Control control = this.Control;
 				return control != null && this.Rect.Contains(control.PointToClient(Control.MousePosition));
 			}
-		}
-
-		// The accessible object of the element under the screen point, or of the nearest element above it that has one.
-		public AccessibleObject HitTest(int x, int y)
-		{
-			Control control = this.Control;
-			if (control == null)
-				return null;
-			for (UIElement element = this.ElementFromPoint(control.PointToClient(new Point(x, y))); element != null; element = element.Parent)
-				if (element.AccessibilityInstance != null)
-					return element.AccessibilityInstance;
-			return null;
 		}
 
 		// Draws the element and its children over the invalid area: each resolves its colours, then draws its theme or back colour and borders, then its foreground.
@@ -109,11 +87,6 @@ namespace Infragistics.Win
 
 		public AlphaBlendMode AlphaBlendMode { get { return this.alphaBlendMode; } set { this.alphaBlendMode = value; this.Invalidate(); } }
 
-		// Themes draw only when the control does not turn them off and the application draws with visual styles.
-		public bool UseOsThemesResolved
-		{
-			get { return this.UseOsThemes != DefaultableBoolean.False && Application.RenderWithVisualStyles; }
-		}
 	}
 
 	public abstract partial class EmbeddableUIElementBase
@@ -252,29 +225,11 @@ namespace Infragistics.Win
 
 	public partial class ButtonUIElement
 	{
-		private UIElementButtonState buttonState;
-
 		protected bool leftButtonDown;
-
-		public string Text { get; set; }
-
-		public HAlign TextHAlign { get; set; }
-
-		public VAlign TextVAlign { get; set; }
-
-		public UIElementButtonState ButtonState { get { return this.buttonState; } set { this.buttonState = value; } }
 	}
 
 	public partial class EditorWithTextBaseDropDownButtonUIElement
 	{
-		private UIElementButtonState buttonState;
-
-		public UIElementButtonState ButtonState { get { return this.buttonState; } set { this.buttonState = value; } }
-
-		private bool pushed;
-
-		public bool Pushed { get { return this.pushed; } set { this.pushed = value; } }
-
 		// A drop-down button is as wide as a vertical scroll bar.
 		public static int GetButtonWidth(EmbeddableElementDisplayStyle displayStyle, UIElement element)
 		{
@@ -375,24 +330,8 @@ namespace Infragistics.Win
 		}
 	}
 
-	public partial class AccessibleObjectWrapper
-	{
-		public System.Windows.Forms.AccessibleObject AccessibleObject { get { return this; } }
-	}
-
 	public static partial class Utilities
 	{
-		public static bool IsControlOnActiveForm(Control control)
-		{
-			Form form = control == null ? null : control.FindForm();
-			return form != null && (form == Form.ActiveForm || (form.MdiParent != null && form.MdiParent == Form.ActiveForm));
-		}
-
-		// The type a nullable type wraps, or the type itself.
-		public static Type GetUnderlyingType(Type type)
-		{
-			return type == null ? null : Nullable.GetUnderlyingType(type) ?? type;
-		}
 	}
 
 	public static partial class DrawUtility
@@ -421,37 +360,6 @@ namespace Infragistics.Win
 		}
 	}
 
-	// The same as helper "dayview"'s; one of the two goes at merge.
-	public static class ThemedEdit
-	{
-		public enum EditState
-		{
-			Normal,
-			ReadOnly,
-			Disabled,
-		}
-	}
-}
-
-namespace Infragistics.Win.AppStyling
-{
-	public abstract partial class ComponentRole
-	{
-		public object Component { get { return this.component; } }
-
-		// The role of the given index in the component's role names.
-		protected UIRole GetRole(int roleId)
-		{
-			string[] names = this.GetRoleNames();
-			return names != null && roleId >= 0 && roleId < names.Length ? this.GetRole(names[roleId]) : null;
-		}
-
-		// The role's resolution order; without a role the control's own settings alone.
-		public static ResolutionOrderInfo GetResolutionOrderInfo(ComponentRole role)
-		{
-			return role != null ? role.GetResolutionOrderInfo() : new ResolutionOrderInfo(false, true, false);
-		}
-	}
 }
 
 namespace Infragistics.Win.UltraWinEditors
@@ -485,48 +393,10 @@ namespace Infragistics.Shared
 {
 	public partial class KeyedSubObjectBase
 	{
-		protected bool ShouldSerializeKey()
-		{
-			return !string.IsNullOrEmpty(this.Key);
-		}
-
-		public void ResetKey()
-		{
-			this.Key = null;
-		}
 	}
 
 	public abstract partial class DisposableObject
 	{
-		// A copy of the object made by serializing it and reading it back with the binder.
-		public static object CloneSerializableObject(ISerializable source, SerializationBinder binder)
-		{
-			BinaryFormatter formatter = new BinaryFormatter();
-			formatter.Binder = binder;
-			using (MemoryStream stream = new MemoryStream())
-			{
-				formatter.Serialize(stream, source);
-				stream.Position = 0;
-				return formatter.Deserialize(stream);
-			}
-		}
 	}
 
-	public abstract partial class EventManagerBase
-	{
-		// True when every event of the list is enabled.
-		protected bool IsEnabled(int[] eventIds)
-		{
-			foreach (int eventId in eventIds)
-				if (!this.IsEnabled(eventId))
-					return false;
-			return true;
-		}
-
-		protected void SetEnabled(int[] eventIds, bool enabled)
-		{
-			foreach (int eventId in eventIds)
-				this.SetEnabled(eventId, enabled);
-		}
-	}
 }

@@ -10,6 +10,7 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinSpellChecker;
 using Infragistics.Shared;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinSchedule;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
@@ -263,10 +264,81 @@ namespace Infragistics.Win.UltraWinSchedule
 
 namespace Infragistics.Win.UltraWinSchedule.DayView
 {
-	public class DayHeaderUIElement : UIElement
+	// The header of a day column in the day view: shows the visible day's own text, else its date, and selects
+	// the day when clicked; the day, its date and its owner are its contexts.
+	public class DayHeaderUIElement : GroupColumnHeaderUIElementBase
 	{
-		public DayHeaderUIElement(UIElement parent) : base(parent)
+		internal static readonly string FONT_NAME = "Tahoma";
+		internal static readonly int FONT_SIZE = 8;
+
+		private DateTime date;
+		private Owner owner;
+
+		public DayHeaderUIElement(UIElement parent, DateTime date, bool isGroupHeader, bool isFirstVisibleHeader, bool isLastVisibleHeader, Owner owner) : base(parent, isGroupHeader, isFirstVisibleHeader, isLastVisibleHeader)
 		{
+			this.date = date;
+			this.owner = owner;
+		}
+
+		internal void Initialize(DateTime date, bool isGroupHeader, bool isFirstVisibleHeader, bool isLastVisibleHeader, Owner owner)
+		{
+			this.Initialize(isGroupHeader, isFirstVisibleHeader, isLastVisibleHeader);
+			this.date = date;
+			this.owner = owner;
+		}
+
+		public DateTime Date { get { return this.date; } }
+
+		public Owner Owner { get { return this.owner; } }
+
+		private VisibleDay VisibleDay { get { return this.DayView != null ? this.DayView.VisibleDays[this.date] : null; } }
+
+		public override ISelectableItem SelectableItem
+		{
+			get { return this.IsGroupHeader || this.VisibleDay == null ? base.SelectableItem : this.VisibleDay; }
+		}
+
+		public override object GetContext(Type type, bool checkParentElementContexts)
+		{
+			if (type == typeof(DateTime))
+				return this.date;
+			if (type == typeof(Owner) && this.owner != null)
+				return this.owner;
+			VisibleDay visibleDay = this.VisibleDay;
+			if (visibleDay != null && type.IsInstanceOfType(visibleDay))
+				return visibleDay;
+			return base.GetContext(type, checkParentElementContexts);
+		}
+
+		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			this.DayView.ResolveDayHeaderAppearance(this.date, ref appearance, ref requestedProps, this.owner, false);
+			base.InitAppearance(ref appearance, ref requestedProps);
+		}
+
+		protected override void PositionChildElements()
+		{
+			UIElementsCollection oldElements = this.ChildElements;
+			this.childElementsCollection = null;
+			VisibleDay visibleDay = this.VisibleDay;
+			string text = visibleDay != null && !string.IsNullOrEmpty(visibleDay.Text) ? visibleDay.Text : string.Empty;
+			if (this.DayView.ViewStyleResolved == ViewStyle.Office2007)
+			{
+				ScheduleDrawUtility.PositionChildElementsOffice2007DayHeader(this, oldElements, this.date, this.owner, text);
+				return;
+			}
+			TextUIElement textElement = ExtractElement(oldElements, typeof(TextUIElement)) as TextUIElement;
+			if (textElement == null)
+				textElement = new TextUIElement(this, null);
+			textElement.Text = text.Length > 0 ? text : this.date.ToLongDateString();
+			textElement.Rect = this.RectInsideBorders;
+			this.ChildElements.Add(textElement);
+		}
+
+		// Takes an element of the type out of the old children for reuse.
+		internal static UIElement ExtractElement(UIElementsCollection oldElements, Type type)
+		{
+			return ExtractExistingElement(oldElements, type, true);
 		}
 	}
 
@@ -377,14 +449,6 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class CalendarLookBase
-	{
-	}
-
-	public class DayInfo
-	{
-	}
-
 	public class Editor
 	{
 	}
@@ -393,15 +457,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 	}
 
-	public class SelectedActivitiesCollection
-	{
-	}
-
 	public class UltraMonthViewSingleCalendarLook
-	{
-	}
-
-	public class UltraWinScheduleControlBase
 	{
 	}
 }
@@ -418,11 +474,130 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public class MoreActivityIndicator
+	// The arrow that tells of activities out of view above or below.
+	public static class MoreActivityIndicator
 	{
+		public static readonly Size imageSize = new Size(11, 11);
+
+		public static Image GetMoreActivityIndicator(UltraScheduleControlRoleBase role, bool down)
+		{
+			int w = imageSize.Width - 1, h = imageSize.Height - 1;
+			return DrawUtility.CreatePolygonImage(imageSize, down
+				? new Point[] { new Point(0, h / 4), new Point(w, h / 4), new Point(w / 2, h * 3 / 4) }
+				: new Point[] { new Point(0, h * 3 / 4), new Point(w, h * 3 / 4), new Point(w / 2, h / 4) });
+		}
 	}
 
 	public partial class SchedulePrintUtilities
 	{
+	}
+}
+
+namespace Infragistics.Win
+{
+	// Selects items for a selection manager as the keyboard moves to them: the plain strategy selects the item
+	// alone and makes it the pivot; one that allows ranges selects from the pivot with shift, and with control
+	// only activates the item.
+	public abstract class SelectionStrategyBase : ISelectionStrategy
+	{
+		private ISelectionManager manager;
+
+		protected SelectionStrategyBase(ISelectionManager manager)
+		{
+			this.manager = manager;
+		}
+
+		protected ISelectionManager SelectionManager { get { return this.manager; } }
+
+		protected virtual bool AllowsRange { get { return false; } }
+
+		protected virtual bool CallMouseUpAfterDragEnd { get { return true; } }
+
+		protected virtual bool SetPivotItemOnMouseUp { get { return true; } }
+
+		// With toggle, control alone selects or unselects the item and keeps the rest of the selection.
+		public virtual bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control, bool toggle)
+		{
+			if (!toggle || !this.AllowsRange || !control || shift || item == null || !item.IsSelectable)
+				return this.ProcessKeyBoardItem(item, shift, control);
+			bool changed = item.IsSelected ? this.manager.UnselectItem(item, false) : this.manager.SelectItem(item, false);
+			this.manager.SetPivotItem(item, false);
+			this.manager.ActivateItem(item);
+			return changed;
+		}
+
+		public virtual bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control)
+		{
+			if (item == null || !item.IsSelectable)
+				return false;
+			if (this.AllowsRange && control && !shift)
+				return this.manager.ActivateItem(item);
+			bool changed;
+			if (this.AllowsRange && shift && this.manager.GetPivotItem(item) != null)
+				changed = this.manager.SelectRange(item, !control);
+			else
+			{
+				changed = this.manager.SelectItem(item, true);
+				this.manager.SetPivotItem(item, false);
+			}
+			this.manager.ActivateItem(item);
+			return changed;
+		}
+	}
+
+	public class SelectionStrategyNone : SelectionStrategyBase
+	{
+		public SelectionStrategyNone(ISelectionManager manager) : base(manager)
+		{
+		}
+
+		public override bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control)
+		{
+			return false;
+		}
+
+		public override bool ProcessKeyBoardItem(ISelectableItem item, bool shift, bool control, bool toggle)
+		{
+			return false;
+		}
+	}
+
+	public class SelectionStrategySingle : SelectionStrategyBase
+	{
+		public SelectionStrategySingle(ISelectionManager manager) : base(manager)
+		{
+		}
+	}
+
+	public class SelectionStrategySingleAutoDrag : SelectionStrategySingle
+	{
+		public SelectionStrategySingleAutoDrag(ISelectionManager manager) : base(manager)
+		{
+		}
+	}
+
+	public class SelectionStrategyContiguous : SelectionStrategyBase
+	{
+		public SelectionStrategyContiguous(ISelectionManager manager) : base(manager)
+		{
+		}
+
+		protected override bool AllowsRange { get { return true; } }
+	}
+
+	public class SelectionStrategyExtended : SelectionStrategyBase
+	{
+		public SelectionStrategyExtended(ISelectionManager manager) : base(manager)
+		{
+		}
+
+		protected override bool AllowsRange { get { return true; } }
+	}
+
+	public class SelectionStrategyExtendedAutoDrag : SelectionStrategyExtended
+	{
+		public SelectionStrategyExtendedAutoDrag(ISelectionManager manager) : base(manager)
+		{
+		}
 	}
 }

@@ -80,6 +80,8 @@ namespace Infragistics.Win.UltraWinSchedule
 				this.control = control;
 			}
 
+			public UltraMonthViewMultiBase Control { get { return this.control; } }
+
 			private int FontHeight { get { return this.control.Font.Height; } }
 
 			private int VisibleDayCount

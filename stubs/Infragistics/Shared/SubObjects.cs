@@ -70,6 +70,19 @@ namespace Infragistics.Shared
 			return System.Linq.Enumerable.SequenceEqual(own, other);
 		}
 
+		// A copy made by serializing the object and reading it back through the binder.
+		public static object CloneSerializableObject(ISerializable obj, SerializationBinder binder)
+		{
+			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			formatter.Binder = binder;
+			using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+			{
+				formatter.Serialize(stream, obj);
+				stream.Position = 0;
+				return formatter.Deserialize(stream);
+			}
+		}
+
 		public virtual void Dispose()
 		{
 			if (this.disposed)
@@ -211,6 +224,21 @@ namespace Infragistics.Shared
 		protected void SetEnabled(int eventId, bool enabled)
 		{
 			this.disabled[eventId] = !enabled;
+		}
+
+		// Whether every one of the events is enabled.
+		protected bool IsEnabled(int[] eventIds)
+		{
+			foreach (int eventId in eventIds)
+				if (!this.IsEnabled(eventId))
+					return false;
+			return true;
+		}
+
+		protected void SetEnabled(int[] eventIds, bool enabled)
+		{
+			foreach (int eventId in eventIds)
+				this.SetEnabled(eventId, enabled);
 		}
 
 		protected void IncrementInProgress(int eventId)

@@ -18,6 +18,7 @@ namespace Infragistics.Win
 		Office2003,
 		VisualStudio2005,
 		Office2007,
+		Office2007NavButtons,
 	}
 
 	public enum HAlign
@@ -118,9 +119,30 @@ namespace Infragistics.Win
 
 		// The press is handled and goes no further.
 		public bool EatMessage { get { return this.eatMessage; } set { this.eatMessage = value; } }
+
+		private bool notifyParentElement = true;
+		private EmbeddableClickEventArgs.EmbeddableElementType elementType;
+
+		// Whether the element above the editor's also gets the press.
+		public bool NotifyParentElement { get { return this.notifyParentElement; } set { this.notifyParentElement = value; } }
+
+		public EmbeddableClickEventArgs.EmbeddableElementType ElementType { get { return this.elementType; } set { this.elementType = value; } }
+
+		public bool IsButton { get { return this.elementType == EmbeddableClickEventArgs.EmbeddableElementType.Button; } }
 	}
 
 	public delegate void EmbeddableMouseDownEventHandler(object sender, EmbeddableMouseDownEventArgs e);
+
+	// A click on an editor's element; its element kinds.
+	public class EmbeddableClickEventArgs : EventArgs
+	{
+		public enum EmbeddableElementType
+		{
+			Other,
+			Text,
+			Button,
+		}
+	}
 
 	public interface IEmbeddableTextBoxListener
 	{
@@ -448,10 +470,13 @@ namespace Infragistics.Win
 
 		public bool ValidateMaxLength { get { return this.validateMaxLength; } set { this.validateMaxLength = value; } }
 
+		// Whether the return key makes a new line while editing.
+		public bool AcceptsReturn { get { return this.TextBox.AcceptsReturn; } set { this.TextBox.AcceptsReturn = value; this.TextBox.Multiline |= value; } }
+
 		public override bool SupportsSelectableText { get { return true; } }
 
 		// The edited text reads as a value.
-		public virtual bool IsValid { get { return true; } }
+		public override bool IsValid { get { return true; } }
 
 		public override int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
 		public override int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
@@ -463,12 +488,12 @@ namespace Infragistics.Win
 
 		public string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
 
-		public virtual string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+		public override string DataValueToText(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			return value == null || value is DBNull ? null : value.ToString();
 		}
 
-		public void SelectAll()
+		public override void SelectAll()
 		{
 			this.TextBox.SelectAll();
 		}
@@ -514,7 +539,7 @@ namespace Infragistics.Win
 
 		public virtual bool SupportsDropDown { get { return false; } }
 
-		public bool IsDroppedDown { get { return this.isDroppedDown; } }
+		public override bool IsDroppedDown { get { return this.isDroppedDown; } }
 
 		public bool DropDown()
 		{
@@ -570,7 +595,7 @@ namespace Infragistics.Win
 		{
 		}
 
-		public virtual Type GetEmbeddableElementType()
+		public override Type GetEmbeddableElementType()
 		{
 			return typeof(EditorWithTextUIElement);
 		}
@@ -580,7 +605,7 @@ namespace Infragistics.Win
 			return true;
 		}
 
-		public virtual bool CanEditType(Type type)
+		public override bool CanEditType(Type type)
 		{
 			return true;
 		}
@@ -647,19 +672,23 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class TextUIElement : UIElement
+	public class TextUIElement : TextUIElementBase
 	{
-		private string text;
+		private bool trackCharactersRendered;
 
 		public TextUIElement(UIElement parent, string text) : base(parent)
 		{
-			this.text = text;
+			this.Text = text;
 		}
 
-		public string Text { get { return this.text; } set { this.text = value; } }
+		// Whether the element notes how much of its text fit; the stand-in draws no text, so all of it counts as shown.
+		public bool TrackCharactersRendered { get { return this.trackCharactersRendered; } set { this.trackCharactersRendered = value; } }
+
+		public bool IsTextFullyVisible { get { return true; } }
 
 		public HAlign TextHAlign;
 		public VAlign TextVAlign;
+		public Size Padding;
 		public bool WrapText;
 		public bool MultiLine;
 		public bool Vertical;
@@ -673,17 +702,18 @@ namespace Infragistics.Win
 
 		public int GetLineCount()
 		{
-			return this.text == null ? 1 : this.text.Split('\n').Length;
+			return this.Text == null ? 1 : this.Text.Split('\n').Length;
 		}
 
 		// The zero-based line holding the character at the given position.
 		public int GetLineNumber(int charIndex)
 		{
-			if (this.text == null)
+			string text = this.Text;
+			if (text == null)
 				return 0;
 			int line = 0;
-			for (int i = 0; i < charIndex && i < this.text.Length; i++)
-				if (this.text[i] == '\n')
+			for (int i = 0; i < charIndex && i < text.Length; i++)
+				if (text[i] == '\n')
 					line++;
 			return line;
 		}

@@ -52,11 +52,6 @@ namespace Infragistics.Win
 		LowerRight = 256,
 	}
 
-	public enum EmbeddableClickEventArgs
-	{
-		EmbeddableElementType,
-	}
-
 	[Flags]
 	public enum LookObjects
 	{
@@ -96,6 +91,7 @@ namespace Infragistics.Win
 	public enum ShowEditorButtons
 	{
 		EditModeOnly,
+		OnActiveTimeSlotWhenNotInEditMode,
 	}
 
 	[Flags]
@@ -178,15 +174,6 @@ namespace Infragistics.Win
 		ClearSelectedDateTimeRange,
 	}
 
-	public enum ViewStyle
-	{
-		Default,
-		None,
-		Office2003,
-		VisualStudio2005,
-		Office2007,
-		Standard,
-	}
 }
 
 namespace Infragistics.Win.UIActionNotification
@@ -275,7 +262,6 @@ namespace Infragistics.Win
 		Blue,
 	}
 
-	public delegate void PropChangeNotifyHandler(object sender, EventArgs e);
 
 	public enum TextPlacement
 	{
@@ -387,18 +373,5 @@ namespace Infragistics.Win
 		Default,
 		Office2007,
 		Standard,
-	}
-
-	[Flags]
-	public enum XPThemes
-	{
-		IsAppThemed = 1,
-		AppControlsThemeThemed = 2,
-		CurrentThemeName = 4,
-		ThemesSupported = 8,
-		IsThemeActive = 16,
-		Button = 32,
-		ScrollBar = 64,
-		Edit = 128,
 	}
 }

@@ -8,18 +8,48 @@ using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
-	public partial class UIElementsCollection : CollectionBase
+	public partial class UIElementsCollection : ArrayList
 	{
-		public UIElement this[int index] { get { return (UIElement)this.InnerList[index]; } set { this.InnerList[index] = value; } }
+		public new UIElement this[int index] { get { return (UIElement)base[index]; } set { base[index] = value; } }
 
 		public void Add(UIElement element)
 		{
-			this.InnerList.Add(element);
+			base.Add(element);
 		}
 
 		public void Remove(UIElement element)
 		{
-			this.InnerList.Remove(element);
+			base.Remove(element);
+		}
+
+		public new UIElementEnumerator GetEnumerator()
+		{
+			return new UIElementEnumerator(this);
+		}
+
+		public class UIElementEnumerator : IEnumerator
+		{
+			private UIElementsCollection collection;
+			private int index = -1;
+
+			public UIElementEnumerator(UIElementsCollection collection)
+			{
+				this.collection = collection;
+			}
+
+			public UIElement Current { get { return this.collection[this.index]; } }
+
+			object IEnumerator.Current { get { return this.Current; } }
+
+			public bool MoveNext()
+			{
+				return ++this.index < this.collection.Count;
+			}
+
+			public void Reset()
+			{
+				this.index = -1;
+			}
 		}
 	}
 
@@ -28,6 +58,7 @@ namespace Infragistics.Win
 		protected UIElement parentElement;
 		protected UIElementsCollection childElementsCollection;
 		private Rectangle rect;
+		private IToolTipItem toolTipItem;
 		private bool childElementsDirty = true;
 		private bool disposed;
 		private object primaryContext;
@@ -39,6 +70,9 @@ namespace Infragistics.Win
 		}
 
 		public UIElement Parent { get { return this.parentElement; } }
+
+		// The element's rectangle, set without dirtying its children.
+		protected Rectangle rectValue { get { return this.rect; } set { this.rect = value; } }
 
 		public virtual Control Control { get { return this.parentElement != null ? this.parentElement.Control : null; } }
 
@@ -131,13 +165,19 @@ namespace Infragistics.Win
 		}
 
 		// Takes an element of the given type out of the old children so it can be reused.
-		protected static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove)
+		protected static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove)
+		{
+			return ExtractExistingElement(elements, type, remove, null);
+		}
+
+		// The same, of an element that stands for the given context when one is given.
+		protected static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove, object context)
 		{
 			if (elements == null)
 				return null;
 			foreach (UIElement element in elements)
 			{
-				if (type.IsInstanceOfType(element))
+				if (type.IsInstanceOfType(element) && (context == null || object.Equals(element.primaryContext, context) || object.Equals(element.GetContext(context.GetType(), false), context)))
 				{
 					if (remove)
 						elements.Remove(element);
@@ -169,6 +209,26 @@ namespace Infragistics.Win
 		public bool IsContextOfType(Type type)
 		{
 			return this.primaryContext != null && type.IsInstanceOfType(this.primaryContext);
+		}
+
+		public static bool IsContextOfType(UIElement element, Type type)
+		{
+			return element != null && element.IsContextOfType(type);
+		}
+
+		public object GetContext()
+		{
+			return this.primaryContext;
+		}
+
+		public UIElement GetDescendant(Type type, object context)
+		{
+			return this.GetDescendant(type, new object[] { context });
+		}
+
+		public object GetContext(Type type)
+		{
+			return this.GetContext(type, true);
 		}
 
 		// The context of the given type this element (or, when asked, an element above it) stands for.
@@ -374,7 +434,30 @@ namespace Infragistics.Win
 		{
 		}
 
-		public void Dispose()
+		// The element that shows a tool tip for this one.
+		public virtual IToolTipItem ToolTipItem { get { return this.toolTipItem; } set { this.toolTipItem = value; } }
+
+		// Inverts the rectangle on the screen; a second call with the same rectangle undoes it.
+		protected void InvertRect(Rectangle rect)
+		{
+			Control control = this.Control;
+			if (control != null && control.IsHandleCreated)
+				ControlPaint.FillReversibleRectangle(control.RectangleToScreen(rect), Color.Black);
+		}
+
+		// The accessible object of the accessible element under the screen point, or null.
+		public AccessibleObject HitTest(int x, int y)
+		{
+			Control control = this.Control;
+			if (control == null)
+				return null;
+			for (UIElement element = this.ElementFromPoint(control.PointToClient(new Point(x, y))); element != null; element = element.parentElement)
+				if (element.IsAccessibleElement)
+					return element.AccessibilityInstance;
+			return null;
+		}
+
+		public virtual void Dispose()
 		{
 			this.disposed = true;
 		}
