@@ -19,6 +19,7 @@ namespace Infragistics.Win
 		StyleSetName,
 		StyleLibraryName,
 		ViewStyle,
+		UseFlatMode,
 	}
 
 	public interface IUltraControlElement
@@ -30,6 +31,7 @@ namespace Infragistics.Win
 	{
 		private ComponentRole componentRole;
 		private DefaultableBoolean useOsThemes;
+		private DefaultableBoolean useFlatMode;
 		private int updateCount;
 
 		public event PropertyChangedEventHandler PropertyChanged;
@@ -47,6 +49,18 @@ namespace Infragistics.Win
 		protected virtual ComponentRole CreateComponentRole()
 		{
 			return null;
+		}
+
+		public DefaultableBoolean UseFlatMode
+		{
+			get { return this.useFlatMode; }
+			set
+			{
+				if (this.useFlatMode == value)
+					return;
+				this.useFlatMode = value;
+				this.NotifyPropChange(UltraControlPropIds.UseFlatMode);
+			}
 		}
 
 		// The control's accessible object; the framework's serves the control's name, role and bounds.

@@ -189,6 +189,13 @@ namespace Infragistics.Shared
 			return this.GetItem(key) != null;
 		}
 
+		// The index of the item with the key, or -1.
+		public int IndexOf(string key)
+		{
+			IKeyedSubObject keyed = this.GetItem(key);
+			return keyed == null ? -1 : this.List.IndexOf(keyed);
+		}
+
 		protected void ValidateKeyDoesNotExist(string key)
 		{
 			this.ValidateKeyDoesNotExist(key, null);

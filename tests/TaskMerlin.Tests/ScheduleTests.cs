@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Infragistics.Win.UltraWinSchedule;
+using Xunit;
+
+namespace TaskMerlin.Tests
+{
+	/// <summary>
+	/// The schedule library's calendar (UltraCalendarInfo carries no licence provider): appointments, recurrences,
+	/// owners and the day and week arithmetic.
+	/// </summary>
+	public class ScheduleTests
+	{
+		readonly UltraCalendarInfo calendar = new UltraCalendarInfo();
+
+		List<string> Starts(DateTime from, DateTime to)
+		{
+			List<string> starts = new List<string>();
+			foreach (Appointment appointment in calendar.GetAppointmentsInRange(from, to))
+				starts.Add(appointment.StartDateTime.ToString("yyyy-MM-dd HH:mm") + " " + appointment.Owner.Key);
+			return starts;
+		}
+
+		[Fact]
+		public void WeeklyRecurrenceListsItsOccurrencesWithTheOwnerOfItsRoot()
+		{
+			calendar.AllowRecurringAppointments = true;
+			Owner ann = calendar.Owners.Add("ann", "Ann");
+			Appointment standup = calendar.Appointments.Add(new DateTime(2026, 12, 14, 9, 0, 0), new DateTime(2026, 12, 14, 9, 15, 0), "Stand-up");
+			AppointmentRecurrence recurrence = new AppointmentRecurrence();
+			recurrence.PatternFrequency = RecurrencePatternFrequency.Weekly;
+			recurrence.PatternDaysOfWeek = RecurrencePatternDaysOfWeek.Monday | RecurrencePatternDaysOfWeek.Thursday;
+			recurrence.RangeLimit = RecurrenceRangeLimit.LimitByNumberOfOccurrences;
+			recurrence.RangeMaxOccurrences = 3;
+			standup.Recurrence = recurrence;
+			standup.Owner = ann;
+
+			Assert.Equal(new[] { "2026-12-14 09:00 ann", "2026-12-17 09:00 ann", "2026-12-21 09:00 ann" }, Starts(new DateTime(2026, 12, 1), new DateTime(2027, 1, 31)));
+		}
+
+		[Fact]
+		public void MonthlyRecurrenceTakesTheSecondTuesdayUntilTheRangeEndDate()
+		{
+			calendar.AllowRecurringAppointments = true;
+			Appointment team = calendar.Appointments.Add(new DateTime(2026, 12, 8, 10, 0, 0), new DateTime(2026, 12, 8, 11, 0, 0), "Team");
+			AppointmentRecurrence recurrence = new AppointmentRecurrence();
+			recurrence.PatternFrequency = RecurrencePatternFrequency.Monthly;
+			recurrence.PatternType = RecurrencePatternType.Calculated;
+			recurrence.PatternOccurrenceOfDayInMonth = RecurrencePatternOccurrenceOfDayInMonth.Second;
+			recurrence.PatternDaysOfWeek = RecurrencePatternDaysOfWeek.Tuesday;
+			recurrence.RangeLimit = RecurrenceRangeLimit.LimitByDate;
+			recurrence.RangeEndDate = new DateTime(2027, 3, 1);
+			team.Recurrence = recurrence;
+
+			Assert.Equal(new[] { "2026-12-08 10:00 {unassigned_owner}", "2027-01-12 10:00 {unassigned_owner}", "2027-02-09 10:00 {unassigned_owner}" }, Starts(new DateTime(2026, 12, 1), new DateTime(2027, 6, 1)));
+		}
+
+		[Fact]
+		public void RecurrenceIsRefusedUnlessTheCalendarAllowsIt()
+		{
+			Appointment appointment = calendar.Appointments.Add(new DateTime(2026, 12, 14, 9, 0, 0), "Stand-up");
+			Assert.Throws<Exception>(() => appointment.Recurrence = new AppointmentRecurrence());
+		}
+
+		[Fact]
+		public void AnAppointmentFallsOnEachDayItOverlapsButNotWhereItEnds()
+		{
+			calendar.Appointments.Add(new DateTime(2026, 12, 31, 23, 0, 0), new DateTime(2027, 1, 1, 1, 0, 0), "Night");
+
+			Assert.Single(Starts(new DateTime(2026, 12, 31), new DateTime(2026, 12, 31, 23, 59, 59)));
+			Assert.Single(Starts(new DateTime(2027, 1, 1), new DateTime(2027, 1, 1, 23, 59, 59)));
+			Assert.Empty(Starts(new DateTime(2027, 1, 1, 1, 0, 0), new DateTime(2027, 1, 1, 2, 0, 0)));
+		}
+
+		[Fact]
+		public void WeeksFollowTheFirstDayOfTheWeekAndTheWeekRule()
+		{
+			calendar.WeekRule = CalendarWeekRule.FirstFourDayWeek;
+			calendar.FirstDayOfWeek = FirstDayOfWeek.Monday;
+
+			Assert.Equal(53, calendar.GetWeek(new DateTime(2027, 1, 1)).WeekNumber);
+			Assert.Equal(1, calendar.GetWeek(new DateTime(2027, 1, 4)).WeekNumber);
+			Assert.Equal(new DateTime(2026, 12, 28), calendar.GetDateForFirstDayOfWeek(new DateTime(2027, 1, 1)));
+
+			calendar.FirstDayOfWeek = FirstDayOfWeek.Sunday;
+			Assert.Equal(new DateTime(2026, 12, 27), calendar.GetDateForFirstDayOfWeek(new DateTime(2027, 1, 1)));
+		}
+	}
+}
