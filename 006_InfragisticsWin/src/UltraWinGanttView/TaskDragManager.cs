@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinGanttView
         {
             get
             {
-                Infragistics.Win.UltraWinSchedule.Timeline timeline = this.control.TimelineSettings;
+                Infragistics.Win.UltraWinGanttView.Timeline timeline = this.control.TimelineSettings;
                 if (timeline == null || timeline.TaskPositioning != UltraWinSchedule.TimelineTaskPositioning.Proportional)
                     return TimeSpan.Zero;
 
@@ -89,7 +89,7 @@ namespace Infragistics.Win.UltraWinGanttView
         /// minutes, so 60 minutes gives 15 and 30 minutes gives 7. Intervals under 10 minutes get 1
         /// minute.
         /// </summary>
-        private TimeSpan CalculateDragIncrement(UltraWinSchedule.Timeline timeline)
+        private TimeSpan CalculateDragIncrement(UltraWinGanttView.Timeline timeline)
         {
             UltraWinSchedule.DateTimeInterval primaryInterval = timeline.PrimaryInterval;
             UltraWinSchedule.TimeScaleResolution resolution   = primaryInterval.TimeScaleResolution;
@@ -128,7 +128,7 @@ namespace Infragistics.Win.UltraWinGanttView
         {
             get
             {
-                UltraWinSchedule.Timeline timeline      = this.control.TimelineSettings;
+                UltraWinGanttView.Timeline timeline      = this.control.TimelineSettings;
                 int                       columnWidth   = timeline.ColumnWidthResolved;
                 int                       totalMinutes  = (int)timeline.PrimaryInterval.NormalSpan.TotalMinutes;
 

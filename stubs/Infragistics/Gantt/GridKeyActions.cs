@@ -8,6 +8,8 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum UltraGridAction
 	{
 		CommitRow,
+		AboveCell,
+		BelowCell,
 	}
 
 	[Flags]

@@ -297,11 +297,11 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class Appearance : AppearanceBase
+	public partial class Appearance : AppearanceBase
 	{
 	}
 
-	public class AppearancesCollection : System.Collections.CollectionBase
+	public partial class AppearancesCollection : System.Collections.CollectionBase
 	{
 	}
 

@@ -117,7 +117,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class ControlUIElementBase : UIElement
+	public partial class ControlUIElementBase : UIElement
 	{
 		private Control control;
 		private IUltraControl ultraControl;

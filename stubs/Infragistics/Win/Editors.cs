@@ -634,7 +634,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class EditorWithTextUIElement : EmbeddableUIElementBase
+	public partial class EditorWithTextUIElement : EmbeddableUIElementBase
 	{
 		public EditorWithTextUIElement(UIElement parent, EmbeddableEditorOwnerBase owner, EmbeddableEditorBase editor, object ownerContext) : base(parent, owner, editor, ownerContext)
 		{

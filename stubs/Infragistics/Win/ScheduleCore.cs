@@ -47,7 +47,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class AdjustableUIElement : UIElement
+	public partial class AdjustableUIElement : UIElement
 	{
 		protected virtual bool DrawAdjustmentBarWhileSizing { get { return default(bool); } }
 		public virtual bool Adjustable { get { return default(bool); } set { } }
@@ -420,7 +420,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class ValueListsCollection
+	public partial class ValueListsCollection
 	{
 	}
 }
@@ -459,7 +459,7 @@ namespace Infragistics.Win.Printing
 	{
 	}
 
-	public class UltraPrintDocument : System.Drawing.Printing.PrintDocument
+	public partial class UltraPrintDocument : System.Drawing.Printing.PrintDocument
 	{
 		protected virtual void DeserializeProperty(SerializationEntry entry)
 		{

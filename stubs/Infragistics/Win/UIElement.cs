@@ -23,7 +23,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public class UIElement : IDisposable
+	public partial class UIElement : IDisposable
 	{
 		protected UIElement parentElement;
 		protected UIElementsCollection childElementsCollection;
@@ -180,7 +180,7 @@ namespace Infragistics.Win
 		}
 
 		// An element is enabled when it and every element above it are.
-		public bool Enabled
+		public virtual bool Enabled
 		{
 			get { return this.enabled && (this.parentElement == null || this.parentElement.Enabled); }
 			set { this.enabled = value; }
@@ -374,7 +374,7 @@ namespace Infragistics.Win
 		{
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			this.disposed = true;
 		}

@@ -1,0 +1,108 @@
+// Stand-in additions (helper "gantt"): members part 006 needs on core stand-in types other files declare, grouped by type.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	public partial class UIElement
+	{
+		private IToolTipItem toolTipItem;
+
+		public virtual IToolTipItem ToolTipItem { get { return this.toolTipItem; } set { this.toolTipItem = value; } }
+
+		protected virtual bool SupportsHorizontalMousePanning { get { return false; } }
+
+		protected virtual void OnMousePanHorizontal(int delta)
+		{
+		}
+	}
+
+	public partial class AdjustableUIElement
+	{
+		protected virtual bool SupportsUpDownAdjustmentsFromBottomBorder { get { return false; } }
+
+		public virtual bool SupportsLeftRightAdjustmentsFromPoint(Point point)
+		{
+			return false;
+		}
+	}
+
+	public partial class EditorWithTextUIElement
+	{
+		protected virtual ICollection CreateEditorElements(ref Rectangle clientRect, UIElementsCollection uiElementsCollection)
+		{
+			return null;
+		}
+	}
+
+	public partial class AppearancesCollection
+	{
+		public bool Exists(string key)
+		{
+			foreach (Appearance appearance in this.InnerList)
+				if (appearance.Key == key)
+					return true;
+			return false;
+		}
+
+		public Appearance this[string key]
+		{
+			get
+			{
+				foreach (Appearance appearance in this.InnerList)
+					if (appearance.Key == key)
+						return appearance;
+				throw new ArgumentException(key, "key");
+			}
+		}
+
+		public Appearance Add(string key)
+		{
+			Appearance appearance = new Appearance();
+			appearance.Key = key;
+			this.InnerList.Add(appearance);
+			return appearance;
+		}
+	}
+
+	public partial class Appearance
+	{
+		public string Key { get; set; }
+	}
+
+	public partial class ValueListsCollection
+	{
+		private System.Collections.Generic.Dictionary<string, ValueList> valueLists = new System.Collections.Generic.Dictionary<string, ValueList>();
+
+		public ValueList this[string key] { get { return this.valueLists[key]; } }
+
+		public ValueList Add(string key)
+		{
+			ValueList valueList = new ValueList();
+			this.valueLists.Add(key, valueList);
+			return valueList;
+		}
+	}
+
+	public partial class ControlUIElementBase
+	{
+		public virtual void ProcessKeyDown(KeyEventArgs e)
+		{
+		}
+	}
+}
+
+namespace Infragistics.Win.Printing
+{
+	public partial class UltraPrintDocument
+	{
+		protected virtual int? TotalNumberOfPages { get { return null; } }
+
+		protected virtual string GetFormattedHeaderFooterString(HeaderFooterPageSection headerFooterPageSection, string text)
+		{
+			return text;
+		}
+	}
+}
