@@ -1,14 +1,15 @@
 // Stand-in for the missing UltraGanttView control (part 006 holds its pieces, not the control): the members part 006
 // calls. Like the library's other licensed controls its constructor asks the licence provider, which issues none.
+// Its base (UltraScheduleControlBase) and the members that need part 004/006 types are in
+// stubs/Infragistics/Schedule/GanttView.cs, built with part 004.
 using System;
 using System.ComponentModel;
 using Infragistics.Shared;
-using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinGanttView
 {
 	[LicenseProvider(typeof(UltraLicenseProvider))]
-	public class UltraGanttView : UltraControlBase, IUltraLicensedComponent
+	public partial class UltraGanttView : IUltraLicensedComponent
 	{
 		private UltraLicense license;
 
@@ -18,14 +19,5 @@ namespace Infragistics.Win.UltraWinGanttView
 		}
 
 		UltraLicense IUltraLicensedComponent.License { get { return this.license; } }
-
-		// The control's role and main element are part 006's UltraGanttViewRole and UltraGanttViewUIElement, not in
-		// the build yet; no instance gets past the licence check to ask for them.
-		protected override ComponentRole CreateComponentRole()
-		{
-			throw new NotImplementedException();
-		}
-
-		protected override ControlUIElementBase ControlUIElement { get { throw new NotImplementedException(); } }
 	}
 }

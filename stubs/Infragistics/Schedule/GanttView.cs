@@ -2,7 +2,16 @@
 // UltraGanttView stand-in (stubs/Infragistics/Gantt/UltraGanttView.cs) that need part 006's own types,
 // and the grid override's selection types, which are UltraWinSchedule's SelectType in part 006's calls.
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win.AppStyling;
+using Infragistics.Win.UltraWinGanttView.Grid;
 using Infragistics.Win.UltraWinGanttView.Internal;
+using Infragistics.Win.UltraWinGanttView.UIElements;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.UltraWinGanttView.Printing;
 using Infragistics.Win.UltraWinGanttView.UIActionNotification;
 using Infragistics.Win.UltraWinScrollBar;
@@ -10,6 +19,428 @@ using Infragistics.Win.UltraWinScrollBar;
 namespace Infragistics.Win.UltraWinGanttView
 {
 	public delegate void InitializeGanttViewEventHandler(object sender, InitializeGanttViewEventArgs e);
+
+	public enum DisplayAreas
+	{
+		GridAndTimeLine,
+		GridOnly,
+		TimelineOnly,
+	}
+
+	public enum GanttViewHorizontalResizeMode
+	{
+		Proportional,
+		AnchorGrid,
+		AnchorChart,
+	}
+
+	[Flags]
+	public enum AutoDisplayDefaultContextMenu
+	{
+		None = 0,
+		GridArea = 1,
+		ChartArea = 2,
+	}
+
+	public enum ContextMenuArea
+	{
+		Grid,
+		Chart,
+	}
+
+	public class TaskEventArgsBase : EventArgs
+	{
+		public TaskEventArgsBase(Task task)
+		{
+			this.Task = task;
+		}
+
+		public Task Task { get; private set; }
+	}
+
+	public class TaskAddingEventArgs : CancelEventArgs
+	{
+		public TaskAddingEventArgs(TasksCollection tasks)
+		{
+			this.Tasks = tasks;
+		}
+
+		public TasksCollection Tasks { get; private set; }
+	}
+
+	public class TaskAddedEventArgs : TaskEventArgsBase
+	{
+		public TaskAddedEventArgs(Task task) : base(task)
+		{
+		}
+	}
+
+	public class TaskDeletingEventArgs : CancelEventArgs
+	{
+		public TaskDeletingEventArgs(Task task)
+		{
+			this.Task = task;
+		}
+
+		public Task Task { get; private set; }
+	}
+
+	public class TaskDeletedEventArgs : EventArgs
+	{
+	}
+
+	public class InitializeTaskGridRowEventArgs : TaskEventArgsBase
+	{
+		public InitializeTaskGridRowEventArgs(Task task, bool reInitialize) : base(task)
+		{
+			this.ReInitialize = reInitialize;
+		}
+
+		public bool ReInitialize { get; private set; }
+	}
+
+	public class VerticalSplitterDraggingEventArgs : CancelEventArgs
+	{
+		public VerticalSplitterDraggingEventArgs(int delta, GanttViewSplitterDragPhase phase, Infragistics.Win.UIActionNotification.UIAction uiAction)
+		{
+			this.Delta = delta;
+			this.Phase = phase;
+			this.UIAction = uiAction;
+		}
+
+		public int Delta { get; private set; }
+		public GanttViewSplitterDragPhase Phase { get; private set; }
+		public Infragistics.Win.UIActionNotification.UIAction UIAction { get; private set; }
+	}
+
+	public class VerticalSplitterDraggedEventArgs : EventArgs
+	{
+		public VerticalSplitterDraggedEventArgs(int gridAreaWidth, int chartAreaWidth, Infragistics.Win.UIActionNotification.UIAction uiAction)
+		{
+			this.GridAreaWidth = gridAreaWidth;
+			this.ChartAreaWidth = chartAreaWidth;
+			this.UIAction = uiAction;
+		}
+
+		public int GridAreaWidth { get; private set; }
+		public int ChartAreaWidth { get; private set; }
+		public Infragistics.Win.UIActionNotification.UIAction UIAction { get; private set; }
+	}
+
+	public partial class UltraGanttView : UltraScheduleControlBase
+	{
+		private Timeline timelineSettings;
+		private GridSettings gridSettings;
+		private TaskSettings taskSettings;
+		private GanttViewScrollManager scrollManager;
+		private GanttViewMetrics metrics;
+		private TaskManager taskManager;
+		private GanttViewEventManager eventManager;
+		private GanttViewAppearanceManager appearanceManager;
+		private ResizeManager resizeManager;
+		private TaskDragManager taskDragManager;
+		private GanttViewUIActionNotifier uiActionNotifier;
+		private UltraGanttViewUIElement uiElement;
+		private GanttViewGrid grid;
+		private Project project;
+		private Task activeTask;
+		private int gridAreaWidth = -1;
+		private Dictionary<Task, bool> expandedTasks = new Dictionary<Task, bool>();
+
+		public event EventHandler<TaskAddingEventArgs> TaskAdding;
+		public event EventHandler<TaskAddedEventArgs> TaskAdded;
+		public event EventHandler<TaskDeletingEventArgs> TaskDeleting;
+		public event EventHandler<TaskDeletedEventArgs> TaskDeleted;
+		public event EventHandler<InitializeTaskGridRowEventArgs> InitializeTaskGridRow;
+		public event EventHandler<VerticalSplitterDraggingEventArgs> VerticalSplitterDragging;
+		public event EventHandler<VerticalSplitterDraggedEventArgs> VerticalSplitterDragged;
+
+		protected internal override UIRole ControlAreaRole { get { return null; } }
+
+		protected override ControlUIElementBase ControlUIElement { get { return this.UIElement; } }
+
+		public UltraGanttViewUIElement UIElement
+		{
+			get
+			{
+				if (this.uiElement == null)
+					this.uiElement = new UltraGanttViewUIElement(this);
+				return this.uiElement;
+			}
+		}
+
+		public Timeline TimelineSettings
+		{
+			get
+			{
+				if (this.timelineSettings == null)
+					this.timelineSettings = new Timeline(this);
+				return this.timelineSettings;
+			}
+		}
+
+		public bool ShouldSerializeTimelineSettings()
+		{
+			return this.timelineSettings != null;
+		}
+
+		public GridSettings GridSettings
+		{
+			get
+			{
+				if (this.gridSettings == null)
+					this.gridSettings = new GridSettings(this.Appearances, this);
+				return this.gridSettings;
+			}
+		}
+
+		public bool ShouldSerializeGridSettings()
+		{
+			return this.gridSettings != null;
+		}
+
+		public TaskSettings TaskSettings
+		{
+			get
+			{
+				if (this.taskSettings == null)
+					this.taskSettings = new TaskSettings();
+				return this.taskSettings;
+			}
+		}
+
+		public bool ShouldSerializeTaskSettings()
+		{
+			return this.taskSettings != null;
+		}
+
+		public Project Project { get { return this.project; } set { this.project = value; } }
+
+		public Task ActiveTask { get { return this.activeTask; } set { this.activeTask = value; } }
+
+		public DisplayAreas DisplayAreas { get; set; }
+
+		public GanttViewHorizontalResizeMode HorizontalResizeMode { get; set; }
+
+		public AutoDisplayDefaultContextMenu AutoDisplayDefaultContextMenu { get; set; }
+
+		public TimeSpan DefaultTaskDuration { get { return TimeSpan.FromDays(1); } }
+
+		public int GridAreaWidth { get { return this.gridAreaWidth; } set { this.SetGridAreaWidth(value, true); } }
+
+		public int VerticalSplitterWidth { get; set; }
+
+		internal GanttViewScrollManager ScrollManager
+		{
+			get
+			{
+				if (this.scrollManager == null)
+					this.scrollManager = new GanttViewScrollManager(this);
+				return this.scrollManager;
+			}
+		}
+
+		internal bool HasScrollManager { get { return this.scrollManager != null; } }
+
+		internal GanttViewMetrics Metrics
+		{
+			get
+			{
+				if (this.metrics == null)
+					this.metrics = new GanttViewMetrics(this);
+				return this.metrics;
+			}
+		}
+
+		internal TaskManager TaskManager
+		{
+			get
+			{
+				if (this.taskManager == null)
+					this.taskManager = new TaskManager(this);
+				return this.taskManager;
+			}
+		}
+
+		internal GanttViewEventManager EventManager
+		{
+			get
+			{
+				if (this.eventManager == null)
+					this.eventManager = new GanttViewEventManager(this);
+				return this.eventManager;
+			}
+		}
+
+		internal GanttViewAppearanceManager AppearanceManager
+		{
+			get
+			{
+				if (this.appearanceManager == null)
+					this.appearanceManager = new GanttViewAppearanceManager(this);
+				return this.appearanceManager;
+			}
+		}
+
+		internal ResizeManager ResizeManager
+		{
+			get
+			{
+				if (this.resizeManager == null)
+					this.resizeManager = new ResizeManager(this);
+				return this.resizeManager;
+			}
+		}
+
+		internal TaskDragManager TaskDragManager
+		{
+			get
+			{
+				if (this.taskDragManager == null)
+					this.taskDragManager = new TaskDragManager(this);
+				return this.taskDragManager;
+			}
+		}
+
+		internal GanttViewUIActionNotifier UIActionNotifier
+		{
+			get
+			{
+				if (this.uiActionNotifier == null)
+					this.uiActionNotifier = new GanttViewUIActionNotifier(this);
+				return this.uiActionNotifier;
+			}
+		}
+
+		internal GanttViewGrid Grid
+		{
+			get
+			{
+				if (this.grid == null)
+					this.grid = new GanttViewGrid(this);
+				return this.grid;
+			}
+		}
+
+		internal ResolvedTaskSettings GetResolvedTaskSettings(Task task)
+		{
+			return new ResolvedTaskSettings(this, task);
+		}
+
+		internal bool GetTaskExpanded(Task task)
+		{
+			bool expanded;
+			return !this.expandedTasks.TryGetValue(task, out expanded) || expanded;
+		}
+
+		internal int GetTaskRowHeight(Task task)
+		{
+			return task.RowHeight;
+		}
+
+		internal void SetTaskRowHeight(Task task, int value)
+		{
+			task.RowHeight = value;
+		}
+
+		internal void SetGridAreaWidth(int value, bool notify)
+		{
+			this.gridAreaWidth = value;
+			if (notify)
+				this.InternalNotifyPropChange(GanttViewPropertyIds.GridAreaWidth);
+		}
+
+		internal void InternalNotifyPropChange(GanttViewPropertyIds propId)
+		{
+			this.NotifyPropChange(propId);
+		}
+
+		// Each raise returns whether a handler cancelled.
+		internal bool RaiseTaskAdding(TasksCollection tasks)
+		{
+			TaskAddingEventArgs e = new TaskAddingEventArgs(tasks);
+			if (this.TaskAdding != null)
+				this.TaskAdding(this, e);
+			return e.Cancel;
+		}
+
+		internal void RaiseTaskAdded(Task task)
+		{
+			if (this.TaskAdded != null)
+				this.TaskAdded(this, new TaskAddedEventArgs(task));
+		}
+
+		internal bool RaiseTaskDeleting(Task task)
+		{
+			TaskDeletingEventArgs e = new TaskDeletingEventArgs(task);
+			this.OnTaskDeleting(e);
+			return e.Cancel;
+		}
+
+		internal void RaiseTaskDeleted()
+		{
+			this.OnTaskDeleted(new TaskDeletedEventArgs());
+		}
+
+		internal void OnTaskDeleting(TaskDeletingEventArgs e)
+		{
+			if (this.TaskDeleting != null)
+				this.TaskDeleting(this, e);
+		}
+
+		internal void OnTaskDeleted(TaskDeletedEventArgs e)
+		{
+			if (this.TaskDeleted != null)
+				this.TaskDeleted(this, e);
+		}
+
+		internal void OnTaskAdding(TaskAddingEventArgs e)
+		{
+			if (this.TaskAdding != null)
+				this.TaskAdding(this, e);
+		}
+
+		internal void OnTaskAdded(TaskAddedEventArgs e)
+		{
+			if (this.TaskAdded != null)
+				this.TaskAdded(this, e);
+		}
+
+		internal void OnInitializeTaskGridRow(InitializeTaskGridRowEventArgs e)
+		{
+			if (this.InitializeTaskGridRow != null)
+				this.InitializeTaskGridRow(this, e);
+		}
+
+		internal void OnVerticalSplitterDragging(VerticalSplitterDraggingEventArgs e)
+		{
+			if (this.VerticalSplitterDragging != null)
+				this.VerticalSplitterDragging(this, e);
+		}
+
+		internal void OnVerticalSplitterDragged(VerticalSplitterDraggedEventArgs e)
+		{
+			if (this.VerticalSplitterDragged != null)
+				this.VerticalSplitterDragged(this, e);
+		}
+
+		internal void OnKeyDownForwarded(KeyEventArgs e)
+		{
+			this.OnKeyDown(e);
+		}
+
+		internal void InternalOnMouseWheel(MouseEventArgs e)
+		{
+			this.OnMouseWheel(e);
+		}
+
+		internal static void GetResolvedDisplayAreas(DisplayAreas displayAreas, out bool showGrid, out bool showTimeline, out bool showSplitter)
+		{
+			showGrid = displayAreas != DisplayAreas.TimelineOnly;
+			showTimeline = displayAreas != DisplayAreas.GridOnly;
+			showSplitter = showGrid && showTimeline;
+		}
+	}
 }
 
 namespace Infragistics.Win.UltraWinGanttView.Internal
