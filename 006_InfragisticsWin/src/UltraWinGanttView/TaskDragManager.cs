@@ -473,9 +473,9 @@ namespace Infragistics.Win.UltraWinGanttView
                             if (useWorkingTimeOnly == false)
                             {
                                 DateTime closestEndDateTime  = dateTimeAtPoint.Subtract(Infragistics.Win.UltraWinSchedule.ActivityBase.OneSecond);
-                                Infragistics.Win.UltraWinSchedule.Task.GetClosestWorkTime(calInfo, Infragistics.Win.UltraWinSchedule.DateNavigationDirection.Previous, closestEndDateTime, ref closestEndDateTime);
+                                Infragistics.Win.UltraWinSchedule.Task.GetClosestWorkTime(calInfo, Infragistics.Win.UltraWinSchedule.DateNavigationDirection.Previous, closestEndDateTime, out closestEndDateTime);
 
-                                UltraWinSchedule.Task.CalculateDuration(calInfo, start, closestEndDateTime, task.DurationFormat, ref duration, ref rawDuration);
+                                UltraWinSchedule.Task.CalculateDuration(calInfo, start, closestEndDateTime, task.DurationFormat, out duration, out rawDuration);
                             }
 
                             task.SetDurationExplicit(duration, rawDuration);
@@ -783,7 +783,7 @@ namespace Infragistics.Win.UltraWinGanttView
             if ( modifyForWorkingTime )
             {
                 DateTime startDate = start;
-                UltraWinSchedule.Task.GetClosestWorkTime(calInfo, Infragistics.Win.UltraWinSchedule.DateNavigationDirection.Next, start, ref startDate);
+                UltraWinSchedule.Task.GetClosestWorkTime(calInfo, Infragistics.Win.UltraWinSchedule.DateNavigationDirection.Next, start, out startDate);
                 start = startDate;
             }
             
@@ -826,7 +826,7 @@ namespace Infragistics.Win.UltraWinGanttView
             if (modifyForWorkingTime)
             {
                 DateTime endDate = end;
-                UltraWinSchedule.Task.GetClosestWorkTime(calInfo, Infragistics.Win.UltraWinSchedule.DateNavigationDirection.Previous, end, ref endDate);
+                UltraWinSchedule.Task.GetClosestWorkTime(calInfo, Infragistics.Win.UltraWinSchedule.DateNavigationDirection.Previous, end, out endDate);
                 end = endDate;
             }
 
@@ -1135,7 +1135,7 @@ namespace Infragistics.Win.UltraWinGanttView
                     return this.completeThrough;
 
                 DateTime result = this.completeThrough;
-                UltraWinSchedule.Task.GetClosestWorkTime(calInfo, Infragistics.Win.UltraWinSchedule.DateNavigationDirection.Previous, this.completeThrough, ref result);
+                UltraWinSchedule.Task.GetClosestWorkTime(calInfo, Infragistics.Win.UltraWinSchedule.DateNavigationDirection.Previous, this.completeThrough, out result);
     
                 return result;
             }

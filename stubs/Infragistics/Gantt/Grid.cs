@@ -11,6 +11,18 @@ using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.Layout;
 
+namespace Infragistics.Win
+{
+	// The grid column's style; declared here rather than with the grid so that files importing both the grid and
+	// Windows Forms (which has a ColumnStyle class) name it unambiguously.
+	public enum ColumnStyle
+	{
+		Default,
+		DropDown,
+		FormattedText,
+	}
+}
+
 namespace Infragistics.Win.UltraWinGrid
 {
 	public enum Activation
@@ -50,13 +62,6 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		RowCellArea,
 		RowSelector,
-	}
-
-	public enum ColumnStyle
-	{
-		Default,
-		DropDown,
-		FormattedText,
 	}
 
 	public enum HeaderClickAction
@@ -635,6 +640,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public RowSizingArea RowSizingArea { get; set; }
 		public DefaultableBoolean SelectedAppearancesEnabled { get; set; }
 		public AllowAddNew AllowAddNew { get; set; }
+		public DefaultableBoolean AllowUpdate { get; set; }
 	}
 
 	public class RowLayoutColumnInfo
@@ -676,6 +682,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Size CellSizeResolved { get { return new Size(this.Width, 0); } }
 		public RowLayoutColumnInfo RowLayoutColumnInfo { get { return this.rowLayoutColumnInfo; } }
 		public ColumnStyle Style { get; set; }
+		public AutoCompleteMode AutoCompleteMode { get; set; }
 
 		public void ResetEditor()
 		{
@@ -733,8 +740,8 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.cells[column].Text;
 		}
 
-		// Removes the row's item from the bound list.
-		public bool Delete()
+		// Removes the row's item from the bound list; no prompt is shown.
+		public bool Delete(bool displayPrompt)
 		{
 			IList list = this.band.Layout.Grid != null ? this.band.Layout.Grid.DataSource as IList : null;
 			if (list == null || list.IsReadOnly)

@@ -48,6 +48,63 @@ namespace Infragistics.Win.UltraWinGanttView
 		Chart,
 	}
 
+	public enum LegendSettingsPropertyIds
+	{
+		Appearance,
+		DetailsAreaSettings,
+		DetailsAreaWidth,
+		KeyAreaSettings,
+		ShowLegend,
+	}
+
+	public enum KeyAreaSettingsPropertyIds
+	{
+		Appearance,
+	}
+
+	public enum DetailsAreaSettingsPropertyIds
+	{
+		Appearance,
+	}
+
+	public class TaskElementDraggingEventArgs : CancelEventArgs
+	{
+		private TimeSpan? dragIncrement;
+
+		public TaskElementDraggingEventArgs(Task task, TaskDragPhase phase, TaskDragType dragType, DateTime startDateTime, TimeSpan duration, DateTime deadline, float percentComplete, DateTime dateTimeAtCursor)
+		{
+			this.Task = task;
+			this.Phase = phase;
+			this.DragType = dragType;
+			this.StartDateTime = startDateTime;
+			this.Duration = duration;
+			this.Deadline = deadline;
+			this.PercentComplete = percentComplete;
+			this.DateTimeAtCursor = dateTimeAtCursor;
+		}
+
+		public Task Task { get; private set; }
+		public TaskDragPhase Phase { get; private set; }
+		public TaskDragType DragType { get; private set; }
+		public DateTime StartDateTime { get; private set; }
+		public TimeSpan Duration { get; private set; }
+		public DateTime Deadline { get; private set; }
+		public float PercentComplete { get; private set; }
+		public DateTime DateTimeAtCursor { get; private set; }
+		public TimeSpan DragIncrement { get { return this.dragIncrement ?? TimeSpan.Zero; } set { this.dragIncrement = value; } }
+		public bool HasDragIncrement { get { return this.dragIncrement.HasValue; } }
+	}
+
+	public class TaskElementDragCompleteEventArgs : TaskEventArgsBase
+	{
+		public TaskElementDragCompleteEventArgs(Task task, TaskDragType dragType) : base(task)
+		{
+			this.DragType = dragType;
+		}
+
+		public TaskDragType DragType { get; private set; }
+	}
+
 	public class TaskEventArgsBase : EventArgs
 	{
 		public TaskEventArgsBase(Task task)
@@ -154,6 +211,8 @@ namespace Infragistics.Win.UltraWinGanttView
 		public event EventHandler<InitializeTaskGridRowEventArgs> InitializeTaskGridRow;
 		public event EventHandler<VerticalSplitterDraggingEventArgs> VerticalSplitterDragging;
 		public event EventHandler<VerticalSplitterDraggedEventArgs> VerticalSplitterDragged;
+		public event EventHandler<TaskElementDraggingEventArgs> TaskElementDragging;
+		public event EventHandler<TaskElementDragCompleteEventArgs> TaskElementDragComplete;
 
 		protected internal override UIRole ControlAreaRole { get { return null; } }
 
@@ -424,6 +483,25 @@ namespace Infragistics.Win.UltraWinGanttView
 				this.VerticalSplitterDragged(this, e);
 		}
 
+		internal void OnTaskElementDragging(TaskElementDraggingEventArgs e)
+		{
+			if (this.TaskElementDragging != null)
+				this.TaskElementDragging(this, e);
+		}
+
+		internal void OnTaskElementDragComplete(TaskElementDragCompleteEventArgs e)
+		{
+			if (this.TaskElementDragComplete != null)
+				this.TaskElementDragComplete(this, e);
+		}
+
+		public bool UseFlatMode { get; set; }
+
+		internal string GetResolvedColumnHeaderText(UltraGridColumn column)
+		{
+			return column.Header.Caption;
+		}
+
 		internal void OnKeyDownForwarded(KeyEventArgs e)
 		{
 			this.OnKeyDown(e);
@@ -439,6 +517,17 @@ namespace Infragistics.Win.UltraWinGanttView
 			showGrid = displayAreas != DisplayAreas.TimelineOnly;
 			showTimeline = displayAreas != DisplayAreas.GridOnly;
 			showSplitter = showGrid && showTimeline;
+		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinGanttView.UIElements
+{
+	// The bar between the grid and the chart; dragging it resizes the two areas through the control's ResizeManager.
+	public class VerticalSplitterUIElement : AdjustableUIElement
+	{
+		public VerticalSplitterUIElement(UIElement parent) : base(parent)
+		{
 		}
 	}
 }

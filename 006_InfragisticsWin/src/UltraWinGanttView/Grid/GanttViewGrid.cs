@@ -273,7 +273,7 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 
 			// No per-cell appearance is set on this task for this column, so resolution is left to
 			// the base grid.
-			return base.GetExternalCellAppearance( column, row, ref appearance );
+			return base.GetExternalCellAppearance( column, row, out appearance );
 		}
 		#endregion //GetExternalCellAppearance
 
@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 				}
 			}
 
-			return base.GetExternalColumnCellAppearance( column, ref appearance );
+			return base.GetExternalColumnCellAppearance( column, out appearance );
 		} 
 		#endregion //GetExternalColumnCellAppearance
 
@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 				}
 			}
 
-			return base.GetExternalColumnHeaderAppearance( column, ref appearance );
+			return base.GetExternalColumnHeaderAppearance( column, out appearance );
 		} 
 		#endregion //GetExternalColumnHeaderAppearance
 		
@@ -532,7 +532,7 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 				}
 			}
 
-			return base.GetExternalRowAppearance( row, ref appearance );
+			return base.GetExternalRowAppearance( row, out appearance );
 		}
 
 		#endregion  // GetExternalRowAppearance
