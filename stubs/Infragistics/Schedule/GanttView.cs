@@ -105,6 +105,50 @@ namespace Infragistics.Win.UltraWinGanttView
 		public TaskDragType DragType { get; private set; }
 	}
 
+	public class ResourceParseErrorEventArgs : EventArgs
+	{
+		public ResourceParseErrorEventArgs(Task task, string value, Exception exception)
+		{
+			this.Task = task;
+			this.Value = value;
+			this.Exception = exception;
+		}
+
+		public Task Task { get; private set; }
+		public string Value { get; private set; }
+		public Exception Exception { get; private set; }
+	}
+
+	public class ContextMenuInitializingEventArgs : CancelEventArgs
+	{
+		public ContextMenuInitializingEventArgs(Task task, ContextMenuArea area, GanttViewContextMenu contextMenu, Point location, Infragistics.Win.UIActionNotification.UIAction uiAction)
+		{
+			this.Task = task;
+			this.Area = area;
+			this.ContextMenu = contextMenu;
+			this.Location = location;
+			this.UIAction = uiAction;
+		}
+
+		public Task Task { get; private set; }
+		public ContextMenuArea Area { get; private set; }
+		public GanttViewContextMenu ContextMenu { get; private set; }
+		public Point Location { get; private set; }
+		public Infragistics.Win.UIActionNotification.UIAction UIAction { get; private set; }
+	}
+
+	public class TaskToolTipDisplayingEventArgs : CancelEventArgs
+	{
+		public TaskToolTipDisplayingEventArgs(Task task, ToolTipInfo toolTipInfo)
+		{
+			this.Task = task;
+			this.ToolTipInfo = toolTipInfo;
+		}
+
+		public Task Task { get; private set; }
+		public ToolTipInfo ToolTipInfo { get; set; }
+	}
+
 	public class TaskEventArgsBase : EventArgs
 	{
 		public TaskEventArgsBase(Task task)
@@ -497,9 +541,368 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		public bool UseFlatMode { get; set; }
 
+		public event EventHandler<TaskToolTipDisplayingEventArgs> TaskToolTipDisplaying;
+		public event EventHandler<ResourceParseErrorEventArgs> ResourceParseError;
+		public event EventHandler<ContextMenuInitializingEventArgs> ContextMenuInitializing;
+		public event EventHandler<VisibleDateTimeRangeChangedEventArgs> TimelineVisibleDateTimeRangeChanged;
+		public event EventHandler<PrimaryIntervalChangedEventArgs> TimelinePrimaryIntervalChanged;
+		public event EventHandler<DateNavigationButtonClickedEventArgs> TimelineDateNavigationButtonClicked;
+		public event EventHandler<ColumnHeaderToolTipDisplayingEventArgs> TimelineColumnHeaderToolTipDisplaying;
+		public event EventHandler<ColumnHeaderInitializingEventArgs> TimelineColumnHeaderInitializing;
+		public event EventHandler<CancelableCellEventArgs> CellActivating;
+		public event EventHandler CellActivated;
+		public event CancelEventHandler CellDeactivating;
+		public event CancelEventHandler ActiveTaskChanging;
+		public event EventHandler ActiveTaskChanged;
+
+		private AppearanceBase appearance;
+		private AppearanceBase verticalSplitterAppearance;
+		private TimeSpanFormatInfo defaultTimeSpanFormatInfo;
+		private int cellChildElementsCacheVersion;
+
+		public AppearanceBase Appearance
+		{
+			get
+			{
+				if (this.appearance == null)
+					this.appearance = new Appearance();
+				return this.appearance;
+			}
+			set { this.appearance = value; }
+		}
+
+		public bool ShouldSerializeAppearance()
+		{
+			return this.appearance != null;
+		}
+
+		public AppearanceBase VerticalSplitterAppearance
+		{
+			get
+			{
+				if (this.verticalSplitterAppearance == null)
+					this.verticalSplitterAppearance = new Appearance();
+				return this.verticalSplitterAppearance;
+			}
+			set { this.verticalSplitterAppearance = value; }
+		}
+
+		public bool ShouldSerializeVerticalSplitterAppearance()
+		{
+			return this.verticalSplitterAppearance != null;
+		}
+
+		public new UIElementBorderStyle BorderStyle { get; set; }
+
+		public IUIElementDrawFilter DrawFilter { get; set; }
+
+		public IUIElementCreationFilter CreationFilter { get; set; }
+
+		// The width the splitter takes when none is set.
+		private const int DefaultVerticalSplitterWidth = 4;
+
+		public int VerticalSplitterMinimumResizeWidth { get; set; }
+
+		internal int VerticalSplitterWidthResolved { get { return this.VerticalSplitterWidth > 0 ? this.VerticalSplitterWidth : DefaultVerticalSplitterWidth; } }
+
+		internal int VerticalSplitterMinimumResizeWidthResolved { get { return Math.Max(this.VerticalSplitterMinimumResizeWidth, 0); } }
+
+		// Without a width of its own the grid takes half of what the splitter leaves.
+		internal int GridAreaWidthResolved
+		{
+			get { return this.gridAreaWidth >= 0 ? this.gridAreaWidth : Math.Max(0, (this.ClientSize.Width - this.VerticalSplitterWidthResolved) / 2); }
+		}
+
+		internal int ChartAreaWidthResolved
+		{
+			get { return Math.Max(0, this.ClientSize.Width - this.GridAreaWidthResolved - this.VerticalSplitterWidthResolved); }
+		}
+
+		internal bool AllowAddNewResolved
+		{
+			get { return this.project != null && (!this.ShouldSerializeGridSettings() || this.GridSettings.ReadOnly != DefaultableBoolean.True); }
+		}
+
+		internal TimeSpanFormatInfo DefaultTimeSpanFormatInfo
+		{
+			get
+			{
+				if (this.defaultTimeSpanFormatInfo == null)
+					this.defaultTimeSpanFormatInfo = new TimeSpanFormatInfo();
+				return this.defaultTimeSpanFormatInfo;
+			}
+		}
+
+		internal ValueList TaskContraintValueList { get { return this.CalendarInfo.TaskContraintValueList; } }
+
+		internal ValueList TaskContraintValueListSummary { get { return this.CalendarInfo.TaskContraintValueListSummary; } }
+
+		internal RoleState GetTaskState(Task task)
+		{
+			return task.PercentComplete >= 100f ? SchedulingRoleState.Completed : RoleState.Normal;
+		}
+
+		internal void GetResolvedBarSettings(Task task, ref ResolvedBarSettings barSettings)
+		{
+			if (barSettings == null)
+				barSettings = new ResolvedBarSettings();
+			barSettings.Initialize(task, this);
+		}
+
+		private TaskColumnSettings GetColumnSettings(string key)
+		{
+			return this.ShouldSerializeGridSettings() ? this.GridSettings.ColumnSettings[key] : null;
+		}
+
+		internal string GetColumnFormat(TaskField taskField)
+		{
+			TaskColumnSettings settings = this.GetColumnSettings(taskField.ToString());
+			return settings != null ? settings.Format : null;
+		}
+
 		internal string GetResolvedColumnHeaderText(UltraGridColumn column)
 		{
-			return column.Header.Caption;
+			TaskColumnSettings settings = this.GetColumnSettings(column.Key);
+			return settings != null && !string.IsNullOrEmpty(settings.Text) ? settings.Text : column.Key;
+		}
+
+		// The columns of the grid's band, by their visible position; hidden ones only when asked.
+		internal List<UltraGridColumn> GetColumnsInVisibleOrder(UltraGridLayout layout, bool visibleOnly)
+		{
+			UltraGridBand band = (layout ?? this.Grid.DisplayLayout).BandZero;
+			List<UltraGridColumn> columns = new List<UltraGridColumn>();
+			if (band == null)
+				return columns;
+			foreach (UltraGridColumn column in band.Columns)
+				if (!visibleOnly || !column.HiddenResolved)
+					columns.Add(column);
+			columns.Sort(new GridColumnOriginXComparer());
+			return columns;
+		}
+
+		internal void SynchTaskColumnSettingsEditor(UltraGridLayout layout)
+		{
+			UltraGridBand band = layout.BandZero;
+			if (band != null)
+				foreach (UltraGridColumn column in band.Columns)
+					this.SynchTaskColumnSettingsEditor(column);
+		}
+
+		internal void SynchTaskColumnSettingsEditor(string key)
+		{
+			UltraGridBand band = this.Grid.DisplayLayout.BandZero;
+			UltraGridColumn column = band != null ? band.Columns[key] : null;
+			if (column != null)
+				this.SynchTaskColumnSettingsEditor(column);
+		}
+
+		private void SynchTaskColumnSettingsEditor(UltraGridColumn column)
+		{
+			TaskColumnSettings settings = this.GetColumnSettings(column.Key);
+			if (settings == null)
+				return;
+			column.Editor = settings.Editor;
+			column.ValueList = settings.ValueList;
+			column.Format = settings.Format;
+		}
+
+		// Carries the column settings (all columns, or the one keyed) over to the grid's columns.
+		internal void SynchGridColumnProperties(UltraGridLayout layout, string key)
+		{
+			UltraGridBand band = layout.BandZero;
+			if (band == null)
+				return;
+			foreach (UltraGridColumn column in band.Columns)
+			{
+				if (key != null && column.Key != key)
+					continue;
+				TaskColumnSettings settings = this.GetColumnSettings(column.Key);
+				if (settings == null)
+					continue;
+				column.Hidden = !settings.VisibleResolved;
+				column.CellMultiLine = settings.CellMultiLine;
+				if (settings.Width > 0)
+					column.Width = settings.Width;
+				column.Header.Caption = this.GetResolvedColumnHeaderText(column);
+			}
+		}
+
+		internal void SynchTaskColumnSettingsWidth(UltraGridColumn column)
+		{
+			this.GridSettings.ColumnSettings[column.Key].Width = column.Width;
+		}
+
+		internal void SynchTaskColumnSettingsVisibility(UltraGridColumn column)
+		{
+			this.GridSettings.ColumnSettings[column.Key].Visible = column.Hidden ? DefaultableBoolean.False : DefaultableBoolean.True;
+		}
+
+		internal void SynchTaskColumnSettingsVisiblePosition(UltraGridLayout layout)
+		{
+			List<UltraGridColumn> columns = this.GetColumnsInVisibleOrder(layout, false);
+			for (int i = 0; i < columns.Count; i++)
+				this.GridSettings.ColumnSettings[columns[i].Key].VisiblePosition = i;
+		}
+
+		internal void BumpCellChildElementsCacheVersion(bool dirtyGrid, bool dirtyTimeline)
+		{
+			this.cellChildElementsCacheVersion++;
+			this.Invalidate();
+		}
+
+		internal void OnPrimaryIntervalFormatChanged()
+		{
+			this.Invalidate();
+		}
+
+		public bool EnsureDateTimeVisible(DateTime dateTime, bool firstColumn)
+		{
+			return this.ScrollManager.EnsureDateTimeVisible(dateTime, firstColumn);
+		}
+
+		public DateTime? DateTimeFromPoint(Point point, out Infragistics.Win.UltraWinSchedule.TimelineView.TimeSlotUIElement timeSlotElement)
+		{
+			timeSlotElement = null;
+			for (UIElement element = this.UIElement.ElementFromPoint(point); element != null; element = element.Parent)
+			{
+				timeSlotElement = element as Infragistics.Win.UltraWinSchedule.TimelineView.TimeSlotUIElement;
+				if (timeSlotElement != null)
+					return timeSlotElement.DateTimeRange.StartDateTime;
+			}
+			return null;
+		}
+
+		// No tool tip of the control's own: the element's tool tip item decides.
+		internal bool DisplayToolTipHelper(UIElement element, ref ToolTipInfo toolTipInfo)
+		{
+			return false;
+		}
+
+		internal static void ParseResourcesHelper(UltraGanttView control, Task task, string value, bool notify)
+		{
+			try
+			{
+				task.Resources.Parse(task, control.CalendarInfo.Owners, value, notify);
+			}
+			catch (TaskResourceParseException exception)
+			{
+				control.EventManager.FireEvent(GanttViewEventIds.ResourceParseError, new ResourceParseErrorEventArgs(task, value, exception));
+				throw;
+			}
+		}
+
+		internal Task CreateNewTask(TasksCollection tasks, int index, TimeSpan duration, bool notify)
+		{
+			Task task = new Task();
+			task.Duration = duration;
+			if (index < 0 || index >= tasks.Count)
+				tasks.Add(task);
+			else
+				tasks.Insert(index, task);
+			return task;
+		}
+
+		internal void DisplayTaskDialog(Task task)
+		{
+			using (Infragistics.Win.UltraWinSchedule.TaskUI.TaskDialog dialog = new Infragistics.Win.UltraWinSchedule.TaskUI.TaskDialog(task, task.ParentCollection, this))
+				dialog.ShowDialog(this);
+		}
+
+		internal void ShowDefaultContextMenuHelper(Task task, ContextMenuArea area, Point point, Infragistics.Win.UIActionNotification.UIAction uiAction)
+		{
+			GanttViewContextMenu menu = new GanttViewContextMenu(this);
+			menu.Initialize(task);
+			ContextMenuInitializingEventArgs e = new ContextMenuInitializingEventArgs(task, area, menu, point, uiAction);
+			this.EventManager.FireEvent(GanttViewEventIds.ContextMenuInitializing, e);
+			if (!e.Cancel)
+				menu.Show(this, point);
+		}
+
+		internal bool RaiseCellActivating(UltraGridCell cell)
+		{
+			CancelableCellEventArgs e = new CancelableCellEventArgs(cell);
+			if (this.CellActivating != null)
+				this.CellActivating(this, e);
+			return e.Cancel;
+		}
+
+		internal void RaiseCellActivated()
+		{
+			if (this.CellActivated != null)
+				this.CellActivated(this, EventArgs.Empty);
+		}
+
+		internal bool RaiseCellDeactivating()
+		{
+			CancelEventArgs e = new CancelEventArgs();
+			if (this.CellDeactivating != null)
+				this.CellDeactivating(this, e);
+			return e.Cancel;
+		}
+
+		internal bool RaiseActiveTaskChanging(UltraGridRow oldRow, UltraGridRow newRow)
+		{
+			CancelEventArgs e = new CancelEventArgs();
+			if (this.ActiveTaskChanging != null)
+				this.ActiveTaskChanging(this, e);
+			return e.Cancel;
+		}
+
+		// The active task follows the grid's active row.
+		internal void RaiseActiveTaskChanged()
+		{
+			UltraGridRow row = this.Grid.ActiveRow;
+			this.activeTask = row != null ? GanttViewUtilities.GetTaskFromGridRow(row) : null;
+			if (this.ActiveTaskChanged != null)
+				this.ActiveTaskChanged(this, EventArgs.Empty);
+		}
+
+		internal void OnTaskToolTipDisplaying(TaskToolTipDisplayingEventArgs e)
+		{
+			if (this.TaskToolTipDisplaying != null)
+				this.TaskToolTipDisplaying(this, e);
+		}
+
+		internal void OnResourceParseError(ResourceParseErrorEventArgs e)
+		{
+			if (this.ResourceParseError != null)
+				this.ResourceParseError(this, e);
+		}
+
+		internal void OnContextMenuInitializing(ContextMenuInitializingEventArgs e)
+		{
+			if (this.ContextMenuInitializing != null)
+				this.ContextMenuInitializing(this, e);
+		}
+
+		internal void OnTimelineVisibleDateTimeRangeChanged(VisibleDateTimeRangeChangedEventArgs e)
+		{
+			if (this.TimelineVisibleDateTimeRangeChanged != null)
+				this.TimelineVisibleDateTimeRangeChanged(this, e);
+		}
+
+		internal void OnTimelinePrimaryIntervalChanged(PrimaryIntervalChangedEventArgs e)
+		{
+			if (this.TimelinePrimaryIntervalChanged != null)
+				this.TimelinePrimaryIntervalChanged(this, e);
+		}
+
+		internal void OnTimelineDateNavigationButtonClicked(DateNavigationButtonClickedEventArgs e)
+		{
+			if (this.TimelineDateNavigationButtonClicked != null)
+				this.TimelineDateNavigationButtonClicked(this, e);
+		}
+
+		internal void OnTimelineColumnHeaderToolTipDisplaying(ColumnHeaderToolTipDisplayingEventArgs e)
+		{
+			if (this.TimelineColumnHeaderToolTipDisplaying != null)
+				this.TimelineColumnHeaderToolTipDisplaying(this, e);
+		}
+
+		internal void OnTimelineColumnHeaderInitializing(ColumnHeaderInitializingEventArgs e)
+		{
+			if (this.TimelineColumnHeaderInitializing != null)
+				this.TimelineColumnHeaderInitializing(this, e);
 		}
 
 		internal void OnKeyDownForwarded(KeyEventArgs e)
@@ -518,6 +921,15 @@ namespace Infragistics.Win.UltraWinGanttView
 			showTimeline = displayAreas != DisplayAreas.GridOnly;
 			showSplitter = showGrid && showTimeline;
 		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinGanttView
+{
+	// The role state of a completed task's parts.
+	internal static class SchedulingRoleState
+	{
+		public const RoleState Completed = (RoleState)0x40000;
 	}
 }
 
