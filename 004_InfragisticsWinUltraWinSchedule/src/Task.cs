@@ -38,6 +38,9 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			Grid = 0,
 			Chart = 1,
+			TaskArea,
+			BarArea,
+			Visible,
 		}
 
 		[Flags]

@@ -344,6 +344,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		EndDateTime = 8,
 		PercentComplete = 16,
 		StartDateTime = 32,
+		StartTime = 64,
+		Duration = 128,
 	}
 
 	public enum CalendarComboApplicationStylingRole
@@ -901,6 +903,8 @@ namespace Infragistics.Win.UltraWinSchedule
 	public enum PercentCompleteBarAlignment
 	{
 		Default,
+		Center,
+		Bottom,
 	}
 
 	[Flags]
@@ -1203,6 +1207,22 @@ namespace Infragistics.Win.UltraWinSchedule
 		Notes,
 		PercentComplete,
 		RowNumber,
+		BarText,
+		TaskNumber,
+		Task,
+		StartDate,
+		EndDate,
+		Predecessors,
+		Successors,
+		AssignedTo,
+		Constraintdate,
+		Cost,
+		Effort,
+		Id,
+		WorkStartTime,
+		WorkEndTime,
+		TaskPredecessors,
+		Owners,
 	}
 
 	public enum TaskPropertyIds
@@ -1256,6 +1276,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		IndicatorSize,
 		EndIndicatorAppearance,
 		EndIndicatorVisible,
+		ShowPlusMinus,
+		ModifyStart,
+		ModifyDuration,
+		ModifyDeadline,
+		CompleteThrough,
+		ModifyDates,
+		TaskDependencyType,
 	}
 
 	[Flags]
@@ -1275,6 +1302,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		AutoAdjust,
 		AllHours,
 		Manual,
+		Absolute,
+		WorkingAndNonWorkingHours,
 	}
 
 	public enum TaskWorkingHourViolationAction
@@ -1306,6 +1335,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		ProjectAdded,
 		SubTaskAdded,
 		SubTaskRemoved,
+		Sort,
+		ProjectChanged,
+		Expand,
+		Collapse,
+		Reset,
+		Move,
+		MoveDescendant,
 	}
 
 	public enum TasksDataBindingPropertyIds
@@ -1343,6 +1379,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		Undefined,
 		HalfHour,
 		Days,
+		Quarter,
 	}
 
 	public enum TimeSlotDescriptorLabelStyle
@@ -1444,6 +1481,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		None,
 		AllVisibleIntervals,
 		PrimaryIntervalOnly,
+		SizeToHeader,
+		VisibleColumns,
 	}
 
 	public enum TimelineViewColumnScrollBarVisibility
@@ -1457,6 +1496,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 		Header = 1,
 		Column = 2,
+		AutoSize,
 	}
 
 	public enum TimelineViewDateNavigationButtonAction
@@ -1632,6 +1672,16 @@ namespace Infragistics.Win.UltraWinSchedule
 		LargeChangeMonth,
 		SmallChangeYear,
 		LargeChangeYear,
+		DateTimeFormatInfoAssigned,
+		CalendarInfo,
+		DisplayDateTimeFormatInfo,
+		VisibleDateTimeRange,
+		VisibleDateTimeRangeActual,
+		AdvancedImagesVisible,
+		SecondaryInterval,
+		ViewStyle,
+		NonWorkingDays,
+		LabelFormat,
 	}
 
 	public enum TimelineViewRecurrenceIndicatorVisibility
@@ -1981,6 +2031,8 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
 		Name,
 		PercentComplete,
 		ResourceNames,
+		None,
+		Resources,
 	}
 }
 
@@ -2339,5 +2391,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		AllowEditStartDateTime,
 		Enabled,
 		ReadOnly,
+		Expanded,
 	}
 }

@@ -135,6 +135,7 @@ namespace Infragistics.Win
 		ForegroundAlpha,
 		ImageHAlign,
 		ImageVAlign,
+		AppearanceData,
 	}
 
 	public class FontData

@@ -19,6 +19,8 @@ namespace Infragistics.Win
 		StyleSetName,
 		StyleLibraryName,
 		ViewStyle,
+		FlatMode,
+		UseFlatMode,
 	}
 
 	public interface IUltraControlElement

@@ -23,6 +23,12 @@ namespace Infragistics.Win
 		EditMode,
 		Selected,
 		Pressed,
+		ControlRoleBeforeAppRole,
+		ControlRoleAfterAppRole,
+		AppRoleBeforeControlRole,
+		AppRoleAlways,
+		AppRoleAfterControlRole,
+		ControlRoleAlways,
 	}
 
 	public enum BreakStyleForPrinting
@@ -84,6 +90,10 @@ namespace Infragistics.Win
 	{
 		Default,
 		ColumnChooserButton,
+		ColumnChooserButtonFixedSize,
+		SeparateElement,
+		None,
+		ExtendFirstColumn,
 	}
 
 	public enum SaveSettingsFormat
@@ -230,6 +240,11 @@ namespace Infragistics.Win.UIActionNotification
 		CaptureLost,
 		Click,
 		DefaultAction,
+		OnMouseWheel,
+		KeyDown,
+		MouseDrag,
+		TaskDragScroll,
+		Automation,
 	}
 }
 
@@ -265,6 +280,7 @@ namespace Infragistics.Win
 		Horizontal,
 		GlassLeft50,
 		VerticalMirror,
+		DiagonalForward,
 	}
 
 	public enum Office2007ColorScheme
@@ -402,6 +418,7 @@ namespace Infragistics.Win
 			SystemColors_ControlDark,
 			SystemColors_ControlDarkDark,
 			SystemPen,
+			Border,
 		}
 
 		private System.Collections.Generic.Dictionary<System.Collections.Generic.KeyValuePair<PenType, System.Drawing.Color>, System.Drawing.Pen> pens = new System.Collections.Generic.Dictionary<System.Collections.Generic.KeyValuePair<PenType, System.Drawing.Color>, System.Drawing.Pen>();
