@@ -78,7 +78,9 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
             ColumnHeader,
             LogicalDay,
             Activity,
-            All
+            All,
+            ColumnMetrics,
+            ScrollManagerMetrics,
         }
         #endregion //DirtyMetricsContext
 

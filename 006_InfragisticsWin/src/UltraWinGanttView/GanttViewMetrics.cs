@@ -15,6 +15,7 @@ namespace Infragistics.Win.UltraWinGanttView
 	using Infragistics.Win.UltraWinSchedule.Timeline;	
 	using Infragistics.Win.UltraWinEditors;
 	using Infragistics.Win.UltraWinMaskedEdit;
+	using PropertyIds = Infragistics.Win.UltraWinSchedule.PropertyIds;
 	using Infragistics.Win.UltraWinGanttView.Internal;
 	using Infragistics.Win.UltraWinGrid;
 	using Infragistics.Win.UltraWinGanttView.UIElements;

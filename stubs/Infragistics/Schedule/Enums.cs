@@ -301,6 +301,12 @@ namespace Infragistics.Win.UltraWinSchedule
 		WorkingHours,
 		YearLook,
 		YearsList,
+		StartTimeOnTimeline,
+		PositionLinksBarEdgeDirectly,
+		PrintAutoEnlargeRowHeight,
+		RowConnectorSettingsAppearance,
+		LinkLineHighlightMargin,
+		Settings,
 	}
 
 	public enum AppointmentsDataBindingPropertyId

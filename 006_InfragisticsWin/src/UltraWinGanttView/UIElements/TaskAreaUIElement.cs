@@ -9,6 +9,7 @@ using Infragistics.Win.UltraWinGanttView.UIElements;
 using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.UltraWinSchedule.Timeline;
 using Infragistics.Win.UltraWinSchedule.TimelineView;
+using TaskUI = Infragistics.Win.UltraWinSchedule.TaskUI;
 
 namespace Infragistics.Win.UltraWinGanttView.UIElements
 {

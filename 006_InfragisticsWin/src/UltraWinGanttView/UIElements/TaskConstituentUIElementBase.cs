@@ -145,10 +145,10 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 
                 switch (element)
                 {
-                    case TaskElement.StartIndicator:
-                    case TaskElement.EndIndicator:
-                    case TaskElement.MilestoneIndicator:
-                    case TaskElement.DeadlineIndicator:
+                    case UltraWinGanttView.TaskElement.StartIndicator:
+                    case UltraWinGanttView.TaskElement.EndIndicator:
+                    case UltraWinGanttView.TaskElement.MilestoneIndicator:
+                    case UltraWinGanttView.TaskElement.DeadlineIndicator:
                         {
                             doNotClipSelf = true;
 
@@ -357,15 +357,15 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 
 			switch (element)
 			{
-				case TaskElement.StartIndicator:
+				case UltraWinGanttView.TaskElement.StartIndicator:
 					if ( false == barSettings.StartIndicatorVisible )
 						return Rectangle.Empty;
 
 					rect = taskRect;
 					rect.Size = indSize;
 					break;
-				case TaskElement.EndIndicator:
-				case TaskElement.MilestoneIndicator:
+				case UltraWinGanttView.TaskElement.EndIndicator:
+				case UltraWinGanttView.TaskElement.MilestoneIndicator:
 					if ( false == barSettings.EndIndicatorVisible )
 						return Rectangle.Empty;
 
@@ -374,7 +374,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 					// End and milestone indicators are aligned to the right edge of the row.
 					rect.X = taskRect.Right - indSize.Width;
 					break;
-				case TaskElement.TaskBar:
+				case UltraWinGanttView.TaskElement.TaskBar:
 					if ( false == barSettings.BarVisible )
 						return Rectangle.Empty;
 
@@ -394,7 +394,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 					// Bar height is capped at the available row height.
 					rect.Height = Math.Min(barSettings.BarHeight, taskRect.Height);
 					break;
-				case TaskElement.PercentCompleteBar:
+				case UltraWinGanttView.TaskElement.PercentCompleteBar:
 					if ( false == barSettings.PercentCompleteBarVisible )
 						return Rectangle.Empty;
 
@@ -436,7 +436,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 					rect.Height = percentCompleteBarHeight;
 
 					break;
-				case TaskElement.DeadlineIndicator:
+				case UltraWinGanttView.TaskElement.DeadlineIndicator:
 
 					rect = taskRect;
 					// The deadline indicator is centred on the right edge of the row. Example:
@@ -526,18 +526,18 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 
             switch (element)
             {
-                case TaskElement.DeadlineIndicator:
+                case UltraWinGanttView.TaskElement.DeadlineIndicator:
                     toolTipSettings = timeline.ToolTipSettingsDeadline;
                     break;
-                case TaskElement.MilestoneIndicator:
+                case UltraWinGanttView.TaskElement.MilestoneIndicator:
                     toolTipSettings = timeline.ToolTipSettingsMilestone;
                     break;
-                case TaskElement.PercentCompleteBar:
+                case UltraWinGanttView.TaskElement.PercentCompleteBar:
                     toolTipSettings = timeline.ToolTipSettingsPercentComplete;
                     break;
-                case TaskElement.EndIndicator:
-                case TaskElement.StartIndicator:
-                case TaskElement.TaskBar:
+                case UltraWinGanttView.TaskElement.EndIndicator:
+                case UltraWinGanttView.TaskElement.StartIndicator:
+                case UltraWinGanttView.TaskElement.TaskBar:
                     {
                         // The choice runs summary first, then milestone, then the normal task
                         // settings.
