@@ -12,6 +12,7 @@ using Infragistics.Win.UltraWinGanttView.Internal;
 using Infragistics.Win.UltraWinGanttView.UIElements;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinSchedule;
+using Infragistics.Win.UltraWinSchedule.Timeline;
 using Infragistics.Win.UltraWinGanttView.Printing;
 using Infragistics.Win.UltraWinGanttView.UIActionNotification;
 using Infragistics.Win.UltraWinScrollBar;
@@ -228,7 +229,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		public Infragistics.Win.UIActionNotification.UIAction UIAction { get; private set; }
 	}
 
-	public partial class UltraGanttView : UltraScheduleControlBase
+	public partial class UltraGanttView : UltraScheduleControlBase, ITimelineControl
 	{
 		private Timeline timelineSettings;
 		private GridSettings gridSettings;
@@ -258,7 +259,15 @@ namespace Infragistics.Win.UltraWinGanttView
 		public event EventHandler<TaskElementDraggingEventArgs> TaskElementDragging;
 		public event EventHandler<TaskElementDragCompleteEventArgs> TaskElementDragComplete;
 
-		protected internal override UIRole ControlAreaRole { get { return null; } }
+		protected override ComponentRole CreateComponentRole()
+		{
+			return new UltraGanttViewRole(this);
+		}
+
+		protected internal override UIRole ControlAreaRole
+		{
+			get { return ((UltraGanttViewRole)this.ComponentRole).GetRole(GanttViewApplicationStylingRole.GanttViewControlArea); }
+		}
 
 		protected override ControlUIElementBase ControlUIElement { get { return this.UIElement; } }
 
@@ -462,27 +471,25 @@ namespace Infragistics.Win.UltraWinGanttView
 		internal bool RaiseTaskAdding(TasksCollection tasks)
 		{
 			TaskAddingEventArgs e = new TaskAddingEventArgs(tasks);
-			if (this.TaskAdding != null)
-				this.TaskAdding(this, e);
+			this.EventManager.FireEvent(GanttViewEventIds.TaskAdding, e);
 			return e.Cancel;
 		}
 
 		internal void RaiseTaskAdded(Task task)
 		{
-			if (this.TaskAdded != null)
-				this.TaskAdded(this, new TaskAddedEventArgs(task));
+			this.EventManager.FireEvent(GanttViewEventIds.TaskAdded, new TaskAddedEventArgs(task));
 		}
 
 		internal bool RaiseTaskDeleting(Task task)
 		{
 			TaskDeletingEventArgs e = new TaskDeletingEventArgs(task);
-			this.OnTaskDeleting(e);
+			this.EventManager.FireEvent(GanttViewEventIds.TaskDeleting, e);
 			return e.Cancel;
 		}
 
 		internal void RaiseTaskDeleted()
 		{
-			this.OnTaskDeleted(new TaskDeletedEventArgs());
+			this.EventManager.FireEvent(GanttViewEventIds.TaskDeleted, new TaskDeletedEventArgs());
 		}
 
 		internal void OnTaskDeleting(TaskDeletingEventArgs e)
@@ -904,6 +911,134 @@ namespace Infragistics.Win.UltraWinGanttView
 			if (this.TimelineColumnHeaderInitializing != null)
 				this.TimelineColumnHeaderInitializing(this, e);
 		}
+
+		UltraScheduleControlBase ITimelineControl.Control { get { return this; } }
+
+		UltraScheduleControlRoleBase ITimelineControl.ComponentRole { get { return this.ComponentRole as UltraGanttViewRole; } }
+
+		// The Gantt view's roles are its own styling roles; it defines none of the timeline view's.
+		UIRole ITimelineControl.GetRole(TimelineViewApplicationStylingRole roleId)
+		{
+			return null;
+		}
+
+		UIRole ITimelineControl.GetRole(int roleId)
+		{
+			return ((UltraGanttViewRole)this.ComponentRole).GetRole((GanttViewApplicationStylingRole)roleId);
+		}
+
+		UIRole ITimelineControl.ControlRole { get { return this.ControlAreaRole; } }
+
+		void ITimelineControl.MergeAppearance(TimelineAppearance appearanceId, ref AppearanceData appearance, ref AppearancePropFlags props)
+		{
+			Timeline timeline = this.TimelineSettings;
+			AppearanceBase sourceAppearance = null;
+			switch (appearanceId)
+			{
+				case TimelineAppearance.Main:
+					if (this.ShouldSerializeAppearance())
+						sourceAppearance = this.Appearance;
+					break;
+				case TimelineAppearance.DateTimeIntervalColumnHeader:
+					if (timeline.HasColumnHeaderAppearance)
+						sourceAppearance = timeline.ColumnHeaderAppearance;
+					break;
+				case TimelineAppearance.TimeSlotWorkingHour:
+					if (timeline.HasWorkingHourAppearance)
+						sourceAppearance = timeline.WorkingHourAppearance;
+					break;
+				case TimelineAppearance.TimeSlotNonWorkingHour:
+					if (timeline.HasNonWorkingHourAppearance)
+						sourceAppearance = timeline.NonWorkingHourAppearance;
+					break;
+			}
+			if (sourceAppearance != null)
+				sourceAppearance.MergeData(ref appearance, ref props);
+		}
+
+		UIElementBorderStyle ITimelineControl.BorderStyle { get { return this.BorderStyle; } }
+
+		DateTimeInterval ITimelineControl.PrimaryInterval { get { return this.TimelineSettings.PrimaryInterval; } }
+
+		DateTimeIntervalsCollection ITimelineControl.AdditionalIntervals { get { return this.TimelineSettings.AdditionalIntervals; } }
+
+		DateTimeIntervalsCollectionBase ITimelineControl.VisibleIntervals { get { return this.TimelineSettings.VisibleIntervals; } }
+
+		int ITimelineControl.ColumnWidthResolved { get { return this.TimelineSettings.ColumnWidthResolved; } }
+
+		Size ITimelineControl.ColumnHeaderImageSizeResolved { get { return Size.Empty; } }
+
+		bool ITimelineControl.SupportsDateTimeIntervalLabels { get { return true; } }
+
+		ViewStyle ITimelineControl.ViewStyleResolved { get { return this.ViewStyleResolved; } }
+
+		UltraCalendarInfo ITimelineControl.CalendarInfo { get { return this.CalendarInfo; } }
+
+		UltraCalendarLook ITimelineControl.CalendarLook { get { return this.CalendarLook; } }
+
+		TimelineControlAppearanceManagerBase ITimelineControl.AppearanceManager { get { return this.AppearanceManager; } }
+
+		void ITimelineControl.DirtyControlElement(bool invalidate)
+		{
+			if (this.IsHandleCreated && !this.IsDisposedOrDisposing)
+				this.UIElement.DirtyChildElements(invalidate);
+		}
+
+		bool ITimelineControl.GetHorizontalScrollSettings(out Infragistics.Win.UltraWinSchedule.TimelineView.HorizontalScrollSettings scrollSettings)
+		{
+			bool hasScrollSettings = this.TimelineSettings.HasHorizontalScrollSettings;
+			scrollSettings = hasScrollSettings ? this.TimelineSettings.HorizontalScrollSettings : null;
+			return hasScrollSettings;
+		}
+
+		TimelineMetricsBase ITimelineControl.Metrics { get { return this.Metrics; } }
+
+		// A Gantt chart's day runs from midnight, a whole day long.
+		bool ITimelineControl.GetLogicalDayProperties(out TimeSpan logicalDayOffset, out TimeSpan logicalDayDuration)
+		{
+			logicalDayOffset = TimeSpan.Zero;
+			logicalDayDuration = TimeSpan.FromDays(1);
+			return false;
+		}
+
+		TimelineScrollManagerBase ITimelineControl.ScrollManager { get { return this.ScrollManager; } }
+
+		void ITimelineControl.RaiseColumnHeaderInitializing(ColumnHeaderInitializingEventArgs eventArgs)
+		{
+			this.EventManager.FireEvent(GanttViewEventIds.TimelineColumnHeaderInitializing, eventArgs);
+		}
+
+		bool ITimelineControl.OwnerHeadersVisibleResolved { get { return false; } }
+
+		void ITimelineControl.ConfigureToolTipInfo(ref ToolTipInfo toolTipInfo, string toolTipText)
+		{
+			UltraTimelineView.ConfigureToolTipInfo(this, ref toolTipInfo, toolTipText);
+		}
+
+		TimelineViewColumnSizing ITimelineControl.ColumnSizing { get { return this.TimelineSettings.ColumnSizing; } }
+
+		int ITimelineControl.ColumnWidth
+		{
+			get { return this.TimelineSettings.ColumnWidth; }
+			set { this.TimelineSettings.ColumnWidth = value; }
+		}
+
+		Infragistics.Win.UltraWinSchedule.Timeline.UIActionNotification.TimelineUIActionNotifierBase ITimelineControl.UIActionNotifier { get { return this.UIActionNotifier; } }
+
+		int ITimelineControl.MinimumColumnResizeWidthResolved { get { return this.TimelineSettings.MinimumColumnResizeWidthResolved; } }
+
+		TimelineViewColumnAutoSizing ITimelineControl.ColumnAutoSizingResolved { get { return this.TimelineSettings.ColumnAutoSizingResolved; } }
+
+		void ITimelineControl.RaiseDateNavigationButtonClicked(DateNavigationButtonClickedEventArgs eventArgs)
+		{
+			this.EventManager.FireEvent(GanttViewEventIds.TimelineDateNavigationButtonClicked, eventArgs);
+		}
+
+		Size ITimelineControl.ColumnHeaderTextPadding { get { return UltraTimelineView.ColumnHeaderTextPadding; } }
+
+		Size ITimelineControl.HeaderImagePadding { get { return UltraTimelineView.HeaderImagePadding; } }
+
+		TimelineViewHeaderTextFormatStyle? ITimelineControl.DefaultHeaderTextFormatStyle { get { return null; } }
 
 		internal void OnKeyDownForwarded(KeyEventArgs e)
 		{
