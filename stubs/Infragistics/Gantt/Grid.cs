@@ -154,10 +154,10 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridLayout displayLayout;
 		private object dataSource;
 		private bool syncWithCurrencyManagerAfterRowDeletion;
-		private bool useFlatMode;
 		private UltraGridRow activeRow;
 		private UltraGridCell activeCell;
 		private Selected selected = new Selected();
+		private GridKeyActionMappings keyActionMappings;
 
 		public UltraGrid()
 		{
@@ -190,8 +190,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public bool SyncWithCurrencyManagerAfterRowDeletion { get { return this.syncWithCurrencyManagerAfterRowDeletion; } set { this.syncWithCurrencyManagerAfterRowDeletion = value; } }
 
-		public bool UseFlatMode { get { return this.useFlatMode; } set { this.useFlatMode = value; } }
-
 		public UltraGridRow ActiveRow { get { return this.activeRow; } set { this.activeRow = value; } }
 
 		public UltraGridCell ActiveCell { get { return this.activeCell; } set { this.activeCell = value; } }
@@ -199,6 +197,16 @@ namespace Infragistics.Win.UltraWinGrid
 		public Selected Selected { get { return this.selected; } }
 
 		public RowScrollRegion ActiveRowScrollRegion { get { return this.displayLayout.RowScrollRegions[0]; } }
+
+		public KeyActionMappingsBase KeyActionMappings
+		{
+			get
+			{
+				if (this.keyActionMappings == null)
+					this.keyActionMappings = this.CreateKeyActionMappings();
+				return this.keyActionMappings;
+			}
+		}
 
 		protected override ControlUIElementBase ControlUIElement { get { return null; } }
 
@@ -640,6 +648,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public RowSizingArea RowSizingArea { get; set; }
 		public DefaultableBoolean SelectedAppearancesEnabled { get; set; }
 		public AllowAddNew AllowAddNew { get; set; }
+		public DefaultableBoolean RowSelectors { get; set; }
 		public DefaultableBoolean AllowUpdate { get; set; }
 	}
 
@@ -707,6 +716,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public UltraGridColumn Column { get { return this.column; } }
 		public string Caption { get; set; }
+
+		public bool Enabled
+		{
+			get { UltraGrid grid = this.column.Band.Layout.Grid; return grid == null || grid.Enabled; }
+		}
 	}
 
 	public class UltraGridRow
@@ -834,8 +848,13 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
-		// False when the cell can't be edited, as the grid's own method answers.
+		// False when the cell can't be edited.
 		public bool EnterEditMode()
+		{
+			return this.EnterEditMode(false);
+		}
+
+		public bool EnterEditMode(bool byMouse)
 		{
 			if (!this.CanEnterEditMode)
 				return false;
@@ -843,10 +862,11 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
-		public bool ExitEditMode()
+		// Whether the cell stays in edit mode.
+		public bool ExitEditMode(bool cancelingEditOperation, bool forceExit)
 		{
 			this.isInEditMode = false;
-			return true;
+			return false;
 		}
 	}
 

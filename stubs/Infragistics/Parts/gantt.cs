@@ -14,8 +14,38 @@ namespace Infragistics.Win
 
 		protected virtual bool SupportsHorizontalMousePanning { get { return false; } }
 
+		public bool HasChildElements { get { return this.childElementsCollection != null && this.childElementsCollection.Count > 0; } }
+
+		// The stand-in core has no renderer: printing an element draws nothing.
+		public void Print(Graphics graphics, bool clipText)
+		{
+		}
+
 		protected virtual void OnMousePanHorizontal(int delta)
 		{
+		}
+	}
+
+	public partial class UltraControlBase
+	{
+		private DefaultableBoolean useFlatMode;
+
+		public ControlUIElementBase MainUIElement { get { return this.ControlUIElement; } }
+
+		public IUIElementDrawFilter DrawFilter { get; set; }
+
+		public IUIElementCreationFilter CreationFilter { get; set; }
+
+		public DefaultableBoolean UseFlatMode
+		{
+			get { return this.useFlatMode; }
+			set
+			{
+				if (this.useFlatMode == value)
+					return;
+				this.useFlatMode = value;
+				this.NotifyPropChange(UltraControlPropIds.UseFlatMode);
+			}
 		}
 	}
 

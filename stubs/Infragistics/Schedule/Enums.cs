@@ -911,6 +911,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		Default,
 		Center,
 		Bottom,
+		Snap,
+		FromLeft,
 	}
 
 	[Flags]

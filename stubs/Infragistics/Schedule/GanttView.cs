@@ -546,8 +546,6 @@ namespace Infragistics.Win.UltraWinGanttView
 				this.TaskElementDragComplete(this, e);
 		}
 
-		public bool UseFlatMode { get; set; }
-
 		public event EventHandler<TaskToolTipDisplayingEventArgs> TaskToolTipDisplaying;
 		public event EventHandler<ResourceParseErrorEventArgs> ResourceParseError;
 		public event EventHandler<ContextMenuInitializingEventArgs> ContextMenuInitializing;
@@ -600,10 +598,6 @@ namespace Infragistics.Win.UltraWinGanttView
 		}
 
 		public new UIElementBorderStyle BorderStyle { get; set; }
-
-		public IUIElementDrawFilter DrawFilter { get; set; }
-
-		public IUIElementCreationFilter CreationFilter { get; set; }
 
 		// The width the splitter takes when none is set.
 		private const int DefaultVerticalSplitterWidth = 4;
@@ -665,6 +659,12 @@ namespace Infragistics.Win.UltraWinGanttView
 		{
 			TaskColumnSettings settings = this.GetColumnSettings(taskField.ToString());
 			return settings != null ? settings.Format : null;
+		}
+
+		internal string GetResolvedColumnHeaderText(TaskField taskField)
+		{
+			TaskColumnSettings settings = this.GetColumnSettings(taskField.ToString());
+			return settings != null && !string.IsNullOrEmpty(settings.Text) ? settings.Text : taskField.ToString();
 		}
 
 		internal string GetResolvedColumnHeaderText(UltraGridColumn column)

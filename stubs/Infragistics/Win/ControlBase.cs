@@ -28,7 +28,7 @@ namespace Infragistics.Win
 		ControlUIElementBase MainUIElement { get; }
 	}
 
-	public abstract class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement, IUltraControl
+	public abstract partial class UltraControlBase : Control, ISupportAppStyling, IUltraControlElement, IUltraControl
 	{
 		private ComponentRole componentRole;
 		private DefaultableBoolean useOsThemes;

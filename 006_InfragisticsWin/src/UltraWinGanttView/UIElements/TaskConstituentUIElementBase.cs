@@ -516,7 +516,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
             if (ganttView == null || task == null)
                 return toolTipInfoDefault;
 
-            string durationFormat = task.DurationFormat;
+            var durationFormat = task.DurationFormat;
 
             float workDaysPerWeek = ganttView.CalendarInfo.WorkDaysPerWeek;
 

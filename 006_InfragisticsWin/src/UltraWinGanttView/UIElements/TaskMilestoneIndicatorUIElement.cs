@@ -30,7 +30,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 		#endregion //Constructors
 
         #region Element
-        internal override TaskElement Element { get { return TaskElement.MilestoneIndicator; } }
+        internal override TaskElement Element { get { return UltraWinGanttView.TaskElement.MilestoneIndicator; } }
         #endregion //Element
 
         #region SelectableItem

@@ -209,7 +209,7 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
             base.InitDialog (dialog);
 			
 						Infragistics.Win.UltraWinSchedule.Task currentTask = dialog.CurrentTask;
-						CalendarInfo calendarInfo = dialog.CalendarInfo;
+						UltraCalendarInfo calendarInfo = dialog.CalendarInfo;
 			
 						// Must exist before GenerateDataTableOfResources runs, because that method
 						// appends each current owner's name to it.
