@@ -1,6 +1,7 @@
 using System;
 using Infragistics.Shared ;
 using System.ComponentModel ;
+using Infragistics.Win.UltraWinSchedule;
 
 namespace Infragistics.Win.UltraWinGanttView
 {

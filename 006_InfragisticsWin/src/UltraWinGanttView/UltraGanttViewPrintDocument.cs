@@ -930,7 +930,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 				if (legendSettings.HasKeyAreaSettings)
 				{
-					AppearanceSettings settings = legendSettings.KeyAreaSettings;
+					var settings = legendSettings.KeyAreaSettings;
 					if (legendSettings.KeyAreaSettings.HasAppearance)
 						legendSettings.KeyAreaSettings.Appearance.MergeData(ref appearance, ref requestedProps);
 				}
@@ -948,7 +948,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 				if (legendSettings.HasDetailsAreaSettings)
 				{
-					AppearanceSettings settings = legendSettings.DetailsAreaSettings;
+					var settings = legendSettings.DetailsAreaSettings;
 					if (legendSettings.DetailsAreaSettings.HasAppearance)
 						legendSettings.DetailsAreaSettings.Appearance.MergeData(ref appearance, ref requestedProps);
 				}

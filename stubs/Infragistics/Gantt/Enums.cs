@@ -62,13 +62,6 @@ namespace Infragistics.Win.UltraWinGanttView
 		Ending,
 	}
 
-	public enum TimelineTaskPositioning
-	{
-		Proportional,
-		FillTimeSlots,
-		BothEdges,
-	}
-
 	public enum TaskElement
 	{
 		TaskBar,
@@ -149,5 +142,15 @@ namespace Infragistics.Win.UltraWinGanttView.UIActionNotification
 		ColumnResized,
 		ColumnAutoSizing,
 		ColumnAutoSized,
+	}
+}
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public enum TimelineTaskPositioning
+	{
+		Proportional,
+		FillTimeSlots,
+		BothEdges,
 	}
 }

@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public delegate void SelectedDateTimeRangeChangingHandler(object sender, SelectedDateTimeRangeChangingEventArgs e);
 
-	internal delegate void TaskColumnsCollectionChangedHandler(object sender, TaskColumnsCollectionChangedEventArgs e);
+	internal delegate void TaskColumnsCollectionChangedHandler(TaskColumnsCollection sender, TaskColumnsCollectionChangedEventArgs e);
 
 	public delegate void TaskConstraintViolationHandler(object sender, TaskConstraintViolationEventArgs e);
 
@@ -134,7 +134,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public delegate void TaskWorkingHourViolationHandler(object sender, TaskWorkingHourViolationEventArgs e);
 
-	internal delegate void TasksCollectionChangedHandler(object sender, TasksCollectionChangedEventArgs e);
+	internal delegate void TasksCollectionChangedHandler(RootTasksCollection sender, TasksCollectionChangedEventArgs e);
 
 	internal delegate void TimeElapsedEventHandler(object sender, TimeElapsedEventArgs e);
 

@@ -170,7 +170,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIActionNotification
 				case GanttViewUINotification.ColumnResized:
 				case GanttViewUINotification.ColumnAutoSizing:
 				case GanttViewUINotification.ColumnAutoSized:
-					base.FireEvent((TimelineUINotification)notificationId, args);
+					base.FireEvent((TimelineViewUINotification)notificationId, args);
 					return;
 
 					// ------------------------------------------------------------------------

@@ -184,7 +184,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 		{
 			// Get the CalendarInfo for easier access.
 			// 
-			TimelinePaneCalendarInfo calInfo = control.CalendarInfo;
+			UltraCalendarInfo calInfo = control.CalendarInfo;
 
 			Debug.Assert( calInfo != null, "CalendarInfo is null !" );
 
