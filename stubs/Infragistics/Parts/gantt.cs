@@ -32,10 +32,6 @@ namespace Infragistics.Win
 
 		public ControlUIElementBase MainUIElement { get { return this.ControlUIElement; } }
 
-		public IUIElementDrawFilter DrawFilter { get; set; }
-
-		public IUIElementCreationFilter CreationFilter { get; set; }
-
 		public DefaultableBoolean UseFlatMode
 		{
 			get { return this.useFlatMode; }

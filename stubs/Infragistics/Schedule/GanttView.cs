@@ -1109,3 +1109,34 @@ namespace Infragistics.Win.UltraWinGrid
 		public Infragistics.Win.UltraWinSchedule.SelectType SelectTypeRow { get; set; }
 	}
 }
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public partial class Project
+	{
+		// The project's task (at any depth) shown on the given row.
+		public Task TaskFromRowNumber(int rowNumber)
+		{
+			return FindTask(this.Tasks, task => task.RowNumber == rowNumber);
+		}
+
+		// The project's first task (at any depth) of the given name.
+		public Task TaskFromName(string name)
+		{
+			return FindTask(this.Tasks, task => task.Name == name);
+		}
+
+		private static Task FindTask(IEnumerable<Task> tasks, Predicate<Task> match)
+		{
+			foreach (Task task in tasks)
+			{
+				if (match(task))
+					return task;
+				Task found = FindTask(task.Tasks, match);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+	}
+}

@@ -15,7 +15,7 @@ using Infragistics.Shared.Serialization;
 namespace Infragistics.Win.UltraWinSchedule
 {
 	[Serializable]
-	public class Project : KeyedSubObjectBase, ISerializable, IDataBoundItem
+	public partial class Project : KeyedSubObjectBase, ISerializable, IDataBoundItem
 	{
 		private ProjectsCollection parentCollection;
 		private string id;
