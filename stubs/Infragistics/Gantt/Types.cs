@@ -119,6 +119,16 @@ namespace Infragistics.Win.Misc
 
 namespace Infragistics.Win.Printing
 {
+	public enum UltraPrintDocumentPropertyIds
+	{
+		CellReferenceCiteTexes,
+		Footer,
+		FooterAppearance,
+		Header,
+		HeaderAppearance,
+		PageBodyAppearance,
+	}
+
 	public class HeaderFooterPageSection
 	{
 		private UltraPrintDocument printDocument;

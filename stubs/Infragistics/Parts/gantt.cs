@@ -45,6 +45,16 @@ namespace Infragistics.Win
 		}
 	}
 
+	public static partial class DrawUtility
+	{
+		// Pixels of the screen for a length in inches, across (horizontal) or down.
+		public static int InchesToPixels(float inches, bool horizontal)
+		{
+			using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
+				return (int)Math.Round(inches * (horizontal ? graphics.DpiX : graphics.DpiY));
+		}
+	}
+
 	public partial class AdjustableUIElement
 	{
 		protected virtual bool SupportsUpDownAdjustmentsFromBottomBorder { get { return false; } }
@@ -120,10 +130,35 @@ namespace Infragistics.Win
 	}
 }
 
+namespace Infragistics.Shared
+{
+	public abstract partial class DisposableObject
+	{
+		protected void VerifyNotDisposed()
+		{
+			if (this.Disposed)
+				throw new ObjectDisposedException(this.GetType().Name);
+		}
+	}
+}
+
 namespace Infragistics.Win.Printing
 {
+	public partial class PagePrintedEventArgs
+	{
+		public bool ReprintPage { get; set; }
+
+		public bool HasMorePages { get; set; }
+	}
+
 	public partial class UltraPrintDocument
 	{
+		// The stand-in prints no header or footer of its own: the page body gets the whole page.
+		protected internal Size CalculateAvailablePageSize(Size pageSize)
+		{
+			return pageSize;
+		}
+
 		protected virtual int? TotalNumberOfPages { get { return null; } }
 
 		protected virtual string GetFormattedHeaderFooterString(HeaderFooterPageSection headerFooterPageSection, string text)

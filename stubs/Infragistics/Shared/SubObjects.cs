@@ -56,7 +56,7 @@ namespace Infragistics.Shared
 		}
 	}
 
-	public abstract class DisposableObject : IDisposable
+	public abstract partial class DisposableObject : IDisposable
 	{
 		private bool disposed;
 

@@ -451,7 +451,7 @@ namespace Infragistics.Win.Misc
 
 namespace Infragistics.Win.Printing
 {
-	public class PagePrintedEventArgs : System.EventArgs
+	public partial class PagePrintedEventArgs : System.EventArgs
 	{
 	}
 

@@ -109,7 +109,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public static class DrawUtility
+	public static partial class DrawUtility
 	{
 		public static SizeF MeasureString(Graphics graphics, string text, Font font, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{

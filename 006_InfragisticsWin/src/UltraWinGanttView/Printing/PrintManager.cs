@@ -1258,13 +1258,13 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 			private void OnScheduleControlCreatedHelper(UltraScheduleControlBase control)
 			{
 
-				control.BeginInit();
+				((ISupportInitialize)control).BeginInit();
 
 				// The gantt view is parented to the print control between BeginInit and EndInit,
 				// so it is laid out inside it.
 				this.PrintControl.Controls.Add(control);
 
-				control.EndInit();
+				((ISupportInitialize)control).EndInit();
 
 				this.printManager.OnControlCreated(control);
 			} 
