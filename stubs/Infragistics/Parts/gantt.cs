@@ -45,6 +45,21 @@ namespace Infragistics.Win
 		}
 	}
 
+	public enum ToolTipImage
+	{
+		None,
+		Custom,
+	}
+
+	public partial class ToolTipInfo
+	{
+		public string Title;
+		public Color BackColor;
+		public Color ForeColor;
+		public ToolTipImage ToolTipImage;
+		public Image CustomToolTipImage;
+	}
+
 	public static partial class DrawUtility
 	{
 		// Pixels of the screen for a length in inches, across (horizontal) or down.

@@ -396,7 +396,7 @@ namespace Infragistics.Win
 	{
 	}
 
-	public class ToolTipInfo
+	public partial class ToolTipInfo
 	{
 	}
 
