@@ -14,6 +14,16 @@ namespace Infragistics.Win
 
 		protected virtual bool SupportsHorizontalMousePanning { get { return false; } }
 
+		public object GetContext(Type type)
+		{
+			return this.GetContext(type, false);
+		}
+
+		public UIElement GetDescendant(Type type, object context)
+		{
+			return this.GetDescendant(type, new object[] { context });
+		}
+
 		public bool HasChildElements { get { return this.childElementsCollection != null && this.childElementsCollection.Count > 0; } }
 
 		// The stand-in core has no renderer: printing an element draws nothing.
@@ -58,6 +68,25 @@ namespace Infragistics.Win
 		public Color ForeColor;
 		public ToolTipImage ToolTipImage;
 		public Image CustomToolTipImage;
+	}
+
+	public partial struct UIElementDrawParams
+	{
+		public Brush TextBrush { get { return new SolidBrush(this.AppearanceData.ForeColor); } }
+
+		// Draws the text in the appearance's font and fore colour, wrapped to the rectangle when asked.
+		public void DrawString(Rectangle rect, string text, bool wrapText, bool clipText)
+		{
+			using (StringFormat format = new StringFormat())
+			using (Brush brush = this.TextBrush)
+			{
+				if (!wrapText)
+					format.FormatFlags |= StringFormatFlags.NoWrap;
+				if (!clipText)
+					format.FormatFlags |= StringFormatFlags.NoClip;
+				this.Graphics.DrawString(text, this.Font, brush, rect, format);
+			}
+		}
 	}
 
 	public static partial class DrawUtility
@@ -180,5 +209,38 @@ namespace Infragistics.Win.Printing
 		{
 			return text;
 		}
+	}
+}
+
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	// The stand-in editor holds its value as plain text: it has no formatting engine to apply styles with and no
+	// image picker.
+	public partial class FormattedTextEditInfo
+	{
+		public void ApplyStyle(string style, bool applyToParagraph)
+		{
+		}
+
+		public void ShowImageDialog()
+		{
+		}
+	}
+
+	public partial class UltraFormattedTextEditor
+	{
+		public object Value { get { return this.Text; } set { this.Text = value != null ? value.ToString() : string.Empty; } }
+
+		public bool ReadOnly { get; set; }
+	}
+}
+
+namespace Infragistics.Win.UltraWinEditors
+{
+	public abstract partial class UltraNumericEditorBase
+	{
+		public string FormatString { get; set; }
+
+		public char PromptChar { get; set; }
 	}
 }

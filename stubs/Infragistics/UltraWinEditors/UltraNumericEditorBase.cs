@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinEditors
 		}
 	}
 
-	public abstract class UltraNumericEditorBase : UltraWinEditorMaskedControlBase
+	public abstract partial class UltraNumericEditorBase : UltraWinEditorMaskedControlBase
 	{
 		private const ButtonDisplayStyle defaultSpinButtonDisplayStyle = ButtonDisplayStyle.OnMouseEnter;
 

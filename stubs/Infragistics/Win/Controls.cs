@@ -70,14 +70,14 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 	}
 
-	public class FormattedTextEditInfo
+	public partial class FormattedTextEditInfo
 	{
 		private EmbeddableEditorBase editor;
 
 		public EmbeddableEditorBase Editor { get { return this.editor; } }
 	}
 
-	public class UltraFormattedTextEditor : Control
+	public partial class UltraFormattedTextEditor : Control
 	{
 		private FormattedTextEditInfo editInfo = new FormattedTextEditInfo();
 

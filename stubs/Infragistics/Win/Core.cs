@@ -54,7 +54,7 @@ namespace Infragistics.Win
 		public PropChangeInfo ChangeInfo { get { return this.changeInfo; } }
 	}
 
-	public struct UIElementDrawParams
+	public partial struct UIElementDrawParams
 	{
 		public Graphics Graphics;
 		public AppearanceData AppearanceData;
