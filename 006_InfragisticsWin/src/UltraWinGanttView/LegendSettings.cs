@@ -336,7 +336,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 				this.showLegend = value;
 
-				this.NotifyPropChange( (int)LegendSettingsPropertyIds.ShowLegend );
+				this.NotifyPropChange( LegendSettingsPropertyIds.ShowLegend );
 			}
 		}
 
@@ -398,7 +398,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 				this.detailsAreaWidth = value;
 
-				this.NotifyPropChange( (int)LegendSettingsPropertyIds.DetailsAreaWidth );
+				this.NotifyPropChange( LegendSettingsPropertyIds.DetailsAreaWidth );
 			}
 		}
 
@@ -515,13 +515,13 @@ namespace Infragistics.Win.UltraWinGanttView
 			// change.
 			if ( propChange.Source is DetailsAreaSettings )
 			{
-				NotifyPropChange( (int)LegendSettingsPropertyIds.DetailsAreaSettings, propChange );
+				NotifyPropChange( LegendSettingsPropertyIds.DetailsAreaSettings, propChange );
 				return;
 			}
 
 			if ( propChange.Source is KeyAreaSettings )
 			{
-				NotifyPropChange( (int)LegendSettingsPropertyIds.KeyAreaSettings, propChange );
+				NotifyPropChange( LegendSettingsPropertyIds.KeyAreaSettings, propChange );
 				return;
 			}
 
@@ -733,7 +733,7 @@ namespace Infragistics.Win.UltraWinGanttView
 				// The change notification uses an id from UltraPrintDocumentPropertyIds rather
 				// than DetailsAreaSettingsPropertyIds; listeners see that id for left text
 				// changes.
-				this.NotifyPropChange( (int)UltraPrintDocumentPropertyIds.CellReferenceCiteTexes );
+				this.NotifyPropChange( UltraPrintDocumentPropertyIds.CellReferenceCiteTexes );
 			}
 		}
 
@@ -795,7 +795,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 				// Center text changes are reported with the Header id of
 				// UltraPrintDocumentPropertyIds.
-				this.NotifyPropChange( (int)UltraPrintDocumentPropertyIds.Header );
+				this.NotifyPropChange( UltraPrintDocumentPropertyIds.Header );
 			}
 		}
 
@@ -857,7 +857,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 				// Right text changes are reported with the Footer id of
 				// UltraPrintDocumentPropertyIds.
-				this.NotifyPropChange( (int)UltraPrintDocumentPropertyIds.Footer );
+				this.NotifyPropChange( UltraPrintDocumentPropertyIds.Footer );
 			}
 		}
 
