@@ -523,7 +523,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 			UltraGridBand band = new UltraGridBand(this);
 			foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(list))
-				band.Columns.Add(new UltraGridColumn(band, property.Name, property.PropertyType));
+				band.Columns.Add(new UltraGridColumn(band, property));
 			this.bands.Add(band);
 			foreach (object item in list)
 				this.rows.Add(new UltraGridRow(band, item, this.rows.Count));
@@ -661,23 +661,22 @@ namespace Infragistics.Win.UltraWinGrid
 	public class UltraGridColumn
 	{
 		private UltraGridBand band;
-		private string key;
-		private Type dataType;
+		private PropertyDescriptor property;
 		private ColumnHeader header;
 		private RowLayoutColumnInfo rowLayoutColumnInfo = new RowLayoutColumnInfo();
 
-		public UltraGridColumn(UltraGridBand band, string key, Type dataType)
+		public UltraGridColumn(UltraGridBand band, PropertyDescriptor property)
 		{
 			this.band = band;
-			this.key = key;
-			this.dataType = dataType;
+			this.property = property;
 			this.header = new ColumnHeader(this);
 		}
 
 		public UltraGridBand Band { get { return this.band; } }
-		public string Key { get { return this.key; } }
+		public string Key { get { return this.property.Name; } }
 		public int Index { get; internal set; }
-		public Type DataType { get { return this.dataType; } }
+		public Type DataType { get { return this.property.PropertyType; } }
+		internal PropertyDescriptor Property { get { return this.property; } }
 		public ColumnHeader Header { get { return this.header; } }
 		public bool Hidden { get; set; }
 		public bool HiddenResolved { get { return this.Hidden; } }
@@ -803,7 +802,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 	}
 
-	// A cell reads and writes its column's property of the row's item.
+	// A cell reads and writes its column's property (the bound list's) of the row's item.
 	public class UltraGridCell
 	{
 		private UltraGridRow row;
@@ -822,15 +821,14 @@ namespace Infragistics.Win.UltraWinGrid
 		public bool IsInEditMode { get { return this.isInEditMode; } }
 		public bool CanEnterEditMode { get { return this.Activation == Activation.AllowEdit && !this.column.Hidden; } }
 
-		private PropertyDescriptor Property
-		{
-			get { return this.row.ListObject != null ? TypeDescriptor.GetProperties(this.row.ListObject)[this.column.Key] : null; }
-		}
-
 		public object Value
 		{
-			get { PropertyDescriptor property = this.Property; return property != null ? property.GetValue(this.row.ListObject) : null; }
-			set { PropertyDescriptor property = this.Property; if (property != null) property.SetValue(this.row.ListObject, value); }
+			get { return this.row.ListObject != null ? this.column.Property.GetValue(this.row.ListObject) : null; }
+			set
+			{
+				if (this.row.ListObject != null)
+					this.column.Property.SetValue(this.row.ListObject, value);
+			}
 		}
 
 		public string Text
