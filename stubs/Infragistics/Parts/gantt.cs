@@ -1,6 +1,7 @@
 // Stand-in additions (helper "gantt"): members part 006 needs on core stand-in types other files declare, grouped by type.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -166,6 +167,18 @@ namespace Infragistics.Win
 		}
 	}
 
+	public partial class ValueList
+	{
+		// A new list with the same items (data values and texts).
+		public object Clone()
+		{
+			ValueList clone = new ValueList();
+			foreach (ValueListItem item in this.ValueListItems)
+				clone.ValueListItems.Add(item.DataValue, item.DisplayText);
+			return clone;
+		}
+	}
+
 	public partial class ControlUIElementBase
 	{
 		public virtual void ProcessKeyDown(KeyEventArgs e)
@@ -176,6 +189,11 @@ namespace Infragistics.Win
 
 namespace Infragistics.Shared
 {
+	public abstract partial class SubObjectsDictionaryBase<TKey, TValue>
+	{
+		public Dictionary<TKey, TValue>.ValueCollection Values { get { return this.Dictionary.Values; } }
+	}
+
 	public abstract partial class DisposableObject
 	{
 		protected void VerifyNotDisposed()

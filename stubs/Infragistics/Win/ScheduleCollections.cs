@@ -206,7 +206,7 @@ namespace Infragistics.Shared
 		}
 	}
 
-	public abstract class SubObjectsDictionaryBase<TKey, TValue> : SubObjectBase, IEnumerable where TValue : SubObjectBase
+	public abstract partial class SubObjectsDictionaryBase<TKey, TValue> : SubObjectBase, IEnumerable where TValue : SubObjectBase
 	{
 		private Dictionary<TKey, TValue> dictionary;
 

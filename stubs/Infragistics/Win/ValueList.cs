@@ -178,7 +178,7 @@ namespace Infragistics.Win
 		ValueListItems,
 	}
 
-	public class ValueList : SubObjectBase, IValueList, ICheckedItemList
+	public partial class ValueList : SubObjectBase, IValueList, ICheckedItemList
 	{
 		private ValueListSortStyle sortStyle;
 		private int maxDropDownItems = 8;
