@@ -247,7 +247,6 @@ namespace Infragistics.Win.UltraWinGanttView
 		private Project project;
 		private Task activeTask;
 		private int gridAreaWidth = -1;
-		private Dictionary<Task, bool> expandedTasks = new Dictionary<Task, bool>();
 
 		public event EventHandler<TaskAddingEventArgs> TaskAdding;
 		public event EventHandler<TaskAddedEventArgs> TaskAdded;
@@ -441,8 +440,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		internal bool GetTaskExpanded(Task task)
 		{
-			bool expanded;
-			return !this.expandedTasks.TryGetValue(task, out expanded) || expanded;
+			return task.Expanded;
 		}
 
 		internal int GetTaskRowHeight(Task task)
@@ -798,15 +796,12 @@ namespace Infragistics.Win.UltraWinGanttView
 			}
 		}
 
+		// A new untitled task of the given duration, at the end (index -1) or at the index.
 		internal Task CreateNewTask(TasksCollection tasks, int index, TimeSpan duration, bool notify)
 		{
-			Task task = new Task();
-			task.Duration = duration;
 			if (index < 0 || index >= tasks.Count)
-				tasks.Add(task);
-			else
-				tasks.Insert(index, task);
-			return task;
+				return tasks.Add(duration, string.Empty);
+			return tasks.Insert(index, this.TaskManager.DefaultStartDateTime, duration, string.Empty);
 		}
 
 		internal void DisplayTaskDialog(Task task)
