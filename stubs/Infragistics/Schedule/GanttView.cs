@@ -1,6 +1,7 @@
-// Stand-in: the UltraWinGanttView delegates part 006 names and does not declare, and the members part 006 calls on the
-// UltraGanttView stand-in (stubs/Infragistics/Gantt/UltraGanttView.cs) that need part 006's own types,
-// and the grid override's selection types, which are UltraWinSchedule's SelectType in part 006's calls.
+// Stand-in for the missing UltraGanttView control's body (its licence-checked start is in
+// stubs/Infragistics/Gantt/UltraGanttView.cs): the base, settings, managers, grid, events and helpers part 006 calls,
+// with the Gantt event args, enums and delegates part 006 names and does not declare; also the grid override's
+// selection types (UltraWinSchedule's SelectType in part 006's calls) and Project's task lookups. Built with part 004.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -561,7 +562,6 @@ namespace Infragistics.Win.UltraWinGanttView
 		private AppearanceBase appearance;
 		private AppearanceBase verticalSplitterAppearance;
 		private TimeSpanFormatInfo defaultTimeSpanFormatInfo;
-		private int cellChildElementsCacheVersion;
 
 		public AppearanceBase Appearance
 		{
@@ -749,9 +749,9 @@ namespace Infragistics.Win.UltraWinGanttView
 				this.GridSettings.ColumnSettings[columns[i].Key].VisiblePosition = i;
 		}
 
+		// Cell elements are made anew on the next paint.
 		internal void BumpCellChildElementsCacheVersion(bool dirtyGrid, bool dirtyTimeline)
 		{
-			this.cellChildElementsCacheVersion++;
 			this.Invalidate();
 		}
 
