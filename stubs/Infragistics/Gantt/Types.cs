@@ -1,7 +1,6 @@
 // Stand-in: the UltraWinGanttView property ids and styling roles and the print document property ids part 006 names
-// and does not declare, and
-// the few pieces of other Infragistics assemblies only part 006 uses (panel, header/footer page section, multi-line
-// text editor, default editor owner, expansion indicator), with the members its code calls.
+// and does not declare, and the few pieces of other Infragistics assemblies only part 006 uses (panel, header/footer
+// page section, multi-line text editor, default editor owner, expansion indicator), with the members its code calls.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
