@@ -9,21 +9,7 @@ namespace Infragistics.Win
 {
 	public partial class UIElement
 	{
-		private IToolTipItem toolTipItem;
-
-		public virtual IToolTipItem ToolTipItem { get { return this.toolTipItem; } set { this.toolTipItem = value; } }
-
 		protected virtual bool SupportsHorizontalMousePanning { get { return false; } }
-
-		public object GetContext(Type type)
-		{
-			return this.GetContext(type, false);
-		}
-
-		public UIElement GetDescendant(Type type, object context)
-		{
-			return this.GetDescendant(type, new object[] { context });
-		}
 
 		public bool HasChildElements { get { return this.childElementsCollection != null && this.childElementsCollection.Count > 0; } }
 

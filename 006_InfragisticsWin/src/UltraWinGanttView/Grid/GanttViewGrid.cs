@@ -351,13 +351,13 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 			// VisualStudio2005 returns null, so no external style applies for that view style.
 			switch ( this.ganttView.ViewStyleResolved )
 			{
-				case Infragistics.Win.ViewStyle.Standard:
+				case Infragistics.Win.UltraWinSchedule.ViewStyle.Standard:
 					return EmbeddableElementDisplayStyle.OfficeXP;
-				case Infragistics.Win.ViewStyle.Office2007:
+				case Infragistics.Win.UltraWinSchedule.ViewStyle.Office2007:
 					return EmbeddableElementDisplayStyle.Office2007;
-				case Infragistics.Win.ViewStyle.VisualStudio2005:
+				case Infragistics.Win.UltraWinSchedule.ViewStyle.VisualStudio2005:
 					return null;
-				case Infragistics.Win.ViewStyle.Office2003:
+				case Infragistics.Win.UltraWinSchedule.ViewStyle.Office2003:
 					return EmbeddableElementDisplayStyle.Office2003;
 				default:
 					return base.GetExternalDisplayStyle();
