@@ -25,21 +25,7 @@ namespace Infragistics.Win
 
 	public partial class UltraControlBase
 	{
-		private DefaultableBoolean useFlatMode;
-
 		public ControlUIElementBase MainUIElement { get { return this.ControlUIElement; } }
-
-		public DefaultableBoolean UseFlatMode
-		{
-			get { return this.useFlatMode; }
-			set
-			{
-				if (this.useFlatMode == value)
-					return;
-				this.useFlatMode = value;
-				this.NotifyPropChange(UltraControlPropIds.UseFlatMode);
-			}
-		}
 	}
 
 	public enum ToolTipImage
@@ -162,13 +148,6 @@ namespace Infragistics.Win
 			foreach (ValueListItem item in this.ValueListItems)
 				clone.ValueListItems.Add(item.DataValue, item.DisplayText);
 			return clone;
-		}
-	}
-
-	public partial class ControlUIElementBase
-	{
-		public virtual void ProcessKeyDown(KeyEventArgs e)
-		{
 		}
 	}
 }
