@@ -6,6 +6,7 @@ using Infragistics.Shared;
 using Infragistics.Win.UIActionNotification;
 using Infragistics.Win.UltraWinGanttView.Grid;
 using Infragistics.Win.UltraWinSchedule;
+using Infragistics.Win.UltraWinSchedule.TimelineView.UIActionNotification;
 #endregion // Using directives
 
 namespace Infragistics.Win.UltraWinGanttView.UIActionNotification
