@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGanttView;
 using Infragistics.Win.UltraWinGanttView.Grid;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinSchedule;
 using Xunit;
 
 namespace TaskMerlin.Tests
@@ -31,6 +33,37 @@ namespace TaskMerlin.Tests
 			Assert.False(mappings.IsKeyMapped(Keys.Add | Keys.Control, expandable));
 			Assert.True(mappings.IsKeyMapped(Keys.Return, (long)UltraGridState.InEdit));
 			Assert.False(mappings.IsKeyMapped(Keys.Return, 0));
+		}
+
+		[Fact]
+		public void ASuccessorStartsWhenItsPredecessorFinishesAndACycleIsRefused()
+		{
+			UltraCalendarInfo calendar = new UltraCalendarInfo();
+			Project release = calendar.Projects.Add("Release", new DateTime(2026, 12, 14));
+			Task design = calendar.Tasks.Add(new DateTime(2026, 12, 14), TimeSpan.FromDays(2), "Design");
+			Task build = calendar.Tasks.Add(new DateTime(2026, 12, 14), TimeSpan.FromDays(3), "Build");
+			design.Project = build.Project = release;
+
+			build.Dependencies.Add(design, TaskDependencyType.FinishToStart);
+
+			Assert.Equal(new DateTime(2026, 12, 16), build.StartDateTime);
+			Assert.Equal(new DateTime(2026, 12, 19), build.EndDateTime);
+			Assert.Throws<TaskDependencyException>(() => design.Dependencies.Add(build, TaskDependencyType.FinishToStart));
+		}
+
+		[Fact]
+		public void ASummaryTaskSpansItsChildren()
+		{
+			UltraCalendarInfo calendar = new UltraCalendarInfo();
+			Task phase = calendar.Tasks.Add(new DateTime(2026, 12, 14), TimeSpan.FromDays(1), "Phase");
+			Task first = phase.Tasks.Add(new DateTime(2026, 12, 15), TimeSpan.FromDays(2), "First");
+			phase.Tasks.Add(new DateTime(2026, 12, 20), TimeSpan.FromDays(1), "Second");
+			first.PercentComplete = 100;
+
+			Assert.True(phase.IsSummary);
+			Assert.Equal(new DateTime(2026, 12, 15), phase.StartDateTime);
+			Assert.Equal(new DateTime(2026, 12, 21), phase.EndDateTime);
+			Assert.Equal(50, phase.PercentComplete);
 		}
 	}
 }

@@ -142,7 +142,7 @@ namespace Infragistics.Win.UltraWinGanttView
 					SystemColors.ControlDark : SystemColors.ControlDark;
 		}
 
-		protected override void ResolveTimeSlotDefaultAppearance(AppearanceResolutionPhase phase, TimeSlotAppearanceResolutionContext context, ViewStyle viewStyle, Outlook2007ColorScheme colorScheme, bool isDay, bool isEvenHour, bool isWorkingHour, bool isWorkDay, ref AppearanceData defaultAppearance)
+		protected override void ResolveTimeSlotDefaultAppearance(AppearanceResolutionPhase phase, TimeSlotAppearanceResolutionContext context, UltraWinSchedule.ViewStyle viewStyle, Outlook2007ColorScheme colorScheme, bool isDay, bool isEvenHour, bool isWorkingHour, bool isWorkDay, ref AppearanceData defaultAppearance)
 		{
 			// A context that is always within working hours counts as a work day. Every slot then
 			// gets the Window colour.

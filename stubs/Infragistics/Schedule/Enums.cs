@@ -332,6 +332,12 @@ namespace Infragistics.Win.UltraWinSchedule
 		UseAlternateMonthAppearances,
 		WeekNumbersVisible,
 		YearScrollButtonsVisible,
+		StartTimeOnTimeline,
+		PositionLinksBarEdgeDirectly,
+		PrintAutoEnlargeRowHeight,
+		RowConnectorSettingsAppearance,
+		LinkLineHighlightMargin,
+		Settings,
 	}
 
 	public enum AppointmentsDataBindingPropertyId
@@ -375,6 +381,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		EndDateTime = 8,
 		PercentComplete = 16,
 		StartDateTime = 32,
+		StartTime = 64,
+		Duration = 128,
 	}
 
 	public enum CalendarComboApplicationStylingRole
@@ -932,6 +940,10 @@ namespace Infragistics.Win.UltraWinSchedule
 	public enum PercentCompleteBarAlignment
 	{
 		Default,
+		Center,
+		Bottom,
+		Snap,
+		FromLeft,
 	}
 
 	[Flags]
@@ -1234,6 +1246,22 @@ namespace Infragistics.Win.UltraWinSchedule
 		Notes,
 		PercentComplete,
 		RowNumber,
+		BarText,
+		TaskNumber,
+		Task,
+		StartDate,
+		EndDate,
+		Predecessors,
+		Successors,
+		AssignedTo,
+		Constraintdate,
+		Cost,
+		Effort,
+		Id,
+		WorkStartTime,
+		WorkEndTime,
+		TaskPredecessors,
+		Owners,
 	}
 
 	public enum TaskPropertyIds
@@ -1287,6 +1315,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		IndicatorSize,
 		EndIndicatorAppearance,
 		EndIndicatorVisible,
+		ShowPlusMinus,
+		ModifyStart,
+		ModifyDuration,
+		ModifyDeadline,
+		CompleteThrough,
+		ModifyDates,
+		TaskDependencyType,
 	}
 
 	[Flags]
@@ -1306,6 +1341,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		AutoAdjust,
 		AllHours,
 		Manual,
+		Absolute,
+		WorkingAndNonWorkingHours,
 	}
 
 	public enum TaskWorkingHourViolationAction
@@ -1337,6 +1374,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		ProjectAdded,
 		SubTaskAdded,
 		SubTaskRemoved,
+		Sort,
+		ProjectChanged,
+		Expand,
+		Collapse,
+		Reset,
+		Move,
+		MoveDescendant,
 	}
 
 	public enum TasksDataBindingPropertyIds
@@ -1374,6 +1418,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		Undefined,
 		HalfHour,
 		Days,
+		Quarter,
 	}
 
 	public enum TimeSlotDescriptorLabelStyle
@@ -1476,6 +1521,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		None,
 		AllVisibleIntervals,
 		PrimaryIntervalOnly,
+		SizeToHeader,
+		VisibleColumns,
 	}
 
 	public enum TimelineViewColumnScrollBarVisibility
@@ -1489,6 +1536,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 		Header = 1,
 		Column = 2,
+		AutoSize,
 	}
 
 	public enum TimelineViewDateNavigationButtonAction
@@ -1665,6 +1713,16 @@ namespace Infragistics.Win.UltraWinSchedule
 		LargeChangeMonth,
 		SmallChangeYear,
 		LargeChangeYear,
+		DateTimeFormatInfoAssigned,
+		CalendarInfo,
+		DisplayDateTimeFormatInfo,
+		VisibleDateTimeRange,
+		VisibleDateTimeRangeActual,
+		AdvancedImagesVisible,
+		SecondaryInterval,
+		ViewStyle,
+		NonWorkingDays,
+		LabelFormat,
 	}
 
 	public enum TimelineViewRecurrenceIndicatorVisibility
@@ -2006,6 +2064,8 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
 		Name,
 		PercentComplete,
 		ResourceNames,
+		None,
+		Resources,
 	}
 }
 
@@ -2335,5 +2395,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		AllowEditStartDateTime,
 		Enabled,
 		ReadOnly,
+		Expanded,
 	}
 }

@@ -15,7 +15,7 @@ using Infragistics.Shared.Serialization;
 namespace Infragistics.Win.UltraWinSchedule
 {
 	[Serializable]
-	public class Project : KeyedSubObjectBase, ISerializable, IDataBoundItem
+	public partial class Project : KeyedSubObjectBase, ISerializable, IDataBoundItem
 	{
 		private ProjectsCollection parentCollection;
 		private string id;
@@ -148,21 +148,15 @@ namespace Infragistics.Win.UltraWinSchedule
 			return null;
 		}
 
-		// The range the project's tasks span: its start date, the earliest start of its root tasks (not before
-		// the start date) and the latest end among them.
+		// The range the project's tasks span: its start date, the earliest start of its tasks (not before the
+		// start date) and the latest end among them. The tasks' own times are read, not their resolved ones, which
+		// are worked out from this range.
 		internal void GetRange(out DateTime actualStart, out DateTime calculatedStart, out DateTime end)
 		{
-			actualStart = calculatedStart = end = this.StartDate;
-			ReadOnlyTasksCollection tasks = this.Tasks;
-			for (int i = 0; i < tasks.Count; i++)
-			{
-				Task task = tasks[i];
-				if (i == 0 || task.StartDateTime < calculatedStart)
-					calculatedStart = task.StartDateTime;
-				if (task.EndDateTime > end)
-					end = task.EndDateTime;
-			}
-			if (calculatedStart < actualStart)
+			actualStart = end = this.StartDate;
+			calculatedStart = DateTime.MaxValue;
+			TaskRuleManager.GetProjectRange(this, ref calculatedStart, ref end);
+			if (calculatedStart == DateTime.MaxValue || calculatedStart < actualStart)
 				calculatedStart = actualStart;
 		}
 

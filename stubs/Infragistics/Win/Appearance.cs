@@ -145,6 +145,7 @@ namespace Infragistics.Win
 		ImageBackgroundStyle,
 		TextTrimming,
 		ThemedElementAlpha,
+		AppearanceData,
 	}
 
 	public class FontData
@@ -230,6 +231,14 @@ namespace Infragistics.Win
 		{
 			object value;
 			return this.values.TryGetValue(prop, out value) ? (T)value : default(T);
+		}
+
+		// Takes every property back to not set.
+		public void Reset()
+		{
+			this.values.Clear();
+			this.fontData = null;
+			this.NotifyPropChange(NotifyId.Reset);
 		}
 
 		private void Set<T>(AppearancePropFlags prop, T value, AppearancePropIds propId)

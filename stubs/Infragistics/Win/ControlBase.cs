@@ -19,6 +19,7 @@ namespace Infragistics.Win
 		StyleSetName,
 		StyleLibraryName,
 		ViewStyle,
+		FlatMode,
 		UseFlatMode,
 	}
 
@@ -229,7 +230,7 @@ namespace Infragistics.Win
 		}
 
 		// Performs the first action mapped to the key that the control's current state allows.
-		public void ProcessKeyDown(KeyEventArgs e)
+		public virtual void ProcessKeyDown(KeyEventArgs e)
 		{
 			KeyActionMappingsBase mappings = this.KeyActionMappings;
 			if (mappings == null)

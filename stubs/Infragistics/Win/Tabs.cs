@@ -18,6 +18,9 @@ namespace Infragistics.Win.UltraWinTabControl
 {
 	public class UltraTabPageControl : Panel
 	{
+		private UltraTab tab;
+
+		public UltraTab Tab { get { return this.tab; } internal set { this.tab = value; } }
 	}
 
 	public class UltraTabSharedControlsPage : Panel
@@ -42,10 +45,34 @@ namespace Infragistics.Win.UltraWinTabControl
 		private string key;
 		private string text;
 		private UltraTabPageControl tabPage;
+		private bool enabled = true;
+		private bool visible = true;
 		internal UltraTabControl control;
 
 		public string Key { get { return this.key; } set { this.key = value; } }
-		public UltraTabPageControl TabPage { get { return this.tabPage; } set { this.tabPage = value; } }
+
+		public UltraTabPageControl TabPage
+		{
+			get { return this.tabPage; }
+			set
+			{
+				this.tabPage = value;
+				if (value != null)
+					value.Tab = this;
+			}
+		}
+
+		// A disabled tab can't be clicked; a hidden one is not drawn.
+		public bool Enabled { get { return this.enabled; } set { this.enabled = value; this.Invalidate(); } }
+		public bool Visible { get { return this.visible; } set { this.visible = value; this.Invalidate(); } }
+		public bool Active { get { return this.control != null && this.control.ActiveTab == this; } }
+		public bool Selected { get { return this.control != null && this.control.SelectedTab == this; } }
+
+		private void Invalidate()
+		{
+			if (this.control != null)
+				this.control.Invalidate();
+		}
 
 		public string Text
 		{
@@ -83,6 +110,16 @@ namespace Infragistics.Win.UltraWinTabControl
 			}
 		}
 
+		public int IndexOf(string key)
+		{
+			for (int i = 0; i < this.InnerList.Count; i++)
+			{
+				if (this[i].Key == key)
+					return i;
+			}
+			return -1;
+		}
+
 		public void AddRange(UltraTab[] tabs)
 		{
 			foreach (UltraTab tab in tabs)
@@ -98,6 +135,10 @@ namespace Infragistics.Win.UltraWinTabControl
 		private const int TabHeight = 22;
 		private UltraTabsCollection tabs;
 		private UltraTab selectedTab;
+		private UltraTab activeTab;
+		private int minTabWidth;
+		private ArrayList sharedControls = new ArrayList();
+		private DefaultableBoolean useOsThemes;
 		private UltraTabSharedControlsPage sharedControlsPage;
 		private Infragistics.Win.UltraWinTabs.TabOrientation tabOrientation;
 		private TabPageMargins tabPageMargins = new TabPageMargins();
@@ -112,6 +153,21 @@ namespace Infragistics.Win.UltraWinTabControl
 		public UltraTabSharedControlsPage SharedControlsPage { get { return this.sharedControlsPage; } set { this.sharedControlsPage = value; this.PerformLayout(); } }
 		public Infragistics.Win.UltraWinTabs.TabOrientation TabOrientation { get { return this.tabOrientation; } set { this.tabOrientation = value; } }
 		public TabPageMargins TabPageMargins { get { return this.tabPageMargins; } }
+		public int MinTabWidth { get { return this.minTabWidth; } set { this.minTabWidth = value; this.Invalidate(); } }
+		public ArrayList SharedControls { get { return this.sharedControls; } }
+		public DefaultableBoolean UseOsThemes { get { return this.useOsThemes; } set { this.useOsThemes = value; } }
+
+		// The tab with the focus; activating a tab selects it.
+		public UltraTab ActiveTab
+		{
+			get { return this.activeTab; }
+			set
+			{
+				this.activeTab = value;
+				if (value != null)
+					this.SelectedTab = value;
+			}
+		}
 
 		public UltraTab SelectedTab
 		{
@@ -134,7 +190,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			int x = 2;
 			for (int i = 0; ; i++)
 			{
-				int width = TextRenderer.MeasureText(this.tabs[i].Text ?? string.Empty, this.Font).Width + 12;
+				int width = this.tabs[i].Visible ? Math.Max(this.minTabWidth, TextRenderer.MeasureText(this.tabs[i].Text ?? string.Empty, this.Font).Width + 12) : 0;
 				if (i == index)
 					return new Rectangle(x, 2, width, TabHeight - 2);
 				x += width;
@@ -164,6 +220,8 @@ namespace Infragistics.Win.UltraWinTabControl
 			e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, TabHeight, this.Width - 1, this.Height - TabHeight - 1);
 			for (int i = 0; i < this.tabs.Count; i++)
 			{
+				if (!this.tabs[i].Visible)
+					continue;
 				Rectangle rect = this.GetTabRect(i);
 				if (this.tabs[i] == this.selectedTab)
 				{
@@ -180,8 +238,8 @@ namespace Infragistics.Win.UltraWinTabControl
 			base.OnMouseDown(e);
 			for (int i = 0; i < this.tabs.Count; i++)
 			{
-				if (this.GetTabRect(i).Contains(e.Location))
-					this.SelectedTab = this.tabs[i];
+				if (this.tabs[i].Visible && this.tabs[i].Enabled && this.GetTabRect(i).Contains(e.Location))
+					this.ActiveTab = this.tabs[i];
 			}
 		}
 	}

@@ -240,7 +240,7 @@ namespace Infragistics.Win
 		}
 
 		// An element is enabled when it and every element above it are.
-		public bool Enabled
+		public virtual bool Enabled
 		{
 			get { return this.enabled && (this.parentElement == null || this.parentElement.Enabled); }
 			set { this.enabled = value; }

@@ -6,6 +6,7 @@ using Infragistics.Shared;
 using Infragistics.Win.UIActionNotification;
 using Infragistics.Win.UltraWinGanttView.Grid;
 using Infragistics.Win.UltraWinSchedule;
+using Infragistics.Win.UltraWinSchedule.TimelineView.UIActionNotification;
 #endregion // Using directives
 
 namespace Infragistics.Win.UltraWinGanttView.UIActionNotification
@@ -170,7 +171,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIActionNotification
 				case GanttViewUINotification.ColumnResized:
 				case GanttViewUINotification.ColumnAutoSizing:
 				case GanttViewUINotification.ColumnAutoSized:
-					base.FireEvent((TimelineUINotification)notificationId, args);
+					base.FireEvent((TimelineViewUINotification)notificationId, args);
 					return;
 
 					// ------------------------------------------------------------------------
