@@ -1,5 +1,5 @@
 // Members part 004's dialogs call on core stand-ins of the Infragistics.Win assembly, kept apart from those types'
-// own files (helper "dialogs").
+// own files.
 
 using System;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 // Stand-in members of the missing Infragistics core and UltraWinSchedule types that part 004's print document and
-// Printing/ files call (helper "print"), grouped by type; the types themselves are declared in the other stub files.
+// Printing/ files call, grouped by type; the types themselves are declared in the other stub files.
 
 using System;
 using System.Collections;
