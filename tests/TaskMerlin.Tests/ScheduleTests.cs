@@ -86,5 +86,18 @@ namespace TaskMerlin.Tests
 			calendar.FirstDayOfWeek = FirstDayOfWeek.Sunday;
 			Assert.Equal(new DateTime(2026, 12, 27), calendar.GetDateForFirstDayOfWeek(new DateTime(2027, 1, 1)));
 		}
+
+		[Fact]
+		public void TheClosestSelectableDaySkipsDisabledDaysOfTheWeek()
+		{
+			calendar.DaysOfWeek[System.DayOfWeek.Saturday].Enabled = false;
+			calendar.DaysOfWeek[System.DayOfWeek.Sunday].Enabled = false;
+			DateTime saturday = new DateTime(2026, 12, 19);
+
+			Assert.Equal(new DateTime(2026, 12, 18), calendar.GetClosestSelectableDay(saturday, ClosestDayToReturn.Before).Date);
+			Assert.Equal(new DateTime(2026, 12, 21), calendar.GetClosestSelectableDay(saturday, ClosestDayToReturn.OnOrAfter).Date);
+			Assert.Equal(new DateTime(2026, 12, 18), calendar.GetClosestSelectableDay(saturday, ClosestDayToReturn.BeforeOnOrAfter).Date);
+			Assert.Equal(new DateTime(2026, 12, 17), calendar.GetClosestSelectableDay(new DateTime(2026, 12, 17), ClosestDayToReturn.OnOrAfter).Date);
+		}
 	}
 }

@@ -564,18 +564,20 @@ namespace Infragistics.Win.UltraWinSchedule
 		TimelineView,
 	}
 
+	// Flags: GetClosestSelectableDate tests the day itself (CurrentDay) and each direction (Before, After) by bit;
+	// MaxDate and MinDate look toward that end of the range from the day on.
 	[Flags]
 	public enum ClosestDayToReturn
 	{
 		Before = 1,
 		After = 2,
+		BeforeOrAfter = Before | After,
 		CurrentDay = 4,
-		BeforeOrAfter = 8,
-		OnOrAfter = 16,
-		OnOrBefore = 32,
-		MaxDate = 64,
-		MinDate = 128,
-		BeforeOnOrAfter = 256,
+		OnOrBefore = CurrentDay | Before,
+		OnOrAfter = CurrentDay | After,
+		BeforeOnOrAfter = Before | CurrentDay | After,
+		MinDate = OnOrBefore,
+		MaxDate = OnOrAfter,
 	}
 
 	public enum ControlWithActivityBaseEventIds
