@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
 using Infragistics.Win.UltraWinSchedule;
 using Xunit;
@@ -98,6 +99,26 @@ namespace TaskMerlin.Tests
 			Assert.Equal(new DateTime(2026, 12, 21), calendar.GetClosestSelectableDay(saturday, ClosestDayToReturn.OnOrAfter).Date);
 			Assert.Equal(new DateTime(2026, 12, 18), calendar.GetClosestSelectableDay(saturday, ClosestDayToReturn.BeforeOnOrAfter).Date);
 			Assert.Equal(new DateTime(2026, 12, 17), calendar.GetClosestSelectableDay(new DateTime(2026, 12, 17), ClosestDayToReturn.OnOrAfter).Date);
+		}
+
+		[Fact]
+		public void AppointmentsBoundToATableReadItsRowsAndAddRowsForNewOnes()
+		{
+			DataTable table = new DataTable();
+			table.Columns.Add("Start", typeof(DateTime));
+			table.Columns.Add("End", typeof(DateTime));
+			table.Columns.Add("Subject");
+			table.Rows.Add(new DateTime(2026, 12, 14, 9, 0, 0), new DateTime(2026, 12, 14, 10, 0, 0), "Review");
+			AppointmentsDataBinding binding = calendar.DataBindingsForAppointments;
+			binding.BindingContext = new System.Windows.Forms.BindingContext();
+			binding.StartDateTimeMember = "Start";
+			binding.EndDateTimeMember = "End";
+			binding.SubjectMember = "Subject";
+			binding.DataSource = table;
+
+			Assert.Equal("Review", calendar.Appointments[0].Subject);
+			calendar.Appointments.Add(new DateTime(2026, 12, 15, 9, 0, 0), new DateTime(2026, 12, 15, 10, 0, 0), "Plan");
+			Assert.Equal("Plan", table.Rows[1]["Subject"]);
 		}
 	}
 }

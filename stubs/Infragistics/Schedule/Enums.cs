@@ -342,33 +342,34 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public enum AppointmentsDataBindingPropertyId
 	{
-		ReminderIntervalMember,
-		ReminderUnitsMember,
-		ReminderEnabledMember,
-		AllPropertiesMember,
-		StartDateTime,
-		EndDateTime,
-		Subject,
-		Description,
-		AllDayEvent,
-		ReminderEnabled,
-		ReminderDisplayInterval,
-		ReminderDisplayIntervalUnits,
-		OwnerKey,
-		DataKey,
-		Recurrence,
-		RecurrenceId,
-		OriginalStartDateTime,
+		// In the order of AppointmentsDataBinding's notification mapping; the property ids name the same slots.
 		StartDateTimeMember,
 		EndDateTimeMember,
 		SubjectMember,
 		DescriptionMember,
 		AllDayEventMember,
+		ReminderEnabledMember,
+		ReminderIntervalMember,
+		ReminderUnitsMember,
 		OwnerKeyMember,
 		DataKeyMember,
 		RecurrenceMember,
 		RecurrenceIdMember,
 		OriginalStartDateTimeMember,
+		AllPropertiesMember,
+		StartDateTime = StartDateTimeMember,
+		EndDateTime = EndDateTimeMember,
+		Subject = SubjectMember,
+		Description = DescriptionMember,
+		AllDayEvent = AllDayEventMember,
+		ReminderEnabled = ReminderEnabledMember,
+		ReminderDisplayInterval = ReminderIntervalMember,
+		ReminderDisplayIntervalUnits = ReminderUnitsMember,
+		OwnerKey = OwnerKeyMember,
+		DataKey = DataKeyMember,
+		Recurrence = RecurrenceMember,
+		RecurrenceId = RecurrenceIdMember,
+		OriginalStartDateTime = OriginalStartDateTimeMember,
 	}
 
 	[Flags]
@@ -913,11 +914,16 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public enum NotesDataBindingPropertyId
 	{
-		DescriptionMember,
-		DateMember,
-		DataKeyMember,
+		// In the order of NotesDataBinding's notification mapping; the binding keeps a slot for each name but four.
 		AllPropertiesMember,
+		DateMember,
+		DescriptionMember,
 		OwnerKeyMember,
+		DataKeyMember,
+		Date = DateMember,
+		Description = DescriptionMember,
+		OwnerKey = OwnerKeyMember,
+		DataKey = DataKeyMember,
 	}
 
 	public enum OwnerBindablePropIds
@@ -932,9 +938,10 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public enum OwnersDataBindingPropertyId
 	{
+		// In the order of OwnersDataBinding's notification mapping.
 		KeyMember,
-		EmailAddressMember,
 		NameMember,
+		EmailAddressMember,
 		VisibleMember,
 		AllPropertiesMember,
 	}
@@ -961,7 +968,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public enum ProjectsDataBindingPropertyIds
 	{
-		None,
+		// No slot: the members are the binding's slots from 0.
+		None = -1,
 		AllPropertiesMember,
 		StartDateMember,
 		NameMember,
@@ -1387,7 +1395,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public enum TasksDataBindingPropertyIds
 	{
-		None,
+		// No slot: the members are the binding's slots from 0.
+		None = -1,
 		AllPropertiesMember,
 		ConstraintDateTimeMember,
 		ConstraintMember,
