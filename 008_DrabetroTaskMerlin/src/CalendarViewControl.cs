@@ -18,6 +18,9 @@ namespace Drabetro.TaskMerlin
 		internal ToolStripDropDownButton tbiCalendarFilter;
 		/// <summary>Sets a reminder on the selected calendar items; its menu is the snooze menu.</summary>
 		internal ToolStripSplitButton tbiCalendarReminder;
+		/// <summary>Prints the calendar (CalendarPrinter); its menu has the print preview.</summary>
+		internal ToolStripSplitButton tbCalendarPrint;
+		internal ToolStripMenuItem miCalendarPrintPreview;
 
 		internal ContextMenuStrip mnuCalendar;
 		internal ToolStripMenuItem NmiCalendarNewItem;
@@ -66,10 +69,15 @@ namespace Drabetro.TaskMerlin
 			this.tbiCalendarReminder.Name = "tbiCalendarReminder";
 			this.tbiCalendarReminder.DisplayStyle = ToolStripItemDisplayStyle.Image;
 			this.tbiCalendarReminder.ToolTipText = "Set a reminder on the selected items";
+			this.miCalendarPrintPreview = MenuItem("miCalendarPrintPreview", "Print Pre&view...");
+			this.tbCalendarPrint = new ToolStripSplitButton("Print");
+			this.tbCalendarPrint.Name = "tbCalendarPrint";
+			this.tbCalendarPrint.ToolTipText = "Print the calendar";
+			this.tbCalendarPrint.DropDownItems.Add(this.miCalendarPrintPreview);
 			this.tbCalendar = new ToolStrip();
 			this.tbCalendar.Name = "tbCalendar";
 			this.tbCalendar.GripStyle = ToolStripGripStyle.Hidden;
-			this.tbCalendar.Items.AddRange(new ToolStripItem[] { this.NiiiNewItem, new ToolStripSeparator(), this.NmiCalendarEventItemLevelOrStatus, this.NmiCalendarStatus, this.tbiCalendarFilter, new ToolStripSeparator(), this.tbiCalendarReminder });
+			this.tbCalendar.Items.AddRange(new ToolStripItem[] { this.NiiiNewItem, new ToolStripSeparator(), this.NmiCalendarEventItemLevelOrStatus, this.NmiCalendarStatus, this.tbiCalendarFilter, new ToolStripSeparator(), this.tbiCalendarReminder, new ToolStripSeparator(), this.tbCalendarPrint });
 
 			this.NmiCalendarNewItem = MenuItem("NmiCalendarNewItem", "New &Item");
 			this.NmiCalendarItemLevelOrStatus = MenuItem("NmiCalendarItemLevelOrStatus", "Set the status of selected items");
@@ -104,6 +112,8 @@ namespace Drabetro.TaskMerlin
 			NmiCalendarItemLevelOrStatus.Click += new EventHandler(SetStatus_Click);
 			NmiCalendarStatus.Click += new EventHandler(ShowStatus_Click);
 			NmiCalendarViewStatusType.Click += new EventHandler(ShowStatus_Click);
+			tbCalendarPrint.ButtonClick += new EventHandler(Print_Click);
+			miCalendarPrintPreview.Click += new EventHandler(PrintPreview_Click);
 		}
 
 		internal void Terminate()
@@ -115,9 +125,25 @@ namespace Drabetro.TaskMerlin
 			NmiCalendarItemLevelOrStatus.Click -= new EventHandler(SetStatus_Click);
 			NmiCalendarStatus.Click -= new EventHandler(ShowStatus_Click);
 			NmiCalendarViewStatusType.Click -= new EventHandler(ShowStatus_Click);
+			tbCalendarPrint.ButtonClick -= new EventHandler(Print_Click);
+			miCalendarPrintPreview.Click -= new EventHandler(PrintPreview_Click);
 			DestroyFilterMenu();
 			CalendarCpt = null;
 			Explorer = null;
+		}
+
+		private void Print_Click(object sender, EventArgs e)
+		{
+			CalendarPrinter printer = new CalendarPrinter(Calendar, DBLayers);
+			printer.Print();
+			printer.Dispose();
+		}
+
+		private void PrintPreview_Click(object sender, EventArgs e)
+		{
+			CalendarPrinter printer = new CalendarPrinter(Calendar, DBLayers);
+			printer.ShowPreview();
+			printer.Dispose();
 		}
 
 		internal void EnableCalendarItemType()

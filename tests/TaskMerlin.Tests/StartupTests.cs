@@ -70,14 +70,14 @@ namespace TaskMerlin.Tests
 			using (MainForm form = OpenMainWindow(out data))
 			{
 				foreach (ToolStripMenuItem item in new[] { form.miFileGotoItem, form.miFileImportExport, form.miFileDatabaseProperties, form.miViewQuickNotes,
-					form.miViewReminderPopup, form.miItemRecurrence, form.miItemColumns, form.miToolsOptions, form.miToolsUsers, form.miHelpLicense, form.miHelpAbout })
+					form.miViewReminderPopup, form.miItemRecurrence, form.miItemColumns, form.miToolsOptions, form.miToolsUsers, form.miHelpLicense, form.miHelpAbout, form.CalendarViewControl.miCalendarPrintPreview })
 					item.PerformClick();
 				Application.Idle -= closeDialogs;
 				form.Close();
 			}
 			data.UnloadData();
 			Assert.Equal(new[] { "GotoItemForm", "ImportExportForm", "ManageDatabaseForm", "EditNotesForm", "ReminderForm", "RecurrenceForm",
-				"CustomizeColumnsForm", "OptionsForm", "ManageUsersForm", "LicenseKeyForm", "AboutBoxForm" }, opened);
+				"CustomizeColumnsForm", "OptionsForm", "ManageUsersForm", "LicenseKeyForm", "AboutBoxForm", "PrintPreviewDialog" }, opened);
 		}
 
 		[Fact]
