@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGanttView;
@@ -64,6 +65,34 @@ namespace TaskMerlin.Tests
 			Assert.Equal(new DateTime(2026, 12, 15), phase.StartDateTime);
 			Assert.Equal(new DateTime(2026, 12, 21), phase.EndDateTime);
 			Assert.Equal(50, phase.PercentComplete);
+		}
+
+		[Fact]
+		public void TasksBoundToATableFormTheirTreeFromTheParentIds()
+		{
+			DataTable table = new DataTable();
+			table.Columns.Add("Id", typeof(Guid));
+			table.Columns.Add("Name");
+			table.Columns.Add("Start", typeof(DateTime));
+			table.Columns.Add("Duration", typeof(TimeSpan));
+			table.Columns.Add("Parent", typeof(Guid));
+			Guid phase = Guid.NewGuid();
+			table.Rows.Add(Guid.NewGuid(), "Build", new DateTime(2026, 12, 15), TimeSpan.FromDays(1), phase);
+			table.Rows.Add(phase, "Phase", new DateTime(2026, 12, 14), TimeSpan.FromDays(2), DBNull.Value);
+			UltraCalendarInfo calendar = new UltraCalendarInfo();
+			TasksDataBinding binding = calendar.DataBindingsForTasks;
+			binding.BindingContext = new BindingContext();
+			binding.IdMember = "Id";
+			binding.NameMember = "Name";
+			binding.StartDateTimeMember = "Start";
+			binding.DurationMember = "Duration";
+			binding.ParentTaskIdMember = "Parent";
+			binding.DataSource = table;
+			binding.RefreshData();
+
+			Assert.Single(calendar.Tasks);
+			Assert.Equal("Phase", calendar.Tasks[0].Name);
+			Assert.Equal("Build", calendar.Tasks[0].Tasks[0].Name);
 		}
 	}
 }

@@ -120,5 +120,32 @@ namespace TaskMerlin.Tests
 			calendar.Appointments.Add(new DateTime(2026, 12, 15, 9, 0, 0), new DateTime(2026, 12, 15, 10, 0, 0), "Plan");
 			Assert.Equal("Plan", table.Rows[1]["Subject"]);
 		}
+
+		[Fact]
+		public void OwnersAndNotesBoundToTablesReadTheirRows()
+		{
+			DataTable owners = new DataTable();
+			owners.Columns.Add("Key");
+			owners.Columns.Add("Name");
+			owners.Rows.Add("ann", "Ann");
+			DataTable notes = new DataTable();
+			notes.Columns.Add("Date", typeof(DateTime));
+			notes.Columns.Add("Text");
+			notes.Rows.Add(new DateTime(2026, 12, 24), "Buy gifts");
+			OwnersDataBinding ownerBinding = calendar.DataBindingsForOwners;
+			ownerBinding.BindingContext = new System.Windows.Forms.BindingContext();
+			ownerBinding.KeyMember = "Key";
+			ownerBinding.NameMember = "Name";
+			ownerBinding.DataSource = owners;
+			NotesDataBinding noteBinding = calendar.DataBindingsForNotes;
+			noteBinding.BindingContext = new System.Windows.Forms.BindingContext();
+			noteBinding.DateMember = "Date";
+			noteBinding.DescriptionMember = "Text";
+			noteBinding.DataSource = notes;
+
+			Assert.Equal("Ann", calendar.Owners["ann"].Name);
+			Assert.Equal("Buy gifts", calendar.Notes[0].Description);
+			Assert.Equal(new DateTime(2026, 12, 24), calendar.Notes[0].Date);
+		}
 	}
 }

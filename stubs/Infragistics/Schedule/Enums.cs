@@ -902,14 +902,16 @@ namespace Infragistics.Win.UltraWinSchedule
 		FiveWeeksPerPage,
 	}
 
+	// Bits: the bound values still to be read from the data source.
+	[Flags]
 	public enum NotePropIds
 	{
-		None,
-		All,
-		Description,
-		Date,
-		OwnerKey,
-		DataKey,
+		None = 0,
+		Description = 1,
+		Date = 2,
+		OwnerKey = 4,
+		DataKey = 8,
+		All = Description | Date | OwnerKey | DataKey,
 	}
 
 	public enum NotesDataBindingPropertyId
@@ -926,14 +928,16 @@ namespace Infragistics.Win.UltraWinSchedule
 		DataKey = DataKeyMember,
 	}
 
+	// Bits: the bound values still to be read from the data source.
+	[Flags]
 	public enum OwnerBindablePropIds
 	{
-		None,
-		All,
-		Key,
-		EmailAddress,
-		Name,
-		Visible,
+		None = 0,
+		Key = 1,
+		EmailAddress = 2,
+		Name = 4,
+		Visible = 8,
+		All = Key | EmailAddress | Name | Visible,
 	}
 
 	public enum OwnersDataBindingPropertyId
@@ -1184,22 +1188,24 @@ namespace Infragistics.Win.UltraWinSchedule
 		NextActivity,
 	}
 
+	// Bits: the bound values still to be read from the data source.
+	[Flags]
 	public enum TaskBoundPropertyIds
 	{
-		None,
-		All,
-		Duration,
-		Name,
-		StartDateTime,
-		ParentTaskId,
-		ProjectKey,
-		Constraint,
-		ConstraintDateTime,
-		Deadline,
-		Milestone,
-		Notes,
-		PercentComplete,
-		Id,
+		None = 0,
+		Duration = 1,
+		Name = 2,
+		StartDateTime = 4,
+		ParentTaskId = 8,
+		ProjectKey = 16,
+		Constraint = 32,
+		ConstraintDateTime = 64,
+		Deadline = 128,
+		Milestone = 256,
+		Notes = 512,
+		PercentComplete = 1024,
+		Id = 2048,
+		All = Duration | Name | StartDateTime | ParentTaskId | ProjectKey | Constraint | ConstraintDateTime | Deadline | Milestone | Notes | PercentComplete | Id,
 	}
 
 	public enum TaskColumnsCollectionChangeType
@@ -1395,8 +1401,10 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public enum TasksDataBindingPropertyIds
 	{
-		// No slot: the members are the binding's slots from 0.
+		// No slot: the members are the binding's slots from 0; the name is slot 0 (Task's validation takes the
+		// default value as the required name).
 		None = -1,
+		NameMember,
 		AllPropertiesMember,
 		ConstraintDateTimeMember,
 		ConstraintMember,
@@ -1404,7 +1412,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		MilestoneMember,
 		NotesMember,
 		PercentCompleteMember,
-		NameMember,
 		IdMember,
 		ParentTaskIdMember,
 		ProjectKeyMember,
