@@ -139,7 +139,8 @@ namespace Infragistics.Win
 		FinishToFinish,
 		StartToStart,
 		StartToFinish,
-		FinishStart,
+		// The default type TaskDependenciesCollection gives a dependency: the successor starts when its predecessor finishes.
+		FinishStart = FinishToStart,
 	}
 
 	public delegate void UIElementEventHandler(object sender, UIElementEventArgs e);
