@@ -15,10 +15,15 @@ namespace System.Data.OleDb
 
 		static readonly Regex Identity = new Regex(@"@@IDENTITY", RegexOptions.IgnoreCase);
 		static readonly Regex Now = new Regex(@"\bNOW\s*\(\s*\)", RegexOptions.IgnoreCase);
+		// DDL column types as the upgrade steps write them: a COUNTER key named in PRIMARY KEY(...)
+		// becomes SQLite's rowid and numbers new rows; MEMO is case-insensitive text, as in the templates
+		static readonly Regex Counter = new Regex(@"\bCOUNTER\b");
+		static readonly Regex Memo = new Regex(@"\bMEMO\b");
 
 		/// <summary>
 		/// '…' literals pass unchanged, "…" literals become '…', #date# literals become
-		/// 'yyyy-MM-dd HH:mm:ss', and outside literals @@IDENTITY and NOW() are replaced.
+		/// 'yyyy-MM-dd HH:mm:ss', and outside literals @@IDENTITY, NOW() and the COUNTER and MEMO
+		/// column types are replaced.
 		/// </summary>
 		internal static string Translate(string sql)
 		{
@@ -44,6 +49,7 @@ namespace System.Data.OleDb
 				while (next < sql.Length && sql[next] != '\'' && sql[next] != '"' && sql[next] != '#')
 					next++;
 				string chunk = Identity.Replace(sql.Substring(i, next - i), "last_insert_rowid()");
+				chunk = Memo.Replace(Counter.Replace(chunk, "INTEGER"), "TEXT COLLATE NOCASE");
 				result.Append(Now.Replace(chunk, "strftime('%Y-%m-%d %H:%M:%S','now','localtime')"));
 				i = next;
 			}

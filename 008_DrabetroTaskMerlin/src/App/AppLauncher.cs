@@ -10,9 +10,16 @@ namespace Drabetro.TaskMerlin.App
 	{
 		internal DatabaseManager Database = new DatabaseManager();
 
+		/// <summary>
+		/// MainApp.RunSession calls this once the main window has closed and hands no form; the
+		/// action then shows its wait cursor and messages on a hidden form of its own.
+		/// </summary>
 		internal void bnf(AppOptions options, Form form)
 		{
-			Database.RunPendingAction(options, form);
+			using (Form owner = (form == null) ? new Form() : null)
+			{
+				Database.RunPendingAction(options, form ?? owner);
+			}
 		}
 	}
 }

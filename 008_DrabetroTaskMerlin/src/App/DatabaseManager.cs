@@ -93,9 +93,9 @@ namespace Drabetro.TaskMerlin.App
                 // An existing file at the target path is overwritten.
                 System.IO.File.Copy(this.DBPath, this.DBBackup, true);
                 frmMain.Cursor = Cursors.Default;
-                // Reached only when the copy succeeded, so a failed save is never added to the
-                // recent files.
-                apppptions.TMConfig.RecentDatabases.AddRecent(string.Empty, this.DBBackup);
+                // Reached only when the copy succeeded, so a failed save never becomes the
+                // database the next session opens (and adds to the recent files).
+                DatabaseConnector.bia(apppptions, string.Empty, this.DBBackup);
             }
             catch (Exception exception)
             {

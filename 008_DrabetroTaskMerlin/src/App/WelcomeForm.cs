@@ -45,6 +45,7 @@ namespace Drabetro.TaskMerlin.App
 			chkShowWizard.Text = "&Show this wizard at start-up";
 			chkShowWizard.Location = new Point(12, 124);
 			chkShowWizard.AutoSize = true;
+			chkShowWizard.Checked = Options.General.ShowDatabaseWizard;
 			Controls.Add(chkShowWizard);
 			btnOK.Text = "OK";
 			btnOK.Location = new Point(210, 155);
