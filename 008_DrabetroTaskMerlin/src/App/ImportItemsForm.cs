@@ -65,7 +65,6 @@ namespace Drabetro.TaskMerlin.App
 			colSummary.Width = 150;
 			SetColumnWidths();
 			dgImport.DataSource = this.ItemList;
-			ClearRows();
 
 			PopulateDelimiterComboBox();
 
@@ -77,6 +76,8 @@ namespace Drabetro.TaskMerlin.App
 		private void ImportItemsForm_Load(object sender, System.EventArgs e)
 		{
 			Utils.UiHelper.ScaleMinimumSize(this);
+			// Here the grid has its window: Mono's DataGrid moves no current cell before that.
+			ClearRows();
 		}
 
 		private void dgImport_SizeChanged(object sender, System.EventArgs e)
@@ -196,6 +197,8 @@ namespace Drabetro.TaskMerlin.App
 			else
 			{
 				ItemList.Insert(dgImport.CurrentRowIndex, new ImportItem(summary, content));
+				// Mono's DataGrid moves its current cell only among the rows it has been told of.
+				((CurrencyManager)dgImport.BindingContext[ItemList]).Refresh();
 				dgImport.CurrentRowIndex++;
 			}
 			CurrencyManager cm = (CurrencyManager)dgImport.BindingContext[ItemList];
