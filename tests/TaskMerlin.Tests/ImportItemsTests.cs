@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.App;
+using Xunit;
+
+namespace TaskMerlin.Tests
+{
+	public class ImportItemsTests : IDisposable
+	{
+		readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
+		readonly DBCptLayers layers;
+
+		public ImportItemsTests()
+		{
+			layers = EngineTests.OpenTemplateCopy(file);
+		}
+
+		public void Dispose()
+		{
+			layers.Dispose();
+			File.Delete(file);
+		}
+
+		/// <summary>
+		/// Issue 25: Import Items opens with its blank row, pasting two tab-separated lines gives
+		/// two rows, and Import creates them as two items in the folder the dialog was given.
+		/// </summary>
+		[Fact]
+		public void PastedLinesBecomeItemsInTheFolder()
+		{
+			ItemCpt inbox = layers.Item.FindCptByID(2);
+
+			using (ImportItemsForm form = new ImportItemsForm(layers, inbox))
+			{
+				form.Show();
+				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				typeof(ImportItemsForm).GetMethod("PasteString", flags).Invoke(form, new object[] { new DataObject(DataFormats.Text, "Buy timber\tOak and pine\r\nCall the plumber\tAbout the leak\r\n") });
+				((Button)typeof(ImportItemsForm).GetField("btnOK", flags).GetValue(form)).PerformClick();
+			}
+
+			ItemCpt[] children = inbox.ChildList.Cast<ItemCpt>().ToArray();
+			Assert.Equal(new[] { "Buy timber", "Call the plumber" }, children.Select(c => c.DBRow.Summary).ToArray());
+			Assert.Equal("About the leak", children[1].DBRow.ContentText);
+		}
+	}
+}
