@@ -230,8 +230,8 @@ namespace Drabetro.TaskMerlin
 			itemfieldsettings.Clear(id, "#Item");
 			itemfieldsettings.CanView = true;
 			itemfieldsettings.CanFilter = true;
-			// BaseCustomHeaderText is overwritten here after Clear gave the caption "#Item", so
-			// "#" is what the header shows.
+			// BaseCustomHeaderText is overwritten here after Clear gave the caption "#Item"; the
+			// default header keeps "#Item", the name the e-mail texts use.
 			itemfieldsettings.BaseCustomHeaderText = "#";
 			itemfieldsettings.DefaultWidth = 40;
 			itemfieldsettings.Category = ItemColumnCategory.ItemID;

@@ -13,6 +13,7 @@ namespace Drabetro.TaskMerlin
 	{
 		public ItemColumnMode Mode;
 		public ItemColumnCategory Category;
+		public string BaseDefaultHeaderText = string.Empty;
 		public string BaseCustomHeaderText = string.Empty;
 		public string CustomHeaderText = string.Empty;
 		public string Description = string.Empty;
@@ -61,10 +62,10 @@ namespace Drabetro.TaskMerlin
 			{
 				switch (Mode)
 				{
-					case ItemColumnMode.Parent: return "Parent " + BaseCustomHeaderText;
-					case ItemColumnMode.OwnerItem: return "Owner Item " + BaseCustomHeaderText;
+					case ItemColumnMode.Parent: return "Parent " + BaseDefaultHeaderText;
+					case ItemColumnMode.OwnerItem: return "Owner Item " + BaseDefaultHeaderText;
 				}
-				return BaseCustomHeaderText;
+				return BaseDefaultHeaderText;
 			}
 		}
 
@@ -77,13 +78,14 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// Resets every setting for column id, with the given header.
+		/// Resets every setting for column id, with the given header; the default header keeps it
+		/// when a custom header text is set after.
 		/// </summary>
 		public void Clear(ItemColumn id, string baseCustomHeaderText)
 		{
 			Mode = ItemColumnMode.Self;
 			Category = 0;
-			BaseCustomHeaderText = baseCustomHeaderText;
+			BaseDefaultHeaderText = BaseCustomHeaderText = baseCustomHeaderText;
 			CustomHeaderText = string.Empty;
 			Description = string.Empty;
 			DefaultWidth = 0;
@@ -102,11 +104,12 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// An ID column is edited with the permission of its name column.
+		/// An ID column is edited with the permission of its name column, whose permission field is
+		/// its origin: this ID column.
 		/// </summary>
 		public void SetUsePermissionFieldID(ItemColumn nameFieldID)
 		{
-			PermissionFieldID = nameFieldID;
+			PermissionFieldID = OriginFieldID;
 		}
 	}
 }

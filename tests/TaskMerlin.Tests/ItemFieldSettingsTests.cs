@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Linq;
+using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.Data;
+using Xunit;
+using ItemAPI = Drabetro.TaskMerlin.API.Item;
+using DataItemCpt = Drabetro.TaskMerlin.Data.Cpt.ItemCpt;
+
+namespace TaskMerlin.Tests
+{
+	/// <summary>
+	/// Issue 27: the item field settings the seeder writes, as the data API and the e-mail texts
+	/// read them.
+	/// </summary>
+	public class ItemFieldSettingsTests : IDisposable
+	{
+		readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmdb");
+
+		public void Dispose()
+		{
+			File.Delete(file);
+		}
+
+		/// <summary>
+		/// An ID field is written with its name field's permission: the data API sets an item's
+		/// status, and the status reads back after a reconnect.
+		/// </summary>
+		[Fact]
+		public void DataApiSetsAnItemsStatus()
+		{
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), file);
+			int itemID, statusID;
+			using (Database database = Database.Connect(file))
+			using (LoginSession session = database.Login(database.LoginUsers.Cpts[0], ""))
+			{
+				DataItemCpt item = session.Items.CreateCpt(session.Items.DesktopCpt);
+				item.Summary = "Buy timber";
+				item.StatusTypeCpt = session.ItemAttributes.StatusTypes.Cpts.Last();
+				item.Save();
+				itemID = item.ItemID;
+				statusID = item.StatusTypeCpt.StatusTypeID;
+			}
+
+			using (Database database = Database.Connect(file))
+			using (LoginSession session = database.Login(database.LoginUsers.Cpts[0], ""))
+			{
+				DataItemCpt item = session.Items.DesktopCpt.Cpts.Find(cpt => cpt.ItemID == itemID);
+				Assert.Equal(statusID, item.StatusTypeCpt.StatusTypeID);
+			}
+		}
+
+		/// <summary>
+		/// The e-mail subject's [#Item] is the item's number: the field keeps the name Clear gave it
+		/// although its header text is "#".
+		/// </summary>
+		[Fact]
+		public void EMailSubjectGetsTheItemNumber()
+		{
+			using (DBCptLayers layers = EngineTests.OpenTemplateCopy(file))
+			{
+				ItemCpt item = ItemAPI.Create(layers.Item, layers.Item.Root, layers.Attributes.ItemType.DefaultCpt, "Buy timber");
+				Assert.Equal("TaskMerlin [#" + item.ID + ": Buy timber]", Drabetro.TaskMerlin.Cpts.Item.EMail.Parse(item, layers.DBSettings.EMail.DefaultSubject));
+			}
+		}
+	}
+}
