@@ -697,7 +697,7 @@ namespace Drabetro.TaskMerlin
             }
             else
             {
-                this.TreeView.Nodes.Remove(node);
+                node.Remove();
             }
 
             node = null;
