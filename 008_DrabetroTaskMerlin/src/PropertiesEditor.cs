@@ -97,7 +97,7 @@ namespace Drabetro.TaskMerlin
 			// Only two levels are walked: category rows and their direct child rows.
 			foreach (TreeGridNode rowGroup in tgvProperties.Nodes) {
 				foreach (TreeGridNode row in rowGroup.Nodes) {
-					row.Cells[this.colValue.Index].Dispose();
+					((IDisposable)row.Cells[this.colValue.Index]).Dispose();
 				}
 				rowGroup.Cells[this.colValue.Index].Dispose();
 			}

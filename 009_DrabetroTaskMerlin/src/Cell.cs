@@ -30,7 +30,7 @@ public abstract class ControlCell : DataGridViewTextBoxCell
 //          We ignore WRITABLE on the original field.
 //
 [DoNotObfuscate]
-public abstract class DGV_ItemCell : ControlCell
+public abstract class DGV_ItemCell : ControlCell, IDisposable
 {
     // Private vars and methods
     //
@@ -73,6 +73,9 @@ public abstract class DGV_ItemCell : ControlCell
         // detach them; otherwise the view and layers keep calling it.
         LoadEventHandlers();
     }
+
+    // Mono's DataGridViewCell.Dispose() does nothing; disposing through IDisposable detaches on both
+    void IDisposable.Dispose() { Dispose(true); }
 
     protected override void Dispose(Boolean disposing)
     {
