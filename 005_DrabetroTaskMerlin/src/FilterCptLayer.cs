@@ -438,11 +438,11 @@ namespace Drabetro.TaskMerlin
 		/// Calendar filter template ....
 		/// </summary>
 		/// <remarks>
-		/// ((([DateEnd]&gt;'[$StartDate]' AND [DateStart]&lt;'[$EndDate]') OR ([DateStart]&gt;'[$StartDate]'
+		/// ((([DateEnd]&gt;'[$StartDate]' AND [DateStart]&lt;'[$EndDate]') OR ([DateStart]&gt;='[$StartDate]'
 		///	AND [DateStart]&lt;='[$EndDate]' AND [DateEnd] IS NULL) OR
-		///	([DateEnd]&gt;'[$StartDate]' AND [DateEnd]&lt;='[$EndDate]' AND [DateStart] IS NULL) OR
-		///	([DateDue]&gt;'[$StartDate]' AND [DateDue]&lt;='[$EndDate]') OR
-		///	([DateNotify]&gt;'[$StartDate]' AND [DateNotify]&lt;='[$EndDate]')))
+		///	([DateEnd]&gt;='[$StartDate]' AND [DateEnd]&lt;='[$EndDate]' AND [DateStart] IS NULL) OR
+		///	([DateDue]&gt;='[$StartDate]' AND [DateDue]&lt;='[$EndDate]') OR
+		///	([DateNotify]&gt;='[$StartDate]' AND [DateNotify]&lt;='[$EndDate]')))
 		/// </remarks>
 		public void SetCalendarCpt(DateTime startDate, DateTime endDate,
 			bool includeStartEndDates,
@@ -468,26 +468,26 @@ namespace Drabetro.TaskMerlin
 			// Filter by a predetermined schema
 			this.InvariantCpts.CalendarCpt.DBRow.Template = 
 				"|((|" + DateEndID + "|Is greater than|" + this.DateString(startDate) + "||AND||" + DateStartID +
-				"|Is less than|" + this.DateString(endDate) + "|)|OR|(|" + DateStartID + "|Is greater than|" +
+				"|Is less than|" + this.DateString(endDate) + "|)|OR|(|" + DateStartID + "|Is greater than or equal to|" +
 				this.DateString(startDate) + "||AND||" + DateStartID + "|Is less than or equal to|" +
 				this.DateString(endDate) + "||AND||" + DateEndID + "|Is null||)|OR|(|" + DateEndID +
-				"|Is greater than|" + this.DateString(startDate) + "||AND||" + DateEndID +
+				"|Is greater than or equal to|" + this.DateString(startDate) + "||AND||" + DateEndID +
 				"|Is less than or equal to|" + this.DateString(endDate) + "||AND||" + DateStartID + 
-				"|Is null||)|OR|(|" + DateDueID + "|Is greater than|" + this.DateString(startDate) +
+				"|Is null||)|OR|(|" + DateDueID + "|Is greater than or equal to|" + this.DateString(startDate) +
 				"||AND||" + DateDueID + "|Is less than or equal to|" + this.DateString(endDate) +
-				"|)|OR|(|" + DateNotifyID + "|Is greater than|" + this.DateString(startDate) +
+				"|)|OR|(|" + DateNotifyID + "|Is greater than or equal to|" + this.DateString(startDate) +
 				"||AND||" + DateNotifyID + "|Is less than or equal to|" + this.DateString(endDate) +
 				"|))|";
 
 			// Ensure this matches template above and works with IsActiveCalendarDay
 			this.InvariantCpts.CalendarCpt.DBRow.Query =
 				"((" + DateEnd + " > '" + this.DateString(startDate) + "' AND " + DateStart +
-				" < '" + this.DateString(endDate) + "') OR (" + DateStart + " > '" + this.DateString(startDate) +
+				" < '" + this.DateString(endDate) + "') OR (" + DateStart + " >= '" + this.DateString(startDate) +
 				"' AND " + DateStart + " <= '" + this.DateString(endDate) + "' AND " + DateEnd +
-				" IS NULL) OR ("+ DateEnd + " > '" + this.DateString(startDate) + "' AND " + DateEnd +
+				" IS NULL) OR ("+ DateEnd + " >= '" + this.DateString(startDate) + "' AND " + DateEnd +
 				" <= '" + this.DateString(endDate) + "' AND " + DateStart + " IS NULL) OR (" + DateDue +
-				" > '" + this.DateString(startDate) + "' AND " + DateDue + " <= '" + this.DateString(endDate) +
-				"') OR (" + DateNotify + " > '" + this.DateString(startDate) + "' AND " + DateNotify +
+				" >= '" + this.DateString(startDate) + "' AND " + DateDue + " <= '" + this.DateString(endDate) +
+				"') OR (" + DateNotify + " >= '" + this.DateString(startDate) + "' AND " + DateNotify +
 				" <= '" + this.DateString(endDate) + "'))";
 		}
 
@@ -522,8 +522,8 @@ namespace Drabetro.TaskMerlin
 			string query =
 				"((" + DateEnd + " > '" + this.DateString(startDate) + "' AND " + DateStart +
 				" < '" + this.DateString(endDate) + "') OR (" + DateDue +
-				" > '" + this.DateString(startDate) + "' AND " + DateDue + " <= '" + this.DateString(endDate) +
-				"') OR (" + DateNotify + " > '" + this.DateString(startDate) + "' AND " + DateNotify +
+				" >= '" + this.DateString(startDate) + "' AND " + DateDue + " <= '" + this.DateString(endDate) +
+				"') OR (" + DateNotify + " >= '" + this.DateString(startDate) + "' AND " + DateNotify +
 				" <= '" + this.DateString(endDate) + "'))";
 			
 			//

@@ -52,7 +52,7 @@ namespace Drabetro.TaskMerlin
 		private void InitializeComponent()
 		{
 			this.NiiiNewItemInGrid = MenuItem("NiiiNewItemInGrid", "New &Item");
-			this.NiiiNewItem = new ToolStripSplitButton();
+			this.NiiiNewItem = new ToolStripSplitButton("New");
 			this.NiiiNewItem.Name = "NiiiNewItem";
 			this.NiiiNewItem.DropDownItems.Add(this.NiiiNewItemInGrid);
 			this.NmiCalendarEventItemLevelOrStatus = new ToolStripButton();
@@ -65,9 +65,8 @@ namespace Drabetro.TaskMerlin
 			this.tbiCalendarFilter = new ToolStripDropDownButton("Filter");
 			this.tbiCalendarFilter.Name = "tbiCalendarFilter";
 			this.tbiCalendarFilter.ToolTipText = "Show only the calendar items of a filter";
-			this.tbiCalendarReminder = new ToolStripSplitButton();
+			this.tbiCalendarReminder = new ToolStripSplitButton("Reminder");
 			this.tbiCalendarReminder.Name = "tbiCalendarReminder";
-			this.tbiCalendarReminder.DisplayStyle = ToolStripItemDisplayStyle.Image;
 			this.tbiCalendarReminder.ToolTipText = "Set a reminder on the selected items";
 			this.miCalendarPrintPreview = MenuItem("miCalendarPrintPreview", "Print Pre&view...");
 			this.tbCalendarPrint = new ToolStripSplitButton("Print");
@@ -78,6 +77,10 @@ namespace Drabetro.TaskMerlin
 			this.tbCalendar.Name = "tbCalendar";
 			this.tbCalendar.GripStyle = ToolStripGripStyle.Hidden;
 			this.tbCalendar.Items.AddRange(new ToolStripItem[] { this.NiiiNewItem, new ToolStripSeparator(), this.NmiCalendarEventItemLevelOrStatus, this.NmiCalendarStatus, this.tbiCalendarFilter, new ToolStripSeparator(), this.tbiCalendarReminder, new ToolStripSeparator(), this.tbCalendarPrint });
+			// Under Mono an item that once overflowed the narrow first layout keeps its overflow place when it
+			// comes back, drawn over the first buttons; the items never overflow.
+			foreach (ToolStripItem item in this.tbCalendar.Items)
+				item.Overflow = ToolStripItemOverflow.Never;
 
 			this.NmiCalendarNewItem = MenuItem("NmiCalendarNewItem", "New &Item");
 			this.NmiCalendarItemLevelOrStatus = MenuItem("NmiCalendarItemLevelOrStatus", "Set the status of selected items");

@@ -675,6 +675,7 @@ namespace Drabetro.TaskMerlin
       private void ViewCalendar_LoadItems(object sender, System.Windows.Forms.Calendar.CalendarLoadEventArgs e)
       {
          this.CalendarViewControl_CalendarRefresh(false);
+         CalendarViewPane.CalendarCpt.CreateItems();
       }
 
       private void CalendarViewControl_CalendarRefresh(bool skipCheck)

@@ -75,11 +75,11 @@ namespace System.Windows.Forms.Calendar
 			set { SetViewRange(_viewStart > value ? value : _viewStart, value); }
 		}
 
-		/// <summary>Shows the days from start to end and has the items for them loaded anew.</summary>
+		/// <summary>Shows the days from start to end (the view ends at the last second of its day) and has the items for them loaded anew.</summary>
 		public void SetViewRange(DateTime start, DateTime end)
 		{
 			_viewStart = start.Date;
-			_viewEnd = end.Date;
+			_viewEnd = end.Date.Add(new TimeSpan(23, 59, 59));
 			_items.Clear();
 			SelectedElementStart = SelectedElementEnd = null;
 			if (LoadItems != null)

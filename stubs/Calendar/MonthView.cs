@@ -58,7 +58,7 @@ namespace System.Windows.Forms.Calendar
 		private int Columns { get { return Math.Max(1, Width / MonthSize.Width); } }
 		private int MonthCount { get { return Columns * Math.Max(1, Height / MonthSize.Height); } }
 
-		/// <summary>Selects the days from start to end (in either order) and brings start into view.</summary>
+		/// <summary>Selects the days from start to end (in either order; the end is the last second of its day) and brings start into view.</summary>
 		public void SetSelectionRange(DateTime start, DateTime end)
 		{
 			if (end < start)
@@ -66,7 +66,7 @@ namespace System.Windows.Forms.Calendar
 				DateTime t = start; start = end; end = t;
 			}
 			_selectionStart = start.Date;
-			_selectionEnd = end.Date;
+			_selectionEnd = end.Date.Add(new TimeSpan(23, 59, 59));
 			if (_selectionStart < _viewStart || _selectionStart > ViewEnd)
 				_viewStart = new DateTime(_selectionStart.Year, _selectionStart.Month, 1);
 			Invalidate();

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.App;
+using Xunit;
+using ItemAPI = Drabetro.TaskMerlin.API.Item;
+
+namespace TaskMerlin.Tests
+{
+	public class CalendarPaneTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+		public CalendarPaneTests()
+		{
+			Directory.CreateDirectory(dir);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(dir, true);
+		}
+
+		static void Due(DBCptLayers layers, string summary, DateTime due)
+		{
+			ItemCpt item = ItemAPI.Create(layers.Item, layers.Item.Root, layers.Attributes.ItemType.DefaultCpt, summary);
+			item.DBRow.DateDue = due;
+			ItemAPI.Modify(item);
+		}
+
+		/// <summary>
+		/// The week picked in the month view loads into the calendar pane the items due on its days,
+		/// from the first day's midnight to the last day's evening, and none due the day after.
+		/// </summary>
+		[Fact]
+		public void ItemDueInsideTheShownWeekIsLoadedOneOutsideIsNot()
+		{
+			string db = Path.Combine(dir, "tasks.tmdb");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
+			MainApp app = new MainApp();
+			app.Options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
+			app.Options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
+			DatabaseConnector.bia(app.Options, "", db);
+			MainData data = new MainData(app);
+			data.LoadData();
+			ActorCpt admin = data.DBLayers.Actor.FindCptByID(5);
+			app.Options.General.LastLoginID = admin.ID;
+			app.Options.General.AutoLoginEnabled = true;
+			app.Options.General.AutoLoginKey = admin.GeneratePCKey(admin.DBRow.Password);
+			string[] loaded;
+			using (MainForm form = new MainForm(app, data.DBLayers))
+			{
+				form.Show();
+				Due(data.DBLayers, "Lay the base", new DateTime(2026, 12, 20));
+				Due(data.DBLayers, "Set the walls", new DateTime(2026, 12, 26, 17, 0, 0));
+				Due(data.DBLayers, "Order tiles", new DateTime(2026, 12, 27));
+
+				form.MonthViewControl.SetSelectionRange(new DateTime(2026, 12, 20), new DateTime(2026, 12, 26));
+
+				loaded = form.CalendarViewControl.Calendar.Items.Select(i => i.Text).ToArray();
+				form.Close();
+			}
+			data.UnloadData();
+			Assert.Equal(new[] { "Lay the base", "Set the walls" }, loaded);
+		}
+	}
+}
