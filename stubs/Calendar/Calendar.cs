@@ -167,14 +167,12 @@ namespace System.Windows.Forms.Calendar
 			}
 		}
 
-		/// <summary>Draws the calendar on a printer page, at the renderer's print offset and scale.</summary>
+		/// <summary>Draws the calendar on a printer page already scaled by the caller, at the renderer's print offset.</summary>
 		public void Print(Graphics g, Rectangle bounds)
 		{
 			System.Drawing.Drawing2D.GraphicsState state = g.Save();
 			g.SetClip(bounds);
 			g.TranslateTransform(_renderer.PrintOffsetX, _renderer.PrintOffsetY);
-			if (_renderer.PrintScaleX > 0 && _renderer.PrintScaleY > 0)
-				g.ScaleTransform(_renderer.PrintScaleX, _renderer.PrintScaleY);
 			_renderer.Paint(g);
 			g.Restore(state);
 		}
