@@ -75,11 +75,11 @@ namespace System.Windows.Forms.Calendar
 			set { SetViewRange(_viewStart > value ? value : _viewStart, value); }
 		}
 
-		/// <summary>Shows the days from start to end and has the items for them loaded anew.</summary>
+		/// <summary>Shows the days from start to end (the view ends at the last second of its day) and has the items for them loaded anew.</summary>
 		public void SetViewRange(DateTime start, DateTime end)
 		{
 			_viewStart = start.Date;
-			_viewEnd = end.Date;
+			_viewEnd = end.Date.Add(new TimeSpan(23, 59, 59));
 			_items.Clear();
 			SelectedElementStart = SelectedElementEnd = null;
 			if (LoadItems != null)
@@ -167,14 +167,12 @@ namespace System.Windows.Forms.Calendar
 			}
 		}
 
-		/// <summary>Draws the calendar on a printer page, at the renderer's print offset and scale.</summary>
+		/// <summary>Draws the calendar on a printer page already scaled by the caller, at the renderer's print offset.</summary>
 		public void Print(Graphics g, Rectangle bounds)
 		{
 			System.Drawing.Drawing2D.GraphicsState state = g.Save();
 			g.SetClip(bounds);
 			g.TranslateTransform(_renderer.PrintOffsetX, _renderer.PrintOffsetY);
-			if (_renderer.PrintScaleX > 0 && _renderer.PrintScaleY > 0)
-				g.ScaleTransform(_renderer.PrintScaleX, _renderer.PrintScaleY);
 			_renderer.Paint(g);
 			g.Restore(state);
 		}
