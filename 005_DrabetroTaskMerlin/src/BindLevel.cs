@@ -1,7 +1,9 @@
 namespace Drabetro.TaskMerlin
 {
 	/// <summary>
-	/// How much of the layers DBCptLayers.Rebind/UnBind reaches.
+	/// How much of the layers DBCptLayers.Rebind/UnBind reaches. The callers' own names (options,
+	/// folder view, columns, imported settings) change the login's settings, so they rebind the
+	/// user: its panes unload, then load again from the new settings.
 	/// </summary>
 	public enum BindLevel
 	{
@@ -9,9 +11,9 @@ namespace Drabetro.TaskMerlin
 		Data,
 		User,
 		Relations,
-		Layer,
-		MostLayers,
-		ViewData,
-		eGrid
+		Layer=User,
+		MostLayers=User,
+		ViewData=User,
+		eGrid=User
 	}
 }

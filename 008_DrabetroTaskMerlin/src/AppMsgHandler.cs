@@ -103,12 +103,12 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// Closes the main window and has MainApp start a new session.
+		/// Closes the main window once the caller has returned, and has MainApp start a new session.
 		/// </summary>
 		public override void Restart()
 		{
 			_DoRestart = true;
-			if (form != null) form.Close();
+			if (form != null) form.BeginInvoke(new MethodInvoker(form.Close));
 		}
 	}
 }

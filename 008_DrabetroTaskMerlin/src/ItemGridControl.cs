@@ -252,6 +252,8 @@ namespace Drabetro.TaskMerlin
 		private void ViewManager_CptsAttached(object sender, CptViewEventArgs e)
 		{
 			Explorer.ItemGridPane.GridToolStripButton.AttachCpts();
+			// Attaching stopped the columns' editing; a running edit session takes them up again.
+			Explorer.ItemGridPane.ItemDataGrid.Inline.SetColumnEdit(true);
 		}
 
 		private void Run(Action action)

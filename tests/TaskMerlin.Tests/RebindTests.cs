@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.App;
+using Xunit;
+
+namespace TaskMerlin.Tests
+{
+	/// <summary>
+	/// Settings changed in a session take effect at once: the layers rebind the login, and its
+	/// panes load again from the new settings.
+	/// </summary>
+	public class RebindTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+		MainData data;
+		MainForm form;
+
+		public RebindTests()
+		{
+			Directory.CreateDirectory(dir);
+			string db = Path.Combine(dir, "tasks.tmdb");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "NewExample_tmdb.dat"), db);
+			MainApp app = new MainApp();
+			app.Options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
+			app.Options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
+			DatabaseConnector.bia(app.Options, "", db);
+			data = new MainData(app);
+			data.LoadData();
+			ActorCpt admin = data.DBLayers.Actor.FindCptByID(5);
+			app.Options.General.LastLoginID = admin.ID;
+			app.Options.General.AutoLoginEnabled = true;
+			app.Options.General.AutoLoginKey = admin.GeneratePCKey(admin.DBRow.Password);
+			form = new MainForm(app, data.DBLayers);
+			form.Show();
+		}
+
+		public void Dispose()
+		{
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
+		public void ItemGridEditingTurnedOnInOptionsEditsACellRightAfterOK()
+		{
+			EventHandler check = null;
+			check = delegate
+			{
+				OptionsForm options = Application.OpenForms.OfType<OptionsForm>().FirstOrDefault();
+				if (options == null || !options.Visible) return;
+				Application.Idle -= check;
+				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				((CheckBox)typeof(OptionsForm).GetField("chkItemGridEditing", flags).GetValue(options)).Checked = true;
+				((Button)typeof(OptionsForm).GetField("btnOK", flags).GetValue(options)).PerformClick();
+			};
+			Application.Idle += check;
+			form.miToolsOptions.PerformClick();
+
+			// the summary cell of "Buy timber" opens its text box
+			DataGridEx grid = form.ItemGridControl.ul;
+			grid.CurrentCell = new DataGridCell(7, 1);
+			Assert.Contains(grid.Controls.Cast<Control>(), control => control is TextBox && control.Visible);
+		}
+
+		[Fact]
+		public void ShowNonFolderItemsShowsAndHidesThemInTheTreeAtOnce()
+		{
+			FolderViewControl folders = form.FolderViewControl;
+			folders.ViewItemsButton.PerformClick();
+			Assert.True(folders.NewItemSplitButton.Enabled);
+			Assert.Equal(new[] { "Ideas for the summer" }, Nodes(folders.FoldersTreeView.Nodes[0].Nodes[0].Nodes));
+
+			folders.ViewItemsButton.PerformClick();
+			Assert.False(folders.NewItemSplitButton.Enabled);
+			Assert.Empty(Nodes(folders.FoldersTreeView.Nodes[0].Nodes[0].Nodes));
+		}
+
+		static string[] Nodes(TreeNodeCollection nodes)
+		{
+			return nodes.Cast<TreeNode>().Select(node => node.Text).ToArray();
+		}
+	}
+}
