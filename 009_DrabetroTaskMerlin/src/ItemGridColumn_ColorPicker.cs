@@ -45,9 +45,9 @@ namespace Drabetro.TaskMerlin
 		private void ColumnColorPicker_ColorChanged(object sender, System.EventArgs e)
 		{
 			_isEditing = true;
-			DataGridTableStyle.EndEdit(this, _rowNum, false);
+			DataGrid.EndEdit(this, _rowNum, false);
 			_isEditing = true;
-			DataGridTableStyle.BeginEdit(this, DataGrid.CurrentRowIndex);
+			DataGrid.BeginEdit(this, DataGrid.CurrentRowIndex);
 		}
 
 		/// <summary>

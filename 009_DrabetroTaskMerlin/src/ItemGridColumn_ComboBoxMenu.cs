@@ -49,9 +49,9 @@ namespace Drabetro.TaskMerlin
       switch (key)
       {
         case Keys.Return:
-          DataGridTableStyle.EndEdit(this, _rowNum, false);
+          DataGrid.EndEdit(this, _rowNum, false);
           _isEditing = true;
-          DataGridTableStyle.BeginEdit(this, DataGrid.CurrentRowIndex);
+          DataGrid.BeginEdit(this, DataGrid.CurrentRowIndex);
           eventHandled = true;
           suppressKey = true;
           break;

@@ -62,9 +62,9 @@ namespace Drabetro.TaskMerlin
         case Keys.Return:
           // EndEdit runs Commit before the flag is set again, so the reopened cell starts as
           // dirty.
-          DataGridTableStyle.EndEdit(this, _rowNum, false);
+          DataGrid.EndEdit(this, _rowNum, false);
           _isEditing = true;
-          DataGridTableStyle.BeginEdit(this, DataGrid.CurrentRowIndex);
+          DataGrid.BeginEdit(this, DataGrid.CurrentRowIndex);
           // Setting both outputs stops the Return key from reaching the grid and moving the row.
           eventHandled = true;
           suppressKey = true;
