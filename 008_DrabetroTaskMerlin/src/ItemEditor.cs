@@ -277,6 +277,7 @@ namespace Drabetro.TaskMerlin
 			cpt.DBRow.Progress = clip.Progress;
 			cpt.DBRow.Folder = clip.Folder;
 			cpt.DBRow.Content = clip.Content;
+			cpt.DBRow.ContentText = clip.ContentText;
 			cpt.DBRow.ModifiedByID = DBLayers.LoginCpt.ID;
 			cpt.DBRow.DateModified = DateTime.Now;
 			return API.Item.Modify(cpt);

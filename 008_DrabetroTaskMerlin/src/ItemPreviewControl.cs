@@ -502,6 +502,9 @@ namespace Drabetro.TaskMerlin
 
     void ContentRTB_Enter ( object sender, EventArgs e )
       {
+      // A click gives the box the focus; under Mono it stays with no control when the details
+      // grid, left for the box, drops its focused editing control.
+      if ( !ContentBox.Focused ) ContentBox.Focus ();
       if ( ItemRTB_CR.Inline.IsEditing ) return;
 
       Explorer.StatusStrip.Clear();

@@ -237,7 +237,10 @@ public abstract class DGV_ItemCell : ControlCell
     public override void InitializeEditingControl(Int32 rowIndex, Object initialFormattedValue, 
                                                   DataGridViewCellStyle dataGridViewCellStyle)
     {
-        base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+        // Mono's text box cell puts a text box of its own in place of the grid's editing control,
+        // so only cells edited in that text box call it.
+        if (EditType == typeof(DataGridViewTextBoxEditingControl))
+            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
         // The grid reuses its editing control, so the reference is taken again every time editing
         // starts.
         _EditingControl = DataGridView.EditingControl;

@@ -77,9 +77,9 @@ namespace Drabetro.TaskMerlin
             }
             set
             {
-                // Expects a string "True" or "False"; any other value makes Boolean.Parse throw
-                // and a non-string value fails the cast.
-                this.Checked = Boolean.Parse((string)value);
+                // A bool or the string "True" or "False" (Mono's grid hands back the bool that
+                // GetEditingControlFormattedValue gave when editing begins).
+                this.Checked = Convert.ToBoolean(value);
             }
         }
 

@@ -33,8 +33,9 @@ public class ComboBoxMenuEditingControl : ComboBoxMenu, IDataGridViewEditingCont
         get { return this; }
         set
         {
-            // The value must be a string of digits, or Int32.Parse throws.
-            SelectedItem = Cpts.Control.FindMenuItemWithTagCptID(DropDownMenu.Items, Int32.Parse((string)value));
+            // A cpt ID, as a number or a string of digits (Mono's grid hands back the ID that
+            // GetEditingControlFormattedValue gave when editing begins).
+            SelectedItem = Cpts.Control.FindMenuItemWithTagCptID(DropDownMenu.Items, Convert.ToInt32(value));
         }
     }
 

@@ -612,9 +612,9 @@ namespace Drabetro.TaskMerlin
             if (cpt.IsRoot)
             {
                 this.TreeView.Nodes.Clear();
-                // The index must lie between 0 and the count of nodes already there, or Insert
-                // throws ArgumentOutOfRangeException.
-                this.TreeView.Nodes.Insert(index, node);
+                // An index past the nodes already there inserts at the end (Mono's Insert throws
+                // on it, so it is capped here).
+                this.TreeView.Nodes.Insert(Math.Min(index, this.TreeView.Nodes.Count), node);
             }
             else
             {
@@ -622,11 +622,11 @@ namespace Drabetro.TaskMerlin
 
                 if (parentNode != null)
                 {
-                    parentNode.Nodes.Insert(index, node);
+                    parentNode.Nodes.Insert(Math.Min(index, parentNode.Nodes.Count), node);
                 }
                 else
                 {
-                    TreeView.Nodes.Insert(index, node);
+                    TreeView.Nodes.Insert(Math.Min(index, TreeView.Nodes.Count), node);
                 }
             }
 

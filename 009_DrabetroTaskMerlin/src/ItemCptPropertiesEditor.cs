@@ -82,12 +82,15 @@ namespace Drabetro.TaskMerlin
 
 		/// <summary>
 		/// Locked drops calls made while an attach is already in progress. The finally block
-		/// ensures it is released even if an exception is thrown.
+		/// ensures it is released even if an exception is thrown. The item already attached is
+		/// not attached again: its row changes come here also while one of the sheet's cells
+		/// saves it, and resetting the sheet would take the current cell from the grid that is
+		/// still ending the edit.
 		/// </summary>
 		public void AttachCpt(ItemCpt cpt)
 		{
 			//Note: ignore reentrant calls caused by the very event this method responds to!
-			if (Locked) { return; }
+			if (Locked || cpt == Cpt) { return; }
 			try
 			{
 				Locked = true;
