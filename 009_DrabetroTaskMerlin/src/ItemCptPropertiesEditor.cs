@@ -90,7 +90,7 @@ namespace Drabetro.TaskMerlin
 		public void AttachCpt(ItemCpt cpt)
 		{
 			//Note: ignore reentrant calls caused by the very event this method responds to!
-			if (Locked || cpt == Cpt) { return; }
+			if (Locked || (cpt != null && cpt == Cpt)) { return; }
 			try
 			{
 				Locked = true;
