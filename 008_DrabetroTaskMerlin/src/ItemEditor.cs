@@ -114,6 +114,7 @@ namespace Drabetro.TaskMerlin
 				Controls.Add(fields[i]);
 				y += 28;
 			}
+			ClientSize = new Size(584, y + rtbContent.Height + 46);
 			rtbContent.Location = new Point(12, y);
 			Controls.Add(rtbContent);
 			y += rtbContent.Height + 10;
@@ -132,7 +133,6 @@ namespace Drabetro.TaskMerlin
 			Controls.Add(btnCancel);
 			AcceptButton = btnOK;
 			CancelButton = btnCancel;
-			ClientSize = new Size(584, y + 36);
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;

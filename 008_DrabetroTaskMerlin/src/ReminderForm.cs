@@ -41,6 +41,7 @@ namespace Drabetro.TaskMerlin
 
 		private void InitializeComponent()
 		{
+			ClientSize = new Size(444, 256);
 			lvReminders = new ListView();
 			lvReminders.View = System.Windows.Forms.View.Details;
 			lvReminders.FullRowSelect = true;
@@ -56,7 +57,6 @@ namespace Drabetro.TaskMerlin
 			btnDismiss = NewButton("&Dismiss", 224, btnDismiss_Click);
 			btnDismissAll = NewButton("Dismiss &All", 330, btnDismissAll_Click);
 			Controls.AddRange(new Control[] { lvReminders, btnOpen, btnSnooze, btnDismiss, btnDismissAll });
-			ClientSize = new Size(444, 256);
 			StartPosition = FormStartPosition.CenterScreen;
 			Text = "Reminders";
 			Name = "ReminderForm";

@@ -50,6 +50,7 @@ namespace Drabetro.TaskMerlin.App
 
 		private void InitializeComponent()
 		{
+			ClientSize = new Size(484, 326);
 			txtTo = Field("&To:", 12, 20);
 			txtCC = Field("&Cc:", 40, 20);
 			txtSubject = Field("&Subject:", 68, 20);
@@ -73,7 +74,6 @@ namespace Drabetro.TaskMerlin.App
 			Controls.AddRange(new Control[] { chkAttach, btnSend, btnCancel });
 			AcceptButton = btnSend;
 			CancelButton = btnCancel;
-			ClientSize = new Size(484, 326);
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;

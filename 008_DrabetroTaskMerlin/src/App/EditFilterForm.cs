@@ -76,6 +76,7 @@ namespace Drabetro.TaskMerlin.App
 
 		private void InitializeComponent()
 		{
+			ClientSize = new Size(484, 260);
 			txtName = Field("&Name:", 12, 20);
 			txtDescription = Field("&Description:", 40, 20);
 			txtQuery = Field("&Filter:", 68, 90);
@@ -97,7 +98,6 @@ namespace Drabetro.TaskMerlin.App
 			Controls.AddRange(new Control[] { chkPublic, btnOK, btnCancel });
 			AcceptButton = btnOK;
 			CancelButton = btnCancel;
-			ClientSize = new Size(484, 260);
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;

@@ -37,6 +37,7 @@ namespace Drabetro.TaskMerlin.App
 
 		private void InitializeComponent()
 		{
+			ClientSize = new Size(387, 324);
 			lvValues = new ListView();
 			lvValues.View = System.Windows.Forms.View.List;
 			lvValues.FullRowSelect = true;
@@ -54,7 +55,6 @@ namespace Drabetro.TaskMerlin.App
 			btnClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			btnClose.DialogResult = DialogResult.Cancel;
 			CancelButton = btnClose;
-			ClientSize = new Size(387, 324);
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;

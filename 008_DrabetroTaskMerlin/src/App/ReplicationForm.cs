@@ -32,6 +32,7 @@ namespace Drabetro.TaskMerlin.App
 
 		private void InitializeComponent()
 		{
+			ClientSize = new Size(324, 276);
 			Label lblUsers = new Label();
 			lblUsers.Text = "&Copy the settings to:";
 			lblUsers.Location = new Point(12, 12);
@@ -55,7 +56,6 @@ namespace Drabetro.TaskMerlin.App
 			Controls.AddRange(new Control[] { lblUsers, clbUsers, btnOK, btnCancel });
 			AcceptButton = btnOK;
 			CancelButton = btnCancel;
-			ClientSize = new Size(324, 276);
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
