@@ -71,6 +71,14 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void RepeatDateFormControlsInside()
+		{
+			ItemCpt item = ItemAPI.Create(layers.Item, layers.Item.Root, layers.Attributes.ItemType.DefaultCpt, "Water the plants");
+			item.DBRow.DateStart = DateTime.Today;
+			AssertLaidOut(new RepeatDateForm(layers, item));
+		}
+
+		[Fact]
 		public void ItemEditorControlsInside()
 		{
 			AssertLaidOut(new ItemEditor(null, null, layers));
