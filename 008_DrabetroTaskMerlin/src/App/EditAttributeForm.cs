@@ -171,7 +171,6 @@ namespace Drabetro.TaskMerlin.App
             // btnOK
             // 
             resources.ApplyResources(this.btnOK, "btnOK");
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.hlpUser.SetHelpString(this.btnOK, resources.GetString("btnOK.HelpString"));
             this.btnOK.Name = "btnOK";
             this.hlpUser.SetShowHelp(this.btnOK, ((bool)(resources.GetObject("btnOK.ShowHelp"))));
@@ -390,8 +389,8 @@ namespace Drabetro.TaskMerlin.App
             {
                 if (IsFormValid() == false)
                 {
-                    // btnOK carries DialogResult.OK, so resetting it to None keeps the dialog open
-                    // after a failed check.
+                    // OK sets DialogResult only once saved (under Mono a modal form closes as soon
+                    // as it is set), so None keeps the dialog open after a failed check.
                     DialogResult = DialogResult.None;
                     return false;
                 }
