@@ -61,10 +61,11 @@ namespace TaskMerlin.Tests
 		{
 			MainData data;
 			List<string> opened = new List<string>();
+			// The closing splash (StartupForm) of an earlier test's main window is no dialog of a command.
 			EventHandler closeDialogs = delegate
 			{
 				foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
-					if (!(dialog is MainForm) && !(dialog is TipOfTheDayForm) && dialog.Visible && !opened.Contains(dialog.GetType().Name)) { opened.Add(dialog.GetType().Name); dialog.Close(); }
+					if (!(dialog is MainForm) && !(dialog is TipOfTheDayForm) && !(dialog is StartupForm) && dialog.Visible && !opened.Contains(dialog.GetType().Name)) { opened.Add(dialog.GetType().Name); dialog.Close(); }
 			};
 			Application.Idle += closeDialogs;
 			using (MainForm form = OpenMainWindow(out data))
