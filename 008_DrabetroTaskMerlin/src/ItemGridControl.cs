@@ -135,6 +135,8 @@ namespace Drabetro.TaskMerlin
 		internal void Initialize(ExplorerController explorer)
 		{
 			Explorer = explorer;
+			// Items are made through the New menus (ItemGridPane.CreateItem): the grid offers no new row.
+			Explorer.ItemGridPane.ItemDataGrid.DataView.AllowNew = false;
 			ResetItemFilterMenu();
 			EnableItemType();
 			EnableStatusType();
@@ -249,8 +251,21 @@ namespace Drabetro.TaskMerlin
 			}
 		}
 
+		/// <summary>
+		/// The grid shows the rows of the folder or filter in view, a filter in its own sort.
+		/// </summary>
 		private void ViewManager_CptsAttached(object sender, CptViewEventArgs e)
 		{
+			ItemCptDataGridEx grid = Explorer.ItemGridPane.ItemDataGrid;
+			grid.DataView.RowFilter = DBLayers.ViewManager.GridRowFilter;
+			if (DBLayers.ViewManager.InFilterView)
+			{
+				grid.FilterSortItems();
+			}
+			else
+			{
+				grid.ManagedSortItems();
+			}
 			Explorer.ItemGridPane.GridToolStripButton.AttachCpts();
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 
 namespace Drabetro.TaskMerlin
@@ -62,7 +63,22 @@ namespace Drabetro.TaskMerlin
             // table.
             _DataView = new DataView(layer.DBTable.DSTable);
             _DataView.Table = layer.DBTable.DSTable;
+            _DataView.ListChanged += new ListChangedEventHandler(OnDataViewReset);
             DataGrid.DataSource = _DataView;
+        }
+
+        /// <summary>
+        /// Mono's grid keeps its rows when the view resets (a new filter or sort), so it is bound
+        /// again first; this handler runs before the grid's own.
+        /// </summary>
+        private void
+        OnDataViewReset(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.Reset && DataGrid.DataSource == _DataView)
+            {
+                DataGrid.DataSource = null;
+                DataGrid.DataSource = _DataView;
+            }
         }
 
         // **************************************************
@@ -73,6 +89,7 @@ namespace Drabetro.TaskMerlin
             // Unbind the grid before tearing down the view so the grid never reads a view whose
             // table is gone.
             DataGrid.DataSource = null;
+            _DataView.ListChanged -= new ListChangedEventHandler(OnDataViewReset);
             _DataView.Table     = null;
             _DataView.Dispose();
             _DataView = null;

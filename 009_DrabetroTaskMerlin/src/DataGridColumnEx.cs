@@ -30,17 +30,11 @@ public abstract class DataGridColumnEx : DataGridTextBoxColumn
             // Get the DataView from the BindingManagerBase
             BindingManagerBase binding = DataGrid.BindingContext[DataGrid.DataSource,
                                                                  DataGrid.DataMember];
-            // Returns null when there is no binding or its position is outside 0..Count-1, for
-            // example for an empty source.
-            if ((binding == null) || (binding.Position < 0) ||
-                (binding.Position >= binding.Count)) return null;
+            // Returns null when there is no binding. The view is the binding's list: Mono's grid
+            // paints while the position is still -1 after a new filter.
+            if (binding == null) return null;
 
-            // Get the current datarow to alter
-            DataRowView row = (DataRowView)binding.Current;
-            if (row == null) return null;
-
-            // Get the DataView from the DataRowView
-            return row.DataView;
+            return ((CurrencyManager)binding).List as DataView;
         }
     }
 

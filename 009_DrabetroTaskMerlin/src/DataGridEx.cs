@@ -162,7 +162,7 @@ namespace Drabetro.TaskMerlin {
 
 		}
 		public void PreventIndexError() {
-			CurrentRowIndex = 0;
+			if (DataView.Count > 0) CurrentRowIndex = 0;
 		}
 		public int SelectedCount {
 			get {
