@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.App;
+using Xunit;
+using ItemAPI = Drabetro.TaskMerlin.API.Item;
+
+namespace TaskMerlin.Tests
+{
+	/// <summary>
+	/// The main window's item grid follows the folder or filter its view manager attaches.
+	/// </summary>
+	public class ItemGridTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+		readonly MainData data;
+		readonly MainForm form;
+
+		DBCptLayers Layers { get { return data.DBLayers; } }
+
+		public ItemGridTests()
+		{
+			Directory.CreateDirectory(dir);
+			string db = Path.Combine(dir, "tasks.tmdb");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
+			MainApp app = new MainApp();
+			app.Options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
+			app.Options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
+			DatabaseConnector.bia(app.Options, "", db);
+			data = new MainData(app);
+			data.LoadData();
+			ActorCpt admin = data.DBLayers.Actor.FindCptByID(5);
+			app.Options.General.LastLoginID = admin.ID;
+			app.Options.General.AutoLoginEnabled = true;
+			app.Options.General.AutoLoginKey = admin.GeneratePCKey(admin.DBRow.Password);
+			form = new MainForm(app, data.DBLayers);
+			form.Show();
+		}
+
+		public void Dispose()
+		{
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+		}
+
+		List<string> GridSummaries()
+		{
+			DataView view = (DataView)form.ItemGridControl.ul.DataSource;
+			return view.Cast<DataRowView>().Select(row => (string)row["Summary"]).ToList();
+		}
+
+		void Create(ItemCpt folder, string summary)
+		{
+			ItemAPI.Create(Layers.Item, folder, Layers.Attributes.ItemType.DefaultCpt, summary);
+		}
+
+		[Fact]
+		public void GridListsTheItemsOfTheFolderInView()
+		{
+			ItemCpt inbox = Layers.Item.InvariantCpts.InboxCpt;
+			Create(inbox, "Write report");
+			Create(Layers.Item.Root, "Call Ann");
+
+			Layers.ViewManager.AttachItemCpt(inbox);
+			Assert.Equal(new[] { "Write report" }, GridSummaries());
+		}
+
+		[Fact]
+		public void GridListsTheMatchesOfTheFilterInItsSort()
+		{
+			Create(Layers.Item.Root, "Paint the shed");
+			Create(Layers.Item.InvariantCpts.InboxCpt, "Buy paint");
+			Create(Layers.Item.Root, "Call Ann");
+			ClipFilter clip = Layers.Filter.CreateClip();
+			clip.Name = "Painting";
+			clip.Query = "Summary LIKE '%paint%'";
+			clip.SortBy = "Summary";
+			FilterCpt filter = Layers.Filter.CreateComponent(Layers.Filter.Root, clip);
+
+			Layers.ViewManager.AttachFilterCpt(filter);
+			Assert.Equal(new[] { "Buy paint", "Paint the shed" }, GridSummaries());
+		}
+	}
+}
