@@ -132,6 +132,19 @@ namespace Drabetro.TaskMerlin
 			this.Name = "ItemGridControl";
 		}
 
+		/// <summary>
+		/// Mono's tool strips take a menu shortcut whatever has the focus, the folder tree's Copy,
+		/// Paste and Edit among them: the grid's own keys (ItemCommandHandler) stay with the grid.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (ul.ContainsFocus && (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.V) || keyData == Keys.F2))
+			{
+				return false;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
 		internal void Initialize(ExplorerController explorer)
 		{
 			Explorer = explorer;
