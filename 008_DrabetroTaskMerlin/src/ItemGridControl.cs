@@ -132,9 +132,24 @@ namespace Drabetro.TaskMerlin
 			this.Name = "ItemGridControl";
 		}
 
+		/// <summary>
+		/// Mono's tool strips take a menu shortcut whatever has the focus, the folder tree's Copy,
+		/// Paste and Edit among them: the grid's own keys (ItemCommandHandler) stay with the grid.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (ul.ContainsFocus && (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.V) || keyData == Keys.F2))
+			{
+				return false;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
 		internal void Initialize(ExplorerController explorer)
 		{
 			Explorer = explorer;
+			// Items are made through the New menus (ItemGridPane.CreateItem): the grid offers no new row.
+			Explorer.ItemGridPane.ItemDataGrid.DataView.AllowNew = false;
 			ResetItemFilterMenu();
 			EnableItemType();
 			EnableStatusType();
@@ -249,8 +264,21 @@ namespace Drabetro.TaskMerlin
 			}
 		}
 
+		/// <summary>
+		/// The grid shows the rows of the folder or filter in view, a filter in its own sort.
+		/// </summary>
 		private void ViewManager_CptsAttached(object sender, CptViewEventArgs e)
 		{
+			ItemCptDataGridEx grid = Explorer.ItemGridPane.ItemDataGrid;
+			grid.DataView.RowFilter = DBLayers.ViewManager.GridRowFilter;
+			if (DBLayers.ViewManager.InFilterView)
+			{
+				grid.FilterSortItems();
+			}
+			else
+			{
+				grid.ManagedSortItems();
+			}
 			Explorer.ItemGridPane.GridToolStripButton.AttachCpts();
 			// Attaching stopped the columns' editing; a running edit session takes them up again.
 			Explorer.ItemGridPane.ItemDataGrid.Inline.SetColumnEdit(true);
