@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,38 +20,46 @@ namespace Drabetro.TaskMerlin
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
 			MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-			AutoSize = true;
-			AutoSizeMode = AutoSizeMode.GrowAndShrink;
 
-			FlowLayoutPanel panel = new FlowLayoutPanel();
-			panel.FlowDirection = FlowDirection.TopDown;
-			panel.AutoSize = true;
-			panel.Padding = new Padding(12);
-			Controls.Add(panel);
-
+			// Laid out from the size of the text, the client size set before the controls are
+			// added (Mono's auto-sized flow panels put the buttons outside the box).
+			Image image = IconImage(icon);
+			int left = image == null ? 12 : 12 + image.Width + 8;
 			Label label = new Label();
-			label.AutoSize = true;
 			label.MaximumSize = new Size(400, 0);
 			label.Text = text;
-			label.Image = IconImage(icon);
-			label.ImageAlign = ContentAlignment.TopLeft;
-			if (label.Image != null)
-				label.Padding = new Padding(label.Image.Width + 8, 0, 0, 0);
-			panel.Controls.Add(label);
-
+			Size textSize = label.GetPreferredSize(new Size(400, 0));
 			option.AutoSize = true;
 			option.Text = optionText;
-			panel.Controls.Add(option);
+			int top = 12 + Math.Max(textSize.Height, image == null ? 0 : image.Height) + 12;
+			int buttonsTop = optionText == null ? top : top + option.PreferredSize.Height + 8;
+			DialogResult[] results = Results(buttons);
+			int width = Math.Max(left + Math.Max(textSize.Width, optionText == null ? 0 : option.PreferredSize.Width), 12 + results.Length * 81 - 6) + 12;
+			ClientSize = new Size(width, buttonsTop + 23 + 12);
 
-			FlowLayoutPanel buttonPanel = new FlowLayoutPanel();
-			buttonPanel.AutoSize = true;
-			panel.Controls.Add(buttonPanel);
-			foreach (DialogResult result in Results(buttons))
+			if (image != null)
+			{
+				PictureBox picture = new PictureBox();
+				picture.Image = image;
+				picture.Bounds = new Rectangle(12, 12, image.Width, image.Height);
+				Controls.Add(picture);
+			}
+			label.Bounds = new Rectangle(left, 12, textSize.Width, textSize.Height);
+			Controls.Add(label);
+
+			option.Location = new Point(left, top);
+			if (optionText != null)
+				Controls.Add(option);
+
+			int x = width - 12 - results.Length * 81 + 6;
+			foreach (DialogResult result in results)
 			{
 				Button button = new Button();
 				button.Text = result.ToString();
 				button.DialogResult = result;
-				buttonPanel.Controls.Add(button);
+				button.Bounds = new Rectangle(x, buttonsTop, 75, 23);
+				x += 81;
+				Controls.Add(button);
 				if (AcceptButton == null)
 					AcceptButton = button;
 				CancelButton = button;

@@ -113,5 +113,11 @@ namespace TaskMerlin.Tests
 		{
 			AssertLaidOut(new ReminderForm(null, layers, new ItemColumns(layers)));
 		}
+
+		[Fact]
+		public void MessageBoxImgControlsInside()
+		{
+			AssertLaidOut((Form)Activator.CreateInstance(typeof(MessageBoxImg), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { "Are you sure you want to remove the folder 'Garage' and move all its contents to the Bin?", "Confirm Item Delete", MessageBoxButtons.YesNo, MessageBoxImgIcon.Question, "Don't show this message again" }, null));
+		}
 	}
 }
