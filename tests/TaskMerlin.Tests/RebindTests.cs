@@ -62,9 +62,9 @@ namespace TaskMerlin.Tests
 			Application.Idle += check;
 			form.miToolsOptions.PerformClick();
 
-			// the summary cell of "Buy timber" opens its text box
+			// the summary cell of "Inbox", the second row of the Desktop, opens its text box
 			DataGridEx grid = form.ItemGridControl.ul;
-			grid.CurrentCell = new DataGridCell(7, 1);
+			grid.CurrentCell = new DataGridCell(1, 1);
 			Assert.Contains(grid.Controls.Cast<Control>(), control => control is TextBox && control.Visible);
 		}
 
