@@ -36,22 +36,10 @@ namespace TaskMerlin.Tests
 		[Fact]
 		public void ItemDueInsideTheShownWeekIsLoadedOneOutsideIsNot()
 		{
-			string db = Path.Combine(dir, "tasks.tmdb");
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
-			MainApp app = new MainApp();
-			app.Options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
-			app.Options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
-			DatabaseConnector.bia(app.Options, "", db);
-			MainData data = new MainData(app);
-			data.LoadData();
-			ActorCpt admin = data.DBLayers.Actor.FindCptByID(5);
-			app.Options.General.LastLoginID = admin.ID;
-			app.Options.General.AutoLoginEnabled = true;
-			app.Options.General.AutoLoginKey = admin.GeneratePCKey(admin.DBRow.Password);
 			string[] loaded;
-			using (MainForm form = new MainForm(app, data.DBLayers))
+			MainData data;
+			using (MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data))
 			{
-				form.Show();
 				Due(data.DBLayers, "Lay the base", new DateTime(2026, 12, 20));
 				Due(data.DBLayers, "Set the walls", new DateTime(2026, 12, 26, 17, 0, 0));
 				Due(data.DBLayers, "Order tiles", new DateTime(2026, 12, 27));

@@ -24,20 +24,7 @@ namespace TaskMerlin.Tests
 		public ItemGridTests()
 		{
 			Directory.CreateDirectory(dir);
-			string db = Path.Combine(dir, "tasks.tmdb");
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
-			MainApp app = new MainApp();
-			app.Options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
-			app.Options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
-			DatabaseConnector.bia(app.Options, "", db);
-			data = new MainData(app);
-			data.LoadData();
-			ActorCpt admin = data.DBLayers.Actor.FindCptByID(5);
-			app.Options.General.LastLoginID = admin.ID;
-			app.Options.General.AutoLoginEnabled = true;
-			app.Options.General.AutoLoginKey = admin.GeneratePCKey(admin.DBRow.Password);
-			form = new MainForm(app, data.DBLayers);
-			form.Show();
+			form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data);
 		}
 
 		public void Dispose()

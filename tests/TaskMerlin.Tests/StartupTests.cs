@@ -23,10 +23,13 @@ namespace TaskMerlin.Tests
 			Directory.Delete(dir, true);
 		}
 
-		MainForm OpenMainWindow(out MainData data)
+		/// <summary>
+		/// The main window on a copy of a template in dir, logged in automatically as the Administrator.
+		/// </summary>
+		internal static MainForm OpenMainWindow(string dir, string template, out MainData data)
 		{
 			string db = Path.Combine(dir, "tasks.tmdb");
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", template), db);
 			MainApp app = new MainApp();
 			app.Options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
 			app.Options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
@@ -46,7 +49,7 @@ namespace TaskMerlin.Tests
 		public void MainWindowOpensTheNewDatabaseWithItsFolders()
 		{
 			MainData data;
-			using (MainForm form = OpenMainWindow(out data))
+			using (MainForm form = OpenMainWindow(dir, "New_tmdb.dat", out data))
 			{
 				Assert.True(form.Handler.Screen.IsLoggedIn);
 				Assert.Equal("Desktop", form.FolderViewControl.FoldersTreeView.Nodes[0].Text);
@@ -68,7 +71,7 @@ namespace TaskMerlin.Tests
 					if (!(dialog is MainForm) && !(dialog is TipOfTheDayForm) && !(dialog is StartupForm) && dialog.Visible && !opened.Contains(dialog.GetType().Name)) { opened.Add(dialog.GetType().Name); dialog.Close(); }
 			};
 			Application.Idle += closeDialogs;
-			using (MainForm form = OpenMainWindow(out data))
+			using (MainForm form = OpenMainWindow(dir, "New_tmdb.dat", out data))
 			{
 				foreach (ToolStripMenuItem item in new[] { form.miFileGotoItem, form.miFileImportExport, form.miFileDatabaseProperties, form.miViewQuickNotes,
 					form.miViewReminderPopup, form.miItemRecurrence, form.miItemColumns, form.miToolsOptions, form.miToolsUsers, form.miHelpLicense, form.miHelpAbout, form.CalendarViewControl.miCalendarPrintPreview })
