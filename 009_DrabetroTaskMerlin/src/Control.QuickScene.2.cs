@@ -62,7 +62,6 @@ namespace Drabetro.TaskMerlin
 			// The binding's position, which .NET's CurrentRowIndex returns (-1 for an empty view);
 			// Mono's returns 0 there, and editing row 0 of no rows throws.
 			int currentRow = DataGrid.BindingContext[DataGrid.DataSource, DataGrid.DataMember].Position;
-System.IO.File.AppendAllText("/tmp/ef.txt", "cur="+currentRow+" vis="+DataGrid.VisibleRowCount+" handle="+DataGrid.IsHandleCreated+" bm="+DataGrid.BindingContext[DataGrid.DataSource,DataGrid.DataMember].Count+"\n"+Environment.StackTrace+"\n");
 			if(currentRow != -1)
 			{
 				ItemGridColumn column = cptGrid.Columns.FindColumnStyle(TableStyle, TaskMerlin.Columns.ItemColumn.Summary);

@@ -61,10 +61,11 @@ namespace Drabetro.TaskMerlin
       {
         case Keys.Return:
           // EndEdit runs Commit before the flag is set again, so the reopened cell starts as
-          // dirty.
+          // dirty; set after BeginEdit, as Mono's grid commits once more when the reopened row is
+          // selected, which wrote the old text to the row a sort or filter had moved there.
           DataGrid.EndEdit(this, _rowNum, false);
-          _isEditing = true;
           DataGrid.BeginEdit(this, DataGrid.CurrentRowIndex);
+          _isEditing = true;
           // Setting both outputs stops the Return key from reaching the grid and moving the row.
           eventHandled = true;
           suppressKey = true;

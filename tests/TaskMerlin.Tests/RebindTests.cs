@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -46,8 +47,7 @@ namespace TaskMerlin.Tests
 			Directory.Delete(dir, true);
 		}
 
-		[Fact]
-		public void ItemGridEditingTurnedOnInOptionsEditsACellRightAfterOK()
+		void TurnOnItemGridEditingInOptions()
 		{
 			EventHandler check = null;
 			check = delegate
@@ -61,11 +61,34 @@ namespace TaskMerlin.Tests
 			};
 			Application.Idle += check;
 			form.miToolsOptions.PerformClick();
+		}
+
+		[Fact]
+		public void ItemGridEditingTurnedOnInOptionsEditsACellRightAfterOK()
+		{
+			TurnOnItemGridEditingInOptions();
 
 			// the summary cell of "Inbox", the second row of the Desktop, opens its text box
 			DataGridEx grid = form.ItemGridControl.ul;
 			grid.CurrentCell = new DataGridCell(1, 1);
 			Assert.Contains(grid.Controls.Cast<Control>(), control => control is TextBox && control.Visible);
+		}
+
+		[Fact]
+		public void ReturnInAGridSummaryThatMovesItsRowInTheSortLeavesTheRowTakingItsPlace()
+		{
+			TurnOnItemGridEditingInOptions();
+			data.DBLayers.ViewManager.AttachItemCpt(data.DBLayers.Item.FindCptByID(7));
+			DataGridEx grid = form.ItemGridControl.ul;
+			DataView view = (DataView)grid.DataSource;
+			view.Sort = "Summary DESC";
+
+			// "Buy timber", the second row, becomes "Zinc roof" and moves to the top
+			grid.CurrentCell = new DataGridCell(1, 1);
+			DGTextBox box = grid.Controls.OfType<DGTextBox>().Single(control => control.Visible);
+			box.Text = "Zinc roof";
+			typeof(DGTextBox).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { Keys.Return });
+			Assert.Equal(new[] { "Zinc roof", "Lay the base" }, view.Cast<DataRowView>().Select(row => (string)row["Summary"]));
 		}
 
 		[Fact]
