@@ -134,11 +134,11 @@ namespace Drabetro.TaskMerlin
 
 		/// <summary>
 		/// Mono's tool strips take a menu shortcut whatever has the focus, the folder tree's Copy,
-		/// Paste and Edit among them: the grid's own keys (ItemCommandHandler) stay with the grid.
+		/// Paste, Edit and Delete among them: the grid's own keys (ItemCommandHandler) stay with the grid.
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			if (ul.ContainsFocus && (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.V) || keyData == Keys.F2))
+			if (ul.ContainsFocus && (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.V) || keyData == Keys.F2 || keyData == Keys.Delete))
 			{
 				return false;
 			}
