@@ -92,6 +92,8 @@ namespace Drabetro.TaskMerlin
          DBLayers.Item.CptStatusMessage     += new CptStatusMessageEventHandler(Item_CptStatusMessage);
          DBLayers.Item.CptMoving    += new CptMoveEventHandler(Item_CptMoving);
          DBLayers.Item.CptMoved     += new CptMoveEventHandler(Item_CptMoved);
+         DBLayers.Filter.CptRowModified   += new CptEventHandler(Filter_CptRowModified);
+         DBLayers.Filter.CptUnloaded      += new CptEventHandler(Filter_CptRowModified);
 
          DBLayers.ViewManager.CptsAttaching       += new CptViewEventHandler(ViewManager_CptsAttaching);
          DBLayers.ViewManager.CptsAttached        += new CptViewEventHandler(ViewManager_CptsAttached); 
@@ -134,6 +136,8 @@ namespace Drabetro.TaskMerlin
          DBLayers.Item.CptStatusMessage     -= new CptStatusMessageEventHandler(Item_CptStatusMessage);
          DBLayers.Item.CptMoving    -= new CptMoveEventHandler(Item_CptMoving);
          DBLayers.Item.CptMoved     -= new CptMoveEventHandler(Item_CptMoved);
+         DBLayers.Filter.CptRowModified   -= new CptEventHandler(Filter_CptRowModified);
+         DBLayers.Filter.CptUnloaded      -= new CptEventHandler(Filter_CptRowModified);
 
          DBLayers.ViewManager.CptsAttaching        -= new CptViewEventHandler(ViewManager_CptsAttaching);
          DBLayers.ViewManager.CptsAttached         -= new CptViewEventHandler(ViewManager_CptsAttached); 
@@ -316,6 +320,15 @@ namespace Drabetro.TaskMerlin
          this.FiltersPane.FilterCptViewTreeView.ReloadNodes();
          this.ItemGridPane.ItemGridControl.ResetItemFilterMenu();
          this.CalendarViewPane.CalendarViewControl.ResetItemFilterMenu();    
+      }
+
+      /// <summary>
+      /// A filter added, changed or deleted shows in the filter menus at once, whatever the view.
+      /// </summary>
+      private void Filter_CptRowModified(object sender, CptEventArgs e)
+      {
+         this.ItemGridPane.ItemGridControl.ResetItemFilterMenu();
+         this.CalendarViewPane.CalendarViewControl.ResetItemFilterMenu();
       }
 
       private void FilterView_TreeChanged(object sender, System.EventArgs e)

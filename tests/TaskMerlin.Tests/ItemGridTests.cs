@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.App;
 using Xunit;
@@ -71,6 +72,16 @@ namespace TaskMerlin.Tests
 
 			Layers.ViewManager.AttachFilterCpt(filter);
 			Assert.Equal(new[] { "Buy paint", "Paint the shed" }, GridSummaries());
+		}
+
+		[Fact]
+		public void NewFilterShowsInTheFilterMenuAtOnce()
+		{
+			ClipFilter clip = Layers.Filter.CreateClip();
+			clip.Name = "Painting";
+			FilterCpt filter = Layers.Filter.CreateComponent(Layers.Filter.Root, clip);
+
+			Assert.Contains(form.ItemGridControl.tbiFilter.DropDownItems.Cast<ToolStripItem>(), item => item.Tag == filter);
 		}
 	}
 }
