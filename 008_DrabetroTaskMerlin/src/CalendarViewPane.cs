@@ -169,7 +169,7 @@ namespace Drabetro.TaskMerlin
 					this.Explorer.ParentForm,
 					this.DBLayers);
 
-			return itemCreateUtility.Create(null, itemTypeCpt);
+			return itemCreateUtility.Create(this.DBLayers.Item.InvariantCpts.CalendarInboxCpt, itemTypeCpt, this.CalendarCpt);
 		}
 
 		/// <summary>

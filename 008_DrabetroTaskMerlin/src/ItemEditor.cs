@@ -230,9 +230,10 @@ namespace Drabetro.TaskMerlin
 
 		/// <summary>
 		/// Creates an item under the parent (the inbox when none), of the given type (the default
-		/// type when none); null when cancelled.
+		/// type when none), placed on the calendar's selected period when a calendar is given;
+		/// null when cancelled.
 		/// </summary>
-		internal ItemCpt Create(ItemCpt parentCpt, AttributeCpt itemTypeCpt)
+		internal ItemCpt Create(ItemCpt parentCpt, AttributeCpt itemTypeCpt, ItemCptCalendar calendar = null)
 		{
 			if (parentCpt == null)
 			{
@@ -243,6 +244,10 @@ namespace Drabetro.TaskMerlin
 				itemTypeCpt = DBLayers.Attributes.ItemType.DefaultCpt;
 			}
 			ClipItem clip = API.Item.CreateClip(Layer, itemTypeCpt, parentCpt);
+			if (calendar != null)
+			{
+				CalendarItemFactory.BO(calendar, clip, calendar.CreateDateType);
+			}
 			if (!ShowEditor(clip, "New Item"))
 			{
 				return null;

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.Calendar;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.App;
 using Xunit;
@@ -51,6 +53,36 @@ namespace TaskMerlin.Tests
 			}
 			data.UnloadData();
 			Assert.Equal(new[] { "Lay the base", "Set the walls" }, loaded);
+		}
+
+		/// <summary>
+		/// The calendar toolbar's New puts the new item in the calendar inbox over the selected days.
+		/// </summary>
+		[Fact]
+		public void NewItemFromTheCalendarTakesTheSelectedDays()
+		{
+			EventHandler accept = delegate
+			{
+				foreach (Form editor in Application.OpenForms.Cast<Form>().Where(f => f is ItemEditor && f.Visible).ToList())
+					editor.AcceptButton.PerformClick();
+			};
+			MainData data;
+			DateTime? start, end;
+			Application.Idle += accept;
+			using (MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data))
+			{
+				form.MonthViewControl.SetSelectionRange(new DateTime(2026, 12, 20), new DateTime(2026, 12, 26));
+				form.CalendarViewControl.Calendar.SetSelectionRange(new CalendarSelectableElement(new DateTime(2026, 12, 23)), new CalendarSelectableElement(new DateTime(2026, 12, 24)));
+				form.CalendarViewControl.NiiiNewItem.PerformButtonClick();
+				Application.Idle -= accept;
+				ItemCpt item = data.DBLayers.Item.InvariantCpts.CalendarInboxCpt.ChildList.Cast<ItemCpt>().Single();
+				start = item.DBRow.DateStart;
+				end = item.DBRow.DateEnd;
+				form.Close();
+			}
+			data.UnloadData();
+			Assert.Equal(new DateTime(2026, 12, 23), start);
+			Assert.Equal(new DateTime(2026, 12, 24, 23, 59, 0), end);
 		}
 	}
 }
