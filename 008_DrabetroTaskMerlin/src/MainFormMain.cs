@@ -373,7 +373,10 @@ namespace Drabetro.TaskMerlin
 				else if (cpt != null)
 				{
 					RepeatDateForm form = new RepeatDateForm(DBLayers, cpt);
-					form.ShowDialog();
+					if (form.ShowDialog() == DialogResult.OK)
+					{
+						API.Item.Modify(cpt);
+					}
 					form.Dispose();
 				}
 			});

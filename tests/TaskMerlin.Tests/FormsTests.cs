@@ -1,8 +1,11 @@
+extern alias Program;
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.App;
+using Program::System.Data.OleDb;
 using Xunit;
 using ItemAPI = Drabetro.TaskMerlin.API.Item;
 
@@ -86,6 +89,48 @@ namespace TaskMerlin.Tests
 			layers.LoginCpt.RefreshActorSettings();
 			Assert.Equal(!previews, layers.LoginCpt.Settings.PrintButtonPreviews);
 			Directory.Delete(dir, true);
+		}
+
+		/// <summary>
+		/// Issue 34: Item > Repeat Dates, Weekly, OK saves the item with its weekly repeat in its row's Data.
+		/// </summary>
+		[Fact]
+		public void RepeatDatesOKSavesTheRepeatToTheDatabase()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			object stored;
+			EventHandler weeklyOK = delegate
+			{
+				foreach (RepeatDateForm dialog in System.Windows.Forms.Application.OpenForms.OfType<RepeatDateForm>().Where(f => f.Visible).ToList())
+				{
+					BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+					((System.Windows.Forms.ComboBox)typeof(RepeatDateForm).GetField("cbDateStart", flags).GetValue(dialog)).SelectedIndex = 1;
+					((System.Windows.Forms.Button)typeof(RepeatDateForm).GetField("btnOK", flags).GetValue(dialog)).PerformClick();
+				}
+			};
+			using (MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data))
+			{
+				ItemCpt item = ItemAPI.Create(data.DBLayers.Item, data.DBLayers.Item.Root, data.DBLayers.Attributes.ItemType.DefaultCpt, "Water the plants");
+				item.DBRow.DateStart = new DateTime(2026, 12, 14);
+				data.DBLayers.ViewManager.AttachItemCpt(ItemAPI.Modify(item));
+				System.Windows.Forms.Application.Idle += weeklyOK;
+				form.miItemRepeatDates.PerformClick();
+				System.Windows.Forms.Application.Idle -= weeklyOK;
+				OleDbCommand command = new OleDbCommand("SELECT Data FROM Item WHERE ItemID = ?", data.DBLayers.Database.Port.Connection);
+				command.Parameters.Add(new OleDbParameter("ItemID", item.ID));
+				stored = command.ExecuteScalar();
+				form.Close();
+			}
+			data.UnloadData();
+			Directory.Delete(dir, true);
+			XmlItemSettings read = new XmlItemSettings();
+			read.Read((string)stored);
+			DBRepeatSettings repeat = new DBRepeatSettings(read.ItemSettings.Repeat);
+			Assert.Equal(RepeatType.Simple, repeat.Type);
+			Assert.Equal(TimeUnit.Weeks, repeat.IntervalUnits);
+			Assert.Equal(new DateTime(2026, 12, 14), repeat.StartDate);
 		}
 
 		class Warnings : SimpleMsgHandler
