@@ -12,11 +12,12 @@ namespace Drabetro.TaskMerlin
 		public TMConfig TMConfig { get { return Data; } }
 
 		/// <summary>
-		/// Reads the file again when it exists, so a dialog starts from the saved values.
+		/// A dialog starts from the settings held in memory: the file is read at start-up and written
+		/// on Options OK and at the end, so reading it again would lose the session's settings
+		/// (the /db: database, auto-login and its key).
 		/// </summary>
 		internal void Load()
 		{
-			if (System.IO.File.Exists(Filename)) Read();
 		}
 
 		/// <summary>

@@ -85,6 +85,24 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void OptionsDialogStartsFromTheSettingsInMemory()
+		{
+			MainData data;
+			EventHandler cancel = delegate { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) if (f is OptionsForm && f.Visible) f.Close(); };
+			Application.Idle += cancel;
+			using (MainForm form = OpenMainWindow(dir, "New_tmdb.dat", out data))
+			{
+				// my.cfg holds neither the database nor auto-login: both were set in this session only
+				form.miToolsOptions.PerformClick();
+				Application.Idle -= cancel;
+				Assert.Equal(Path.Combine(dir, "tasks.tmdb"), form.Handler.App.Options.General.DatabasePath);
+				Assert.True(form.Handler.App.Options.General.AutoLoginEnabled);
+				form.Close();
+			}
+			data.UnloadData();
+		}
+
+		[Fact]
 		public void SwitchesAreReadFromTheCommandLine()
 		{
 			StartupSettings.Parse(new[] { "/CFG:my.xml", "/reg:\"r.xml\"", "/db:srv|tasks.tmdb", "/compact:quiet", "/edit:#12", "stray" });
