@@ -323,10 +323,11 @@ namespace Drabetro.TaskMerlin
       }
 
       /// <summary>
-      /// A filter added, changed or deleted shows in the filter menus at once, whatever the view.
+      /// A filter added, changed or deleted shows in the filters pane and the filter menus at once, whatever the view.
       /// </summary>
       private void Filter_CptRowModified(object sender, CptEventArgs e)
       {
+         this.FiltersPane.FilterCptViewTreeView.ReloadNodes();
          this.ItemGridPane.ItemGridControl.ResetItemFilterMenu();
          this.CalendarViewPane.CalendarViewControl.ResetItemFilterMenu();
       }

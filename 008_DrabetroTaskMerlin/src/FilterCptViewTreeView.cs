@@ -89,19 +89,33 @@ namespace Drabetro.TaskMerlin
 
 		private void Editor_CptSaved(object sender, SavedCptEventArgs e)
 		{
-			// A new filter gets its node in this tree.
+			// A new filter gets its node in this tree, after the selected one (in the filters pane the
+			// reload on the new filter's row may have put it at the end already).
 			if (e.IsNew)
+			{
+				TreeNode node = this.FindNode(e.Cpt);
+				if (node != null) node.Remove();
 				this.AddItemNode((DBCpt)e.Cpt);
+			}
 
 			UpdateNodes();
 			CheckUpdate();
 		}
 
-		/// <summary>
-		/// Filters have no list of their own beside the view.
-		/// </summary>
 		protected override void OnManageItemList()
 		{
+			// Remember the tree and the current filter so they are back when the list closes
+			string treeState = "+(" + GetCurrentTree() + ")";
+			DBCpt selected;
+			int nIndex;
+			GetSelectedCptAndIndex(out selected, out nIndex);
+
+			App.ManageFilterListForm form = new App.ManageFilterListForm(this.DBLayers, (FilterCpt)selected);
+			form.ShowDialog();
+			form.Dispose();
+
+			this.PopulateTreeView(treeState);
+			this.SetSelectedCpt(selected, nIndex);
 		}
 
 		protected override void OnManageItemView(DBCptLayer layer, DBCpt selectedCpt, int selectedCptIndex)

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Columns;
 using Drabetro.TaskMerlin.Cpts.Filter;
 using Xunit;
@@ -84,6 +87,84 @@ namespace TaskMerlin.Tests
 
 			Assert.Contains("Write &lt;report&gt;", report.Html);
 			Assert.Contains(status.HeaderName, report.Html);
+		}
+	}
+
+	/// <summary>
+	/// The main window's Filters pane and the list of all filters, on a new database.
+	/// </summary>
+	public class FiltersPaneTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+		readonly MainData data;
+		readonly MainForm form;
+
+		public FiltersPaneTests()
+		{
+			Directory.CreateDirectory(dir);
+			form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data);
+		}
+
+		public void Dispose()
+		{
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+		}
+
+		IEnumerable<TreeNode> PaneNodes { get { return form.FilterViewControl.DesignerManager.Nodes.Cast<TreeNode>(); } }
+
+		FilterCpt NewFilter(string name)
+		{
+			ClipFilter clip = data.DBLayers.Filter.CreateClip();
+			clip.Name = name;
+			return data.DBLayers.Filter.CreateComponent(data.DBLayers.Filter.Root, clip);
+		}
+
+		[Fact]
+		public void ListOfAllFiltersOpensWithTheUsersFilters()
+		{
+			NewFilter("Painting");
+			List<string> listed = new List<string>();
+			EventHandler readList = delegate
+			{
+				ManageFilterListForm list = Application.OpenForms.OfType<ManageFilterListForm>().FirstOrDefault();
+				if (list == null || !list.Visible) return;
+				listed.AddRange(list.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(item => item.Text));
+				list.Close();
+			};
+			Application.Idle += readList;
+			// what "View list of all filters" calls on the view's tree
+			((CptViewTreeView)form.FilterViewControl.DesignerManager.Tag).ManageItemList();
+			Application.Idle -= readList;
+
+			// the core filters (search, reminders, calendar) are not listed
+			Assert.Equal(new[] { "Painting" }, listed);
+		}
+
+		[Fact]
+		public void NewFilterShowsInTheFiltersPaneAtOnce()
+		{
+			FilterCpt filter = NewFilter("Painting");
+			Assert.Single(PaneNodes, node => node.Tag == filter);
+		}
+
+		[Fact]
+		public void FilterMadeInTheFiltersPaneShowsThereOnce()
+		{
+			EventHandler fillIn = delegate
+			{
+				EditFilterForm edit = FilterEditor.ActiveEditForm;
+				if (edit == null || !edit.Visible || edit.DialogResult != DialogResult.None) return;
+				edit.Controls.OfType<TextBox>().First().Text = "Painting";
+				((Button)edit.AcceptButton).PerformClick();
+			};
+			Application.Idle += fillIn;
+			form.FilterViewControl.NewFilterButton.PerformClick();
+			Application.Idle -= fillIn;
+
+			Assert.Single(PaneNodes, node => node.Text == "Painting");
 		}
 	}
 }
