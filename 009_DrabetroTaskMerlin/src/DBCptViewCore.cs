@@ -68,13 +68,15 @@ namespace Drabetro.TaskMerlin
         }
 
         /// <summary>
-        /// Mono's grid keeps its rows when the view resets (a new filter or sort), so it is bound
-        /// again first; this handler runs before the grid's own.
+        /// Mono's grid keeps its rows when the view resets (a new filter or sort), and moves its
+        /// current cell onto the first row of an empty view before it has that row (the grid then
+        /// never moves its current cell again), so it is bound again first; this handler runs
+        /// before the grid's own.
         /// </summary>
         private void
         OnDataViewReset(object sender, ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.Reset && DataGrid.DataSource == _DataView)
+            if ((e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.ItemAdded && _DataView.Count == 1) && DataGrid.DataSource == _DataView)
             {
                 DataGrid.DataSource = null;
                 DataGrid.DataSource = _DataView;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.App;
@@ -42,9 +43,9 @@ namespace TaskMerlin.Tests
 			return view.Cast<DataRowView>().Select(row => (string)row["Summary"]).ToList();
 		}
 
-		void Create(ItemCpt folder, string summary)
+		ItemCpt Create(ItemCpt folder, string summary)
 		{
-			ItemAPI.Create(Layers.Item, folder, Layers.Attributes.ItemType.DefaultCpt, summary);
+			return ItemAPI.Create(Layers.Item, folder, Layers.Attributes.ItemType.DefaultCpt, summary);
 		}
 
 		[Fact]
@@ -82,6 +83,28 @@ namespace TaskMerlin.Tests
 			FilterCpt filter = Layers.Filter.CreateComponent(Layers.Filter.Root, clip);
 
 			Assert.Contains(form.ItemGridControl.tbiFilter.DropDownItems.Cast<ToolStripItem>(), item => item.Tag == filter);
+		}
+
+		void Grid(string method, EventArgs e)
+		{
+			typeof(DataGridEx).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ItemGridControl.ul, new object[] { e });
+		}
+
+		[Fact]
+		public void ClickedRowIsCurrentAfterAnItemIsMadeInAnEmptyView()
+		{
+			ItemCpt inbox = Layers.Item.InvariantCpts.InboxCpt;
+			Create(inbox, "One");
+			Create(inbox, "Two");
+			Create(inbox, "Three");
+			ItemCpt empty = Create(Layers.Item.Root, "Empty");
+			Layers.ViewManager.AttachItemCpt(empty);
+			Create(empty, "First");
+			Layers.ViewManager.AttachItemCpt(inbox);
+
+			System.Drawing.Rectangle cell = form.ItemGridControl.ul.GetCellBounds(2, 1);
+			Grid("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0));
+			Assert.Equal(GridSummaries()[2], ((ItemCptDataGridEx)form.ItemGridControl.ul.Tag).GetSelectedCpt().Name);
 		}
 	}
 }
