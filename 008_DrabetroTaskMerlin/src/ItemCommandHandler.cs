@@ -5,7 +5,7 @@ namespace Drabetro.TaskMerlin
 {
 	/// <summary>
 	/// The keys and the double click of the item grid: Enter or a double click opens the item,
-	/// Alt+Enter edits it, F2 switches in-place editing, Shift+Delete deletes the selected items,
+	/// Alt+Enter edits it, F2 switches in-place editing, Delete or Shift+Delete deletes the selected items,
 	/// Ctrl+C and Ctrl+V copy and paste them.
 	/// </summary>
 	internal class ItemCommandHandler : IDisposable
@@ -63,6 +63,7 @@ namespace Drabetro.TaskMerlin
 				case Keys.F2:
 					action = delegate { TaskGrid.Inline.ToggleEdit(); };
 					break;
+				case Keys.Delete:
 				case Keys.Delete | Keys.Shift:
 					action = delegate { CptControls.Explorer.Item.DeleteSelectedItems(Explorer, TaskGrid.SelectedCpts, true); };
 					break;

@@ -568,7 +568,7 @@ namespace Drabetro.TaskMerlin {
 
 		}
 		// Mono's grid takes Delete here and removes the selected rows from the view itself; .NET's
-		// leaves it to OnKeyDown, so the KeyDown handlers (Shift+Delete deletes the items) run.
+		// leaves it to OnKeyDown, so the KeyDown handlers (Delete deletes the items) run.
 		protected override bool ProcessDialogKey(Keys keyData) {
 			return (keyData & Keys.KeyCode) != Keys.Delete && base.ProcessDialogKey(keyData);
 		}

@@ -106,5 +106,24 @@ namespace TaskMerlin.Tests
 			Grid("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0));
 			Assert.Equal(GridSummaries()[2], ((ItemCptDataGridEx)form.ItemGridControl.ul.Tag).GetSelectedCpt().Name);
 		}
+
+		[Fact]
+		public void DeleteSendsTheSelectedItemsToTheBin()
+		{
+			ItemCpt inbox = Layers.Item.InvariantCpts.InboxCpt;
+			ItemCpt[] items = { Create(inbox, "One"), Create(inbox, "Two") };
+			Layers.ViewManager.AttachItemCpt(inbox);
+			form.ItemGridControl.ul.DoSelectAll();
+			EventHandler yes = delegate
+			{
+				foreach (MessageBoxImg box in Application.OpenForms.OfType<MessageBoxImg>().Where(f => f.Visible).ToList())
+					box.AcceptButton.PerformClick();
+			};
+			Application.Idle += yes;
+			Grid("OnKeyDown", new KeyEventArgs(Keys.Delete));
+			Application.Idle -= yes;
+
+			Assert.All(items, item => Assert.True(item.DBRow.Deleted && item.Parent == Layers.Item.InvariantCpts.BinCpt));
+		}
 	}
 }
