@@ -280,6 +280,10 @@ namespace Drabetro.TaskMerlin
 				grid.ManagedSortItems();
 			}
 			Explorer.ItemGridPane.GridToolStripButton.AttachCpts();
+			if (!DBLayers.ViewManager.InSearch)
+			{
+				ItemGridLabel.Text = string.Empty;
+			}
 			// Attaching stopped the columns' editing; a running edit session takes them up again.
 			Explorer.ItemGridPane.ItemDataGrid.Inline.SetColumnEdit(true);
 		}
