@@ -1,11 +1,13 @@
 extern alias Program;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.App;
 using Drabetro.TaskMerlin.Columns;
 using Drabetro.TaskMerlin.Cpts.Filter;
 using Program::System.Data.OleDb;
@@ -16,8 +18,9 @@ using ItemAPI = Drabetro.TaskMerlin.API.Item;
 namespace TaskMerlin.Tests
 {
 	/// <summary>
-	/// Saving an item edited in the preview's details and in the item editor, on a new database
-	/// (a copy of the template) logged in as its Administrator.
+	/// Saving an item edited in the preview's details, the item editor and Recurrence, on a new
+	/// database (a copy of the template) logged in as its Administrator; and in the item grid of
+	/// the example database's main window.
 	/// </summary>
 	public class ItemEditingTests : IDisposable
 	{
@@ -98,6 +101,124 @@ namespace TaskMerlin.Tests
 			DataView view = new DataView(layers.Item.DBTable.DSTable);
 			view.RowFilter = Query.GetQuery(layers.Item.Field, "concrete", false, true, false, search);
 			Assert.Equal(1, view.Count);
+		}
+
+		/// <summary>
+		/// The example database's main window with grid editing on and the given grid columns,
+		/// showing "Garden shed": "Buy timber" (item 8), then "Lay the base".
+		/// </summary>
+		static MainForm OpenGardenShedGrid(string dir, string columns, out MainData data)
+		{
+			Directory.CreateDirectory(dir);
+			MainForm form = StartupTests.OpenMainWindow(dir, "NewExample_tmdb.dat", out data);
+			DBCptLayers layers = data.DBLayers;
+			ActorCpt admin = layers.LoginCpt;
+			admin.Settings.InlineEditing = true;
+			admin.WriteSettings();
+			layers.UnBind(BindLevel.User);
+			admin.Columns = columns;
+			layers.Bind();
+			layers.ViewManager.AttachItemCpt(layers.Item.FindCptByID(7));
+			return form;
+		}
+
+		static void Close(MainForm form, MainData data, string dir)
+		{
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+		}
+
+		/// <summary>
+		/// Manage Context Types chosen in a grid Context cell opens its view once, also when the
+		/// cell's item is selected in code while the choice is handled, as the Context edit resumed
+		/// after the view does (ItemGridColumn_ComboBoxMenu.Edit).
+		/// </summary>
+		[Fact]
+		public void ManageContextTypesChosenInAGridContextCellOpensItsViewOnce()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			MainData data;
+			MainForm form = OpenGardenShedGrid(dir, "84:90,3:365", out data);
+			DataGridEx grid = form.ItemGridControl.ul;
+			grid.CurrentCell = new DataGridCell(1, 0);
+			DGComboBoxMenu combo = ((ItemGridColumn_ComboBoxMenu)grid.TableStyles[0].GridColumnStyles[0]).ColumnComboBoxMenu;
+			List<Form> opened = new List<Form>();
+			EventHandler ok = delegate
+			{
+				foreach (Form view in Application.OpenForms.OfType<ManageAttributeViewForm>().Where(f => f.Visible && !opened.Contains(f)).ToList())
+				{
+					opened.Add(view);
+					if (opened.Count == 1)
+						combo.SelectedItem = combo.SelectedItem;
+					((Button)typeof(ManageAttributeViewForm).GetField("btnOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).PerformClick();
+				}
+			};
+			Application.Idle += ok;
+			combo.FindMenuItem("Manage Context Types...", true).PerformClick();
+			Application.Idle -= ok;
+			Close(form, data, dir);
+			Assert.Single(opened);
+		}
+
+		/// <summary>
+		/// A number typed into a grid Progress cell is stored when the row is left; the keys stay
+		/// with the cell's up-down box.
+		/// </summary>
+		[Fact]
+		public void NumberTypedInAGridProgressCellIsStoredWhenTheRowIsLeft()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			MainData data;
+			MainForm form = OpenGardenShedGrid(dir, "3:365,13:60", out data);
+			DataGridEx grid = form.ItemGridControl.ul;
+			grid.CurrentCell = new DataGridCell(0, 1);
+			TextBox box = grid.Controls.OfType<Drabetro.Riverview.DGNumericUpDown>().Single(c => c.Visible).Controls.OfType<TextBox>().Single();
+			int errorBoxes = 0;
+			EventHandler closeErrorBoxes = delegate
+			{
+				foreach (Form error in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+				{
+					errorBoxes++;
+					error.Close();
+				}
+			};
+			Application.Idle += closeErrorBoxes;
+			foreach (string typed in new[] { "4", "45" })
+			{
+				object[] keyDown = { Message.Create(box.Handle, 0x100, (IntPtr)typed[typed.Length - 1], IntPtr.Zero) };
+				typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, keyDown);
+				box.Text = typed;
+			}
+			grid.CurrentCell = new DataGridCell(1, 1);
+			OleDbCommand command = new OleDbCommand("SELECT Progress FROM Item WHERE ItemID = 8", data.DBLayers.Database.Port.Connection);
+			double progress = (double)command.ExecuteScalar();
+			Close(form, data, dir);
+			Application.Idle -= closeErrorBoxes;
+			Assert.Equal(45.0, progress);
+			Assert.Equal(0, errorBoxes);
+		}
+
+		/// <summary>
+		/// Days in advance typed into Item > Recurrence are stored with the recurrence.
+		/// </summary>
+		[Fact]
+		public void DaysInAdvanceTypedInRecurrenceAreStored()
+		{
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (RecurrenceForm form = new RecurrenceForm(item))
+			{
+				form.Show();
+				((RadioButton)typeof(RecurrenceForm).GetField("rbRecurPeriod", flags).GetValue(form)).Checked = true;
+				Control days = (Control)typeof(RecurrenceForm).GetField("udDueDateDays", flags).GetValue(form);
+				days.Controls.OfType<TextBox>().Single().Text = "3";
+				((Button)typeof(RecurrenceForm).GetField("btnOK", flags).GetValue(form)).PerformClick();
+			}
+
+			OleDbCommand command = new OleDbCommand("SELECT Data FROM Item WHERE ItemID = ?", layers.Database.Port.Connection);
+			command.Parameters.Add(new OleDbParameter("ItemID", item.ID));
+			Assert.Contains("<RecurDaysBeforeDue>3</RecurDaysBeforeDue>", (string)command.ExecuteScalar());
 		}
 	}
 }

@@ -365,6 +365,7 @@ namespace Drabetro.Riverview
 			set
 			{
 				m_selectedItem = value;
+				UntaggedSelectedItem = null;
 				if(m_selectedItem != null)
 				{
 					Text = m_selectedItem.Text;
@@ -563,7 +564,7 @@ namespace Drabetro.Riverview
 		/// <summary>
 		/// The sender must be an ImageMenuItem. If only tagged items may be chosen, an untagged
 		/// item closes the menu without changing the text. It is exposed as UntaggedSelectedItem
-		/// only while SelectedValueChanged handlers run.
+		/// only while SelectedValueChanged handlers run, until SelectedItem is set.
 		/// </summary>
 		public void MenuItem_Click(object sender, EventArgs e)
 		{
@@ -1013,8 +1014,9 @@ namespace Drabetro.Riverview
 		}
 		protected override bool ProcessKeyPreview(ref Message msg)
 		{
-			// Tab is reported as handled here, so the edit box never acts on it. Navigation keys
-			// return false and skip base preview handling, so ancestors never see them first.
+			// Tab is reported as handled here, so the edit box never acts on it. Other keys return
+			// false and skip base preview handling, so ancestors never see them first (Mono's
+			// DataGrid took a typed digit for the start of a new edit and committed the box).
 			if ( msg.WParam == (IntPtr)Keys.Tab)
 				return true;
 
@@ -1033,7 +1035,7 @@ namespace Drabetro.Riverview
 				default:
 					break;
 			}
-			return base.ProcessKeyPreview(ref msg);
+			return false;
 		}
 	}
 }

@@ -55,7 +55,7 @@ namespace Drabetro.TaskMerlin.App
         private System.Windows.Forms.Button btnReset;
 		private System.Windows.Forms.HelpProvider hlpMain;
 		private System.Windows.Forms.Label lblDueDateDaysPost;
-		private System.Windows.Forms.NumericUpDown udDueDateDays;
+		private Drabetro.Riverview.NonTextNumericUpDown udDueDateDays;
 		private System.Windows.Forms.Label lblDueDateDaysPre;
 		private System.Windows.Forms.CheckBox chkResetAssignedTo;
         private System.Windows.Forms.CheckBox chkRecurFolder;
@@ -123,7 +123,7 @@ namespace Drabetro.TaskMerlin.App
             this.chkResetAssignedTo = new System.Windows.Forms.CheckBox();
             this.lblDueDateDaysPre = new System.Windows.Forms.Label();
             this.lblDueDateDaysPost = new System.Windows.Forms.Label();
-            this.udDueDateDays = new System.Windows.Forms.NumericUpDown();
+            this.udDueDateDays = new Drabetro.Riverview.NonTextNumericUpDown();
             this.chkResetContent = new System.Windows.Forms.CheckBox();
             this.chkResetStatus = new System.Windows.Forms.CheckBox();
             this.btnReset = new System.Windows.Forms.Button();
