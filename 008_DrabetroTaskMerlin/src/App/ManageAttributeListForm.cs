@@ -11,17 +11,21 @@ namespace Drabetro.TaskMerlin.App
 	/// </summary>
 	internal class ManageAttributeListForm : KryptonForm
 	{
-		private DBCptLayers DBLayers;
+		protected DBCptLayers DBLayers;
 		private AttributeCptLayer Layer;
-		private ListView lvValues;
+		protected ListView lvValues;
 
-		internal ManageAttributeListForm(DBCptLayers dbLayers, AttributeCptLayer layer, AttributeCpt selectedCpt)
+		internal ManageAttributeListForm(DBCptLayers dbLayers, AttributeCptLayer layer, AttributeCpt selectedCpt) : this(dbLayers)
 		{
-			DBLayers = dbLayers;
 			Layer = layer;
-			InitializeComponent();
 			Text = "Manage " + layer.TypeName + " List";
 			LoadValues(selectedCpt);
+		}
+
+		protected ManageAttributeListForm(DBCptLayers dbLayers)
+		{
+			DBLayers = dbLayers;
+			InitializeComponent();
 		}
 
 		private Button NewButton(string text, int y, EventHandler click)
@@ -61,7 +65,7 @@ namespace Drabetro.TaskMerlin.App
 			Name = "ManageAttributeListForm";
 		}
 
-		private void LoadValues(AttributeCpt selectedCpt)
+		protected virtual void LoadValues(DBCpt selectedCpt)
 		{
 			lvValues.SmallImageList = Layer.ImageList;
 			lvValues.Items.Clear();
@@ -73,9 +77,9 @@ namespace Drabetro.TaskMerlin.App
 			}
 		}
 
-		private AttributeCpt SelectedCpt
+		protected DBCpt SelectedCpt
 		{
-			get { return lvValues.SelectedItems.Count == 0 ? null : (AttributeCpt)lvValues.SelectedItems[0].Tag; }
+			get { return lvValues.SelectedItems.Count == 0 ? null : (DBCpt)lvValues.SelectedItems[0].Tag; }
 		}
 
 		private AttributeComponentManager Manager()
@@ -83,22 +87,22 @@ namespace Drabetro.TaskMerlin.App
 			return new AttributeComponentManager(this, DBLayers, Layer);
 		}
 
-		private void btnNew_Click(object sender, EventArgs e)
+		protected virtual void btnNew_Click(object sender, EventArgs e)
 		{
 			if (!Layer.HandleAddCustomTypes()) return;
 			LoadValues(Manager().Create(Layer.CreateClip()));
 		}
 
-		private void btnEdit_Click(object sender, EventArgs e)
+		protected virtual void btnEdit_Click(object sender, EventArgs e)
 		{
-			AttributeCpt cpt = SelectedCpt;
+			AttributeCpt cpt = (AttributeCpt)SelectedCpt;
 			if (cpt == null) return;
 			LoadValues(Manager().Edit(cpt));
 		}
 
-		private void btnDelete_Click(object sender, EventArgs e)
+		protected virtual void btnDelete_Click(object sender, EventArgs e)
 		{
-			AttributeCpt cpt = SelectedCpt;
+			AttributeCpt cpt = (AttributeCpt)SelectedCpt;
 			if (cpt == null) return;
 			Manager().Delete(cpt, true);
 			LoadValues(null);
