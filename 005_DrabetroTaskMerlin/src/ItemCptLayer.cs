@@ -294,6 +294,14 @@ namespace Drabetro.TaskMerlin
       item.Layer.DBTable.AcceptChanges();
     }
 
+    protected override void OnDeleteComponentRow(Cpt cpt) 
+    {
+      // Items linked to this one are unlinked first, in the database too; the Item_LinkedTo
+      // relation would otherwise delete them with it in memory only.
+      DBTable.ModifyRows(DBTable.ResetIDReferences(DBTable.DSTable.LinkedToItemIDColumn, cpt.ID, (int) DBItemInvariants.LinkedToNone), DBLayers.SafeLoginCptID, DBLayers.SafeHostCptID);
+      base.OnDeleteComponentRow(cpt);
+    }
+
     public ItemCpt HandleCptRowException(ItemCptRowException ex) 
     {
       return (ItemCpt) base.HandleCptRowException(ex);

@@ -1,3 +1,4 @@
+extern alias Program;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,6 +9,7 @@ using System.Windows.Forms;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.App;
 using Xunit;
+using Program::System.Data.OleDb;
 using ItemAPI = Drabetro.TaskMerlin.API.Item;
 
 namespace TaskMerlin.Tests
@@ -113,17 +115,37 @@ namespace TaskMerlin.Tests
 			ItemCpt inbox = Layers.Item.InvariantCpts.InboxCpt;
 			ItemCpt[] items = { Create(inbox, "One"), Create(inbox, "Two") };
 			Layers.ViewManager.AttachItemCpt(inbox);
+			DeleteAllWithYes();
+
+			Assert.All(items, item => Assert.True(item.DBRow.Deleted && item.Parent == Layers.Item.InvariantCpts.BinCpt));
+		}
+
+		void DeleteAllWithYes()
+		{
 			form.ItemGridControl.ul.DoSelectAll();
 			EventHandler yes = delegate
 			{
-				foreach (MessageBoxImg box in Application.OpenForms.OfType<MessageBoxImg>().Where(f => f.Visible).ToList())
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.AcceptButton != null).ToList())
 					box.AcceptButton.PerformClick();
 			};
 			Application.Idle += yes;
 			Grid("OnKeyDown", new KeyEventArgs(Keys.Delete));
 			Application.Idle -= yes;
+		}
 
-			Assert.All(items, item => Assert.True(item.DBRow.Deleted && item.Parent == Layers.Item.InvariantCpts.BinCpt));
+		[Fact]
+		public void DeleteInTheBinDeletesLinkedItemsForGood()
+		{
+			ItemCpt inbox = Layers.Item.InvariantCpts.InboxCpt;
+			ItemCpt timber = Create(inbox, "Buy timber"), layBase = Create(inbox, "Lay the base");
+			Drabetro.TaskMerlin.Cpts.Item.Link.LinkItem(layBase, timber);
+			ItemAPI.DeleteToBin(timber);
+			ItemAPI.DeleteToBin(layBase);
+			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.BinCpt);
+			DeleteAllWithYes();
+
+			OleDbCommand command = new OleDbCommand("SELECT COUNT(*) FROM Item WHERE Summary IN ('Buy timber', 'Lay the base')", Layers.Database.Port.Connection);
+			Assert.Equal(0, (int)command.ExecuteScalar());
 		}
 	}
 }
