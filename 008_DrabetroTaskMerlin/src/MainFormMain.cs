@@ -375,6 +375,8 @@ namespace Drabetro.TaskMerlin
 					RepeatDateForm form = new RepeatDateForm(DBLayers, cpt);
 					if (form.ShowDialog() == DialogResult.OK)
 					{
+						cpt.DBRow.ModifiedByID = DBLayers.LoginCpt.ID;
+						cpt.DBRow.DateModified = DateTime.Now;
 						API.Item.Modify(cpt);
 					}
 					form.Dispose();
