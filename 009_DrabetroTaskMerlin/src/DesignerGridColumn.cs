@@ -25,10 +25,10 @@ namespace Drabetro.TaskMerlin
                     EscapeFlag = true;
                     break;
                 case Keys.Return:
-                    DataGridTableStyle.EndEdit(this, _rowNum, false);
+                    DataGrid.EndEdit(this, _rowNum, false);
                     ModifyRow();
                     _isEditing = true;
-                    DataGridTableStyle.BeginEdit(this, DataGrid.CurrentRowIndex);
+                    DataGrid.BeginEdit(this, DataGrid.CurrentRowIndex);
                     handled = true;
                     b = true;
                     break;

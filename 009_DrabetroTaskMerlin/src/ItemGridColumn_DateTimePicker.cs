@@ -47,9 +47,9 @@ namespace Drabetro.TaskMerlin
 
 			switch (k) {
 				case Keys.Return:
-					DataGridTableStyle.EndEdit(this, _rowNum, false);
+					DataGrid.EndEdit(this, _rowNum, false);
+					DataGrid.BeginEdit(this, DataGrid.CurrentRowIndex); // Signals the CheckBox column that a cell has been edited.
 					_isEditing = true;
-					DataGridTableStyle.BeginEdit(this, DataGrid.CurrentRowIndex); // Signals the CheckBox column that a cell has been edited.
 					eventWasHandled = true;
 					result = true;
 					break;

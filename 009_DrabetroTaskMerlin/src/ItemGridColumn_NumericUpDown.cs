@@ -35,9 +35,9 @@ namespace Drabetro.TaskMerlin
       switch (key)
       {
         case Keys.Return:
-          DataGridTableStyle.EndEdit(this, _rowNum, false);
+          DataGrid.EndEdit(this, _rowNum, false);
+          DataGrid.BeginEdit(this, DataGrid.CurrentRowIndex);
           _isEditing = true;
-          DataGridTableStyle.BeginEdit(this, DataGrid.CurrentRowIndex);
           eventHandled = true;
           suppressKey = true;
           break;
