@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace Drabetro.TaskMerlin
@@ -14,6 +15,14 @@ namespace Drabetro.TaskMerlin
 		{
 			if (DialogKey.Process(NotifyingKeyUpEvent, e.KeyCode) != null) e.Handled = true;
 			base.OnKeyUp(e);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			bool wasChecked = Checked;
+			base.OnMouseDown(e);
+			// Mono's picker ticks its check box here without raising ValueChanged, as .NET's does.
+			if (Checked != wasChecked) OnValueChanged(EventArgs.Empty);
 		}
 	}
 }

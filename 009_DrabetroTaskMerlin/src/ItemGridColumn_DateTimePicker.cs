@@ -230,7 +230,7 @@ namespace Drabetro.TaskMerlin
 
 			SelectRow();
 
-			base.Edit (source, rowNum, bounds, readOnly, instantText==null? string.Empty: instantText, cellIsVisible);
+			base.Edit (source, rowNum, bounds, readOnly, instantText, cellIsVisible);
 
 			bool trueChecked = true;
 			System.Data.DataRow dataGridRow = GetDataGridRow(rowNum);

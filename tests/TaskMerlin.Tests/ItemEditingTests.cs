@@ -201,6 +201,35 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
+		/// A click on the empty grid Due Date cell of "Buy timber" opens the date picker, and its
+		/// check box ticked stores the field's default date when the row is left.
+		/// </summary>
+		[Fact]
+		public void TickedEmptyGridDueDateCellIsStoredWhenTheRowIsLeft()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			MainData data;
+			MainForm form = OpenGardenShedGrid(dir, "3:365,55:120", out data);
+			DataGridEx grid = form.ItemGridControl.ul;
+			object dateDue;
+			try
+			{
+				System.Drawing.Rectangle cell = grid.GetCellBounds(0, 1);
+				MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+				mouseDown.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0) });
+				DateTimePicker picker = grid.Controls.OfType<DGDateTimePicker>().Single(c => c.Visible);
+				mouseDown.Invoke(picker, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, picker.Height / 2, 0) });
+				grid.CurrentCell = new DataGridCell(1, 1);
+				dateDue = new OleDbCommand("SELECT DateDue FROM Item WHERE ItemID = 8", data.DBLayers.Database.Port.Connection).ExecuteScalar();
+			}
+			finally
+			{
+				Close(form, data, dir);
+			}
+			Assert.Equal(DateTime.Today, ((DateTime)dateDue).Date);
+		}
+
+		/// <summary>
 		/// Days in advance typed into Item > Recurrence are stored with the recurrence.
 		/// </summary>
 		[Fact]
