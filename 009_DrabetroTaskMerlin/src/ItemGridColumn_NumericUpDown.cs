@@ -199,7 +199,11 @@ namespace Drabetro.TaskMerlin
         ColumnNumericUpDown.Visible = true;
         ColumnNumericUpDown.BringToFront();
         ColumnNumericUpDown.Focus();
-        // Attached after the value is set, so opening the editor does not count as an edit.
+        // Attached after the value is set, so opening the editor does not count as an edit; and
+        // once only, as Edit runs more than once per cell: a second handler outlived Commit's
+        // detach, so the Leave that Mono's grid raises inside the commit stored the cell again and
+        // its save moved the current row to the top.
+        ColumnNumericUpDown.ValueChanged -= new EventHandler(ColumnNumericUpDown_ValueChanged);
         ColumnNumericUpDown.ValueChanged += new EventHandler(ColumnNumericUpDown_ValueChanged);
       }
       else

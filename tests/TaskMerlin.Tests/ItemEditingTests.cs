@@ -201,6 +201,29 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
+		/// Return in the grid Progress cell of "Lay the base" stores the number for that item only
+		/// and keeps its row current.
+		/// </summary>
+		[Fact]
+		public void ReturnInAGridProgressCellKeepsTheRow()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			MainData data;
+			MainForm form = OpenGardenShedGrid(dir, "3:365,13:60", out data);
+			DataGridEx grid = form.ItemGridControl.ul;
+			grid.CurrentCell = new DataGridCell(1, 1);
+			Drabetro.Riverview.DGNumericUpDown upDown = grid.Controls.OfType<Drabetro.Riverview.DGNumericUpDown>().Single(c => c.Visible);
+			upDown.Controls.OfType<TextBox>().Single().Text = "80";
+			typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(upDown, new object[] { Keys.Return });
+			int row = grid.CurrentRowIndex;
+			OleDbConnection connection = data.DBLayers.Database.Port.Connection;
+			object timber = new OleDbCommand("SELECT Progress FROM Item WHERE ItemID = 8", connection).ExecuteScalar();
+			object laid = new OleDbCommand("SELECT Progress FROM Item WHERE ItemID = 9", connection).ExecuteScalar();
+			Close(form, data, dir);
+			Assert.Equal(new object[] { 1, 1.0, 80.0 }, new object[] { row, timber, laid });
+		}
+
+		/// <summary>
 		/// A click on the empty grid Due Date cell of "Buy timber" opens the date picker, and its
 		/// check box ticked stores the field's default date when the row is left.
 		/// </summary>
