@@ -92,7 +92,7 @@ namespace Drabetro.TaskMerlin
 			dtpEnd = DatePicker();
 			dtpDue = DatePicker();
 			dtpNotify = DatePicker();
-			udProgress = new NumericUpDown();
+			udProgress = new NumericUpDownEx();
 			udProgress.Maximum = 100;
 			chkFolder = new CheckBox();
 			chkFolder.Text = "&Folder";

@@ -92,6 +92,36 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
+		/// Issue 39: a number typed into an Options box that holds 0 is what OK stores, and one
+		/// typed above a box's maximum (100) is stored as the maximum.
+		/// </summary>
+		[Fact]
+		public void OptionsFormKeepsNumbersTypedIntoItsBoxes()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			AppOptions options = new AppOptions();
+			options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
+			layers.MsgHandler = new Warnings();
+
+			using (OptionsForm form = new OptionsForm(options, layers, layers.LoginCpt, OptionContext.Login))
+			{
+				form.OptionsSaved += delegate { };
+				form.Show();
+				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				Func<string, System.Windows.Forms.NumericUpDown> box = name => (System.Windows.Forms.NumericUpDown)typeof(OptionsForm).GetField(name, flags).GetValue(form);
+				Assert.Equal(0, box("udTimeDecimalPlaces").Value);
+				box("udTimeDecimalPlaces").Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = "3";
+				box("udValueDecimalPlaces").Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = "150";
+				((System.Windows.Forms.Button)typeof(OptionsForm).GetField("btnOK", flags).GetValue(form)).PerformClick();
+			}
+
+			Assert.Equal(3, layers.DBSettings.Fields.TimeDecimalPlaces);
+			Assert.Equal(100, layers.DBSettings.Fields.ValueDecimalPlaces);
+			Directory.Delete(dir, true);
+		}
+
+		/// <summary>
 		/// Issue 34: Item > Repeat Dates, Weekly, OK saves the item with its weekly repeat in its row's Data.
 		/// </summary>
 		[Fact]

@@ -31,7 +31,7 @@ namespace Drabetro.TaskMerlin.App
             this.chkOwnerItem = new System.Windows.Forms.CheckBox();
             this.cblImage = new Drabetro.Riverview.ComboBoxListView();
             this.chkClosed = new System.Windows.Forms.CheckBox();
-            this.udOrder = new System.Windows.Forms.NumericUpDown();
+            this.udOrder = new Drabetro.TaskMerlin.NumericUpDownEx();
             this.lblOrder = new System.Windows.Forms.Label();
             this.chkFolder = new System.Windows.Forms.CheckBox();
             this.lblImage = new System.Windows.Forms.Label();

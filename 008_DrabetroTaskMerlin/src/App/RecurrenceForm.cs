@@ -90,7 +90,7 @@ namespace Drabetro.TaskMerlin.App
             this.grpRange = new System.Windows.Forms.GroupBox();
             this.dtRangeEndBy = new System.Windows.Forms.DateTimePicker();
             this.lblRangeOccurrences = new System.Windows.Forms.Label();
-            this.udRangeEndAfter = new System.Windows.Forms.NumericUpDown();
+            this.udRangeEndAfter = new Drabetro.TaskMerlin.NumericUpDownEx();
             this.rbRangeEndBy = new System.Windows.Forms.RadioButton();
             this.rbRangeEndAfter = new System.Windows.Forms.RadioButton();
             this.rbRangeEndNever = new System.Windows.Forms.RadioButton();
@@ -105,15 +105,15 @@ namespace Drabetro.TaskMerlin.App
             this.cbRecurOnPeriod = new System.Windows.Forms.ComboBox();
             this.rbRecurOnDays = new System.Windows.Forms.RadioButton();
             this.cbRecurPeriod = new System.Windows.Forms.ComboBox();
-            this.udRecurPeriod = new System.Windows.Forms.NumericUpDown();
+            this.udRecurPeriod = new Drabetro.TaskMerlin.NumericUpDownEx();
             this.cbCompletionPeriod = new System.Windows.Forms.ComboBox();
-            this.udCompletionPeriod = new System.Windows.Forms.NumericUpDown();
+            this.udCompletionPeriod = new Drabetro.TaskMerlin.NumericUpDownEx();
             this.rbRecurPeriod = new System.Windows.Forms.RadioButton();
             this.rbCompletionPeriod = new System.Windows.Forms.RadioButton();
             this.grpSummary = new System.Windows.Forms.GroupBox();
             this.lblSummaryDesc = new System.Windows.Forms.Label();
             this.lblSummarySequence = new System.Windows.Forms.Label();
-            this.udSummarySequence = new System.Windows.Forms.NumericUpDown();
+            this.udSummarySequence = new Drabetro.TaskMerlin.NumericUpDownEx();
             this.lblSummary = new System.Windows.Forms.Label();
             this.txtSummary = new System.Windows.Forms.TextBox();
             this.chkSummary = new System.Windows.Forms.CheckBox();
