@@ -9,19 +9,20 @@ namespace Drabetro.TaskMerlin
 	internal static class CalendarItemFactory
 	{
 		/// <summary>
-		/// A due date takes the start of the selection; otherwise the selection gives the start
-		/// and the end dates.
+		/// A due date takes the earlier day of the selection; otherwise the earlier day gives the
+		/// start and the later one the end, whichever way the selection was dragged.
 		/// </summary>
 		internal static void BO(ItemCptCalendar calendar, ClipItem clip, DateFlag dateFlag)
 		{
-			DateTime start = calendar.Calendar.SelectedElementStart.Date;
+			DateTime a = calendar.Calendar.SelectedElementStart.Date, b = calendar.Calendar.SelectedElementEnd.Date;
+			DateTime start = a < b ? a : b;
 			if (dateFlag == DateFlag.Due)
 			{
 				clip.DateDue = start;
 				return;
 			}
 			clip.DateStart = start;
-			clip.DateEnd = calendar.Calendar.GetEndDateForDateInstant(calendar.Calendar.SelectedElementEnd.Date);
+			clip.DateEnd = calendar.Calendar.GetEndDateForDateInstant(a < b ? b : a);
 		}
 	}
 }

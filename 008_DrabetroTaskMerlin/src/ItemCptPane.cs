@@ -128,7 +128,7 @@ namespace Drabetro.TaskMerlin
 
 		private void OnDismissRequested(object sender, EventArgs e)
 		{
-			ForSelected("Reminder dismissed", delegate(ItemCpt cpt) { cpt.ClearReminderEvent(); cpt.CalculateReminderForCptOnly(); });
+			ForSelected("Reminder dismissed", delegate(ItemCpt cpt) { cpt.ClearReminderEvent(); cpt.CalculateReminderForCptOnly(); cpt.Layer.RefreshRemindersChanged(); });
 		}
 
 		/// <summary>

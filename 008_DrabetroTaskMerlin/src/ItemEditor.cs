@@ -244,6 +244,7 @@ namespace Drabetro.TaskMerlin
 				itemTypeCpt = DBLayers.Attributes.ItemType.DefaultCpt;
 			}
 			ClipItem clip = API.Item.CreateClip(Layer, itemTypeCpt, parentCpt);
+			clip.CreatedByID = clip.ModifiedByID = DBLayers.LoginCpt.ID;
 			if (calendar != null)
 			{
 				CalendarItemFactory.BO(calendar, clip, calendar.CreateDateType);
@@ -305,12 +306,14 @@ namespace Drabetro.TaskMerlin
 		private ItemCptCalendar Calendar { get { return Explorer.CalendarViewPane.CalendarCpt; } }
 
 		/// <summary>
-		/// The start of the calendar selection and the end of its last slot.
+		/// The earlier day of the calendar selection and the end of its later one, whichever way
+		/// it was dragged.
 		/// </summary>
 		private void SelectedRange(out DateTime start, out DateTime end)
 		{
-			start = Calendar.Calendar.SelectedElementStart.Date;
-			end = Calendar.Calendar.GetEndDateForDateInstant(Calendar.Calendar.SelectedElementEnd.Date);
+			DateTime a = Calendar.Calendar.SelectedElementStart.Date, b = Calendar.Calendar.SelectedElementEnd.Date;
+			start = a < b ? a : b;
+			end = Calendar.Calendar.GetEndDateForDateInstant(a < b ? b : a);
 		}
 
 		internal ItemCpt CreateItemInline()

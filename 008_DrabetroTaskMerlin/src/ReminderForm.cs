@@ -154,7 +154,7 @@ namespace Drabetro.TaskMerlin
 				cpt.ClearReminderEvent();
 				cpt.CalculateReminderForCptOnly();
 			}
-			RefreshData(ViewAction.Refresh);
+			DBLayers.Item.RefreshRemindersChanged();
 		}
 
 		private void btnDismissAll_Click(object sender, EventArgs e)
@@ -164,7 +164,7 @@ namespace Drabetro.TaskMerlin
 				((ItemCpt)item.Tag).ClearReminderEvent();
 				((ItemCpt)item.Tag).CalculateReminderForCptOnly();
 			}
-			RefreshData(ViewAction.Refresh);
+			DBLayers.Item.RefreshRemindersChanged();
 		}
 
 		private void ReminderForm_FormClosed(object sender, FormClosedEventArgs e)

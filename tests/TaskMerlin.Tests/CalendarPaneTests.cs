@@ -56,7 +56,8 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
-		/// The calendar toolbar's New puts the new item in the calendar inbox over the selected days.
+		/// The calendar toolbar's New puts the new item in the calendar inbox over the selected days,
+		/// from the earlier day to the later one when the selection was dragged backwards.
 		/// </summary>
 		[Fact]
 		public void NewItemFromTheCalendarTakesTheSelectedDays()
@@ -72,7 +73,7 @@ namespace TaskMerlin.Tests
 			using (MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data))
 			{
 				form.MonthViewControl.SetSelectionRange(new DateTime(2026, 12, 20), new DateTime(2026, 12, 26));
-				form.CalendarViewControl.Calendar.SetSelectionRange(new CalendarSelectableElement(new DateTime(2026, 12, 23)), new CalendarSelectableElement(new DateTime(2026, 12, 24)));
+				form.CalendarViewControl.Calendar.SetSelectionRange(new CalendarSelectableElement(new DateTime(2026, 12, 24)), new CalendarSelectableElement(new DateTime(2026, 12, 23)));
 				form.CalendarViewControl.NiiiNewItem.PerformButtonClick();
 				Application.Idle -= accept;
 				ItemCpt item = data.DBLayers.Item.InvariantCpts.CalendarInboxCpt.ChildList.Cast<ItemCpt>().Single();

@@ -97,5 +97,16 @@ namespace TaskMerlin.Tests
 			Assert.Equal(10, layers.Item.DBTable.GetCount());
 			Assert.Equal(1, layers.Item.DBTable.GetCount("Summary = 'Lay the base' AND DateDue IS NOT NULL"));
 		}
+
+		/// <summary>
+		/// The example database's progress is on the program's 0..100 scale (Garden shed 25%, Buy timber done).
+		/// </summary>
+		[Fact]
+		public void ExampleProgressIsInPercent()
+		{
+			File.Copy(Template("NewExample_tmdb.dat"), file);
+			Open();
+			Assert.Equal(new object[] { 25.0, 100.0 }, new[] { "Garden shed", "Buy timber" }.Select(name => (object)layers.Item.DBTable.DSTable.Select("Summary = '" + name + "'")[0]["Progress"]));
+		}
 	}
 }

@@ -1,6 +1,8 @@
 extern alias Program;
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Program::System.Data.OleDb;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Columns;
@@ -126,6 +128,69 @@ namespace TaskMerlin.Tests
 			Assert.Equal(new DateTime(2009, 1, 20), recur.NextDate);
 			Drabetro.TaskMerlin.Cpts.Item.Recurrence.CalculateNextDate(recur);
 			Assert.Equal(new DateTime(2009, 2, 3), recur.NextDate);
+		}
+
+		/// <summary>
+		/// File > New Item stores the new item as created and modified by the login (Administrator, 5).
+		/// </summary>
+		[Fact]
+		public void NewItemIsCreatedAndModifiedByTheLogin()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			EventHandler accept = delegate
+			{
+				foreach (Form editor in Application.OpenForms.Cast<Form>().Where(f => f is ItemEditor && f.Visible).ToList())
+					editor.AcceptButton.PerformClick();
+			};
+			MainData data;
+			object[] stamps;
+			Application.Idle += accept;
+			using (MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data))
+			{
+				form.miFileNewItem.PerformClick();
+				Application.Idle -= accept;
+				OleDbCommand command = new OleDbCommand("SELECT CreatedByID, ModifiedByID FROM Item WHERE Summary = '<new item>'", data.DBLayers.Database.Port.Connection);
+				using (OleDbDataReader reader = command.ExecuteReader())
+				{
+					reader.Read();
+					stamps = new object[] { reader.GetInt32(0), reader.GetInt32(1) };
+				}
+				form.Close();
+			}
+			data.UnloadData();
+			Directory.Delete(dir, true);
+			Assert.Equal(new object[] { 5, 5 }, stamps);
+		}
+
+		/// <summary>
+		/// The grid's reminder menu updates the reminder counts at once: Now on two selected items,
+		/// then Dismiss on one of them.
+		/// </summary>
+		[Fact]
+		public void ReminderCountsFollowSetAndDismissAtOnce()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			string set, dismissed;
+			using (MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data))
+			{
+				ItemCpt inbox = data.DBLayers.Item.InvariantCpts.InboxCpt;
+				ItemCpt call = ItemAPI.Create(data.DBLayers.Item, inbox, data.DBLayers.Attributes.ItemType.DefaultCpt, "Call Ann");
+				ItemAPI.Create(data.DBLayers.Item, inbox, data.DBLayers.Attributes.ItemType.DefaultCpt, "Write report");
+				data.DBLayers.ViewManager.AttachItemCpt(inbox);
+				form.ItemGridControl.ul.DoSelectAll();
+				form.ItemGridControl.tp.DropDownItems["miSnoozeNow"].PerformClick();
+				set = form.ItemGridControl.miAllReminders.Text;
+				((ItemCptDataGridEx)form.ItemGridControl.ul.Tag).SelectSingleCpt(call);
+				form.ItemGridControl.tp.DropDownItems["miDismiss"].PerformClick();
+				dismissed = form.ItemGridControl.miAllReminders.Text;
+				form.Close();
+			}
+			data.UnloadData();
+			Directory.Delete(dir, true);
+			Assert.Equal(new[] { "All Reminders (2)", "All Reminders (1)" }, new[] { set, dismissed });
 		}
 	}
 }

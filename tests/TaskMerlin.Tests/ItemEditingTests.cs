@@ -220,7 +220,7 @@ namespace TaskMerlin.Tests
 			object timber = new OleDbCommand("SELECT Progress FROM Item WHERE ItemID = 8", connection).ExecuteScalar();
 			object laid = new OleDbCommand("SELECT Progress FROM Item WHERE ItemID = 9", connection).ExecuteScalar();
 			Close(form, data, dir);
-			Assert.Equal(new object[] { 1, 1.0, 80.0 }, new object[] { row, timber, laid });
+			Assert.Equal(new object[] { 1, 100.0, 80.0 }, new object[] { row, timber, laid });
 		}
 
 		/// <summary>

@@ -14,12 +14,14 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 		}
 
 		/// <summary>
-		/// Stores the reminder of the actor and refreshes the item's reminder column.
+		/// Stores the reminder of the actor, refreshes the item's reminder column and tells the
+		/// reminder views.
 		/// </summary>
 		internal static bool SetReminder(ItemCpt cpt, ActorCpt actorCpt, DateTime instant)
 		{
 			bool saved = cpt.SetReminderEvent(instant, actorCpt);
 			CalculateReminderForCptOnly(cpt.Layer.DBLayers.LoginCpt, cpt);
+			cpt.Layer.RefreshRemindersChanged();
 			return saved;
 		}
 
