@@ -135,9 +135,15 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// Mono's tool strips take a menu shortcut whatever has the focus, the folder tree's Copy,
 		/// Paste, Edit and Delete among them: the grid's own keys (ItemCommandHandler) stay with the grid.
+		/// F2 in a cell editor, whose keys never reach the grid's KeyDown, ends in-place editing.
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
+			if (keyData == Keys.F2 && ul.ContainsFocus && !ul.Focused)
+			{
+				Explorer.ItemGridPane.ItemDataGrid.Inline.ToggleEdit();
+				return true;
+			}
 			if (ul.ContainsFocus && (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.V) || keyData == Keys.F2 || keyData == Keys.Delete))
 			{
 				return false;

@@ -10,7 +10,7 @@ namespace Drabetro.TaskMerlin
 	public class DGCheckBoxNumericUpDown : UserControl
 	{
 		public CheckBox chkCheckBox = new CheckBox();
-		public NumericUpDown udNumericUpDown = new NumericUpDown();
+		public Drabetro.Riverview.NonTextNumericUpDown udNumericUpDown = new Drabetro.Riverview.NonTextNumericUpDown();
 
 		internal event PreProcessKeyHandler NotifyingKeyUpEvent;
 
@@ -23,6 +23,8 @@ namespace Drabetro.TaskMerlin
 			Controls.Add(chkCheckBox);
 			chkCheckBox.KeyUp += Part_KeyUp;
 			udNumericUpDown.KeyUp += Part_KeyUp;
+			// Mono's spinner raises no KeyUp for its text box; .NET's text box raises none of its own.
+			foreach (Control part in udNumericUpDown.Controls) part.KeyUp += Part_KeyUp;
 		}
 
 		public bool Checked
@@ -35,6 +37,15 @@ namespace Drabetro.TaskMerlin
 		{
 			get { return udNumericUpDown.Value; }
 			set { udNumericUpDown.Value = value; }
+		}
+
+		/// <summary>
+		/// The keys stay with the check box and the spinner: Mono's grid took a previewed digit for
+		/// the start of a new edit of the cell and committed the spinner before the digit reached it.
+		/// </summary>
+		protected override bool ProcessKeyPreview(ref Message m)
+		{
+			return false;
 		}
 
 		private void Part_KeyUp(object sender, KeyEventArgs e)

@@ -49,8 +49,8 @@ namespace Drabetro.TaskMerlin
 			switch (k) {
 				case Keys.Return:
 					DataGrid.EndEdit(this, _rowNum, false);
-					_isEditing = true;
 					DataGrid.BeginEdit(this, DataGrid.CurrentRowIndex); // Signals the CheckBox column that a cell has been edited.
+					_isEditing = true;
 					eventWasHandled = true;
 					result = true;
 					break;
@@ -272,7 +272,10 @@ namespace Drabetro.TaskMerlin
 				numericUpDownEditor.BringToFront();
 				numericUpDownEditor.Focus();
 				// Handlers are attached only after the value and checkbox are loaded, so loading
-				// does not count as an edit.
+				// does not count as an edit; and once only, as Edit runs more than once per cell:
+				// a second pair outlived Commit's detach and stored the cell again on another row.
+				numericUpDownEditor.udNumericUpDown.ValueChanged -= new System.EventHandler(DGCheckBoxNumericUpDown_ValueChanged);
+				numericUpDownEditor.chkCheckBox.CheckedChanged -= new EventHandler(checkbox_CheckedChanged);
 				numericUpDownEditor.udNumericUpDown.ValueChanged += new System.EventHandler(DGCheckBoxNumericUpDown_ValueChanged);
 				numericUpDownEditor.chkCheckBox.CheckedChanged += new EventHandler(checkbox_CheckedChanged);
 

@@ -224,6 +224,54 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
+		/// F2 pressed in the grid's Summary cell editor ends in-place editing, so rows can be
+		/// selected again.
+		/// </summary>
+		[Fact]
+		public void F2InAGridCellEditorEndsInPlaceEditing()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			MainData data;
+			MainForm form = OpenGardenShedGrid(dir, "3:365", out data);
+			DataGridEx grid = form.ItemGridControl.ul;
+			grid.CurrentCell = new DataGridCell(1, 0);
+			DGTextBox box = grid.Controls.OfType<DGTextBox>().Single(c => c.Visible);
+			box.Focus();
+			Message f2 = Message.Create(box.Handle, 0x100, (IntPtr)Keys.F2, IntPtr.Zero);
+			box.PreProcessMessage(ref f2);
+			bool noSelect = grid.NoSelect;
+			Close(form, data, dir);
+			Assert.False(noSelect);
+		}
+
+		/// <summary>
+		/// 30 typed into the ticked grid Time Estimated cell of "Lay the base", then Return, is
+		/// stored for that item only and keeps its row current.
+		/// </summary>
+		[Fact]
+		public void NumberTypedInATickedGridTimeEstimatedCellIsStoredOnReturn()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			MainData data;
+			MainForm form = OpenGardenShedGrid(dir, "3:365,27:60", out data);
+			DataGridEx grid = form.ItemGridControl.ul;
+			grid.CurrentCell = new DataGridCell(1, 1);
+			DGCheckBoxNumericUpDown editor = grid.Controls.OfType<DGCheckBoxNumericUpDown>().Single(c => c.Visible);
+			TextBox box = editor.udNumericUpDown.Controls.OfType<TextBox>().Single();
+			MethodInfo key = typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance);
+			editor.chkCheckBox.Checked = true;
+			key.Invoke(box, new object[] { Message.Create(box.Handle, 0x100, (IntPtr)'0', IntPtr.Zero) });
+			box.Text = "30";
+			key.Invoke(box, new object[] { Message.Create(box.Handle, 0x101, (IntPtr)Keys.Return, IntPtr.Zero) });
+			int row = grid.CurrentRowIndex;
+			OleDbConnection connection = data.DBLayers.Database.Port.Connection;
+			object timber = new OleDbCommand("SELECT TimeEstimated FROM Item WHERE ItemID = 8", connection).ExecuteScalar();
+			object laid = new OleDbCommand("SELECT TimeEstimated FROM Item WHERE ItemID = 9", connection).ExecuteScalar();
+			Close(form, data, dir);
+			Assert.Equal(new object[] { 1, DBNull.Value, 30.0 }, new object[] { row, timber, laid });
+		}
+
+		/// <summary>
 		/// A click on the empty grid Due Date cell of "Buy timber" opens the date picker, and its
 		/// check box ticked stores the field's default date when the row is left.
 		/// </summary>
