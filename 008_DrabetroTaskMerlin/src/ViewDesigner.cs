@@ -392,6 +392,7 @@ namespace Drabetro.TaskMerlin
             tbBtnUp.Click += tbBtnUp_Click;
             tbBtnDown.Click += tbBtnDown_Click;
             ((CptLayer)Layer).CptRowModified += TaskMerlinForm_CptRowModified;
+            ((CptLayer)Layer).CptUnloaded += TaskMerlinForm_CptUnloaded;
         }
 
         private void TerminateMainEvents()
@@ -407,6 +408,7 @@ namespace Drabetro.TaskMerlin
             tbBtnUp.Click -= tbBtnUp_Click;
             tbBtnDown.Click -= tbBtnDown_Click;
             ((CptLayer)Layer).CptRowModified -= TaskMerlinForm_CptRowModified;
+            ((CptLayer)Layer).CptUnloaded -= TaskMerlinForm_CptUnloaded;
         }
 
         /// <summary>
@@ -416,6 +418,19 @@ namespace Drabetro.TaskMerlin
         private void TaskMerlinForm_CptRowModified(object sender, CptEventArgs args)
         {
             UpdateNewItemMenuItem();
+        }
+
+        /// <summary>
+        /// A deleted item is unloaded: its shortcut nodes leave the tree, and both shortcut menus
+        /// are rebuilt without it.
+        /// </summary>
+        private void TaskMerlinForm_CptUnloaded(object sender, CptEventArgs args)
+        {
+            for (TreeNode node = CptViewTreeView.FindNode(args.Cpt); node != null; node = CptViewTreeView.FindNode(args.Cpt))
+                node.Remove();
+            UpdateNewItemMenuItem();
+            CreateContextMenu();
+            CheckUpdate();
         }
 
         /// <summary>

@@ -166,5 +166,57 @@ namespace TaskMerlin.Tests
 
 			Assert.Single(PaneNodes, node => node.Text == "Painting");
 		}
+
+
+		static IEnumerable<ToolStripItem> Entries(ToolStripItemCollection items)
+		{
+			return items.Cast<ToolStripItem>().SelectMany(item => new[] { item }.Concat(item is ToolStripDropDownItem ? Entries(((ToolStripDropDownItem)item).DropDownItems) : new ToolStripItem[0]));
+		}
+
+		[Fact]
+		public void ContextTypeDeletedFromTheListLeavesTheViewsShortcutMenuAndTree()
+		{
+			AttributeCptLayer contexts = data.DBLayers.Attributes.Context;
+			AttributeCpt home = contexts.Root.ChildList.Cast<AttributeCpt>().Single(cpt => cpt.Name == "Home");
+			string[] shortcuts = null, nodes = null, added = null;
+			EventHandler deleteHome = delegate
+			{
+				ManageAttributeViewForm view = Application.OpenForms.OfType<ManageAttributeViewForm>().FirstOrDefault(f => f.Visible);
+				if (view == null || shortcuts != null) return;
+				ViewDesigner designer = (ViewDesigner)view.Controls.Find("vdMain", true).Single();
+				new AttributeComponentManager(view, data.DBLayers, contexts).Delete(home, false);
+				ToolStripDropDownItem shortcut = (ToolStripDropDownItem)typeof(ViewDesigner).GetField("miNewShortcut", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(designer);
+				List<ToolStripItem> entries = Entries(shortcut.DropDownItems).Where(item => item.Tag != null).ToList();
+				shortcuts = entries.Select(item => item.Text).ToArray();
+				nodes = designer.TreeView.Nodes.Cast<TreeNode>().Select(node => node.Text).ToArray();
+				entries.Single(item => item.Text == "&Office").PerformClick();
+				added = designer.TreeView.Nodes.Cast<TreeNode>().Select(node => node.Text).ToArray();
+				((Button)view.AcceptButton).PerformClick();
+			};
+			Application.Idle += deleteHome;
+			new AttributeCptViewTreeView().ManageItemView(contexts);
+			Application.Idle -= deleteHome;
+
+			Assert.DoesNotContain("&Home", shortcuts);
+			Assert.Contains("&Office", shortcuts);
+			Assert.DoesNotContain("Home", nodes);
+			Assert.Equal(nodes.Count(text => text == "Office") + 1, added.Count(text => text == "Office"));
+		}
+
+		[Fact]
+		public void FilterDeletedBesideTheShownOneLeavesItShownWithoutAWarning()
+		{
+			FilterCpt shown = NewFilter("Painting"), deleted = NewFilter("Plastering");
+			form.FilterViewControl.DesignerManager.SelectedNode = PaneNodes.Single(node => node.Tag == shown);
+			List<string> messages = new List<string>();
+			CptStatusMessageEventHandler read = (sender, e) => messages.Add(e.Message);
+			data.DBLayers.Item.CptStatusMessage += read;
+			new FilterEditor(form, data.DBLayers).Delete(deleted, false);
+			data.DBLayers.Item.CptStatusMessage -= read;
+
+			Assert.Empty(messages);
+			Assert.Same(shown, data.DBLayers.ViewManager.FilterCpt);
+		}
+
 	}
 }

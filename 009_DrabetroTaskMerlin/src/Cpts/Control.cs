@@ -259,6 +259,9 @@ namespace Drabetro.TaskMerlin.Cpts
             // children, so nothing appears. An empty string throws.
             TreeNode node = CreateTreeNodes(layer, tree, expandLevel, 0, includeMethod, descriptionMethod);
 
+            // Mono's Clear selects the next old node when it removes the selected one, raising
+            // AfterSelect for a node whose cpt may already be unloaded; .NET's Clear selects none.
+            treeView.SelectedNode = null;
             treeView.Nodes.Clear();
             if (node != null)
             {
