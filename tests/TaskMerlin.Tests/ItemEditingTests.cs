@@ -272,6 +272,34 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
+		/// 5 typed into the ticked grid Time Estimated cell of "Buy timber" holding 0, the key sent
+		/// as a keyboard does to the focused box, replaces the 0: leaving the row stores 5 for that
+		/// item only and the row moved to stays current.
+		/// </summary>
+		[Fact]
+		public void DigitTypedInAGridTimeEstimatedCellHoldingZeroReplacesIt()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			MainData data;
+			MainForm form = OpenGardenShedGrid(dir, "3:365,27:60", out data);
+			DataGridEx grid = form.ItemGridControl.ul;
+			grid.CurrentCell = new DataGridCell(0, 1);
+			DGCheckBoxNumericUpDown editor = grid.Controls.OfType<DGCheckBoxNumericUpDown>().Single(c => c.Visible);
+			editor.chkCheckBox.Checked = true;
+			grid.CurrentCell = new DataGridCell(1, 1);
+			grid.CurrentCell = new DataGridCell(0, 1);
+			TextBox box = editor.udNumericUpDown.Controls.OfType<TextBox>().Single(c => c.Focused);
+			typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)'5', IntPtr.Zero) });
+			grid.CurrentCell = new DataGridCell(1, 1);
+			int row = grid.CurrentRowIndex;
+			OleDbConnection connection = data.DBLayers.Database.Port.Connection;
+			object timber = new OleDbCommand("SELECT TimeEstimated FROM Item WHERE ItemID = 8", connection).ExecuteScalar();
+			object laid = new OleDbCommand("SELECT TimeEstimated FROM Item WHERE ItemID = 9", connection).ExecuteScalar();
+			Close(form, data, dir);
+			Assert.Equal(new object[] { 1, 5.0, DBNull.Value }, new object[] { row, timber, laid });
+		}
+
+		/// <summary>
 		/// A click on the empty grid Due Date cell of "Buy timber" opens the date picker, and its
 		/// check box ticked stores the field's default date when the row is left.
 		/// </summary>

@@ -918,10 +918,14 @@ namespace Drabetro.Riverview
 			UpdateEditText(true);
 			base.OnLeave(e);
 		}
-		protected override void OnEnter(EventArgs e)
+		/// <summary>
+		/// On every focus, not only on Enter, the text is selected so typing replaces it: a grid
+		/// cell's spinner keeps the focus while its Edit rewrites the text, which drops the selection.
+		/// </summary>
+		protected override void OnGotFocus(EventArgs e)
 		{
 			this.Select(0, base.Text.Length);
-			base.OnEnter(e);
+			base.OnGotFocus(e);
 		}
 		/// <summary>
 		/// Overridden so that base validation runs only on leave.
