@@ -6,7 +6,7 @@ namespace Drabetro.TaskMerlin
 	/// <summary>
 	/// Numeric spinner hosted as a grid editing control; its formatted value is the decimal Value.
 	/// </summary>
-	public class NumericUpDownEditingControl : NumericUpDown, IDataGridViewEditingControl
+	public class NumericUpDownEditingControl : NumericUpDownEx, IDataGridViewEditingControl
 	{
 		private DataGridView dataGridView;
 		private bool valueChanged = false;
@@ -81,6 +81,10 @@ namespace Drabetro.TaskMerlin
 
 		public void PrepareEditingControlForEdit(bool selectAll)
 		{
+			// Mono's grid leaves the focus to the editing control (its own text box takes it here);
+			// a spinner never focused is never left, and leaving it is what saves the cell.
+			Focus();
+			if (selectAll) Select(0, Text.Length);
 		}
 
 		/// <summary>

@@ -1,7 +1,13 @@
+extern alias Program;
 using System;
 using System.ComponentModel;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Drabetro.Riverview;
+using Drabetro.TaskMerlin;
+using Program::System.Data.OleDb;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Xunit;
@@ -61,6 +67,33 @@ namespace TaskMerlin.Tests
 			args = new object[] { DBNull.Value, new FormattedTimeSpan(TimeSpan.Zero, TimeSpanFormat.Hours), null, null };
 			Assert.True((bool)getValue.Invoke(null, args));
 			Assert.Equal(TimeSpan.Zero, args[2]);
+		}
+
+		/// <summary>
+		/// 5 typed into the preview details' Progress cell of "Lay the base", which holds 0, is
+		/// stored when the edit ends.
+		/// </summary>
+		[Fact]
+		public void NumberTypedInTheDetailsProgressCellIsStored()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			MainForm form = StartupTests.OpenMainWindow(dir, "NewExample_tmdb.dat", out data);
+			data.DBLayers.ViewManager.AttachItemCpt(data.DBLayers.Item.FindCptByID(9));
+			TreeGridView sheet = (TreeGridView)form.ItemPreviewControl.PropertiesEditorPane.TreeGridView;
+			foreach (TreeGridNode group in sheet.Nodes)
+				group.Expand();
+			sheet.CurrentCell = sheet.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).OfType<NumericUpDownCell>().Single();
+			TextBox box = sheet.EditingControl.Controls.OfType<TextBox>().Single();
+			box.Text = "5";
+			typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { Keys.Return });
+			object progress = new OleDbCommand("SELECT Progress FROM Item WHERE ItemID = 9", data.DBLayers.Database.Port.Connection).ExecuteScalar();
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+			Assert.Equal(5.0, progress);
 		}
 
 		[Fact]
