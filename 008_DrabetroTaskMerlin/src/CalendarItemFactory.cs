@@ -9,20 +9,31 @@ namespace Drabetro.TaskMerlin
 	internal static class CalendarItemFactory
 	{
 		/// <summary>
-		/// A due date takes the earlier day of the selection; otherwise the earlier day gives the
-		/// start and the later one the end, whichever way the selection was dragged.
+		/// A due date takes the start of the selection; otherwise the selection gives the start
+		/// and the end dates.
 		/// </summary>
 		internal static void BO(ItemCptCalendar calendar, ClipItem clip, DateFlag dateFlag)
 		{
-			DateTime a = calendar.Calendar.SelectedElementStart.Date, b = calendar.Calendar.SelectedElementEnd.Date;
-			DateTime start = a < b ? a : b;
+			DateTime start, end;
+			SelectedRange(calendar, out start, out end);
 			if (dateFlag == DateFlag.Due)
 			{
 				clip.DateDue = start;
 				return;
 			}
 			clip.DateStart = start;
-			clip.DateEnd = calendar.Calendar.GetEndDateForDateInstant(a < b ? b : a);
+			clip.DateEnd = end;
+		}
+
+		/// <summary>
+		/// The earlier day of the calendar selection and the end of its later one, whichever way
+		/// it was dragged.
+		/// </summary>
+		internal static void SelectedRange(ItemCptCalendar calendar, out DateTime start, out DateTime end)
+		{
+			DateTime a = calendar.Calendar.SelectedElementStart.Date, b = calendar.Calendar.SelectedElementEnd.Date;
+			start = a < b ? a : b;
+			end = calendar.Calendar.GetEndDateForDateInstant(a < b ? b : a);
 		}
 	}
 }

@@ -305,17 +305,6 @@ namespace Drabetro.TaskMerlin
 
 		private ItemCptCalendar Calendar { get { return Explorer.CalendarViewPane.CalendarCpt; } }
 
-		/// <summary>
-		/// The earlier day of the calendar selection and the end of its later one, whichever way
-		/// it was dragged.
-		/// </summary>
-		private void SelectedRange(out DateTime start, out DateTime end)
-		{
-			DateTime a = Calendar.Calendar.SelectedElementStart.Date, b = Calendar.Calendar.SelectedElementEnd.Date;
-			start = a < b ? a : b;
-			end = Calendar.Calendar.GetEndDateForDateInstant(a < b ? b : a);
-		}
-
 		internal ItemCpt CreateItemInline()
 		{
 			return CreateItemInline(string.Empty, false);
@@ -342,7 +331,7 @@ namespace Drabetro.TaskMerlin
 		internal ItemCpt SetItemDateRange(ItemCpt cpt, AttributeCpt itemTypeCpt, string changeReason)
 		{
 			DateTime start, end;
-			SelectedRange(out start, out end);
+			CalendarItemFactory.SelectedRange(Calendar, out start, out end);
 			cpt.DBRow.BeginEdit();
 			if (itemTypeCpt != null)
 			{
