@@ -82,7 +82,8 @@ namespace Drabetro.TaskMerlin
 
 		/// <summary>
 		/// A new item links to none, is created and modified by the System actor and is black on
-		/// white; the layer's CreateClip fills in its type, attributes and people.
+		/// white; the layer's CreateClip fills in its type, attributes and people, and takes the login
+		/// as its creator and modifier.
 		/// </summary>
 		public ClipItem()
 		{

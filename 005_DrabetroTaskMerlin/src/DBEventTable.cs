@@ -307,14 +307,14 @@ namespace Drabetro.TaskMerlin
             if (eventRow == null)
             {
                 dbEventRow = this.AddBrandNewReminder(actorID, itemID, eventDate);
-                dbEventRow.Add(computerID, userID);
+                dbEventRow.Add(userID, computerID);
             }
             else
             {
                 dbEventRow = new DBEventRow(this, eventRow);
                 dbEventRow.BeginEdit();
                 dbEventRow.EventDate = eventDate;
-                dbEventRow.Modify(computerID, userID);
+                dbEventRow.Modify(userID, computerID);
                 // A failed Modify is retried once after MakeOK. If the row was deleted elsewhere
                 // (Defunct) a new reminder is added; if it was changed elsewhere (Stale) the edit
                 // is applied again to the refreshed row.
@@ -324,12 +324,12 @@ namespace Drabetro.TaskMerlin
                     if (dbEventRow.State == DBRowState.Defunct)
                     {
                         dbEventRow = this.AddBrandNewReminder(actorID, itemID, eventDate);
-                        dbEventRow.Add(computerID, userID);
+                        dbEventRow.Add(userID, computerID);
                     }
                     else if (dbEventRow.State == DBRowState.Stale)
                     {
                         dbEventRow.EventDate = eventDate;
-                        dbEventRow.Modify(computerID, userID);
+                        dbEventRow.Modify(userID, computerID);
                     } //if
                 } //if
             } //if
@@ -359,13 +359,13 @@ namespace Drabetro.TaskMerlin
                 return(false);
             } //if
             dbEventRow = new DBEventRow(this, eventRow);
-            dbEventRow.Delete(computerID, userID);
+            dbEventRow.Delete(userID, computerID);
             // The first Delete can fail when the row is stale. MakeOK refreshes the row so the
             // second attempt is checked against current values.
             if (!dbEventRow.OK)
             {
                 dbEventRow.MakeOK();
-                dbEventRow.Delete(computerID, userID);
+                dbEventRow.Delete(userID, computerID);
                 if (!dbEventRow.OK)
                 {
                     dbEventRow.ShowError();

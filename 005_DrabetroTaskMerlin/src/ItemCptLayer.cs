@@ -230,6 +230,7 @@ namespace Drabetro.TaskMerlin
       clip.OwnedByID = login.Settings.InheritOwnedBy ? parentCpt.OwnedByCpt.ID : login.DefaultOwnedByCpt.ID;
       clip.AssignedToID = login.Settings.InheritAssignedTo ? parentCpt.AssignedToCpt.ID : login.DefaultAssignedToCpt.ID;
       clip.ContactID = login.Settings.InheritContact ? parentCpt.ContactCpt.ID : login.DefaultContactCpt.ID;
+      clip.CreatedByID = clip.ModifiedByID = login.ID;
 
       clip.Summary = "<new item>";
       return clip;

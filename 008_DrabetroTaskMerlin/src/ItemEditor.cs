@@ -244,7 +244,6 @@ namespace Drabetro.TaskMerlin
 				itemTypeCpt = DBLayers.Attributes.ItemType.DefaultCpt;
 			}
 			ClipItem clip = API.Item.CreateClip(Layer, itemTypeCpt, parentCpt);
-			clip.CreatedByID = clip.ModifiedByID = DBLayers.LoginCpt.ID;
 			if (calendar != null)
 			{
 				CalendarItemFactory.BO(calendar, clip, calendar.CreateDateType);

@@ -62,6 +62,18 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void ItemCreatedThroughTheApiIsCreatedAndModifiedByTheLogin()
+		{
+			using (Database database = Database.Connect(file))
+			using (LoginSession session = Login(database))
+			{
+				ItemCpt item = session.Items.CreateCpt(session.Items.DesktopCpt);
+				item.Save();
+				Assert.Equal(new[] { 5, 5 }, new[] { item.C.DBRow.CreatedByID, item.C.DBRow.ModifiedByID });
+			}
+		}
+
+		[Fact]
 		public void OnlyActorsWhoMayLogOnAreLoginUsers()
 		{
 			using (Database database = Database.Connect(file))

@@ -99,6 +99,23 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
+		/// A reminder set on an item is stamped by the login (Administrator, 5) on this computer.
+		/// </summary>
+		[Fact]
+		public void ReminderIsStampedByTheLoginOnThisComputer()
+		{
+			File.Copy(Template("NewExample_tmdb.dat"), file);
+			Open();
+			int itemID = (int)layers.Item.DBTable.DSTable.Select("Summary = 'Lay the base'")[0]["ItemID"];
+			layers.Item.FindCptByID(itemID).SetReminderEvent(new DateTime(2027, 4, 5, 6, 7, 0));
+			int hostID = layers.HostCpt.ID;
+
+			Open();
+			var row = layers.Database.Tables.Event.FindRow(5, itemID);
+			Assert.Equal(new[] { 5, hostID }, new[] { row.ActorIDStamp, row.ComputerIDStamp });
+		}
+
+		/// <summary>
 		/// The example database's progress is on the program's 0..100 scale (Garden shed 25%, Buy timber done).
 		/// </summary>
 		[Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using Infragistics.Win.UltraWinSchedule;
 using Xunit;
 
@@ -55,6 +56,17 @@ namespace TaskMerlin.Tests
 			team.Recurrence = recurrence;
 
 			Assert.Equal(new[] { "2026-12-08 10:00 {unassigned_owner}", "2027-01-12 10:00 {unassigned_owner}", "2027-02-09 10:00 {unassigned_owner}" }, Starts(new DateTime(2026, 12, 1), new DateTime(2027, 6, 1)));
+		}
+
+		[Fact]
+		public void ASubsetReadThroughIEnumerableGivesWhatItsIndexerGives()
+		{
+			calendar.Appointments.Add(new DateTime(2026, 12, 14, 9, 0, 0), "Stand-up");
+			calendar.Appointments.Add(new DateTime(2026, 12, 15, 9, 0, 0), "Review");
+			AppointmentsSubsetCollection subset = calendar.GetAppointmentsInRange(new DateTime(2026, 12, 1), new DateTime(2026, 12, 31));
+			List<Appointment> read = subset.Cast<Appointment>().ToList();
+
+			Assert.Equal(new[] { subset[0], subset[1] }, read);
 		}
 
 		[Fact]

@@ -83,9 +83,11 @@ namespace Infragistics.Shared
 			this.List.CopyTo(array, index);
 		}
 
+		// Through the collection's own Count and GetItem, so it reads as its indexer does.
 		public IEnumerator GetEnumerator()
 		{
-			return this.List.GetEnumerator();
+			for (int i = 0; i < this.Count; i++)
+				yield return this.GetItem(i);
 		}
 
 		bool ICollection.IsSynchronized { get { return false; } }
