@@ -51,9 +51,9 @@ namespace Drabetro.TaskMerlin
 			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			if (CurrentCpt == null) return;
 
-			// Times are not percentages: no upper bound, two decimals.
+			// Times are not percentages: no upper bound, the decimals set for times (as the grid's time column).
 			EditingControl.Maximum = decimal.MaxValue;
-			EditingControl.DecimalPlaces = 2;
+			EditingControl.DecimalPlaces = DBLayers.DBSettings.Fields.TimeDecimalPlaces;
 			EditingControl.Value = (Value == null || Value == DBNull.Value) ? 0 : Convert.ToDecimal(Value);
 		}
 

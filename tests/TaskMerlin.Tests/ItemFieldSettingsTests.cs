@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Drabetro.Riverview;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Data;
 using Xunit;
@@ -48,6 +50,32 @@ namespace TaskMerlin.Tests
 				DataItemCpt item = session.Items.DesktopCpt.Cpts.Find(cpt => cpt.ItemID == itemID);
 				Assert.Equal(statusID, item.StatusTypeCpt.StatusTypeID);
 			}
+		}
+
+		/// <summary>
+		/// With 3 time decimal places, the preview details' Time Estimated editor of "Lay the base"
+		/// shows its 1.125 as 1.125, as the grid's time column does.
+		/// </summary>
+		[Fact]
+		public void DetailsTimeCellTakesTheTimeDecimalPlaces()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			MainForm form = StartupTests.OpenMainWindow(dir, "NewExample_tmdb.dat", out data);
+			data.DBLayers.DBSettings.Fields.TimeDecimalPlaces = 3;
+			data.DBLayers.Item.FindCptByID(9).DBRow.DSRow["TimeEstimated"] = 1.125;
+			data.DBLayers.ViewManager.AttachItemCpt(data.DBLayers.Item.FindCptByID(9));
+			TreeGridView sheet = (TreeGridView)form.ItemPreviewControl.PropertiesEditorPane.TreeGridView;
+			foreach (TreeGridNode group in sheet.Nodes)
+				group.Expand();
+			sheet.CurrentCell = sheet.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).OfType<CheckBoxNumericUpDownCell>().Single(c => 1.125.Equals(c.Value));
+			string shown = sheet.EditingControl.Text;
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+			Assert.Equal("1.125", shown);
 		}
 
 		/// <summary>
