@@ -63,6 +63,9 @@ namespace Drabetro.TaskMerlin.App
 			// Summary/Content column styles only apply if this is exactly "ArrayList".
 			dgImportTableStyle.MappingName = "ArrayList";
 			colSummary.Width = 150;
+			// Tab only moves between cells. Mono's cell boxes accept it as text: its character then reached the box
+			// just left and marked it edited, and Mono's grid stored that box's old text into the next row it entered.
+			colSummary.TextBox.AcceptsTab = colContent.TextBox.AcceptsTab = false;
 			SetColumnWidths();
 			dgImport.DataSource = this.ItemList;
 
