@@ -79,10 +79,12 @@ namespace Drabetro.TaskMerlin
 									CalendarCpt);
 			this.SetReminder.Initialize();
 			this.TaskPane.Initialize();
+			this.CalendarCpt.Calendar.ItemCreated += new Calendar.CalendarItemEventHandler(Calendar_ItemCreated);
 		}
 
 		internal void Terminate()
 		{
+			this.CalendarCpt.Calendar.ItemCreated -= new Calendar.CalendarItemEventHandler(Calendar_ItemCreated);
 			this.SetReminder.Terminate();
 			this.TaskPane.Terminate();
 
@@ -236,6 +238,16 @@ namespace Drabetro.TaskMerlin
 																		this.DBLayers);
 
 			return itemCreateUtility.CreateItemInline( name, markComplete );
+		}
+
+		/// <summary>
+		/// The text typed into the calendar becomes a new item over the selected days; the calendar
+		/// then shows the stored item.
+		/// </summary>
+		private void Calendar_ItemCreated(object sender, CalendarItemEventArgs e)
+		{
+			this.BeginInlineItem(e.Item.Text, false);
+			this.EndInlineEdit();
 		}
 
 		internal void EndInlineEdit()

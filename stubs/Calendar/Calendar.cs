@@ -39,6 +39,7 @@ namespace System.Windows.Forms.Calendar
 		private CalendarItem _editItem, _hoverItem, _dragItem;
 		private TextBox _editBox;
 		private DateTime? _dragDay, _selectDay;
+		private bool _creating;
 
 		public Calendar()
 		{
@@ -49,6 +50,7 @@ namespace System.Windows.Forms.Calendar
 
 		public event CalendarLoadEventHandler LoadItems;
 		public event CalendarItemCancelEventHandler ItemCreating;
+		public event CalendarItemEventHandler ItemCreated;
 		public event CalendarItemEventHandler ItemDoubleClick;
 		public event CalendarItemEventHandler ItemSelected;
 		public event CalendarItemEventHandler ItemDatesChanged;
@@ -78,10 +80,12 @@ namespace System.Windows.Forms.Calendar
 		/// <summary>Shows the days from start to end (the view ends at the last second of its day) and has the items for them loaded anew.</summary>
 		public void SetViewRange(DateTime start, DateTime end)
 		{
+			// Loading the days shown anew keeps the days selected on them.
+			if (start.Date != _viewStart || end.Date != _viewEnd.Date)
+				SelectedElementStart = SelectedElementEnd = null;
 			_viewStart = start.Date;
 			_viewEnd = end.Date.Add(new TimeSpan(23, 59, 59));
 			_items.Clear();
-			SelectedElementStart = SelectedElementEnd = null;
 			if (LoadItems != null)
 				LoadItems(this, new CalendarLoadEventArgs(this, _viewStart, _viewEnd));
 			_renderer.PerformLayout();
@@ -148,6 +152,7 @@ namespace System.Windows.Forms.Calendar
 		{
 			if (_editItem == null)
 				return;
+			CalendarItem item = _editItem;
 			if (!cancel)
 				_editItem.Text = _editBox.Text;
 			_editBox.KeyDown -= EditBox_KeyDown;
@@ -155,6 +160,12 @@ namespace System.Windows.Forms.Calendar
 			_editBox.Dispose();
 			_editBox = null;
 			_editItem = null;
+			// A new item typed in is reported once its text is ended; cancelled, it goes.
+			if (_creating && cancel)
+				_items.Remove(item);
+			else if (_creating && ItemCreated != null)
+				ItemCreated(this, new CalendarItemEventArgs(item));
+			_creating = false;
 			Invalidate();
 		}
 
@@ -263,6 +274,12 @@ namespace System.Windows.Forms.Calendar
 				ItemDoubleClick(this, new CalendarItemEventArgs(item));
 		}
 
+		/// <summary>Characters typed without Alt are the calendar's while it takes new items, not mnemonics of the form.</summary>
+		protected override bool IsInputChar(char charCode)
+		{
+			return AllowNew && (ModifierKeys & Keys.Alt) == 0 || base.IsInputChar(charCode);
+		}
+
 		/// <summary>Typing on a selected range of days starts a new item there.</summary>
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
@@ -279,6 +296,7 @@ namespace System.Windows.Forms.Calendar
 			_items.Add(item);
 			_renderer.PerformLayout();
 			ActivateEditMode(item, false);
+			_creating = _editItem == item;
 			if (_editBox != null)
 			{
 				_editBox.Text = e.KeyChar.ToString();

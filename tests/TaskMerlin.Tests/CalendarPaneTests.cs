@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Calendar;
 using Drabetro.TaskMerlin;
@@ -29,6 +30,16 @@ namespace TaskMerlin.Tests
 			ItemCpt item = ItemAPI.Create(layers.Item, layers.Item.Root, layers.Attributes.ItemType.DefaultCpt, summary);
 			item.DBRow.DateDue = due;
 			ItemAPI.Modify(item);
+		}
+
+		/// <summary>
+		/// Sends a key message as the message loop does: pre-processing first, then the control's own.
+		/// </summary>
+		static void Key(Control control, int msg, int key)
+		{
+			Message m = Message.Create(control.Handle, msg, (IntPtr)key, IntPtr.Zero);
+			if (control.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+				typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { m });
 		}
 
 		/// <summary>
@@ -84,6 +95,42 @@ namespace TaskMerlin.Tests
 			data.UnloadData();
 			Assert.Equal(new DateTime(2026, 12, 23), start);
 			Assert.Equal(new DateTime(2026, 12, 24, 23, 59, 0), end);
+		}
+
+		/// <summary>
+		/// With calendar editing on, "Trip" typed over the days selected from Tue 15 back to Sun 13,
+		/// then Return, is stored in the calendar inbox from the 13th's midnight to the 15th's evening,
+		/// and the bar shown is the stored item; "Swim" typed then Escape stores none.
+		/// </summary>
+		[Fact]
+		public void ItemTypedIntoTheCalendarIsStoredOverTheSelectedDays()
+		{
+			MainData data;
+			object[] expected, stored;
+			using (MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data))
+			{
+				data.DBLayers.LoginCpt.Settings.CalendarEditing = true;
+				data.DBLayers.UnBind(BindLevel.User);
+				data.DBLayers.Bind();
+				form.kwcItems.SelectedPage = form.kpCalendar;
+				form.MonthViewControl.SetSelectionRange(new DateTime(2026, 12, 13), new DateTime(2026, 12, 19));
+				System.Windows.Forms.Calendar.Calendar calendar = form.CalendarViewControl.Calendar;
+				calendar.SetSelectionRange(new CalendarSelectableElement(new DateTime(2026, 12, 15)), new CalendarSelectableElement(new DateTime(2026, 12, 13)));
+				foreach (string typed in new[] { "Trip\r", "Swim\x1b" })
+				{
+					Key(calendar, 0x102, typed[0]);
+					TextBox box = calendar.Controls.OfType<TextBox>().Single();
+					foreach (char c in typed.Substring(1, 3))
+						Key(box, 0x102, c);
+					Key(box, 0x100, typed[4]);
+				}
+				ItemCpt item = data.DBLayers.Item.InvariantCpts.CalendarInboxCpt.ChildList.Cast<ItemCpt>().Single();
+				expected = new object[] { "Trip", data.DBLayers.Attributes.ItemType.DefaultCalendarCpt.ID, new DateTime(2026, 12, 13), new DateTime(2026, 12, 15, 23, 59, 0), item };
+				stored = new object[] { item.Name, item.DBRow.ItemTypeID, item.DBRow.DateStart, item.DBRow.DateEnd, calendar.Items.Single().Tag };
+				form.Close();
+			}
+			data.UnloadData();
+			Assert.Equal(expected, stored);
 		}
 	}
 }
