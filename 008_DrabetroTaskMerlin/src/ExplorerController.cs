@@ -809,11 +809,15 @@ namespace Drabetro.TaskMerlin
                this.ItemPreviewPane.Inline.BeginEdit();
             }
 
-            // Saved selection and startup tips apply only when the interface is newly created; a
-            // reload instead reloads repeats.
+            // The saved selection is restored before the focus follows it: with the home item
+            // when the interface is newly created, without it on a reload.
             if (createNeeded)
             {
                ExplorerSelectionState.RestoreSelection(this, actorCpt, true);
+            }
+            else
+            {
+               StartupManager.LoadRepeats();
             }
 
             if (this.ItemGridPane.ItemDataGrid.SelectedCpts.Count > 0)
@@ -838,11 +842,6 @@ namespace Drabetro.TaskMerlin
                this.TipOfTheDay.ShowAtStartup();
                this.QuickNotes.ShowOnLogin();
                this.ItemGridPane.Reminder.ShowDueReminders(true);
-            }
-
-            if (!createNeeded)
-            {
-               StartupManager.LoadRepeats();
             }
 
             // History starts empty so Back cannot reach navigation from before this load.

@@ -91,6 +91,34 @@ namespace TaskMerlin.Tests
 			Assert.Empty(Nodes(folders.FoldersTreeView.Nodes[0].Nodes[0].Nodes));
 		}
 
+		[Fact]
+		public void CustomizeColumnsOKLeavesTheFolderShownWithTheFocusOnIt()
+		{
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			ItemCpt calendar = data.DBLayers.Item.FindCptByID(3);
+			((ItemCptTreeView)typeof(FolderViewControl).GetField("CptTreeView", flags).GetValue(form.FolderViewControl)).SetSelectedCpt(calendar);
+			EventHandler addItemColumn = null;
+			addItemColumn = delegate
+			{
+				CustomizeColumnsForm columns = Application.OpenForms.OfType<CustomizeColumnsForm>().FirstOrDefault();
+				if (columns == null || !columns.Visible) return;
+				Application.Idle -= addItemColumn;
+				ListBox available = (ListBox)typeof(CustomizeColumnsForm).GetField("lbAvailable", flags).GetValue(columns);
+				available.SelectedItem = available.Items.Cast<object>().Single(item => item.ToString() == "#Item");
+				((Button)typeof(CustomizeColumnsForm).GetField("btnAdd", flags).GetValue(columns)).PerformClick();
+				((Button)typeof(CustomizeColumnsForm).GetField("btnOK", flags).GetValue(columns)).PerformClick();
+			};
+			Application.Idle += addItemColumn;
+			form.miItemColumns.PerformClick();
+
+			// the reload shows the folder with the new column, and the focus goes to the folder tree, not to
+			// the Filters pane (whose first filter it then showed once the window was activated again)
+			Assert.Same(calendar, data.DBLayers.ViewManager.ItemCpt);
+			Assert.Contains("#Item", form.ItemGridControl.ul.TableStyles[0].GridColumnStyles.Cast<DataGridColumnStyle>().Select(column => column.HeaderText));
+			Assert.Equal("Calendar", form.FolderViewControl.FoldersTreeView.SelectedNode.Text);
+			Assert.True(form.FolderViewControl.FoldersTreeView.Focused);
+		}
+
 		static string[] Nodes(TreeNodeCollection nodes)
 		{
 			return nodes.Cast<TreeNode>().Select(node => node.Text).ToArray();
