@@ -372,7 +372,8 @@ namespace Drabetro.TaskMerlin {
 			try {
 				_enterFlag = true;
 				try {
-					CurrentRowIndex = CurrentRowIndex;
+					// On an empty view Mono's grid throws here and then ignores every later CurrentCell.
+					if (DataView.Count > 0) CurrentRowIndex = CurrentRowIndex;
 				} catch {
 				}
 				base.OnEnter(e);
@@ -568,8 +569,10 @@ namespace Drabetro.TaskMerlin {
 
 		}
 		// Mono's grid takes Delete here and removes the selected rows from the view itself; .NET's
-		// leaves it to OnKeyDown, so the KeyDown handlers (Delete deletes the items) run.
+		// leaves it to OnKeyDown, so the KeyDown handlers (Delete deletes the items) run. It takes Alt+Enter
+		// (edit the item) too, and a key it leaves is sent on as a character, Alt+Enter's opening the main menu.
 		protected override bool ProcessDialogKey(Keys keyData) {
+			if (keyData == (Keys.Alt | Keys.Return)) { OnKeyDown(new KeyEventArgs(keyData)); return true; }
 			return (keyData & Keys.KeyCode) != Keys.Delete && base.ProcessDialogKey(keyData);
 		}
 

@@ -91,7 +91,7 @@ namespace TaskMerlin.Tests
 	}
 
 	/// <summary>
-	/// The main window's Filters pane and the list of all filters, on a new database.
+	/// The main window's Filters pane and the list of all filters, and its item grid, on a new database.
 	/// </summary>
 	public class FiltersPaneTests : IDisposable
 	{
@@ -218,5 +218,51 @@ namespace TaskMerlin.Tests
 			Assert.Same(shown, data.DBLayers.ViewManager.FilterCpt);
 		}
 
+		void Grid(string method, object e)
+		{
+			typeof(DataGridEx).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form.ItemGridControl.ul, new[] { e });
+		}
+
+		ItemCpt InboxWith(params string[] summaries)
+		{
+			ItemCpt inbox = data.DBLayers.Item.InvariantCpts.InboxCpt;
+			foreach (string summary in summaries)
+				ItemAPI.Create(data.DBLayers.Item, inbox, data.DBLayers.Attributes.ItemType.DefaultCpt, summary);
+			return inbox;
+		}
+
+		[Fact]
+		public void ClickedRowIsCurrentAfterAClickIntoAnEmptyGrid()
+		{
+			ItemCpt inbox = InboxWith("Alpha", "Beta");
+			data.DBLayers.ViewManager.AttachItemCpt(data.DBLayers.Item.InvariantCpts.ArchivesCpt);
+			// a click into the empty grid gives it the focus
+			form.ItemGridControl.ul.Focus();
+			data.DBLayers.ViewManager.AttachItemCpt(inbox);
+
+			Rectangle cell = form.ItemGridControl.ul.GetCellBounds(1, 1);
+			Grid("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0));
+			Assert.Equal("Beta", ((ItemCptDataGridEx)form.ItemGridControl.ul.Tag).GetSelectedCpt().Name);
+		}
+
+		[Fact]
+		public void AltEnterOnARowOpensTheItemEditor()
+		{
+			data.DBLayers.ViewManager.AttachItemCpt(InboxWith("Alpha"));
+			form.ItemGridControl.ul.SelectSingleRow(0);
+			string title = null;
+			EventHandler read = delegate
+			{
+				Form editor = Application.OpenForms.OfType<ItemEditor>().FirstOrDefault(f => f.Visible);
+				if (editor == null) return;
+				title = editor.Text;
+				editor.Close();
+			};
+			Application.Idle += read;
+			Grid("ProcessDialogKey", Keys.Alt | Keys.Return);
+			Application.Idle -= read;
+
+			Assert.Equal("Edit Item - Alpha", title);
+		}
 	}
 }
