@@ -147,5 +147,36 @@ namespace TaskMerlin.Tests
 			OleDbCommand command = new OleDbCommand("SELECT COUNT(*) FROM Item WHERE Summary IN ('Buy timber', 'Lay the base')", Layers.Database.Port.Connection);
 			Assert.Equal(0, (int)command.ExecuteScalar());
 		}
+
+		/// <summary>
+		/// F2 pressed in the grid's Progress spinner, and again in its Time Estimated spinner, ends
+		/// in-place editing each time, so rows can be selected again.
+		/// </summary>
+		[Fact]
+		public void F2InAGridSpinnerEndsInPlaceEditing()
+		{
+			ActorCpt admin = Layers.LoginCpt;
+			admin.Settings.InlineEditing = true;
+			admin.WriteSettings();
+			Layers.UnBind(BindLevel.User);
+			admin.Columns = "3:365,13:60,27:60";
+			Layers.Bind();
+			Create(Layers.Item.InvariantCpts.InboxCpt, "One");
+			Create(Layers.Item.InvariantCpts.InboxCpt, "Two");
+			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
+			DataGridEx grid = form.ItemGridControl.ul;
+			List<bool> noSelect = new List<bool>();
+			foreach (int column in new[] { 1, 2 })
+			{
+				((ItemCptDataGridEx)grid.Tag).Inline.BeginEdit();
+				grid.CurrentCell = new DataGridCell(1, column);
+				TextBox box = grid.Controls.OfType<UpDownBase>().Concat(grid.Controls.OfType<DGCheckBoxNumericUpDown>().Select(c => c.udNumericUpDown)).Single(c => c.Visible).Controls.OfType<TextBox>().Single();
+				box.Focus();
+				Message f2 = Message.Create(box.Handle, 0x100, (IntPtr)Keys.F2, IntPtr.Zero);
+				box.PreProcessMessage(ref f2);
+				noSelect.Add(grid.NoSelect);
+			}
+			Assert.Equal(new[] { false, false }, noSelect);
+		}
 	}
 }

@@ -934,6 +934,17 @@ namespace Drabetro.Riverview
 		{
 			UpdateEditText(false);
 		}
+		/// <summary>
+		/// F2 goes to the parents first: Mono's up-down box, a ContainerControl, offers a key to the
+		/// shortcuts of every menu before its parents (F2: the folder tree's Edit In-Place), so a grid
+		/// cell's spinner never passed F2 on to the grid.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (keyData == Keys.F2 && Parent != null && Parent.PreProcessMessage(ref msg))
+				return true;
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
 		#endregion Events
 
 		#region methods
