@@ -178,5 +178,34 @@ namespace TaskMerlin.Tests
 			}
 			Assert.Equal(new[] { false, false }, noSelect);
 		}
+
+		/// <summary>
+		/// Ctrl+A in the grid's Time Spent spinner selects the spinner's text (not the notes box's),
+		/// so typing 12 then stores 12.
+		/// </summary>
+		[Fact]
+		public void CtrlAInAGridTimeSpinnerSelectsItsText()
+		{
+			ActorCpt admin = Layers.LoginCpt;
+			admin.Settings.InlineEditing = true;
+			admin.WriteSettings();
+			Layers.UnBind(BindLevel.User);
+			admin.Columns = "3:365,28:60";
+			Layers.Bind();
+			ItemCpt item = Create(Layers.Item.InvariantCpts.InboxCpt, "One");
+			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
+			DataGridEx grid = form.ItemGridControl.ul;
+			((ItemCptDataGridEx)grid.Tag).Inline.BeginEdit();
+			grid.CurrentCell = new DataGridCell(0, 1);
+			DGCheckBoxNumericUpDown editor = grid.Controls.OfType<DGCheckBoxNumericUpDown>().Single(c => c.Visible);
+			TextBox box = editor.udNumericUpDown.Controls.OfType<TextBox>().Single();
+			editor.chkCheckBox.Checked = true;
+			box.Select(0, 0);
+			Message ctrlA = Message.Create(editor.udNumericUpDown.Handle, 0x100, (IntPtr)Keys.A, IntPtr.Zero);
+			typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor.udNumericUpDown, new object[] { ctrlA, Keys.Control | Keys.A });
+			box.SelectedText = "12";
+			grid.EndEdit(grid.TableStyles[0].GridColumnStyles[1], 0, false);
+			Assert.Equal(12.0, item.DBRow.TimeSpent);
+		}
 	}
 }

@@ -937,12 +937,18 @@ namespace Drabetro.Riverview
 		/// <summary>
 		/// F2 goes to the parents first: Mono's up-down box, a ContainerControl, offers a key to the
 		/// shortcuts of every menu before its parents (F2: the folder tree's Edit In-Place), so a grid
-		/// cell's spinner never passed F2 on to the grid.
+		/// cell's spinner never passed F2 on to the grid. Ctrl+A selects the spinner's own text, not
+		/// the text of the notes box whose Select All menu item has that shortcut.
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			if (keyData == Keys.F2 && Parent != null && Parent.PreProcessMessage(ref msg))
 				return true;
+			if (keyData == (Keys.Control | Keys.A))
+			{
+				this.Select(0, base.Text.Length);
+				return true;
+			}
 			return base.ProcessCmdKey(ref msg, keyData);
 		}
 		#endregion Events
