@@ -422,15 +422,22 @@ namespace Drabetro.TaskMerlin
 
         /// <summary>
         /// A deleted item is unloaded: its shortcut nodes leave the tree, and both shortcut menus
-        /// are rebuilt without it.
+        /// are rebuilt without it. The unloads of a reload (AttributeComponentManager.Delete reloads
+        /// when items use the deleted value) come after the login is unloaded and are left alone:
+        /// the list that reloaded rebuilds the tree afterwards, and until then its nodes hold the
+        /// unloaded items, so the tree is checked only when a node left it here.
         /// </summary>
         private void TaskMerlinForm_CptUnloaded(object sender, CptEventArgs args)
         {
-            for (TreeNode node = CptViewTreeView.FindNode(args.Cpt); node != null; node = CptViewTreeView.FindNode(args.Cpt))
+            if (DBLayers.LoginCpt == null)
+                return;
+            TreeNode shown = CptViewTreeView.FindNode(args.Cpt);
+            for (TreeNode node = shown; node != null; node = CptViewTreeView.FindNode(args.Cpt))
                 node.Remove();
             UpdateNewItemMenuItem();
             CreateContextMenu();
-            CheckUpdate();
+            if (shown != null)
+                CheckUpdate();
         }
 
         /// <summary>

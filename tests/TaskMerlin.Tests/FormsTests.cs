@@ -163,6 +163,64 @@ namespace TaskMerlin.Tests
 			Assert.Equal(new DateTime(2026, 12, 14), repeat.StartDate);
 		}
 
+		/// <summary>
+		/// Issue 45: a context type an item uses, deleted from the context type view's list (Yes to
+		/// the question), leaves the database and the view's tree, and the item takes the default.
+		/// </summary>
+		[Fact]
+		public void ContextTypeAnItemUsesIsDeletedFromTheViewsList()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			string[] nodes = null;
+			bool listed = false, clicked = false, deleted = false;
+			EventHandler deleteHome = delegate
+			{
+				System.Windows.Forms.Form top = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last(f => f.Visible);
+				if (top is ManageAttributeListForm && !clicked)
+				{
+					clicked = true;
+					top.Controls.OfType<System.Windows.Forms.ListView>().Single().Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "Home").Selected = true;
+					top.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "&Delete").PerformClick();
+					deleted = true;
+				}
+				else if (top is ManageAttributeListForm)
+				{
+					if (deleted) top.Close();
+				}
+				else if (top is ManageAttributeViewForm)
+				{
+					if (listed) return;
+					listed = true;
+					typeof(ManageAttributeViewForm).GetMethod("lnkList_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { null, null });
+					nodes = ((ViewDesigner)top.Controls.Find("vdMain", true).Single()).TreeView.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(node => node.Text).ToArray();
+					top.Close();
+				}
+				else if (top.AcceptButton != null) ((System.Windows.Forms.Button)top.AcceptButton).PerformClick();
+				else if (!(top is MainForm)) top.Close();
+			};
+			using (MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data))
+			{
+				AttributeCptLayer contexts = data.DBLayers.Attributes.Context;
+				ItemCpt item = ItemAPI.Create(data.DBLayers.Item, data.DBLayers.Item.Root, data.DBLayers.Attributes.ItemType.DefaultCpt, "Lay the base");
+				item.DBRow.ContextID = contexts.Root.ChildList.Cast<AttributeCpt>().Single(cpt => cpt.Name == "Home").ID;
+				ItemAPI.Modify(item);
+				int id = item.ID;
+				System.Windows.Forms.Application.Idle += deleteHome;
+				new AttributeCptViewTreeView().ManageItemView(contexts);
+				System.Windows.Forms.Application.Idle -= deleteHome;
+
+				Assert.DoesNotContain("Home", data.DBLayers.Attributes.Context.Root.ChildList.Cast<AttributeCpt>().Select(cpt => cpt.Name));
+				Assert.Equal(data.DBLayers.Attributes.Context.DefaultCpt.ID, data.DBLayers.Item.FindCptByID(id).DBRow.ContextID);
+				Assert.DoesNotContain("Home", nodes);
+				Assert.Contains("Office", nodes);
+				form.Close();
+			}
+			data.UnloadData();
+			Directory.Delete(dir, true);
+		}
+
 		class Warnings : SimpleMsgHandler
 		{
 			internal string Text = "";
