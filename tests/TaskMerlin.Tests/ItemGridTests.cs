@@ -148,6 +148,17 @@ namespace TaskMerlin.Tests
 			Assert.Equal(0, (int)command.ExecuteScalar());
 		}
 
+		/// <summary>In-place editing on, as Options sets it, with the grid showing the given columns.</summary>
+		void InlineEditingWithColumns(string columns)
+		{
+			ActorCpt admin = Layers.LoginCpt;
+			admin.Settings.InlineEditing = true;
+			admin.WriteSettings();
+			Layers.UnBind(BindLevel.User);
+			admin.Columns = columns;
+			Layers.Bind();
+		}
+
 		/// <summary>
 		/// F2 pressed in the grid's Progress spinner, and again in its Time Estimated spinner, ends
 		/// in-place editing each time, so rows can be selected again.
@@ -155,12 +166,7 @@ namespace TaskMerlin.Tests
 		[Fact]
 		public void F2InAGridSpinnerEndsInPlaceEditing()
 		{
-			ActorCpt admin = Layers.LoginCpt;
-			admin.Settings.InlineEditing = true;
-			admin.WriteSettings();
-			Layers.UnBind(BindLevel.User);
-			admin.Columns = "3:365,13:60,27:60";
-			Layers.Bind();
+			InlineEditingWithColumns("3:365,13:60,27:60");
 			Create(Layers.Item.InvariantCpts.InboxCpt, "One");
 			Create(Layers.Item.InvariantCpts.InboxCpt, "Two");
 			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
@@ -186,12 +192,7 @@ namespace TaskMerlin.Tests
 		[Fact]
 		public void CtrlAInAGridTimeSpinnerSelectsItsText()
 		{
-			ActorCpt admin = Layers.LoginCpt;
-			admin.Settings.InlineEditing = true;
-			admin.WriteSettings();
-			Layers.UnBind(BindLevel.User);
-			admin.Columns = "3:365,28:60";
-			Layers.Bind();
+			InlineEditingWithColumns("3:365,28:60");
 			ItemCpt item = Create(Layers.Item.InvariantCpts.InboxCpt, "One");
 			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
 			DataGridEx grid = form.ItemGridControl.ul;
