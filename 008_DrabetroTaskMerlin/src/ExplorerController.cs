@@ -104,6 +104,7 @@ namespace Drabetro.TaskMerlin
          
          CalendarViewPane.CalendarViewControl.FilterClicked     += new CptEventHandler(CalendarViewControl_FilterClicked); 
          CalendarViewPane.CalendarCpt.CptSelected      += new CptEventHandler(CptCalendarEx_CptSelected);
+         CalendarViewPane.CalendarCpt.CptDoubleClick   += new CptEventHandler(CptCalendarEx_CptDoubleClick);
          ((System.Windows.Forms.Calendar.Calendar)CalendarViewPane.CalendarCpt.Calendar).LoadItems      += new System.Windows.Forms.Calendar.Calendar.CalendarLoadEventHandler(ViewCalendar_LoadItems);
          CalendarViewPane.CalendarCpt.DisplayDateTypesChanged     += new System.EventHandler(CptCalendarEx_DisplayDateTypesChanged);
 
@@ -148,6 +149,7 @@ namespace Drabetro.TaskMerlin
          
          CalendarViewPane.CalendarViewControl.FilterClicked   -= new CptEventHandler(CalendarViewControl_FilterClicked); 
          CalendarViewPane.CalendarCpt.CptSelected       -= new CptEventHandler(CptCalendarEx_CptSelected);
+         CalendarViewPane.CalendarCpt.CptDoubleClick    -= new CptEventHandler(CptCalendarEx_CptDoubleClick);
          ((System.Windows.Forms.Calendar.Calendar)CalendarViewPane.CalendarCpt.Calendar).LoadItems   -= new System.Windows.Forms.Calendar.Calendar.CalendarLoadEventHandler(ViewCalendar_LoadItems);
          CalendarViewPane.CalendarCpt.DisplayDateTypesChanged  -= new System.EventHandler(CptCalendarEx_DisplayDateTypesChanged);
 
@@ -567,6 +569,11 @@ namespace Drabetro.TaskMerlin
       private void CptCalendarEx_CptSelected(object sender, CptEventArgs e)
       {
          this.CptCalendarEx_NoCallBack_Contextualize((ItemCpt)e.Cpt);
+      }
+
+      private void CptCalendarEx_CptDoubleClick(object sender, CptEventArgs e)
+      {
+         this.CalendarViewPane.EditItem((ItemCpt)e.Cpt);
       }
 
       private void ViewManager_CptsAttaching(object sender, CptViewEventArgs e)

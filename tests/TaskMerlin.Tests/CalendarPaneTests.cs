@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -131,6 +132,42 @@ namespace TaskMerlin.Tests
 			}
 			data.UnloadData();
 			Assert.Equal(expected, stored);
+		}
+		/// <summary>
+		/// A double-click on Dentist's bar in the calendar opens "Edit Item - Dentist"; the summary
+		/// changed there and OK are stored and shown on the bar.
+		/// </summary>
+		[Fact]
+		public void DoubleClickOnACalendarItemEditsIt()
+		{
+			string title = null;
+			EventHandler rename = delegate
+			{
+				foreach (Form editor in Application.OpenForms.Cast<Form>().Where(f => f is ItemEditor && f.Visible).ToList())
+				{
+					title = editor.Text;
+					editor.Controls.OfType<TextBox>().First().Text = "Dentist at 9";
+					editor.AcceptButton.PerformClick();
+				}
+			};
+			MainData data;
+			string[] shown;
+			using (MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data))
+			{
+				Due(data.DBLayers, "Dentist", new DateTime(2026, 12, 22));
+				form.kwcItems.SelectedPage = form.kpCalendar;
+				form.MonthViewControl.SetSelectionRange(new DateTime(2026, 12, 20), new DateTime(2026, 12, 26));
+				System.Windows.Forms.Calendar.Calendar calendar = form.CalendarViewControl.Calendar;
+				Rectangle bar = calendar.Items.Single().Bounds;
+				Cursor.Position = calendar.PointToScreen(new Point(bar.X + bar.Width / 2, bar.Y + bar.Height / 2));
+				Application.Idle += rename;
+				typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(calendar, new object[] { EventArgs.Empty });
+				Application.Idle -= rename;
+				shown = new[] { title, data.DBLayers.Item.Root.ChildList.Cast<ItemCpt>().Single(i => i.DBRow.DateDue != null).DBRow.Summary, calendar.Items.Single().Text };
+				form.Close();
+			}
+			data.UnloadData();
+			Assert.Equal(new[] { "Edit Item - Dentist", "Dentist at 9", "Dentist at 9" }, shown);
 		}
 	}
 }
