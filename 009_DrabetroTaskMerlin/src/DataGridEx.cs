@@ -569,10 +569,11 @@ namespace Drabetro.TaskMerlin {
 
 		}
 		// Mono's grid takes Delete here and removes the selected rows from the view itself; .NET's
-		// leaves it to OnKeyDown, so the KeyDown handlers (Delete deletes the items) run. It takes Alt+Enter
-		// (edit the item) too, and a key it leaves is sent on as a character, Alt+Enter's opening the main menu.
+		// leaves it to OnKeyDown, so the KeyDown handlers (Delete deletes the items) run. It takes Enter (open
+		// the item) and Alt+Enter (edit it) too, and a key it leaves is sent on as a character, Alt+Enter's
+		// opening the main menu. Enter in a cell's edit control (the grid itself not focused) stays the grid's.
 		protected override bool ProcessDialogKey(Keys keyData) {
-			if (keyData == (Keys.Alt | Keys.Return)) { OnKeyDown(new KeyEventArgs(keyData)); return true; }
+			if (keyData == (Keys.Alt | Keys.Return) || keyData == Keys.Return && Focused) { OnKeyDown(new KeyEventArgs(keyData)); return true; }
 			return (keyData & Keys.KeyCode) != Keys.Delete && base.ProcessDialogKey(keyData);
 		}
 

@@ -245,11 +245,11 @@ namespace TaskMerlin.Tests
 			Assert.Equal("Beta", ((ItemCptDataGridEx)form.ItemGridControl.ul.Tag).GetSelectedCpt().Name);
 		}
 
-		[Fact]
-		public void AltEnterOnARowOpensTheItemEditor()
+		string EditorTitleAfter(Keys key)
 		{
 			data.DBLayers.ViewManager.AttachItemCpt(InboxWith("Alpha"));
 			form.ItemGridControl.ul.SelectSingleRow(0);
+			form.ItemGridControl.ul.Focus();
 			string title = null;
 			EventHandler read = delegate
 			{
@@ -259,10 +259,21 @@ namespace TaskMerlin.Tests
 				editor.Close();
 			};
 			Application.Idle += read;
-			Grid("ProcessDialogKey", Keys.Alt | Keys.Return);
+			Grid("ProcessDialogKey", key);
 			Application.Idle -= read;
+			return title;
+		}
 
-			Assert.Equal("Edit Item - Alpha", title);
+		[Fact]
+		public void AltEnterOnARowOpensTheItemEditor()
+		{
+			Assert.Equal("Edit Item - Alpha", EditorTitleAfter(Keys.Alt | Keys.Return));
+		}
+
+		[Fact]
+		public void EnterOnARowOpensTheItem()
+		{
+			Assert.Equal("Edit Item - Alpha", EditorTitleAfter(Keys.Return));
 		}
 	}
 }
