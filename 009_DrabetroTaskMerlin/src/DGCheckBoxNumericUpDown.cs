@@ -48,17 +48,6 @@ namespace Drabetro.TaskMerlin
 			return false;
 		}
 
-		/// <summary>
-		/// F2 from the spinner goes on to the grid, not to the menu shortcuts that Mono's
-		/// UserControl offers it to first (see NonTextNumericUpDown.ProcessCmdKey).
-		/// </summary>
-		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
-		{
-			if (keyData == Keys.F2 && Parent != null && Parent.PreProcessMessage(ref msg))
-				return true;
-			return base.ProcessCmdKey(ref msg, keyData);
-		}
-
 		private void Part_KeyUp(object sender, KeyEventArgs e)
 		{
 			if (DialogKey.Process(NotifyingKeyUpEvent, e.KeyCode) != null) e.Handled = true;

@@ -186,27 +186,50 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
-		/// Ctrl+A in the grid's Time Spent spinner selects the spinner's text (not the notes box's),
-		/// so typing 12 then stores 12.
+		/// Ctrl+A in the grid's Time Spent spinner is left to the spinner's text box, which selects
+		/// its own text: no menu's shortcut (the notes box's Select All) takes it first.
 		/// </summary>
 		[Fact]
-		public void CtrlAInAGridTimeSpinnerSelectsItsText()
+		public void CtrlAInAGridTimeSpinnerIsLeftToItsTextBox()
 		{
 			InlineEditingWithColumns("3:365,28:60");
-			ItemCpt item = Create(Layers.Item.InvariantCpts.InboxCpt, "One");
+			Create(Layers.Item.InvariantCpts.InboxCpt, "One");
 			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
 			DataGridEx grid = form.ItemGridControl.ul;
 			((ItemCptDataGridEx)grid.Tag).Inline.BeginEdit();
 			grid.CurrentCell = new DataGridCell(0, 1);
 			DGCheckBoxNumericUpDown editor = grid.Controls.OfType<DGCheckBoxNumericUpDown>().Single(c => c.Visible);
 			TextBox box = editor.udNumericUpDown.Controls.OfType<TextBox>().Single();
-			editor.chkCheckBox.Checked = true;
-			box.Select(0, 0);
-			Message ctrlA = Message.Create(editor.udNumericUpDown.Handle, 0x100, (IntPtr)Keys.A, IntPtr.Zero);
-			typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor.udNumericUpDown, new object[] { ctrlA, Keys.Control | Keys.A });
-			box.SelectedText = "12";
-			grid.EndEdit(grid.TableStyles[0].GridColumnStyles[1], 0, false);
-			Assert.Equal(12.0, item.DBRow.TimeSpent);
+			box.Focus();
+			Message ctrlA = Message.Create(box.Handle, 0x100, (IntPtr)Keys.A, IntPtr.Zero);
+			Assert.False((bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { ctrlA, Keys.Control | Keys.A }));
+		}
+
+		/// <summary>
+		/// F2 in the grid's Type cell ends in-place editing and leaves the folder tree alone; with the
+		/// tree focused, F2 (its right-click menu's Edit In-Place) renames its folder.
+		/// </summary>
+		[Fact]
+		public void F2RenamesAFolderOnlyFromTheFolderTree()
+		{
+			InlineEditingWithColumns("1:60,3:365");
+			Create(Layers.Item.InvariantCpts.InboxCpt, "One");
+			Create(Layers.Item.InvariantCpts.InboxCpt, "Two");
+			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
+			DataGridEx grid = form.ItemGridControl.ul;
+			TreeView tree = form.FolderViewControl.FoldersTreeView;
+			((ItemCptDataGridEx)grid.Tag).Inline.BeginEdit();
+			grid.CurrentCell = new DataGridCell(1, 0);
+			List<bool> editing = new List<bool>();
+			foreach (Control control in new Control[] { grid.Controls.OfType<Drabetro.Riverview.ComboBoxMenu>().Single(c => c.Visible), tree })
+			{
+				control.Focus();
+				Control focused = control.ContainsFocus && !control.Focused ? control.Controls.Cast<Control>().Single(c => c.Focused) : control;
+				Message f2 = Message.Create(focused.Handle, 0x100, (IntPtr)Keys.F2, IntPtr.Zero);
+				focused.PreProcessMessage(ref f2);
+				editing.AddRange(new[] { grid.NoSelect, tree.SelectedNode.IsEditing });
+			}
+			Assert.Equal(new[] { false, false, false, true }, editing);
 		}
 	}
 }

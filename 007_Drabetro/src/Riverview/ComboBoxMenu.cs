@@ -934,23 +934,6 @@ namespace Drabetro.Riverview
 		{
 			UpdateEditText(false);
 		}
-		/// <summary>
-		/// F2 goes to the parents first: Mono's up-down box, a ContainerControl, offers a key to the
-		/// shortcuts of every menu before its parents (F2: the folder tree's Edit In-Place), so a grid
-		/// cell's spinner never passed F2 on to the grid. Ctrl+A selects the spinner's own text, not
-		/// the text of the notes box whose Select All menu item has that shortcut.
-		/// </summary>
-		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
-		{
-			if (keyData == Keys.F2 && Parent != null && Parent.PreProcessMessage(ref msg))
-				return true;
-			if (keyData == (Keys.Control | Keys.A))
-			{
-				this.Select(0, base.Text.Length);
-				return true;
-			}
-			return base.ProcessCmdKey(ref msg, keyData);
-		}
 		#endregion Events
 
 		#region methods
@@ -1027,8 +1010,9 @@ namespace Drabetro.Riverview
 			switch (keyData)
 			{
 				case Keys.Control | Keys.C:             // Handle Ctrl-C
-					// Ctrl+C is resent as Ctrl+Insert, the alternate copy shortcut.
-					SendKeys.Send("^{INSERT}");
+					// The edit box copies its selection (Mono's SendKeys sent Ctrl+Insert without its Ctrl).
+					foreach (Control part in Controls)
+						if (part is TextBoxBase) ((TextBoxBase)part).Copy();
 					return true;
 			}
 			return base.ProcessCmdKey(ref msg, keyData);

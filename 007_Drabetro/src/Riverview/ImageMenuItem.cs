@@ -81,6 +81,27 @@ namespace Drabetro.Riverview
 			set { base.Image = value; }
 		}
 
+		/// <summary>
+		/// The shortcut of a right-click menu's item acts only while the focus is inside the control
+		/// whose ContextMenuStrip that menu is, as on Windows: Mono's container controls offer every
+		/// key to the shortcuts of every menu of the window first.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message m, Keys keyData)
+		{
+			ToolStripItem top = this;
+			while (top.OwnerItem != null)
+				top = top.OwnerItem;
+			if (top.Owner is ContextMenuStrip)
+			{
+				Control focus = Control.FromChildHandle(m.HWnd);
+				while (focus != null && focus.ContextMenuStrip != top.Owner)
+					focus = focus.Parent;
+				if (focus == null)
+					return false;
+			}
+			return base.ProcessCmdKey(ref m, keyData);
+		}
+
 		public override Size GetPreferredSize(Size constrainingSize)
 		{
 			Size size = base.GetPreferredSize(constrainingSize);

@@ -432,13 +432,15 @@ namespace Drabetro.Riverview
 	 // items.
 	 DestroyMenuItems();
 
+	 // The items with shortcuts are ImageMenuItems, whose shortcuts act only while the focus is in
+	 // this box.
 	 this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip();
 	 this.contextMenuStrip1.Opened += new System.EventHandler(this.FormatContextMenuStrip_PopUp);
 
 	 if (!protect)
 	 {
 	    // Undo
-	    this.miUndo = new System.Windows.Forms.ToolStripMenuItem();
+	    this.miUndo = new ImageMenuItem();
 	    this.miUndo.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z);
 	    this.miUndo.Text = "Undo";
 	    this.miUndo.Click += new System.EventHandler(this.miUndo_Click);
@@ -449,14 +451,14 @@ namespace Drabetro.Riverview
 	    this.contextMenuStrip1.Items.Add(this.miSepUndo);
 
 	    // Cut
-	    this.miCut = new System.Windows.Forms.ToolStripMenuItem();
+	    this.miCut = new ImageMenuItem();
 	    this.miCut.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X);
 	    this.miCut.Text = "Cut";
 	    this.miCut.Click += new System.EventHandler(this.miCut_Click);
 	    this.contextMenuStrip1.Items.Add(this.miCut);
 	 }
 	 // Copy
-	 this.miCopy = new System.Windows.Forms.ToolStripMenuItem();
+	 this.miCopy = new ImageMenuItem();
 	 this.miCopy.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C);
 	 this.miCopy.Text = "&Copy";
 	 this.miCopy.Click += new System.EventHandler(this.miCopy_Click);
@@ -471,14 +473,14 @@ namespace Drabetro.Riverview
 	 if (!protect)
 	 {
 	    // Paste
-	    this.miPaste = new System.Windows.Forms.ToolStripMenuItem();
+	    this.miPaste = new ImageMenuItem();
 	    this.miPaste.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V);
 	    this.miPaste.Text = "Paste";
 	    this.miPaste.Click += new System.EventHandler(this.miPaste_Click);
 	    this.contextMenuStrip1.Items.Add(this.miPaste);
 
 	    // Paste Special
-	    this.miPasteSpecial = new System.Windows.Forms.ToolStripMenuItem();
+	    this.miPasteSpecial = new ImageMenuItem();
 	    this.miPasteSpecial.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.V);
 	    this.miPasteSpecial.Text = "&Paste Special...";
 	    this.miPasteSpecial.Click += new System.EventHandler(this.miPasteSpecial_Click);
@@ -511,7 +513,7 @@ namespace Drabetro.Riverview
 	 }
 
 	 // Edit Inline
-	 this.miEditInline = new System.Windows.Forms.ToolStripMenuItem();
+	 this.miEditInline = new ImageMenuItem();
 	 this.miEditInline.ShortcutKeys = System.Windows.Forms.Keys.F2;
 	 this.miEditInline.Text = "&Edit Content";
 	 this.miEditInline.Image = Resources.MenuIcons.WriteHS16x16;
@@ -531,7 +533,7 @@ namespace Drabetro.Riverview
 	 this.contextMenuStrip1.Items.Add(this.miPrint);
 
 	 // Print Item
-	 this.miPrintItem = new System.Windows.Forms.ToolStripMenuItem();
+	 this.miPrintItem = new ImageMenuItem();
 	 this.miPrintItem.Text = "&Item";
 	 this.miPrintItem.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P);
 	 this.miPrintItem.Click += new System.EventHandler(this.miPrintItem_Click);
@@ -567,14 +569,14 @@ namespace Drabetro.Riverview
 	 this.contextMenuStrip1.Items.Add(this.miSepPrint);
 
 	 // Find
-	 this.miFind = new System.Windows.Forms.ToolStripMenuItem();
+	 this.miFind = new ImageMenuItem();
 	 this.miFind.Text = "&Find";
 	 this.miFind.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F);
 	 this.miFind.Click += new System.EventHandler(this.miFind_Click);
 	 this.contextMenuStrip1.Items.Add(this.miFind);
 
 	 // Find Again
-	 this.miFindAgain = new System.Windows.Forms.ToolStripMenuItem();
+	 this.miFindAgain = new ImageMenuItem();
 	 this.miFindAgain.Text = "Find Again";
 	 this.miFindAgain.ShortcutKeys = System.Windows.Forms.Keys.F3;
 	 this.miFindAgain.Click += new System.EventHandler(this.miFindAgain_Click);
@@ -583,7 +585,7 @@ namespace Drabetro.Riverview
 	 if (!protect)
 	 {
 	    // Find/Replace
-	    this.miFindReplace = new System.Windows.Forms.ToolStripMenuItem();
+	    this.miFindReplace = new ImageMenuItem();
 	    this.miFindReplace.Text = "Replace";
 	    this.miFindReplace.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.H);
 	    this.miFindReplace.Click += new System.EventHandler(this.miFindReplace_Click);
@@ -595,7 +597,7 @@ namespace Drabetro.Riverview
 	 this.contextMenuStrip1.Items.Add(this.miSepFind);
 
 	 // Select All
-	 this.miSelectAll = new System.Windows.Forms.ToolStripMenuItem();
+	 this.miSelectAll = new ImageMenuItem();
 	 this.miSelectAll.Text = "Select &All";
 	 this.miSelectAll.ShortcutKeys = (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A);
 	 this.miSelectAll.Click += new System.EventHandler(this.miSelectAll_Click);
