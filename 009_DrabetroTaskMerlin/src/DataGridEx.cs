@@ -381,6 +381,14 @@ namespace Drabetro.TaskMerlin {
 				_enterFlag = false;
 			}
 		}
+		// Mono's grid lays itself out again each time a cell's edit control moves, and each layout takes it back
+		// to its first column (its scroll bar stays), undoing a scroll or a click to the right; only a new size needs one.
+		private System.Drawing.Size laidOutSize;
+		protected override void OnLayout(LayoutEventArgs levent) {
+			if (IsHandleCreated && Size == laidOutSize) return;
+			laidOutSize = IsHandleCreated ? Size : System.Drawing.Size.Empty;
+			base.OnLayout(levent);
+		}
 		public event MouseEventHandler TrueMouseDown = null;
 		public event MouseEventHandler TrueMouseUp = null;
 		protected override void OnMouseDown(MouseEventArgs e) {

@@ -1,7 +1,11 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.App;
 using Xunit;
 using ItemAPI = Drabetro.TaskMerlin.API.Item;
 
@@ -93,6 +97,48 @@ namespace TaskMerlin.Tests
 
 			DateTime[] starts = calendar.Calendar.Items.FindAll(i => i.Tag == (object)item).ConvertAll(i => i.StartDate).ToArray();
 			Assert.Equal(new[] { new DateTime(2026, 3, 2, 9, 0, 0), new DateTime(2026, 3, 9, 9, 0, 0), new DateTime(2026, 3, 16, 9, 0, 0) }, starts);
+		}
+
+		/// <summary>
+		/// With in-place editing on and the item grid scrolled to its right edge, a click into the
+		/// last column's cell (Time Left) edits that cell where it is: the grid stays scrolled.
+		/// </summary>
+		[Fact]
+		public void ClickPastTheGridsEdgeEditsTheCellInView()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data);
+			DBCptLayers main = data.DBLayers;
+			form.Width = 900;
+			ActorCpt admin = main.LoginCpt;
+			admin.Settings.InlineEditing = true;
+			admin.WriteSettings();
+			main.UnBind(BindLevel.User);
+			admin.Columns = "1:90,3:521,4:90,62:60,55:75,5:90,13:60,27:60,28:60,29:60";
+			main.Bind();
+			ItemAPI.Create(main.Item, main.Item.InvariantCpts.InboxCpt, main.Attributes.ItemType.DefaultCpt, "Plan the move");
+			main.ViewManager.AttachItemCpt(main.Item.InvariantCpts.InboxCpt);
+			DataGridEx grid = form.ItemGridControl.ul;
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			ScrollBar bar = (ScrollBar)typeof(DataGrid).GetProperty("HorizScrollBar", flags).GetValue(grid);
+			bar.Value = bar.Maximum - bar.LargeChange + 1;
+			typeof(DataGrid).GetMethod("GridHScrolled", flags).Invoke(grid, new object[] { bar, new ScrollEventArgs(ScrollEventType.ThumbPosition, bar.Value) });
+
+			Rectangle cell = grid.GetCellBounds(0, 9);
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0);
+			typeof(DataGridEx).GetMethod("OnMouseDown", flags).Invoke(grid, new object[] { click });
+			typeof(DataGridEx).GetMethod("OnMouseUp", flags).Invoke(grid, new object[] { click });
+
+			Control spinner = grid.Controls.OfType<DGCheckBoxNumericUpDown>().Single(c => c.Visible);
+			Rectangle edited = grid.GetCellBounds(0, 9);
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+			Assert.Equal(edited, spinner.Bounds);
+			Assert.True(edited.Right <= grid.ClientSize.Width);
 		}
 	}
 }
