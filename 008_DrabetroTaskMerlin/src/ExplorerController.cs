@@ -828,9 +828,15 @@ namespace Drabetro.TaskMerlin
             {
                this.FiltersPane.FilterCptViewTreeView.TreeView.Focus();
             }
-            else
+            else if (this.MainForm.kpFolders.Visible)
             {
                this.FoldersPane.FolderTree.TreeView.Focus();
+            }
+            else
+            {
+               // With the Folders pane hidden the grid takes the focus, so the Filters pane does
+               // not keep it (with its first filter selected) and a click there shows that filter.
+               this.ItemGridPane.ItemDataGrid.DataGrid.Focus();
             }
 
             // The refresh timer restarts only after panes, selection and focus are in place.

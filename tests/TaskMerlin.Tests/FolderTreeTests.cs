@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin;
+using Drabetro.TaskMerlin.Cpts.Filter;
 using Xunit;
 using ItemAPI = Drabetro.TaskMerlin.API.Item;
 
@@ -43,6 +45,36 @@ namespace TaskMerlin.Tests
 				Assert.Empty(tree.TreeNode(items.InvariantCpts.InboxCpt).Nodes);
 				tree.Terminate();
 			}
+		}
+
+		[Fact]
+		public void FilterSelectedAtAStartWithTheFoldersPaneHiddenIsShownWhenClicked()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data);
+			ClipFilter clip = data.DBLayers.Filter.CreateClip();
+			clip.Name = "Has the";
+			data.DBLayers.Filter.CreateComponent(data.DBLayers.Filter.Root, clip);
+			((CptTreeView)form.FolderViewControl.FoldersTreeView.Tag).SetSelectedCpt(data.DBLayers.Item.InvariantCpts.InboxCpt);
+			form.miViewFoldersPane.PerformClick();
+			MainApp app = form.Handler.App;
+			form.Close();
+			form.Dispose();
+			// the next start: the Filters pane's first filter is selected, the saved folder shown
+			form = new MainForm(app, data.DBLayers);
+			form.Show();
+			TreeView filters = form.FilterViewControl.DesignerManager;
+			Rectangle bounds = filters.Nodes[0].Bounds;
+			// a click on it: the pointer over it as the tree takes the focus
+			Cursor.Position = filters.PointToScreen(new Point(bounds.X + 2, bounds.Y + bounds.Height / 2));
+			filters.Focus();
+			Assert.Equal("Has the", data.DBLayers.ViewManager.InFilterView ? data.DBLayers.ViewManager.FilterCpt.Name : null);
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
 		}
 	}
 }
