@@ -391,6 +391,7 @@ namespace Drabetro.TaskMerlin
             tbBtnExpandCollapse.Click += tbBtnExpandCollapse_Click;
             tbBtnUp.Click += tbBtnUp_Click;
             tbBtnDown.Click += tbBtnDown_Click;
+            tvMain.BeforeSelect += tvMain_BeforeSelect;
             ((CptLayer)Layer).CptRowModified += TaskMerlinForm_CptRowModified;
             ((CptLayer)Layer).CptUnloaded += TaskMerlinForm_CptUnloaded;
         }
@@ -407,8 +408,20 @@ namespace Drabetro.TaskMerlin
             tbBtnExpandCollapse.Click -= tbBtnExpandCollapse_Click;
             tbBtnUp.Click -= tbBtnUp_Click;
             tbBtnDown.Click -= tbBtnDown_Click;
+            tvMain.BeforeSelect -= tvMain_BeforeSelect;
             ((CptLayer)Layer).CptRowModified -= TaskMerlinForm_CptRowModified;
             ((CptLayer)Layer).CptUnloaded -= TaskMerlinForm_CptUnloaded;
+        }
+
+        /// <summary>
+        /// A node that left the tree is selected no more. Mono's TreeView, getting the focus with
+        /// nothing selected, selects again the node selected before its handle was made (the
+        /// dialog's starting selection) though it has left the tree, and AddNode then failed
+        /// inserting after it.
+        /// </summary>
+        private void tvMain_BeforeSelect(object sender, TreeViewCancelEventArgs e)
+        {
+            e.Cancel = e.Node.TreeView == null;
         }
 
         /// <summary>

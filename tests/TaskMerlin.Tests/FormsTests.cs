@@ -221,6 +221,31 @@ namespace TaskMerlin.Tests
 			Directory.Delete(dir, true);
 		}
 
+		/// <summary>
+		/// Issue 50: Manage Filters opens on the view's only filter, selected; the list of all
+		/// filters deletes it, the view's tree is empty and gets the focus back, and New > Separator
+		/// adds a separator.
+		/// </summary>
+		[Fact]
+		public void SeparatorIsAddedAfterTheViewsSelectedFilterWasDeleted()
+		{
+			ClipFilter clip = layers.Filter.CreateClip();
+			clip.Name = "Has the";
+			FilterCpt filter = layers.Filter.CreateComponent(layers.Filter.Root, clip);
+
+			using (ManageFilterViewForm view = new ManageFilterViewForm(new FilterCptViewTreeView(), layers, layers.Filter, filter, 0))
+			{
+				view.Show();
+				ViewDesigner designer = (ViewDesigner)view.Controls.Find("vdMain", true).Single();
+				((System.Windows.Forms.Control)view.AcceptButton).Focus();
+				new FilterEditor(view, layers).Delete(filter, false);
+				designer.TreeView.Focus();
+				((System.Windows.Forms.ToolStripItem)typeof(ViewDesigner).GetField("miNewSeparator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(designer)).PerformClick();
+
+				Assert.Equal(new[] { 3 }, designer.TreeView.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(node => node.ImageIndex));
+			}
+		}
+
 		class Warnings : SimpleMsgHandler
 		{
 			internal string Text = "";
