@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Windows.Forms;
 
 namespace Drabetro.TaskMerlin
 {
@@ -71,16 +72,36 @@ namespace Drabetro.TaskMerlin
         /// Mono's grid keeps its rows when the view resets (a new filter or sort), and moves its
         /// current cell onto the first row of an empty view before it has that row (the grid then
         /// never moves its current cell again), so it is bound again first; this handler runs
-        /// before the grid's own.
+        /// before the grid's own. The grid's own handler clears its selection on a reset (as when
+        /// the table accepts a saved item's changes), so a selected current row is selected again
+        /// after it (the binding's ListChanged) while it holds the same item. IsSelected throws
+        /// on a grid that has no rows yet.
         /// </summary>
         private void
         OnDataViewReset(object sender, ListChangedEventArgs e)
         {
             if ((e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.ItemAdded && _DataView.Count == 1) && DataGrid.DataSource == _DataView)
             {
+                _SelectedID = -1;
+                try { if (DataGrid.IsSelected(DataGrid.CurrentRowIndex)) _SelectedID = DataGrid.SelectedRowId; } catch {}
                 DataGrid.DataSource = null;
                 DataGrid.DataSource = _DataView;
+                CurrencyManager manager = (CurrencyManager)DataGrid.BindingContext[_DataView];
+                manager.ListChanged -= new ListChangedEventHandler(OnGridReset);
+                manager.ListChanged += new ListChangedEventHandler(OnGridReset);
             }
+        }
+
+        private int _SelectedID = -1;
+
+        private void
+        OnGridReset(object sender, ListChangedEventArgs e)
+        {
+            if (_SelectedID != -1 && DataGrid.FindRowIndex(_SelectedID) == DataGrid.GetSelectedPosition())
+            {
+                DataGrid.Select(DataGrid.GetSelectedPosition());
+            }
+            _SelectedID = -1;
         }
 
         // **************************************************

@@ -119,6 +119,29 @@ namespace TaskMerlin.Tests
 			Assert.True(form.FolderViewControl.FoldersTreeView.Focused);
 		}
 
+		[Fact]
+		public void AnItemEditedInTheEditorStaysTheSelectedRow()
+		{
+			data.DBLayers.ViewManager.AttachItemCpt(data.DBLayers.Item.FindCptByID(7));
+			ItemCptDataGridEx items = (ItemCptDataGridEx)form.ItemGridControl.ul.Tag;
+			form.ItemGridControl.ul.SelectSingleRow(1);
+			EventHandler changeProgress = null;
+			changeProgress = delegate
+			{
+				ItemEditor editor = Application.OpenForms.OfType<ItemEditor>().FirstOrDefault(f => f.Visible);
+				if (editor == null) return;
+				Application.Idle -= changeProgress;
+				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				((NumericUpDown)typeof(ItemEditor).GetField("udProgress", flags).GetValue(editor)).Value = 40;
+				((Button)typeof(ItemEditor).GetField("btnOK", flags).GetValue(editor)).PerformClick();
+			};
+			Application.Idle += changeProgress;
+			typeof(DataGridEx).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ItemGridControl.ul, new object[] { Keys.Alt | Keys.Return });
+			Application.Idle -= changeProgress;
+
+			Assert.Equal("Lay the base", items.GetSelectedCpt()?.Name);
+		}
+
 		static string[] Nodes(TreeNodeCollection nodes)
 		{
 			return nodes.Cast<TreeNode>().Select(node => node.Text).ToArray();
