@@ -256,15 +256,19 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// Edits the item; returns it, or null when cancelled.
+		/// Edits the item, a given item type shown in its Type box; returns it, or null when cancelled.
 		/// </summary>
-		internal ItemCpt Edit(ItemCpt cpt)
+		internal ItemCpt Edit(ItemCpt cpt, AttributeCpt itemTypeCpt = null)
 		{
 			if (cpt == null)
 			{
 				return null;
 			}
 			ClipItem clip = API.Item.CreateClip(Layer, cpt);
+			if (itemTypeCpt != null)
+			{
+				clip.ItemTypeID = itemTypeCpt.ID;
+			}
 			if (!ShowEditor(clip, "Edit Item - " + cpt.Name))
 			{
 				return null;
@@ -289,17 +293,11 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// Opens an item for editing; a given item type is set on it first.
+		/// Opens an item for editing with a given item type shown; only OK stores it.
 		/// </summary>
 		internal ItemCpt IH(ItemCpt cpt, AttributeCpt itemTypeCpt)
 		{
-			if (cpt != null && itemTypeCpt != null)
-			{
-				cpt.DBRow.BeginEdit();
-				cpt.DBRow.ItemTypeID = itemTypeCpt.ID;
-				cpt = API.Item.Modify(cpt);
-			}
-			return Edit(cpt);
+			return Edit(cpt, itemTypeCpt);
 		}
 
 		private ItemCptCalendar Calendar { get { return Explorer.CalendarViewPane.CalendarCpt; } }

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Cpts.Filter;
@@ -71,6 +72,40 @@ namespace TaskMerlin.Tests
 			Cursor.Position = filters.PointToScreen(new Point(bounds.X + 2, bounds.Y + bounds.Height / 2));
 			filters.Focus();
 			Assert.Equal("Has the", data.DBLayers.ViewManager.InFilterView ? data.DBLayers.ViewManager.FilterCpt.Name : null);
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+		}
+
+		/// <summary>
+		/// In the tree's Edit In-Place mode, New Folder on Inbox opens Inbox with the type Folder
+		/// shown; Cancel stores nothing.
+		/// </summary>
+		[Fact]
+		public void NewFolderInEditInPlaceModeCancelledLeavesTheFoldersType()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data);
+			ItemCpt inbox = data.DBLayers.Item.InvariantCpts.InboxCpt;
+			int type = inbox.DBRow.ItemTypeID;
+			((CptTreeView)form.FolderViewControl.FoldersTreeView.Tag).SetSelectedCpt(inbox);
+			form.FolderViewControl.EditInplaceButton.PerformClick();
+			string shown = null;
+			EventHandler cancel = delegate
+			{
+				Form editor = Application.OpenForms.OfType<ItemEditor>().FirstOrDefault(f => f.Visible);
+				if (editor == null) return;
+				shown = editor.Controls.OfType<ComboBox>().First().Text;
+				editor.CancelButton.PerformClick();
+			};
+			Application.Idle += cancel;
+			form.FolderViewControl.NewFolderButton.PerformClick();
+			Application.Idle -= cancel;
+			Assert.Equal("Folder", shown);
+			Assert.Equal(type, inbox.DBRow.ItemTypeID);
 			form.Close();
 			form.Dispose();
 			data.UnloadData();
