@@ -383,11 +383,13 @@ namespace Drabetro.TaskMerlin {
 		}
 		// Mono's grid lays itself out again each time a cell's edit control moves, and each layout takes it back
 		// to its first column (its scroll bar stays), undoing a scroll or a click to the right; only a new size needs one.
+		// When every row fits, it takes its vertical scroll bar away but keeps its first shown row; .NET's shows them from the first.
 		private System.Drawing.Size laidOutSize;
 		protected override void OnLayout(LayoutEventArgs levent) {
 			if (IsHandleCreated && Size == laidOutSize) return;
 			laidOutSize = IsHandleCreated ? Size : System.Drawing.Size.Empty;
 			base.OnLayout(levent);
+			if (!Controls.Contains(VertScrollBar)) { RaiseVScroll(0); VertScrollBar.Value = 0; }
 		}
 		public event MouseEventHandler TrueMouseDown = null;
 		public event MouseEventHandler TrueMouseUp = null;

@@ -231,5 +231,22 @@ namespace TaskMerlin.Tests
 			}
 			Assert.Equal(new[] { false, false, false, true }, editing);
 		}
+
+		/// <summary>
+		/// The main window shrunk until the grid scrolls, the grid scrolled down with the mouse wheel,
+		/// and the window enlarged again: with room for every row, the grid shows them from the first.
+		/// </summary>
+		[Fact]
+		public void GridShowsItsRowsFromTheFirstWhenTheWindowGrows()
+		{
+			foreach (string summary in new[] { "One", "Two", "Three", "Four", "Five", "Six" })
+				Create(Layers.Item.InvariantCpts.InboxCpt, summary);
+			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
+			System.Drawing.Rectangle first = form.ItemGridControl.ul.GetCellBounds(0, 1);
+			form.Height = 380;
+			Grid("OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, first.X, first.Y, -360));
+			form.Height = 800;
+			Assert.Equal(0, form.ItemGridControl.ul.HitTest(first.X + 3, first.Y + 3).Row);
+		}
 	}
 }
