@@ -264,7 +264,7 @@ namespace Drabetro.TaskMerlin
             TreeNode actNode = GetTreeNodeAtCursor(this.TreeView);
             // A click on the node that is already selected raises no AfterSelect, so this raises
             // CptAfterSelect again only when focus comes with the cursor over the selected node.
-            if (selectedNode != actNode)
+            if (selectedNode != actNode || selectedNode == null)
             {
                 return;
             }

@@ -167,6 +167,30 @@ namespace TaskMerlin.Tests
 			Assert.Single(PaneNodes, node => node.Text == "Painting");
 		}
 
+		[Fact]
+		public void NewFilterStaysShownWhenTheFolderTreeGetsTheFocusBack()
+		{
+			// Inbox clicked in the folder tree, nothing selected in the Filters pane
+			TreeView folders = form.FolderViewControl.FoldersTreeView;
+			folders.Focus();
+			((CptTreeView)folders.Tag).SetSelectedCpt(data.DBLayers.Item.InvariantCpts.InboxCpt);
+			EventHandler fillIn = delegate
+			{
+				EditFilterForm edit = FilterEditor.ActiveEditForm;
+				if (edit == null || !edit.Visible || edit.DialogResult != DialogResult.None) return;
+				edit.Controls.OfType<TextBox>().First().Text = "Has the";
+				((Button)edit.AcceptButton).PerformClick();
+			};
+			Application.Idle += fillIn;
+			form.FilterViewControl.NewFilterButton.PerformClick();
+			Application.Idle -= fillIn;
+			// the main window's focus back on the folder tree, the pointer (on OK) over the grid
+			Cursor.Position = form.ItemGridControl.PointToScreen(new Point(10, 10));
+			folders.Focus();
+
+			Assert.Equal("Has the", data.DBLayers.ViewManager.InFilterView ? data.DBLayers.ViewManager.FilterCpt.Name : null);
+		}
+
 
 		static IEnumerable<ToolStripItem> Entries(ToolStripItemCollection items)
 		{
