@@ -256,7 +256,8 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// Edits the item, a given item type shown in its Type box; returns it, or null when cancelled.
+		/// Edits the item, a given item type shown in its Type box (a system item keeps its own,
+		/// locked); returns it, or null when cancelled.
 		/// </summary>
 		internal ItemCpt Edit(ItemCpt cpt, AttributeCpt itemTypeCpt = null)
 		{
@@ -265,7 +266,8 @@ namespace Drabetro.TaskMerlin
 				return null;
 			}
 			ClipItem clip = API.Item.CreateClip(Layer, cpt);
-			if (itemTypeCpt != null)
+			cbType.Enabled = !cpt.IsSystem;
+			if (itemTypeCpt != null && !cpt.IsSystem)
 			{
 				clip.ItemTypeID = itemTypeCpt.ID;
 			}

@@ -85,31 +85,56 @@ namespace TaskMerlin.Tests
 		[Fact]
 		public void NewFolderInEditInPlaceModeCancelledLeavesTheFoldersType()
 		{
+			ComboBox type = NewFolderInEditInPlaceMode(false, "Folder");
+			Assert.True(type.Enabled);
+		}
+
+		/// <summary>
+		/// In Edit In-Place mode, New Folder on Archives shows its own type locked; OK keeps it,
+		/// so the next start still finds Archives by its type.
+		/// </summary>
+		[Fact]
+		public void NewFolderOnArchivesKeepsItsSystemType()
+		{
+			ComboBox type = NewFolderInEditInPlaceMode(true, "Archives");
+			Assert.False(type.Enabled);
+		}
+
+		/// <summary>
+		/// Selects Inbox or Archives, New Folder in Edit In-Place mode, then Cancel or OK: the
+		/// editor shows the given type, and the folder's own type is stored.
+		/// </summary>
+		static ComboBox NewFolderInEditInPlaceMode(bool archives, string shownType)
+		{
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			Directory.CreateDirectory(dir);
 			MainData data;
 			MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data);
-			ItemCpt inbox = data.DBLayers.Item.InvariantCpts.InboxCpt;
-			int type = inbox.DBRow.ItemTypeID;
-			((CptTreeView)form.FolderViewControl.FoldersTreeView.Tag).SetSelectedCpt(inbox);
+			ItemInvariantCpts invariants = data.DBLayers.Item.InvariantCpts;
+			ItemCpt folder = archives ? invariants.ArchivesCpt : invariants.InboxCpt;
+			int type = folder.DBRow.ItemTypeID;
+			((CptTreeView)form.FolderViewControl.FoldersTreeView.Tag).SetSelectedCpt(folder);
 			form.FolderViewControl.EditInplaceButton.PerformClick();
-			string shown = null;
-			EventHandler cancel = delegate
+			ComboBox shown = null;
+			string shownText = null;
+			EventHandler close = delegate
 			{
 				Form editor = Application.OpenForms.OfType<ItemEditor>().FirstOrDefault(f => f.Visible);
 				if (editor == null) return;
-				shown = editor.Controls.OfType<ComboBox>().First().Text;
-				editor.CancelButton.PerformClick();
+				shown = editor.Controls.OfType<ComboBox>().First();
+				shownText = shown.Text;
+				(archives ? editor.AcceptButton : editor.CancelButton).PerformClick();
 			};
-			Application.Idle += cancel;
+			Application.Idle += close;
 			form.FolderViewControl.NewFolderButton.PerformClick();
-			Application.Idle -= cancel;
-			Assert.Equal("Folder", shown);
-			Assert.Equal(type, inbox.DBRow.ItemTypeID);
+			Application.Idle -= close;
+			Assert.Equal(shownType, shownText);
+			Assert.Equal(type, folder.DBRow.ItemTypeID);
 			form.Close();
 			form.Dispose();
 			data.UnloadData();
 			Directory.Delete(dir, true);
+			return shown;
 		}
 	}
 }
