@@ -44,6 +44,7 @@ namespace Drabetro.TaskMerlin
 		private NumericUpDown udProgress;
 		private CheckBox chkFolder;
 		private RichTextBoxEx rtbContent;
+		private bool contentChanged;
 		private Button btnOK;
 		private Button btnCancel;
 
@@ -99,6 +100,7 @@ namespace Drabetro.TaskMerlin
 			rtbContent = new RichTextBoxEx();
 			rtbContent.Size = new Size(560, 200);
 			rtbContent.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			rtbContent.TextChanged += delegate { contentChanged = true; };
 
 			string[] labels = { "&Summary:", "&Type:", "S&tatus:", "&Priority:", "&Impact:", "St&art:", "&End:", "&Due:", "&Notify:", "P&rogress %:", "" };
 			Control[] fields = { txtSummary, cbType, cbStatus, cbPriority, cbImpact, dtpStart, dtpEnd, dtpDue, dtpNotify, udProgress, chkFolder };
@@ -186,6 +188,8 @@ namespace Drabetro.TaskMerlin
 			udProgress.Value = (decimal)Math.Max(0, Math.Min(100, clip.Progress));
 			chkFolder.Checked = clip.Folder;
 			Utils.RTF.LoadRtf(rtbContent, clip.Content);
+			// Loading is no change: the content is stored only when it was changed.
+			contentChanged = false;
 		}
 
 		private void Read(ClipItem clip)
@@ -201,8 +205,11 @@ namespace Drabetro.TaskMerlin
 			clip.DateNotify = GetDate(dtpNotify);
 			clip.Progress = (double)udProgress.Value;
 			clip.Folder = chkFolder.Checked;
-			clip.Content = Utils.RTF.SaveRtf(rtbContent);
-			clip.ContentText = rtbContent.Text;
+			if (contentChanged)
+			{
+				clip.Content = Utils.RTF.SaveRtf(rtbContent);
+				clip.ContentText = rtbContent.Text;
+			}
 		}
 
 		/// <summary>
@@ -256,8 +263,8 @@ namespace Drabetro.TaskMerlin
 		}
 
 		/// <summary>
-		/// Edits the item, a given item type shown in its Type box (a system item keeps its own,
-		/// locked); returns it, or null when cancelled.
+		/// Edits the item, a given item type shown in its Type box (a system item keeps its own type
+		/// and Folder flag, locked); returns it, or null when cancelled.
 		/// </summary>
 		internal ItemCpt Edit(ItemCpt cpt, AttributeCpt itemTypeCpt = null)
 		{
@@ -266,7 +273,7 @@ namespace Drabetro.TaskMerlin
 				return null;
 			}
 			ClipItem clip = API.Item.CreateClip(Layer, cpt);
-			cbType.Enabled = !cpt.IsSystem;
+			cbType.Enabled = chkFolder.Enabled = !cpt.IsSystem;
 			if (itemTypeCpt != null && !cpt.IsSystem)
 			{
 				clip.ItemTypeID = itemTypeCpt.ID;

@@ -85,26 +85,28 @@ namespace TaskMerlin.Tests
 		[Fact]
 		public void NewFolderInEditInPlaceModeCancelledLeavesTheFoldersType()
 		{
-			ComboBox type = NewFolderInEditInPlaceMode(false, "Folder");
-			Assert.True(type.Enabled);
+			Form editor = NewFolderInEditInPlaceMode(false, "Folder");
+			Assert.True(editor.Controls.OfType<ComboBox>().First().Enabled);
+			Assert.True(editor.Controls.OfType<CheckBox>().Single().Enabled);
 		}
 
 		/// <summary>
-		/// In Edit In-Place mode, New Folder on Archives shows its own type locked; OK keeps it,
-		/// so the next start still finds Archives by its type.
+		/// In Edit In-Place mode, New Folder on Archives shows its own type and Folder box locked;
+		/// OK keeps its type, so the next start still finds Archives by it, and its unchanged notes.
 		/// </summary>
 		[Fact]
 		public void NewFolderOnArchivesKeepsItsSystemType()
 		{
-			ComboBox type = NewFolderInEditInPlaceMode(true, "Archives");
-			Assert.False(type.Enabled);
+			Form editor = NewFolderInEditInPlaceMode(true, "Archives");
+			Assert.False(editor.Controls.OfType<ComboBox>().First().Enabled);
+			Assert.False(editor.Controls.OfType<CheckBox>().Single().Enabled);
 		}
 
 		/// <summary>
 		/// Selects Inbox or Archives, New Folder in Edit In-Place mode, then Cancel or OK: the
-		/// editor shows the given type, and the folder's own type is stored.
+		/// editor shows the given type, and the folder's own type and notes are stored.
 		/// </summary>
-		static ComboBox NewFolderInEditInPlaceMode(bool archives, string shownType)
+		static Form NewFolderInEditInPlaceMode(bool archives, string shownType)
 		{
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			Directory.CreateDirectory(dir);
@@ -113,16 +115,17 @@ namespace TaskMerlin.Tests
 			ItemInvariantCpts invariants = data.DBLayers.Item.InvariantCpts;
 			ItemCpt folder = archives ? invariants.ArchivesCpt : invariants.InboxCpt;
 			int type = folder.DBRow.ItemTypeID;
+			string content = folder.DBRow.Content;
 			((CptTreeView)form.FolderViewControl.FoldersTreeView.Tag).SetSelectedCpt(folder);
 			form.FolderViewControl.EditInplaceButton.PerformClick();
-			ComboBox shown = null;
+			Form editor = null;
 			string shownText = null;
 			EventHandler close = delegate
 			{
-				Form editor = Application.OpenForms.OfType<ItemEditor>().FirstOrDefault(f => f.Visible);
-				if (editor == null) return;
-				shown = editor.Controls.OfType<ComboBox>().First();
-				shownText = shown.Text;
+				Form open = Application.OpenForms.OfType<ItemEditor>().FirstOrDefault(f => f.Visible);
+				if (open == null) return;
+				editor = open;
+				shownText = editor.Controls.OfType<ComboBox>().First().Text;
 				(archives ? editor.AcceptButton : editor.CancelButton).PerformClick();
 			};
 			Application.Idle += close;
@@ -130,11 +133,12 @@ namespace TaskMerlin.Tests
 			Application.Idle -= close;
 			Assert.Equal(shownType, shownText);
 			Assert.Equal(type, folder.DBRow.ItemTypeID);
+			Assert.Equal(content, folder.DBRow.Content);
 			form.Close();
 			form.Dispose();
 			data.UnloadData();
 			Directory.Delete(dir, true);
-			return shown;
+			return editor;
 		}
 	}
 }
