@@ -293,7 +293,10 @@ namespace Drabetro.TaskMerlin
 			cpt.DBRow.DateDue = clip.DateDue;
 			cpt.DBRow.DateNotify = clip.DateNotify;
 			cpt.DBRow.Progress = clip.Progress;
-			cpt.DBRow.Folder = clip.Folder;
+			if (!cpt.IsSystem)
+			{
+				cpt.DBRow.Folder = clip.Folder;
+			}
 			cpt.DBRow.Content = clip.Content;
 			cpt.DBRow.ContentText = clip.ContentText;
 			cpt.DBRow.ModifiedByID = DBLayers.LoginCpt.ID;

@@ -92,7 +92,8 @@ namespace TaskMerlin.Tests
 
 		/// <summary>
 		/// In Edit In-Place mode, New Folder on Archives shows its own type and Folder box locked;
-		/// OK keeps its type, so the next start still finds Archives by it, and its unchanged notes.
+		/// OK keeps its type, so the next start still finds Archives by it, its Folder flag, though the
+		/// box was unticked, and its unchanged notes.
 		/// </summary>
 		[Fact]
 		public void NewFolderOnArchivesKeepsItsSystemType()
@@ -103,8 +104,9 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
-		/// Selects Inbox or Archives, New Folder in Edit In-Place mode, then Cancel or OK: the
-		/// editor shows the given type, and the folder's own type and notes are stored.
+		/// Selects Inbox or Archives, New Folder in Edit In-Place mode, unticks the Folder box, then
+		/// Cancel or OK: the editor shows the given type, and the folder's own type, Folder flag and
+		/// notes are kept.
 		/// </summary>
 		static Form NewFolderInEditInPlaceMode(bool archives, string shownType)
 		{
@@ -126,6 +128,7 @@ namespace TaskMerlin.Tests
 				if (open == null) return;
 				editor = open;
 				shownText = editor.Controls.OfType<ComboBox>().First().Text;
+				editor.Controls.OfType<CheckBox>().Single().Checked = false;
 				(archives ? editor.AcceptButton : editor.CancelButton).PerformClick();
 			};
 			Application.Idle += close;
@@ -134,6 +137,7 @@ namespace TaskMerlin.Tests
 			Assert.Equal(shownType, shownText);
 			Assert.Equal(type, folder.DBRow.ItemTypeID);
 			Assert.Equal(content, folder.DBRow.Content);
+			Assert.True(folder.DBRow.Folder);
 			form.Close();
 			form.Dispose();
 			data.UnloadData();
