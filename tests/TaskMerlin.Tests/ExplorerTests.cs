@@ -122,6 +122,23 @@ namespace TaskMerlin.Tests
 			return data.DBLayers.Filter.CreateComponent(data.DBLayers.Filter.Root, clip);
 		}
 
+		/// <summary>
+		/// Clicks the Filters pane's New Filter button and saves the filter under the name.
+		/// </summary>
+		void MakeFilterInThePane(string name)
+		{
+			EventHandler fillIn = delegate
+			{
+				EditFilterForm edit = FilterEditor.ActiveEditForm;
+				if (edit == null || !edit.Visible || edit.DialogResult != DialogResult.None) return;
+				edit.Controls.OfType<TextBox>().First().Text = name;
+				((Button)edit.AcceptButton).PerformClick();
+			};
+			Application.Idle += fillIn;
+			form.FilterViewControl.NewFilterButton.PerformClick();
+			Application.Idle -= fillIn;
+		}
+
 		[Fact]
 		public void ListOfAllFiltersOpensWithTheUsersFilters()
 		{
@@ -153,16 +170,7 @@ namespace TaskMerlin.Tests
 		[Fact]
 		public void FilterMadeInTheFiltersPaneShowsThereOnce()
 		{
-			EventHandler fillIn = delegate
-			{
-				EditFilterForm edit = FilterEditor.ActiveEditForm;
-				if (edit == null || !edit.Visible || edit.DialogResult != DialogResult.None) return;
-				edit.Controls.OfType<TextBox>().First().Text = "Painting";
-				((Button)edit.AcceptButton).PerformClick();
-			};
-			Application.Idle += fillIn;
-			form.FilterViewControl.NewFilterButton.PerformClick();
-			Application.Idle -= fillIn;
+			MakeFilterInThePane("Painting");
 
 			Assert.Single(PaneNodes, node => node.Text == "Painting");
 		}
@@ -174,23 +182,13 @@ namespace TaskMerlin.Tests
 			TreeView folders = form.FolderViewControl.FoldersTreeView;
 			folders.Focus();
 			((CptTreeView)folders.Tag).SetSelectedCpt(data.DBLayers.Item.InvariantCpts.InboxCpt);
-			EventHandler fillIn = delegate
-			{
-				EditFilterForm edit = FilterEditor.ActiveEditForm;
-				if (edit == null || !edit.Visible || edit.DialogResult != DialogResult.None) return;
-				edit.Controls.OfType<TextBox>().First().Text = "Has the";
-				((Button)edit.AcceptButton).PerformClick();
-			};
-			Application.Idle += fillIn;
-			form.FilterViewControl.NewFilterButton.PerformClick();
-			Application.Idle -= fillIn;
+			MakeFilterInThePane("Has the");
 			// the main window's focus back on the folder tree, the pointer (on OK) over the grid
 			Cursor.Position = form.ItemGridControl.PointToScreen(new Point(10, 10));
 			folders.Focus();
 
 			Assert.Equal("Has the", data.DBLayers.ViewManager.InFilterView ? data.DBLayers.ViewManager.FilterCpt.Name : null);
 		}
-
 
 		static IEnumerable<ToolStripItem> Entries(ToolStripItemCollection items)
 		{
