@@ -69,9 +69,9 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>The underlying data type.</returns>
 		public override System.Type GetDataType(object ownerContext)
 		{
-			// The editor always works with Boolean data here, even though GetValue can return a
-			// CheckState.
-			return typeof(System.Boolean);
+			// The editor works with CheckState data here, matching what GetValue returns, so the
+			// indeterminate state is preserved.
+			return typeof(CheckState);
 		}
 
 		#endregion // GetDataType
