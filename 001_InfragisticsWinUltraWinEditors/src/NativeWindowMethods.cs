@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinEditors
 			EM_GETFIRSTVISIBLELINE = 0x00CE,
 			EM_GETLINECOUNT = 0x00BA,
 			EM_POSFROMCHAR = 0x00D6,
-			EM_GETCHARFORMAT = 0x0432
+			EM_GETCHARFORMAT = 0x043A
 		}//WindowMessages
 		#endregion //WindowMessages
 
