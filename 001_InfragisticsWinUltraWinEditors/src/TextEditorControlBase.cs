@@ -3198,7 +3198,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if ((requestedProps & AppearancePropFlags.ForeColorDisabled) != 0 &&
 				!appData.HasPropertyBeenSet(AppearancePropFlags.ForeColorDisabled))
 			{
-				appData.ForeColor = SystemColors.ControlDark;
+				appData.ForeColorDisabled = SystemColors.ControlDark;
 				requestedProps &= ~AppearancePropFlags.ForeColorDisabled;
 			}
             
@@ -4772,7 +4772,7 @@ namespace Infragistics.Win.UltraWinEditors
                             
                             // We're going to work towards matching the line number with the desired
                             // line number.
-                            while (lineIndex != targetLineNumber)
+                            while (lineIndex != targetLineNumber && start_LI <= end_LI)
                             {
                                 mid_LI = start_LI + (end_LI - start_LI) / 2;
 
@@ -4782,15 +4782,15 @@ namespace Infragistics.Win.UltraWinEditors
 
                                 if (lineIndex < targetLineNumber)
                                 {
-                                    start_LI = mid_LI;
+                                    start_LI = mid_LI + 1;
                                 }
                                 else
                                 {
-                                    end_LI = mid_LI;
+                                    end_LI = mid_LI - 1;
                                 }
                             }
 
-                            if (mid_LI < 0 || mid_LI >= textLength_LI)
+                            if (mid_LI < 0 || mid_LI >= textLength_LI || lineIndex != targetLineNumber)
                                 break;
 
                             // The binary search can land anywhere on the target line. Walking back
