@@ -998,13 +998,13 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		internal void DoCheck()
 		{
-			// Advances the state the way a click or mnemonic does. Unchecked and Indeterminate
-			// both go to Checked. Checked goes to Indeterminate when ThreeState is on and to
-			// Unchecked otherwise. Every change goes through the CheckState setter, so it can be
+			// Advances the state the way a click or mnemonic does. Unchecked goes to Indeterminate
+			// when ThreeState is on and to Checked otherwise. Indeterminate goes to Checked, and
+			// Checked goes to Unchecked. Every change goes through the CheckState setter, so it can be
 			// cancelled.
 			if (this.CheckState == CheckState.Unchecked)
 			{
-				this.CheckState = CheckState.Checked;
+				this.CheckState = this.ThreeState ? CheckState.Indeterminate : CheckState.Checked;
 			}
 			else if (this.CheckState == CheckState.Indeterminate)
 			{
@@ -1012,7 +1012,7 @@ namespace Infragistics.Win.UltraWinEditors
 			}
 			else if (this.ThreeState == true)
 			{
-				this.CheckState = CheckState.Indeterminate;
+				this.CheckState = CheckState.Unchecked;
 			}
 			else
 			{
