@@ -170,9 +170,9 @@ namespace Infragistics.Win.UltraWinEditors
 				return this.ColorPickerEditor.ShouldSerializeColor();
 			}
 
-			// The colour is compared with the default colour, not with SystemColors.Control, so a
-			// colour equal to DefaultColor is never serialized.
-			return (this.colorValue != this.defaultColorValue);
+			// The colour is compared with its initial value, SystemColors.Control, so any other
+			// colour is serialized.
+			return (this.colorValue != SystemColors.Control);
 		}
 		#endregion // ShouldSerializeColor
 
