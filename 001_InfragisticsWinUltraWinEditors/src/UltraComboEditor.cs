@@ -410,6 +410,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// Position handlers are moved from the old currency manager to the one for the new
 				// source.
 				this.HookDataSourceEvents( false );
+				this.currencyManager = null;
 				this.BindableValueList.DataSource = value;
 				disposableItem = this.BindableValueList.DataSource as IComponent;
 				if ( disposableItem != null )
@@ -468,7 +469,10 @@ namespace Infragistics.Win.UltraWinEditors
 
 				this.VerifySupportsDataBinding();
 
+				this.HookDataSourceEvents( false );
+				this.currencyManager = null;
 				this.BindableValueList.DataMember = value;
+				this.HookDataSourceEvents( true );
 				this.NotifyPropChange( PropertyID.DataMember );
 			}
 		}
@@ -1950,10 +1954,12 @@ namespace Infragistics.Win.UltraWinEditors
 					bool filterHandled;
 					object dataValue = this.EditorWithCombo.GetDataFilteredDestinationValue( currentText, Infragistics.Win.ConversionDirection.DisplayToEditor, out filterHandled, this.Owner, this );
 
-					// The match is looked up only when the data filter produced the converted
-					// value; otherwise index stays -1 and the raw text is returned.
+					// The match is looked up by the converted value when the data filter produced
+					// it; otherwise the text is matched against the items' display text.
 					if ( filterHandled )
 						valueListO.GetText( dataValue, ref index );
+					else
+						valueListO.GetValue( currentText, ref index );
 
 					if ( index == -1 )
 						return currentText;
@@ -3980,6 +3986,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// The cached field is read before the property so the old manager can be unhooked; the
 			// property may then create a manager for the new context.
 			CurrencyManager oldCurrencyManager = this.currencyManager;
+			this.currencyManager = null;
 			CurrencyManager newCurrencyManager = this.CurrencyManager;
 
 			if ( oldCurrencyManager != newCurrencyManager )
