@@ -628,16 +628,14 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>True if the value of the property has changed from its default value otherwise false.</returns>
 		protected bool ShouldSerializeMinValue()
 		{
-			// MinValue is converted to int for every NumericType, so a Double minimum with a
-			// fraction or outside the int range is rounded or throws here. The Decimal branch
-			// compares after that conversion.
-			int iValue = System.Convert.ToInt32( this.controlMinValue, this.FormatProvider ); 
+			// MinValue is converted to the type that matches the NumericType before it is
+			// compared with the default.
 			if ( this.NumericType == NumericType.Integer )
-			   return iValue != defaultMinValue;
+			   return System.Convert.ToInt32( this.controlMinValue, this.FormatProvider ) != defaultMinValue;
 			if ( this.NumericType == NumericType.Double )
 			{
-				int deffaultIValue = System.Convert.ToInt32( defaultMinValue, this.FormatProvider );
-			   return iValue != deffaultIValue;
+				double deffaultIValue = System.Convert.ToDouble( defaultMinValue, this.FormatProvider );
+			   return System.Convert.ToDouble( this.controlMinValue, this.FormatProvider ) != deffaultIValue;
 			}
 			if ( this.NumericType == NumericType.Decimal )
 			{
@@ -654,15 +652,14 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>True if the value of the property has changed from its default value otherwise false.</returns>
 		protected bool ShouldSerializeMaxValue()
 		{	
-			// Same int conversion as ShouldSerializeMinValue, with the same rounding and overflow
-			// for non-int maximums.
-			int iValue = System.Convert.ToInt32( this.controlMaxValue, this.FormatProvider ); 
+			// MaxValue is converted to the type that matches the NumericType before it is
+			// compared with the default.
 			if ( this.NumericType == NumericType.Integer )
-			   return iValue != defaultMaxValue;
+			   return System.Convert.ToInt32( this.controlMaxValue, this.FormatProvider ) != defaultMaxValue;
 			if ( this.NumericType == NumericType.Double )
 			{
-				int defaultIValue = System.Convert.ToInt32( defaultMaxValue, this.FormatProvider ); 
-			   return iValue != defaultIValue;
+				double defaultIValue = System.Convert.ToDouble( defaultMaxValue, this.FormatProvider ); 
+			   return System.Convert.ToDouble( this.controlMaxValue, this.FormatProvider ) != defaultIValue;
 			}
 			if ( this.NumericType == NumericType.Decimal )
 			{
