@@ -743,9 +743,10 @@ namespace Infragistics.Win.UltraWinEditors
 
 				if ( this.inInit )
 				{
-					// The value is stored during initialization, but execution continues and the
-					// value is also applied now. EndInit applies it again afterwards.
+					// The value is stored during initialization. EndInit applies it once the
+					// items exist.
 					this.storedCheckedIndex = value;
+					return;
 				}
 
 				this.VerifyEditorIsInEditMode();
@@ -1154,7 +1155,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// not cancelled.
 			if ( this.OptionSetEditor.IsInEditMode )
 			{
-				this.Editor.ExitEditMode( false, true );
+				this.OptionSetEditor.ExitEditMode( false, true );
 				this.ControlUIElement.DirtyChildElements();
 			}
 		}
@@ -1221,8 +1222,8 @@ namespace Infragistics.Win.UltraWinEditors
 				// appearance has been merged.
 				AppearancePropFlags imageProps = requestedProps & ( AppearancePropFlags.Image | AppearancePropFlags.ImageBackground | AppearancePropFlags.ImageBackgroundDisabled );
 
-				// Clear out the Image prop so that it is not resolved from the control's appearance
-				requestedProps = requestedProps & ( ~AppearancePropFlags.Image );
+				// Clear out the Image props so that they are not resolved from the control's appearance
+				requestedProps = requestedProps & ( ~( AppearancePropFlags.Image | AppearancePropFlags.ImageBackground | AppearancePropFlags.ImageBackgroundDisabled ) );
 
 				// Merge the control's appearance's color properties
 				this.Appearance.MergeData( ref appearance,
