@@ -89,7 +89,8 @@ namespace Infragistics.Win.UltraWinEditors
                 }
 
                 // The checked item comes next. Its position is 1 or 2, depending on focus.
-                index--;
+                if ( this.Owner.Focused )
+                    index--;
                 if ( 0 == index && ( ( UltraOptionSet ) this.Owner ).CheckedItem != null )
                 {
                     return GetSelected();
@@ -97,7 +98,8 @@ namespace Infragistics.Win.UltraWinEditors
 
                 // Indexes past the children listed here are passed on to the base, shifted past
                 // them.
-                index--;
+                if ( ( ( UltraOptionSet ) this.Owner ).CheckedItem != null )
+                    index--;
                 return base.GetChild ( index );
             }
             #endregion // GetChild
