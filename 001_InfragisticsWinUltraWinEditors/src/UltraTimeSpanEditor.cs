@@ -334,7 +334,9 @@ namespace Infragistics.Win.UltraWinEditors
 				}
 				else
                 {
-                    timeSpan = this.value == null ? TimeSpan.MinValue : this.value.Value.TimeSpan;
+                    if ( this.value != null )
+                        return this.value.Value;
+                    timeSpan = TimeSpan.MinValue;
 
                 }
 				
@@ -346,9 +348,9 @@ namespace Infragistics.Win.UltraWinEditors
 			set
 			{
 				#region Validation checks.
-				// Null-ness is read before anything changes, so the min/max check is skipped only
-				// when the control is already empty, not merely when the incoming value is null.
-				bool valueIsNull = this.ValueIsNull;
+				// The min/max check is skipped only when the incoming value empties a Nullable
+				// control.
+				bool valueIsNull = this.Nullable && ( null == value || DBNull.Value == value );
 				// Throws ArgumentOutOfRangeException before any state changes, so a rejected
 				// assignment leaves value, editor and text untouched.
 				VerifyValue( value, this.MinValue, this.MaxValue, valueIsNull, "Value" );
@@ -489,7 +491,7 @@ namespace Infragistics.Win.UltraWinEditors
 			}
 			else if ( ! valueIsNull )
 			{
-				// Min and max are enforced only when the control currently holds a value.
+				// Min and max are enforced only when the caller does not report the value as null.
 				if ( timeSpan < min )
 				{
 					message = SR.GetString( "LD_UltraTimeSpanEditor_Exception_ValueLessThanMin", propertyName );
