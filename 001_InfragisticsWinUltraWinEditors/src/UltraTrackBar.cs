@@ -173,7 +173,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// converted value. Only a changed value is converted back to display form and
 				// written into the caller's args. An unchanged value leaves e.NewValue exactly as
 				// it came in.
-				if ( ! newEventArgs.NewValue.Equals( changeValue ) )
+				if ( ! object.Equals( newEventArgs.NewValue, changeValue ) )
 				{
 					object transformedNewValue = this.TrackBarEditor.GetDataFilteredDestinationValue( newEventArgs.NewValue, ConversionDirection.EditorToDisplay, this.TrackBarEditor.ElementBeingEdited.Owner, this.TrackBarEditor.ElementBeingEdited.OwnerContext );
 					e.NewValue = transformedNewValue;
@@ -896,7 +896,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// The resolved back color combines app style, the Appearance and the internal color.
 			// It is written to the base so the framework paints the resolved value and not just
 			// the user setting.
-			base.BackColor = Utilities.ResolveControlBackColor(StyleUtils.GetRole(this, StyleUtils.Role.UltraCheckEditor), 
+			base.BackColor = Utilities.ResolveControlBackColor(StyleUtils.GetMainRole(this), 
 				StyleUtils.GetResolutionOrder(this),
 				this.HasAppearance ? this.Appearance : null,
 				this.BackColorInternal);
