@@ -1435,6 +1435,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <param name="e">Event arguments.</param>
 		protected override void OnFontChanged( EventArgs e )
 		{
+			base.OnFontChanged( e );
+
 			// Call AutoSizeControl to see if the size needs to change 
 			// because of a font size change.
 			//

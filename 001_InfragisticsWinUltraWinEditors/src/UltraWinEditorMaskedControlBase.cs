@@ -622,6 +622,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <param name="e">An EventArgs that contains the event data.</param>
 		protected override void OnFontChanged(EventArgs e)
 		{
+			base.OnFontChanged( e );
+
 			this.AutoSizeControl();
 
 			// The child elements are dirtied after autosizing so they are rebuilt with the new
