@@ -62,11 +62,11 @@ namespace Infragistics.Win.UltraWinSpellChecker
 
 			int boundary = textBoundary.Following( pos );
 
-			// A negative result from Following means no boundary was found; 0 is returned in that
-			// case, so callers are given the start of the text rather than the end.
+			// A negative result from Following means no boundary was found; the text length is
+			// returned in that case, so callers are given the end of the text.
 			if ( boundary < 0 )
 			{
-				boundary = 0;
+				boundary = textLength;
 			}
 			else if ( !textBoundary.IsBoundaryRight( boundary ) )
 				return TextChangeInfo.FindWordEnd( textBoundary, boundary, textLength );
