@@ -590,6 +590,7 @@ namespace Infragistics.Win.UltraWinSpellChecker
 
                 if ((spellCheckingMode & SpellCheckingMode.DialogOnValidating) != 0)
                 {
+                    this.UnhookValidatingEvent(ispellCheckTarget.Control);
                     this.HookValidatingEvent(ispellCheckTarget.Control);
                 }
                 else
@@ -1684,6 +1685,7 @@ namespace Infragistics.Win.UltraWinSpellChecker
                 
                 // Validation was unhooked while the modeless dialog was open, so leaving the
                 // control did not open a second dialog. It is restored here.
+                this.UnhookValidatingEvent(spellCheckDialog.SpellCheckTargetImplementation.Control);
                 this.HookValidatingEvent(spellCheckDialog.SpellCheckTargetImplementation.Control);
                 
                 spellCheckDialog.Closed -= this.spellCheckDialog_Closed;
