@@ -64,6 +64,12 @@ namespace Infragistics.Win.UltraWinSpellChecker
 				// Consider it valid from here on
 				this.valid = true;
 			}
+			catch ( DirectoryNotFoundException e )
+			{
+				// The folder holding the file doesn't exist, can't read or write it
+				Console.WriteLine( "DirectoryNotFoundException occured working with user dictionary file: " + e );
+				this.valid = false;
+			}
 
 			this.wordList = new List<string>();
 			this.sortedWords = new List<string>();
@@ -243,6 +249,13 @@ namespace Infragistics.Win.UltraWinSpellChecker
 				{
 					// Can't open User Dictionary, probably file locked
 					Console.WriteLine( "UserDictionary IOException " + e );
+					this.valid = false;
+					return false;
+				}
+				catch ( UnauthorizedAccessException e )
+				{
+					// Can't write User Dictionary, read-only or access denied
+					Console.WriteLine( "UserDictionary UnauthorizedAccessException " + e );
 					this.valid = false;
 					return false;
 				}
