@@ -217,10 +217,11 @@ namespace Infragistics.Win.UltraWinSchedule
             int scrollPos = this.ScrollPos;
 
             // Verify that the rows exist since getting them may resize the Events array
-            if ( this.rows != null &&
+            AllDayEventRow[] currentRows = this.Rows;
+            if ( currentRows != null &&
                 scrollPos >= 0 &&
-                scrollPos < this.rows.Length )
-                row = this.Rows[scrollPos];
+                scrollPos < currentRows.Length )
+                row = currentRows[scrollPos];
 
             return this.Events;
         }
