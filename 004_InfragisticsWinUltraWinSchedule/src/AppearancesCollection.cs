@@ -577,6 +577,9 @@ namespace Infragistics.Win.UltraWinSchedule
 
 				}
 			}
+
+			if ( this.appearanceHolder == null )
+				this.appearanceHolder = new AppearanceHolder();
 		}
 
 		[SecurityPermission( SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter )]
@@ -586,8 +589,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			Utils.SerializeProperty( info, "TimeRange", this.timeRange );
 
-			// The holder is written only when it has something to save, so a restored item may
-			// have a null holder.
+			// The holder is written only when it has something to save, so a restored item
+			// without one gets an empty holder.
 			if ( null != this.appearanceHolder && this.appearanceHolder.ShouldSerialize() )
 				Utils.SerializeProperty( info, "AppearanceHolder", this.appearanceHolder );
 		}
