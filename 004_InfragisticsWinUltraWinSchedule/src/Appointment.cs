@@ -1129,9 +1129,9 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( null != this.action )
 						this.action.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
-					if ( null != this.action &&
-						( ( null != value && null != this.action.CalendarInfo && this.action.CalendarInfo != this.CalendarInfo ) ||
-						  ( null != this.action.Appointment && this.action.Appointment != this ) ) )
+					if ( null != value &&
+						( ( null != value.CalendarInfo && value.CalendarInfo != this.CalendarInfo ) ||
+						  ( null != value.Appointment && value.Appointment != this ) ) )
 						this.action = value.Clone();
 					else
 						this.action = value;
@@ -3604,7 +3604,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				DateTime d;
 				if( actionEnabled && reminderEnabled != false )
-					d = this.Min( this.StartDateTime, this.reminder.ReminderDate );
+					d = this.Min( this.StartDateTime, this.Reminder.ReminderDate );
 				else if( actionEnabled )
 					d = this.StartDateTime;
 				else
@@ -4307,8 +4307,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			finally
 			{
 				DataBindingsBase.EndEdit( this.BindingListObject );
+				dataBinding.WireDataSource( true );
 			}
-			dataBinding.WireDataSource( true );
 		}
 
 		#endregion // Data Binding
@@ -4535,7 +4535,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ( null != dialogText && dialogText.Length > 0 )
 				Appointment.AppendProperty( sb, "DESCRIPTION", Appointment.EncodeString( dialogText ) );
 
-			Appointment.AppendProperty( sb, "TRIGGER", new string[] { "VALUE" }, new string[] { "DATE-TIME" },
+			Appointment.AppendProperty( sb, "TRIGGER", new string[] { "VALUE" }, new string[] { "DURATION" },
 				"-" + Appointment.iCalTimeDuration( reminder.DisplayInterval, (int)reminder.DisplayIntervalUnits ) );
 			Appointment.AppendProperty( sb, "REPEAT", "1" );
 			Appointment.AppendProperty( sb, "DURATION", Appointment.iCalTimeDuration( reminder.SnoozeInterval, (int)reminder.SnoozeIntervalUnits ) );
