@@ -444,9 +444,8 @@ namespace Infragistics.Win.UltraWinSchedule
             }
             set
             {
-				// This compares against the local field, unlike Command, which compares against
-				// the effective value.
-				if ( this.enabled != value )
+				// Like Command, this compares against the effective value.
+				if ( this.Enabled != value )
 				{
 					bool notifyPropChange = true;
 
@@ -549,7 +548,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 			set
 			{
-				if ( value != this.parameters )
+				if ( value != this.Parameters )
 				{
 					bool notifyPropChange = true;
 
@@ -652,7 +651,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 			set
 			{
-				if ( value != this.type )
+				if ( value != this.Type )
 				{
 					bool notifyPropChange = true;
 
@@ -802,7 +801,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		internal AppointmentAction Clone()
 		{
-			AppointmentAction newAction = new AppointmentAction(this.owningCalendarInfo, this.owningAppointment);
+			AppointmentAction newAction = new AppointmentAction();
+			newAction.InitCalendarInfo(this.owningCalendarInfo, this.owningAppointment);
 			newAction.command = this.Command;
 			newAction.parameters = this.Parameters;
 			newAction.enabled = this.Enabled;
