@@ -1345,7 +1345,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			// if the dialog has focus, display a message box to the user telling them the appointment
 			// has changed and ask him what he wants
-			if (this.Focused)
+			if (this.ContainsFocus)
 			{
 				// Do not show the message while the appointment is being deleted
 				// from this dialog.
@@ -3635,11 +3635,19 @@ namespace Infragistics.Win.UltraWinSchedule
 											this.cboStartTime.Text = start.ToString(AppointmentDialog.TimeFormatString);	// CUSTOM DateTime
 											this.cboEndTime.Text = end.ToString(AppointmentDialog.TimeFormatString); // CUSTOM DateTime
 
-											// The pickers hold only the date here; the time of day
-											// is carried by the combo text set just above.
-											this.dtpStartTime.Value = start.Date;
-											this.dtpEndTime.Value = end.Date;
+											// The date controls take the new start and end as well; the
+											// duration is set first so the start handler keeps the new end.
 											this.appointmentDuration = end.Subtract(start);
+											this.dtpStartTime.Value = start;
+											this.dtpEndTime.Value = end;
+											if (this.calStartTime != null)
+											{
+												this.calStartTime.Value = start;
+											}
+											if (this.calEndTime != null)
+											{
+												this.calEndTime.Value = end;
+											}
 										}
 									}
 										break;
