@@ -17,6 +17,7 @@ namespace Infragistics.Win.UltraWinSchedule
             // don't bold the text
             appearance.FontData.Bold = DefaultableBoolean.False;
             requestedProps &= ~AppearancePropFlags.FontData;
+            base.InitAppearance(ref appearance, ref requestedProps);
         }
     }
 }
