@@ -1445,8 +1445,8 @@ namespace Infragistics.Win.UltraWinSchedule
                         if (UltraCalendarInfo.AreDateRangesAdjacent(checkStart, checkEnd, start, end))
                         {
                             isAdjacent = true;
-                            // No sense to the check any appointments -- we already have our answer.
-                            break;
+                            // Keep checking the remaining appointments, since an overlap takes precedence.
+                            continue;
                         }
                         else if (UltraCalendarInfo.DoDateRangesIntersect(checkStart, checkEnd, start, end))
                         {
