@@ -218,6 +218,12 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
 
 				if (e.Cancel)
 				{
+					TextBox.DisableOwnerOnLeaveNotification = false;
+					if (calendarElement != null) 
+					{
+						calendarElement.Pushed = false;
+						calendarElement.ButtonState = UIElementButtonState.MouseOver;
+					}
 					return false;
 				}
 			}
