@@ -69,8 +69,8 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
 		#region Reset
 
         /// <summary>
-        /// Reset lets a cached element be reused for a different DateButton. Only the button and
-        /// caption are replaced; the primary context stays on the button passed to the constructor.
+        /// Reset lets a cached element be reused for a different DateButton. The button, caption
+        /// and primary context are replaced with those of the new button.
         /// </summary>
         internal void Reset(DateButton db)
         {
@@ -79,6 +79,7 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
 
             this.dateButton = db;
             this.Text = db.Caption;
+            this.PrimaryContext = db;
         }
 
 		#endregion Reset
