@@ -480,7 +480,7 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
                 {
                     return this.IsAllowed( currentState,
                         CalendarComboState.DroppedDown,
-                        CalendarComboState.MonthPopupDisplayed );
+                        CalendarComboState.None );
                 }
 
                 #endregion //CloseUp
