@@ -87,9 +87,8 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
             }
 
             UltraCalendarCombo.ComboMetricsClass metrics = this.CalendarCombo.ComboMonthSizeInfo;
-            // The resize only runs when both width and height differ from the control bounds; a
-            // change in just one dimension leaves Rect as it is.
-            if (this.Rect.Width != this.Control.Bounds.Width && this.Rect.Height != this.Control.Bounds.Height)
+            // The resize runs when either the width or the height differs from the control bounds.
+            if (this.Rect.Width != this.Control.Bounds.Width || this.Rect.Height != this.Control.Bounds.Height)
             {
                 // This keeps us in lockstep with the controlrepaint
                 this.Rect = new Rectangle(this.Rect.X, this.Rect.Y, this.Control.Bounds.Width, this.Control.Bounds.Height);
