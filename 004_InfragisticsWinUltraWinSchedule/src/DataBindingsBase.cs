@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinSchedule
 									objToIndex.Add( boundList[i], i );
 							}
 							
-							for( int i = 0, count = boundList.Count; i < count; i++ )
+							for( int i = 0, count = itemList.Count; i < count; i++ )
 							{
 								IDataBoundItem item = itemList[i] as IDataBoundItem;
 								int index = -1;
@@ -434,12 +434,15 @@ namespace Infragistics.Win.UltraWinSchedule
 						if ( e.NewIndex >= 0 )
 						{
 							//  fix the ListObject's for the new indexes.
+							IDataBoundItem deletedItem = null;
 							foreach ( IDataBoundItem item in this.ItemList )
 							{
 								// Only items strictly after the deleted row shift down. The item
 								// for the deleted row keeps its index until it is found and
 								// removed in the next loop.
-								if ( item.ListIndex > e.NewIndex )
+								if ( deletedItem == null && item.ListIndex == e.NewIndex )
+									deletedItem = item;
+								else if ( item.ListIndex > e.NewIndex )
 								{
 									
 									item.ListIndex -= 1;
@@ -452,7 +455,7 @@ namespace Infragistics.Win.UltraWinSchedule
 							{
 								IDataBoundItem item = (IDataBoundItem) this.ItemList[i];
 
-								if ( item.ListIndex == e.NewIndex )
+								if ( deletedItem != null && item == deletedItem )
 								{
 									this.ItemList.RemoveAt(i);
 									this.ItemList.DirtyList( false );
