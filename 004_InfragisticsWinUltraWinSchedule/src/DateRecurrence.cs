@@ -580,9 +580,9 @@ namespace Infragistics.Win.UltraWinSchedule
 
 						bool isOccurrenceInRange = IsOccurrenceInRange(nextOccurrence, rangeStartDate, rangeEndDate);
 
-						// Unlike the daily and weekly branches, this count includes only
-						// occurrences inside the requested window.
-						if (isOccurrenceInRange)
+						// As in the weekly branch, every occurrence from the recurrence start on is
+						// counted, whether or not it lies inside the requested window.
+						if (nextOccurrence.Date >= startDate.Date)
 							occurrenceCount++;
 
 						if (occurrenceCount == _RangeMaxOccurrences &&
@@ -1405,7 +1405,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				{
 					System.DayOfWeek day1	= DateRecurrence.GetDayOfWeekFromRecurrencePatternDaysOfWeek(daysOfWeek);
 				
-					for (day = 1; day < totalDaysInMonth; day++)
+					for (day = 1; day <= totalDaysInMonth; day++)
 					{
 						if (initialDateOfOccurrence.DayOfWeek == day1 && DateRecurrence.GetOccurrenceOfDayInMonth(initialDateOfOccurrence) == occurrence)
 							return initialDateOfOccurrence;
@@ -1874,7 +1874,11 @@ namespace Infragistics.Win.UltraWinSchedule
         [EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetPatternDayOfMonth()
 		{
-			this.PatternDayOfMonth = DateRecurrence.defaultPatternDayOfMonth;
+			if (this.patternDayOfMonth == DateRecurrence.defaultPatternDayOfMonth)
+				return;
+
+			this.patternDayOfMonth = DateRecurrence.defaultPatternDayOfMonth;
+			this.NotifyPropChange( PropertyIds.PatternDayOfMonth );
 		}
 
 		#endregion PatternDayOfMonth
@@ -2163,7 +2167,11 @@ namespace Infragistics.Win.UltraWinSchedule
         [EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetPatternMonthOfYear()
 		{
-			this.PatternMonthOfYear = DateRecurrence.defaultPatternMonthOfYear;
+			if (this.patternMonthOfYear == DateRecurrence.defaultPatternMonthOfYear)
+				return;
+
+			this.patternMonthOfYear = DateRecurrence.defaultPatternMonthOfYear;
+			this.NotifyPropChange( PropertyIds.PatternMonthOfYear );
 		}
 
 		#endregion PatternMonthOfYear
@@ -2558,7 +2566,8 @@ namespace Infragistics.Win.UltraWinSchedule
 					case RecurrencePatternFrequency.Yearly:
 
 						// PatternMonthOfYear is 1-based, while the names array is 0-based.
-						string monthOfYear = MonthsOfYear[this.PatternMonthOfYear - 1];
+						// A month of 0, the default, is treated as January.
+						string monthOfYear = MonthsOfYear[Math.Max(this.PatternMonthOfYear, 1) - 1];
 
 						if (this.PatternType == RecurrencePatternType.Explicit)
 						{
