@@ -1495,8 +1495,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			this.CreateAppearanceHolderArray(numberOfAppearances);
 
-			// A new holder is subscribed. An existing holder is unsubscribed instead, and the
-			// shown code does not subscribe it again after the assignment.
+			// A new holder is subscribed. An existing holder is unsubscribed during the
+			// assignment and subscribed again afterwards.
 			if ( this.appearanceHolders[index] == null )
 			{
 				this.appearanceHolders[index] = new AppearanceHolder();
@@ -1512,9 +1512,13 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (value != this.appearanceHolders[index].Appearance)
 			{
 				this.appearanceHolders[index].Appearance = value;
+				this.appearanceHolders[index].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.appearanceHolders[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				return true;
 			}
 
+			this.appearanceHolders[index].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+			this.appearanceHolders[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
             return false;	// NO CHANGE
         }
 
@@ -1593,8 +1597,8 @@ namespace Infragistics.Win.UltraWinSchedule
 				switch ( entry.Name )
 				{
 					// Each appearance entry creates the holder array on demand, because any subset
-					// of appearances may be present in the stream. Restored holders are not
-					// subscribed to SubObjectPropChanged here.
+					// of appearances may be present in the stream. Restored holders are
+					// subscribed to SubObjectPropChanged after the loop.
 					case "HeaderAppearance":
 						this.CreateAppearanceHolderArray(DateTimeInterval.AppearancePropertyCount);
 						this.appearanceHolders[DateTimeInterval.HeaderAppearanceIndex] = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), null );
@@ -1643,6 +1647,15 @@ namespace Infragistics.Win.UltraWinSchedule
 					case "Tag":
 						this.DeserializeTag(entry);
 						break;
+				}
+			}
+
+			if ( null != this.appearanceHolders )
+			{
+				for ( int i = 0; i < this.appearanceHolders.Length; i++ )
+				{
+					if ( null != this.appearanceHolders[i] )
+						this.appearanceHolders[i].SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 			}
 
