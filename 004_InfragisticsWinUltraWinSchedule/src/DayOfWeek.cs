@@ -184,6 +184,8 @@ namespace Infragistics.Win.UltraWinSchedule
                     // is shared between the two.
                     case "WorkingHours":
                         this.workingHours = (TimeRangesCollection)Utils.DeserializeProperty(entry, typeof(TimeRangesCollection), this.workingHours);
+                        if (this.workingHours != null)
+                            this.workingHours.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                         break;
                 }
             }
