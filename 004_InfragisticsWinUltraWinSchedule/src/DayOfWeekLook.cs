@@ -290,10 +290,9 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (this.headerAppearance == null)
 				{
 					this.headerAppearance = new AppearanceHolder();
-					// Unlike the Appearance getter, this subscribes on the holder's Appearance
-					// rather than on the holder itself. A holder created here is therefore wired
-					// differently from one created in the setter.
-					this.headerAppearance.Appearance.SubObjectPropChanged			+= this.SubObjectPropChangeHandler;
+					// Like the Appearance getter, this subscribes on the holder itself, so a
+					// holder created here is wired the same way as one created in the setter.
+					this.headerAppearance.SubObjectPropChanged			+= this.SubObjectPropChangeHandler;
 				}
 				if ( null != this.CalendarLook )
 					this.headerAppearance.Collection = this.CalendarLook.Appearances;
