@@ -383,7 +383,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 				UltraScheduleControlBase control = this.Control as UltraScheduleControlBase;
 				UltraScheduleControlRoleBase role = control != null ? control.ScheduleControlRole : null;
 				DayViewApplicationStylingRole dayViewUIRole = DayViewApplicationStylingRole.DayViewAllDayEventAreaScrollButton;
-				return role.GetRole((int)dayViewUIRole);
+				return role != null ? role.GetRole((int)dayViewUIRole) : null;
 			}
 		}
 
