@@ -62,10 +62,10 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
             if ( ( (long)requestedProps & (long)AppearancePropFlags.BackColorAlpha ) == (long)AppearancePropFlags.BackColorAlpha )
             {
-                // Transparent alpha and a vertical gradient are set before the descriptor
+                // Opaque alpha and a vertical gradient are set before the descriptor
                 // appearance is resolved, so those values win and the rest fall back to the
                 // descriptor area's colours.
-                appearance.BackColorAlpha = Infragistics.Win.Alpha.Transparent;
+                appearance.BackColorAlpha = Infragistics.Win.Alpha.Opaque;
                 requestedProps = requestedProps & ~ AppearancePropFlags.BackColorAlpha;
             }
 
