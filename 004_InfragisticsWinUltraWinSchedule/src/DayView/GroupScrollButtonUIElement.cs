@@ -161,8 +161,8 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			// Create scroll button UI element
 			GroupScrollButtonUIElement scrollButton = (GroupScrollButtonUIElement)UIElement.ExtractExistingElement( oldElements, typeof( GroupScrollButtonUIElement ), true );
 			// An element recycled from the old collection keeps the direction it was created with,
-			// because only new elements get isFirstVisibleHeader applied.
-			if ( scrollButton == null )
+			// so it is only reused when that direction matches isFirstVisibleHeader.
+			if ( scrollButton == null || scrollButton.ScrollButtonType != ( isFirstVisibleHeader ? ScrollButton.Left : ScrollButton.Right ) )
 				scrollButton = new GroupScrollButtonUIElement( parent, isFirstVisibleHeader ? ScrollButton.Left : ScrollButton.Right );
 
 			// Configure scroll button UI element
