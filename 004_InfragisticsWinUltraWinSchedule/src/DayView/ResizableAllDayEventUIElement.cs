@@ -507,10 +507,10 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                     }
 
                     // Reached on both paths, so a finished or cancelled drag never leaves resize
-                    // state behind. A release with no movement keeps the state, since this block
-                    // is skipped.
+                    // state behind. A release with no movement is cleared after this block.
                     dayView.allDayEventResizeInfo = null;
                 }
+                dayView.allDayEventResizeInfo = null;
                 if(fireEvent)
                 {
                     dayView.EnterEditMode(activity, typeof(AllDayEventUIElement));
