@@ -88,9 +88,9 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
             else
                 mainElement.Initialize(true);
 
-            // The main column starts after the additional column, or at 0 when none is shown. X is
-            // set to the width alone, so it assumes the inner rectangle starts at 0.
-            newRect.X       = totalAdditionalTimeZoneWidth;
+            // The main column starts after the additional column, or at the inner rectangle's left
+            // edge when none is shown. X is measured from the inner rectangle's origin.
+            newRect.X       = parentRect.X + totalAdditionalTimeZoneWidth;
             newRect.Width   = width;
             
 			mainElement.Rect	= newRect;
