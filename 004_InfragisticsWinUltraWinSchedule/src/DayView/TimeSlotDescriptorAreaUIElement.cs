@@ -305,9 +305,9 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                             nowElement = new CurrentTimeIndicatorUIElement( this );
 
                         nowElement.Rect = currentDescriptorElement.CurrentTimeIndicatorRect;
-                        // The current time line is inserted at index 0 so that it comes before the
-                        // descriptors in the child list.
-                        this.ChildElements.Insert( 0, nowElement );
+                        // The current time line is added after the descriptors in the child list
+                        // so that it is drawn over them.
+                        this.ChildElements.Add( nowElement );
 
                         break;
                     }
