@@ -194,11 +194,9 @@ namespace Infragistics.Win.UltraWinSchedule {
             int iYear = date.Year;
             int iMonth = date.Month;
             int iDay = date.Day;
-            // Activity styling applies only when the caller passes True and the calendar also
-            // reports visible activity on that date. Default or False skips the check, and every
-            // public overload passes Default, so only internal callers can bring the activity
-            // layer into play.
-            bool bHasActivity = doesDayHaveActivity == DefaultableBoolean.True && calendarInfo.DoesDateRangeHaveVisibleActivity(date);
+            // Activity styling applies when the caller passes True, or when it passes Default and
+            // the calendar reports visible activity on that date. False skips the layer.
+            bool bHasActivity = doesDayHaveActivity == DefaultableBoolean.True || (doesDayHaveActivity == DefaultableBoolean.Default && calendarInfo.DoesDateRangeHaveVisibleActivity(date));
             // The time of day is removed first, so a date such as today at 15:30 still counts as
             // today.
             bool today = UltraCalendarInfo.RemoveTime(date) == DateTime.Today;
