@@ -349,9 +349,8 @@ namespace Infragistics.Win.UltraWinSchedule {
         
         internal int TimeSlotAreaHeight {
             get {
-                // The all-day area height is subtracted here on its own and again inside
-                // HeadingAreaHeight.
-                int height = this.ControlHeightMinusBorders - this.HeadingAreaHeight - this.AllDayEventAreaHeight - this.ColumnGroupScrollBarHeight - this.DayAreaBorderHeights[0] - this.DayAreaBorderHeights[1];
+                // The all-day area height is subtracted as part of HeadingAreaHeight.
+                int height = this.ControlHeightMinusBorders - this.HeadingAreaHeight - this.ColumnGroupScrollBarHeight - this.DayAreaBorderHeights[0] - this.DayAreaBorderHeights[1];
                 return height;
             }
         }
@@ -536,8 +535,8 @@ namespace Infragistics.Win.UltraWinSchedule {
             // set the time slot height and get the slack based on what we have to show time slots
             int slack = 0;
             // Returns in slack the leftover pixels below a whole number of slots. Example: 48
-            // slots at 10 px in 500 px gives 500 - 480 = 20 spare, 20 / 10 = 2, so each slot grows
-            // to 12 px; the slack is 20 mod 10 = 0.
+            // slots at 10 px in 500 px gives 500 - 480 = 20 spare, 20 / 48 = 0, so each slot stays
+            // at 10 px; the slack is 20 mod 48 = 20.
             VerifyTimeSlotHeight(this.dayView.TotalTimeSlots, heightMinusExcludedAreas, ref timeSlotHeight, out slack);
             // add any leftover slack to the all-day event area when all-day events
             // are allowed; otherwise, the day header takes the slack
@@ -548,9 +547,9 @@ namespace Infragistics.Win.UltraWinSchedule {
         }
         
         /// <summary>
-        /// Grows the slot height only by whole multiples of the spare space per slot height and
+        /// Grows the slot height only by the whole pixels of spare space per slot and
         /// never shrinks it. When every slot already fits, slack is the remainder of the spare
-        /// space divided by the grown-from height. When the slots overflow, slack is the available
+        /// space divided by the slot count. When the slots overflow, slack is the available
         /// height modulo the slot height, so the visible area ends on a slot boundary.
         /// </summary>
         static private void VerifyTimeSlotHeight(int totalTimeSlots, int availableToTimeSlotArea, ref int timeSlotHeight, out int slack) {
@@ -561,9 +560,9 @@ namespace Infragistics.Win.UltraWinSchedule {
                 // divide up the slack
                 int avail = availableToTimeSlotArea - totalHeight;
                 // DivRem gives how many whole extra pixels per slot the spare space allows.
-                // Example: 48 slots at 10 px in 520 px gives 40 spare, so 4 extra pixels per slot
-                // and a remainder of 0.
-                int toAdd = System.Math.DivRem(avail, timeSlotHeight, out remainder);
+                // Example: 48 slots at 10 px in 520 px gives 40 spare, so 0 extra pixels per slot
+                // and a remainder of 40.
+                int toAdd = System.Math.DivRem(avail, totalTimeSlots, out remainder);
                 // if at least some of the time slots can get another pixel, add it
                 if ((toAdd > 0)) {
                     timeSlotHeight = timeSlotHeight + toAdd;
