@@ -60,9 +60,12 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// <param name="startDate">The DateTime that holiday begins</param>
 		public Holiday(DateTime startDate)
 		{			
-            // The public constructor skips Reset. Name, NumberOfDays and Visible keep their type
-            // defaults: null, 0 and false.
+            // The public constructor skips Reset. Name, NumberOfDays and Visible are set to their
+            // declared defaults directly.
             this.startDate = startDate.Date;
+            this.name = nameDefault;
+            this.numberOfDays = numberOfDaysDefault;
+            this.visible = visibleDefault;
 		}
 
 		/// <summary>
@@ -1396,6 +1399,9 @@ namespace Infragistics.Win.UltraWinSchedule
 			// only the first read actually sorts.
 			for (int i=0;i<this.Count;i++)
 			{
+				if (this[i].CalendarInfo != null && this[i].Disposed == false && this[i].Selected)
+					this[i].Selected = false;
+
 				this[i].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 				this[i].Dispose();
