@@ -98,8 +98,9 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// <seealso cref="HolidaysSubsetCollection.Clear"/>
 		public void RemoveAt(int index)
 		{
-			// The holiday at this index is taken from the current contents without checking the
-			// parent version first.
+			// The subset is brought up to date first, so the index refers to current contents.
+			VerifyCollectionIsUpToDate();
+
 			Holiday holiday = (Holiday)base.GetItem(index);
 
 			// The holiday is removed from the owning calendar's Holidays as well, not just hidden
@@ -331,6 +332,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// <param name="index">The starting index to copy from.</param>
 		public void CopyTo( Holiday[] array, int index )
 		{
+			VerifyCollectionIsUpToDate();
+
 			base.CopyTo( array, index );
 		}
 
