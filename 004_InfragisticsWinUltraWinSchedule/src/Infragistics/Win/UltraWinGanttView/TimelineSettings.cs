@@ -65,12 +65,18 @@ namespace Infragistics.Win.UltraWinGanttView
 						// The stored bar settings object is taken from the layout entry, with the
 						// current field as fallback.
 						this.barSettings = (Infragistics.Win.UltraWinSchedule.TaskUI.BarSettings)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(Infragistics.Win.UltraWinSchedule.TaskUI.BarSettings), this.barSettings );
+						if ( null != this.barSettings )
+							this.barSettings.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 						break;
 					case "BarSettingsMilestone":
 						this.barSettingsMilestone = (Infragistics.Win.UltraWinSchedule.TaskUI.BarSettingsMilestone)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(Infragistics.Win.UltraWinSchedule.TaskUI.BarSettingsMilestone), this.barSettingsMilestone );
+						if ( null != this.barSettingsMilestone )
+							this.barSettingsMilestone.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 						break;
 					case "BarSettingsSummary":
 						this.barSettingsSummary = (Infragistics.Win.UltraWinSchedule.TaskUI.BarSettings)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(Infragistics.Win.UltraWinSchedule.TaskUI.BarSettings), this.barSettingsSummary );
+						if ( null != this.barSettingsSummary )
+							this.barSettingsSummary.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 						break;
 					case "Tag":
 						this.DeserializeTag( entry );
