@@ -401,7 +401,10 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
         {
             // If the DayDisplayStyle is AppearanceData, text should overlay any image that it draws.
             if ( this.monthViewMulti.DayDisplayStyle == DayDisplayStyle.AppearanceData )
+            {
+                base.DrawImage( ref drawParams );
                 return;
+            }
             
             Image img = drawParams.AppearanceData.Image as Image;
 
