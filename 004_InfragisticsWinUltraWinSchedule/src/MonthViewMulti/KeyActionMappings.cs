@@ -79,8 +79,8 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 				new KeyActionMapping( System.Windows.Forms.Keys.Prior			, MonthViewMultiAction.SameDayInPreviousMonthKeepSelection	, MonthViewMultiState.None	, MonthViewMultiState.ActiveDay | MonthViewMultiState.VisibleMonths				, SpecialKeys.Alt						, SpecialKeys.Ctrl ),
 				new KeyActionMapping( System.Windows.Forms.Keys.Next			, MonthViewMultiAction.SameDayInNextMonthKeepSelection	, MonthViewMultiState.None		, MonthViewMultiState.ActiveDay | MonthViewMultiState.VisibleMonths				, SpecialKeys.Alt						, SpecialKeys.Ctrl ),
 
-				new KeyActionMapping( System.Windows.Forms.Keys.Prior			, MonthViewMultiAction.FirstVisibleDay					, MonthViewMultiState.None		, MonthViewMultiState.ActiveDay | MonthViewMultiState.VisibleMonths				, SpecialKeys.None						, SpecialKeys.Alt ),
-				new KeyActionMapping( System.Windows.Forms.Keys.Next			, MonthViewMultiAction.LastVisibleDay					, MonthViewMultiState.None		, MonthViewMultiState.ActiveDay | MonthViewMultiState.VisibleMonths				, SpecialKeys.None						, SpecialKeys.Alt ),
+				new KeyActionMapping( System.Windows.Forms.Keys.Prior			, MonthViewMultiAction.FirstVisibleDay					, MonthViewMultiState.None		, MonthViewMultiState.ActiveDay | MonthViewMultiState.VisibleMonths				, SpecialKeys.Ctrl						, SpecialKeys.Alt ),
+				new KeyActionMapping( System.Windows.Forms.Keys.Next			, MonthViewMultiAction.LastVisibleDay					, MonthViewMultiState.None		, MonthViewMultiState.ActiveDay | MonthViewMultiState.VisibleMonths				, SpecialKeys.Ctrl						, SpecialKeys.Alt ),
 				new KeyActionMapping( System.Windows.Forms.Keys.Prior			, MonthViewMultiAction.FirstVisibleDayKeepSelection		, MonthViewMultiState.None		, MonthViewMultiState.ActiveDay | MonthViewMultiState.VisibleMonths				, SpecialKeys.None						, SpecialKeys.Ctrl | SpecialKeys.Alt ),
 				new KeyActionMapping( System.Windows.Forms.Keys.Next			, MonthViewMultiAction.LastVisibleDayKeepSelection		, MonthViewMultiState.None		, MonthViewMultiState.ActiveDay | MonthViewMultiState.VisibleMonths				, SpecialKeys.None						, SpecialKeys.Ctrl | SpecialKeys.Alt ),
 
