@@ -144,11 +144,11 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 
 				if ( dayOfWeekStyle == DayOfWeekDisplayStyle.None )
 				{
-					// With no weekday header style every month gets its own header band, so rows
-					// and columns step by the full calendar size.
-					rect = new Rectangle( visibleMonth.Col * calendar.Width  + monthAreaRect.Left,
-											visibleMonth.Row * calendar.Height + monthAreaRect.Top,
-											calendar.Width,  calendar.Height );
+					// With no weekday header style no month has a header band, so rows and
+					// columns step by the month size without the band.
+					rect = new Rectangle( visibleMonth.Col * singleMonthWithoutHeader.Width  + monthAreaRect.Left,
+											visibleMonth.Row * singleMonthWithoutHeader.Height + monthAreaRect.Top,
+											singleMonthWithoutHeader.Width,  singleMonthWithoutHeader.Height );
 				}
 				else if ( dayOfWeekStyle == DayOfWeekDisplayStyle.FirstRow )
 				{
@@ -169,9 +169,9 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 				}
 				else
 				{
-					rect = new Rectangle( visibleMonth.Col * singleMonthWithoutHeader.Width  + monthAreaRect.Left,
-											visibleMonth.Row * singleMonthWithoutHeader.Height + monthAreaRect.Top,
-											singleMonthWithoutHeader.Width, singleMonthWithoutHeader.Height );
+					rect = new Rectangle( visibleMonth.Col * calendar.Width  + monthAreaRect.Left,
+											visibleMonth.Row * calendar.Height + monthAreaRect.Top,
+											calendar.Width, calendar.Height );
 				}
 				if ( needsUpdating )
 					monthElement.Rect = rect;

@@ -190,9 +190,9 @@ namespace Infragistics.Win.UltraWinSchedule
 				switch (dayOfWeekDisplayStyle)
 				{
 					case DayOfWeekDisplayStyle.None:
-						return new Size(columns * single.Width, rows * (single.Height + headerHeight));
-					case DayOfWeekDisplayStyle.AllMonths:
 						return new Size(columns * single.Width, rows * single.Height);
+					case DayOfWeekDisplayStyle.AllMonths:
+						return new Size(columns * single.Width, rows * (single.Height + headerHeight));
 					default:
 						return new Size(columns * single.Width, rows * single.Height + headerHeight);
 				}
