@@ -103,6 +103,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 				headerElem.Rect = new Rectangle( new Point( rcMonth.Left, rcMonth.Top ), weekSize ); 
 				// The week area takes whatever height remains below the header.
 				rcMonth.Y += weekSize.Height;
+				rcMonth.Height -= weekSize.Height;
 
 				this.ChildElements.Add( headerElem );
 			}
