@@ -240,7 +240,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 			{
 				UltraScheduleControlBase scheduleControl = UltraMonthViewMultiBase.GetMonthViewMultiBase(this.Control);
 				UltraScheduleControlRoleBase role = scheduleControl != null ? scheduleControl.ScheduleControlRole : null;
-				return role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleMonthHeader);
+				return role != null ? role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleMonthHeader) : null;
 			}
 		}
 		#endregion //UIRole
