@@ -263,13 +263,12 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 		{
 			get
 			{
-				// Both the control and its role may be null here, and GetRole is then called on a
-				// null role.
+				// Both the control and its role may be null here, and no role is returned then.
 				UltraScheduleControlBase control = UltraMonthViewMultiBase.GetMonthViewMultiBase( this.Control );
 				UltraScheduleControlRoleBase controlRole = null != control ? control.ScheduleControlRole : null;
 				ScheduleControlBaseApplicationStylingRole role = ScheduleControlBaseApplicationStylingRole.ScheduleWeek;
 
-				return controlRole.GetRole( role );
+				return null != controlRole ? controlRole.GetRole( role ) : null;
 			}
 		}
 
@@ -514,9 +513,10 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 			public override int GetChildCount()
 			{
 			
-				// GetChildCount throws NullReferenceException when the week has no day area, since
+				// GetChildCount returns zero when the week has no day area, since
 				// VisibleDayElements is null then.
-				return this.WeekUIElement.VisibleDayElements.Length;
+				DayUIElement[] visibleDayElements = this.WeekUIElement.VisibleDayElements;
+				return null != visibleDayElements ? visibleDayElements.Length : 0;
 			}
 			#endregion //GetChildCount
 
