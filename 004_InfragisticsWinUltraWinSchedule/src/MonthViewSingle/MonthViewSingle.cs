@@ -253,8 +253,8 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				int numVisibleDays = 0;
 
 				// This branch applies only to appointments under a non-default logical day. Every
-				// visible date in the list's own range whose logical extent overlaps the
-				// appointment is counted, whatever startDate is.
+				// visible date from startDate to the list's end date whose logical extent
+				// overlaps the appointment is counted.
 				if (appointment != null && (calendarInfo.LogicalDayOffset != TimeSpan.Zero || calendarInfo.LogicalDayDuration != UltraCalendarInfo.defaultLogicalDayDuration))
 				{
 					DateTime logicalDayStart = startDate;
@@ -266,7 +266,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 					if (start.Date > logicalDayEnd)
 						return 0;
 
-					for ( DateTime date = this.startDate; date <= endDate; date = date.AddDays(1))
+					for ( DateTime date = startDate; date <= endDate; date = date.AddDays(1))
 					{
 						if (!calendarInfo.DaysOfWeek[date.DayOfWeek].Visible )
 							continue;
@@ -907,7 +907,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 }
 
                 // The array is sized to the selected count minus the LockedResolved items, while
-                // the copy loops below skip items by Locked.
+                // the copy loops below skip items by LockedResolved.
                 length -= locked;
 
                 this.duplicatedItems = new object[length];
@@ -919,7 +919,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
                     for (int i = 0; i < selectedAppointments.Length; i++)
                     {
-                        if (!selectedAppointments[i].Locked)
+                        if (!selectedAppointments[i].LockedResolved)
                         {
                             this.duplicatedItems[index] = selectedAppointments[i].Clone();
                             index++;
@@ -933,7 +933,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
                     for (int i = 0; i < selectedNotes.Length; i++)
                     {
-                        if (!selectedNotes[i].Locked)
+                        if (!selectedNotes[i].LockedResolved)
                         {
                             this.duplicatedItems[index] = selectedNotes[i].Clone();
                             index++;
@@ -1191,7 +1191,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
         /// <summary>
         /// Restores saved start times, keeping current durations, and the original owner. Notes are
-        /// restored only when no appointment times dictionary exists.
+        /// restored as well when a note dates dictionary exists.
         /// </summary>
         public void OnDragOperationCanceled()
         {
@@ -1207,7 +1207,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     pair.Key.Owner = this.OriginalOwner;
                 }
             }
-            else if (this.originalNoteDates != null)
+            if (this.originalNoteDates != null)
             {
                 foreach (KeyValuePair<Note, DateTime> pair in this.originalNoteDates)
                 {
