@@ -201,12 +201,11 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				if ( image != null )
 				{
 					imageElement = new ImageUIElement( this, image );
-				}
-				// An image property that is set but null still adds a null entry and passes null
-				// to AlignImageUIElement.
-				this.ChildElements.Add ( imageElement );
 
-				monthView.AlignImageUIElement( imageElement, monthView.ConvertHAlignVAlignToContentAlignment( resolvedAppearance.ImageHAlign, resolvedAppearance.ImageVAlign ) );
+					this.ChildElements.Add ( imageElement );
+
+					monthView.AlignImageUIElement( imageElement, monthView.ConvertHAlignVAlignToContentAlignment( resolvedAppearance.ImageHAlign, resolvedAppearance.ImageVAlign ) );
+				}
 			}
 
 			// ok, now that the image is positioned, allocate the remaining area for the

@@ -168,13 +168,11 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				if ( image != null )
 				{
 					imageElement = new ImageUIElement( this, image );
+
+					this.ChildElements.Add ( imageElement );
+
+					monthControl.AlignImageUIElement( imageElement, monthControl.ConvertHAlignVAlignToContentAlignment( resolvedAppearance.ImageHAlign, resolvedAppearance.ImageVAlign ) );
 				}
-
-				// As in the day number, an image property that is set but null still adds a null
-				// entry to the children.
-				this.ChildElements.Add ( imageElement );
-
-				monthControl.AlignImageUIElement( imageElement, monthControl.ConvertHAlignVAlignToContentAlignment( resolvedAppearance.ImageHAlign, resolvedAppearance.ImageVAlign ) );
 			}
 
 			// BR19500

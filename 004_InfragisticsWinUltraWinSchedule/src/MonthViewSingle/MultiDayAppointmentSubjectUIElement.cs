@@ -91,19 +91,20 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 
 			#region Image
 			ImageUIElement imageElement = null;
-			// When the image property is set but resolves to null, a null element is still added
-			// and aligned.
+			// When the image property is set but resolves to null, no element is added.
 			if ( appData.HasPropertyBeenSet( AppearancePropFlags.Image ) )
 			{
 				Image image = (Image)appData.Image;
 				if ( null != image )
+				{
 					imageElement = new ImageUIElement( this, image );
 
-				this.ChildElements.Add( imageElement );
+					this.ChildElements.Add( imageElement );
 
-				// Setup the image's placement inside the text area of the day box.
-				control.AlignImageUIElement( imageElement, 
-					control.ConvertHAlignVAlignToContentAlignment( appData.ImageHAlign, appData.ImageVAlign ) );
+					// Setup the image's placement inside the text area of the day box.
+					control.AlignImageUIElement( imageElement, 
+						control.ConvertHAlignVAlignToContentAlignment( appData.ImageHAlign, appData.ImageVAlign ) );
+				}
 			}
 
 			#endregion // Image
