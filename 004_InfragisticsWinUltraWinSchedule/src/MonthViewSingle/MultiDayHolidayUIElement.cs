@@ -160,12 +160,14 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			{
 				Image image = appearance.Image as Image;
 				if (null != image)
+				{
 					imageElement = new ImageUIElement(this, image);
 
-				this.ChildElements.Add(imageElement);
-				// The image is aligned before the text Rect is worked out, because the text space
-				// is taken from the image's Rect.
-				scheduleControl.AlignImageUIElement(imageElement, scheduleControl.ConvertHAlignVAlignToContentAlignment(appearance.ImageHAlign, appearance.ImageVAlign));
+					this.ChildElements.Add(imageElement);
+					// The image is aligned before the text Rect is worked out, because the text space
+					// is taken from the image's Rect.
+					scheduleControl.AlignImageUIElement(imageElement, scheduleControl.ConvertHAlignVAlignToContentAlignment(appearance.ImageHAlign, appearance.ImageVAlign));
+				}
 			}
 
 			Font font = scheduleControl.Font;
