@@ -133,15 +133,15 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
                 uiElement.Rect = elemRect;
 				base.ChildElements.Add(uiElement);
                     
-                if ( showHorizontalScrollBar == true )
+                if ( showHorizontalScrollBar == true && visiblePositionZeroBased == 0 )
                 {
                     Rectangle scrollbarRect = rect;
 
                     scrollbarRect.Y = elemRect.Bottom;
                     scrollbarRect.Height = horiztonalScrollbarHeight;
 
-                    // Runs on each pass, but the scroll bar element is extracted or created once
-                    // and given the same bounds each time.
+                    // Runs on the first pass only; every column shares the same bottom, so the
+                    // scroll bar element is extracted or created once.
                     this.AddHorizontalScrollbarUIElement(oldElements, scrollbarRect);
                 }
             } 
