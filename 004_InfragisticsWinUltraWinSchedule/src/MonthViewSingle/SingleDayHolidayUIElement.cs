@@ -68,15 +68,17 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				Image image = (Image)appearance.Image;
 
 				if ( null != image )
+				{
 					imageElement = new ImageUIElement( this, image );
 
-				// Inside this branch imageElement is still null when the appearance has an Image
-				// flag but the image object is null, and that null is what gets added here.
-				this.ChildElements.Add( imageElement );
+					// imageElement stays null when the appearance has an Image flag but the image
+					// object is null, and then no image child is added.
+					this.ChildElements.Add( imageElement );
 
-				// Set the ContentArea and Rect for the child ImageUIElement.
-				//
-				control.AlignImageUIElement( imageElement, control.ConvertHAlignVAlignToContentAlignment( appearance.ImageHAlign, appearance.ImageVAlign ) );
+					// Set the ContentArea and Rect for the child ImageUIElement.
+					//
+					control.AlignImageUIElement( imageElement, control.ConvertHAlignVAlignToContentAlignment( appearance.ImageHAlign, appearance.ImageVAlign ) );
+				}
 			}
 
 			Font font = control.Font;
