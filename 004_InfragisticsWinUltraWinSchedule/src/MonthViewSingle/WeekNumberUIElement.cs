@@ -332,9 +332,11 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			{
 				UltraMonthViewSingle m = (UltraMonthViewSingle)this.Control;
 
-				// Looks up the week using the calendar year of firstVisibleDayInWeek, while
-				// Initialize uses the year reported by GetWeekNumberForDate.
-				Week week = m.CalendarInfo.GetWeek( this.weekNumber, this.firstVisibleDayInWeek.Year );
+				// Looks up the week using the year reported by GetWeekNumberForDate, as
+				// Initialize does.
+				int year;
+				m.CalendarInfo.GetWeekNumberForDate( this.firstVisibleDayInWeek, out year );
+				Week week = m.CalendarInfo.GetWeek( this.weekNumber, year );
 				if ( m.UseAlternateSelectedDateRanges )
 					return week.AlternateSelectableItem;
 
