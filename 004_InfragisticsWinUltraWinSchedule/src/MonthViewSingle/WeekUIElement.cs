@@ -1495,8 +1495,8 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
             /// </remarks>
             public override void DoDefaultAction()
             {
-                // The default action only runs when the week is already in the Selected state.
-                if ((System.Windows.Forms.AccessibleStates.Selected & this.State) != System.Windows.Forms.AccessibleStates.Selected)
+                // The default action only runs when the week is in the Selectable state.
+                if ((System.Windows.Forms.AccessibleStates.Selectable & this.State) != System.Windows.Forms.AccessibleStates.Selectable)
                     return;
 
                 ISelectionManager selectionManager = this.weekUIElement.Control as ISelectionManager;
