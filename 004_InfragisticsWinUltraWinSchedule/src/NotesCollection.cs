@@ -696,13 +696,14 @@ namespace Infragistics.Win.UltraWinSchedule
 		// 
 		internal void ClearHelper( bool removeFromDataSource )
 		{
-			for ( int i = 0; i < this.Count; i++ )
+			for ( int i = this.Count - 1; i >= 0; i-- )
 			{
-				// This removes bindings one by one while the collection still holds every note.
+				// This removes bindings one by one, taking each note out of the collection first.
 				// List indexes are shifted on the notes that remain in this collection.
 				Note note = this[i];
 				
 				note.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.InternalRemove( note );
 
 				note.Dispose( );
 
