@@ -326,6 +326,7 @@ namespace Infragistics.Win.UltraWinSchedule
             this.DataKeyMember = string.Empty;
             this.DescriptionMember = string.Empty;
             this.OwnerKeyMember = string.Empty;
+            this.DateMember = string.Empty;
 
             base.Reset();
         }
