@@ -172,7 +172,9 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// <param name="index">The index of the note to remove.</param>
 		public void RemoveAt( int index )
 		{
-			// This does not refresh first, so the index refers to the subset as it was last built.
+			// The subset is refreshed first, so the index refers to the current subset.
+			this.VerifyCollectionIsUpToDate( );
+
 			Note note = (Note)this.GetItem( index );
 
 			// Removing from the owning notes collection can be cancelled; the note is still
