@@ -1036,9 +1036,9 @@ namespace Infragistics.Win.UltraWinSchedule
 					Outlook2007ColorScheme[] colorSchemeArray = schemes;
 					if (colorSchemeArray[i] == null)
 					{
-						// Schemes built here are marked as black/silver capable. Black and silver
-						// borders apply only when the resolved Office theme matches.
-						colorSchemeArray[i] = new Outlook2007ColorScheme(baseColor, true);
+						// Only the black/silver base color is marked as black/silver capable. Black
+						// and silver borders apply only when the resolved Office theme matches.
+						colorSchemeArray[i] = new Outlook2007ColorScheme(baseColor, i == baseColorIndexBlack);
 					}
 
                     return colorSchemeArray[i];
