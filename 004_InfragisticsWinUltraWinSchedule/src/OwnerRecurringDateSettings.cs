@@ -172,9 +172,11 @@ namespace Infragistics.Win.UltraWinSchedule
 				switch (entry.Name)
 				{
 					case "Recurrence":
-						// A deserialized recurrence is not hooked to the change handler, so edits
-						// to it do not clear the cache or notify.
+						// A deserialized recurrence is hooked to the change handler, so edits
+						// to it clear the cache and notify.
 						this.recurrence = (DateRecurrence)Utils.DeserializeProperty(entry, typeof(DateRecurrence), this.recurrence);
+						if (this.recurrence != null)
+							this.recurrence.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 				}
 			}
