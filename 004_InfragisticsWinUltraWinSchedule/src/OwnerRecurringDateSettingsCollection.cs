@@ -124,10 +124,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		public void Insert( int index, OwnerRecurringDateSettings dateSettings )
 		{
 			// Inserting an item already present moves it; because it is removed first, the index
-			// refers to positions after that removal. The removal here does not unhook its
-			// handler, so InsertHelper adds a second subscription.
+			// refers to positions after that removal. The removal here also unhooks its
+			// handler, so InsertHelper leaves a single subscription.
 			if ( null != this.internalList && this.internalList.Contains( dateSettings ) )
+			{
 				this.internalList.Remove( dateSettings );
+				dateSettings.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+			}
 
 			this.InsertHelper( dateSettings, index, true );
 		}
