@@ -160,10 +160,11 @@ namespace Infragistics.Win.UltraWinSchedule
                 switch (entry.Name)
                 {
                     case "TimeRangeAppearances":
-                        // As with WorkingHours, a deserialized collection is not hooked for change
-                        // notifications.
+                        // A deserialized collection is hooked for change notifications.
                         this.timeRangeAppearances = (TimeRangeAppearancesCollection)Utils.DeserializeProperty(entry, 
                                                         typeof(TimeRangeAppearancesCollection), this.timeRangeAppearances);
+                        if (this.timeRangeAppearances != null)
+                            this.timeRangeAppearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                         break;
                 }
             }
