@@ -76,7 +76,7 @@ namespace Infragistics.Win.UltraWinSchedule
         private Owner					deserializedUnassignedOwner	= null;
 		/// <summary>
 		/// Assigned owners in the order the serialization enumerator yields them; stays null when
-		/// none were saved, which skips reinsertion entirely.
+		/// none were saved, in which case only the Unassigned owner is added.
 		/// </summary>
 		private ArrayList				deserializedItems			= null;
 
@@ -213,6 +213,8 @@ namespace Infragistics.Win.UltraWinSchedule
 				}
 				this.deserializedItems = null;
 			}
+			else
+				this.AddOwnerHelper( this.UnassignedOwner );
 		}
 		#endregion Deserialization
 
