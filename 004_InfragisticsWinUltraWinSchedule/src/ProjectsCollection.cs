@@ -709,10 +709,10 @@ namespace Infragistics.Win.UltraWinSchedule
 
         private bool RemoveProjectFromDataSource(Project project)
         {
-            // Unlike the add path, this reads the binding and the calendar info without null
-            // checks, so it needs a calendar info that has project bindings.
-            DataBindingsBase apptDataBinding = this.CalendarInfo.DataBindingsForProjects;
-            IBindingList bindingList = apptDataBinding.BindingList;
+            // Like the add path, without a calendar info, bindings or binding list nothing is
+            // removed and false is returned.
+            DataBindingsBase apptDataBinding = (null != this.CalendarInfo) ? this.CalendarInfo.DataBindingsForProjects : null;
+            IBindingList bindingList = (null != apptDataBinding) ? apptDataBinding.BindingList : null;
             if (null == bindingList)
                 return false;
 
@@ -726,8 +726,9 @@ namespace Infragistics.Win.UltraWinSchedule
             }
             catch
             {
-                // If the removal throws, this returns while wiring is still off and the later
-                // indexes are not shifted.
+                // If the removal throws, wiring is restored and this returns without shifting
+                // the later indexes, since no row was removed.
+                apptDataBinding.WireDataSource(true);
                 return false;
             }
             apptDataBinding.WireDataSource(true);
