@@ -105,13 +105,14 @@ namespace Infragistics.Win.UltraWinSchedule
         IEnumerator<Task> IEnumerable<Task>.GetEnumerator()
         {
             this.VerifyCollection();
-            if (this.internalList != null)
+            List<Task> list = this.internalList;
+            if (list != null)
             {
                 // The count is read once; it would not see a Dirty call made during enumeration,
                 // because the old list is still referenced.
-                int count = this.internalList.Count;
+                int count = list.Count;
                 for (int i = 0; i < count; i++)
-                    yield return this.internalList[i];
+                    yield return list[i];
             }
             yield break;
         }
