@@ -98,6 +98,8 @@ namespace Infragistics.Win.UltraWinSchedule
         private static int PANEL_HEIGHT  = 96;
         private static int PANEL_LEFT    = 96;
         private static int PANEL_TOP     = 16;
+        private int panelWidth = PANEL_WIDTH;
+        private int panelLeft = PANEL_LEFT;
 
         private static int PADDING_DATE_RECURRENCE  = 10;
         private static int DIALOG_HEIGHT_DATE_RECURRENCE  = 294;
@@ -233,9 +235,9 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             get
             {
-                // This returns a value only in date-recurrence mode, and then it goes through
-                // Recurrence.
-                return this.dateRecurrence == null ? null : this.Recurrence;
+                // This goes through Recurrence, so it is null in date-recurrence mode or when
+                // the dialog was not accepted.
+                return this.Recurrence;
             }
         }
 
@@ -359,8 +361,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		#region Internal (UltraWinSchedule)
 
-		internal Size			PanelSize 					{ get { return new Size(PANEL_WIDTH, PANEL_HEIGHT); } }		
-		internal Point			PanelLocation				{ get { return new Point(PANEL_LEFT, PANEL_TOP); } }
+		internal Size			PanelSize 					{ get { return new Size(this.panelWidth, PANEL_HEIGHT); } }		
+		internal Point			PanelLocation				{ get { return new Point(this.panelLeft, PANEL_TOP); } }
 		
 		internal DateTime RangeStartDate
 		{
@@ -576,14 +578,14 @@ namespace Infragistics.Win.UltraWinSchedule
 				{
 					string itemText = string.Empty;
 
-					// Grouped day sets are written as plain text; for any single day, the
-					// calendar's or the recurrence's localized name is used instead.
+					// Grouped day sets use the same localized text as their combo items; for any
+					// single day, the calendar's or the recurrence's localized name is used instead.
 					if (value == RecurrencePatternDaysOfWeek.All)
-						itemText = "day";
+						itemText = SR.GetString("LOC_DaysOfWeekCombo_Day");
 					else if (value == RecurrencePatternDaysOfWeek.AllWeekdays)
-						itemText = "weekday";
+						itemText = SR.GetString("LOC_DaysOfWeekCombo_Weekday");
 					else if (value == RecurrencePatternDaysOfWeek.AllWeekendDays)
-						itemText = "weekend day";
+						itemText = SR.GetString("LOC_DaysOfWeekCombo_WeekendDay");
 					else
 						itemText = this.GetDayOfWeekString(value);
 
@@ -957,9 +959,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			int newPanelLeft = PANEL_LEFT + (int)(PANEL_LEFT * percent);
 
 			// Assigned the new width and dimensions
-			DIALOG_WIDTH = newWidth;
-			PANEL_WIDTH = newPanelWidth;
-			PANEL_LEFT = newPanelLeft;
+			this.panelWidth = newPanelWidth;
+			this.panelLeft = newPanelLeft;
 
 			// Manually resize the dialog
 			this.Width = oldWidth + (int)(oldWidth * percent);
