@@ -695,7 +695,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			Appointment variance = needVariance ? this.owningAppointment.Variance : null;
 			Appointment owningAppointment = null != variance ? variance : this.owningAppointment;
 
-			Reminder reminder = this;
+			Reminder reminder = null != variance ? variance.Reminder : this;
 
 			switch ( propertyId )
 			{
