@@ -226,7 +226,7 @@ namespace Infragistics.Win.UltraWinSchedule
         }
 
         /// <summary>
-        /// The change is reported as Tasks, not Resources, unlike the add and remove paths.
+        /// The change is reported as Resources, like the add and remove paths.
         /// </summary>
         internal void Clear( bool notify )
         {
@@ -234,7 +234,7 @@ namespace Infragistics.Win.UltraWinSchedule
             this.OnCollectionChanged();
 
             if ( notify )
-				this.NotifyPropChange( TaskPropertyIds.Tasks );
+				this.NotifyPropChange( TaskPropertyIds.Resources );
         }
 
         #endregion // Clear
@@ -254,7 +254,7 @@ namespace Infragistics.Win.UltraWinSchedule
         #region Reset
 
         /// <summary>
-        /// Clearing with notify raises a Tasks change first, then a Resources change is raised
+        /// Clearing with notify raises a Resources change first, then a Resources change is raised
         /// here.
         /// </summary>
         internal void Reset( bool notify )
@@ -500,9 +500,8 @@ namespace Infragistics.Win.UltraWinSchedule
                 this.owners = null;
             }
 
-            // This rebuild uses ownersCollection without a null check, so it needs an owners
-            // collection assigned.
-            if ( null == this.owners )
+            // The rebuild is skipped until an owners collection is assigned.
+            if ( null == this.owners && null != this.ownersCollection )
             {
                 ArrayList thisList = this.List;
                 int count = thisList.Count;
@@ -552,7 +551,8 @@ namespace Infragistics.Win.UltraWinSchedule
             
             if ( null != owner )
             {
-                return this.OwnerList.IndexOf( owner );
+                List<Owner> ownerList = this.OwnerList;
+                return null != ownerList ? ownerList.IndexOf( owner ) : -1;
             }
             else if ( ! string.IsNullOrEmpty( ownerKey ) )
             {
