@@ -217,7 +217,7 @@ namespace Infragistics.Win.UltraWinSchedule
             dayNumberRect.Size = dayDescriptionSize;
             // An empty weekday rect means no caption is shown, and the day number then takes the
             // whole layout area.
-            if (!weekDayTextRect.IsEmpty)
+            if (!weekDayTextRect.Size.IsEmpty)
             {
                 int horizontalCenter = layoutBounds.Left + layoutBounds.Width / 2;
                 switch (weekDayAppData.TextHAlign)
@@ -322,7 +322,7 @@ namespace Infragistics.Win.UltraWinSchedule
             else
                 dayNumberRect = layoutBounds;
 
-            if (!weekDayTextRect.IsEmpty)
+            if (!weekDayTextRect.Size.IsEmpty)
             {
                 DayOfWeekTextUIElement weekDayElement = DayHeaderUIElement.ExtractElement(oldElements, typeof(DayOfWeekTextUIElement)) as DayOfWeekTextUIElement;
 
