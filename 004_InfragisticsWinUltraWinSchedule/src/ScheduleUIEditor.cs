@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					// make sure the value is a DateTime - we should be able to create one from a
 					// string that is convertible to a DateTime
 					if ( !(value is DateTime) )
-						converter.ConvertTo(value, typeof(DateTime));
+						value = converter.ConvertTo(value, typeof(DateTime));
 					
 					// A null value returns before the cast to DateTime below, which would
 					// otherwise throw.
