@@ -63,9 +63,11 @@ namespace Infragistics.Win.UltraWinSchedule
 		public static bool operator ==(SelectableTimeSlot a, object b)
 		{
 			// A null right side is equal only when the left side is also null; a null left with a
-			// non-null right would throw on the owner access below.
+			// non-null right is unequal.
 			if (b == null)
 				return object.ReferenceEquals(a, null);
+			if (object.ReferenceEquals(a, null))
+				return false;
 			if (b.GetType() != typeof( SelectableTimeSlot ))
 				return false;
 
@@ -101,6 +103,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			// both together.
 			if (b == null)
 				return !object.ReferenceEquals(a, null);
+			if (object.ReferenceEquals(a, null))
+				return true;
 			if (b.GetType() != typeof( SelectableTimeSlot ))
 				return true;
 
