@@ -1046,10 +1046,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			SelectedTimeSlotRange	tmp;
 
-			// The ends are passed in the order the user selected them, so the constructor works
-			// out the reversed state again instead of copying the flag.
+			// The stored ends and the reversed flag are copied directly, so the clone covers
+			// the same span as this range.
 			tmp = new SelectedTimeSlotRange(this.dayView, this.StartDateTimeAsSelectedByUser,
 								this.EndDateTimeAsSelectedByUser);
+			tmp.startDateTime	= this.startDateTime;
+			tmp.endDateTime		= this.endDateTime;
+			tmp.isReversed		= this.isReversed;
 			// The selection date is copied separately because the constructor always leaves it
 			// null.
 			tmp.SetSelectionDate(this.dateVal);
