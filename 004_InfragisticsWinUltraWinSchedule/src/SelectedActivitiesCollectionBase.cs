@@ -160,7 +160,10 @@ namespace Infragistics.Win.UltraWinSchedule
 			// Verify the new array is not null and is not empty!
 			//
 			if ( activities == null || activities.Length == 0 )
+			{
+				this.BumpVersion();
 				return;
+			}
 
 			for ( int i = 0; i < activities.Length; ++i )
 			{
@@ -186,8 +189,8 @@ namespace Infragistics.Win.UltraWinSchedule
 				}
 			}
 
-            // Reached even when the array was null or empty only if clearExisting is false and the
-            // early return is not taken; after the early return the version is not bumped.
+            // The early return for a null or empty array bumps the version itself, so every add
+            // call bumps it.
             this.BumpVersion();
 
 			// Set the flag to "Sort Dirty"
