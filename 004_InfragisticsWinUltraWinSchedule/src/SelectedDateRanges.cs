@@ -252,13 +252,17 @@ namespace Infragistics.Win.UltraWinSchedule
                     this.ClearSelectedDaysCollections();
                     break;
 
-                // MaxSelectedDays and the select-type changes are ignored here. Nothing in this
-                // collection trims the selection when they change.
+                // MaxSelectedDays and the select-type changes trim the selection to what is
+                // now allowed.
                 case PropertyIds.MaxSelectedDays:
+                    this.CollectionChanged();
+                    this.IsMaxItemsExceeded(true);
                     break;
 
                 case PropertyIds.SelectTypeDay:
                 case PropertyIds.AlternateSelectTypeDay:
+                    this.CollectionChanged();
+                    this.IsMaxItemsExceeded(true);
                     break;
             }
         }
@@ -776,10 +780,10 @@ namespace Infragistics.Win.UltraWinSchedule
                 }
             }
 
-			// Sets the cached count to the maximum without recounting. Single mode trims to one
-			// day, and a trim that stops early leaves a different count, so the cache can disagree
-			// with the real count until the version changes.
-			this.selectedDaysCount = this.MaxSelectedDaysCount;
+			// Recounts the selectable days after the trim so the cache matches the real count.
+			this.selectedDaysCount = 0;
+			foreach ( DateRange dr in this )
+				this.selectedDaysCount += this.CountSelectedDaysInDateRange( dr );
 			this.selectedCountCollectionVersion = this.Version;
         }
 
@@ -1682,9 +1686,9 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			SelectedDateRanges curSel = this.GetReusableSelectedDateRangesCollection( true, this.isAlternate );
 
-			// The handler sees the proposal without dateRange. dateRange belongs to this
-			// collection, so it is pooled here and later removed from this collection too.
-			curSel.internalRemoveItem( dateRange );
+			// The handler sees the proposal without dateRange. The copy holds its own objects,
+			// so the matching dates are removed from it.
+			curSel.internalRemoveDates( dateRange.StartDate, dateRange.EndDate );
 
 			BeforeSelectedDateRangeChangeEventArgs args = new BeforeSelectedDateRangeChangeEventArgs( curSel, false, false );
 			this.FireBeforeSelectedDateRangeChangeHelper( args );
