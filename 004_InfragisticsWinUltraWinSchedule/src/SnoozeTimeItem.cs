@@ -18,9 +18,11 @@ namespace Infragistics.Win.UltraWinSchedule
 			get
 			{
 				System.Text.StringBuilder builder = new System.Text.StringBuilder();
-				// Only whole numbers match, so a leading "0.5" is read from its fractional digits
-				// and never reaches the half-day branch as a half.
-				builder.Append(@"(?<interval>([0-9]([0-9])*))(\s)*");
+				// Whole numbers and numbers with a fraction in the current culture match, so a
+				// leading "0.5" reaches the half-day branch as a half.
+				builder.Append(@"(?<interval>([0-9]([0-9])*)");
+				builder.Append("(" + Regex.Escape(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) + "[0-9]+)?");
+				builder.Append(@")(\s)*");
 				builder.Append(@"(?<unittype>");
 				builder.Append(SnoozeTimeItem.MinuteUnit);
 				builder.Append('|');
@@ -352,24 +354,22 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (match.Success)
 			{
 				SnoozeIntervalUnits snoozeIntervalUnits = SnoozeIntervalUnits.Minutes;
-				// The interval group holds digits only, so this parse fails only when the value
-				// overflows an int.
-				int interval = int.Parse(match.Groups["interval"].Value);
+				// The interval group holds a number, so this parse fails only when the value
+				// overflows an int; any fraction is dropped.
+				int interval = (int)decimal.Parse(match.Groups["interval"].Value);
 				bool isBefore = match.Groups["beforeafter"].Length > 0;
 				string unitType = match.Groups["unittype"].Value;
-				// Unit words are compared by exact case, so text matched under IgnoreCase with
-				// different casing leaves the default Minutes unit.
-				if (unitType == SnoozeTimeItem.DayUnit)
+				// Unit words are compared ignoring case, in line with the IgnoreCase pattern.
+				if (string.Equals(unitType, SnoozeTimeItem.DayUnit, StringComparison.CurrentCultureIgnoreCase))
 				{
-					// Since the interval group never holds a decimal point, this half-day test
-					// never succeeds for matched text.
+					// Half a day is held as twelve hours.
 					if (double.Parse(match.Groups["interval"].Value) == .5)
 					{
 						unitType = SnoozeTimeItem.HourUnit;
 						interval = 12;
 					}
 				}
-				if (unitType == SnoozeTimeItem.MinuteUnit)
+				if (string.Equals(unitType, SnoozeTimeItem.MinuteUnit, StringComparison.CurrentCultureIgnoreCase))
 				{
 					if (isBefore)
 					{
@@ -381,7 +381,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					}
 				}
 				else
-					if (unitType == SnoozeTimeItem.HourUnit)
+					if (string.Equals(unitType, SnoozeTimeItem.HourUnit, StringComparison.CurrentCultureIgnoreCase))
 				{
 					if (isBefore)
 					{
@@ -393,7 +393,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					}
 				}
 				else
-					if (unitType == SnoozeTimeItem.DayUnit)
+					if (string.Equals(unitType, SnoozeTimeItem.DayUnit, StringComparison.CurrentCultureIgnoreCase))
 				{
 					if (isBefore)
 					{
@@ -405,7 +405,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					}
 				}
 				else
-					if (unitType == SnoozeTimeItem.WeekUnit)
+					if (string.Equals(unitType, SnoozeTimeItem.WeekUnit, StringComparison.CurrentCultureIgnoreCase))
 				{
 					// convert weeks to days
 					if (isBefore)
@@ -420,7 +420,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					interval *= 7;
 				}
 				else
-					if (unitType == SnoozeTimeItem.MonthUnit)
+					if (string.Equals(unitType, SnoozeTimeItem.MonthUnit, StringComparison.CurrentCultureIgnoreCase))
 				{
 					if (isBefore)
 					{
