@@ -45,9 +45,12 @@ namespace Infragistics.Win.UltraWinSchedule
 
             set
             {
-                // Stored without side effects: no version bump and no ContentsChanged event, so
-                // RefreshSort is needed to re-sort.
-                this.comparer = value;
+                // A change bumps the version and raises ContentsChanged so the tasks are re-sorted.
+                if ( this.comparer != value )
+                {
+                    this.comparer = value;
+                    this.OnContentsChanged( );
+                }
             }
         }
 
