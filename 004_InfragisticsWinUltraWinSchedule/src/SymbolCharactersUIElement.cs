@@ -172,9 +172,9 @@ namespace Infragistics.Win.UltraWinSchedule
 			UltraScheduleControlBase scheduleControl = this.Control as UltraScheduleControlBase;
 
 			// set up the reminder and/or recurrence image
-			Image reminder = appointment.GetHasReminder(true) ? scheduleControl.ReminderSymbol : null;
+			Image reminder = this.appointment != null && this.appointment.GetHasReminder(true) ? scheduleControl.ReminderSymbol : null;
 			Image recurrence = null;
-			if (this.appointment.RecurringAppointmentRoot != null)
+			if (this.appointment != null && this.appointment.RecurringAppointmentRoot != null)
 			{
 				if (this.appointment.IsVariance)
 					recurrence = scheduleControl.VarianceSymbol;
@@ -190,6 +190,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 				if (reminderElement == null)
 					reminderElement = new ImageUIElement(this, reminder);
+				else
+					reminderElement.Image = reminder;
 			}
 
 			if (recurrence != null)
@@ -200,6 +202,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 				if (recurrenceElement == null)
 					recurrenceElement = new ImageUIElement(this, recurrence);
+				else
+					recurrenceElement.Image = recurrence;
 			}
 
 			int reminderHeight = reminder != null ? reminder.Height : 0;
@@ -213,7 +217,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (reminderElement != null)
 				{
 					reminderElement.Rect = reminderRect;
-					childElements.Add(reminderElement);
+					this.ChildElements.Add(reminderElement);
 
 					// adjust to the remaining area
 					reminderRect.Y = reminderRect.Y + reminder.Height;
@@ -226,7 +230,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (reminderElement != null)
 				{
 					reminderElement.Rect = reminderRect;
-					childElements.Add(reminderElement);
+					this.ChildElements.Add(reminderElement);
 
 					// adjust to the remaining area
 					reminderRect.X = reminderRect.X + reminder.Width;
@@ -240,7 +244,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// The recurrence image gets whatever space the reminder left, or the whole rect
 				// when there is no reminder.
 				recurrenceElement.Rect = reminderRect;
-				childElements.Add(recurrenceElement);
+				this.ChildElements.Add(recurrenceElement);
 			}
 
 			// set the colors
@@ -263,9 +267,8 @@ namespace Infragistics.Win.UltraWinSchedule
 				string text = string.Empty;
 				if (symbolCharacters != null)
 				{
-					// ToString on a char array returns the type name, not the characters, so this
-					// text is never empty.
-					text = symbolCharacters.ToString();
+					// The characters of the array form the text.
+					text = new string(symbolCharacters);
 					if (text.Length == 0)
 						return string.Empty;
 				}
@@ -448,10 +451,10 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 			else
 			{
-				Image reminder = appointment.GetHasReminder(true) ? scheduleControl.ReminderSymbol : null;
+				Image reminder = this.appointment != null && this.appointment.GetHasReminder(true) ? scheduleControl.ReminderSymbol : null;
 				Image recurrence = null;
 
-				if (this.appointment.RecurringAppointmentRoot != null)
+				if (this.appointment != null && this.appointment.RecurringAppointmentRoot != null)
 				{
 					if (this.appointment.IsVariance)
 						recurrence = scheduleControl.VarianceSymbol;
