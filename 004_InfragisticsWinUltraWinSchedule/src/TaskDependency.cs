@@ -423,7 +423,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			/// <summary>
 			/// FinishToFinish and StartToStart entries are ignored. Earliest becomes the duration
 			/// of the StartToFinish dependent with the earliest start. Latest comes from the
-			/// FinishToStart entries, each comparing its end with the current pick's start. Both
+			/// FinishToStart dependent with the latest end. Both
 			/// stay zero when no entry matches.
 			/// </summary>
 			internal void UpdateRange()
@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						}
 						else if ( TaskDependencyType.FinishToStart == depType )
 						{
-							if ( null == latestTask || dependentEndDate > latestTask.StartDateTime )
+							if ( null == latestTask || dependentEndDate > latestTask.EndDateTime )
 								latestTask = dependent;
 						}
 					}
