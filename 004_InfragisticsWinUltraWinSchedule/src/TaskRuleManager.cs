@@ -140,7 +140,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// if the range we're looking at contains the end then we need to use that
 						if (rangeStart.Add(rangeSpan) >= end)
 						{
-							TimeSpan finalSpan = end.Subtract(rangeStart);
+							TimeSpan finalSpan = end > rangeStart ? end.Subtract(rangeStart) : TimeSpan.Zero;
 							duration = duration.Add(finalSpan);
 							// Setting loopStart to end, together with the AddDays below, ends the
 							// while loop once the final partial range has been counted.
@@ -881,7 +881,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						if (parentTaskMaxEnd != null)
 							parentTaskMaxEnd = ActivityBase.Ceiling(parentTaskMaxEnd.Value);
 
-						if (parentTaskMaxEnd != null && parentTaskMaxEnd.Value < dueDate)
+						if (parentTaskMaxEnd != null && parentTaskMaxEnd.Value < value)
 							dueDate = CalculateTaskStartTime(calendarInfo, parentTaskMaxEnd.Value, actualDuration, durationFormat);
 					}
 					break;
