@@ -1400,17 +1400,15 @@ namespace Infragistics.Win.UltraWinSchedule
             }
 
             // After the removals each task still in the table is given a new BindingListIndex and
-            // list object. index2 counts only rows that map to a task, not every row in the list.
-            int index2 = 0;
+            // list object, its row's position in the list.
             for ( int i = 0, count2 = bindingList.Count; i < count2; i++ )
             {
                 object dataItem = bindingList[ i ];
                 Task _task = null;
                 if ( tasksTable.TryGetValue( dataItem, out _task ) )
                 {
-                    _task.BindingListIndex = index2;
+                    _task.BindingListIndex = i;
                     _task.BindingListObject = dataItem;
-                    index2++;
                 }
             }
 
