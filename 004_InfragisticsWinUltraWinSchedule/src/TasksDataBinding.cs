@@ -125,13 +125,15 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 
 			/// <summary>
-			/// The index is passed to the root collection, while the indexer counts across the
-			/// flattened tree. The two agree only while no summary task comes before the index.
+			/// The index counts across the flattened tree, as the indexer does. The task found
+			/// there is removed from the collection that holds it.
 			/// </summary>
 			public override void RemoveAt( int index )
 			{
+				Task target = this.FlatList[ index ];
+				TasksCollection parent = target.ParentCollection;
 				this.flatList = null;
-				this.tasks.RemoveHelper( index, TasksCollection.Notification.All, false, false );
+				parent.RemoveHelper( parent.IndexOf( target ), TasksCollection.Notification.All, false, false );
 			}
 
 			public override object this[ int index ]
@@ -620,9 +622,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		/// <summary>
 		/// Member names are compared case-insensitively. For example, changing "Name" to "NAME" is
-		/// a no-op. Cached bound values are dirtied only when an earlier mapping existed, because
-		/// with no earlier mapping there was no bound value to invalidate. Only root tasks are
-		/// dirtied here.
+		/// a no-op. Cached bound values of every task, subtasks included, are dirtied whenever the
+		/// mapping changes.
 		/// </summary>
 		private void SetPropertyName( string name, TasksDataBindingPropertyIds propId )
 		{
@@ -630,21 +631,26 @@ namespace Infragistics.Win.UltraWinSchedule
 			string oldPropName = this.PropertyNames[ ( int )propId ];
 			if ( !string.Equals( newPropName, oldPropName, StringComparison.InvariantCultureIgnoreCase ) )
 			{
-				bool hadOldMapping = !string.IsNullOrEmpty( oldPropName );
 				this.PropertyNames[ ( int )propId ] = newPropName;
 				this.InitializePropertyDescriptors();
 				
-				if ( hadOldMapping && this.OwnerCalendarInfo != null )
+				if ( this.OwnerCalendarInfo != null )
 				{
-					var tasksCollection = this.OwnerCalendarInfo.Tasks;
-					for ( int i = 0; i < tasksCollection.Count; i++ )
-					{
-						var task = tasksCollection[ i ];
-						task.DirtyBoundPropertyValue( propId );
-					}
+					DirtyBoundValues( this.OwnerCalendarInfo.Tasks, propId );
 				}
 				
 				this.NotifyPropChange( propId );
+			}
+		}
+
+		private static void DirtyBoundValues( TasksCollection tasksCollection, TasksDataBindingPropertyIds propId )
+		{
+			for ( int i = 0; i < tasksCollection.Count; i++ )
+			{
+				var task = tasksCollection[ i ];
+				task.DirtyBoundPropertyValue( propId );
+				if ( task.IsSummary )
+					DirtyBoundValues( task.Tasks, propId );
 			}
 		}
 
