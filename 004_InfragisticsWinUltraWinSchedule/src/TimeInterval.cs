@@ -617,13 +617,13 @@ namespace Infragistics.Win.UltraWinSchedule
 					}
 					else
 					{
-						// With a non-negative offset, a slot before the logical start, or after
-						// the previous end, moves back to end at the previous logical end.
+						// With a non-negative offset, a slot before the logical start moves back
+						// to end at the previous logical end; otherwise it ends at the logical end.
 						if (intervalStart < logicalStart)
 							overrideResult = prevLogicalEnd.Subtract(intervalSpan);
 						else
 							if (intervalStart > prevLogicalEnd)
-								overrideResult = prevLogicalEnd.Subtract(intervalSpan);
+								overrideResult = logicalEnd.Subtract(intervalSpan);
 					}
 				}
 			}
@@ -827,6 +827,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			// Initialize the standard name
 			this.timeZoneInfoStandardName = source.timeZoneInfo == null ? source.timeZoneInfoStandardName : source.timeZoneInfo.StandardName;
+			this.timeZoneInfo = source.timeZoneInfo;
 
 			this.NotifyPropChange( TimelineViewPropertyIds.DateTimeInterval_InitializeFrom );
 		}
