@@ -135,13 +135,14 @@ namespace Infragistics.Win.UltraWinSchedule
         }
 
         /// <summary>
-        /// A touch at the range start counts as overlap, but a touch at the range end does not. For
-        /// example, slot 08:00-09:00 against range 09:00-17:00 is in range, while slot 17:00-18:00
-        /// is not.
+        /// A touch at either the range start or the range end does not count as overlap. For
+        /// example, neither slot 08:00-09:00 nor slot 17:00-18:00 is in range against range
+        /// 09:00-17:00.
         /// </summary>
         internal static bool IsTimeSpanInRange(TimeSpan start, TimeSpan end, TimeSpan rangeStart, TimeSpan rangeEnd)
         {
-            if (end < rangeStart)
+            // An end of 00:00 is the midnight that closes the day's last slot, not a touch.
+            if (end < rangeStart || (end == rangeStart && end != TimeSpan.Zero))
                 return false;
 
             if (start >= rangeEnd)
