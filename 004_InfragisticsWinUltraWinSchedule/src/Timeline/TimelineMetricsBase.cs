@@ -136,6 +136,9 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
             //
             control.PropertyChanged -= new PropertyChangedEventHandler(OnPropertyChanged);
             control.FontChanged -= new EventHandler(this.OnControlFontChanged);
+
+            control.CalendarInfo.CalendarInfoChanged -= new CalendarInfoChangedEventHandler(this.OnCalendarInfoChanged);
+            control.CalendarLook.CalendarLookChanged -= new CalendarLookChangedEventHandler(this.OnCalendarLookChanged);
         }
 
         private void OnControlFontChanged(object sender, EventArgs e)
