@@ -1055,7 +1055,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
         public void ResolveHolidayAppearance(Holiday holiday, RoleState holidayState, HolidayAppearanceResolutionContext context, 
             ref AppearanceData appearance, ref AppearancePropFlags requestedProps, bool isMeasurement)
         {
-            this.ResolveHolidayAppearance(holiday, holidayState, ref appearance, ref requestedProps, context, false);
+            this.ResolveHolidayAppearance(holiday, holidayState, ref appearance, ref requestedProps, context, isMeasurement);
         }
 
         /// <summary>
