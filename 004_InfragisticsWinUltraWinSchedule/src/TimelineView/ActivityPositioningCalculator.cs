@@ -201,7 +201,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 					// Integer division maps the minute offset to a column index, e.g. 150 minutes
 					// into 60 minute columns gives column 2.
 					int startHeaderIndex = startTimeVisible ? minuteOffset / headerMinutes : 0;
-					startHeaderIndex = Math.Max(0, startHeaderIndex);
+					startHeaderIndex = Math.Max(0, Math.Min(startHeaderIndex, maxHeaderIndex));
 					startHelper = helpers[startHeaderIndex];
 
 					int endHeaderIndex = endTimeVisible ? endMinuteOffset / headerMinutes : maxHeaderIndex;
@@ -364,7 +364,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 				activityAreaScrollPosition = Math.Min(activityAreaScrollPosition, correctedScrollPosition);
 				activityAreaScrollPosition = Math.Max(activityAreaScrollPosition, 0);
 
-				AdjustRowTops(resolvedRows, activityAreaScrollPosition, activityHeightWithPadding);
+				AdjustRowTops(resolvedRows, activityAreaScrollPosition, activityHeightWithPadding, containerBounds.Top + activityPadding);
 			}
 
 			// Copy the helpers to the output layout collection and make sure that the row tops are in correct scroll
@@ -398,7 +398,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 		// MBS 5/28/08 - BR33282
 		// Took this OUT of the for loop
 		#region AdjustRowTops
-		private static void AdjustRowTops(List<Row> rows, int activityAreaScrollPosition, int activityHeightWithPadding )
+		private static void AdjustRowTops(List<Row> rows, int activityAreaScrollPosition, int activityHeightWithPadding, int firstTop )
 		{
 			foreach (Row row in rows)
 			{
@@ -410,7 +410,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 				if (row.Index < activityAreaScrollPosition )
 					continue;
 
-				foreach (KeyValuePair<ActivityBase, ActivityPositioningHelper> pair in row.Helpers)
+				foreach (KeyValuePair<ActivityBase, ActivityPositioningHelper> pair in new List<KeyValuePair<ActivityBase, ActivityPositioningHelper>>(row.Helpers))
 				{
 					ActivityPositioningHelper helper = pair.Value;
 					Rectangle bounds = helper.Rect;
@@ -420,9 +420,10 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 					// MBS 5/28/08 - BR32042
 					// We want to base the Top on the scroll position offset, not the the row index...
 					//
-					bounds.Y = scrollPositionOffset * activityHeightWithPadding;
+					bounds.Y = firstTop + scrollPositionOffset * activityHeightWithPadding;
 
 					helper.Rect = bounds;
+					row.Helpers[pair.Key] = helper;
 				}
 			}	
 		}
