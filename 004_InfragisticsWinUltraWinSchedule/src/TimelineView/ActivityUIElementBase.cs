@@ -489,8 +489,8 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
             
             // Show the 12:00AM Jan 22 as 11:59:59PM on Jan 21
             //
-            DateTime end = isAllDayAppointment ? activity.End.Date : Appointment.Ceiling( activity.End );
-            if ( isAllDayAppointment && start == end )
+            DateTime end = isAllDayAppointment ? activity.End.AddTicks( -1 ).Date : Appointment.Ceiling( activity.End );
+            if ( isAllDayAppointment && start >= end )
                 return start.ToShortDateString( );
             string startString = isAllDayAppointment ? start.ToShortDateString( ) : UltraScheduleControlBase.GetFormattedActivityTime( start );
             string endString = isAllDayAppointment ? end.ToShortDateString( ) : UltraScheduleControlBase.GetFormattedActivityTime( end );

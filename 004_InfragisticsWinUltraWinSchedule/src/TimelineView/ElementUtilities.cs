@@ -1037,7 +1037,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 						// Determine which at this time...
 						//
 						bool isStart = i == StartDateIndex;
-						DateTime dateTime = isStart ? holiday.StartDate : holiday.End;
+						DateTime dateTime = isStart ? holiday.StartDate : holiday.EndDate;
 						// Both branches format the same way; only the source date (StartDate or
 						// End) differs.
 						string countText = isStart ? dateTime.ToShortDateString() : dateTime.ToShortDateString();
