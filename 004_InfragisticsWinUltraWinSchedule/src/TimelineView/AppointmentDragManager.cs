@@ -201,6 +201,9 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
 			if (cancel)
 			{
+				if (this.copiedAppointments != null)
+					this.AddRemoveCopiedAppointments(false);
+
 				foreach (AppointmentDescriptor desc in this.appointments)
 					desc.Revert(this.initialOwner, revertOwner);
 
