@@ -209,11 +209,13 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 					if ( ! this.wasMoved )
 						return true;
 
-					// If the end date time is the same as initial date time then cancel the resize
-					// by exiting the method.
+					// If the end date time is the same as initial date time then cancel the resize.
 					// 
 					if ( this.initialDateTime == newDateTime )
+					{
+						this.EndResize( true );
 						return true;
+					}
 
 					resizePhase = AppointmentResizePhase.Ending;
 					break;
