@@ -787,9 +787,9 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView.Design
 
 			// get the selected string format
             _DateTimeFormatsListBox.ListItem li = _formatsCtl.SelectedItem as _DateTimeFormatsListBox.ListItem;
-            // With no selection, or an empty value, null is returned instead of the original
-            // value, so dismissing without a choice clears the property.
-            value = li == null || string.IsNullOrEmpty(li.Value) ? null : li.Value;
+            // With no selection, or an empty value, the original value is returned, so
+            // dismissing without a choice keeps the property.
+            value = li == null || string.IsNullOrEmpty(li.Value) ? value : li.Value;
 
 			// return the edited value
             return value;
