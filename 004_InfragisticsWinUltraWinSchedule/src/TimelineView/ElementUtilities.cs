@@ -201,11 +201,10 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 						// Set the whole Y
 						rect.Y = availableBounds.Y;
 
-						// Top-aligned elements always move the available top down. In single-line
-						// mode the height is kept, so the bottom moves down with it and later
-						// elements can extend past the parent; they are clipped by the intersect
-						// below.
-						availableBounds.Y += rect.Height;
+						// Top-aligned elements move the available top down, except in single-line
+						// mode, where the top and height are kept for later elements.
+						if ( false == singleLine )
+							availableBounds.Y += rect.Height;
 
 						// When doing a single line layout, we don't want to adjust the available height when we move onto something of a lower height.
 						if ( false == singleLine )
