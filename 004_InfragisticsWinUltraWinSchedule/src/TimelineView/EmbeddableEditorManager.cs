@@ -528,7 +528,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
             // Edit mode can be entered through the editor directly, not via EnterEditMode; the
             // mouse-selected appointment is then assumed to be the target.
             if (this.editModeActivity == null)
-                this.editModeActivity = this.lastAppointmentSelectedByMouse;
+                this.editModeActivity = this.appointmentEnteringEditMode != null ? this.appointmentEnteringEditMode : this.lastAppointmentSelectedByMouse;
             Appointment appt = this.editModeActivity as Appointment;
 
             // if we're using our default editor then go ahead and select all the text
