@@ -115,8 +115,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
         #region Private Members
 
         /// <summary>
-        /// Defaults to true because the constructor ignores its start argument; only
-        /// Initialize(text, start) can set it to false.
+        /// Set by the constructor and by Initialize(text, start).
         /// </summary>
         private bool start = true;
 
@@ -133,6 +132,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
         public HolidayDateUIElement( HolidayUIElement parent, string text, bool start )
             : base( parent, text )
         {
+            this.start = start;
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
         public void Initialize( string text, bool start )
         {
             this.Initialize( text );
-            // Only this overload records whether the element shows the start or the end date,
+            // Record whether the element shows the start or the end date,
             // which drives both appearance and hit testing.
             this.start = start;
         }
