@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
 			// find a number of rows to print that evenly divides into the total owners to show
 			//	that doesn't hide an owner
-			for (int i=1; i<=visibleOwnerCount; i++)
+			for (int i=configuredOwnersInView; i<=visibleOwnerCount; i++)
 			{
 				remainder = 0;
 				Math.DivRem( visibleOwnerCount, i, out remainder );
