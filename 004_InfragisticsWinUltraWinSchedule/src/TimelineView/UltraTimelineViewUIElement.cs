@@ -96,9 +96,10 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
 			// Only the control-level appearance properties are resolved here, and a masked copy is
-			// passed so the caller's requested flags are left unchanged.
+			// passed; only the flags it resolved are then cleared from the caller's requested flags.
 			AppearancePropFlags flags = requestedProps & TimelineControlAppearanceManagerBase.ControlElementProperties;
 			TimelineView.AppearanceManager.ResolveControlAppearanceHelper(ref appearance, ref flags); 
+			requestedProps = (requestedProps & ~TimelineControlAppearanceManagerBase.ControlElementProperties) | flags;
 		}
 		#endregion InitAppearance
 	
