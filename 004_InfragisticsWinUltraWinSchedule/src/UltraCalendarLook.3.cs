@@ -161,6 +161,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			if ( hook )
 			{
+				Office2007ColorTable.ColorSchemeChanged -= new EventHandler( this.OnOffice2007ColorSchemeChanged );
 				Office2007ColorTable.ColorSchemeChanged += new EventHandler( this.OnOffice2007ColorSchemeChanged );
 				return;
 			}
