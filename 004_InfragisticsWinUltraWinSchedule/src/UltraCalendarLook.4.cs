@@ -663,9 +663,9 @@ namespace Infragistics.Win.UltraWinSchedule
 			if( requestedPropFlags == AppearancePropFlags.None )
 				return;
 
-			// The fallback here is ResolveRemainingDayAppearance with selected passed as false,
-			// not the header defaults used by the overloads that take defaultAppData.
-			this.ResolveRemainingDayAppearance( ref appearance, ref requestedPropFlags, false, alternateMonth );
+			// The fallback here is the same set of header defaults used by the overloads that take
+			// defaultAppData.
+			this.ResolveRemainingDayHeaderAppearance( ref appearance, ref requestedPropFlags, alternateMonth );
 		}
 
 		/// <summary>
