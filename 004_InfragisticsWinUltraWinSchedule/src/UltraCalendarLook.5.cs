@@ -710,6 +710,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			bool resetWeeks = (looks & LookObjects.WeekLooks) == LookObjects.WeekLooks;
 			bool resetMonths = (looks & LookObjects.MonthLooks) == LookObjects.MonthLooks;
+			bool resetDays = (looks & LookObjects.DayLooks) == LookObjects.DayLooks;
 
 			foreach ( DictionaryEntry de in this.YearLookHash )
 			{
@@ -743,10 +744,10 @@ namespace Infragistics.Win.UltraWinSchedule
 							{
 								// When months are reset, the whole month look is reset and the
 								// per-day loop is skipped. Individual days are reset only when
-								// month looks are kept.
+								// month looks are kept and day looks are requested.
 								if ( resetMonths )
 									monthLook.Reset();
-								else
+								else if ( resetDays )
 								{
 									// The upper bound is the DaysOfMonth count. Exists guards each
 									// index before the indexer is used.

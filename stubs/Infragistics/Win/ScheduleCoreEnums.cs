@@ -65,6 +65,7 @@ namespace Infragistics.Win
 		YearLooks = 1,
 		WeekLooks = 2,
 		MonthLooks = 4,
+		DayLooks = 8,
 	}
 
 	public enum ResizeDirection
