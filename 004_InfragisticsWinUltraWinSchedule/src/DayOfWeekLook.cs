@@ -94,11 +94,15 @@ namespace Infragistics.Win.UltraWinSchedule
 					case DayOfWeekLook.serializeAppearance:
 					{
 						this.appearance = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), this.appearance);
+						if ( this.appearance != null )
+							this.appearance.SubObjectPropChanged			+= this.SubObjectPropChangeHandler;
                         break;
 					}
 					case DayOfWeekLook.serializeHeaderAppearance:
 					{
 						this.headerAppearance = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), this.headerAppearance);
+						if ( this.headerAppearance != null )
+							this.headerAppearance.SubObjectPropChanged			+= this.SubObjectPropChangeHandler;
                         break;
 					}
                     case DayOfWeekLook.serializeTag:

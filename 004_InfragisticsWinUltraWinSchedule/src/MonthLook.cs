@@ -96,12 +96,18 @@ namespace Infragistics.Win.UltraWinSchedule
 						break;
 					case serializeAppearance :
 						this.appearance			= (AppearanceHolder) Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), this.appearance );
+						if ( this.appearance != null )
+							this.appearance.SubObjectPropChanged += SubObjectPropChangeHandler;
 						break;
 					case serializeDayAppearance:
 						this.dayAppearance		= (AppearanceHolder) Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), this.dayAppearance );
+						if ( this.dayAppearance != null )
+							this.dayAppearance.SubObjectPropChanged += SubObjectPropChangeHandler;
 						break;
 					case serializeHeaderAppearance :
 						this.headerAppearance	= (AppearanceHolder) Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), this.headerAppearance );
+						if ( this.headerAppearance != null )
+							this.headerAppearance.SubObjectPropChanged += SubObjectPropChangeHandler;
 						break;
 					case serializeTag :
 						this.DeserializeTag( entry );

@@ -91,9 +91,13 @@ namespace Infragistics.Win.UltraWinSchedule
 						// attaches the owner's Appearances once the owning UltraCalendarLook is
 						// known.
 						this.appearance = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), this.appearance);
+						if (null != this.appearance)
+							this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						break;
 					case DayLook.serializeHeaderAppearance:
 						this.headerAppearance = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), this.headerAppearance);
+						if (null != this.headerAppearance)
+							this.headerAppearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						break;
 
 					case DayLook.serializeTag:
