@@ -1162,7 +1162,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		internal ViewStyle GetResolvedViewStyle( UltraScheduleControlBase control )
 		{
-            // A null control is passed on as a null role, which resolves to Standard.
+            // A null control is passed on as a null role, which resolves to this look's own ViewStyle or Standard.
             UltraScheduleControlRoleBase presentation = null != control ? control.ScheduleControlRole : null;
             
 			return this.GetResolvedViewStyle( presentation );
@@ -1176,10 +1176,10 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		internal ViewStyle GetResolvedViewStyle( UltraScheduleControlRoleBase componentRole )
 		{
-            // With no role there is no resolution order to apply, so the look's own ViewStyle is
-            // not consulted here either.
+            // With no role there is no resolution order to apply, so only the look's own ViewStyle
+            // is consulted.
             if ( null == componentRole )
-                return ViewStyle.Standard;
+                return ViewStyle.Default == this.ViewStyle ? ViewStyle.Standard : this.ViewStyle;
             
             Infragistics.Win.AppStyling.ResolutionOrderInfo orderInfo = componentRole.GetResolutionOrderInfo( );
             
