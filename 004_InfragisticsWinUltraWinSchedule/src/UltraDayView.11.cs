@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			if (appointment != null)
 			{
-				uiRole = role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleAllDayEvent);
+				uiRole = role != null ? role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleAllDayEvent) : null;
 
 				if (includeEditAppearance)
 				{
@@ -147,7 +147,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 			else if (holiday != null)
 			{
-				uiRole = role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleHoliday);
+				uiRole = role != null ? role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleHoliday) : null;
 
 				if (isSelected)
 				{
