@@ -380,8 +380,8 @@ namespace Infragistics.Win.UltraWinSchedule
 				alwaysMergeOncontrolAppearance = ro.UseControlInfo;
 				useStyleAfter = ro.UseStyleAfter;
 
-				// This method dereferences role below without a null check, so the day-header and
-				// owner-header role lookups need ComponentRole to be an UltraDayViewRole.
+				// The day-header and owner-header role lookups below are also made only when
+				// ComponentRole is an UltraDayViewRole.
 				uiRole = role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleOwnerHeader);
 			}
 
@@ -460,7 +460,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 
 			// The remaining values are taken from the day header, without its image and border settings.
-			uiRole = role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleDayHeader);
+			uiRole = role != null ? role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleDayHeader) : null;
 
 			if (useStyleBefore)
 				ApplicationStylingUtilities.ResolveAppearance(uiRole, roleState, ref appearance, ref requestedProps);
@@ -486,7 +486,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (useStyleAfter)
 				ApplicationStylingUtilities.ResolveAppearance(uiRole, roleState, ref appearance, ref requestedProps);
 
-			uiRole = role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleOwnerHeader);
+			uiRole = role != null ? role.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleOwnerHeader) : null;
 
 			if (isOffice2007)
 			{
