@@ -201,12 +201,12 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// <summary>
 		/// The upper bound is the smaller of the last slot index and the index that leaves a full
 		/// page of slots visible. With 48 slots and 10 visible this is Min(47, 38) = 38; with 48
-		/// slots and 60 visible it goes negative (-12), so the getter and setter of
-		/// FirstVisibleTimeSlotIndex can end up below zero when more slots fit than exist.
+		/// slots and 60 visible it is held at 0 rather than -12, so FirstVisibleTimeSlotIndex
+		/// never goes below zero when more slots fit than exist.
 		/// </summary>
 		internal int LargestAllowableFirstVisibleTimeSlotIndex 
 		{
-			get { return Math.Min(this.TotalTimeSlots - 1, this.TotalTimeSlots - this.TotalVisibleTimeSlots); }
+			get { return Math.Max(0, Math.Min(this.TotalTimeSlots - 1, this.TotalTimeSlots - this.TotalVisibleTimeSlots)); }
 		}
 		/// <summary>
 		/// A new Font is created on every access and is never cached here. If construction throws,
