@@ -675,9 +675,9 @@ namespace Infragistics.Win.UltraWinSchedule
 				// changes before this control takes the activity over.
 				activity.EditModeControl.EditorInfoProvider.ExitEditMode( false, true );
 
-				// Bail out once the other control has let go of the activity or if it
+				// Bail out if the other control still holds the activity and
 				// is still in edit mode.
-				if ( null == activity.EditModeControl || activity.EditModeControl.EditorInfoProvider.IsInEditMode )
+				if ( null != activity.EditModeControl && activity.EditModeControl.EditorInfoProvider.IsInEditMode )
 					return;
 			}
 
@@ -1240,9 +1240,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			UltraCalendarInfo ci = this.CalendarInfo;
 
-			// With no logical day offset the first hour is a full hour. This branch also returns
-			// whenever the additional time zone is requested, so the offset step below never runs.
-			if ( ci.LogicalDayOffset == TimeSpan.Zero || additionalTimeZone )
+			// With no logical day offset the first hour is a full hour.
+			if ( ci.LogicalDayOffset == TimeSpan.Zero )
 				return this.TimeSlotsPerDescriptor;
 
 			DateTime dt = DateTime.Today;
