@@ -132,6 +132,10 @@ namespace Infragistics.Win.UltraWinSchedule
 					else
 						selectionManager.SelectRange( selectableItem, false );
 				}
+				else if (removeSelection)
+					selectionManager.UnselectItem(selectableItem, false);
+				else if (0 != (flags & AccessibleSelection.AddSelection))
+					selectionManager.SelectItem(selectableItem, false);
 			}
 
 			#endregion //ProcessSelection
