@@ -564,9 +564,9 @@ namespace Infragistics.Win.UltraWinSchedule
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
 		public void ResetScrollbarVisible( )
 		{
-			// This sets the field directly, so unlike the other Reset methods it raises no
-			// property change and marks no elements dirty.
-			this.scrollbarVisible = true;
+			// This goes through the property, so it raises the property change and marks the
+			// elements dirty like the other Reset methods.
+			this.ScrollbarVisible = true;
 		}
 
 		#endregion // ScrollbarVisible
@@ -616,9 +616,9 @@ namespace Infragistics.Win.UltraWinSchedule
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
 		public void ResetHideTimeSlotDescriptorArea( )
 		{
-			// This sets the field directly, so the descriptor width, the time indicator and the
-			// child elements are not refreshed, and no change notification is raised.
-			this.hideTimeSlotDescriptorArea = false;
+			// This goes through the property, so the descriptor width, the time indicator and the
+			// child elements are refreshed, and a change notification is raised.
+			this.HideTimeSlotDescriptorArea = false;
 		}
 
 		#endregion // HideTimeSlotDescriptorArea
