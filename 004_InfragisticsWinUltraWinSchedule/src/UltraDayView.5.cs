@@ -761,12 +761,12 @@ namespace Infragistics.Win.UltraWinSchedule
                     case DayViewGroupingStyle.OwnerWithinDate:
                         // For owner-within-date, the group is the date and the column is the
                         // owner. Date-within-owner swaps the two.
-                        groupIndex = this.VisibleDays.IndexOf( date );
+                        groupIndex = this.VisibleDays.IndexOf( date.Date );
                         columnIndex = this.GetOwnerIndex( owner );
                         break;
                     case DayViewGroupingStyle.DateWithinOwner:
                         groupIndex = this.GetOwnerIndex( owner );
-                        columnIndex = this.VisibleDays.IndexOf( date );
+                        columnIndex = this.VisibleDays.IndexOf( date.Date );
                         break;
                     default:
                         // For NoGrouping, nothing is scrolled on this path.
