@@ -1164,9 +1164,9 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( this.SelectedTimeSlotRange.HasSelectionDate )
 					{
 						date = this.SelectedTimeSlotRange.StartDateTime;
-						// Only the time of day is kept, moved onto today, before the logical
-						// offset is subtracted. The result is today's date or the day before it.
-						date = new DateTime( DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, date.Hour, date.Minute, 0 );
+						// Seconds are dropped from the selection start before the logical
+						// offset is subtracted.
+						date = new DateTime( date.Year, date.Month, date.Day, date.Hour, date.Minute, 0 );
 					}
 					else
 						date = this.InViewColumns[ 0 ].Date;
