@@ -796,9 +796,9 @@ namespace Infragistics.Win.UltraWinSchedule
 					DateTime adjustedDate = date;
 					this.CalendarInfo.GetClosestSelectableDate( adjustedDate, 
 						ClosestDayToReturn.After, ref adjustedDate );
-					offset = ( int )adjustedDate.Subtract( date ).TotalDays; 
+					offset += ( int )adjustedDate.Subtract( date ).TotalDays; 
 
-					newRange.OffsetStartAndEndDates( offset );
+					newRange.OffsetStartAndEndDates( offset - 1 );
 				}
 
 				// This compares the date before the adjustment above, so only the first shifted
@@ -991,9 +991,9 @@ namespace Infragistics.Win.UltraWinSchedule
 					DateTime adjustedDate = date;
 					this.CalendarInfo.GetClosestSelectableDate( adjustedDate, 
 						ClosestDayToReturn.Before, ref adjustedDate );
-					offset = ( int )adjustedDate.Subtract( date ).TotalDays; 
+					offset += ( int )adjustedDate.Subtract( date ).TotalDays; 
 
-					newRange.OffsetStartAndEndDates( offset );
+					newRange.OffsetStartAndEndDates( offset + 1 );
 				}
 
 				if ( date < this.CalendarInfo.MinDate.Date )
