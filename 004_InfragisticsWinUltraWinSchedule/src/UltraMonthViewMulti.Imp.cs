@@ -2021,14 +2021,14 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// <returns>True if the key is an input key for the control.</returns>
 		protected override bool IsInputKey( Keys keyData )
 		{
-			// Any key combination containing one of these key bits is claimed, so the control
+			// Any key combination whose key code is one of these keys is claimed, so the control
 			// receives arrows, Escape and Tab even with modifiers.
-			if ( ( keyData & Keys.Right ) == Keys.Right ||
-				( keyData & Keys.Left ) == Keys.Left ||
-				( keyData & Keys.Up ) == Keys.Up ||
-				( keyData & Keys.Down ) == Keys.Down ||
-				( keyData & Keys.Escape ) == Keys.Escape ||
-				( keyData & Keys.Tab ) == Keys.Tab )
+			if ( ( keyData & Keys.KeyCode ) == Keys.Right ||
+				( keyData & Keys.KeyCode ) == Keys.Left ||
+				( keyData & Keys.KeyCode ) == Keys.Up ||
+				( keyData & Keys.KeyCode ) == Keys.Down ||
+				( keyData & Keys.KeyCode ) == Keys.Escape ||
+				( keyData & Keys.KeyCode ) == Keys.Tab )
 				return true;
 
 			return base.IsInputKey( keyData );
@@ -2347,7 +2347,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if (scrollButton != null)
 						return  scrollButton.AccessibilityInstance ;
 				
-					index -= scrollButtons.Length;
+					index -= scrollButtons.Length + 1;
 				}
 				else
 				{
