@@ -691,8 +691,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
         /// <summary>
         /// The date counterpart of the time trimming: it trims ends until they are d, M, y or a
-        /// quote. Unlike the time version, the start check has no length guard after the end has
-        /// been trimmed.
+        /// quote. Like the time version, the start check is skipped when trimming the end has
+        /// emptied the string.
         /// </summary>
         internal static void StripLiteralsOffEndsOfDateFormatString(ref string val)
         {
@@ -705,7 +705,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 StripLiteralsOffEndsOfDateFormatString(ref val);
             }
 
-            if (!val.StartsWith("d") && !val.StartsWith("M") && !val.StartsWith("y") && !val.StartsWith("'"))
+            if (val.Length > 0 && !val.StartsWith("d") && !val.StartsWith("M") && !val.StartsWith("y") && !val.StartsWith("'"))
             {
                 val = val.Substring(1, val.Length - 1);
                 StripLiteralsOffEndsOfDateFormatString(ref val);
