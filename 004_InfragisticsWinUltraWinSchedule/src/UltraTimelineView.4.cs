@@ -536,7 +536,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// The owner area is split into whole rows. For example, a height of 300
 						// and a row height of 70 gives 4 owners in view, and the leftover 20
 						// pixels are dropped.
-						int newOwnersInView = ownerRect.Height / newWidth;
+						int newOwnersInView = Math.Max(ownerRect.Height / newWidth, 1);
 
 						int y = ownerRect.Left;
 						int currentTop = ownerRect.Top;
