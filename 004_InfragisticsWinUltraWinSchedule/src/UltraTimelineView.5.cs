@@ -432,8 +432,8 @@ namespace Infragistics.Win.UltraWinSchedule
 				this.selectedDateTimeRange = new DateTimeRange( startDateTime, endDateTime );
 
 			// After an owner change, the pivot is rebuilt for the new owner so that later keyboard
-			// extension starts from the carried-over slot. On a clear, owner is null here.
-			if ( isChangingActiveOwner )
+			// extension starts from the carried-over slot. A clear leaves the pivot reset.
+			if ( isChangingActiveOwner && ! clear )
 				this.SelectionManager.PivotTimeSlot = new TimelineView.TimeSlotDescriptor( this, owner, startDateTime, endDateTime );
 
 			// Dirty the whole elements rather than just the time slot area.
@@ -715,9 +715,9 @@ namespace Infragistics.Win.UltraWinSchedule
             if (null == selectedActivities || selectedActivities.Count == 0) return false;
 
             bool isMergedGrouping = OwnerGroupingStyleResolved == TimelineViewOwnerGroupingStyle.Merged;
-            // With Merged grouping the slot is tied to the active owner. Otherwise the owner is
-            // null.
-            Owner owner = isMergedGrouping ? this.ActiveOwner : null;
+            // With Merged grouping the owner is null. Otherwise the slot is tied to the active
+            // owner.
+            Owner owner = isMergedGrouping ? null : this.ActiveOwner;
 
 			// This assumes the selection is in time order: moving back starts at the first item's
 			// start, moving forward at the last item's end.
