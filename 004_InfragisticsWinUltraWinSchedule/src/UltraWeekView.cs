@@ -760,7 +760,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						this.VerticalScrollBar.Value = this.VerticalScrollBar.Minimum;
 					}
-					else if ( this.VerticalScrollBar.Value < this.VerticalScrollBar.Maximum )
+					else if ( ( this.VerticalScrollBar.Value + numberOfWeeks ) <= this.VerticalScrollBar.Maximum )
 					{
 						this.VerticalScrollBar.Value += numberOfWeeks;
 					}
