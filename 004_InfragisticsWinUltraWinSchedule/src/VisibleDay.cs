@@ -55,18 +55,23 @@ namespace Infragistics.Win.UltraWinSchedule
 		public AppointmentsSubsetCollection GetAppointments(DateTime startTime, DateTime endTime)
 		{
 			// Only the hour and minute of each argument are used, placed on this visible day's
-			// date, and seconds are dropped. Reversed arguments are swapped, so start is never
+			// date (a later end at midnight becomes the following midnight), and seconds are
+			// dropped. Reversed arguments are swapped, so start is never
 			// after end.
 			DateTime start, end;
             if (startTime <= endTime)
             {
                 start = new DateTime(date.Year, date.Month, date.Day, startTime.Hour, startTime.Minute, 0);
                 end = new DateTime(date.Year, date.Month, date.Day, endTime.Hour, endTime.Minute, 0);
+                if (endTime.TimeOfDay == TimeSpan.Zero && endTime > startTime)
+                    end = end.AddDays(1);
             }
             else
             {
                 start = new DateTime(date.Year, date.Month, date.Day, endTime.Hour, endTime.Minute, 0);
                 end = new DateTime(date.Year, date.Month, date.Day, startTime.Hour, startTime.Minute, 0);
+                if (startTime.TimeOfDay == TimeSpan.Zero)
+                    end = end.AddDays(1);
             }
 			return new AppointmentsSubsetCollection(dayView.CalendarInfo, start, end, false);
 		}
