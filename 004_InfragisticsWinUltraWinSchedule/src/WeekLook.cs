@@ -107,12 +107,18 @@ namespace Infragistics.Win.UltraWinSchedule
 						// Holders restored here have no owner yet; InitCalendarLook later points
 						// them at the owner's appearance collection.
 						this.appearance = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof(AppearanceHolder), this.appearance );
+						if (null != this.appearance)
+							this.appearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						break;
 					case WeekLook.serializeDayAppearance:
 						this.dayAppearance = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof(AppearanceHolder), this.dayAppearance );
+						if (null != this.dayAppearance)
+							this.dayAppearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						break;
 					case WeekLook.serializeHeaderAppearance:
 						this.headerAppearance = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof(AppearanceHolder), this.headerAppearance );
+						if (null != this.headerAppearance)
+							this.headerAppearance.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						break;
                     case WeekLook.serializeTag:
                         DeserializeTag(entry);
