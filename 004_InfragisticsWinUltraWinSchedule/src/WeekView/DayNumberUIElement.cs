@@ -255,13 +255,14 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
 			{
 				image = (Image)appearance.Image;
 				if ( null != image )
+				{
 					imageUIElement = new ImageUIElement( this, image );
 
-				// This runs even when the image is null, so a null imageUIElement can be added and
-				// aligned here.
-				base.ChildElements.Add( imageUIElement );
+					// The image element is added and aligned only when an image was resolved.
+					base.ChildElements.Add( imageUIElement );
 
-				ultraWeekView.AlignImageUIElement( imageUIElement, ultraWeekView.ConvertHAlignVAlignToContentAlignment( appearance.ImageHAlign, appearance.ImageVAlign ) );
+					ultraWeekView.AlignImageUIElement( imageUIElement, ultraWeekView.ConvertHAlignVAlignToContentAlignment( appearance.ImageHAlign, appearance.ImageVAlign ) );
+				}
 			}
 
 			Font font = ((Control)ultraWeekView).Font;
