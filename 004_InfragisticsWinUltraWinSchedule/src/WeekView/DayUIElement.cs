@@ -710,7 +710,7 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
                 return fullFormat;
             }
 
-            return fullFormat;
+            return "d";
         }
 
         private Border3DSide GetBorderSides()
