@@ -341,8 +341,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		internal bool ShouldSerialize()
 		{
-			// Weeks are not checked here, so a year whose only non-default data is in its weeks
-			// reports that it needs no serialization.
+			// Months and weeks are checked as well, so a year whose only non-default data is in
+			// its months or weeks is still serialized.
 			if (this.ShouldSerializeEnabled()
 				|| this.ShouldSerializeTag() )
 				return true;
@@ -351,6 +351,12 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				if (null != this.months[i] && this.months[i].ShouldSerialize())
 					return true;					
+			}
+
+			for (int i = 0; i < 54; i++)
+			{
+				if (null != this.weeks[i] && this.weeks[i].ShouldSerialize())
+					return true;
 			}
 
 			return false;
