@@ -73,18 +73,26 @@ namespace Infragistics.Win.UltraWinSchedule
                         
 					case serializeAppearance:
 						this.appearance = Utils.DeserializeProperty(serializationEntry, typeof(AppearanceHolder), this.appearance) as AppearanceHolder;
+						if (this.appearance != null)
+							this.appearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 
 					case serializeDayAppearance:
 						this.dayAppearance = Utils.DeserializeProperty(serializationEntry, typeof(AppearanceHolder), this.dayAppearance) as AppearanceHolder;
+						if (this.dayAppearance != null)
+							this.dayAppearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 
 					case serializeMonthAppearance:
 						this.monthAppearance = Utils.DeserializeProperty(serializationEntry, typeof(AppearanceHolder), this.monthAppearance) as AppearanceHolder;
+						if (this.monthAppearance != null)
+							this.monthAppearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 
 					case serializeMonthHeaderAppearance:
 						this.monthHeaderAppearance = Utils.DeserializeProperty(serializationEntry, typeof(AppearanceHolder), this.monthHeaderAppearance) as AppearanceHolder;
+						if (this.monthHeaderAppearance != null)
+							this.monthHeaderAppearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 					case serializeTag:
                             // The Tag entry is handed to the base class, which owns the tag
