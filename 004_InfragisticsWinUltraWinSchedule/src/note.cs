@@ -730,7 +730,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
             get
             {
-                return this.LockedResolved && !this.Visible;
+                return !this.LockedResolved && this.Visible;
             }
 		}
 
