@@ -723,15 +723,14 @@ namespace Infragistics.Win.UltraWinSchedule
                 // If there is a vertical or horizontal scroll we need to make sure we're accessing it
                 // correct.
                 //
-                if (index == 0)
+                ScrollBarUIElement verticalScrollBar = this.VerticalScrollBarElement;
+
+                if (verticalScrollBar != null)
                 {
+                    if (index == 0)
+                        return verticalScrollBar.AccessibilityInstance;
+
                     index--;
-                    ScrollBarUIElement verticalScrollBar = this.VerticalScrollBarElement;
-
-                    if (verticalScrollBar == null)
-                        return null;
-
-                    return verticalScrollBar.AccessibilityInstance;
                 }
 
                 if (index == 0)
