@@ -43,7 +43,8 @@ namespace Drabetro.TaskMerlin.API
             cpt.DBRow.BeginEdit();
             // A completion date also records the folder the item was completed in. Clearing it
             // resets the date to Time.MaxDate and the folder to -1.
-            if (fieldCpt.OriginFieldCpt.ID == ItemColumn.DateCompleted)
+            if (fieldCpt.OriginFieldCpt.ID == ItemColumn.DateCompleted
+                || fieldCpt.OriginFieldCpt.ID == ItemColumn.ShortDateCompleted)
             {
                 if (value != DBNull.Value)
                 {
