@@ -643,9 +643,9 @@ namespace Drabetro.TaskMerlin
 			this.InvariantCpts.BlankCpt = this.FindCptByID((int) DBActorInvariants.Blank);
 			this.InvariantCpts.UnassignedCpt = this.FindCptByID((int) DBActorInvariants.Unassigned);
 
-			// Only a missing SYSTEM component aborts loading. BlankCpt and UnassignedCpt can
-			// remain null past this point.
-			if(this.InvariantCpts.SystemCpt == null)
+			// A missing SYSTEM, Blank or Unassigned component aborts loading, so none of them
+			// remains null past this point.
+			if(this.InvariantCpts.SystemCpt == null || this.InvariantCpts.BlankCpt == null || this.InvariantCpts.UnassignedCpt == null)
 			{
 				// The message carries a bit mask of what was not found: 1 for SYSTEM, 2 for Blank
 				// and 4 for Unassigned. For example, with SYSTEM and Unassigned missing it reads
