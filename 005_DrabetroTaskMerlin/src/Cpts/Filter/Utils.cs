@@ -322,12 +322,11 @@ namespace Drabetro.TaskMerlin.Cpts.Filter{
 						if (sign == '\x0')
 							break;
 
-						int diff = 1;
+						int diff = (sign == '-') ? -1 : 1;
 						try
 						{
 							// A bare sign such as "+d" keeps diff at 1 and so means plus one unit;
-							// note that "-d" also means plus one, because the sign is only read
-							// together with digits.
+							// "-d" sets diff to -1 and so means minus one unit.
 							if (m > 1)
 							{
 								// Converts the sign and digits together, so "-2" gives -2. A
