@@ -135,7 +135,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             DBItemRow row;
             row = cpt.Layer.DBTable.ModifyRows(cpt.Layer.DBLayers.SafeLoginCptID, cpt.Layer.DBLayers.SafeHostCptID);
             if (!row.OK) {
-                if (cpt.DBRow.RecoverableError) {
+                if (row.RecoverableError) {
                     throw new Exception("The database connection has been lost");
                 } else {
                     T.ItemCptRowException rowException;
