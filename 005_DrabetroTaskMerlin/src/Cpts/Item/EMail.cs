@@ -45,12 +45,12 @@ public static string Parse(ItemCpt cpt, string template)
 		//Iterate up through Inherits and Ownership
 		if(childFieldCpt==childFieldCpt.ParentFieldCpt)parentCpt=parentCpt.Parent;
 		else if(childFieldCpt==childFieldCpt.OwnerItemFieldCpt)parentCpt=parentCpt.OwnerItemCpt;
+		if(parentCpt==null)continue;
 
 		// The value comes from the display field's column, so a field that displays another column
 		// reads that column's value.
 		string mappingName = childFieldCpt.SelfFieldCpt.DisplayFieldCpt.MappingName;
-		// A DBNull value here becomes an empty string through ToString below, but a null parent or
-		// owner item throws.
+		// A DBNull value here becomes an empty string through ToString below.
 		object o = parentCpt.DBRow.DSRow[mappingName];
 		if(o is System.DateTime)
 		{
