@@ -366,6 +366,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             int currentDatesDelta = 999;
 
             bool leastToMonth = false;
+            bool currentToMonth = false;
             int dateValue;
             int daysInMonth;
             int daysInPreviousMonth;
@@ -393,14 +394,20 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                         // In the current month only days after today count; in the later month the
                         // earliest day counts.
                         if (dateValue > currentDay && dateValue < leastDatesDelta)
+                        {
                             leastDatesDelta = dateValue;
+                            leastToMonth = false;
+                        }
                     }
 
                     if (currentMonthDelta < 999)
                     {
                         dateValue = DateTime.DaysInMonth(occurYear, currentMonthDelta) + dayAdjust;
                         if (dateValue < currentDatesDelta)
+                        {
                             currentDatesDelta = dateValue;
+                            currentToMonth = false;
+                        }
                     }
                 }
                 else // Counting up from start of month
@@ -408,6 +415,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                     if (leastMonthDelta < 999 && dateValue > currentDay && dateValue < leastDatesDelta)
                     {
                         leastDatesDelta = dateValue;
+                        leastToMonth = false;
                         daysInMonth = DateTime.DaysInMonth(currentYear, leastMonthDelta);
                         // A day past the month's end is clamped to its last day and flagged; the
                         // final date is then moved one day on. Example: 31 in April gives 30
@@ -422,11 +430,12 @@ namespace Drabetro.TaskMerlin.Cpts.Item
                     if (currentMonthDelta < 999 && dateValue < currentDatesDelta)
                     {
                         currentDatesDelta = dateValue;
+                        currentToMonth = false;
                         daysInPreviousMonth = DateTime.DaysInMonth(occurYear, currentMonthDelta);
                         if (currentDatesDelta > daysInPreviousMonth)
                         {
                             currentDatesDelta = daysInPreviousMonth;
-                            leastToMonth = true;
+                            currentToMonth = true;
                         }
                     }
                 }
@@ -439,7 +448,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             else if (currentDatesDelta < 999)
                 newDate = new DateTime(occurYear, currentMonthDelta, currentDatesDelta);
 
-            if (leastToMonth)
+            if ((leastDatesDelta < 999 && leastToMonth) || (leastDatesDelta >= 999 && currentDatesDelta < 999 && currentToMonth))
                 newDate = newDate.AddDays(1);
 
             return newDate;
