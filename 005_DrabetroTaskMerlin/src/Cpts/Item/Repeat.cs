@@ -80,6 +80,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
 			// Save origial start date to test repeats
 			System.DateTime originalStartDate = startDate;
+			int monthsAdded = 0;
 
 			// Find the last time this repeat should have reissued an item - possibly the original startDate
 			while ( startDate <= _repeat.EndDate && startDate <= lastDateRepeatIssued )
@@ -93,7 +94,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 						startDate = startDate.AddDays(7.0);
 						break;
 					case Drabetro.TaskMerlin.TimeUnit.Months:
-						startDate = startDate.AddMonths(1);
+						startDate = originalStartDate.AddMonths(++monthsAdded);
 						break;
 					case Drabetro.TaskMerlin.TimeUnit.Years:
 						startDate = startDate.AddYears(1);
