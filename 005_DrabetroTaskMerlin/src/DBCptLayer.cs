@@ -145,7 +145,7 @@ namespace Drabetro.TaskMerlin
             }
             if (count > 0)
             {
-                tree = AddToAlphabeticTree(tree, clusterIds, clusterStart, lastStart, start, string.Empty, count, total);
+                tree = AddToAlphabeticTree(tree, clusterIds, clusterStart, lastStart, start, string.Empty, count, count);
             }
 
             return tree;
