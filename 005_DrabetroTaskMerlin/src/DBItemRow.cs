@@ -1304,6 +1304,7 @@ namespace Drabetro.TaskMerlin
 			UpdateShortDateEnd();
 			UpdateShortDateDue();
 			UpdateShortDateNotify();
+			UpdateShortDateReminder();
 			UpdateShortDateRecurrence();
 			UpdateShortDateCompleted();
 		}
