@@ -521,7 +521,10 @@ namespace Drabetro.TaskMerlin
 			// NOTE: String must match the one in "SetCalendarCpt" ...
 			string query =
 				"((" + DateEnd + " > '" + this.DateString(startDate) + "' AND " + DateStart +
-				" < '" + this.DateString(endDate) + "') OR (" + DateDue +
+				" < '" + this.DateString(endDate) + "') OR (" + DateStart + " >= '" + this.DateString(startDate) +
+				"' AND " + DateStart + " <= '" + this.DateString(endDate) + "' AND " + DateEnd +
+				" IS NULL) OR ("+ DateEnd + " >= '" + this.DateString(startDate) + "' AND " + DateEnd +
+				" <= '" + this.DateString(endDate) + "' AND " + DateStart + " IS NULL) OR (" + DateDue +
 				" >= '" + this.DateString(startDate) + "' AND " + DateDue + " <= '" + this.DateString(endDate) +
 				"') OR (" + DateNotify + " >= '" + this.DateString(startDate) + "' AND " + DateNotify +
 				" <= '" + this.DateString(endDate) + "'))";
