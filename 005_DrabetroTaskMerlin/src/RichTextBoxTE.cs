@@ -296,8 +296,8 @@ namespace Drabetro.TaskMerlin
 				// Insert a space:
 				SelectionProtected = false;
 				this.SelectedText = " ";
-				position = 1;
-				this.Select(position, workingPosition);
+				position++;
+				this.Select(position, 0);
 			}
 			InsertLinkPrivate(li, position);
 			// Deselect our link, move to a position after the link.
@@ -1145,6 +1145,7 @@ namespace Drabetro.TaskMerlin
 				para.LineSpacing = 20;		// 20 twips per point
 				SendMessage(this.Handle, EM_SETPARAFORMAT, 1, ref para);
 			}
+			para.Mask = PFM_LINESPACING;
 			para.LineSpacingRule = (byte)lineSpacing;
 			SendMessage(this.Handle, EM_SETPARAFORMAT, 1, ref para);
 		}
@@ -1172,7 +1173,7 @@ namespace Drabetro.TaskMerlin
 		public void FastSelect(int start, int length)
 		{
 			IntPtr	wParam = new IntPtr(start);
-			IntPtr	lParam = new IntPtr(length);
+			IntPtr	lParam = new IntPtr(start + length);
 			SendMessage(this.Handle, EM_SETSEL, wParam, lParam);	// Returns int
 		}
 

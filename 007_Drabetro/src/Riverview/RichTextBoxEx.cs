@@ -943,8 +943,8 @@ namespace Drabetro.Riverview
 	    Select(0, 0);		// Select(0, 0) to protect
 	    SelectionProtected = false;
 	    SelectedText = " ";
-	    position = 1;
-	    Select(position, lastSelectLength);
+	    position++;
+	    Select(position, 0);
 	 }
 
 	 InnerlinkInsert(li, position);
@@ -2500,6 +2500,7 @@ namespace Drabetro.Riverview
 				
 	 // Any other value is taken directly as the line spacing rule byte, so it should be one of the
 	 // LNS_ values 0 to 10.
+	 pf.Mask = PFM_LINESPACING;
 	 pf.LineSpacingRule = (byte)lineSpacing;	// ok
 	 SendMessage(this.Handle, EM_SETPARAFORMAT,SCF_SELECTION, ref pf);
       }
@@ -2530,7 +2531,7 @@ namespace Drabetro.Riverview
 	 int length)		// the length of the text to highlight
       {
 	 IntPtr wParam = new IntPtr(start);
-	 IntPtr lParam = new IntPtr(length);
+	 IntPtr lParam = new IntPtr(start + length);
 	 SendMessage(this.Handle, SELECTLINE_GEOMETRY, wParam, lParam);
       }
 
