@@ -147,7 +147,7 @@ namespace Drabetro.TaskMerlin.Utils
         // Trailing arguments are cut off after the last ".exe", e.g. "c:\b\browser.exe -url %1"
         // becomes "c:\b\browser.exe".
         if (!path.EndsWith(".exe"))
-          path = path.Substring(0, path.LastIndexOf(".exe") + 4);
+          path = path.LastIndexOf(".exe") < 0 ? string.Empty : path.Substring(0, path.LastIndexOf(".exe") + 4);
         return path;
       }
     }
