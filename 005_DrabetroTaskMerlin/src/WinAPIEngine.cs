@@ -53,6 +53,14 @@ namespace Drabetro.TaskMerlin
     extern static int DestroyIcon(IntPtr hIcon);
 
     /// <summary>
+    /// Deletes a GDI object such as a bitmap and frees its system resources.
+    /// </summary>
+    /// <param name="hObject">Handle of the object to delete.</param>
+    /// <returns>True if successful.</returns>
+    [DllImport("gdi32.dll")]
+    static extern bool DeleteObject(IntPtr hObject);
+
+    /// <summary>
     /// Retrieves information about the volume that contains the given path.
     /// </summary>
     /// <param name="directory">The path of any item on the volume.</param>
@@ -99,8 +107,8 @@ namespace Drabetro.TaskMerlin
       catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { return ico.ToBitmap(); }
       // use Bitmap class to import hBitmap to bitmap object
       Bitmap ret = Image.FromHbitmap(ici.ColorBitmap);
-      DestroyIcon(ici.ColorBitmap);
-      DestroyIcon(ici.MaskBitmap);
+      DeleteObject(ici.ColorBitmap);
+      DeleteObject(ici.MaskBitmap);
       // Check if the alpha channel must be initialized. Not needed for most icons.
       if (Image.GetPixelFormatSize(ret.PixelFormat) < 32)
         return ico.ToBitmap();
@@ -132,11 +140,12 @@ namespace Drabetro.TaskMerlin
         if (IsAlphaBitmap)
           break;
       }
+      // Create bitmap image from the icon while the buffer is still locked.
+      Bitmap alphaCopy = IsAlphaBitmap ? new Bitmap(dstBitmap) : null;
       ret.UnlockBits(bmpData);
       if (IsAlphaBitmap)
       {
-        // Create bitmap image from the icon.
-        return new Bitmap(dstBitmap);
+        return alphaCopy;
       }
       else
       {
