@@ -495,9 +495,9 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		private static void ResolveTaskAppearanceFinal_TaskBar(Task task, Infragistics.Win.AppStyling.RoleState state, bool enabled, ref AppearanceData defaultAppearance)
 		{
-			// This method expects a non-null task. Summary tasks get their own gradient and a
+			// A null task is treated as a normal task. Summary tasks get their own gradient and a
 			// black border.
-			bool isSummary = task.IsSummary;
+			bool isSummary = task != null && task.IsSummary;
 			Color backDark = isSummary ? Project2010Colors.SummaryBarBackColorGradientDark : Project2010Colors.TaskBarBackColorGradientDark;
 			Color backLight = isSummary ? Project2010Colors.SummaryBarBackColorGradientLight : Project2010Colors.TaskBarBackColorGradientLight;
 			Color border = isSummary ? Color.Black : Project2010Colors.TaskBarBorderColor;
