@@ -102,5 +102,17 @@ namespace TaskMerlin.Tests
 			Assert.Equal(HorizontalAlignment.Left, TextEditorControlBase.GetHorizontalAlignmentFromHAlign(HAlign.Default));
 			Assert.Equal(HorizontalAlignment.Right, TextEditorControlBase.GetHorizontalAlignmentFromHAlign(HAlign.Right));
 		}
+
+		[Fact]
+		public void ChangingTheFontRaisesFontChanged()
+		{
+			using (UltraTextEditor editor = new UltraTextEditor())
+			{
+				int changes = 0;
+				editor.FontChanged += delegate { changes++; };
+				editor.Font = new System.Drawing.Font(editor.Font.FontFamily, editor.Font.Size + 2);
+				Assert.Equal(1, changes);
+			}
+		}
 	}
 }

@@ -192,5 +192,22 @@ namespace TaskMerlin.Tests
 			Directory.Delete(dir, true);
 			Assert.Equal(new[] { "All Reminders (2)", "All Reminders (1)" }, new[] { set, dismissed });
 		}
+
+		/// <summary>
+		/// Day 31 of January and February, from 10 Jan 2009: 31 Jan is next; February's clamped 28th
+		/// is not the date chosen, so it moves nothing a day on.
+		/// </summary>
+		[Fact]
+		public void MonthDayRecurrenceTakesTheDayLaterInTheCurrentMonth()
+		{
+			DBRecurrenceSettings recur = new DBRecurrenceSettings();
+			recur.ClearAll();
+			recur.Type = RecurrenceType.MonthDays;
+			recur.Periods = "1,2";
+			recur.Dates = "31";
+			recur.StartDate = new DateTime(2009, 1, 10);
+			Drabetro.TaskMerlin.Cpts.Item.Recurrence.CalculateNextDate(recur, true, false, DateTime.MaxValue, -1);
+			Assert.Equal(new DateTime(2009, 1, 31), recur.NextDate);
+		}
 	}
 }

@@ -88,6 +88,29 @@ namespace TaskMerlin.Tests
 			Assert.Contains("Write &lt;report&gt;", report.Html);
 			Assert.Contains(status.HeaderName, report.Html);
 		}
+
+		/// <summary>
+		/// A date modifier with a minus sign and no digits goes one unit back: $TODAY-d is yesterday.
+		/// </summary>
+		[Fact]
+		public void TodayMinusDayIsYesterday()
+		{
+			Assert.Equal(Utils.ProcessDateFilter("DateDue < '$YESTERDAY'", layers.LoginCpt),
+				Utils.ProcessDateFilter("DateDue < '$TODAY-d'", layers.LoginCpt));
+		}
+
+		/// <summary>
+		/// A day whose only item has a start and no end is active in the month view, as the calendar
+		/// filter lists that item.
+		/// </summary>
+		[Fact]
+		public void DayOfAnItemWithOnlyAStartIsActive()
+		{
+			ItemCpt item = ItemAPI.Create(layers.Item, layers.Item.Root, layers.Attributes.ItemType.DefaultCpt, "Call Ann");
+			item.DBRow.DateStart = new DateTime(2026, 3, 2, 9, 0, 0);
+			ItemAPI.Modify(item);
+			Assert.True(layers.Filter.IsActiveCalendarDay(new DateTime(2026, 3, 2)));
+		}
 	}
 
 	/// <summary>

@@ -159,5 +159,108 @@ namespace TaskMerlin.Tests
 			Assert.Equal("Buy gifts", calendar.Notes[0].Description);
 			Assert.Equal(new DateTime(2026, 12, 24), calendar.Notes[0].Date);
 		}
+
+		[Fact]
+		public void AMonthlyRecurrenceLimitedByCountEndsAfterItsLastOccurrenceInALaterWindow()
+		{
+			calendar.AllowRecurringAppointments = true;
+			Appointment review = calendar.Appointments.Add(new DateTime(2026, 12, 8, 10, 0, 0), new DateTime(2026, 12, 8, 11, 0, 0), "Review");
+			AppointmentRecurrence recurrence = new AppointmentRecurrence();
+			recurrence.PatternFrequency = RecurrencePatternFrequency.Monthly;
+			recurrence.PatternDayOfMonth = 8;
+			recurrence.RangeLimit = RecurrenceRangeLimit.LimitByNumberOfOccurrences;
+			recurrence.RangeMaxOccurrences = 3;
+			review.Recurrence = recurrence;
+
+			Assert.Equal(new[] { "2027-02-08 10:00 {unassigned_owner}" }, Starts(new DateTime(2027, 1, 15), new DateTime(2027, 6, 1)));
+		}
+
+		[Fact]
+		public void TheFourthSundayOfAFebruaryOf28DaysIsItsLastDay()
+		{
+			calendar.AllowRecurringAppointments = true;
+			Appointment club = calendar.Appointments.Add(new DateTime(2027, 1, 24, 10, 0, 0), new DateTime(2027, 1, 24, 11, 0, 0), "Club");
+			AppointmentRecurrence recurrence = new AppointmentRecurrence();
+			recurrence.PatternFrequency = RecurrencePatternFrequency.Monthly;
+			recurrence.PatternType = RecurrencePatternType.Calculated;
+			recurrence.PatternOccurrenceOfDayInMonth = RecurrencePatternOccurrenceOfDayInMonth.Fourth;
+			recurrence.PatternDaysOfWeek = RecurrencePatternDaysOfWeek.Sunday;
+			recurrence.RangeLimit = RecurrenceRangeLimit.LimitByDate;
+			recurrence.RangeEndDate = new DateTime(2027, 3, 1);
+			club.Recurrence = recurrence;
+
+			Assert.Equal(new[] { "2027-02-28 10:00 {unassigned_owner}" }, Starts(new DateTime(2027, 2, 1), new DateTime(2027, 2, 28, 23, 59, 59)));
+		}
+
+		public class BoundAppointment
+		{
+			public DateTime Start { get; set; }
+			public DateTime End { get; set; }
+			public string Subject { get; set; }
+		}
+
+		[Fact]
+		public void DeletingARowInsertedAtTheFrontRemovesItsOwnAppointment()
+		{
+			System.ComponentModel.BindingList<BoundAppointment> rows = new System.ComponentModel.BindingList<BoundAppointment>();
+			rows.Add(new BoundAppointment { Start = new DateTime(2026, 12, 14, 9, 0, 0), End = new DateTime(2026, 12, 14, 10, 0, 0), Subject = "Review" });
+			rows.Add(new BoundAppointment { Start = new DateTime(2026, 12, 15, 9, 0, 0), End = new DateTime(2026, 12, 15, 10, 0, 0), Subject = "Plan" });
+			AppointmentsDataBinding binding = calendar.DataBindingsForAppointments;
+			binding.BindingContext = new System.Windows.Forms.BindingContext();
+			binding.StartDateTimeMember = "Start";
+			binding.EndDateTimeMember = "End";
+			binding.SubjectMember = "Subject";
+			binding.DataSource = rows;
+
+			rows.Insert(0, new BoundAppointment { Start = new DateTime(2026, 12, 16, 9, 0, 0), End = new DateTime(2026, 12, 16, 10, 0, 0), Subject = "Demo" });
+			Assert.Equal("Demo", calendar.Appointments[2].Subject);
+			rows.RemoveAt(0);
+
+			Assert.Equal(new[] { "Plan", "Review" }, calendar.Appointments.Cast<Appointment>().Select(a => a.Subject).OrderBy(s => s));
+		}
+
+		[Fact]
+		public void CtrlAltPageUpInTheMonthViewKeepsTheSelection()
+		{
+			Infragistics.Win.UltraWinSchedule.MonthViewMulti.KeyActionMappings mappings = new Infragistics.Win.UltraWinSchedule.MonthViewMulti.KeyActionMappings();
+			long state = (long)(Infragistics.Win.UltraWinSchedule.MonthViewMulti.MonthViewMultiState.ActiveDay | Infragistics.Win.UltraWinSchedule.MonthViewMulti.MonthViewMultiState.VisibleMonths);
+			System.Windows.Forms.Keys keys = System.Windows.Forms.Keys.PageUp | System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt;
+
+			Infragistics.Win.UltraWinSchedule.MonthViewMulti.KeyActionMapping first = null;
+			foreach (Infragistics.Win.UltraWinSchedule.MonthViewMulti.KeyActionMapping mapping in mappings)
+				if (first == null && mapping.Matches(keys, state))
+					first = mapping;
+
+			Assert.Equal(Infragistics.Win.UltraWinSchedule.MonthViewMulti.MonthViewMultiAction.FirstVisibleDayKeepSelection, first.ActionCode);
+		}
+
+		[Fact]
+		public void AOneDayHolidayShowsOneDateInTheTimeline()
+		{
+			Holiday holiday = calendar.Holidays.Add(new DateTime(2026, 12, 25), "Christmas");
+
+			Assert.Equal(new DateTime(2026, 12, 25).ToShortDateString(), Infragistics.Win.UltraWinSchedule.TimelineView.ActivityUIElementBase.GetFormattedDateTimeRange(holiday));
+		}
+
+		[Fact]
+		public void ANewNotesSubsetRemovesTheNoteAtTheGivenIndex()
+		{
+			calendar.Notes.Add(new DateTime(2026, 12, 24), "Buy gifts");
+			calendar.Notes.Add(new DateTime(2026, 12, 24), "Wrap gifts");
+			NotesSubsetCollection subset = calendar.GetNotesInRange(new DateTime(2026, 12, 1), new DateTime(2026, 12, 31));
+
+			subset.RemoveAt(1);
+
+			Assert.Equal(new[] { "Buy gifts" }, calendar.Notes.Cast<Note>().Select(n => n.Description).ToArray());
+		}
+
+		[Fact]
+		public void ADateFormatWithNoDatePartIsStrippedToNothing()
+		{
+			string format = "HH:mm";
+			UltraScheduleControlBase.StripLiteralsOffEndsOfDateFormatString(ref format);
+
+			Assert.Equal("", format);
+		}
 	}
 }

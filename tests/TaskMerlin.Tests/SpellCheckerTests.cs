@@ -97,5 +97,12 @@ namespace TaskMerlin.Tests
 				words.Add(bad.Word + "@" + bad.StartPosition);
 			return (string[])words.ToArray(typeof(string));
 		}
+
+		[Fact]
+		public void UserDictionaryInAMissingFolderIsInvalid()
+		{
+			string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString(), "user.dic");
+			Assert.False(new UserDictionary(file).IsValid());
+		}
 	}
 }
