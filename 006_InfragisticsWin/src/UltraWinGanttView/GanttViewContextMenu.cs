@@ -333,9 +333,9 @@ namespace Infragistics.Win.UltraWinGanttView
 						if (null == activeTask)
 							break;
 
-						// Cancellation is asked of the parent collection of the active task, while
-						// the new task is added to the active task's own subtasks.
-						if (this.control.RaiseTaskAdding(activeTask.ParentCollection))
+						// Cancellation is asked of the active task's own subtasks collection, which
+						// is where the new task is added.
+						if (this.control.RaiseTaskAdding(activeTask.Tasks))
 							return;
 
 						Task newTask = activeTask.Tasks.Add(activeTask.StartDateTime, this.control.DefaultTaskDuration, SR.GetString("NewSubTask_Text"));
