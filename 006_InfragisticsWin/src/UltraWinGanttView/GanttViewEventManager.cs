@@ -317,6 +317,10 @@ namespace Infragistics.Win.UltraWinGanttView
 			{ 
 			    // the user of GanttView may still be able to operate even with errors in Resource events
 			} 
+			finally
+			{
+				this.DecrementInProgress(id);
+			}
 		
 		}
 		#endregion
