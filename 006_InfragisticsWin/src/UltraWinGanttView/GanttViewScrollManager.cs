@@ -373,7 +373,7 @@ namespace Infragistics.Win.UltraWinGanttView
 			// the container's bottom edge still counts as visible.
 			int lastVisibleTaskPos = this.rowHeights.Count - 1;
 			int currHeight = 0;
-			for (int i = currScrollPos, count = this.rowHeights.Count; i < count - 1; i++)
+			for (int i = currScrollPos, count = this.rowHeights.Count; i < count; i++)
 			{
 				int rowHeight = this.rowHeights[i];
 				int testHeight = currHeight + rowHeight;
