@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinGanttView.Internal
             UltraGridBand bandZero = grid.DisplayLayout.BandZero;
             string key = taskField.ToString();
 
-            if (bandZero == null || !bandZero.columns.Exists(key))
+            if (bandZero == null || !bandZero.Columns.Exists(key))
                 return null;
 
             return bandZero.Columns[key];
