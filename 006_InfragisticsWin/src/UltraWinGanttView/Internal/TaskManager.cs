@@ -141,11 +141,18 @@ namespace Infragistics.Win.UltraWinGanttView.Internal
 		{
 			bool isControlDisposedOrDisposing = this.control.IsDisposedOrDisposing;
 
-			UltraCalendarInfo calendarInfo = isControlDisposedOrDisposing ? null : this.control.CalendarInfo;
+			UltraCalendarInfo calendarInfo = !hook ? this.control.GetCalendarInfoIfAllocated() : isControlDisposedOrDisposing ? null : this.control.CalendarInfo;
 
 			if (calendarInfo != null)
 			{
 				RootTasksCollection rootTasks = calendarInfo.Tasks;
+
+				if (!hook)
+				{
+					rootTasks.CollectionChanged -= this.TasksCollectionChangedHandler;
+					rootTasks.SubObjectPropChanged -= this.TasksCollectionSubObjectPropChangeHandler;
+					calendarInfo.CustomTaskColumns.CollectionChanged -= this.TaskColumnsCollectionChangedHandler;
+				}
 			}
 
 			// While the control is disposed or disposing, hooking is skipped, but unhooking still
