@@ -107,9 +107,11 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
         /// <param name="requestedProps">The requested properties to resolve.</param>
         protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
-            // The document's legend details appearance is resolved before the base defaults; this
-            // throws if no print document is found.
-            this.UltraGanttViewPrintDocument.ResolveLegendDetailsAppearance(ref appearance, ref requestedProps);
+            // The document's legend details appearance is resolved before the base defaults; it is
+            // skipped if no print document is found.
+            UltraGanttViewPrintDocument doc = this.UltraGanttViewPrintDocument;
+            if (null != doc)
+                doc.ResolveLegendDetailsAppearance(ref appearance, ref requestedProps);
             base.InitAppearance(ref appearance, ref requestedProps);
         }
         #endregion InitAppearance
