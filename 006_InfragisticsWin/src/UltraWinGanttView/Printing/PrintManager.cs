@@ -433,6 +433,8 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 
 				List<HorizontalPrintPageInfo> timelineHorizontalPrintInfos2 =
 					this.CalculateTimelineHorizontalPageInfos((gridHorizontalPrintInfos), gridRepeatingColumnsPageInfo, out errorText);
+				if ( !String.IsNullOrEmpty(errorText) )
+					return;
 				
 				HorizontalPageInfoHolder holder2 = new HorizontalPageInfoHolder(timelineHorizontalPrintInfos2);
 
@@ -447,6 +449,8 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 
 					timelineHorizontalPrintInfos2 =
 						this.CalculateTimelineHorizontalPageInfos((gridHorizontalPrintInfos), gridRepeatingColumnsPageInfo, out errorText);
+					if ( !String.IsNullOrEmpty(errorText) )
+						return;
 
 					holder2 = new HorizontalPageInfoHolder(timelineHorizontalPrintInfos2);
 				}
