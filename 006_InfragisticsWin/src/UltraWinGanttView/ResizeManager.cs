@@ -145,7 +145,7 @@ namespace Infragistics.Win.UltraWinGanttView
 				{
 					// anchor the chart on the right side of the grid
 					int adjustWidthOffset = controlWidth - currentSizeInfo.TotalWidth;		// pick up the grid width or chart width deltas in the total width
-					gridAreaWidth += adjustWidthOffset; 
+					gridAreaWidth = currentSizeInfo.GridAreaWidth + adjustWidthOffset; 
 
 					chartAreaWidth = currentSizeInfo.ChartAreaWidth;
 
