@@ -830,9 +830,9 @@ namespace Infragistics.Win.UltraWinGanttView
                         return this.GetBool( tmp );
                 }
 
-				// The default read only is true.
+				// The default read only is false.
 				//
-				return true;
+				return false;
 			}
 		}
 
