@@ -293,6 +293,7 @@ namespace Infragistics.Win.UltraWinGanttView
             }
 
             this.TaskDragHelper(TaskDragPhase.Ending, this.lastSlot, 0);
+            this.EndDrag(false);
         }
                 #endregion // ProcessDragEnd
 
@@ -608,6 +609,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 task.SendPropChangeNotification(UltraWinSchedule.TaskPropertyIds.ModifyDates);
 
             this.Reset();
+            this.isDragging = false;
 
             UltraWinGanttView.UIElements.UltraGanttViewUIElement frameElement = this.control.UIElement as UltraWinGanttView.UIElements.UltraGanttViewUIElement;
             if (frameElement != null)
