@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		internal bool Selected
 		{
 			get { return selected; }
-			set { selected = true; }
+			set { selected = value; }
 		}
 		#endregion
 		#region ISelectableItem Interface Implementation
@@ -86,7 +86,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		}
 
 		bool ISelectableItem.IsSelectable { get { return true; } }
-		bool ISelectableItem.IsSelected { get { return true; } }
+		bool ISelectableItem.IsSelected { get { return selected; } }
 		bool ISelectableItem.IsTabStop { get { return false; } }
 		#endregion //ISelectableItem Interface Implementation
 	}
