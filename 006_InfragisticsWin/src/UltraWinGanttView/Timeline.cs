@@ -1357,8 +1357,8 @@ namespace Infragistics.Win.UltraWinGanttView
         /// </summary>
         public override bool ShouldSerialize()
         {
-            // This has no check for ToolTipSettingsTaskDependency, so changes limited to those
-            // settings do not make this method return true.
+            // This includes a check for ToolTipSettingsTaskDependency, so changes limited to those
+            // settings also make this method return true.
             return base.ShouldSerialize()
                 || this.ShouldSerializeAutoAddAdditionalInterval()
                 || this.ShouldSerializeAdditionalIntervals()
@@ -1377,6 +1377,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 || this.ShouldSerializeToolTipSettingsMilestone()
                 || this.ShouldSerializeToolTipSettingsDeadline()
                 || this.ShouldSerializeToolTipSettingsPercentComplete()
+                || this.ShouldSerializeToolTipSettingsTaskDependency()
                 || base.ShouldSerializeTag()
                 || this.ShouldSerializeWorkingHourAppearance() 
 				|| this.ShouldSerializeTaskPositioning()
