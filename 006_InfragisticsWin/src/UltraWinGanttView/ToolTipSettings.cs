@@ -817,9 +817,8 @@ namespace Infragistics.Win.UltraWinGanttView
         public bool ShouldSerialize()
         {
             // Any property that differs from its default makes the whole object worth saving.
-            // DisplayCompleteThrough is not among these checks, so setting only that property
-            // leaves this returning false.
             return this.ShouldSerializeAppearance() ||
+                    this.ShouldSerializeDisplayCompleteThrough() ||
                     this.ShouldSerializeDisplayDeadline() ||
                     this.ShouldSerializeDisplayDuration() ||
                     this.ShouldSerializeDisplayEndDateTime() ||
