@@ -802,7 +802,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 				Point endRight = Point.Empty;
 
                 // Each segment is a one-pixel-thick rectangle. Segments are gathered per
-                // predecessor and emitted in the order built, so the path reads from the
+                // dependent and emitted in the order built, so the path reads from the
                 // predecessor toward the dependent.
                 for ( int i = 0; i < withDependents.Count; i++ )
                 {
@@ -820,6 +820,9 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
                             continue;
 
                         TaskDependencyType depType  = depTaskInfo.DependencyType;
+
+                        // Segments are built and emitted per dependent.
+                        lineRects.Clear();
 
                         // Points of the tasks that need to be connected.
                         Rectangle dependsOnRect     = taskRects[ dependsOn ];
