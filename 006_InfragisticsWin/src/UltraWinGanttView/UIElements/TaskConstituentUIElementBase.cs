@@ -267,7 +267,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 
             if (null != control && null != task)
             {
-                ResolvedBarSettings barSettings = taskElement.barSettings;
+                ResolvedBarSettings barSettings = taskElement != null ? taskElement.barSettings : null;
                 this.PositionChildElements(control, task, borderRect, taskElementRect, oldElements, taskElement, barSettings);
 			}
         }
@@ -430,7 +430,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
 
 					if ( barSettings.EndIndicatorVisible )
 					{
-						rect.Width -= startIndicatorWidth;
+						rect.Width -= startIndicatorWidth / 2;
 					}
 
 					rect.Height = percentCompleteBarHeight;
