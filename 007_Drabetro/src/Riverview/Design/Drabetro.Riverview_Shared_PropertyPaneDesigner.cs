@@ -30,9 +30,9 @@ namespace Drabetro.Riverview.Design
 			IToolboxService tbSvc = (IToolboxService)GetService(typeof(IToolboxService));
 
 			Type type = desHost.RootComponent.GetType();
-			// Shared panes and their subclasses get no toolbox entry; only other root component
-			// types are added.
-			if( tbSvc != null && !type.Equals( typeof(SharedPropertyPane) ) && !type.IsSubclassOf( typeof(SharedPropertyPane) ) ) 
+			// Only shared panes and their subclasses get a toolbox entry; other root component
+			// types are not added.
+			if( tbSvc != null && ( type.Equals( typeof(SharedPropertyPane) ) || type.IsSubclassOf( typeof(SharedPropertyPane) ) ) ) 
 			{
 				// assign properties to the toolbox item
 				string strType = desHost.RootComponentClassName;
