@@ -382,11 +382,15 @@ namespace Drabetro.Riverview {
 			if (m_RtfBox != null) {
 				// FindStringExact returns -1 for a face that is not listed, which clears the
 				// combo's selection.
+				tbFont.SelectedIndexChanged -= new System.EventHandler(this.TbFontChanged);
+				tbFontSize.TextChanged -= new System.EventHandler(this.FontSizeChanged);
 				int find = tbFont.FindStringExact(m_RtfBox.Font.Name);
 				tbFont.SelectedIndex = find;
 				// For some reason tbFont.SelectedText = m_RtfBox.Font.Name doesn't work, converted to a number above
 
 				tbFontSize.Text = m_RtfBox.Font.Size.ToString();
+				tbFont.SelectedIndexChanged += new System.EventHandler(this.TbFontChanged);
+				tbFontSize.TextChanged += new System.EventHandler(this.FontSizeChanged);
 				tbColor.BackColor = m_RtfBox.SelectionColor;
 
 				// Refreshes the style buttons and the checkbox button from the current caret.
@@ -906,8 +910,7 @@ namespace Drabetro.Riverview {
 		/// </mod>
 		private void UpdateFontNameStatus() {
 			// Detached so that writing the current face into the combo does not apply it back to
-			// the selection. Removing before adding also keeps exactly one subscription. This is
-			// also the first place where TbFontChanged is attached.
+			// the selection. Removing before adding also keeps exactly one subscription.
 			tbFont.SelectedIndexChanged -= new System.EventHandler(this.TbFontChanged);
 			if (m_RtfBox.SelectionFont != null) { 
 				tbFont.Text = m_RtfBox.SelectionFont.Name;
@@ -924,7 +927,7 @@ namespace Drabetro.Riverview {
 		/// Created 03-Mar-04
 		/// </mod>
 		private void UpdateFontSizeStatus() {
-			// Same pattern as UpdateFontNameStatus. FontSizeChanged is first attached here.
+			// Same pattern as UpdateFontNameStatus.
 			tbFontSize.TextChanged -= new System.EventHandler(this.FontSizeChanged);
 			if (m_RtfBox.SelectionFont != null) {
 				tbFontSize.Text = m_RtfBox.SelectionFont.Size.ToString();
