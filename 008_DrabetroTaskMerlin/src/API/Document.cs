@@ -151,14 +151,14 @@ namespace Drabetro.TaskMerlin.API
 
 			if (state == true)
 			{
-				existingData = Convert.ToInt32(document.DR.Fields[flag]);
+				existingData = Convert.ToInt32(document.DR.Fields[flag]) | (int)currentFlags;
 			}
 			else
 			{
-				existingData = Convert.ToInt32(document.DR.Fields[flag]);
+				existingData = Convert.ToInt32(document.DR.Fields[flag]) & ~(int)currentFlags;
 			}
 
-			UpdateField(document, document.FieldCpts.Flags.FieldCpt, state, userID);
+			UpdateField(document, document.FieldCpts.Flags.FieldCpt, existingData, userID);
 		}
 
 		internal static void UpdateFlagState(CptCollection documents, CptReference fields, MetaData.flagStates currentFlags, bool state, int userID)
