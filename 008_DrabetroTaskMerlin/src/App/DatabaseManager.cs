@@ -207,17 +207,23 @@ namespace Drabetro.TaskMerlin.App
             }
             catch (Exception exception2)
             {
-                // Tries to move the backup back into place. A failure here is ignored so that the
-                // compaction error is the one shown.
+                // Removes any partial output and tries to move the backup back into place. A failure
+                // here is added to the compaction error that is shown.
+                string restoreError = string.Empty;
                 try
                 {
+                    if (System.IO.File.Exists(this.DBPath))
+                    {
+                        System.IO.File.Delete(this.DBPath);
+                    }
                     System.IO.File.Move(this.DBBackup, this.DBPath);
                 }
-                catch
+                catch (Exception exception3)
                 {
+                    restoreError = "\n\nThe original database could not be restored and remains at\n\"" + this.DBBackup + "\"\n\n" + exception3.Message;
                 }
                 frmMain.Cursor = Cursors.Default;
-                MessageBox.Show(frmMain, exception2.Message, "Error " + str2 + "ing Database", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(frmMain, exception2.Message + restoreError, "Error " + str2 + "ing Database", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
         }
@@ -248,14 +254,20 @@ namespace Drabetro.TaskMerlin.App
             }
             catch (Exception exception2)
             {
+                string restoreError = string.Empty;
                 try
                 {
+                    if (System.IO.File.Exists(DBPath))
+                    {
+                        System.IO.File.Delete(DBPath);
+                    }
                     System.IO.File.Move(newFileName, DBPath);
                 }
-                catch
+                catch (Exception exception3)
                 {
+                    restoreError = "\n\nThe original database could not be restored and remains at\n\"" + newFileName + "\"\n\n" + exception3.Message;
                 }
-                MessageBox.Show(exception2.Message, "Error Compacting Database", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(exception2.Message + restoreError, "Error Compacting Database", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
     }
