@@ -720,9 +720,11 @@ namespace Drabetro.TaskMerlin.App {
             // This placeholder is used when the last login names a computer the layer does not
             // know.
             string strComputerName = "<unknown PC>";
-            ComputerCpt computerCpt = DBLayers.Computer.FindCptByID(actorCpt.State.Login.ComputerID);
+            ComputerCpt computerCpt = null;
+            if (actorCpt != null) computerCpt = DBLayers.Computer.FindCptByID(actorCpt.State.Login.ComputerID);
             if (computerCpt != null) strComputerName = computerCpt.Name;
-            ComputerLoginState loginState = actorCpt.LoginState;
+            ComputerLoginState? loginState = null;
+            if (actorCpt != null) loginState = actorCpt.LoginState;
             string strLoginState = string.Empty;
             switch (loginState) {
                 case ComputerLoginState.Login:
