@@ -1538,9 +1538,10 @@ namespace Drabetro.TaskMerlin.App
 				Cpt.DBRow.Data.Write();		
         Cpt.DBRow.ModifiedByID=((Cpt)Cpt.Layer.DBLayers.LoginCpt).ID;
         Cpt.DBRow.DateModified=DateTime.Now;
-        Cpt=API.Item.Modify(Cpt);
-        // Modify's result replaces Cpt. A null result is treated as a failed save.
-        return Cpt!=null;
+        ItemCpt modified=API.Item.Modify(Cpt);
+        // A non-null result from Modify replaces Cpt. A null result is treated as a failed save.
+        if (modified!=null) Cpt=modified;
+        return modified!=null;
 			}
       catch(Exception ex)
       {
