@@ -84,6 +84,7 @@ namespace Drabetro.TaskMerlin.App
 			catch
 			{}
 			this.mutex = null;
+			this.lockName = string.Empty;
 		}
 	}
 }
