@@ -551,6 +551,10 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					moveToBin = false;
 				}
 
+				// Without permanent-delete permission a permanent delete returns false with no
+				// message.
+				if (!moveToBin && !TaskMerlin.DBLayers.UserCpt.Login.Role.Data.TMPermissions.TMPermissions.Document.CanPermanentlyDelete) return result;
+
 				if (confirm)
 				{
 					string message;
@@ -571,10 +575,6 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					}
 					else
 					{
-						// Without permanent-delete permission a confirmed permanent delete returns
-						// false with no message.
-						if (!TaskMerlin.DBLayers.UserCpt.Login.Role.Data.TMPermissions.TMPermissions.Document.CanPermanentlyDelete) return result;
-
 						if (document.DBInfo.Folder)
 						{
 							message = "Are you sure you want to permanently remove the folder '" + document.Name + "' and all its contents?";
@@ -743,6 +743,8 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					}
 				}
 
+				if (!moveToBin && !TaskMerlin.DBLayers.UserCpt.Login.Role.Data.TMPermissions.TMPermissions.Document.CanPermanentlyDelete) return result;
+
 				if (confirm)
 				{
 					string message;
@@ -756,8 +758,6 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					}
 					else
 					{
-						if (!TaskMerlin.DBLayers.UserCpt.Login.Role.Data.TMPermissions.TMPermissions.Document.CanPermanentlyDelete) return result;
-
 						message = "Are you sure you want to permanently delete these " + count + " documents?";
 						dialogResult = MessageBoxImg.Show (message, "Confirm Multiple Document Delete", MessageBoxButtons.YesNo, CptImages.Delete);
 					}
