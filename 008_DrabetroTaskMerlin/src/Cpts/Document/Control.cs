@@ -41,7 +41,8 @@ namespace Drabetro.TaskMerlin.Cpts.Document
 			cbTree.ImageList = layer.Layer.ImageList;
 			TreeNode node = CreateTreeNode(cptTreeView, layer, ignoreNodeExpansionState, true);
 			cbTree.Nodes.Clear();
-			cbTree.Nodes.Add(node);
+			if (node != null)
+				cbTree.Nodes.Add(node);
 			if (cbTree.Nodes.Count > 0) {
 				cbTree.SelectedNode = cbTree.Nodes[0];
 				cbTree.AllowCollapse = true;
