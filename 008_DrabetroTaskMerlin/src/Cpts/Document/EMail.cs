@@ -116,7 +116,12 @@ namespace Drabetro.TaskMerlin.Cpts.Document
         {
             // Four cells whose right edges sit at 1300, 4700, 6000 and 9400 twips. Name and Name2
             // are bold.
-            return (@"\trowd \trgaph70\trleft-70 \cellx1300\cellx4700\cellx6000\cellx9400 \pard\plain\widctlpar\intbl \f4\fs17\lang1036 \sl000 \slmult2 {\b " + Name + "}" + @"\cell " + Value + @"\cell " + @"{\b " + Name2 + "}" + @"\cell " + Value2 + @"\cell " + @"\pard \widctlpar\intbl \row");
+            return (@"\trowd \trgaph70\trleft-70 \cellx1300\cellx4700\cellx6000\cellx9400 \pard\plain\widctlpar\intbl \f4\fs17\lang1036 \sl000 \slmult2 {\b " + EscapeRtf(Name) + "}" + @"\cell " + EscapeRtf(Value) + @"\cell " + @"{\b " + EscapeRtf(Name2) + "}" + @"\cell " + EscapeRtf(Value2) + @"\cell " + @"\pard \widctlpar\intbl \row");
+        }
+
+        private static string EscapeRtf(string text)
+        {
+            return text == null ? null : text.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
         }
 
         private static string AddLine(string Name, string Value)
@@ -132,7 +137,7 @@ namespace Drabetro.TaskMerlin.Cpts.Document
             string str = string.Empty;
             if (SendAsRTF)
             {
-                str = str + @"{\pard\fs24\b  " + cpt.Name + @"\par\par}\sb100 \sa0 \brdrt \brdrs \brdrw10 \brsp10 {";
+                str = str + @"{\pard\fs24\b  " + EscapeRtf(cpt.Name) + @"\par\par}\sb100 \sa0 \brdrt \brdrs \brdrw10 \brsp10 {";
                 return (str + @"}\pard \widctlpar");
             }
             return (str + cpt.Name + "\r\n");
@@ -147,7 +152,7 @@ namespace Drabetro.TaskMerlin.Cpts.Document
             string str = string.Empty;
             if (SendAsRTF)
             {
-                str = str + @"{\pard\fs24\b  " + cpt.Name + @"\par\par}\sb100 \sa0 \brdrt \brdrs \brdrw10 \brsp10 {";
+                str = str + @"{\pard\fs24\b  " + EscapeRtf(cpt.Name) + @"\par\par}\sb100 \sa0 \brdrt \brdrs \brdrw10 \brsp10 {";
                 str = str + AddRow("ID:", cpt.ID.ToString(), "Owned By:", cpt.Data.OwnedBy.Value);
                 str = str + AddRow("Type:", cpt.Data.DocumentTypeName.Value, "Assigned To:", cpt.Data.AssignedTo.Value);
                 str = str + AddRow("Status:", cpt.Data.Status.Value, "Priority:", cpt.Data.Priority.Value);
