@@ -267,10 +267,10 @@ namespace Drabetro.TaskMerlin.Cpts.Document
 				}
 			}
 			DateTime nd = Time.DefaultTime;
-			// A listed day past the month length, such as 31 in April, makes this constructor
-			// throw rather than skip the month.
-			if (tday < 999) nd = new DateTime(year, nm, tday);
-			else if (tday2 < 999) nd = new DateTime(year2, nm2, tday2);
+			// A listed day past the month length, such as 31 in April, is not used for that
+			// month.
+			if ((tday < 999) && (tday <= DateTime.DaysInMonth(year, nm))) nd = new DateTime(year, nm, tday);
+			else if ((tday2 < 999) && (tday2 <= DateTime.DaysInMonth(year2, nm2))) nd = new DateTime(year2, nm2, tday2);
 
 			return nd;
 		}
@@ -289,6 +289,7 @@ namespace Drabetro.TaskMerlin.Cpts.Document
 			{
 				cnt++;
 				RecurTaskNow(_rd);
+				if (Time.IsDefaultTime(_rd.NextDate)) break;
 			}
 
 			return cnt;
