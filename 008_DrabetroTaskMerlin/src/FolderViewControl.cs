@@ -1722,7 +1722,7 @@ namespace Drabetro.TaskMerlin
                 System.Windows.Forms.TreeNode p = CptTreeView.TreeView.GetNodeAt(pt);
 
                 // Confirm dropping is possible
-                if (CanDrop(p))
+                if (p != null && CanDrop(p))
                 {
                     try
                     {
@@ -1755,7 +1755,7 @@ namespace Drabetro.TaskMerlin
                 // For moving nodes to nonexistant parents - move them back if something goes wrong
                 else if (MyNodeBeingDragged != null)
                 {
-                    // Reached when CanDrop rejects the target. This restores the selection
+                    // Reached with no node or one CanDrop rejects. This restores the selection
                     // remembered when the drag started and clears it, because TreeView_DragOver
                     // changed the selection while hovering.
                     CptTreeView.SetSelectedCpt(MyNodeBeingDragged, true);
@@ -2003,7 +2003,7 @@ namespace Drabetro.TaskMerlin
             //you from entering any text into the label. This solves the problem. It means you cant have the expanding or contracting of any nodes
             //when you doubleclick to inplace edit, this shouldn't be a problem to the user. The doubleclick will fail if you dont click off the
             //expand and contract node anyway.
-            i.Cancel = CurrentNodeClicks > 1;
+            i.Cancel = i.Cancel || CurrentNodeClicks > 1;
             // Reset after one use, so only the first expand or collapse after a double click is
             // cancelled.
             CurrentNodeClicks = 0;
