@@ -78,7 +78,7 @@ namespace Drabetro.TaskMerlin
                             // Spacing and field lists are cut at the same index so entry i of each
                             // still describes the same column.
                             m_lSpacing.RemoveRange(i, m_lSpacing.Count - i);
-                            m_sList.RemoveRange(i, m_sList.Count - i);
+                            if (i < m_sList.Count) m_sList.RemoveRange(i, m_sList.Count - i);
                             break;
                         }
                         else
