@@ -191,8 +191,8 @@ namespace Drabetro.TaskMerlin {
                         }
 
                         // Each imported item gets a clip placed at the selected calendar slot; the
-                        // user is then asked whether to take its dates.
-                        if (DBLayers.DBSettings.Outlook.PromptForPastingAppointments) {
+                        // user may then be asked whether to take its dates.
+                        if (importedItems.Count > 0) {
                             foreach (ItemCpt importedItem in importedItems) {
                                 ClipItem clip = (ClipItem)importedItem.Layer.CreateClip(importedItem);
 
@@ -228,7 +228,7 @@ namespace Drabetro.TaskMerlin {
 
                                 DialogResult answer = DialogResult.Yes;
 
-                                if (prompt != string.Empty) {
+                                if (prompt != string.Empty && DBLayers.DBSettings.Outlook.PromptForPastingAppointments) {
                                     MessageBoxImg.OptionChecked = false;
                                     answer = MessageBoxImg.Show(prompt,
                                         "Move Calendar Item",
