@@ -363,9 +363,10 @@ namespace Drabetro.TaskMerlin
       ItemRTB_CR.Inline.BeginEditing -= item_BeginEditing;
       ItemRTB_CR.Inline.EndEditing -= item_ItemPreviewEndingEdit;
       ItemRTB_CR.Inline.FlushEditing -= item_FlushEditing;
-      // EditInlineClicked is attached by ApplyEditLayout rather than AttachContentEvents and is
-      // removed here.
+      // EditInlineClicked and MenuPopup are attached by ApplyEditLayout rather than
+      // AttachContentEvents and are removed here.
       ContentBox.EditInlineClicked -= ContentRTB_EditInlineClicked;
+      ContentBox.MenuPopup -= ContentRTB_MenuPopup;
       }
 
     #region ============= START OF Event Handlers =====================
@@ -551,6 +552,7 @@ namespace Drabetro.TaskMerlin
       {    
       bool isOutlookItem = e.Data.GetDataPresent ( "FileGroupDescriptor", false );
       bool isWindowsItem = e.Data.GetDataPresent ( DataFormats.FileDrop );
+      if ( isOutlookItem || isWindowsItem ) e.Effect = DragDropEffects.Copy;
       }
 
     /// <summary>
