@@ -669,11 +669,14 @@ namespace Drabetro.TaskMerlin
                     }
                     if (dlgResult == System.Windows.Forms.DialogResult.Yes)
                     {
-                        // If the save fails, the form still closes, because e.Cancel is left false
-                        // here.
+                        // If the save fails, closing is cancelled so the pending edits are kept.
                         if (SaveChanges())
                         {
                             this.DialogResult = System.Windows.Forms.DialogResult.OK;
+                        }
+                        else
+                        {
+                            e.Cancel = true;
                         }
                     }
                     else if (dlgResult == System.Windows.Forms.DialogResult.Cancel)
