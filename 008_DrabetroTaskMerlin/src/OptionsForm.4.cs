@@ -296,6 +296,7 @@ namespace Drabetro.TaskMerlin
           break;
 
         default:
+          this.InLoadFontAndColor = false;
           return;
       }
       // InLoadFontAndColor is still true here, so the SaveFontAndColor call inside SetSample
@@ -371,6 +372,7 @@ namespace Drabetro.TaskMerlin
           break;
 
         default:
+          this.InSaveFontAndColor = false;
           return;
       }
 
@@ -382,7 +384,7 @@ namespace Drabetro.TaskMerlin
     {
       // These match the 8.5 fallback used in SetSample.
       cbFontName.Text = "Tahoma";
-      cbFontSize.Text = "8.5";
+      cbFontSize.Text = (8.5).ToString();
       pnlFontForeColor.BackColor = Color.Black;
       pnlFontBackColor.BackColor = Color.White;
       this.SetSample();
