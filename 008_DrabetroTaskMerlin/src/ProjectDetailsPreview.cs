@@ -351,6 +351,9 @@ namespace Drabetro.TaskMerlin
             
             // Step through the column positions...
             foreach (ItemFieldCpt field in itemFields) {
+                // Draw the column separator
+                e.Graphics.DrawLine(gridPen, x, headerTop, x, bottom);
+                
                 // IndexOf finds the first match, so a field listed twice would take the width of
                 // its first position.
                 index = itemFields.IndexOf(field);
