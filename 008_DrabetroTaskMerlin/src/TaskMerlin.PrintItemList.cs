@@ -250,10 +250,10 @@ namespace Drabetro.TaskMerlin
 				while (lineQueue.Count > 0)
 				{
 					string line = (string)lineQueue.Dequeue(); 
-					// An empty queued line ends the field without drawing, so blank values print
+					// An empty queued line is skipped without drawing, so blank values print
 					// no row.
 					if (line == string.Empty) 
-						return; 
+						continue; 
 
 					args.Graphics.FillRectangle(this.brushes.AlternateBrush, x, y - 3,
 						  (layout.Right - x), layout.RowHeight);
@@ -688,8 +688,8 @@ namespace Drabetro.TaskMerlin
 		{ 
 			if (cellText == "")
 			{
-				// An empty value still enqueues one empty line, which PrintField treats as the end
-				// of the field.
+				// An empty value still enqueues one empty line, which PrintField skips without
+				// drawing.
 				q.Enqueue(cellText);
 				return; 
 			}
