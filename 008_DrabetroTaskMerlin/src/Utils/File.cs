@@ -5,9 +5,9 @@ using System.Text;
 namespace Drabetro.TaskMerlin.Utils {
     internal class File {
         internal static void WriteText(string path, string text) {
-            // OpenOrCreate does not truncate, so writing shorter text over a longer existing file
-            // leaves the old trailing bytes in place.
-            FileStream fileCurrent = new FileStream(path, FileMode.OpenOrCreate);
+            // Create truncates an existing file, so no old trailing bytes remain after the new
+            // text.
+            FileStream fileCurrent = new FileStream(path, FileMode.Create);
             // Encoding.Default is the system ANSI code page, so characters outside it are not kept
             // as written.
             byte[] bytes = System.Text.Encoding.Default.GetBytes(text);
