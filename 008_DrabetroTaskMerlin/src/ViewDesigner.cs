@@ -59,7 +59,7 @@ namespace Drabetro.TaskMerlin
         }
 
         /// <summary>
-        /// Terminate runs only when the designer container exists. Terminate calls into
+        /// Terminate runs only when Initialize has set the layer. Terminate calls into
         /// CptViewTreeView and Layer, so Initialize must have run before the control is disposed.
         /// </summary>
         protected override void Dispose(bool disposing)
@@ -69,8 +69,9 @@ namespace Drabetro.TaskMerlin
                 if (components != null)
                 {
                     components.Dispose();
-                    Terminate();
                 }
+                if (_Layer != null)
+                    Terminate();
             }
             base.Dispose(disposing);
         }
