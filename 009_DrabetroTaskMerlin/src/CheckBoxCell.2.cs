@@ -75,9 +75,9 @@ namespace Drabetro.TaskMerlin
         {
             get
             {
-                // The cast requires the row field to hold a bool; a DBNull or other value throws
-                // here.
-                if ((bool)CurrentCpt.DBRow.DSRow[FieldCpt.MappingName] == EditingControl.Checked)
+                // A DBNull or other non-bool row value never matches the checkbox, so it counts
+                // as dirty.
+                if (object.Equals(CurrentCpt.DBRow.DSRow[FieldCpt.MappingName], EditingControl.Checked))
                 {
                     return false;
                 }
