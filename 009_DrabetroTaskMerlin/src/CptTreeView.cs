@@ -291,7 +291,7 @@ namespace Drabetro.TaskMerlin
             TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - LastDragTicks);
 
             // The top and bottom scroll checks compare the drag point with multiples of the row
-            // height.
+            // height from each edge.
             if (point.Y < this.TreeView.ItemHeight)
             {
                 if (targetNode.PrevVisibleNode != null) targetNode = targetNode.PrevVisibleNode;
@@ -306,15 +306,15 @@ namespace Drabetro.TaskMerlin
                 LastDragTicks = DateTime.Now.Ticks;
             }
 
-            if (point.Y > this.TreeView.ItemHeight)
+            if (point.Y > this.TreeView.ClientSize.Height - this.TreeView.ItemHeight)
             {
                 if (targetNode.NextVisibleNode != null) targetNode = targetNode.NextVisibleNode;
                 targetNode.EnsureVisible();
                 LastDragTicks = DateTime.Now.Ticks;
             }
-            else if (point.Y > this.TreeView.ItemHeight * 2 && ts.TotalMilliseconds > 250)
+            else if (point.Y > this.TreeView.ClientSize.Height - this.TreeView.ItemHeight * 2 && ts.TotalMilliseconds > 250)
             {
-                targetNode = targetNode.NextVisibleNode;
+                if (targetNode.NextVisibleNode != null) targetNode = targetNode.NextVisibleNode;
                 if (targetNode.NextVisibleNode != null) targetNode = targetNode.NextVisibleNode;
                 targetNode.EnsureVisible();
                 LastDragTicks = DateTime.Now.Ticks;
@@ -487,20 +487,20 @@ namespace Drabetro.TaskMerlin
 
         private void CptLayer_CptRowModified(object sender, CptEventArgs e)
         {
-            // A row change may switch the item's visibility. A visible item is bound at its
-            // position among visible siblings, which does nothing if it is already bound. A hidden
-            // one is unbound.
+            // A row change may switch the item's visibility. A visible item and its children are
+            // bound at its position among visible siblings, which does nothing if they are already
+            // bound. A hidden one that has a node is unbound with its children.
             if (e.Cpt.Visible)
             {
                 // VisibleChildIndex counts only visible siblings, because hidden siblings have no
                 // nodes. For example, if the item is third among its siblings and one sibling
                 // before it is hidden, the index is 1.
                 int iCptIndex = e.Cpt.Parent.VisibleChildIndex(e.Cpt);
-                this.AttachSingleCpt(e.Cpt, iCptIndex);
+                this.AttachCpt(e.Cpt, iCptIndex);
             }
-            else
+            else if (this.TreeNode(e.Cpt) != null)
             {
-                this.DetachSingleCpt(e.Cpt);
+                this.DetachCpt(e.Cpt);
             }
 
             // Name and image are refreshed after rebinding so an item that was already bound also
