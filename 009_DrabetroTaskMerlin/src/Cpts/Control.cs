@@ -205,9 +205,8 @@ namespace Drabetro.TaskMerlin.Cpts
                 return;
             }
 
-            // The search starts from the first root node and its descendants only. A cpt under any
-            // later root node is not found.
-            TreeNode node = FindNode(treeView.Nodes[0], cptToSelect);
+            // The search covers every root node and its descendants in turn.
+            TreeNode node = FindNode(treeView.Nodes, cptToSelect);
             if (node != null)
             {
                 treeView.SelectedNode = node;
@@ -1145,8 +1144,8 @@ namespace Drabetro.TaskMerlin.Cpts
                 {
                     ImageMenuItem menuItem = (ImageMenuItem)item;
 
-                    // Items whose Tag is not a Cpt, including categories, are skipped along with
-                    // their drop-down children.
+                    // Items whose Tag is not a Cpt, including categories, are not matched, but
+                    // their drop-down children are still searched.
                     if (menuItem.Tag is Cpt)
                     {
                         Cpt cptTag = (Cpt)menuItem.Tag;
@@ -1156,12 +1155,12 @@ namespace Drabetro.TaskMerlin.Cpts
                             {
                                 return menuItem;
                             }
-                            ImageMenuItem childItem = FindMenuItemWithTagCptID(menuItem.DropDownItems, tagCptID);
-                            if (childItem != null)
-                            {
-                                return childItem;
-                            }
                         }
+                    }
+                    ImageMenuItem childItem = FindMenuItemWithTagCptID(menuItem.DropDownItems, tagCptID);
+                    if (childItem != null)
+                    {
+                        return childItem;
                     }
                 }
             }
