@@ -129,8 +129,9 @@ namespace Drabetro.TaskMerlin.Cpts.DB
 			{
 				foreach (DBClipNodeData childData in data.Nodes)
 				{
-					// A child that cannot be resolved yields null, which is passed to Nodes.Add.
-					node.Nodes.Add(CreateNode(layer, childData, shortcut));
+					// A child that cannot be resolved yields null and is skipped.
+					TreeNode childNode = CreateNode(layer, childData, shortcut);
+					if (childNode != null) { node.Nodes.Add(childNode); }
 				}
 			}
 			return node;
