@@ -148,6 +148,10 @@ namespace Drabetro.TaskMerlin.Cpts
 							a = im.ToString();
 							break;
 						case CellEditType.Actor_ComboBox:
+							if(a == "(Login User ID)") {
+								a = "$USERID";							// Translate the token for storage
+								break;
+							}
 							int ai = ac.FindActorID(a);
 							a = ai.ToString();
 							break;
