@@ -66,9 +66,9 @@ public class Control
         TreeNode node = CreateTreeNodes(cptTreeView, topCpt, foldersOnly, true);
 
         cbTree.Nodes.Clear();
-        // The node can be null when topCpt is filtered out; this overload adds it without the null
-        // check made in PopulateTreeView.
-        cbTree.Nodes.Add(node);
+        // The node can be null when topCpt is filtered out; it is then not added, as in
+        // PopulateTreeView.
+        if (node != null) cbTree.Nodes.Add(node);
         if (cbTree.Nodes.Count > 0)
         {
             cbTree.SelectedNode = cbTree.Nodes[0];
