@@ -66,6 +66,7 @@ namespace Drabetro.TaskMerlin
 			this.ColumnTextBox.Parent = this.TextBox.Parent;
 			this.ColumnTextBox.Location = this.TextBox.Location;
 			this.ColumnTextBox.Size = this.TextBox.Size;
+			this.ColumnTextBox.ReadOnly = this.TextBox.ReadOnly;
 
 			// TextChanged is detached while the current text is loaded so the load is not taken
 			// for a user edit.
