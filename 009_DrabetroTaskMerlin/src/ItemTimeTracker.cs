@@ -58,7 +58,7 @@ namespace Drabetro.TaskMerlin
         {   //  Total Time has Changed
             //      Remaining Time=New Total-Spent
             if (Cpt.DBRow.TimeSpent==null || Cpt.DBRow.TimeRemaining==null || Cpt.DBRow.TotalTime==null) return;
-            double  remaining=(double) (previousTotalTime - Cpt.DBRow.TimeSpent).Value;
+            double  remaining=(double) (Cpt.DBRow.TotalTime - Cpt.DBRow.TimeSpent).Value;
             if (remaining<=0) remaining=0;
             Cpt.DBRow.TimeRemaining=remaining;
             UpdateProgressFromTime();
