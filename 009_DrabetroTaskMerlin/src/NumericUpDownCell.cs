@@ -69,7 +69,8 @@ namespace Drabetro.TaskMerlin
             {
                 // Both sides are compared as decimal, so a stored integer or double counts as
                 // clean when it equals the control's value.
-                return Convert.ToDecimal(CurrentCpt.DBRow.DSRow[FieldCpt.MappingName]) != EditingControl.Value;
+                object storedValue = CurrentCpt.DBRow.DSRow[FieldCpt.MappingName];
+                return (storedValue == DBNull.Value ? 0m : Convert.ToDecimal(storedValue)) != EditingControl.Value;
             }
         }
 
@@ -129,7 +130,7 @@ namespace Drabetro.TaskMerlin
                     cellStyle, advancedBorderStyle, paintParts);
 
                 // Fractions are rounded, with halves going to the even number: 42.5 shows as 42.
-                int percentage = Convert.ToInt32(value);
+                int percentage = value == DBNull.Value ? 0 : Convert.ToInt32(value);
 
                 float progressAmount = 1.0f * percentage;
                 // For example, 40 becomes 0.4. On a cell 100 pixels wide the bar is 0.4 * 100 - 4
