@@ -322,7 +322,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
                     Item.Unload(C.Layer, C);
                 }
                 else {
-                    C.Layer.DBTable.RejectChanges();
+                    C.DBRow.DSRow.RejectChanges();
                 }
             }
             catch (System.Exception ex) {
