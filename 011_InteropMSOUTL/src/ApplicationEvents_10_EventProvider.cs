@@ -722,10 +722,41 @@ namespace Interop.MSOUTL
         /// </summary>
         public void Dispose()
         {
-            // Runs the finalization cleanup now, then suppresses the finalizer so the GC does not
-            // run it a second time.
-            this.Finalize();
+            // Unadvises every sink and releases the connection point now, then suppresses the
+            // finalizer so the GC does not run it later.
+            this.ReleaseConnectionPoint();
             GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Unadvises all sink helpers and releases the connection point.
+        /// </summary>
+        private void ReleaseConnectionPoint()
+        {
+            bool lockTaken = false;
+            try
+            {
+                Monitor.Enter(this, ref lockTaken);
+                if (this.m_ConnectionPoint != null)
+                {
+                    int count = this.m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        ApplicationEvents_10_SinkHelper helper = (ApplicationEvents_10_SinkHelper) this.m_aEventSinkHelpers[i];
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                if (lockTaken)
+                {
+                    Monitor.Exit(this);
+                }
+            }
         }
     }
 }
