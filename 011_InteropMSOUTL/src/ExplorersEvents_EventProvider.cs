@@ -144,8 +144,31 @@ namespace Interop.MSOUTL
         ///</summary>
         public void Dispose()
         {
-            // Runs the finalization cleanup directly, then stops the GC from running it again.
-            this.Finalize();
+            // Detaches every remaining helper and releases the connection point, then stops the GC from finalizing.
+            bool lockTaken = false;
+            try
+            {
+                Monitor.Enter(this, ref lockTaken);
+                if (this.m_ConnectionPoint != null)
+                {
+                    int count = this.m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        ExplorersEvents_SinkHelper helper = (ExplorersEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                if (lockTaken)
+                {
+                    Monitor.Exit(this);
+                }
+            }
             GC.SuppressFinalize(this);
         }
     }
