@@ -439,13 +439,31 @@ namespace Interop.MSOUTL
             this.m_wkConnectionPointContainer = new WeakReference((object)(IConnectionPointContainer)ConnectionPointContainer_In, false);
         }
         /// <summary>
-        /// Finalize runs the cleanup, then SuppressFinalize keeps the garbage collector from
-        /// running it a second time.
+        /// Cleanup unadvises every sink and releases the connection point, then SuppressFinalize
+        /// keeps the garbage collector from running the finalizer as well.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize((object)this);
+        }
+
+        private void Cleanup()
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                    return;
+                int count = this.m_aEventSinkHelpers.Count;
+                for (int index = 0; index < count; ++index)
+                {
+                    InspectorEvents_10_SinkHelper eventSinkHelper = (InspectorEvents_10_SinkHelper)this.m_aEventSinkHelpers[index];
+                    this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
+                }
+                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                this.m_ConnectionPoint = (IConnectionPoint)null;
+                this.m_aEventSinkHelpers = (ArrayList)null;
+            }
         }
     }
 }
