@@ -774,8 +774,27 @@ namespace Interop.MSOUTL
 
         public void Dispose()
         {
-            Finalize();
+            ReleaseConnection();
             GC.SuppressFinalize(this);
+        }
+
+        private void ReleaseConnection()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int cnt = m_aEventSinkHelpers.Count;
+                    for (int n = 0; n < cnt; n++)
+                    {
+                        ApplicationEvents_11_SinkHelper tmp = (ApplicationEvents_11_SinkHelper)m_aEventSinkHelpers[n];
+                        m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
         }
     }
 
