@@ -708,7 +708,7 @@ namespace Drabetro.Interop.Outlook
     }
     
     /// <summary>
-    /// Cleanup is delegated to Finalize. Suppressing finalization afterwards keeps the same cleanup
+    /// Cleanup is the same as the finalizer's. Suppressing finalization afterwards keeps the same cleanup
     /// from running a second time during garbage collection.
     /// </summary>
     public void Dispose()

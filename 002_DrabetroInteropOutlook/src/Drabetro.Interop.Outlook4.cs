@@ -113,7 +113,7 @@ namespace Drabetro.Interop.Outlook
         }
 
         /// <summary>
-        /// Calls Finalize and then suppresses it so the finalizer does not run a second time.
+        /// Runs the finalizer's clean-up and then suppresses it so the finalizer does not run a second time.
         /// </summary>
         public void Dispose()
         {

@@ -473,7 +473,7 @@ namespace Drabetro.Interop.Outlook
         }
 
         /// <summary>
-        /// Calls Finalize and then suppresses it so it is not run again by the collector.
+        /// Runs the finalizer's clean-up and then suppresses it so it is not run again by the collector.
         /// </summary>
         public void Dispose()
         {

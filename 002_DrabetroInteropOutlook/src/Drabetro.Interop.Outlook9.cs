@@ -29,7 +29,7 @@ namespace Drabetro.Interop.Outlook
         }
 
         /// <summary>
-        /// Calls Finalize and then suppresses it so the collector does not run it again.
+        /// Runs the finalizer's clean-up and then suppresses it so the collector does not run it again.
         /// </summary>
         public void Dispose()
         {

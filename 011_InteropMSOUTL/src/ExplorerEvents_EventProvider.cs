@@ -465,7 +465,7 @@ namespace Interop.MSOUTL
 		#endregion
 
 		/// <summary>
-		/// Dispose runs Finalize and then suppresses finalization so the cleanup does not run a
+		/// Dispose runs the finalizer's clean-up and then suppresses finalization so the cleanup does not run a
 		/// second time.
 		/// </summary>
 		public void Dispose()

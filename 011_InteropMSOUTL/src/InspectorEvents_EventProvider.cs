@@ -209,7 +209,7 @@ namespace Interop.MSOUTL
             this.m_wkConnectionPointContainer = new WeakReference((object)(IConnectionPointContainer)ConnectionPointContainer_In, false);
         }
         /// <summary>
-        /// Finalize runs once here; suppression stops a second run by the collector.
+        /// The finalizer's clean-up runs once here; suppression stops a second run by the collector.
         /// </summary>
         public void Dispose()
         {
