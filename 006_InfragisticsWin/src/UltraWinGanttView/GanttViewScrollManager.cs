@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinGanttView
 				// Whether the band holds a multiline column is the same for every task, yet it is
 				// recomputed per task. A single multiline column makes the whole band count as
 				// multiline for the height calculation.
-				foreach (UltraGridColumn column in band.columns)
+				foreach (UltraGridColumn column in band.Columns)
 				{
 					if (column.CellMultiLine == DefaultableBoolean.True)
 					{
