@@ -749,7 +749,7 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 			layout.RowSelectorImages.DataChangedImage = null;
 			layout.RowSelectorImages.ActiveAndDataChangedImage = null;
 
-			foreach ( UltraGridColumn column in band.columns )
+			foreach ( UltraGridColumn column in band.Columns )
 			{
 				// Set the Nullable property on all string columns.
 				//
