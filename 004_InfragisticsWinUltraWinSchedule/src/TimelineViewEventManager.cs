@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinSchedule
             if ( ! Enum.IsDefined( typeof( TimelineViewEventIds ), id ) )
                 return;
 
-            // Not matched by a decrement here, so this method never lowers the in-progress count.
+            // Lowered again in the finally block, once the handler has run.
             this.IncrementInProgress( id );
 
             // Exceptions from handlers are swallowed, so a failing handler cannot break the
@@ -310,6 +310,10 @@ namespace Infragistics.Win.UltraWinSchedule
             catch
             {
                 // Ignore
+            }
+            finally
+            {
+                this.DecrementInProgress( id );
             }
         }
         #endregion FireEvent
