@@ -71,7 +71,9 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
         /// <param name="requestedProps">The requested properties to be resolved.</param>
         protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
-            this.UltraGanttViewPrintDocument.ResolveLegendKeyAppearance(ref appearance, ref requestedProps);
+            UltraGanttViewPrintDocument doc = this.UltraGanttViewPrintDocument;
+            if (null != doc)
+                doc.ResolveLegendKeyAppearance(ref appearance, ref requestedProps);
             base.InitAppearance(ref appearance, ref requestedProps);
         }
         #endregion InitAppearance
