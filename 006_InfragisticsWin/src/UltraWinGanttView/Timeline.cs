@@ -1414,6 +1414,7 @@ namespace Infragistics.Win.UltraWinGanttView
             this.ResetToolTipSettingsMilestone();
             this.ResetToolTipSettingsDeadline();
             this.ResetToolTipSettingsPercentComplete();
+            this.ResetToolTipSettingsTaskDependency();
             this.ResetTag();
             this.ResetWorkingHourAppearance();
 			this.ResetTaskPositioning();
