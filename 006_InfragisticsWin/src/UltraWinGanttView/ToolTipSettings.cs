@@ -837,10 +837,10 @@ namespace Infragistics.Win.UltraWinGanttView
         /// </summary>
         public void Reset()
         {
-            // Every property is returned to its default, but DisplayCompleteThrough is not reset
-            // here and keeps its value. The reset methods assign the fields directly, so they
-            // raise no property change notification.
+            // Every property is returned to its default. The reset methods assign the fields
+            // directly, so they raise no property change notification.
             this.ResetAppearance();
+            this.ResetDisplayCompleteThrough();
             this.ResetDisplayDeadline();
             this.ResetDisplayDuration();
             this.ResetDisplayEndDateTime();
