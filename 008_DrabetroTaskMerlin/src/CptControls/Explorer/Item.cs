@@ -505,6 +505,11 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					useBin = false;
 				}
 
+				// Without permission to delete permanently, the method returns false and shows no
+				// message.
+				if (!useBin && !dBLayers.LoginCpt.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.CanPermanentlyDelete)
+					return false;
+
 				if (prompt)
 				{
 					string msg;
@@ -529,11 +534,6 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					}
 					else
 					{
-						// Without permission to delete permanently, the method returns false and
-						// shows no message.
-						if (!dBLayers.LoginCpt.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.CanPermanentlyDelete)
-							return false;
-
 						if (itemCpt.DBRow.Folder)
 						{
 							msg = "Are you sure you want to permanently remove the folder '" +
@@ -683,6 +683,9 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 						useBin1 = false;
 				}
 
+				if (!useBin1 && !dBLayers.LoginCpt.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.CanPermanentlyDelete)
+					return false;
+
 				if (prompt)
 				{
 					string str;
@@ -698,9 +701,6 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 					}
 					else
 					{
-						if (!dBLayers.LoginCpt.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.CanPermanentlyDelete)
-							return false;
-
 						str = "Are you sure you want to permanently delete these " + count + " items?";
 
 						dialogResult3 = MessageBoxImg.Show(
