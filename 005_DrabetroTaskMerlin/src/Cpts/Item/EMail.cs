@@ -150,18 +150,20 @@ static void AddImageToRTB(RichTextBox rtb, Image I){
 static string GenerateMessageBodyRow(string label1, string content1, string label2, string content2)
 {
 	// One four-cell table row: bold label, value, bold label, value, with column edges at 1300,
-	// 4700, 6000 and 9400 twips. Values are inserted unescaped, so braces or backslashes in them
-	// change the RTF.
+	// 4700, 6000 and 9400 twips. Backslashes and braces in the texts are escaped.
 	return
 	@"\trowd \trgaph70\trleft-70 \cellx1300\cellx4700\cellx6000\cellx9400 \pard\plain\widctlpar\intbl \f4\fs17\lang1036 \sl000 \slmult2 {\b "+
-	label1+
+	EscapeRtf(label1)+
 	@"}\cell "+
-	content1+
+	EscapeRtf(content1)+
 	@"\cell {\b "+
-	label2+
+	EscapeRtf(label2)+
 	@"}\cell "+
-	content2+
+	EscapeRtf(content2)+
 	@"\cell \pard \widctlpar\intbl \row";
+}
+static string		EscapeRtf(string text){
+	return text==null?null:text.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
 }
 static string		GenerateMessageBodyRowText(string label1, string content1){
 	// A label and its value on one line; two empty strings give " " plus CRLF, used as a blank
@@ -174,7 +176,7 @@ static string		IncludeContentOnly(ItemCpt cpt, bool rtf){
 	string		message = string.Empty;
 	if(rtf) {
 		// The same bold title as the full header, with no field table after it.
-		message += @"{\pard\fs24\b  " + cpt.Name + @"\par\par}\sb100 \sa0 \brdrt \brdrs \brdrw10 \brsp10 {";
+		message += @"{\pard\fs24\b  " + EscapeRtf(cpt.Name) + @"\par\par}\sb100 \sa0 \brdrt \brdrs \brdrw10 \brsp10 {";
 		message += @"}\pard \widctlpar";
 		
 	}
@@ -193,7 +195,7 @@ static string		IncludeText(ItemCpt cpt, bool rtf)
 	{
 		// Title and field table in groups; the closing Content row heads the item content appended
 		// after this header.
-		message += @"{\pard\fs24\b  " + cpt.Name + @"\par\par}\sb100 \sa0 \brdrt \brdrs \brdrw10 \brsp10 {";
+		message += @"{\pard\fs24\b  " + EscapeRtf(cpt.Name) + @"\par\par}\sb100 \sa0 \brdrt \brdrs \brdrw10 \brsp10 {";
 		message += GenerateMessageBodyRow("ID:",cpt.ID.ToString(), "Owned By:",cpt.Cells.OwnedBy.Value);
 		message += GenerateMessageBodyRow("Type:",cpt.Cells.ItemTypeName.Value, "Assigned To:",cpt.Cells.AssignedTo.Value);
 		message += GenerateMessageBodyRow("Status:",cpt.Cells.Status.Value, "Priority:",cpt.Cells.Priority.Value);
