@@ -538,11 +538,17 @@ namespace Drabetro.TaskMerlin
 				}
 				catch(Exception e)
 				{
+					// Any partial output is removed first; a failed restore is added to the error.
 					try
 					{
+						if (System.IO.File.Exists(Port.Filename))
+							System.IO.File.Delete(Port.Filename);
 						System.IO.File.Move(backupFilename, Port.Filename);
 					}
-					catch { }
+					catch (Exception e2)
+					{
+						throw new Exception(e.Message + "\n\nThe original database could not be restored and remains at\n\"" + backupFilename + "\"\n\n" + e2.Message, e);
+					}
 					throw e;
 				}
 				
