@@ -251,9 +251,9 @@ namespace Drabetro.TaskMerlin
 
           //Respond according to selection
           if(result == DialogResult.Yes){
-            // If saving fails, SaveChanges resets DialogResult to None but the close is not
-            // cancelled, so the form still closes.
+            // If saving fails, closing is cancelled so the pending edits are kept.
             if(SaveChanges()) this.DialogResult = DialogResult.OK;
+            else e.Cancel = true;
           }
           else if(result == DialogResult.Cancel){
             // Cancel in the prompt keeps the dialog open; DialogResult is cleared so it does not
