@@ -1100,10 +1100,10 @@ namespace Drabetro.TaskMerlin
                     lastTime = DateTime.Now.Ticks;
                 }
             }
-            // Any point below the first row steps the target down one visible node and scrolls it
+            // Pointer within the bottom row: step the target down one visible node and scroll it
             // into view; this check is independent of the upward branch above, so both can run for
             // the same event.
-            if (targetPoint.Y > (TreeView.ItemHeight))
+            if (targetPoint.Y > (TreeView.ClientSize.Height - TreeView.ItemHeight))
             {
                 if (targetNode.NextVisibleNode != null)
                     targetNode = targetNode.NextVisibleNode;
@@ -1112,11 +1112,11 @@ namespace Drabetro.TaskMerlin
             }
             else
             {
-                // Only reached when Y is at most one item height, so Y greater than two item
-                // heights cannot hold here and this block never runs as written.
-                if (targetPoint.Y > (TreeView.ItemHeight * 2) && since.TotalMilliseconds > 250)
+                // Second row from the bottom scrolls down two nodes, but at most once every 250 ms.
+                if (targetPoint.Y > (TreeView.ClientSize.Height - TreeView.ItemHeight * 2) && since.TotalMilliseconds > 250)
                 {
-                    targetNode = targetNode.NextVisibleNode;
+                    if (targetNode.NextVisibleNode != null)
+                        targetNode = targetNode.NextVisibleNode;
                     if (targetNode.NextVisibleNode != null)
                         targetNode = targetNode.NextVisibleNode;
                     targetNode.EnsureVisible();
