@@ -75,8 +75,9 @@ namespace Drabetro.TaskMerlin
         {
             get
             {
-                // Assumes the stored field value is a bool; any other type throws on the cast.
-                return (bool)this.CurrentCpt.dpl.T4[this.FieldCpt.dqn] != this.EditingControl.Checked;
+                // A DBNull or other non-bool stored value never matches the checkbox, so it counts
+                // as dirty.
+                return !object.Equals(this.CurrentCpt.dpl.T4[this.FieldCpt.dqn], this.EditingControl.Checked);
             }
         }
 
