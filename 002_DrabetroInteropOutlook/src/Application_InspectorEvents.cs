@@ -234,9 +234,9 @@ namespace Drabetro.Interop.Outlook
 			/// <exclude/>
 			public void Dispose()
 			{
-				// Suppressing finalization after the explicit call keeps the runtime from running
+				// Suppressing finalization after the explicit cleanup keeps the runtime from running
 				// the finalizer again for this object.
-				Finalize();
+				EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 				System.GC.SuppressFinalize(this);
 			}
 			
@@ -398,9 +398,9 @@ namespace Drabetro.Interop.Outlook
 			/// <exclude/>
 			public void Dispose()
 			{
-				// Suppressing finalization after the explicit call keeps the runtime from running
+				// Suppressing finalization after the explicit cleanup keeps the runtime from running
 				// the finalizer again.
-				Finalize();
+				EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 				System.GC.SuppressFinalize(this);
 			}
 			
@@ -922,9 +922,9 @@ namespace Drabetro.Interop.Outlook
 			/// <exclude/>
 			public void Dispose()
 			{
-				// Suppressing finalization after the explicit call keeps the runtime from running
+				// Suppressing finalization after the explicit cleanup keeps the runtime from running
 				// the finalizer again.
-				Finalize();
+				EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 				System.GC.SuppressFinalize(this);
 			}
 			

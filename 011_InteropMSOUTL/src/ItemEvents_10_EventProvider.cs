@@ -871,7 +871,7 @@ namespace Interop.MSOUTL
 
 		public void Dispose()
 		{
-			this.Finalize();
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 			// Stops the finalizer from running again after Dispose has already done its work.
 			System.GC.SuppressFinalize(this);
 		}

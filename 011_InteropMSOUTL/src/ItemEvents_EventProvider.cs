@@ -579,11 +579,11 @@ namespace Interop.MSOUTL {
             m_wkConnectionPointContainer = new WeakReference ((IConnectionPointContainer)container,false);
         }
         /// <summary>
-        /// Runs the same teardown the finalizer would, then suppresses the finalizer so that
-        /// teardown is not repeated during collection.
+        /// Unadvises every helper and releases the connection point, then suppresses the finalizer
+        /// so that teardown is not repeated during collection.
         /// </summary>
         public void Dispose() {
-            Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize((System.Object)this);
         }
     } // end of class ItemEvents_EventProvider

@@ -241,11 +241,11 @@ namespace Interop.MSOUTL
 			m_wkConnectionPointContainer = new System.WeakReference((IConnectionPointContainer)pointContainer, false);
 		}
 		/// <summary>
-		/// Dispose runs the Finalize logic and then stops the runtime from running it again.
+		/// Dispose unadvises every sink and releases the connection point, then stops the finalizer.
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
 		}
 		private System.WeakReference m_wkConnectionPointContainer;

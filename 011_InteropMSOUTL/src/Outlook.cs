@@ -477,9 +477,9 @@ namespace Interop.MSOUTL
 
         public void Dispose()
         {
-            // Finalize is followed by SuppressFinalize, so the finalizer does not run a second
-            // time after an explicit Dispose.
-            this.Finalize();
+            // The sinks are unadvised and the connection point released, then SuppressFinalize
+            // keeps the finalizer from running after an explicit Dispose.
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
 

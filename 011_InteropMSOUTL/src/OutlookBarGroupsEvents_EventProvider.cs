@@ -244,12 +244,12 @@ namespace Interop.MSOUTL
 			m_wkConnectionPointContainer = new System.WeakReference((IConnectionPointContainer)pointContainer, false);
 		}
 		/// <summary>
-		/// The Finalize logic runs, and then the finalizer is suppressed so cleanup is not
-		/// repeated.
+		/// Every sink is unadvised and the connection point released, and then the finalizer is
+		/// suppressed.
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
 		}
 		private System.WeakReference m_wkConnectionPointContainer;

@@ -171,9 +171,9 @@ public void remove_BeforeGroupSwitch(OutlookBarPaneEvents_BeforeGroupSwitchEvent
 
         public void Dispose()
         {
-            // Runs the same teardown as finalization, then suppresses the later finalizer call so
-            // it does not run twice.
-            this.Finalize();
+            // Unadvises every sink and releases the connection point, then suppresses the
+            // finalizer.
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
         }
     }

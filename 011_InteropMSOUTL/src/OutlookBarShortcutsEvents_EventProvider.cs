@@ -214,9 +214,9 @@ public void remove_BeforeShortcutRemove(OutlookBarShortcutsEvents_BeforeShortcut
 
         public void Dispose()
         {
-            // Shares finalization teardown and prevents the finalizer from running again
-            // afterwards.
-            this.Finalize();
+            // Unadvises every sink and releases the connection point, and prevents the finalizer
+            // from running afterwards.
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
         }
     }

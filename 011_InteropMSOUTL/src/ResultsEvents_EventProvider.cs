@@ -206,11 +206,11 @@ public void remove_ItemRemove(ResultsEvents_ItemRemoveEventHandler OldDelegate)
         }
 
         /// <summary>
-        /// Teardown through the finalizer path, then suppression so it does not repeat.
+        /// Unadvises every sink and releases the connection point, then suppresses the finalizer.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
         }
     }

@@ -256,11 +256,11 @@ namespace Interop.MSOUTL
 		}
 
 		/// <summary>
-		/// Runs the finalizer logic now, then suppresses it so teardown happens only once.
+		/// Unadvises every sink and releases the connection point, then suppresses the finalizer.
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
+			EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
 		}
 	}

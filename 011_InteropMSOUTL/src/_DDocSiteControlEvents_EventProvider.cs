@@ -35,11 +35,11 @@ internal sealed partial class _DDocSiteControlEvents_EventProvider : _DDocSiteCo
         }
 
         /// <summary>
-        /// Finalization teardown followed by suppression, so it runs once.
+        /// Unadvises every sink and releases the connection point, then suppresses the finalizer.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
         }
     }

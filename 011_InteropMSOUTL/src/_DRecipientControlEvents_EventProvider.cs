@@ -35,11 +35,11 @@ internal sealed partial class _DRecipientControlEvents_EventProvider : _DRecipie
         }
 
         /// <summary>
-        /// Runs finalization teardown once and suppresses the later finalizer.
+        /// Unadvises every sink, releases the connection point and suppresses the later finalizer.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            EventSinks.Unadvise(this, m_ConnectionPoint, m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
         }
     }
