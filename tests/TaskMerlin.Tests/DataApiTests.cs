@@ -74,6 +74,24 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void CancelKeepsTheUnsavedChangesOfOtherItems()
+		{
+			using (Database database = Database.Connect(file))
+			using (LoginSession session = Login(database))
+			{
+				ItemCpt first = session.Items.CreateCpt(session.Items.DesktopCpt);
+				first.Save();
+				ItemCpt second = session.Items.CreateCpt(session.Items.DesktopCpt);
+				second.Save();
+				first.Summary = "Write the report";
+				second.Summary = "Call the printer";
+				second.Cancel();
+				Assert.Equal("New item", second.Summary);
+				Assert.Equal("Write the report", first.Summary);
+			}
+		}
+
+		[Fact]
 		public void OnlyActorsWhoMayLogOnAreLoginUsers()
 		{
 			using (Database database = Database.Connect(file))

@@ -96,6 +96,26 @@ namespace TaskMerlin.Tests
 			Assert.Equal(5.0, progress);
 		}
 
+		/// <summary>
+		/// A file dragged over the item preview's text is taken as a copy, so its drop reaches the
+		/// preview.
+		/// </summary>
+		[Fact]
+		public void FileDraggedOverThePreviewTextIsTakenAsACopy()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data);
+			DragEventArgs drag = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "tasks.tmdb") }), 0, 0, 0, DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Link, DragDropEffects.None);
+			typeof(Control).GetMethod("OnDragEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ItemPreviewControl.ContentBox, new object[] { drag });
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+			Assert.Equal(DragDropEffects.Copy, drag.Effect);
+		}
+
 		[Fact]
 		public void DefaultAlignmentIsLeft()
 		{

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.Cpts.Filter;
@@ -48,6 +49,34 @@ namespace TaskMerlin.Tests
 			}
 		}
 
+		/// <summary>
+		/// With completed items kept out of the tree, a folder marked Completed leaves it; opened
+		/// again, it comes back with its subfolder.
+		/// </summary>
+		[Fact]
+		public void CompletedFolderReopenedComesBackWithItsSubfolder()
+		{
+			ItemCptLayer items = layers.Item;
+			layers.LoginCpt.Settings.ShowCheckedItemsInFolderView = false;
+			ItemCpt plans = ItemAPI.Create(items, items.InvariantCpts.InboxCpt, layers.Attributes.ItemType.DefaultCpt, "Plans");
+			ItemCpt spring = ItemAPI.Create(items, plans, layers.Attributes.ItemType.DefaultCpt, "Spring");
+			spring.DBRow.Folder = true;
+			ItemAPI.Modify(spring);
+			int open = plans.DBRow.StatusID;
+			using (TreeView treeView = new TreeView())
+			using (ItemCptTreeView tree = new ItemCptTreeView(treeView))
+			{
+				tree.Initialize(items);
+				plans.DBRow.StatusID = 200003; // Completed
+				ItemAPI.Modify(plans);
+				plans.DBRow.StatusID = open;
+				ItemAPI.Modify(plans);
+
+				Assert.Equal(new[] { "Spring" }, tree.TreeNode(plans).Nodes.Cast<TreeNode>().Select(node => node.Text));
+				tree.Terminate();
+			}
+		}
+
 		[Fact]
 		public void FilterSelectedAtAStartWithTheFoldersPaneHiddenIsShownWhenClicked()
 		{
@@ -76,6 +105,47 @@ namespace TaskMerlin.Tests
 			form.Dispose();
 			data.UnloadData();
 			Directory.Delete(dir, true);
+		}
+
+		/// <summary>
+		/// Plans dragged from Inbox and dropped on the empty space under the tree's nodes stays in
+		/// Inbox, shows no error and is selected again.
+		/// </summary>
+		[Fact]
+		public void FolderDroppedOnEmptySpaceStaysAndIsSelectedAgain()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			MainData data;
+			MainForm form = StartupTests.OpenMainWindow(dir, "New_tmdb.dat", out data);
+			ItemCptLayer items = data.DBLayers.Item;
+			ItemCpt folder = ItemAPI.Create(items, items.InvariantCpts.InboxCpt, data.DBLayers.Attributes.ItemType.DefaultCpt, "Plans");
+			folder.DBRow.Folder = true;
+			ItemAPI.Modify(folder);
+			TreeView treeView = form.FolderViewControl.FoldersTreeView;
+			CptTreeView tree = (CptTreeView)treeView.Tag;
+			tree.SetSelectedCpt(folder);
+			string shown = null;
+			EventHandler close = delegate
+			{
+				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Cannot move item");
+				if (box == null) return;
+				shown = box.Text;
+				box.Close();
+			};
+			// the drag as the tree raises it: entering, moving over the empty space, dropping there
+			Point empty = treeView.PointToScreen(new Point(5, treeView.ClientSize.Height - 3));
+			DragEventArgs drag = new DragEventArgs(new DataObject("System.Windows.Forms.TreeNode", tree.TreeNode(folder)), 0, empty.X, empty.Y, DragDropEffects.Move, DragDropEffects.None);
+			Application.Idle += close;
+			foreach (string raise in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+				typeof(System.Windows.Forms.Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(treeView, new object[] { drag });
+			Application.Idle -= close;
+			object[] expected = { null, folder, items.InvariantCpts.InboxCpt }, after = { shown, tree.GetSelectedCpt(), folder.Parent };
+			form.Close();
+			form.Dispose();
+			data.UnloadData();
+			Directory.Delete(dir, true);
+			Assert.Equal(expected, after);
 		}
 
 		/// <summary>

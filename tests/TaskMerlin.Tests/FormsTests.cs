@@ -122,6 +122,41 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
+		/// With a German culture, Defaults on the Fonts and Colors page and OK store the content font
+		/// size 8.5.
+		/// </summary>
+		[Fact]
+		public void OptionsFormFontDefaultsKeepTheSizeInACommaCulture()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			AppOptions options = new AppOptions();
+			options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
+			layers.MsgHandler = new Warnings();
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				using (OptionsForm form = new OptionsForm(options, layers, layers.LoginCpt, OptionContext.Login))
+				{
+					form.OptionsSaved += delegate { };
+					form.Show();
+					BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+					((System.Windows.Forms.Button)typeof(OptionsForm).GetField("btnFontDefaults", flags).GetValue(form)).PerformClick();
+					((System.Windows.Forms.Button)typeof(OptionsForm).GetField("btnOK", flags).GetValue(form)).PerformClick();
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+
+			layers.LoginCpt.RefreshActorSettings();
+			Assert.Equal(8.5f, layers.LoginCpt.Settings.ContentFontAndColor.FontSize);
+			Directory.Delete(dir, true);
+		}
+
+		/// <summary>
 		/// Issue 34: Item > Repeat Dates, Weekly, OK saves the item with its weekly repeat in its row's Data.
 		/// </summary>
 		[Fact]

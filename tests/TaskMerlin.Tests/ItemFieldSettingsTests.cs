@@ -91,5 +91,21 @@ namespace TaskMerlin.Tests
 				Assert.Equal("TaskMerlin [#" + item.ID + ": Buy timber]", Drabetro.TaskMerlin.Cpts.Item.EMail.Parse(item, layers.DBSettings.EMail.DefaultSubject));
 			}
 		}
+
+		/// <summary>
+		/// An item named with a backslash and braces keeps its name in the RTF attachment.
+		/// </summary>
+		[Fact]
+		public void EMailRtfAttachmentKeepsTheItemName()
+		{
+			using (DBCptLayers layers = EngineTests.OpenTemplateCopy(file))
+			{
+				ItemCpt item = ItemAPI.Create(layers.Item, layers.Item.Root, layers.Attributes.ItemType.DefaultCpt, @"Sort C:\Plans {old}");
+				System.Net.Mail.Attachment attachment = Drabetro.TaskMerlin.Cpts.Item.EMail.CreateAttachment(item, true, false);
+				RichTextBox box = new RichTextBox();
+				box.Rtf = new StreamReader(attachment.ContentStream, System.Text.Encoding.Default).ReadToEnd();
+				Assert.StartsWith(@"Sort C:\Plans {old}", box.Text.TrimStart());
+			}
+		}
 	}
 }
