@@ -1,4 +1,4 @@
-// The members of UltraCalendarInfo that its parts (UltraCalendarInfo.cs ... .7.cs, CalendarInfo.Properties.cs)
+// The members of UltraCalendarInfo that its parts (UltraCalendarInfo.cs, UltraCalendarInfo.*.cs)
 // use but none declares: the fields behind its properties, the delegate fields behind its events, and the
 // events that its On... methods raise. Each type is the one the parts store into or read from the member.
 using System;

@@ -1,4 +1,4 @@
-// The members of UltraTimelineView that none of its parts (UltraTimelineView.cs ... .7.cs) declares: the view is its
+// The members of UltraTimelineView that none of its parts (UltraTimelineView.cs, UltraTimelineView.*.cs) declares: the view is its
 // own embeddable-editor owner, as UltraDayView is; the actions of its key mappings (PerformActionHelper) carried out
 // through the view's own owner, scroll, selection, tab-navigation and editor helpers; column auto-sizing and bringing
 // an activity into view.
