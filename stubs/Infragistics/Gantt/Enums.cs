@@ -1,4 +1,4 @@
-// Stand-in: the UltraWinGanttView enums part 006 uses and does not declare, with the values its code names.
+// Stand-in: the UltraWinGanttView enums its fragments use and do not declare, with the values their code names.
 namespace Infragistics.Win.UltraWinGanttView
 {
 	public enum GanttViewContextMenuAction

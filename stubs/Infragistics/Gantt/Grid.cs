@@ -1,5 +1,5 @@
-// Stand-in for the missing UltraWinGrid types part 006 uses (the grid GanttViewGrid subclasses and the grids of the
-// task dialog's pages), with the members part 006 calls: a plain Windows Forms control holding its layout, bands,
+// Stand-in for the missing UltraWinGrid types the UltraWinGanttView fragments use (the grid GanttViewGrid subclasses and the grids of the
+// task dialog's pages), with the members they call: a plain Windows Forms control holding its layout, bands,
 // columns and rows (one row per item of the bound list); the hooks a subclass overrides answer "nothing external".
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in for the keyboard mappings of the missing UltraWinGrid (the grid GanttViewGrid subclasses): the grid's
-// actions and states part 006 names, and its mapping collection, on the core key-action base.
+// actions and states the UltraWinGanttView fragments name, and its mapping collection, on the core key-action base.
 using System;
 using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-// Stand-in: namespaces part 006's using lines name without using a type from them, declared so those lines resolve.
+// Stand-in: namespaces the UltraWinGanttView fragments' using lines name without using a type from them, declared so those lines resolve.
 namespace Infragistics.Win.UltraWinGanttView.Dialogs
 {
 }

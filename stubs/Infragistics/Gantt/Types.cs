@@ -1,5 +1,5 @@
-// Stand-in: the UltraWinGanttView property ids and styling roles and the print document property ids part 006 names
-// and does not declare, and the few pieces of other Infragistics assemblies only part 006 uses (panel, header/footer
+// Stand-in: the UltraWinGanttView property ids and styling roles and the print document property ids its fragments name
+// and do not declare, and the few pieces of other Infragistics assemblies only those fragments use (panel, header/footer
 // page section, multi-line text editor, default editor owner, expansion indicator), with the members its code calls.
 using System;
 using System.Drawing;

@@ -1,7 +1,7 @@
-// Stand-in for the missing UltraGanttView control (part 006 holds its pieces, not the control): the members part 006
+// Stand-in for the missing UltraGanttView control (the UltraWinGanttView fragments hold its pieces, not the control): the members their code
 // calls. Like the library's other licensed controls its constructor asks the licence provider, which issues none.
-// Its base (UltraScheduleControlBase) and the members that need part 004/006 types are in
-// stubs/Infragistics/Schedule/GanttView.cs, built with part 004.
+// Its base (UltraScheduleControlBase) and the members that need UltraWinSchedule/UltraWinGanttView types are in
+// stubs/Infragistics/Schedule/GanttView.cs, built with the UltraWinSchedule fragments.
 using System;
 using System.ComponentModel;
 using Infragistics.Shared;

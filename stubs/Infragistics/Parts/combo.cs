@@ -1,4 +1,4 @@
-// Members the calendar combo (stubs/Infragistics/Schedule/UltraCalendarCombo.cs and 004's CalendarCombo/ files) needs on core types other stand-ins hold; each group names its type.
+// Members the calendar combo (stubs/Infragistics/Schedule/UltraCalendarCombo.cs and UltraWinSchedule's CalendarCombo/ files) needs on core types other stand-ins hold; each group names its type.
 
 using System;
 using System.Collections;

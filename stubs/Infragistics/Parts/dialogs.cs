@@ -1,4 +1,4 @@
-// Members part 004's dialogs call on core stand-ins of the Infragistics.Win assembly, kept apart from those types'
+// Members the UltraWinSchedule dialogs call on core stand-ins of the Infragistics.Win assembly, kept apart from those types'
 // own files.
 
 using System;

@@ -1,4 +1,4 @@
-// Stand-in additions: members part 006 needs on core stand-in types other files declare, grouped by type.
+// Stand-in additions: members the UltraWinGanttView fragments need on core stand-in types other files declare, grouped by type.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in members of the missing Infragistics core and UltraWinSchedule types that part 004's print document and
+// Stand-in members of the missing Infragistics core and UltraWinSchedule types that UltraWinSchedule's print document and
 // Printing/ files call, grouped by type; the types themselves are declared in the other stub files.
 
 using System;

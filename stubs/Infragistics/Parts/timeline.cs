@@ -1,4 +1,4 @@
-// Members the timeline files (004's UltraTimelineView, TimelineView/, Timeline/ and the GanttView settings) call on
+// Members the timeline files (UltraWinSchedule's UltraTimelineView, TimelineView/, Timeline/ and the GanttView settings) call on
 // stand-in types other shares declare, grouped by type.
 
 using System;

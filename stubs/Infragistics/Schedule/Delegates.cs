@@ -1,4 +1,4 @@
-// Stand-in for the UltraWinSchedule delegates part 004 names but does not hold.
+// Stand-in for the UltraWinSchedule delegates its fragments name but do not hold.
 
 using System;
 using Infragistics.Shared;

@@ -1,4 +1,4 @@
-// Stand-in for the UltraWinSchedule enums part 004 names but does not hold; the constants are the ones its files use.
+// Stand-in for the UltraWinSchedule enums its fragments name but do not hold; the constants are the ones their files use.
 
 using System;
 

@@ -1,5 +1,5 @@
-// Stand-in for the bases of the GanttView settings objects (004's GridSettings, TaskFieldSettingsBase, TaskGridSettings,
-// the keyed column/cell settings dictionaries; 006's legend settings): the appearance manager that keeps an owner's
+// Stand-in for the bases of the GanttView settings objects (GridSettings, TaskFieldSettingsBase, TaskGridSettings,
+// the keyed column/cell settings dictionaries, the legend settings): the appearance manager that keeps an owner's
 // appearances by index, and the members of the sub-object dictionary their callers use.
 using System;
 using System.Runtime.Serialization;

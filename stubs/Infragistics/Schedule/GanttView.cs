@@ -1,7 +1,7 @@
 // Stand-in for the missing UltraGanttView control's body (its licence-checked start is in
-// stubs/Infragistics/Gantt/UltraGanttView.cs): the base, settings, managers, grid, events and helpers part 006 calls,
-// with the Gantt event args, enums and delegates part 006 names and does not declare; also the grid override's
-// selection types (UltraWinSchedule's SelectType in part 006's calls) and Project's task lookups. Built with part 004.
+// stubs/Infragistics/Gantt/UltraGanttView.cs): the base, settings, managers, grid, events and helpers the UltraWinGanttView fragments call,
+// with the Gantt event args, enums and delegates they name and do not declare; also the grid override's
+// selection types (UltraWinSchedule's SelectType in their calls) and Project's task lookups. Built with the UltraWinSchedule fragments.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

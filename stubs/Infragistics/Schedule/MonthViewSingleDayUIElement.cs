@@ -1,5 +1,5 @@
 // Stand-ins for MonthViewSingle.DayUIElement, the day cell of a week row in UltraMonthViewSingle, and for DaySizeAndPositionInfo,
-// which part 004 names but does not hold. The week row lays out the multi-day activities across its days and takes their
+// which the UltraWinSchedule fragments name but do not hold. The week row lays out the multi-day activities across its days and takes their
 // height off each day's activity area; the day cell shows its day number and the single-day activities in what is left.
 
 using System;

@@ -1,4 +1,4 @@
-// Stand-in: the namespaces part 004's using lines name, declared so those lines resolve; the types in them are in the other stand-in files.
+// Stand-in: the namespaces the UltraWinSchedule fragments' using lines name, declared so those lines resolve; the types in them are in the other stand-in files.
 namespace Infragistics.Win.AppStyling.Descriptors
 {
 }

@@ -1,4 +1,4 @@
-// Stand-in for the printing PrintManager, which part 004 names but does not hold, with the members its files call.
+// Stand-in for the printing PrintManager, which the UltraWinSchedule fragments name but do not hold, with the members their files call.
 // It splits the print range into pages (logical pages of one or more physical pages), keeps the dates, owners,
 // calendar details and memo items of the page in progress, hands out the schedule controls that fill the
 // placeholders and lays the print control out on each page. Drawing is left to the (missing) renderer.

@@ -1,4 +1,4 @@
-// Project, the product class that part 004 names but does not hold, written from its callers (ProjectsCollection,
+// Project, the product class that the UltraWinSchedule fragments name but do not hold, written from its callers (ProjectsCollection,
 // ProjectsDataBinding, Task, TasksCollection, RootTasksCollection, ReadOnlyTasksCollection): a keyed sub-object
 // with an id, a name and a start date that groups the calendar's root tasks, can be bound to a row of a data
 // source (a bound value is read from the row while it is marked dirty) and saved to and read from bytes.

@@ -1,4 +1,4 @@
-// The day view's time slots, product classes part 004 names but does not hold, written from their callers: the
+// The day view's time slots, product classes the UltraWinSchedule fragments name but do not hold, written from their callers: the
 // logical day of the calendar (its offset and duration) cut into slots of the view's interval; a slot knows its
 // index, start and end time of day and whether a time falls in it.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the UltraWinSchedule timeline pieces part 004 names but does not hold, with the members its timeline
+// Stand-in for the UltraWinSchedule timeline pieces its fragments name but do not hold, with the members their timeline
 // files call: the collection of additional date/time intervals, the activity area's and owner row's lookups, and the
 // ids of the timeline's user-action notifications.
 

@@ -1,4 +1,4 @@
-// Stand-in for the UltraWinSchedule classes and interfaces part 004 names but does not hold, with the members its files call.
+// Stand-in for the UltraWinSchedule classes and interfaces its fragments name but do not hold, with the members their files call.
 
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Stand-in for UltraCalendarCombo, the calendar drop-down control, which part 004 names but does not hold, with the members its files call.
+// Stand-in for UltraCalendarCombo, the calendar drop-down control, which the UltraWinSchedule fragments name but do not hold, with the members their files call.
 // It edits its value through its CalendarComboEditor and shows the inherited month calendar in an UltraCalendarDropDownControl.
 
 using System;

@@ -1,4 +1,4 @@
-// Members of the day view's own classes that part 004 calls but none of its files holds, written from their callers.
+// Members of the day view's own classes that the UltraWinSchedule fragments call but none of their files holds, written from their callers.
 using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinSchedule

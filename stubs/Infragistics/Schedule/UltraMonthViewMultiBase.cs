@@ -1,4 +1,4 @@
-// Stand-in for UltraMonthViewMultiBase, the base of UltraMonthViewMulti and UltraCalendarCombo, which part 004 names but does not hold, with the members its files call.
+// Stand-in for UltraMonthViewMultiBase, the base of UltraMonthViewMulti and UltraCalendarCombo, which the UltraWinSchedule fragments name but do not hold, with the members their files call.
 // It keeps the month grid's settings, the visible months, the selection and scrolling; its metrics lay the months out
 // from the control's font, and a month pop-up lists the months around the one clicked.
 

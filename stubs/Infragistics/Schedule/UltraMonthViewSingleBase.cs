@@ -1,4 +1,4 @@
-// Stand-in for UltraMonthViewSingleBase, the base of UltraMonthViewSingle and UltraWeekView, which part 004 names but does not hold, with the members its files call.
+// Stand-in for UltraMonthViewSingleBase, the base of UltraMonthViewSingle and UltraWeekView, which the UltraWinSchedule fragments name but do not hold, with the members their files call.
 
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in for the serialization helpers of the missing Infragistics.Shared core (the other half of Utils is in
-// Win/MaskedEdit.cs), written from what part 004's
+// Win/MaskedEdit.cs), written from what UltraWinSchedule's
 // ISerializable objects call: a property is written under its name and read back converted to its type, the
 // stored value (or the given default when none is stored).
 using System;

@@ -1,4 +1,4 @@
-// The missing base of 001's editor controls (TextEditorControlBase, UltraWinEditorMaskedControlBase): a control
+// The missing base of UltraWinEditors' editor controls (TextEditorControlBase, UltraWinEditorMaskedControlBase): a control
 // hosting an embeddable editor with buttons. Written from its callers: it hands the editor's property changes on.
 using System;
 using System.Windows.Forms;

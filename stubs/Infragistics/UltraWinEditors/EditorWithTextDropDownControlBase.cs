@@ -1,4 +1,4 @@
-// 001's missing EditorWithTextDropDownControlBase, written from its callers (UltraComboEditor, UltraColorPicker,
+// UltraWinEditors' missing EditorWithTextDropDownControlBase, written from its callers (UltraComboEditor, UltraColorPicker,
 // UltraCalculatorDropDown): a text editor control with a drop-down, whose value the derived control keeps.
 using System;
 using System.ComponentModel;

@@ -1,4 +1,4 @@
-// 001's own missing StyleUtils (like 003's): app-styling look-ups for the editor controls. The roles and cached
+// UltraWinEditors' own missing StyleUtils (like UltraWinSpellChecker's): app-styling look-ups for the editor controls. The roles and cached
 // properties come through the control's ComponentRole.
 using System;
 using System.Windows.Forms;

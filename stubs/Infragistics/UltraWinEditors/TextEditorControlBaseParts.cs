@@ -1,4 +1,4 @@
-// 001's own missing pieces around TextEditorControlBase, written from their callers: the property ids its
+// UltraWinEditors' own missing pieces around TextEditorControlBase, written from their callers: the property ids its
 // controls notify, the re-entrancy flags and the embeddable-editor owner that answers for the control.
 using System;
 using System.Windows.Forms;

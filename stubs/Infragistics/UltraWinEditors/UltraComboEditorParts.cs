@@ -1,4 +1,4 @@
-// 001's missing owners of UltraComboEditor and UltraColorPicker and the combo's main element, written like those
+// UltraWinEditors' missing owners of UltraComboEditor and UltraColorPicker and the combo's main element, written like those
 // of UltraTrackBar.
 namespace Infragistics.Win.UltraWinEditors
 {

@@ -1,4 +1,4 @@
-// 001's missing UltraNumericEditorBase, NumericEditorOwnerBase and NumericType, written from their callers
+// UltraWinEditors' missing UltraNumericEditorBase, NumericEditorOwnerBase and NumericType, written from their callers
 // (UltraNumericEditor and its UI element): a masked control whose value is a number kept between a minimum and
 // a maximum, edited in an EditorWithMask.
 using System;

@@ -1,4 +1,4 @@
-// 001's missing owner and main element of UltraOptionSet, written like those of UltraTrackBar.
+// UltraWinEditors' missing owner and main element of UltraOptionSet, written like those of UltraTrackBar.
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors

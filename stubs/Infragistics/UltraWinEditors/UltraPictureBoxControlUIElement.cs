@@ -1,4 +1,4 @@
-// 001's missing property ids and main element of UltraPictureBox, written like UltraNumericEditorUIElement: it holds the image
+// UltraWinEditors' missing property ids and main element of UltraPictureBox, written like UltraNumericEditorUIElement: it holds the image
 // renderer's element inside its borders.
 namespace Infragistics.Win.UltraWinEditors
 {

@@ -1,4 +1,4 @@
-// 001's missing owner and main element of UltraTrackBar, written like CheckControlOwnerInfo and
+// UltraWinEditors' missing owner and main element of UltraTrackBar, written like CheckControlOwnerInfo and
 // UltraNumericEditorUIElement: the owner answers the editor from the control, the element holds the editor's.
 using System.Windows.Forms;
 

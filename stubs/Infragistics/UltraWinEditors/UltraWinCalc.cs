@@ -1,4 +1,4 @@
-// 001's missing calculator pieces (UltraWinCalc), written from their callers (UltraCalculatorDropDown and
+// UltraWinEditors' missing calculator pieces (UltraWinCalc), written from their callers (UltraCalculatorDropDown and
 // CalcDropDownEditor): the calculator control, the host that drops it down, its owner, element, styles and events.
 // The calculator works as a pocket calculator: each operator applies the pending one to the number shown.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the error, error-collection and ignored-word types of UltraWinSpellChecker, with the members 003 calls.
+// Stand-in for the error, error-collection and ignored-word types of UltraWinSpellChecker, with the members its fragments call.
 using System;
 using System.Collections;
 using System.Collections.Generic;

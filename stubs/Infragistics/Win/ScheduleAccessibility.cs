@@ -1,5 +1,5 @@
 // Stand-in for the accessible object of a UI element in the missing Infragistics.Win core, written from what
-// part 004's element accessible objects pass it: the element, its role, name and description; its bounds are
+// UltraWinSchedule's element accessible objects pass it: the element, its role, name and description; its bounds are
 // the element's rectangle on the screen.
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Stand-in for the collection bases of the missing Infragistics.Shared core, written from what part 004's
+// Stand-in for the collection bases of the missing Infragistics.Shared core, written from what UltraWinSchedule's
 // collections call: a list of sub-objects that can be enumerated, indexed, sorted and (keyed) looked up by key,
 // and a dictionary of sub-objects by key.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the core (Infragistics.Win, Infragistics.Shared and sibling assemblies) classes and interfaces part 004 names, with the members its files call.
+// Stand-in for the core (Infragistics.Win, Infragistics.Shared and sibling assemblies) classes and interfaces the UltraWinSchedule fragments name, with the members their files call.
 
 using System;
 using System.Collections;

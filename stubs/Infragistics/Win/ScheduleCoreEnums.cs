@@ -1,4 +1,4 @@
-// Stand-in for the core (Infragistics.Win, Infragistics.Shared and sibling assemblies) enums and delegates part 004 names; the constants are the ones its files use.
+// Stand-in for the core (Infragistics.Win, Infragistics.Shared and sibling assemblies) enums and delegates the UltraWinSchedule fragments name; the constants are the ones their files use.
 
 using System;
 

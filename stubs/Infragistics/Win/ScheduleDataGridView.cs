@@ -1,4 +1,4 @@
-// Stand-in for the text-editor column base of the missing UltraDataGridView assembly that part 004's calendar
+// Stand-in for the text-editor column base of the missing UltraDataGridView assembly that UltraWinSchedule's calendar
 // combo column derives from: a column hosting an editor, made in a container, that can copy another column.
 using System.ComponentModel;
 

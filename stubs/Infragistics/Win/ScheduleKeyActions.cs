@@ -1,5 +1,5 @@
 // Stand-in for the keyboard-mapping core of the missing Infragistics.Win / Infragistics.Shared assemblies,
-// written from what part 004's key action mappings call: a mapping binds a key to an action when the control's
+// written from what UltraWinSchedule's key action mappings call: a mapping binds a key to an action when the control's
 // state has every required bit and none of the disallowed ones and the Shift/Ctrl/Alt keys fit; the action state
 // mappings give the state each action needs whatever key starts it.
 using System;

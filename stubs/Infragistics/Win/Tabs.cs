@@ -1,4 +1,4 @@
-// Stand-in for the tab control assembly (UltraWinTabControl) that part 004's appointment dialog uses: a plain
+// Stand-in for the tab control assembly (UltraWinTabControl) that UltraWinSchedule's appointment dialog uses: a plain
 // Windows Forms control that draws a row of tabs and shows the page of the selected one.
 
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the toolbars assembly (UltraWinToolbars) that part 004's appointment dialog uses: a toolbars manager
+// Stand-in for the toolbars assembly (UltraWinToolbars) that UltraWinSchedule's appointment dialog uses: a toolbars manager
 // that holds its tools and toolbars and shows them in its dock areas as plain Windows Forms menu and tool strips.
 
 using System;
