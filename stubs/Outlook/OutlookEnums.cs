@@ -1,4 +1,4 @@
-// Outlook type library enums that neither interop part (002, 011) declares. Values are the type
+// Outlook type library enums that neither Drabetro.Interop.Outlook nor Interop.MSOUTL declares. Values are the type
 // library's; an enum keeps only the constants that code uses.
 namespace Drabetro.Interop.Outlook
 {

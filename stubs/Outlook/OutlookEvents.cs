@@ -1,4 +1,4 @@
-// Outlook type library event types that neither interop part (002, 011) declares: the source
+// Outlook type library event types that neither Drabetro.Interop.Outlook nor Interop.MSOUTL declares: the source
 // interfaces their sink helpers implement, the *_Event interfaces their event providers and
 // coclasses implement, and the event delegates (signatures as the sink helpers invoke them). No
 // code calls members of these interfaces, so they declare none. Last, the clean-up that the event

@@ -1,6 +1,6 @@
-// Outlook type library interfaces that neither interop part (002, 011) declares, with the
-// members that their users call (the program in 008/src/Utils/Outlook.cs, and the interop
-// parts). Application names its stand-in as its coclass, so `new Application()` makes one.
+// Outlook type library interfaces that neither Drabetro.Interop.Outlook nor Interop.MSOUTL declares, with the
+// members that their users call (the program's Utils/Outlook.cs, and the two interop
+// projects). Application names its stand-in as its coclass, so `new Application()` makes one.
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;
