@@ -1,6 +1,6 @@
 -- The empty TaskMerlin database (Templates/New_tmdb.dat), made by sqlite3 at build time for the
 -- SQLite stand-in of stubs/OleDb. Columns and types follow the DB*Table adapters, the typed DataSet
--- and the upgrade steps in 005 DB.Startup.cs; the rows are those start-up and validation look up and
+-- and the upgrade steps in DB.Startup.cs; the rows are those start-up and validation look up and
 -- do not create: the version, the first computer, permissions and actors, the attribute trees, the
 -- root filter and the invariant items. Dates are stored as the text NOW() gives.
 
