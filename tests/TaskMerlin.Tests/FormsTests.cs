@@ -92,7 +92,7 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
-		/// Issue 39: a number typed into an Options box that holds 0 is what OK stores, and one
+		/// A number typed into an Options box that holds 0 is what OK stores, and one
 		/// typed above a box's maximum (100) is stored as the maximum.
 		/// </summary>
 		[Fact]
@@ -157,7 +157,7 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
-		/// Issue 34: Item > Repeat Dates, Weekly, OK saves the item with its weekly repeat in its row's Data.
+		/// Item > Repeat Dates, Weekly, OK saves the item with its weekly repeat in its row's Data.
 		/// </summary>
 		[Fact]
 		public void RepeatDatesOKSavesTheRepeatToTheDatabase()
@@ -199,7 +199,7 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
-		/// Issue 45: a context type an item uses, deleted from the context type view's list (Yes to
+		/// A context type an item uses, deleted from the context type view's list (Yes to
 		/// the question), leaves the database and the view's tree, and the item takes the default.
 		/// </summary>
 		[Fact]
@@ -257,7 +257,7 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
-		/// Issue 50: Manage Filters opens on the view's only filter, selected; the list of all
+		/// Manage Filters opens on the view's only filter, selected; the list of all
 		/// filters deletes it, the view's tree is empty and gets the focus back, and New > Separator
 		/// adds a separator.
 		/// </summary>

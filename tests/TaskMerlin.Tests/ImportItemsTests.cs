@@ -26,7 +26,7 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
-		/// Issue 25: Import Items opens with its blank row, pasting two tab-separated lines gives
+		/// Import Items opens with its blank row, pasting two tab-separated lines gives
 		/// two rows, and Import creates them as two items in the folder the dialog was given.
 		/// </summary>
 		[Fact]

@@ -12,7 +12,7 @@ using DataItemCpt = Drabetro.TaskMerlin.Data.Cpt.ItemCpt;
 namespace TaskMerlin.Tests
 {
 	/// <summary>
-	/// Issue 27: the item field settings the seeder writes, as the data API and the e-mail texts
+	/// The item field settings the seeder writes, as the data API and the e-mail texts
 	/// read them.
 	/// </summary>
 	public class ItemFieldSettingsTests : IDisposable
