@@ -8,7 +8,7 @@ using Xunit;
 namespace TaskMerlin.Tests
 {
 	/// <summary>
-	/// The data API (010) on a copy of the new-database template; its first user is the
+	/// The data API (Drabetro.TaskMerlinData) on a copy of the new-database template; its first user is the
 	/// Administrator with an empty password.
 	/// </summary>
 	public class DataApiTests : IDisposable
