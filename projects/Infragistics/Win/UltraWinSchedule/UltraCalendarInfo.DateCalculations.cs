@@ -1438,7 +1438,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeDisplayAppointmentRecurrenceDialog(DisplayAppointmentRecurrenceDialogEventArgs e)
 		{
-			if (null == this.co)
+			if (null == this.beforeDisplayAppointmentRecurrenceDialog)
 				return;
 
 			// verify that this event can be fired
@@ -1451,7 +1451,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			try
 			{
 				// invoke the event
-				this.co(this, e);
+				this.beforeDisplayAppointmentRecurrenceDialog(this, e);
 			}
 			finally
 			{
@@ -1469,7 +1469,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnAfterCloseAppointmentRecurrenceDialog(AppointmentEventArgs e)
 		{
-			if (null == this.cp)
+			if (null == this.afterCloseAppointmentRecurrenceDialog)
 				return;
 
 			// verify that this event can be fired
@@ -1482,7 +1482,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			try
 			{
 				// invoke the event
-				this.cp(this, e);
+				this.afterCloseAppointmentRecurrenceDialog(this, e);
 			}
 			finally
 			{

@@ -300,7 +300,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeAppointmentRemoved( CancelableAppointmentEventArgs e )
 		{
-			if ( this.bx == null )
+			if ( this.beforeAppointmentRemoved == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeAppointmentRemoved ) )
@@ -310,7 +310,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.bx( this, e );
+				this.beforeAppointmentRemoved( this, e );
 			}
 			finally
 			{
@@ -324,7 +324,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterAppointmentRemoved( EventArgs e )
 		{
-			if ( this.bz == null )
+			if ( this.afterAppointmentRemoved == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterAppointmentRemoved ) )
@@ -334,7 +334,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.bz( this, e );
+				this.afterAppointmentRemoved( this, e );
 			}
 			finally
 			{
@@ -351,7 +351,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeNoteAdded( CancelableNoteEventArgs e )
 		{
-			if ( this.ce == null )
+			if ( this.beforeNoteAdded == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeNoteAdded ) )
@@ -361,7 +361,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.ce( this, e );
+				this.beforeNoteAdded( this, e );
 			}
 			finally
 			{
@@ -375,7 +375,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterNoteAdded( NoteEventArgs e )
 		{
-			if ( this.cf == null )
+			if ( this.afterNoteAdded == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterNoteAdded ) )
@@ -385,7 +385,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cf( this, e );
+				this.afterNoteAdded( this, e );
 			}
 			finally
 			{
@@ -403,7 +403,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeNoteRemoved( CancelableNoteEventArgs e )
 		{
-			if ( this.cg == null )
+			if ( this.beforeNoteRemoved == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeNoteRemoved ) )
@@ -413,7 +413,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cg( this, e );
+				this.beforeNoteRemoved( this, e );
 			}
 			finally
 			{
@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterNoteRemoved( EventArgs e )
 		{
-			if ( this.ch == null )
+			if ( this.afterNoteRemoved == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterNoteRemoved ) )
@@ -437,7 +437,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.ch( this, e );
+				this.afterNoteRemoved( this, e );
 			}
 			finally
 			{
@@ -455,7 +455,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeHolidayAdded( CancelableHolidayEventArgs e )
 		{
-			if ( this.ca == null )
+			if ( this.beforeHolidayAdded == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeHolidayAdded ) )
@@ -465,7 +465,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.ca( this, e );
+				this.beforeHolidayAdded( this, e );
 			}
 			finally
 			{
@@ -479,7 +479,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterHolidayAdded( HolidayEventArgs e )
 		{
-			if ( this.cb == null )
+			if ( this.afterHolidayAdded == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterHolidayAdded ) )
@@ -489,7 +489,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cb( this, e );
+				this.afterHolidayAdded( this, e );
 			}
 			finally
 			{
@@ -507,7 +507,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeHolidayRemoved( CancelableHolidayEventArgs e )
 		{
-			if ( this.cc == null )
+			if ( this.beforeHolidayRemoved == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeHolidayRemoved ) )
@@ -517,7 +517,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cc( this, e );
+				this.beforeHolidayRemoved( this, e );
 			}
 			finally
 			{
@@ -531,7 +531,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterHolidayRemoved( EventArgs e )
 		{
-			if ( this.cd == null )
+			if ( this.afterHolidayRemoved == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterHolidayRemoved ) )
@@ -541,7 +541,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cd( this, e );
+				this.afterHolidayRemoved( this, e );
 			}
 			finally
 			{
@@ -559,7 +559,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		protected virtual void OnBeforeSelectedDateRangeChange( BeforeSelectedDateRangeChangeEventArgs e )
 		{
-			if ( this.ci == null )
+			if ( this.beforeSelectedDateRangeChange == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeSelectedDateRangeChange ) )
@@ -569,7 +569,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.ci( this, e );
+				this.beforeSelectedDateRangeChange( this, e );
 			}
 			finally
 			{
@@ -583,7 +583,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected virtual void OnAfterSelectedDateRangeChange( EventArgs e )
 		{
-			if ( this.cj == null )
+			if ( this.afterSelectedDateRangeChange == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterSelectedDateRangeChange ) )
@@ -593,7 +593,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cj( this, e );
+				this.afterSelectedDateRangeChange( this, e );
 			}
 			finally
 			{
@@ -642,7 +642,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ( null == e )
 				throw new ArgumentNullException( Infragistics.Shared.SR.GetString( "LE_ArgumentNullException_59" ), Infragistics.Shared.SR.GetString( "LE_ArgumentNullException_69" ) );
 
-			if ( null == this.cq )
+			if ( null == this.beforeRecurringAppointmentDeleted )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.BeforeRecurringAppointmentDeleted ) )
@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cq( this, e );
+				this.beforeRecurringAppointmentDeleted( this, e );
 			}
 			finally
 			{
@@ -673,7 +673,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ( null == e )
 				throw new ArgumentNullException( Infragistics.Shared.SR.GetString( "LE_ArgumentNullException_59" ), Infragistics.Shared.SR.GetString( "LE_ArgumentNullException_69" ) );
 
-			if ( null == this.cr )
+			if ( null == this.afterRecurringAppointmentDeleted )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AfterRecurringAppointmentDeleted ) )
@@ -683,7 +683,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cr( this, e );
+				this.afterRecurringAppointmentDeleted( this, e );
 			}
 			finally
 			{
@@ -700,7 +700,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		protected virtual void OnValidateAppointmentRecurrence( ValidateAppointmentRecurrenceEventArgs e )
 		{
 			// Unlike the recurring-delete raisers, this one does not check its argument for null.
-			if ( null == this.cw )
+			if ( null == this.validateAppointmentRecurrence )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.ValidateAppointmentRecurrence ) )
@@ -710,7 +710,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cw( this, e );
+				this.validateAppointmentRecurrence( this, e );
 			}
 			finally
 			{
@@ -1481,7 +1481,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// This raiser is protected internal so other classes in the assembly can call it
 			// directly; it follows the same guard and in-progress pattern.
-			if ( this.ck == null )
+			if ( this.appointmentDataInitialized == null )
 				return;
 
 			if ( ! EventManager.CanFireEvent( CalendarInfoEventIds.AppointmentDataInitialized ) )
@@ -1491,7 +1491,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.ck( this, e );
+				this.appointmentDataInitialized( this, e );
 			}
 			finally
 			{

@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinSchedule
             // EventManager gate, then the in-progress count is raised for the duration of the
             // handler. The finally block lowers the count even if a handler throws, so
             // CanFireEvent is not left blocked.
-            if( this.cl == null )
+            if( this.ownerDataInitialized == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.OwnerDataInitialized))
@@ -47,7 +47,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cl(this, e );
+				this.ownerDataInitialized(this, e );
 			}
 			finally
 			{
@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <seealso cref="AppointmentDataError"/>
         protected internal virtual void OnAppointmentDataError( AppointmentDataErrorEventArgs e )
         {
-            if( this.cm == null )
+            if( this.appointmentDataError == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.AppointmentDataError))
@@ -76,7 +76,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cm(this, e );
+				this.appointmentDataError(this, e );
 			}
 			finally
 			{
@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <seealso cref="OwnerDataError"/>
         protected internal virtual void OnOwnerDataError( OwnerDataErrorEventArgs e )
         {
-            if( this.cn == null )
+            if( this.ownerDataError == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.OwnerDataError))
@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cn(this, e );
+				this.ownerDataError(this, e );
 			}
 			finally
 			{
@@ -957,7 +957,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">A NoteDataErrorEventArgs to use to dispatch the event.</param>
         protected internal virtual void OnNoteDataError( NoteDataErrorEventArgs e )
         {
-            if( this.ct == null )
+            if( this.noteDataError == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.NoteDataError))
@@ -967,7 +967,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.ct(this, e );
+				this.noteDataError(this, e );
 			}
 			finally
 			{
@@ -981,7 +981,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">A NoteDataInitializedEventArgs to use to dispatch the event.</param>
         protected internal virtual void OnNoteDataInitialized( NoteDataInitializedEventArgs e )
         {
-            if( this.cs == null )
+            if( this.noteDataInitialized == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.NoteDataInitialized))
@@ -991,7 +991,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cs(this, e );
+				this.noteDataInitialized(this, e );
 			}
 			finally
 			{
@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">A BeforeSelectedDateRangeChange to use to dispatch the event.</param>
         protected virtual void OnBeforeAlternateSelectedDateRangeChange( BeforeSelectedDateRangeChangeEventArgs e )
         {
-            if( this.cu == null )
+            if( this.beforeAlternateSelectedDateRangeChange == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.BeforeAlternateSelectedDateRangeChange))
@@ -1015,7 +1015,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cu(this, e );
+				this.beforeAlternateSelectedDateRangeChange(this, e );
 			}
 			finally
 			{
@@ -1029,7 +1029,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">An EventArgs to use to dispatch the event.</param>
         protected virtual void OnAfterAlternateSelectedDateRangeChange( System.EventArgs e )
         {
-            if( this.cv == null )
+            if( this.afterAlternateSelectedDateRangeChange == null )
                 return;
 
             if ( false == this.EventManager.CanFireEvent(CalendarInfoEventIds.AfterAlternateSelectedDateRangeChange))
@@ -1039,7 +1039,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			try
 			{
-				this.cv(this, e );
+				this.afterAlternateSelectedDateRangeChange(this, e );
 			}
 			finally
 			{

@@ -449,7 +449,7 @@ namespace Infragistics.Win.UltraWinSchedule
             // return if the event manager has the event suppressed, then mark the event as in
             // progress. The decrement sits in a finally block, so a handler that throws still
             // leaves the in-progress count balanced.
-            if (null == this.cx)
+            if (null == this.taskDataInitialized)
                 return;
 
             if (!this.EventManager.CanFireEvent(CalendarInfoEventIds.TaskDataInitialized))
@@ -459,7 +459,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             try
             {
-                this.cx(this, e);
+                this.taskDataInitialized(this, e);
             }
             finally
             {
@@ -497,7 +497,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="e">The event arguments.</param>
         protected internal virtual void OnTaskDataError(TaskDataErrorEventArgs e)
         {
-            if (null == this.cy)
+            if (null == this.taskDataError)
                 return;
 
             if (!this.EventManager.CanFireEvent(CalendarInfoEventIds.TaskDataError))
@@ -507,7 +507,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             try
             {
-                this.cy(this, e);
+                this.taskDataError(this, e);
             }
             finally
             {

@@ -34,11 +34,11 @@ namespace Infragistics.Win.UltraWinSchedule
 			// its own field, so subscribing to one event never affects another. Adding a null
 			// handler leaves the field unchanged. Adding the same handler twice means it is called
 			// twice per raise.
-			add { this.bx += value; }
+			add { this.beforeAppointmentRemoved += value; }
 			// Removal takes off the last matching occurrence only, so a handler added twice needs
 			// two removals. Removing a handler that was never added, or null, leaves the field
 			// unchanged. Once the last handler is removed the field becomes null again.
-			remove { this.bx -= value; }
+			remove { this.beforeAppointmentRemoved -= value; }
 		}
 
 		/// <summary>
@@ -49,8 +49,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// The After event is stored apart from its Before counterpart, so handlers on one
 			// never run for the other.
-			add { this.bz += value; }
-			remove { this.bz -= value; }
+			add { this.afterAppointmentRemoved += value; }
+			remove { this.afterAppointmentRemoved -= value; }
 		}
 
 		/// <summary>
@@ -61,8 +61,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// Before-add and after-add holiday events are distinct fields. A handler on
 			// BeforeHolidayAdded does not see AfterHolidayAdded.
-			add { this.ca += value; }
-			remove { this.ca -= value; }
+			add { this.beforeHolidayAdded += value; }
+			remove { this.beforeHolidayAdded -= value; }
 		}
 
 		/// <summary>
@@ -71,8 +71,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_AfterHolidayAdded")]
 		public event HolidayEventHandler AfterHolidayAdded
 		{
-			add { this.cb += value; }
-			remove { this.cb -= value; }
+			add { this.afterHolidayAdded += value; }
+			remove { this.afterHolidayAdded -= value; }
 		}
 
 		/// <summary>
@@ -81,8 +81,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_BeforeHolidayRemoved")]
 		public event CancelableHolidayEventHandler BeforeHolidayRemoved
 		{
-			add { this.cc += value; }
-			remove { this.cc -= value; }
+			add { this.beforeHolidayRemoved += value; }
+			remove { this.beforeHolidayRemoved -= value; }
 		}
 
 		/// <summary>
@@ -91,8 +91,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_AfterHolidayRemoved")]
 		public event System.EventHandler AfterHolidayRemoved
 		{
-			add { this.cd += value; }
-			remove { this.cd -= value; }
+			add { this.afterHolidayRemoved += value; }
+			remove { this.afterHolidayRemoved -= value; }
 		}
 
 		/// <summary>
@@ -103,8 +103,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// Notes follow the same four-field layout as holidays: before-add, after-add,
 			// before-remove and after-remove each have their own field.
-			add { this.ce += value; }
-			remove { this.ce -= value; }
+			add { this.beforeNoteAdded += value; }
+			remove { this.beforeNoteAdded -= value; }
 		}
 
 		/// <summary>
@@ -113,8 +113,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_AfterNoteAdded")]
 		public event NoteEventHandler AfterNoteAdded
 		{
-			add { this.cf += value; }
-			remove { this.cf -= value; }
+			add { this.afterNoteAdded += value; }
+			remove { this.afterNoteAdded -= value; }
 		}
 
 		/// <summary>
@@ -123,8 +123,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_BeforeNoteRemoved")]
 		public event CancelableNoteEventHandler BeforeNoteRemoved
 		{
-			add { this.cg += value; }
-			remove { this.cg -= value; }
+			add { this.beforeNoteRemoved += value; }
+			remove { this.beforeNoteRemoved -= value; }
 		}
 
 		/// <summary>
@@ -133,8 +133,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_AfterNoteRemoved")]
 		public event System.EventHandler AfterNoteRemoved
 		{
-			add { this.ch += value; }
-			remove { this.ch -= value; }
+			add { this.afterNoteRemoved += value; }
+			remove { this.afterNoteRemoved -= value; }
 		}
 
 		/// <summary>
@@ -146,8 +146,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			// The primary and alternate selection ranges share the
 			// BeforeSelectedDateRangeChangeEventHandler type but use separate fields. A handler
 			// must be attached to each event to hear both ranges.
-			add { this.ci += value; }
-			remove { this.ci -= value; }
+			add { this.beforeSelectedDateRangeChange += value; }
+			remove { this.beforeSelectedDateRangeChange -= value; }
 		}
 
 		/// <summary>
@@ -156,8 +156,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_AfterSelectedDateRangeChange")]
 		public event System.EventHandler AfterSelectedDateRangeChange
 		{
-			add { this.cj += value; }
-			remove { this.cj -= value; }
+			add { this.afterSelectedDateRangeChange += value; }
+			remove { this.afterSelectedDateRangeChange -= value; }
 		}
 
 		/// <summary>
@@ -169,8 +169,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			// Data-initialized and data-error notifications for appointments, owners, notes and
 			// tasks each have their own field. Subscribing to the initialized event alone does not
 			// deliver errors.
-			add { this.ck += value; }
-			remove { this.ck -= value; }
+			add { this.appointmentDataInitialized += value; }
+			remove { this.appointmentDataInitialized -= value; }
 		}
 
 		/// <summary>
@@ -179,8 +179,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_OwnerDataInitialized")]
 		public event OwnerDataInitializedEventHandler OwnerDataInitialized
 		{
-			add { this.cl += value; }
-			remove { this.cl -= value; }
+			add { this.ownerDataInitialized += value; }
+			remove { this.ownerDataInitialized -= value; }
 		}
 
 		/// <summary>
@@ -189,8 +189,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_AppointmentDataError")]
 		public event AppointmentDataErrorEventHandler AppointmentDataError
 		{
-			add { this.cm += value; }
-			remove { this.cm -= value; }
+			add { this.appointmentDataError += value; }
+			remove { this.appointmentDataError -= value; }
 		}
 
 		/// <summary>
@@ -199,8 +199,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_OwnerDataError")]
 		public event OwnerDataErrorEventHandler OwnerDataError
 		{
-			add { this.cn += value; }
-			remove { this.cn -= value; }
+			add { this.ownerDataError += value; }
+			remove { this.ownerDataError -= value; }
 		}
 		
 		/// <summary>
@@ -211,8 +211,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// The before-display and after-close recurrence dialog events are stored separately. A
 			// handler attached to only one of them sees just that side of the dialog.
-			add { this.co += value; }
-			remove { this.co -= value; }
+			add { this.beforeDisplayAppointmentRecurrenceDialog += value; }
+			remove { this.beforeDisplayAppointmentRecurrenceDialog -= value; }
 		}
 
 		/// <summary>
@@ -221,8 +221,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_AfterCloseAppointmentRecurrenceDialog")]
 		public event AppointmentEventHandler AfterCloseAppointmentRecurrenceDialog
 		{
-			add { this.cp += value; }
-			remove { this.cp -= value; }
+			add { this.afterCloseAppointmentRecurrenceDialog += value; }
+			remove { this.afterCloseAppointmentRecurrenceDialog -= value; }
 		}
 
 		/// <summary>
@@ -233,8 +233,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// Before and after recurring-deletion events use different handler types and different
 			// fields.
-			add { this.cq += value; }
-			remove { this.cq -= value; }
+			add { this.beforeRecurringAppointmentDeleted += value; }
+			remove { this.beforeRecurringAppointmentDeleted -= value; }
 		}
 
 		/// <summary>
@@ -243,8 +243,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_AfterRecurringAppointmentDeleted")]
 		public event AfterRecurringAppointmentDeletedEventHandler AfterRecurringAppointmentDeleted
 		{
-			add { this.cr += value; }
-			remove { this.cr -= value; }
+			add { this.afterRecurringAppointmentDeleted += value; }
+			remove { this.afterRecurringAppointmentDeleted -= value; }
 		}
 
 		/// <summary>
@@ -253,8 +253,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_NoteDataInitialized")]
 		public event NoteDataInitializedEventHandler NoteDataInitialized
 		{
-			add { this.cs += value; }
-			remove { this.cs -= value; }
+			add { this.noteDataInitialized += value; }
+			remove { this.noteDataInitialized -= value; }
 		}
 
 		/// <summary>
@@ -263,8 +263,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_NoteDataError")]
 		public event NoteDataErrorEventHandler NoteDataError
 		{
-			add { this.ct += value; }
-			remove { this.ct -= value; }
+			add { this.noteDataError += value; }
+			remove { this.noteDataError -= value; }
 		}
 
 		/// <summary>
@@ -275,8 +275,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// The alternate range mirrors the primary range events declared above, with its own
 			// pair of fields.
-			add { this.cu += value; }
-			remove { this.cu -= value; }
+			add { this.beforeAlternateSelectedDateRangeChange += value; }
+			remove { this.beforeAlternateSelectedDateRangeChange -= value; }
 		}
 
 		/// <summary>
@@ -285,8 +285,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_AfterAlternateSelectedDateRangeChange")]
 		public event System.EventHandler AfterAlternateSelectedDateRangeChange
 		{
-			add { this.cv += value; }
-			remove { this.cv -= value; }
+			add { this.afterAlternateSelectedDateRangeChange += value; }
+			remove { this.afterAlternateSelectedDateRangeChange -= value; }
 		}
 
 		/// <summary>
@@ -296,8 +296,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		public event ValidateAppointmentRecurrenceEventHandler ValidateAppointmentRecurrence
 		{
 			// ValidateAppointmentRecurrence has a single field and no before/after pair.
-			add { this.cw += value; }
-			remove { this.cw -= value; }
+			add { this.validateAppointmentRecurrence += value; }
+			remove { this.validateAppointmentRecurrence -= value; }
 		}
 
 		/// <summary>
@@ -309,8 +309,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			// TaskDataInitialized and TaskDataError use handler types named without the
 			// EventHandler suffix that the other events use. Subscribers must match those delegate
 			// signatures.
-			add { this.cx += value; }
-			remove { this.cx -= value; }
+			add { this.taskDataInitialized += value; }
+			remove { this.taskDataInitialized -= value; }
 		}
 
 		/// <summary>
@@ -319,8 +319,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		[LocalizedDescription("LD_UltraCalendarInfo_E_TaskDataError")]
 		public event TaskDataErrorHandler TaskDataError
 		{
-			add { this.cy += value; }
-			remove { this.cy -= value; }
+			add { this.taskDataError += value; }
+			remove { this.taskDataError -= value; }
 		}
 
 
