@@ -62,19 +62,19 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             // "abc" stays "abc".
             if (direction == Infragistics.Win.ConversionDirection.DisplayToEditor)
             {
-                object obj2 = sourceVal;
+                object value = sourceVal;
                 isValidConversion = true;
-                if (obj2 != null)
+                if (value != null)
                 {
                     try
                     {
-                        obj2 = decimal.Parse(obj2.ToString());
+                        value = decimal.Parse(value.ToString());
                     }
                     catch
                     {
                     }
                 }
-                return obj2;
+                return value;
             }
             return base.GetAutoConvertedDestinationValue(direction, sourceVal, destinationType, out isValidConversion, owner, ownerContext);
         }
