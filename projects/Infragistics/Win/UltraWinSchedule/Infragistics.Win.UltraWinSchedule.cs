@@ -103,13 +103,13 @@ namespace Infragistics.Win.UltraWinSchedule {
             this.internalResolveDayAppearance(componentRole, date, ref appearance, ref requestedPropFlags,
                 selected, active, trailing, alternateMonth, calendarInfo, DefaultableBoolean.Default, owner);
 
-            if (requestedPropFlags == (AppearancePropFlags)0)
+            if (requestedPropFlags == AppearancePropFlags.None)
                 return;
 
             // Combine the non-resolved values with the Default appearance data
             AppearanceData.Merge(ref appearance, ref defaultAppData, ref requestedPropFlags);
 
-            if (requestedPropFlags == (AppearancePropFlags)0)
+            if (requestedPropFlags == AppearancePropFlags.None)
                 return;
 
             // Resolve the remaining appearance props with non-conditional defaults
@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 this.internalResolveDayAppearance(componentRole, date, ref appearance, ref requestedPropFlags,
                     selected, active, trailing, alternateMonth, calendarInfo, hasActivity, owner);
 
-                if (requestedPropFlags == (AppearancePropFlags)0)
+                if (requestedPropFlags == AppearancePropFlags.None)
                     return;
 
                 // Resolve the remaining appearance props with non-conditional defaults
@@ -246,7 +246,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 if (applyDayNodes)
                     ApplicationStylingUtilities.ResolveAppearance(subRole, state, ref appearance, ref requestedPropFlags);
 
-                if (requestedPropFlags == (AppearancePropFlags)0)
+                if (requestedPropFlags == AppearancePropFlags.None)
                     return;
             }
 
@@ -263,7 +263,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 if (applyDayNodes)
                     ApplicationStylingUtilities.ResolveAppearance(subRole, state, ref appearance, ref requestedPropFlags);
 
-                if (requestedPropFlags == (AppearancePropFlags)0)
+                if (requestedPropFlags == AppearancePropFlags.None)
                     return;
             }
 
@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 if (applyDayNodes)
                     ApplicationStylingUtilities.ResolveAppearance(subRole, state, ref appearance, ref requestedPropFlags);
 
-                if (requestedPropFlags == (AppearancePropFlags)0)
+                if (requestedPropFlags == AppearancePropFlags.None)
                     return;
             }
 
@@ -299,7 +299,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     this.TodayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     this.TrailingDayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -354,7 +354,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     day.Appearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -372,7 +372,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     week.DayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -384,7 +384,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     this.WeeksOfYearLook[iWeekNumber].DayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -392,7 +392,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     this.daysOfMonthLook[iDay].Appearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -400,7 +400,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     month.DayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -411,7 +411,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     this.monthsOfYearLook[(YearMonthEnum)iMonth].DayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -432,7 +432,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                     {
                         tempDay.Appearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                        if (requestedPropFlags == (AppearancePropFlags)0)
+                        if (requestedPropFlags == AppearancePropFlags.None)
                             return;
                     }
                 }
@@ -447,7 +447,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     this.daysOfWeekLook[dayOfWeek].Appearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -457,7 +457,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     year.DayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -490,7 +490,7 @@ namespace Infragistics.Win.UltraWinSchedule {
                 {
                     this.AlternateMonthDayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                    if (requestedPropFlags == (AppearancePropFlags)0)
+                    if (requestedPropFlags == AppearancePropFlags.None)
                         return;
                 }
 
@@ -507,7 +507,7 @@ namespace Infragistics.Win.UltraWinSchedule {
             {
                 this.MonthDayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                if (requestedPropFlags == (AppearancePropFlags)0)
+                if (requestedPropFlags == AppearancePropFlags.None)
                     return;
             }
 
@@ -523,7 +523,7 @@ namespace Infragistics.Win.UltraWinSchedule {
             {
                 this.DayAppearance.MergeData(ref appearance, ref requestedPropFlags);
 
-                if (requestedPropFlags == (AppearancePropFlags)0)
+                if (requestedPropFlags == AppearancePropFlags.None)
                     return;
             }
 
@@ -574,7 +574,7 @@ namespace Infragistics.Win.UltraWinSchedule {
             }
             #endregion //ImageHAlign
 
-            if (requestedProps == (AppearancePropFlags)0)
+            if (requestedProps == AppearancePropFlags.None)
                 return;
 
             this.ResolveRemainingDefaults(ref appData, ref requestedProps);
@@ -587,7 +587,7 @@ namespace Infragistics.Win.UltraWinSchedule {
         /// </summary>
         private void ResolveRemainingDefaults(ref AppearanceData appData, ref AppearancePropFlags requestedProps)
         {
-            if (requestedProps == (AppearancePropFlags)0)
+            if (requestedProps == AppearancePropFlags.None)
                 return;
 
             #region ForeColor
@@ -733,7 +733,7 @@ namespace Infragistics.Win.UltraWinSchedule {
         /// </summary>
         private void ResolveRemainingDayAppearance(ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool trailing, bool alternateMonth)
         {
-            if (requestedProps == (AppearancePropFlags)0)
+            if (requestedProps == AppearancePropFlags.None)
                 return;
 
             #region ForeColor

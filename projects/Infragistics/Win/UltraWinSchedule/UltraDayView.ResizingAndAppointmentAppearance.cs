@@ -747,7 +747,7 @@ namespace Infragistics.Win.UltraWinSchedule
             if (useStyleAfter)
                 ApplicationStylingUtilities.ResolveAppearance(role, state, ref appearance, ref requestedProps);
 
-            AppearancePropFlags requiredFlags = (AppearancePropFlags)0;
+            AppearancePropFlags requiredFlags = AppearancePropFlags.None;
 
             Outlook2007ColorSchemeCollection colorSchemes = isOffice2007ViewStyle
                 ? look.Outlook2007ColorSchemes
@@ -961,7 +961,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
         internal void ResolveAllDayEventAppearance(object allDayEvent, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, bool includeEditAppearance)
         {
-            AppearancePropFlags unused = (AppearancePropFlags)0;
+            AppearancePropFlags unused = AppearancePropFlags.None;
             this.ResolveAllDayEventAppearance(allDayEvent, ref appearance, ref requestedProps, true, ref unused);
         }
         #endregion  // ResolveAppointmentAppearance

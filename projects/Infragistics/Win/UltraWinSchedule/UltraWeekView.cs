@@ -2450,7 +2450,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			// Set the default if it hasn't been resolved
 			//
-			AppearancePropFlags tempProps = (AppearancePropFlags)0;
+			AppearancePropFlags tempProps = AppearancePropFlags.None;
 			
 			tempProps = AppearancePropFlags.BackColor;
 

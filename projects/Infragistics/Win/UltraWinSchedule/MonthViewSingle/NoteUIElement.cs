@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 		{
 			UltraMonthViewSingleBase ultraMonthViewSingleBase = (UltraMonthViewSingleBase)this.Control;
 			AppearanceData activityAppearance = new AppearanceData();
-			AppearancePropFlags requestedProps = (AppearancePropFlags)0;
+			AppearancePropFlags requestedProps = AppearancePropFlags.None;
 			// This assignment replaces the zero value set on the line above; all render and cursor
 			// properties are requested.
 			requestedProps = AppearancePropFlags.AllRenderAndCursor;
