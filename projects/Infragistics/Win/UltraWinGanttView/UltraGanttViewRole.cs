@@ -158,7 +158,7 @@ namespace Infragistics.Win.UltraWinGanttView
 				RoleState[] rs = null;
 				// Zero means no supported properties. An enum value that matches no case keeps
 				// this and a null state array.
-				SupportedRoleProperties supportedProps = (SupportedRoleProperties)0;
+				SupportedRoleProperties supportedProps = SupportedRoleProperties.None;
 				switch( enumMember )
 				{
 					case GanttViewApplicationStylingRole.GanttViewControlArea:

@@ -60,21 +60,21 @@ namespace Infragistics.Win.UltraWinSchedule
 							                       RoleState.CurrentDay, RoleState.Today };
 						// Zero means no directly supported properties. Styling for this role comes
 						// through its parent chain and its states.
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleWorkingDay:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleDay );
 						states = new RoleState[] { RoleState.Disabled, RoleState.Selected, RoleState.HotTracked, 
 							                       RoleState.CurrentDay, RoleState.Today };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleNonWorkingDay:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleDay );
 						states = new RoleState[] { RoleState.Disabled, RoleState.Selected, RoleState.HotTracked, 
 							                       RoleState.CurrentDay, RoleState.Today };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					// Trailing days leave out the Today state, and so does
@@ -83,7 +83,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleDayBase );
 						states = new RoleState[] { RoleState.Disabled, RoleState.Selected, RoleState.HotTracked, 
 							                       RoleState.CurrentDay };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					// The current day is a ScheduleDay but leaves out the Today state.
@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleDay );
 						states = new RoleState[] { RoleState.Disabled, RoleState.Selected, RoleState.HotTracked, 
 							                       RoleState.CurrentDay };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 						
 					case ScheduleControlBaseApplicationStylingRole.ScheduleTrailingCurrentDay:
@@ -100,19 +100,19 @@ namespace Infragistics.Win.UltraWinSchedule
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleTrailingDay );
 						states = new RoleState[] { RoleState.Disabled, RoleState.Selected, RoleState.HotTracked, 
 							                       RoleState.CurrentDay };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleWeek:
 						strParentRole = "Base";
 						states = ApplicationStylingUtilities.RoleStateNormal;
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleMonth:
 						strParentRole = "Base";
 						states = ApplicationStylingUtilities.RoleStateNormal;
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleDayHeader:
@@ -134,7 +134,7 @@ namespace Infragistics.Win.UltraWinSchedule
 													RoleState.Selected, 
                                                     RoleState.HotTracked, 
                                                     RoleState.CurrentDay };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleDayOfWeekHeader:
@@ -159,13 +159,13 @@ namespace Infragistics.Win.UltraWinSchedule
 					case ScheduleControlBaseApplicationStylingRole.ScheduleOwner:
 						strParentRole = "Base";
 						states = new RoleState[] { RoleState.Disabled, RoleState.Selected };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleOwnerHeader:
 						strParentRole = "Base";
 						states = new RoleState[] { RoleState.Disabled, RoleState.Selected, RoleState.Pressed };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					// This is the root for the appointment, holiday and note roles. All-day events
@@ -173,31 +173,31 @@ namespace Infragistics.Win.UltraWinSchedule
 					case ScheduleControlBaseApplicationStylingRole.ScheduleActivity:
 						strParentRole = "Base";
 						states = new RoleState[] { RoleState.Disabled, RoleState.HotTracked };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleAppointment:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleActivity );
 						states = new RoleState[] { RoleState.Disabled, RoleState.HotTracked };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleAllDayEvent:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleAppointment );
 						states = new RoleState[] { RoleState.Disabled, RoleState.HotTracked };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleHoliday:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleActivity );
 						states = new RoleState[] { RoleState.Disabled, RoleState.HotTracked };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleNote:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleActivity );
 						states = new RoleState[] { RoleState.Disabled, RoleState.HotTracked };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					// This is also the parent of DayViewAllDayEventAreaScrollButton, so renaming
@@ -205,19 +205,19 @@ namespace Infragistics.Win.UltraWinSchedule
 					case ScheduleControlBaseApplicationStylingRole.ScheduleMoreActivityIndicatorBase:
 						strParentRole = "Base";
 						states = ApplicationStylingUtilities.RoleStateNormal;
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleMoreActivityIndicatorUp:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleMoreActivityIndicatorBase );
 						states = ApplicationStylingUtilities.RoleStateNormal;
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleMoreActivityIndicatorDown:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleMoreActivityIndicatorBase );
 						states = ApplicationStylingUtilities.RoleStateNormal;
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					// Click-to-add roles take their parent from the activity they would create, so
@@ -225,13 +225,13 @@ namespace Infragistics.Win.UltraWinSchedule
 					case ScheduleControlBaseApplicationStylingRole.ScheduleClickToAddAppointment:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleAppointment );
                         states = ApplicationStylingUtilities.RoleStateNormal;
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					case ScheduleControlBaseApplicationStylingRole.ScheduleClickToAddAllDayEvent:
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleAllDayEvent );
                         states = ApplicationStylingUtilities.RoleStateNormal;
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 
 					// MemberCount is a count marker, not a styled element, so it gets no role
@@ -345,7 +345,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// more-activity indicators therefore also styles this scroll button.
 						strParentRole = WinScheduleRoleInfo.ToName( ScheduleControlBaseApplicationStylingRole.ScheduleMoreActivityIndicatorBase );
 						states = new RoleState[] { RoleState.Disabled, RoleState.Pressed };
-						supportedProperties = (SupportedRoleProperties)0;
+						supportedProperties = SupportedRoleProperties.None;
 						break;
 				}
 
