@@ -34,21 +34,21 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 
             // Ctrl, Alt and Shift are all disallowed, so only the bare Add key expands a task; the
             // mapping is skipped while a cell is in edit mode.
-            this.Add(new GanttViewGridKeyActionMapping(Keys.Add, GanttViewGridAction.ExpandTask, (long)UltraGridState.InEdit, 5368709120L, (SpecialKeys)(SpecialKeys.Ctrl | SpecialKeys.Alt | SpecialKeys.Shift), SpecialKeys.None));
+            this.Add(new GanttViewGridKeyActionMapping(Keys.Add, GanttViewGridAction.ExpandTask, (long)UltraGridState.InEdit, 5368709120L, SpecialKeys.Ctrl | SpecialKeys.Alt | SpecialKeys.Shift, SpecialKeys.None));
 
             // Same rules as the expand mapping: bare Subtract key, never while a cell is in edit
             // mode.
-            this.Add(new GanttViewGridKeyActionMapping(Keys.Subtract, GanttViewGridAction.CollapseTask, (long)UltraGridState.InEdit, 3221225472L, (SpecialKeys)(SpecialKeys.Ctrl | SpecialKeys.Alt | SpecialKeys.Shift), SpecialKeys.None));
+            this.Add(new GanttViewGridKeyActionMapping(Keys.Subtract, GanttViewGridAction.CollapseTask, (long)UltraGridState.InEdit, 3221225472L, SpecialKeys.Ctrl | SpecialKeys.Alt | SpecialKeys.Shift, SpecialKeys.None));
 
             // Return commits the row only while a cell is in edit mode and no modifier is held,
             // since InEdit is the required state here rather than the disallowed one.
-            this.Add(new GridKeyActionMapping(Keys.Return, UltraGridAction.CommitRow, (UltraGridState)0, UltraGridState.InEdit, (SpecialKeys)(SpecialKeys.Ctrl | SpecialKeys.Alt | SpecialKeys.Shift), SpecialKeys.None));
+            this.Add(new GridKeyActionMapping(Keys.Return, UltraGridAction.CommitRow, (UltraGridState)0, UltraGridState.InEdit, SpecialKeys.Ctrl | SpecialKeys.Alt | SpecialKeys.Shift, SpecialKeys.None));
 
             // Show Default Context Menu
-            this.Add(new GanttViewGridKeyActionMapping(Keys.F10, GanttViewGridAction.ShowDefaultContextMenu, (long)UltraGridState.InEdit, 25769803776L, (SpecialKeys)(SpecialKeys.Ctrl | SpecialKeys.Alt), SpecialKeys.Shift));
+            this.Add(new GanttViewGridKeyActionMapping(Keys.F10, GanttViewGridAction.ShowDefaultContextMenu, (long)UltraGridState.InEdit, 25769803776L, SpecialKeys.Ctrl | SpecialKeys.Alt, SpecialKeys.Shift));
 
             // Show Default Context Menu
-            this.Add(new GanttViewGridKeyActionMapping(Keys.Apps, GanttViewGridAction.ShowDefaultContextMenu, (long)UltraGridState.InEdit, 25769803776L, (SpecialKeys)(SpecialKeys.Ctrl | SpecialKeys.Alt | SpecialKeys.Shift), SpecialKeys.None));
+            this.Add(new GanttViewGridKeyActionMapping(Keys.Apps, GanttViewGridAction.ShowDefaultContextMenu, (long)UltraGridState.InEdit, 25769803776L, SpecialKeys.Ctrl | SpecialKeys.Alt | SpecialKeys.Shift, SpecialKeys.None));
         }
 
         #endregion //Base class overrides
