@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				RoleState[] states = null;
 				// This default only reaches enum values that have no case below. Every listed case
 				// overrides it.
-				SupportedRoleProperties supportedProperties = (SupportedRoleProperties)(SupportedRoleProperties.Appearance | SupportedRoleProperties.FontData);
+				SupportedRoleProperties supportedProperties = SupportedRoleProperties.Appearance | SupportedRoleProperties.FontData;
 
 				switch ( key )
 				{

@@ -172,7 +172,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
             Rectangle rc = this.RectInsideBorders; 
 						
 			AppearanceData appearance = new AppearanceData();
-			AppearancePropFlags requestedProps = (AppearancePropFlags)(AppearancePropFlags.Image | 
+			AppearancePropFlags requestedProps = (AppearancePropFlags.Image | 
 				AppearancePropFlags.FontData | AppearancePropFlags.ImageHAlign | 
 				AppearancePropFlags.ImageVAlign | AppearancePropFlags.TextHAlign |		
 				AppearancePropFlags.TextVAlign );			
