@@ -957,8 +957,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView.Section508 {
         
         internal AccessibleObject GetNavigationTarget(UIElement element, AccessibleNavigation direction, NavigationTargetType targetType) {
             UIElement navigationTarget = null;
-            NavigationTargetType type = targetType;
-            switch (type) {
+            switch (targetType) {
                 case NavigationTargetType.Interval:
                     navigationTarget = this.Intervals.GetNavigationTarget(element, direction);
                     break;
