@@ -1,5 +1,5 @@
 // Members the timeline files (UltraWinSchedule's UltraTimelineView, TimelineView/, Timeline/ and the GanttView settings) call on
-// stand-in types other shares declare, grouped by type.
+// stand-in types other files declare, grouped by type.
 
 using System;
 using System.Drawing;
