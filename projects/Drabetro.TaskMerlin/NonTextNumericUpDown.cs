@@ -82,9 +82,9 @@ namespace Drabetro.TaskMerlin
 
             private void ValidateValue(bool commit)
             {
-                decimal details=currentValue;
-                decimal total=0;
-                bool flag=true; 
+                decimal previousValue=currentValue;
+                decimal parsedValue=0;
+                bool isValid=true; 
                 if (commit)
                 {
                     base.ValidateEditText();
@@ -95,24 +95,24 @@ namespace Drabetro.TaskMerlin
                 {
                     // Parsed with the current culture. Bad, empty or out-of-range text, such as
                     // "12" with Maximum 10, leaves currentValue unchanged and raises nothing.
-                    total=decimal.Parse(base.Text);
-                    if (total<Minimum)
+                    parsedValue=decimal.Parse(base.Text);
+                    if (parsedValue<Minimum)
                     {
-                        flag=false;
+                        isValid=false;
                     }
-                    else if (total > Maximum)
+                    else if (parsedValue > Maximum)
                     {
-                        flag=false;
+                        isValid=false;
                     }
                 }
                 catch
                 {
-                      flag=false;
+                      isValid=false;
                 }
-                if (flag)
+                if (isValid)
                 {
-                    currentValue=total;
-                    if (currentValue!=details)
+                    currentValue=parsedValue;
+                    if (currentValue!=previousValue)
                     {
                        RaiseValueChanged(EventArgs.Empty);
                     }
