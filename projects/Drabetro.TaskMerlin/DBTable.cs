@@ -618,8 +618,8 @@ namespace Drabetro.TaskMerlin
 		{
 			row.SetOperation(DBRowOperation.Test);
 			// A true result means the row was found in the database. False marks it Defunct.
-			bool defunct = row.LoadFreshRow();
-			if( defunct )
+			bool found = row.LoadFreshRow();
+			if( found )
 			{
 				if( row.HasMatchingDateStamp )
 					row.SetState(DBRowState.Fresh);
@@ -663,8 +663,8 @@ namespace Drabetro.TaskMerlin
 					row.SetState(DBRowState.Defunct);
 					return;
 				}
-				bool defunct = row.LoadFreshRow();
-				if (!defunct)
+				bool found = row.LoadFreshRow();
+				if (!found)
 					row.SetState(DBRowState.Defunct);
 				else
 				{
