@@ -182,7 +182,7 @@ namespace Drabetro.TaskMerlin.Cpts
 				if(result.Length > 0) result += ",";
 				// An entry that is not a number is passed to GetSafeInt32, so it must give back a
 				// usable int.
-				int num = Utils.Object.GetSafeInt32(item);
+				int id = Utils.Object.GetSafeInt32(item);
 				string name = string.Empty;
 				string display = string.Empty;
 				switch(field.EditType) {
@@ -190,8 +190,8 @@ namespace Drabetro.TaskMerlin.Cpts
 					case CellEditType.Status_ComboBox:
 					case CellEditType.Priority_ComboBox:
 					case CellEditType.Impact_ComboBox:
-						name = database.Tables.Attribute.FindName(num);
-						display = Display.GetDisplay(num, name, field.DisplayStyle);
+						name = database.Tables.Attribute.FindName(id);
+						display = Display.GetDisplay(id, name, field.DisplayStyle);
 						break;
 					case CellEditType.Actor_ComboBox:
 						// The user-ID token, in any case, is shown as a label rather than being
@@ -200,12 +200,12 @@ namespace Drabetro.TaskMerlin.Cpts
 							name = "(Login User ID)";
 							display = name;
 						} else {
-							name = database.Tables.Actor.FindShortName(num);
-							display = Display.GetDisplay(num, name, field.DisplayStyle);
+							name = database.Tables.Actor.FindShortName(id);
+							display = Display.GetDisplay(id, name, field.DisplayStyle);
 						}
 						break;
 					default:
-						display = Display.GetDisplay(num, name, field.DisplayStyle);
+						display = Display.GetDisplay(id, name, field.DisplayStyle);
 						break;
 				}
 				result += display;
