@@ -21,11 +21,11 @@ namespace Drabetro.TaskMerlin.Utils
 			RichTextBox rtx = new RichTextBox();
 			
 			rtx.Rtf = rtf;
-			string s1 = rtx.Text;
+			string text = rtx.Text;
 			
 			rtx.Dispose();
 			
-			return s1;
+			return text;
 		}
 		
 		// Convert a plain-text string to RTF
@@ -34,11 +34,11 @@ namespace Drabetro.TaskMerlin.Utils
 			RichTextBox rtx = new RichTextBox();
 			
 			rtx.Text = text;
-			string s1 = rtx.Rtf;
+			string rtf = rtx.Rtf;
 			
 			rtx.Dispose();
 			
-			return s1;
+			return rtf;
 		}
 
         public static void LoadRtf(RichTextBox rtxt, string text)
