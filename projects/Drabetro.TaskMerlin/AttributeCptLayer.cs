@@ -114,9 +114,7 @@ namespace Drabetro.TaskMerlin
             if (cpt.Persistent == false)
                 return false;
 
-            bool system = cpt.DBRow.Flags_System;
-            bool nonSystem = !system;
-            return nonSystem;
+            return !cpt.DBRow.Flags_System;
 
         }
 

@@ -453,9 +453,7 @@ namespace Drabetro.TaskMerlin {
 
         #region ChildList, parent
         internal bool CanAttachChild(Cpt childCpt) {
-            bool can = true;
-
-            return can;
+            return true;
         }
         /// <summary>
         /// CanAttachChild always returns true, so this append never rejects a child.

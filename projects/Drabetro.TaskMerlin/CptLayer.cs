@@ -239,8 +239,7 @@ namespace Drabetro.TaskMerlin
         /// </summary>
         internal bool ContainsCpt(Cpt cpt)
         {
-            bool f = Root.HasDescendent(cpt);
-            return f;
+            return Root.HasDescendent(cpt);
         }
 
         /// <summary>

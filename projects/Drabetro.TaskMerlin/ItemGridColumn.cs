@@ -271,8 +271,7 @@ namespace Drabetro.TaskMerlin
 		{
 			get
 			{
-				bool has = DataGridTableStyle.DataGrid.ContainsFocus;
-				return has;
+				return DataGridTableStyle.DataGrid.ContainsFocus;
 			}
 		}
 

@@ -34,8 +34,7 @@ namespace Drabetro.TaskMerlin.Utils
 
 		static public string JoinIDAndName(int id, string Name)
 		{
-			string s = "[" + id.ToString() + "] " + Name;
-			return s;
+			return "[" + id.ToString() + "] " + Name;
 		}
 
 		/// <summary>

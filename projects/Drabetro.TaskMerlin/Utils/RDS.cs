@@ -45,8 +45,7 @@ namespace Drabetro.TaskMerlin.Utils
 		}
 		static public string GetServerAndPath(string server, string path)
 		{
-			string s = server + path;
-			return s;
+			return server + path;
 		}
 	}
 }
