@@ -223,7 +223,7 @@ public abstract class DGV_ItemCell : ControlCell, IDisposable
         cpt.DBRow.BeginEdit();
         // The editor is recorded as the login cpt of the layers that own the saved cpt, not of
         // this cell's layers.
-        cpt.DBRow.ModifiedByID = (int)((DBCptLayer)cpt.Layer).DBLayers.LoginCpt.ID;
+        cpt.DBRow.ModifiedByID = ((DBCptLayer)cpt.Layer).DBLayers.LoginCpt.ID;
         cpt.DBRow.DateModified = DateTime.Now;
         API.Item.Modify(cpt, false);
     }

@@ -85,7 +85,7 @@ namespace Drabetro.TaskMerlin
 		{
 			get
 			{
-				return (AttributeCpt) AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultContextType, "");
+				return AttributeCptHelper.DefaultCpt(this, LoginActor.Settings.DefaultContextType, "");
 			}
 			set
 			{

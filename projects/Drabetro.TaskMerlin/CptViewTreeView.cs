@@ -1140,7 +1140,7 @@ namespace Drabetro.TaskMerlin
         /// </summary>
         public new DBCpt Cpt(TreeNode node)
         {
-            return (DBCpt)base.Cpt(node);
+            return base.Cpt(node);
         }
 
         public DBCptViewTreeView()

@@ -125,7 +125,7 @@ namespace Drabetro.TaskMerlin
                         {
                             // nextRealStart is the name at position count in the sorted list. It
                             // is used to shorten the end label of the cluster being closed.
-                            nextRealStart = list[(int)count].Name;
+                            nextRealStart = list[count].Name;
                         }
                         tree = AddToAlphabeticTree(tree, clusterIds, clusterStart, lastStart, start, nextRealStart, count, total);
                         clusterIds = string.Empty;
@@ -564,7 +564,7 @@ namespace Drabetro.TaskMerlin
         {
             DBCptRowException dbEx = (DBCptRowException)ex;
 
-            DBCpt cpt = (DBCpt)dbEx.Cpt;
+            DBCpt cpt = dbEx.Cpt;
             // A row already OK needs no recovery, so the same node comes back.
             if (cpt.DBRow.OK)
             {

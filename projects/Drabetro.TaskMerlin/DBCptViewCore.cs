@@ -299,7 +299,7 @@ namespace Drabetro.TaskMerlin
                 List<int> newList = new List<int>();
                 foreach (Cpt cpt in (List<Cpt>)value)
                 {
-                    newList.Add((int)cpt.ID);
+                    newList.Add(cpt.ID);
                 }
 
                 DataGrid.SelectedIDs = newList;
@@ -321,7 +321,7 @@ namespace Drabetro.TaskMerlin
 
                 // A Cpt that has no row in the grid leaves the selection unchanged. The grid is
                 // refreshed either way.
-                index = DataGrid.FindRowIndex((int)cpt.ID);
+                index = DataGrid.FindRowIndex(cpt.ID);
 
                 if (index != -1)
                 {

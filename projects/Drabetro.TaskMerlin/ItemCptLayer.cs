@@ -707,7 +707,7 @@ namespace Drabetro.TaskMerlin
       }
 
       foreach (DataRowView rowView in view) {
-        DataRow row = (DataRow) rowView.Row;
+        DataRow row = rowView.Row;
         ItemCpt cpt = (ItemCpt) row[DBTable.Columns.CptColumn];
         AttachToParent(cpt);
 

@@ -208,7 +208,7 @@ namespace Drabetro.TaskMerlin
 				ActorCpt.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.View.Query != string.Empty)
 			{ return; }
 			ActorCpt.Settings.ShowItemsInFolderView = show;
-			((DBCptLayer)Layer).DBLayers.Rebind((BindLevel)BindLevel.ViewData, form);
+			((DBCptLayer)Layer).DBLayers.Rebind(BindLevel.ViewData, form);
 		}
 		public bool IsShowingAllItems
 		{

@@ -837,7 +837,7 @@ namespace Drabetro.TaskMerlin
 
 		public void SetSelectionLink(bool link)
 		{
-			SetSelectionLink(CFE_LINK, (uint)(link? CFE_LINK: 0));
+			SetSelectionLink(CFE_LINK, link? CFE_LINK: 0);
 		}
 
 		/*
@@ -984,7 +984,7 @@ namespace Drabetro.TaskMerlin
 				cf.FaceName = new char[32];
 				// Allow length of 0-31:
 				face.CopyTo(0, cf.FaceName, 0, System.Math.Min(31, face.Length));
-				cf.Mask = (uint)CFM_FACE;
+				cf.Mask = CFM_FACE;
 				
 				// Set selection format to new font:
 				IntPtr wpar = new IntPtr(1);
@@ -1021,22 +1021,22 @@ namespace Drabetro.TaskMerlin
 
 		public bool SetSelectionBold(bool bold)
 		{
-			return SetSelectionLink(CFE_BOLD, (uint)(bold? CFE_BOLD: 0));// Set them anyway.
+			return SetSelectionLink(CFE_BOLD, bold? CFE_BOLD: 0);// Set them anyway.
 		}
 
 		public bool SetSelectionItalic(bool italic)
 		{
-			return SetSelectionLink(CFE_ITALIC, (uint)(italic? CFE_ITALIC: 0));// Set them anyway.
+			return SetSelectionLink(CFE_ITALIC, italic? CFE_ITALIC: 0);// Set them anyway.
 		}
 
 		public bool SetSelectionUnderlined(bool underlined)
 		{
-			return SetSelectionLink(CFE_UNDERLINE, (uint)(underlined? CFE_UNDERLINE: 0));// Set them anyway.
+			return SetSelectionLink(CFE_UNDERLINE, underlined? CFE_UNDERLINE: 0);// Set them anyway.
 		}
 
 		public bool SetSelectionStrikeout(bool strikeout)
 		{
-			return SetSelectionLink(CFE_STRIKEOUT, (uint)(strikeout? CFE_STRIKEOUT: 0));// Set them anyway.
+			return SetSelectionLink(CFE_STRIKEOUT, strikeout? CFE_STRIKEOUT: 0);// Set them anyway.
 		}
 
 		public int LineToCharacterIndex(int line)

@@ -654,7 +654,7 @@ namespace Drabetro.TaskMerlin.Cpts
                 }
                 // The layer is assumed to return DBCpt instances. Other Cpt types would make this
                 // cast throw.
-                DBCpt cpt = (DBCpt)layer.FindCptByID(id);
+                DBCpt cpt = layer.FindCptByID(id);
                 if (cpt != null)
                 {
                     string desc = Display.GetDisplay(cpt.ID, cpt.Name, displayStyle);
@@ -1222,7 +1222,7 @@ namespace Drabetro.TaskMerlin.Cpts
                 if (cbMenu.SelectedItem != null)
                 {
                     // A cast failure is swallowed and treated as no selection.
-                    cpt = (Cpt)((ImageMenuItem)cbMenu.SelectedItem).Tag;
+                    cpt = (Cpt)cbMenu.SelectedItem.Tag;
                 }
             }
             catch

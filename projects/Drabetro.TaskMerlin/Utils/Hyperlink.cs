@@ -141,7 +141,7 @@ namespace Drabetro.TaskMerlin.Utils
     {
       get
       {
-        string path = (string)Registry.Read(Microsoft.Win32.Registry.ClassesRoot,"http\\shell\\open\\command", "");
+        string path = Registry.Read(Microsoft.Win32.Registry.ClassesRoot,"http\\shell\\open\\command", "");
         // Lowercasing and removing quotes make the ".exe" search below case-insensitive.
         path = path.ToLower().Replace("\"", "");
         // Trailing arguments are cut off after the last ".exe", e.g. "c:\b\browser.exe -url %1"

@@ -101,7 +101,7 @@ namespace Drabetro.TaskMerlin.Utils
             }
             compressionStream.Finish();
             compressionStream.Flush();
-            while (outStream.Length % 2 != 0) outStream.WriteByte((byte)0);
+            while (outStream.Length % 2 != 0) outStream.WriteByte(0);
             outStream.Seek (0,System.IO.SeekOrigin.Begin);
             return outStream;
         }

@@ -743,7 +743,7 @@ namespace Drabetro.Dalvidex
 		{
 			// Resize the pane to our Size and Location
 			if (ScaleFactor.Width != 1f && ScaleFactor.Height != 1f)
-				p.Scale((System.Drawing.SizeF) ScaleFactor);
+				p.Scale(ScaleFactor);
 			Point newLocation = pnlPlacement.Location;
 			newLocation.Y += (paneTitleLabel.Bottom+1);
 			Size newSize = new Size(0,0);

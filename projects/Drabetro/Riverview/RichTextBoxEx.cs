@@ -2289,7 +2289,7 @@ namespace Drabetro.Riverview
 				// and then cleanup
 	 IntPtr lparam = Marshal.AllocCoTaskMem(Marshal.SizeOf(fr));
 	 Marshal.StructureToPtr(fr, lparam, false);
-	 int result = ((IntPtr) SendMessage(Handle, EM_FORMATRANGE, new IntPtr(iWhatsRender), lparam)).ToInt32();
+	 int result = SendMessage(Handle, EM_FORMATRANGE, new IntPtr(iWhatsRender), lparam).ToInt32();
 	 Marshal.FreeCoTaskMem(lparam);
 
 				// Release the device context handle obtained by a previous call
@@ -2332,7 +2332,7 @@ namespace Drabetro.Riverview
 	    IntPtr wParam = new IntPtr(SCF_SELECTION);
 	    IntPtr lParam = Marshal.AllocCoTaskMem(Marshal.SizeOf(format));
 	    Marshal.StructureToPtr(format, lParam, false);
-	    int res = ((IntPtr) SendMessage(this.Handle, EM_SETCHARFORMAT, wParam, lParam)).ToInt32();
+	    int res = SendMessage(this.Handle, EM_SETCHARFORMAT, wParam, lParam).ToInt32();
 	    Marshal.FreeCoTaskMem(lParam);
 	    return res == 0;
 	 } 
@@ -2353,7 +2353,7 @@ namespace Drabetro.Riverview
 	 IntPtr wParam = new IntPtr(SCF_SELECTION);
 	 IntPtr lParam = Marshal.AllocCoTaskMem(Marshal.SizeOf(format));
 	 Marshal.StructureToPtr(format, lParam, false);
-	 int res = ((IntPtr) SendMessage(this.Handle, EM_SETCHARFORMAT, wParam, lParam)).ToInt32();
+	 int res = SendMessage(this.Handle, EM_SETCHARFORMAT, wParam, lParam).ToInt32();
 	 Marshal.FreeCoTaskMem(lParam);
 	 return res == 0;
       }
@@ -2400,7 +2400,7 @@ namespace Drabetro.Riverview
 	    tempRtb.Dispose();
 	 }
 	 else
-	    returnValue = ((IntPtr) SendMessage(this.Handle, EM_LINEINDEX, (IntPtr) line, IntPtr.Zero)).ToInt32();
+	    returnValue = SendMessage(this.Handle, EM_LINEINDEX, (IntPtr) line, IntPtr.Zero).ToInt32();
 
 	 return returnValue;
       }
@@ -2420,7 +2420,7 @@ namespace Drabetro.Riverview
 	    tempRtb.Dispose();
 	 }
 	 else
-	    returnValue = ((IntPtr) SendMessage(this.Handle, EM_LINEFROMCHAR, (IntPtr) charIndex, IntPtr.Zero)).ToInt32();
+	    returnValue = SendMessage(this.Handle, EM_LINEFROMCHAR, (IntPtr) charIndex, IntPtr.Zero).ToInt32();
 
 	 return returnValue;
       }

@@ -1202,7 +1202,7 @@ namespace Drabetro.Riverview {
 			int[] NewColorArray = new int[ColorArray.Length];
 			for (int i = 0; i < ColorArray.Length; i++) {
 				try {
-					NewColorArray[i] = (int) int.Parse(ColorArray[i]);
+					NewColorArray[i] = int.Parse(ColorArray[i]);
 				}
 				catch {}
 			}

@@ -62,8 +62,8 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 				return null;
 
 			Drabetro.TaskMerlin.DBRepeatSettings _repeat = cpt.DBRow.Data.Item.Repeat;
-			System.DateTime startDate = (System.DateTime)cpt.DBRow.DateStart.Value;
-			System.DateTime endDate = (System.DateTime)cpt.DBRow.DateEnd.Value;
+			System.DateTime startDate = cpt.DBRow.DateStart.Value;
+			System.DateTime endDate = cpt.DBRow.DateEnd.Value;
 
 			if ( !_repeat.IsRepeating ) return null;
 
