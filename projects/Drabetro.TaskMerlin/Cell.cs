@@ -67,7 +67,7 @@ public abstract class DGV_ItemCell : ControlCell, IDisposable
         View = view;
         FieldCpt = fieldCpt;
         // The field's layer must be a DBCptLayer, or this cast throws when the cell is built.
-        DBLayers = ((DBCptLayer)FieldCpt.Layer).DBLayers;
+        DBLayers = FieldCpt.Layer.DBLayers;
 
         // The handlers are attached in the constructor, so every cell created must be disposed to
         // detach them; otherwise the view and layers keep calling it.
@@ -223,7 +223,7 @@ public abstract class DGV_ItemCell : ControlCell, IDisposable
         cpt.DBRow.BeginEdit();
         // The editor is recorded as the login cpt of the layers that own the saved cpt, not of
         // this cell's layers.
-        cpt.DBRow.ModifiedByID = ((DBCptLayer)cpt.Layer).DBLayers.LoginCpt.ID;
+        cpt.DBRow.ModifiedByID = cpt.Layer.DBLayers.LoginCpt.ID;
         cpt.DBRow.DateModified = DateTime.Now;
         API.Item.Modify(cpt, false);
     }

@@ -62,7 +62,7 @@ namespace Drabetro.TaskMerlin
                 }
                 else if (!EditingControl.Checked)
                 {
-                    ((CptLayer)CurrentCpt.Layer).StatusMessage((Cpt)CurrentCpt, "Folder column will remain checked because it contains child items", IMG.MessageType.Warning);
+                    CurrentCpt.Layer.StatusMessage((Cpt)CurrentCpt, "Folder column will remain checked because it contains child items", IMG.MessageType.Warning);
                 }
             }
             else

@@ -15,8 +15,8 @@ public abstract class DataGridColumnEx : DataGridTextBoxColumn
     internal DataGridColumnEx(ItemFieldCpt fieldCpt) : base()
     {
         // The field's layer must be a DBCptLayer, or this cast throws in the constructor.
-        Database = ((DBCptLayer)fieldCpt.Layer).DBLayers.Database;
-        DBLayers = ((DBCptLayer)fieldCpt.Layer).DBLayers;
+        Database = fieldCpt.Layer.DBLayers.Database;
+        DBLayers = fieldCpt.Layer.DBLayers;
         FieldCpt = fieldCpt;
     }
 

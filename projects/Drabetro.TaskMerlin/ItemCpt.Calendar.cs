@@ -15,7 +15,7 @@ namespace Drabetro.TaskMerlin
 		public ItemCptCalendarInplace Inline;
 		private ToolTip m_ToolTip;
 		private System.Windows.Forms.Calendar.Calendar.DateFlag mo_DateFlag;
-		private ActorCpt ActorCpt { get { return ((DBCptLayer)Layer).DBLayers.LoginCpt; } }
+		private ActorCpt ActorCpt { get { return Layer.DBLayers.LoginCpt; } }
 		public Color DefaultForeColor = System.Drawing.Color.Black;
 		public Color DefaultBackColor = System.Drawing.Color.White;
 		//-------------------------------------------------
@@ -26,7 +26,7 @@ namespace Drabetro.TaskMerlin
 		//-------------------------------------------------
 		public override void Initialize(ItemCptLayer layer)
 		{
-			DBLayers = ((DBCptLayer)layer).DBLayers;
+			DBLayers = layer.DBLayers;
 			//-------------
 			m_ToolTip = new ToolTip();
 			m_ToolTip.InitialDelay = 500;
@@ -104,13 +104,13 @@ namespace Drabetro.TaskMerlin
 			// Every handler added here is removed in OnDetachLayer; keep the two lists identical.
 			Calendar.ItemDatesChanged += new System.Windows.Forms.Calendar.Calendar.CalendarItemEventHandler(Calendar_ItemDatesChanged);
 			Calendar.ItemMouseHover += new System.Windows.Forms.Calendar.Calendar.CalendarItemEventHandler(Calendar_ItemMouseHover);
-			((DBCptLayer)Layer).DBLayers.Attributes.ItemType.CptRowModified += new CptEventHandler(TaskTypeCptItem_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Attributes.StatusType.CptRowModified += new CptEventHandler(StatusType_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Attributes.Context.CptRowModified += new CptEventHandler(Context_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Attributes.Priority.CptRowModified += new CptEventHandler(Priority_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Attributes.Impact.CptRowModified += new CptEventHandler(Impact_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Actor.CptRowModified += new CptEventHandler(Actor_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.UserResumed += new ActorCptEventHandler(DBItemLayer_UserResumed);
+			Layer.DBLayers.Attributes.ItemType.CptRowModified += new CptEventHandler(TaskTypeCptItem_CptRowModified);
+			Layer.DBLayers.Attributes.StatusType.CptRowModified += new CptEventHandler(StatusType_CptRowModified);
+			Layer.DBLayers.Attributes.Context.CptRowModified += new CptEventHandler(Context_CptRowModified);
+			Layer.DBLayers.Attributes.Priority.CptRowModified += new CptEventHandler(Priority_CptRowModified);
+			Layer.DBLayers.Attributes.Impact.CptRowModified += new CptEventHandler(Impact_CptRowModified);
+			Layer.DBLayers.Actor.CptRowModified += new CptEventHandler(Actor_CptRowModified);
+			Layer.DBLayers.UserResumed += new ActorCptEventHandler(DBItemLayer_UserResumed);
 		}//OnAttachLayer
 		//------------------------------------------------------------------------
 		protected override void OnDetachLayer()
@@ -121,13 +121,13 @@ namespace Drabetro.TaskMerlin
 			Layer.CptRowModified -= new CptEventHandler(Layer_CptRowModified);
 			Calendar.ItemDatesChanged -= new System.Windows.Forms.Calendar.Calendar.CalendarItemEventHandler(Calendar_ItemDatesChanged);
 			Calendar.ItemMouseHover -= new System.Windows.Forms.Calendar.Calendar.CalendarItemEventHandler(Calendar_ItemMouseHover);
-			((DBCptLayer)Layer).DBLayers.Attributes.ItemType.CptRowModified -= new CptEventHandler(TaskTypeCptItem_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Attributes.StatusType.CptRowModified -= new CptEventHandler(StatusType_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Attributes.Context.CptRowModified -= new CptEventHandler(Context_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Attributes.Priority.CptRowModified -= new CptEventHandler(Priority_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Attributes.Impact.CptRowModified -= new CptEventHandler(Impact_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.Actor.CptRowModified -= new CptEventHandler(Actor_CptRowModified);
-			((DBCptLayer)Layer).DBLayers.UserResumed -= new ActorCptEventHandler(DBItemLayer_UserResumed);
+			Layer.DBLayers.Attributes.ItemType.CptRowModified -= new CptEventHandler(TaskTypeCptItem_CptRowModified);
+			Layer.DBLayers.Attributes.StatusType.CptRowModified -= new CptEventHandler(StatusType_CptRowModified);
+			Layer.DBLayers.Attributes.Context.CptRowModified -= new CptEventHandler(Context_CptRowModified);
+			Layer.DBLayers.Attributes.Priority.CptRowModified -= new CptEventHandler(Priority_CptRowModified);
+			Layer.DBLayers.Attributes.Impact.CptRowModified -= new CptEventHandler(Impact_CptRowModified);
+			Layer.DBLayers.Actor.CptRowModified -= new CptEventHandler(Actor_CptRowModified);
+			Layer.DBLayers.UserResumed -= new ActorCptEventHandler(DBItemLayer_UserResumed);
 		}//OnDetachLayer
 		//-----------------------------
 		private void DBItemLayer_UserResumed(object sender, ActorCpt cpt)

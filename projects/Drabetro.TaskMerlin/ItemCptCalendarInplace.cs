@@ -11,7 +11,7 @@ namespace Drabetro.TaskMerlin
 	{
 
 		ItemCptCalendar CptCalendar;
-		private DBCptLayers DBLayers { get { return ((DBCptLayer)CptCalendar.Layer).DBLayers; } }
+		private DBCptLayers DBLayers { get { return CptCalendar.Layer.DBLayers; } }
 		System.Windows.Forms.Calendar.Calendar Calendar { get { return CptCalendar.Calendar; } }
 
 		internal ItemCptCalendarInplace(ItemCptCalendar cptCalendar)

@@ -283,7 +283,7 @@ namespace Drabetro.TaskMerlin
 			// save the item to the database
 			cpt.DBRow.BeginEdit();
 
-			cpt.DBRow.ModifiedByID = ((TM.DBCptLayer)Layer).DBLayers.LoginCpt.ID;
+			cpt.DBRow.ModifiedByID = Layer.DBLayers.LoginCpt.ID;
 			cpt.DBRow.DateModified = System.DateTime.Now;
 
 			TM.API.Item.Modify(cpt);

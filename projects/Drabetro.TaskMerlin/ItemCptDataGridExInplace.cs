@@ -10,7 +10,7 @@ namespace Drabetro.TaskMerlin
 		private ItemCptDataGridEx cptGrid;
 		private DBCptLayers DBLayers
 		{
-			get {return ((DBCptLayer)cptGrid.Layer).DBLayers;}
+			get {return cptGrid.Layer.DBLayers;}
 		}
 		private DBCptViewManager ViewManager {get {return DBLayers.ViewManager;}}
 		private DataGridEx DataGrid

@@ -49,13 +49,13 @@ namespace Drabetro.TaskMerlin
 			#region Setup
 		private void LoadEventHandlers()
 		{
-			((CptLayer)DBLayers.Item).CptRowModified += new CptEventHandler(this.Item_CptRowModified);
-			((CptLayer)DBLayers.Filter).CptRowModified += new CptEventHandler(this.Filter_CptRowModified);
+			DBLayers.Item.CptRowModified += new CptEventHandler(this.Item_CptRowModified);
+			DBLayers.Filter.CptRowModified += new CptEventHandler(this.Filter_CptRowModified);
 		}
 		private void UnloadEventHandlers()
 		{
-			((CptLayer)DBLayers.Item).CptRowModified -= new CptEventHandler(this.Item_CptRowModified);
-			((CptLayer)DBLayers.Filter).CptRowModified -= new CptEventHandler(this.Filter_CptRowModified);
+			DBLayers.Item.CptRowModified -= new CptEventHandler(this.Item_CptRowModified);
+			DBLayers.Filter.CptRowModified -= new CptEventHandler(this.Filter_CptRowModified);
 		}
 		/// <summary>
 		/// Only a change to the folder currently in view refreshes the button; edits to other rows

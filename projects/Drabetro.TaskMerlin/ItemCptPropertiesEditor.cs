@@ -16,7 +16,7 @@ namespace Drabetro.TaskMerlin
 		ItemCpt Cpt;
 		private bool Locked;
 
-		private DBCptLayers DBLayers { get { return ((DBCptLayer)Layer).DBLayers; } }
+		private DBCptLayers DBLayers { get { return Layer.DBLayers; } }
 
 		//
 		//INITIALIZATION

@@ -13,7 +13,7 @@ namespace Drabetro.TaskMerlin
 
 		ItemCptRichTextBoxEx CptRTB;
 
-		private DBCptLayers DBLayers { get { return ((DBCptLayer)CptRTB.Layer).DBLayers; } }
+		private DBCptLayers DBLayers { get { return CptRTB.Layer.DBLayers; } }
 		RichTextBoxEx RTB { get { return CptRTB.RTB; } }
 
 		internal ItemCptRichTextBoxExInplace(ItemCptRichTextBoxEx cptRTB)

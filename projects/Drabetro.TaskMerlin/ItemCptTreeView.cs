@@ -16,7 +16,7 @@ namespace Drabetro.TaskMerlin
 
 		public ItemCptTreeViewInplace Inline;
 
-		private ActorCpt ActorCpt { get { return ((DBCptLayer)Layer).DBLayers.LoginCpt; } }
+		private ActorCpt ActorCpt { get { return Layer.DBLayers.LoginCpt; } }
 
 		Color DefaultForeColor = Color.Black;
 		Color DefaultBackColor = Color.White;
@@ -67,11 +67,11 @@ namespace Drabetro.TaskMerlin
 		/// </summary>
 		protected override void DoAttachLayer()
 		{
-			((CptLayer)((DBCptLayer)Layer).DBLayers.Attributes.ItemType).CptRowModified += new CptEventHandler(CptLayerItemType_CptRowModified);
+			Layer.DBLayers.Attributes.ItemType.CptRowModified += new CptEventHandler(CptLayerItemType_CptRowModified);
 		}
 		protected override void DoDetachLayer()
 		{
-			((CptLayer)((DBCptLayer)Layer).DBLayers.Attributes.ItemType).CptRowModified -= new CptEventHandler(CptLayerItemType_CptRowModified);
+			Layer.DBLayers.Attributes.ItemType.CptRowModified -= new CptEventHandler(CptLayerItemType_CptRowModified);
 		}
 
 		/// <summary>
@@ -208,7 +208,7 @@ namespace Drabetro.TaskMerlin
 				ActorCpt.PermissionCpt.DBRow.Data.TMPermissions.TMPermissions.Item.View.Query != string.Empty)
 			{ return; }
 			ActorCpt.Settings.ShowItemsInFolderView = show;
-			((DBCptLayer)Layer).DBLayers.Rebind(BindLevel.ViewData, form);
+			Layer.DBLayers.Rebind(BindLevel.ViewData, form);
 		}
 		public bool IsShowingAllItems
 		{

@@ -15,7 +15,7 @@ namespace Drabetro.TaskMerlin {
 		private DBCptLayers DBLayers {
 			get {
 				// This cast requires the tree's Layer to be a DBCptLayer, or it throws.
-				return ((DBCptLayer)CptTreeView.Layer).DBLayers;
+				return CptTreeView.Layer.DBLayers;
 			}
 		}
 		private TreeView TreeView {

@@ -213,7 +213,7 @@ namespace Drabetro.TaskMerlin
 				Color normColor = DataGrid.BackgroundColor;
 				// Item colours are used only when the login settings turn them on; otherwise the
 				// grid's own colours apply.
-				if ( ( ( DBCptLayer ) cpt.Layer ).DBLayers.LoginCpt.Settings.ShowItemColors )
+				if ( cpt.Layer.DBLayers.LoginCpt.Settings.ShowItemColors )
 					normColor = cellDetails.BackColor;
 				Color darkColor = Color.FromArgb ( bgGradMod ( normColor.R ), bgGradMod ( normColor.G ), 
 					bgGradMod ( normColor.B ) );
@@ -225,7 +225,7 @@ namespace Drabetro.TaskMerlin
 				// Highlight takes priority over the item's fore colour.
 				if ( cellDetails.Highlight )
 					foreColor = cellDetails.HighlightColor;
-				else if ( ( ( DBCptLayer ) cpt.Layer ).DBLayers.LoginCpt.Settings.ShowItemColors )
+				else if ( cpt.Layer.DBLayers.LoginCpt.Settings.ShowItemColors )
 					foreColor = cellDetails.ForeColor;
 				foreBrush = new SolidBrush ( foreColor );
 

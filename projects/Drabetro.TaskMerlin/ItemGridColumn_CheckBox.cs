@@ -108,7 +108,7 @@ namespace Drabetro.TaskMerlin
           //The favorite edge case: we should not remove the checkmark if the folder is a parent
           else if (!ColumnCheckBox.Checked)
           {
-            ((CptLayer)Item.Layer).StatusMessage(Item, "Folder column will remain checked because it contains child items", Images.Index.MessageType.Warning);
+            Item.Layer.StatusMessage(Item, "Folder column will remain checked because it contains child items", Images.Index.MessageType.Warning);
           }
         }
         else

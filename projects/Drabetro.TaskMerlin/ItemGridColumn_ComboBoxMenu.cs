@@ -29,7 +29,7 @@ namespace Drabetro.TaskMerlin
     //constructor
     internal ItemGridColumn_ComboBoxMenu(ItemFieldCpt fieldCpt) : base(fieldCpt)
     {
-      ColumnComboBoxMenu = new DGComboBoxMenu((fieldCpt.Layer as CptLayer).SimpleImageList);
+      ColumnComboBoxMenu = new DGComboBoxMenu(fieldCpt.Layer.SimpleImageList);
       ColumnComboBoxMenu.DropDownStyle = ComboBoxStyle.DropDown;
 
       ColumnComboBoxMenu.SpecialKeySent += new PreProcessKeyHandler(ColumnComboBoxMenu_SpecialKeySent);
@@ -103,7 +103,7 @@ namespace Drabetro.TaskMerlin
         // it does not leak handles.
         if (ColumnComboBoxMenu.DropDownMenu != null)
           ColumnComboBoxMenu.DropDownMenu.Dispose();
-        ColumnComboBoxMenu.DropDownMenu = new ImageContextMenu((this.FieldCpt.Layer as CptLayer).SimpleImageList);
+        ColumnComboBoxMenu.DropDownMenu = new ImageContextMenu(this.FieldCpt.Layer.SimpleImageList);
       }
     }
 

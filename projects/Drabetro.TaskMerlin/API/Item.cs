@@ -237,7 +237,7 @@ namespace Drabetro.TaskMerlin.API
 
             DBCptLayers dbData = cpt.Layer.DBLayers;
 
-            ItemCptLayer layer = (ItemCptLayer)cpt.Layer;
+            ItemCptLayer layer = cpt.Layer;
             ItemCpt modifiedCpt = null;
             try
             {

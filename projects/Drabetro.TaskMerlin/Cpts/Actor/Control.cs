@@ -67,7 +67,7 @@ namespace Drabetro.TaskMerlin.Cpts.Actor
 			string sqlFilter = fieldCpt.DBRow.Data.TMField.SQLFilter;
 			string sqlSort = TM.Utils.Display.GetSort(layer.DBTable.DSTable.ActorIDColumn.ColumnName,
 				layer.DBTable.DSTable.ShortNameColumn.ColumnName, TM.Utils.DisplayStyle.Name);
-			string tree = ((TM.DBCptLayer)layer).QueryTree(sqlFilter, sqlSort, true);
+			string tree = layer.QueryTree(sqlFilter, sqlSort, true);
 
 			return CreateMainMenu(layer, contextMenu, tree, selectHandler,
 				clickHandler, text);

@@ -17,7 +17,7 @@ namespace Drabetro.TaskMerlin.Cpts
 				// Only the layer's filter-view tree is added to the combo tree; the first node is
 				// selected, and the root stays expanded while children can collapse.
 				string filter = "+("+layer.FilterViewTree+")";
-				Cpts.Control.PopulateComboBoxTree((CptLayer)layer, cbTree, filter, 0);
+				Cpts.Control.PopulateComboBoxTree(layer, cbTree, filter, 0);
 				if (cbTree.Nodes.Count > 0)
 					{
 					cbTree.SelectedNode = cbTree.Nodes[0];
@@ -50,13 +50,13 @@ namespace Drabetro.TaskMerlin.Cpts
 			public static Riverview.ImageContextMenu CreateNewContextMenu(FilterCptLayer layer, EventHandler openedHandler, EventHandler selectHandler, EventHandler clickHandler)
 				{
 				string filter = layer.GetFilterViewAndCategorizedTree(true);
-				return Cpts.Control.CreateNewContextMenu((CptLayer)layer, openedHandler, selectHandler, clickHandler, filter);
+				return Cpts.Control.CreateNewContextMenu(layer, openedHandler, selectHandler, clickHandler, filter);
 				}
 			public static Riverview.ImageContextMenu CreateNewContextMenu(FilterCptLayer layer, EventHandler clickHandler)
 				{
 				string filter = layer.GetCategorizedTree(false);
 
-				return Cpts.Control.CreateNewContextMenu((CptLayer)layer, clickHandler, filter);
+				return Cpts.Control.CreateNewContextMenu(layer, clickHandler, filter);
 				}
 			}
 		#endregion
