@@ -55,14 +55,14 @@ namespace Drabetro.TaskMerlin
             // when the user tried to uncheck it.
             if (FieldCpt.ID == Col.Folder)
             {
-                if (((Cpt)CurrentCpt).NumberOfChildren == 0)
+                if (CurrentCpt.NumberOfChildren == 0)
                 {
                     CurrentCpt.DBRow.DSRow[FieldCpt.MappingName] = EditingControl.Checked;
                     return;
                 }
                 else if (!EditingControl.Checked)
                 {
-                    CurrentCpt.Layer.StatusMessage((Cpt)CurrentCpt, "Folder column will remain checked because it contains child items", IMG.MessageType.Warning);
+                    CurrentCpt.Layer.StatusMessage(CurrentCpt, "Folder column will remain checked because it contains child items", IMG.MessageType.Warning);
                 }
             }
             else

@@ -172,7 +172,7 @@ namespace Drabetro.TaskMerlin
             Cpt cpt = ((Cpt)e.Item.Tag);
             // Items with no task in their Tag raise no double-click event.
             if (cpt == null) return;
-            if (CptDoubleClick != null) CptDoubleClick(this, new CptEventArgs((Cpt)cpt));
+            if (CptDoubleClick != null) CptDoubleClick(this, new CptEventArgs(cpt));
         }
 
         CalendarControl.DateFlag selectedDateItemDateType;

@@ -225,7 +225,7 @@ namespace Drabetro.TaskMerlin
 			DBFilterRow _dbDesc = new DBFilterRow( this.DBTable, _row );
 			FilterCpt filterCpt = new FilterCpt( this, _parentCpt, _dbDesc );
 
-			return (Cpt)filterCpt;
+			return filterCpt;
 		}
 		#endregion Load/Create/Unload/Modify/Destroy Components
 

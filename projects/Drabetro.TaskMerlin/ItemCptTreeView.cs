@@ -183,7 +183,7 @@ namespace Drabetro.TaskMerlin
 			// selected instead.
 			if (!ActorCpt.Settings.ShowItemsInFolderView && !cpt.DBRow.Folder)
 			{
-				linkedCpt = (ItemCpt)cpt.Parent;
+				linkedCpt = cpt.Parent;
 			}
 
 			// When depth is false, the walk climbs to the nearest ancestor whose parent is fully
@@ -192,7 +192,7 @@ namespace Drabetro.TaskMerlin
 			{
 				while (linkedCpt != cpt.Layer.Root && !IsFullyExpanded(linkedCpt.Parent))
 				{
-					linkedCpt = (ItemCpt)linkedCpt.Parent;
+					linkedCpt = linkedCpt.Parent;
 				}
 			}
 			SetSelectedCpt(linkedCpt, true);

@@ -250,7 +250,7 @@ namespace Drabetro.TaskMerlin.API
                 ex.ReloadOnError = reloadOnError;
                 // The handler decides the recovery, using reloadOnError. If it returns null, the
                 // change is treated as failed.
-                modifiedCpt = (ItemCpt)(layer.HandleCptRowException(ex));
+                modifiedCpt = layer.HandleCptRowException(ex);
                 if (modifiedCpt == null)
                 {
                     throw new Exception("Modify: Item could not be modified");

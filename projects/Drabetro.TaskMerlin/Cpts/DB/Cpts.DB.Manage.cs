@@ -59,7 +59,7 @@ namespace Drabetro.TaskMerlin.Cpts.DB
 			if (node.Tag != null)
 			{
 				// ID stays 0 for an untagged node, and such nodes cannot be pasted back.
-				data.ID = ((Cpt)(DBCpt)node.Tag).ID;
+				data.ID = ((DBCpt)node.Tag).ID;
 			}
 			if (node.Nodes.Count > 0)
 			{

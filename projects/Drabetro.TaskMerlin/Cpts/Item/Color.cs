@@ -97,9 +97,9 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             cpt = SaveModifiedRows(cpt);
             API.Item.Modify(cpt);
             if (includeDescendants) {
-                cpt.Layer.StatusMessage((Cpt)cpt, "The default color settings for the item and it's descendents have been restored.", Images.Index.MessageType.Information);
+                cpt.Layer.StatusMessage(cpt, "The default color settings for the item and it's descendents have been restored.", Images.Index.MessageType.Information);
             } else {
-                cpt.Layer.StatusMessage((Cpt)cpt, "The default color settings for the item have been restored.", Images.Index.MessageType.Information);
+                cpt.Layer.StatusMessage(cpt, "The default color settings for the item have been restored.", Images.Index.MessageType.Information);
             }
         }
 

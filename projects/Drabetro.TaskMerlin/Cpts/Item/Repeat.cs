@@ -157,7 +157,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 				}
 
 				// Checked again because refreshing the row may have changed its dates.
-				if ( DueToRepeat(cpt) == true ) results.Add( (Cpt)cpt );
+				if ( DueToRepeat(cpt) == true ) results.Add( cpt );
 			}
 			foreach ( ItemCpt dep in cpt.ChildList )
 				GetRepeatingItems( results, dep, date ); // Recurse
