@@ -152,9 +152,9 @@ namespace Drabetro.TaskMerlin
 		/// With zero time places and an increment of 1, time values step in whole units.
 		/// </summary>
 		public int TimeDecimalPlaces=0;
-		public float TimeIncrement=(float)1;
+		public float TimeIncrement=1;
 		public int ValueDecimalPlaces=2;
-		public float ValueIncrement=(float)1;
+		public float ValueIncrement=1;
 		/// <summary>
 		/// With the units prepended and 2 value places, 5 shows as $5.00.
 		/// </summary>

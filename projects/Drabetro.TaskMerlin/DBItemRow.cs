@@ -567,7 +567,7 @@ namespace Drabetro.TaskMerlin
                 if (DSRow.IsTimeEstimatedNull())
                     return null;
                 else
-                    return (double?)DSRow.TimeEstimated;
+                    return DSRow.TimeEstimated;
             }
             set
             {
@@ -603,7 +603,7 @@ namespace Drabetro.TaskMerlin
                 if (DSRow.IsTimeSpentNull())
                     return null;
                 else
-                    return (double?)DSRow.TimeSpent;
+                    return DSRow.TimeSpent;
             }
             set
             {
@@ -639,7 +639,7 @@ namespace Drabetro.TaskMerlin
                 if (DSRow.IsTimeRemainingNull())
                     return null;
                 else
-                    return (double?)DSRow.TimeRemaining;
+                    return DSRow.TimeRemaining;
             }
             set
             {
@@ -675,7 +675,7 @@ namespace Drabetro.TaskMerlin
                 if (DSRow.IsPlannedValueNull())
                     return null;
                 else
-                    return (double?)DSRow.PlannedValue;
+                    return DSRow.PlannedValue;
             }
             set
             {
@@ -693,7 +693,7 @@ namespace Drabetro.TaskMerlin
                 if (DSRow.IsActualCostNull())
                     return null;
                 else
-                    return (double?)DSRow.ActualCost;
+                    return DSRow.ActualCost;
             }
             set
             {
@@ -711,7 +711,7 @@ namespace Drabetro.TaskMerlin
                 if (DSRow.IsEarnedValueNull())
                     return null;
                 else
-                    return (double?)DSRow.EarnedValue;
+                    return DSRow.EarnedValue;
             }
             set
             {

@@ -250,12 +250,12 @@ namespace Drabetro.TaskMerlin
 				// 100,000,000. Other fields keep whatever range the spinner last had.
 				if(FieldCpt.ID == Columns.ItemColumn.TimeEstimated || FieldCpt.ID == Columns.ItemColumn.TimeSpent || FieldCpt.ID == Columns.ItemColumn.TimeRemaining) {
 					numericUpDownEditor.udNumericUpDown.Minimum = 0;
-					numericUpDownEditor.udNumericUpDown.Maximum = (Decimal)(1000000);
+					numericUpDownEditor.udNumericUpDown.Maximum = 1000000;
 					numericUpDownEditor.udNumericUpDown.DecimalPlaces = DBLayers.DBSettings.Fields.TimeDecimalPlaces;
 					numericUpDownEditor.udNumericUpDown.Increment = (Decimal)DBLayers.DBSettings.Fields.TimeIncrement;
 				} else if(Field.IsValue) {
-					numericUpDownEditor.udNumericUpDown.Minimum = - (Decimal)(100000000);
-					numericUpDownEditor.udNumericUpDown.Maximum = (Decimal)(100000000);
+					numericUpDownEditor.udNumericUpDown.Minimum = - 100000000;
+					numericUpDownEditor.udNumericUpDown.Maximum = 100000000;
 					numericUpDownEditor.udNumericUpDown.DecimalPlaces = DBLayers.DBSettings.Fields.ValueDecimalPlaces;
 					numericUpDownEditor.udNumericUpDown.Increment = (Decimal)DBLayers.DBSettings.Fields.ValueIncrement;
 				}

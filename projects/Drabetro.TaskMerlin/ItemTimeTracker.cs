@@ -77,11 +77,11 @@ namespace Drabetro.TaskMerlin
             // A total of 0 or none gives progress 0. Spent 1 of total 8 gives 12.5, and Math.Round
             // on a decimal rounds half to even, giving 12.
             decimal progress= (Cpt.DBRow.TotalTime.GetValueOrDefault()>0 && Cpt.DBRow.TotalTime!=null) ? ((decimal) Cpt.DBRow.TimeSpent.Value)/((decimal)Cpt.DBRow.TotalTime.Value) : 0;
-            progress *=  (decimal) 100;
+            progress *=  100;
             // Spent above the total would exceed 100, so the result is clamped to 0..100.
             if (progress<0) progress=0;
             if (progress> 100) progress=100;
-            Cpt.DBRow.Progress=(double) (int) Math.Round(progress);
+            Cpt.DBRow.Progress=(int) Math.Round(progress);
         }        
     }
 
