@@ -92,7 +92,7 @@ namespace Drabetro.TaskMerlin
                 {
                     // One byte per key code, indexed by the Keys value. The Shift entry is zeroed,
                     // written back, and the key is reported handled.
-                    byte[] keys=new byte[256];
+                    byte[] keys=new byte[KeyboardNative.KeyStateLength];
 
                     KeyboardNative.ReadKeyboardState(ref keys[0]);
                     keys[(int) Keys.ShiftKey]=0;
