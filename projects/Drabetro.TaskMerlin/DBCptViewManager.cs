@@ -430,18 +430,18 @@ namespace Drabetro.TaskMerlin
 			// reattaches them.
 			if (!this.InFilterView)
 				return false;
-			bool b = false;
+			bool shouldAttach = false;
 			// Comparing DayOfYear alone also triggers on a year change, but it misses the case
 			// where a year has passed with the same day number. dtTimerTick is reset on every
 			// attach, so this fires once per day change.
 			if (this.dtTimerTick.DayOfYear != System.DateTime.Now.DayOfYear)
-				b = true;
+				shouldAttach = true;
 			// Any filter that references the current-date column is reattached on every tick,
 			// because its result depends on the time of day as well as the date.
 			string str = DBLayers.Item.Field.FieldCpt(Drabetro.TaskMerlin.Columns.ItemColumn.DateCurrent).Name;
 			if (this.FilterCpt.RowFilter.Contains(str))
-				b = true;
-			return b;
+				shouldAttach = true;
+			return shouldAttach;
 		}
 
 		#endregion data checking

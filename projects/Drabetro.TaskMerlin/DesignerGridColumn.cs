@@ -18,7 +18,7 @@ namespace Drabetro.TaskMerlin
         /// row; handled tells the caller that the key was used.
         /// </summary>
         protected bool ColumnControl_OnProcessDialogKey(Keys keyData, ref bool handled) {
-            bool b = false;
+            bool processed = false;
             switch (keyData) {
                 case Keys.Escape:
                     // Escape only sets a flag; the next OnCellEdited then skips writing the value.
@@ -30,10 +30,10 @@ namespace Drabetro.TaskMerlin
                     _isEditing = true;
                     DataGrid.BeginEdit(this, DataGrid.CurrentRowIndex);
                     handled = true;
-                    b = true;
+                    processed = true;
                     break;
             }
-            return b;
+            return processed;
         }
 
         protected bool EscapeFlag = false;
