@@ -237,7 +237,7 @@ namespace Drabetro.TaskMerlin
 			// Without a data row there is nothing to edit, and the picker is left hidden.
 			if(dataGridRow == null) return;
 			
-			object val = (object)(dataGridRow[this.FieldCpt.OriginFieldCpt.MappingName]);
+			object val = dataGridRow[this.FieldCpt.OriginFieldCpt.MappingName];
 			// Gets the value from the DataSource.
 			if(val == System.DBNull.Value) {
 				trueChecked=false;
