@@ -213,7 +213,7 @@ namespace Drabetro.TaskMerlin
 				try
 				{
 					Database.RDSError = false;
-					string tmp = _DSAdapter.SelectCommand.CommandText;
+					string savedCommandText = _DSAdapter.SelectCommand.CommandText;
 					// The filter is appended for one fill only. This assumes the select command
 					// has no WHERE of its own, for example "SELECT * FROM T" becomes "SELECT *
 					// FROM T WHERE x".
@@ -226,7 +226,7 @@ namespace Drabetro.TaskMerlin
 					{
 						// Restoring the text in finally stops filters from piling up across calls,
 						// even when Fill fails.
-						_DSAdapter.SelectCommand.CommandText = tmp;
+						_DSAdapter.SelectCommand.CommandText = savedCommandText;
 					}
 				}
 				catch(InvalidCastException E)

@@ -413,10 +413,10 @@ namespace Drabetro.TaskMerlin {
 						int origRow = 0;
 						int newRow = CurrentHti.Row;
 						for (int i = 0; i < cnt; i++) {
-							int temp = Convert.ToInt32(DataView[i][IdColumnName]);
+							int rowId = Convert.ToInt32(DataView[i][IdColumnName]);
 							// Shift-click anchors on the row of the last single-selected id, or on
 							// row 0 if that id is not in the view.
-							if (SelectedRowId == temp) origRow = i;
+							if (SelectedRowId == rowId) origRow = i;
 						}
 						// The anchor and the clicked row are ordered so that the block runs top to
 						// bottom whichever way the user extends it.

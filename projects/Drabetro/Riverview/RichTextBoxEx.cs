@@ -1986,15 +1986,15 @@ namespace Drabetro.Riverview
       /// </summary>
       private int CountDblSlash(string s) 
       {
-	 int temp = 0;
+	 int count = 0;
 	 for (int j = 0; j < s.Length; j = j + 2) 
 	 {
 	    j = s.IndexOf (@"\\", j);
 	    if (j == -1)
-	       return temp;
-	    temp++;
+	       return count;
+	    count++;
 	 }
-	 return temp;
+	 return count;
       }
 
       /*
