@@ -73,7 +73,7 @@ namespace Drabetro.TaskMerlin
             string flagsMappingName = FieldCpt.Layer.InvariantCpts.Flags.MappingName;
 
             // Setting bit 1 marks the item's colours as set. The OR keeps every other flag bit.
-            CurrentCpt.DBRow.DSRow[flagsMappingName] = Convert.ToInt32(CurrentCpt.DBRow.DSRow[flagsMappingName]) | 1;
+            CurrentCpt.DBRow.DSRow[flagsMappingName] = Convert.ToInt32(CurrentCpt.DBRow.DSRow[flagsMappingName]) | (int)DBItemRow.FlagFields.SetColor;
         }
 
         protected override bool IsDirty

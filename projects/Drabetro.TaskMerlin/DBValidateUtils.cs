@@ -367,7 +367,7 @@ namespace Drabetro.TaskMerlin
 				Drabetro.TaskMerlin.DB.DSDatabase.ItemRow	drow		=	(Drabetro.TaskMerlin.DB.DSDatabase.ItemRow)drv.Row;
 				// Flag bit 4 marks compressed content. The text is decompressed to edit it, then
 				// compressed again so the flag still matches what is stored.
-				bool	bIsCompressed		=	(((drow.Flags & 4) != 0) ? true : false);
+				bool	bIsCompressed		=	(((drow.Flags & (int)DBItemRow.FlagFields.Compressed) != 0) ? true : false);
 				string	sContent			=	string.Empty;
 				if (bIsCompressed)
 				{
@@ -538,7 +538,7 @@ namespace Drabetro.TaskMerlin
 				iCount++;
 
 				Drabetro.TaskMerlin.DB.DSDatabase.ItemRow	drow		=	(Drabetro.TaskMerlin.DB.DSDatabase.ItemRow)drv.Row;
-				if ((drow.Flags & 4) != 0)
+				if ((drow.Flags & (int)DBItemRow.FlagFields.Compressed) != 0)
 				{
 					string	sContentLegacy		=	CompressionLegacy.DecompressString(drow.Content);
 					string	sContentCompressed	=	Compression.Compress(sContentLegacy);

@@ -74,7 +74,7 @@ namespace Drabetro.TaskMerlin
 				int flags = _row.Flags;
 				// A set 0x04 flag leaves (flags | 0x04) equal to flags, so such rows load for
 				// every user; rows without it load only when owned by the logged-in actor.
-				if ( ( flags | 0x04 ) != flags &&
+				if ( ( flags | (int)DBFilterRow.FlagFields.PublicFilter ) != flags &&
 						_row.OwnedByID != this.OwnedByCpt.ID )
 					continue;
 				

@@ -82,7 +82,7 @@ namespace Drabetro.TaskMerlin
 				row[this.FieldCpt.OriginFieldCpt.MappingName] = ColumnColorPicker.Panel.BackColor.ToArgb(); 
 				// Bit 1 of the row's flags is set on every colour save and is never cleared here;
 				// the flags value must convert to Int32.
-				row[this.FieldCpt.Layer.InvariantCpts.Flags.MappingName] = Convert.ToInt32(row[this.FieldCpt.Layer.InvariantCpts.Flags.MappingName]) | 1;
+				row[this.FieldCpt.Layer.InvariantCpts.Flags.MappingName] = Convert.ToInt32(row[this.FieldCpt.Layer.InvariantCpts.Flags.MappingName]) | (int)DBItemRow.FlagFields.SetColor;
 				
 				NotifyAfterCellEdited (row); // Allows customization following the modification of the row
 				SelectRow();
