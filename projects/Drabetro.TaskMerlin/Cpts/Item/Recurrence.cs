@@ -921,16 +921,16 @@ namespace Drabetro.TaskMerlin.Cpts.Item
             // run never set is not released.
             if (layers.DBPort.IsSharedMode)
             {
-                bool jammed = layers.Database.GetRecurLock();
+                bool locked = layers.Database.GetRecurLock();
 
-                if (jammed)
+                if (locked)
                 {
                     return list;
                 }
 
-                jammed = layers.Database.SetRecurLock(layers.LoginCpt.ID, layers.HostCpt.ID, true);
+                locked = layers.Database.SetRecurLock(layers.LoginCpt.ID, layers.HostCpt.ID, true);
 
-                if (!jammed)
+                if (!locked)
                     return list;
             }
 
