@@ -42,7 +42,7 @@ namespace Drabetro.TaskMerlin
             this.AppOptions = appOptions;
 
 			// This is set after InitializeComponent so it replaces any icon the designer applied.
-			this.Icon = Drawing.ImageToIcon(Resources.MainToolbar.Ar.bsk);
+			this.Icon = Drawing.ImageToIcon(Resources.MainToolbar.MainToolbarImages.bsk);
 		}
 
 		/// <summary>

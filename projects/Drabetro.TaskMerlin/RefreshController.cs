@@ -383,12 +383,12 @@ namespace Drabetro.TaskMerlin
         private void UpdateProgressIndicator()
         {
             RefreshToolButton.Image = DBLayers.Database.Refreshed
-                ? global::Drabetro.TaskMerlin.Resources.MainToolbar.Ar.ama_AlertNormal
-                : global::Drabetro.TaskMerlin.Resources.MainToolbar.Ar.ama_AlertBad;
+                ? global::Drabetro.TaskMerlin.Resources.MainToolbar.MainToolbarImages.ama_AlertNormal
+                : global::Drabetro.TaskMerlin.Resources.MainToolbar.MainToolbarImages.ama_AlertBad;
 
             EditRefreshMenuItem.Image = DBLayers.Database.Refreshed
-                ? global::Drabetro.TaskMerlin.Resources.MainToolbar.Ar.ama_AlertNormal
-                : global::Drabetro.TaskMerlin.Resources.MainToolbar.Ar.ama_AlertBad;
+                ? global::Drabetro.TaskMerlin.Resources.MainToolbar.MainToolbarImages.ama_AlertNormal
+                : global::Drabetro.TaskMerlin.Resources.MainToolbar.MainToolbarImages.ama_AlertBad;
 
             Explorer.StatusStrip.UpdateProgressIndicator();
         }

@@ -5,7 +5,7 @@ namespace Drabetro.TaskMerlin.Resources.GridToolbar
 	/// <summary>
 	/// Item grid toolbar images (blank placeholders, see Placeholder).
 	/// </summary>
-	internal class al
+	internal class GridToolbarImages
 	{
 		internal static Bitmap brd { get { return Placeholder.Image(); } }
 		internal static Bitmap DismissReminder { get { return Placeholder.Image(); } }

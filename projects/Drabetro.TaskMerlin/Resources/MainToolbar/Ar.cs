@@ -5,7 +5,7 @@ namespace Drabetro.TaskMerlin.Resources.MainToolbar
 	/// <summary>
 	/// Main toolbar images (blank placeholders, see Placeholder).
 	/// </summary>
-	internal class Ar
+	internal class MainToolbarImages
 	{
 		internal static Bitmap ama_AlertNormal { get { return Placeholder.Image(); } }
 		internal static Bitmap ama_AlertBad { get { return Placeholder.Image(); } }

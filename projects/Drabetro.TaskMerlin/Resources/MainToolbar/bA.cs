@@ -5,7 +5,7 @@ namespace Drabetro.TaskMerlin.Resources.MainToolbar
 	/// <summary>
 	/// Quick notes images of the main toolbar (blank placeholders, see Placeholder).
 	/// </summary>
-	internal class bA
+	internal class QuickNotesImages
 	{
 		internal static Bitmap Note { get { return Placeholder.Image(); } }
 		internal static Bitmap dgk { get { return Placeholder.Image(); } }
