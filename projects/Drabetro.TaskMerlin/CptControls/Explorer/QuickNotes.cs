@@ -187,7 +187,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		{
 			// Index 5 marks saved notes, 4 marks none.
 			ToolbarButton.ImageIndex = (hasNotes ? 5 : 4);
-			ViewMenuItem.Image = hasNotes ? Resources.MainToolbar.QuickNotesImages.dgk : Resources.MainToolbar.QuickNotesImages.Note;
+			ViewMenuItem.Image = hasNotes ? Resources.MainToolbar.QuickNotesImages.SavedNotes : Resources.MainToolbar.QuickNotesImages.Note;
 		}
 	}
 }

@@ -387,7 +387,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 			this.miSnoozeCustomize.Size = new System.Drawing.Size(194, 22);
 			this.miSnoozeCustomize.Text = "Customize...";
 			// The Customize and Dismiss items are the only ones with an image.
-			this.miSnoozeCustomize.Image = ((System.Drawing.Image)(Resources.GridToolbar.GridToolbarImages.brd));
+			this.miSnoozeCustomize.Image = ((System.Drawing.Image)(Resources.GridToolbar.GridToolbarImages.SnoozeCustomize));
 			// 
 			// MenuItem29
 			// 

@@ -7,7 +7,7 @@ namespace Drabetro.TaskMerlin.Resources.GridToolbar
 	/// </summary>
 	internal class GridToolbarImages
 	{
-		internal static Bitmap brd { get { return Placeholder.Image(); } }
+		internal static Bitmap SnoozeCustomize { get { return Placeholder.Image(); } }
 		internal static Bitmap DismissReminder { get { return Placeholder.Image(); } }
 	}
 }

@@ -8,6 +8,6 @@ namespace Drabetro.TaskMerlin.Resources.MainToolbar
 	internal class QuickNotesImages
 	{
 		internal static Bitmap Note { get { return Placeholder.Image(); } }
-		internal static Bitmap dgk { get { return Placeholder.Image(); } }
+		internal static Bitmap SavedNotes { get { return Placeholder.Image(); } }
 	}
 }
