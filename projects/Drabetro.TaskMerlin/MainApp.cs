@@ -119,12 +119,12 @@ namespace Drabetro.TaskMerlin
                 // license checks use options.TMReg.
                 this.Options.TMRegHandler.Read();
 
-                bool showHelp = Drabetro.TaskMerlin.App.StartupSettings.Ip;
-                string configFile = Drabetro.TaskMerlin.App.StartupSettings.buk;
+                bool showHelp = Drabetro.TaskMerlin.App.StartupSettings.ShowHelp;
+                string configFile = Drabetro.TaskMerlin.App.StartupSettings.ConfigFile;
                 string text = Drabetro.TaskMerlin.App.StartupSettings.Database;
-                bool compact = Drabetro.TaskMerlin.App.StartupSettings.Hu;
-                bool clearLocks = Drabetro.TaskMerlin.App.StartupSettings.bul;
-                bool compactOption = Drabetro.TaskMerlin.App.StartupSettings.bun;
+                bool compact = Drabetro.TaskMerlin.App.StartupSettings.Compact;
+                bool clearLocks = Drabetro.TaskMerlin.App.StartupSettings.ClearLocks;
+                bool compactOption = Drabetro.TaskMerlin.App.StartupSettings.CompactQuiet;
                 if (showHelp)
                 {
                     this.ShowCommandLineHelp();

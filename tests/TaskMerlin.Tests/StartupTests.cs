@@ -106,17 +106,17 @@ namespace TaskMerlin.Tests
 		public void SwitchesAreReadFromTheCommandLine()
 		{
 			StartupSettings.Parse(new[] { "/CFG:my.xml", "/reg:\"r.xml\"", "/db:srv|tasks.tmdb", "/compact:quiet", "/edit:#12", "stray" });
-			Assert.Equal("my.xml", StartupSettings.buk);
+			Assert.Equal("my.xml", StartupSettings.ConfigFile);
 			Assert.Equal("r.xml", StartupSettings.Ax);
 			Assert.Equal("#12", StartupSettings.EditItem);
-			Assert.True(StartupSettings.Hu && StartupSettings.bun);
-			Assert.False(StartupSettings.Ip || StartupSettings.bul);
+			Assert.True(StartupSettings.Compact && StartupSettings.CompactQuiet);
+			Assert.False(StartupSettings.ShowHelp || StartupSettings.ClearLocks);
 			Assert.Equal("srv", Drabetro.TaskMerlin.Utils.DatabasePathParser.GetServer(StartupSettings.Database));
 			Assert.Equal("tasks.tmdb", Drabetro.TaskMerlin.Utils.DatabasePathParser.GetPath(StartupSettings.Database));
 
 			StartupSettings.Parse(new[] { "/?", "/clearlocks", "/compact" });
-			Assert.True(StartupSettings.Ip && StartupSettings.bul && StartupSettings.Hu);
-			Assert.False(StartupSettings.bun);
+			Assert.True(StartupSettings.ShowHelp && StartupSettings.ClearLocks && StartupSettings.Compact);
+			Assert.False(StartupSettings.CompactQuiet);
 			Assert.Equal(string.Empty, StartupSettings.Database);
 		}
 

@@ -25,17 +25,17 @@ namespace Drabetro.TaskMerlin.App
 		/// <summary>/reg:&lt;filename&gt; - the license file</summary>
 		internal static string Ax { get { Load(); return reg; } }
 		/// <summary>/cfg:&lt;filename&gt; - the configuration file</summary>
-		internal static string buk { get { Load(); return cfg; } }
+		internal static string ConfigFile { get { Load(); return cfg; } }
 		internal static string Database { get { Load(); return db; } }
 		internal static string EditItem { get { Load(); return edit; } }
 		/// <summary>/? - show the command-line help</summary>
-		internal static bool Ip { get { Load(); return help; } }
+		internal static bool ShowHelp { get { Load(); return help; } }
 		/// <summary>/compact - compact the database and close</summary>
-		internal static bool Hu { get { Load(); return compact; } }
+		internal static bool Compact { get { Load(); return compact; } }
 		/// <summary>/clearlocks - clear the database locks and close</summary>
-		internal static bool bul { get { Load(); return clearLocks; } }
+		internal static bool ClearLocks { get { Load(); return clearLocks; } }
 		/// <summary>"/compact:quiet" - compact without the success message</summary>
-		internal static bool bun { get { Load(); return compactQuiet; } }
+		internal static bool CompactQuiet { get { Load(); return compactQuiet; } }
 
 		private static void Load()
 		{
