@@ -145,7 +145,7 @@ namespace Drabetro.TaskMerlin
                     // work on the chosen database instead of the configured one.
                     if (text != string.Empty)
                     {
-                        Drabetro.TaskMerlin.App.DatabaseConnector.bia(this.Options, Drabetro.TaskMerlin.Utils.DatabasePathParser.GetServer(text), Drabetro.TaskMerlin.Utils.DatabasePathParser.GetPath(text));
+                        Drabetro.TaskMerlin.App.DatabaseConnector.SetCurrentDatabase(this.Options, Drabetro.TaskMerlin.Utils.DatabasePathParser.GetServer(text), Drabetro.TaskMerlin.Utils.DatabasePathParser.GetPath(text));
                     }
 
                     if (compact)
@@ -222,13 +222,13 @@ namespace Drabetro.TaskMerlin
                                     return result;
                                 }
 
-                                Drabetro.TaskMerlin.App.DatabaseConnector.bia(this.Options, server, path);
+                                Drabetro.TaskMerlin.App.DatabaseConnector.SetCurrentDatabase(this.Options, server, path);
 
                                 this.Options.TMConfigHandler.Write();
                             }
                             else if (this.Options.General.OpenStartupDatabase)
                             {
-                                Drabetro.TaskMerlin.App.DatabaseConnector.bia(this.Options, this.Options.TMConfig.StartupDatabase);
+                                Drabetro.TaskMerlin.App.DatabaseConnector.SetCurrentDatabase(this.Options, this.Options.TMConfig.StartupDatabase);
                             }
                         }
                         // When Lv is set the instance lock is skipped. Otherwise a failed Open

@@ -31,7 +31,7 @@ namespace TaskMerlin.Tests
 			db = Path.Combine(dir, "tasks.tmdb");
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
 			options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
-			DatabaseConnector.bia(options, "", db);
+			DatabaseConnector.SetCurrentDatabase(options, "", db);
 			Application.Idle += closeMessages;
 		}
 

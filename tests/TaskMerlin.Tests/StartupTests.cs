@@ -33,7 +33,7 @@ namespace TaskMerlin.Tests
 			MainApp app = new MainApp();
 			app.Options.TMConfigHandler.Initialize(Path.Combine(dir, "my.cfg"));
 			app.Options.TMRegHandler.Initialize(Path.Combine(dir, "my.reg"));
-			DatabaseConnector.bia(app.Options, "", db);
+			DatabaseConnector.SetCurrentDatabase(app.Options, "", db);
 			data = new MainData(app);
 			data.LoadData();
 			ActorCpt admin = data.DBLayers.Actor.FindCptByID(5);
@@ -127,7 +127,7 @@ namespace TaskMerlin.Tests
 			AppOptions options = new AppOptions();
 			Assert.True(options.TMConfigHandler.Initialize(cfg));
 			Assert.True(System.IO.File.Exists(cfg));
-			DatabaseConnector.bia(options, "", "tasks.tmdb");
+			DatabaseConnector.SetCurrentDatabase(options, "", "tasks.tmdb");
 			options.TMConfigHandler.Write();
 
 			AppOptions next = new AppOptions();

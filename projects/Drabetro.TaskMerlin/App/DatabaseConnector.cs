@@ -5,7 +5,7 @@ namespace Drabetro.TaskMerlin.App
 	/// </summary>
 	internal class DatabaseConnector
 	{
-		internal static void bia(AppOptions options, string server, string path)
+		internal static void SetCurrentDatabase(AppOptions options, string server, string path)
 		{
 			DatabaseSettings current = options.TMConfig.CurrentDatabase;
 			// The login remembered for the current database does not carry over to another one.
@@ -13,9 +13,9 @@ namespace Drabetro.TaskMerlin.App
 				options.TMConfig.CurrentDatabase = new DatabaseSettings(server, path);
 		}
 
-		internal static void bia(AppOptions options, DatabaseSettings database)
+		internal static void SetCurrentDatabase(AppOptions options, DatabaseSettings database)
 		{
-			bia(options, database.Server, database.Path);
+			SetCurrentDatabase(options, database.Server, database.Path);
 		}
 	}
 }

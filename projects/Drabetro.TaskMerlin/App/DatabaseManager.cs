@@ -95,7 +95,7 @@ namespace Drabetro.TaskMerlin.App
                 frmMain.Cursor = Cursors.Default;
                 // Reached only when the copy succeeded, so a failed save never becomes the
                 // database the next session opens (and adds to the recent files).
-                DatabaseConnector.bia(apppptions, string.Empty, this.DBBackup);
+                DatabaseConnector.SetCurrentDatabase(apppptions, string.Empty, this.DBBackup);
             }
             catch (Exception exception)
             {
