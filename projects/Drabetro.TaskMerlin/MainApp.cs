@@ -316,7 +316,7 @@ namespace Drabetro.TaskMerlin
                 }
                 mainData.Dispose();
                 mainData = null;
-                this.Launcher.bnf(this.Options, null);
+                this.Launcher.RunPendingAction(this.Options, null);
                 // The config is written only after the main window closes and the data is
                 // unloaded, so settings changed during the session are kept.
                 this.Options.TMConfigHandler.XmlFile.HE();

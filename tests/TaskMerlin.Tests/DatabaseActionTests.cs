@@ -11,7 +11,7 @@ namespace TaskMerlin.Tests
 {
 	/// <summary>
 	/// File > Database: Save As and Backup are recorded in the session and run by MainApp.RunSession
-	/// through AppLauncher.bnf once the main window has closed; the upgrade of an older database.
+	/// through AppLauncher.RunPendingAction once the main window has closed; the upgrade of an older database.
 	/// </summary>
 	public class DatabaseActionTests : IDisposable
 	{
@@ -47,7 +47,7 @@ namespace TaskMerlin.Tests
 			string saved = Path.Combine(dir, "saveas.tmdb");
 			launcher.Database.SaveAs(null, db, saved);
 			// as MainApp.RunSession calls it after the session
-			launcher.bnf(options, null);
+			launcher.RunPendingAction(options, null);
 
 			Assert.Equal(File.ReadAllBytes(db), File.ReadAllBytes(saved));
 			Assert.Equal(saved, options.TMConfig.CurrentDatabase.Path);
@@ -58,7 +58,7 @@ namespace TaskMerlin.Tests
 		{
 			string backup = Path.Combine(dir, "backup1.tmdb");
 			launcher.Database.Backup(null, db, backup);
-			launcher.bnf(options, null);
+			launcher.RunPendingAction(options, null);
 
 			Assert.Equal(File.ReadAllBytes(db), File.ReadAllBytes(backup));
 			Assert.Equal(db, options.TMConfig.CurrentDatabase.Path);

@@ -14,7 +14,7 @@ namespace Drabetro.TaskMerlin.App
 		/// MainApp.RunSession calls this once the main window has closed and hands no form; the
 		/// action then shows its wait cursor and messages on a hidden form of its own.
 		/// </summary>
-		internal void bnf(AppOptions options, Form form)
+		internal void RunPendingAction(AppOptions options, Form form)
 		{
 			using (Form owner = (form == null) ? new Form() : null)
 			{
