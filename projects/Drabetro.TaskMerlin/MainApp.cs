@@ -150,7 +150,7 @@ namespace Drabetro.TaskMerlin
 
                     if (compact)
                     {
-                        Drabetro.TaskMerlin.App.LockManager.AK(this.Options.General.DM, compactOption);
+                        Drabetro.TaskMerlin.App.LockManager.CompactDatabase(this.Options.General.DM, compactOption);
                         result = false;
                     }
                     else if (clearLocks)

@@ -173,7 +173,7 @@ namespace TaskMerlin.Tests
 		{
 			string db = Path.Combine(dir, "tasks.tmdb");
 			System.IO.File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Drabetro.TaskMerlin", "Templates", "New_tmdb.dat"), db);
-			LockManager.AK(db, true);
+			LockManager.CompactDatabase(db, true);
 			Assert.True(System.IO.File.Exists(db));
 			Assert.True(System.IO.File.Exists(Path.Combine(dir, "tasks.backup1.tmdb")));
 			SimpleDBPort port = new SimpleDBPort();

@@ -5,7 +5,7 @@ namespace Drabetro.TaskMerlin.App
 	/// </summary>
 	internal class LockManager
 	{
-		internal static void AK(string path, bool quiet)
+		internal static void CompactDatabase(string path, bool quiet)
 		{
 			DatabaseManager.CompactDatabase(path, quiet);
 		}
