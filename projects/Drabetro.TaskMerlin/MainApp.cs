@@ -319,7 +319,7 @@ namespace Drabetro.TaskMerlin
                 this.Launcher.RunPendingAction(this.Options, null);
                 // The config is written only after the main window closes and the data is
                 // unloaded, so settings changed during the session are kept.
-                this.Options.TMConfigHandler.XmlFile.HE();
+                this.Options.TMConfigHandler.XmlFile.AddCurrentToRecent();
                 this.Options.TMConfigHandler.Write();
             }
             finally

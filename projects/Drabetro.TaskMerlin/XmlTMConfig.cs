@@ -23,7 +23,7 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// Adds the database just used to the recent databases.
 		/// </summary>
-		internal void HE()
+		internal void AddCurrentToRecent()
 		{
 			TMConfig.RecentDatabases.AddRecent(TMConfig.CurrentDatabase.Server, TMConfig.CurrentDatabase.Path);
 		}
