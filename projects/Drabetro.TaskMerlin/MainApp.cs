@@ -150,14 +150,14 @@ namespace Drabetro.TaskMerlin
 
                     if (compact)
                     {
-                        Drabetro.TaskMerlin.App.LockManager.CompactDatabase(this.Options.General.DM, compactOption);
+                        Drabetro.TaskMerlin.App.LockManager.CompactDatabase(this.Options.General.DatabasePath, compactOption);
                         result = false;
                     }
                     else if (clearLocks)
                     {
                         Drabetro.TaskMerlin.DefaultApplication cpt = new Drabetro.TaskMerlin.DefaultApplication(Drabetro.TaskMerlin.ApplicationID.TaskMerlin, System.Reflection.Assembly.GetExecutingAssembly().GetName().Version);
                         Drabetro.TaskMerlin.SimpleDBPort simpleDBPort = new Drabetro.TaskMerlin.SimpleDBPort();
-                        simpleDBPort.Filename = this.Options.General.DM;
+                        simpleDBPort.Filename = this.Options.General.DatabasePath;
                         Drabetro.TaskMerlin.SimpleMsgHandler handler = new Drabetro.TaskMerlin.SimpleMsgHandler();
                         Drabetro.TaskMerlin.TMImagesHandler hand = new Drabetro.TaskMerlin.TMImagesHandler();
                         Drabetro.TaskMerlin.DefaultFeatures dFeat = new Drabetro.TaskMerlin.DefaultFeatures();
@@ -172,7 +172,7 @@ namespace Drabetro.TaskMerlin
                         dBCptLayers.Dispose();
                         dBCptLayers = null;
 
-                        System.Windows.Forms.MessageBox.Show("Locks have been cleared for \"" + this.Options.General.DM + "\"", "TaskMerlin Clear Locks", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                        System.Windows.Forms.MessageBox.Show("Locks have been cleared for \"" + this.Options.General.DatabasePath + "\"", "TaskMerlin Clear Locks", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                         result = false;
                     }
                     else if (!Drabetro.TaskMerlin.App.LicenseChecker.Check(this.Options))
@@ -234,7 +234,7 @@ namespace Drabetro.TaskMerlin
                         // When Lv is set the instance lock is skipped. Otherwise a failed Open
                         // brings the instance that holds the lock to the front, and this one
                         // exits.
-                        if (!this.Options.General.Lv && !this.Mutex.Open(this.Options.General.bqq, this.Options.General.DM))
+                        if (!this.Options.General.Lv && !this.Mutex.Open(this.Options.General.ServerName, this.Options.General.DatabasePath))
                         {
                             Drabetro.TaskMerlin.App.CustomWinAPI.ShowRemoteApp(this.Mutex.LockKey);
                             result = false;
@@ -255,7 +255,7 @@ namespace Drabetro.TaskMerlin
             // full shutdown of the previous main window.
             this.imageColorDepth = this.ApplyVisualStyles();
 
-            if (!this.Options.General.Lv && !this.Mutex.EnsureOpen(this.Options.General.bqq, this.Options.General.DM))
+            if (!this.Options.General.Lv && !this.Mutex.EnsureOpen(this.Options.General.ServerName, this.Options.General.DatabasePath))
             {
                 throw new System.Exception("Unable to recreate mutex");
             }

@@ -4,7 +4,7 @@ using Drabetro.TaskMerlin.App;
 namespace Drabetro.TaskMerlin
 {
 	/// <summary>
-	/// The data of one session: the current database (General.DM) opened through DBCptLayers
+	/// The data of one session: the current database (General.DatabasePath) opened through DBCptLayers
 	/// over a SimpleDBPort, with the program's message handler, the custom images beside the
 	/// database and the license-gated features.
 	/// </summary>
@@ -21,7 +21,7 @@ namespace Drabetro.TaskMerlin
 		internal void LoadData()
 		{
 			AppOptions options = App.Options;
-			options.TMDBConfigHandler.Initialize(TMDBConfigHandler.GetFilename(options.General.DM));
+			options.TMDBConfigHandler.Initialize(TMDBConfigHandler.GetFilename(options.General.DatabasePath));
 			options.TMDBConfigHandler.Read();
 
 			DefaultApplication application = new DefaultApplication(ApplicationID.TaskMerlin, Product.Version);
@@ -30,7 +30,7 @@ namespace Drabetro.TaskMerlin
 			application.LicenseAcquired = options.TMReg.Registration.Acquired;
 
 			SimpleDBPort port = new SimpleDBPort();
-			port.Filename = options.General.DM;
+			port.Filename = options.General.DatabasePath;
 			port.IsSharedMode = options.TMDBConfig.Shared;
 
 			DBLayers = new DBCptLayers(application, port, App.MsgHandler, new TMImagesHandler(), new Features(options));

@@ -46,16 +46,6 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        internal string DM
-        {
-            get { return DatabasePath; }
-        }
-
-        internal string bqq
-        {
-            get { return ServerName; }
-        }
-
         /// <summary>
         /// No database is set, so there is nothing for the single-instance lock to hold.
         /// </summary>

@@ -133,7 +133,7 @@ namespace TaskMerlin.Tests
 			AppOptions next = new AppOptions();
 			next.TMConfigHandler.Initialize(cfg);
 			next.TMConfigHandler.Read();
-			Assert.Equal("tasks.tmdb", next.General.DM);
+			Assert.Equal("tasks.tmdb", next.General.DatabasePath);
 			Assert.True(next.General.ShowDatabaseWizard);
 		}
 
