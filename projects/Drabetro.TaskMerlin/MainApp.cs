@@ -231,10 +231,10 @@ namespace Drabetro.TaskMerlin
                                 Drabetro.TaskMerlin.App.DatabaseConnector.SetCurrentDatabase(this.Options, this.Options.TMConfig.StartupDatabase);
                             }
                         }
-                        // When Lv is set the instance lock is skipped. Otherwise a failed Open
+                        // When NoDatabase is set the instance lock is skipped. Otherwise a failed Open
                         // brings the instance that holds the lock to the front, and this one
                         // exits.
-                        if (!this.Options.General.Lv && !this.Mutex.Open(this.Options.General.ServerName, this.Options.General.DatabasePath))
+                        if (!this.Options.General.NoDatabase && !this.Mutex.Open(this.Options.General.ServerName, this.Options.General.DatabasePath))
                         {
                             Drabetro.TaskMerlin.App.CustomWinAPI.ShowRemoteApp(this.Mutex.LockKey);
                             result = false;
@@ -255,7 +255,7 @@ namespace Drabetro.TaskMerlin
             // full shutdown of the previous main window.
             this.imageColorDepth = this.ApplyVisualStyles();
 
-            if (!this.Options.General.Lv && !this.Mutex.EnsureOpen(this.Options.General.ServerName, this.Options.General.DatabasePath))
+            if (!this.Options.General.NoDatabase && !this.Mutex.EnsureOpen(this.Options.General.ServerName, this.Options.General.DatabasePath))
             {
                 throw new System.Exception("Unable to recreate mutex");
             }

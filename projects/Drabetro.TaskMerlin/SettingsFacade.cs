@@ -49,7 +49,7 @@ namespace Drabetro.TaskMerlin
         /// <summary>
         /// No database is set, so there is nothing for the single-instance lock to hold.
         /// </summary>
-        internal bool Lv
+        internal bool NoDatabase
         {
             get { return DatabasePath == string.Empty; }
         }
