@@ -12,7 +12,7 @@ namespace Drabetro.TaskMerlin
 		/// A due date takes the start of the selection; otherwise the selection gives the start
 		/// and the end dates.
 		/// </summary>
-		internal static void BO(ItemCptCalendar calendar, ClipItem clip, DateFlag dateFlag)
+		internal static void SetClipDates(ItemCptCalendar calendar, ClipItem clip, DateFlag dateFlag)
 		{
 			DateTime start, end;
 			SelectedRange(calendar, out start, out end);

@@ -209,7 +209,7 @@ namespace Drabetro.TaskMerlin {
                                     }
                                 }
 
-                                CalendarItemFactory.BO(calendar, clip, dateFlag);
+                                CalendarItemFactory.SetClipDates(calendar, clip, dateFlag);
 
                                 // The prompt stays empty when the item has no existing dates of
                                 // the chosen kind, and then the move happens without asking.
@@ -397,7 +397,7 @@ namespace Drabetro.TaskMerlin {
                 }
             }
 
-            CalendarItemFactory.BO(calendar, (ClipItem)e.Clip, dateFlag);
+            CalendarItemFactory.SetClipDates(calendar, (ClipItem)e.Clip, dateFlag);
         }
     }
 }

@@ -253,7 +253,7 @@ namespace Drabetro.TaskMerlin
 			ClipItem clip = API.Item.CreateClip(Layer, itemTypeCpt, parentCpt);
 			if (calendar != null)
 			{
-				CalendarItemFactory.BO(calendar, clip, calendar.CreateDateType);
+				CalendarItemFactory.SetClipDates(calendar, clip, calendar.CreateDateType);
 			}
 			if (!ShowEditor(clip, "New Item"))
 			{
