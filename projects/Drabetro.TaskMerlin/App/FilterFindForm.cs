@@ -552,7 +552,7 @@ namespace Drabetro.TaskMerlin.App
             //
             // Set the template
             //
-            txtFindText.Text = Query.D4(template, out bool setSummary, out bool setContent, out bool setTag);
+            txtFindText.Text = Query.ParseTemplate(template, out bool setSummary, out bool setContent, out bool setTag);
             chkSummary.Checked = setSummary;
             chkContent.Checked = setContent;
             chkTag.Checked = setTag;

@@ -46,7 +46,7 @@ namespace Drabetro.TaskMerlin.Cpts.Filter
 		/// The search text of a find template, with its searched fields; an empty template
 		/// searches the summary.
 		/// </summary>
-		internal static string D4(string template, out bool summary, out bool content, out bool tag)
+		internal static string ParseTemplate(string template, out bool summary, out bool content, out bool tag)
 		{
 			string[] tokens = template.Split('|');
 			string fields = (tokens.Length > 2) ? tokens[2] : "100";
@@ -62,7 +62,7 @@ namespace Drabetro.TaskMerlin.Cpts.Filter
 		internal static string QueryCpt(string template)
 		{
 			bool summary, content, tag;
-			string text = D4(template, out summary, out content, out tag);
+			string text = ParseTemplate(template, out summary, out content, out tag);
 			List<string> fields = new List<string>();
 			if (summary) fields.Add("Summary");
 			if (content) fields.Add("Content");
