@@ -87,7 +87,7 @@ namespace Drabetro.TaskMerlin
 		internal ItemCpt OpenItem (ItemCpt e, AttributeCpt attributeCpt)
 		{
 			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
-			return form.IH (e, attributeCpt);		
+			return form.Open (e, attributeCpt);		
 		}
 		internal void ShowMessage (string message) { this.Explorer.StatusStrip.Show (message); }
 		internal bool RemoveItem (ExplorerController explorer, ItemCpt cpt)

@@ -307,7 +307,7 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// Opens an item for editing with a given item type shown; only OK stores it.
 		/// </summary>
-		internal ItemCpt IH(ItemCpt cpt, AttributeCpt itemTypeCpt)
+		internal ItemCpt Open(ItemCpt cpt, AttributeCpt itemTypeCpt)
 		{
 			return Edit(cpt, itemTypeCpt);
 		}
