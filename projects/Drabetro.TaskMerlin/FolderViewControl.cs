@@ -1704,7 +1704,7 @@ namespace Drabetro.TaskMerlin
             Drabetro.TaskMerlin.Utils.UiHelper.SetMenuItemsEnabled(CptTreeView.TreeView.ContextMenuStrip, true);
 
             // Finish of the label edit
-            Drabetro.TaskMerlin.Cpts.Item.Edit.Ir(CptTreeView, e);
+            Drabetro.TaskMerlin.Cpts.Item.Edit.EndLabelEdit(CptTreeView, e);
         }
 
 
@@ -2034,13 +2034,13 @@ namespace Drabetro.TaskMerlin
             Explorer.PreviewLayout.Jy(false);
 
             // Support specific control changes
-            Drabetro.TaskMerlin.Cpts.Item.Edit.bju(CptTreeView, null);
+            Drabetro.TaskMerlin.Cpts.Item.Edit.SyncLabelEdit(CptTreeView, null);
 
-            // Only a failure in bjt is caught and shown here. Failures in ld_SetChecked, Jy or bju
+            // Only a failure in BeginLabelEdit is caught and shown here. Failures in ld_SetChecked, Jy or SyncLabelEdit
             // reach the caller.
             try
             {
-                Drabetro.TaskMerlin.Cpts.Item.Edit.bjt(CptTreeView, CptTreeView.GetSelectedCpt());
+                Drabetro.TaskMerlin.Cpts.Item.Edit.BeginLabelEdit(CptTreeView, CptTreeView.GetSelectedCpt());
             }
             catch (Exception ex)
             {
@@ -2056,7 +2056,7 @@ namespace Drabetro.TaskMerlin
             Explorer.PreviewLayout.Jy(true);
 
             // Support specific control changes
-            Drabetro.TaskMerlin.Cpts.Item.Edit.bju(CptTreeView, null);
+            Drabetro.TaskMerlin.Cpts.Item.Edit.SyncLabelEdit(CptTreeView, null);
         }
 
         private void ld_SetChecked(bool value)

@@ -11,7 +11,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 		/// <summary>
 		/// Label editing is on while the tree edits in place.
 		/// </summary>
-		internal static void bju(ItemCptTreeView tree, ItemCpt cpt)
+		internal static void SyncLabelEdit(ItemCptTreeView tree, ItemCpt cpt)
 		{
 			tree.TreeView.LabelEdit = tree.Inline.IsEditing;
 		}
@@ -19,7 +19,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 		/// <summary>
 		/// Starts editing the label of the item's node.
 		/// </summary>
-		internal static void bjt(ItemCptTreeView tree, ItemCpt cpt)
+		internal static void BeginLabelEdit(ItemCptTreeView tree, ItemCpt cpt)
 		{
 			if (cpt == null) return;
 			TreeNode node = tree.TreeNode(cpt);
@@ -30,14 +30,14 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 
 		internal static void Rename(ItemCptTreeView tree, ItemCpt cpt)
 		{
-			bjt(tree, cpt);
+			BeginLabelEdit(tree, cpt);
 		}
 
 		/// <summary>
 		/// Ends a label edit: a changed label becomes the item's summary; an empty or cancelled
 		/// label keeps it.
 		/// </summary>
-		internal static void Ir(ItemCptTreeView tree, NodeLabelEditEventArgs e)
+		internal static void EndLabelEdit(ItemCptTreeView tree, NodeLabelEditEventArgs e)
 		{
 			tree.TreeView.LabelEdit = tree.Inline.IsEditing;
 			if (e.Label == null || e.Label.Trim() == string.Empty)
