@@ -2028,7 +2028,7 @@ namespace Drabetro.TaskMerlin
 
         private void Inline_BeginEditing(object sender, System.EventArgs e)
         {
-            ld_SetChecked(true);
+            SetEditInplaceChecked(true);
 
             // Use main menu permissions
             Explorer.PreviewLayout.Jy(false);
@@ -2036,7 +2036,7 @@ namespace Drabetro.TaskMerlin
             // Support specific control changes
             Drabetro.TaskMerlin.Cpts.Item.Edit.SyncLabelEdit(CptTreeView, null);
 
-            // Only a failure in BeginLabelEdit is caught and shown here. Failures in ld_SetChecked, Jy or SyncLabelEdit
+            // Only a failure in BeginLabelEdit is caught and shown here. Failures in SetEditInplaceChecked, Jy or SyncLabelEdit
             // reach the caller.
             try
             {
@@ -2050,7 +2050,7 @@ namespace Drabetro.TaskMerlin
 
         private void Inline_EndEditing(object sender, System.EventArgs e)
         {
-            ld_SetChecked(false);
+            SetEditInplaceChecked(false);
 
             // Use main menu permissions
             Explorer.PreviewLayout.Jy(true);
@@ -2059,7 +2059,7 @@ namespace Drabetro.TaskMerlin
             Drabetro.TaskMerlin.Cpts.Item.Edit.SyncLabelEdit(CptTreeView, null);
         }
 
-        private void ld_SetChecked(bool value)
+        private void SetEditInplaceChecked(bool value)
         {
             // EditInplaceButton has no CheckOnClick. Its checked state comes only from the inline
             // editing events through this method.
