@@ -2031,12 +2031,12 @@ namespace Drabetro.TaskMerlin
             SetEditInplaceChecked(true);
 
             // Use main menu permissions
-            Explorer.PreviewLayout.Jy(false);
+            Explorer.PreviewLayout.SetShortcutItemsEnabled(false);
 
             // Support specific control changes
             Drabetro.TaskMerlin.Cpts.Item.Edit.SyncLabelEdit(CptTreeView, null);
 
-            // Only a failure in BeginLabelEdit is caught and shown here. Failures in SetEditInplaceChecked, Jy or SyncLabelEdit
+            // Only a failure in BeginLabelEdit is caught and shown here. Failures in SetEditInplaceChecked, SetShortcutItemsEnabled or SyncLabelEdit
             // reach the caller.
             try
             {
@@ -2053,7 +2053,7 @@ namespace Drabetro.TaskMerlin
             SetEditInplaceChecked(false);
 
             // Use main menu permissions
-            Explorer.PreviewLayout.Jy(true);
+            Explorer.PreviewLayout.SetShortcutItemsEnabled(true);
 
             // Support specific control changes
             Drabetro.TaskMerlin.Cpts.Item.Edit.SyncLabelEdit(CptTreeView, null);

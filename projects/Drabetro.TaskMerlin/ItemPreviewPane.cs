@@ -166,13 +166,13 @@ namespace Drabetro.TaskMerlin
 		private void Inline_BeginEditing(object sender, EventArgs e)
 		{
 			ItemPreviewControl.EditInplaceButton.Checked = true;
-			Explorer.PreviewLayout.Jy(false);
+			Explorer.PreviewLayout.SetShortcutItemsEnabled(false);
 		}
 
 		private void Inline_EndEditing(object sender, EventArgs e)
 		{
 			ItemPreviewControl.EditInplaceButton.Checked = false;
-			Explorer.PreviewLayout.Jy(true);
+			Explorer.PreviewLayout.SetShortcutItemsEnabled(true);
 		}
 		
 		private void OnMainFormHandler_CmdMinimize(object sender, EventArgs e)

@@ -25,7 +25,7 @@ namespace Drabetro.TaskMerlin
 
 		internal void Terminate()
 		{
-			Jy(true);
+			SetShortcutItemsEnabled(true);
 		}
 
 		internal void ToggleDetails()
@@ -43,7 +43,7 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// Enables or disables the main menu items that have shortcut keys.
 		/// </summary>
-		internal void Jy(bool enabled)
+		internal void SetShortcutItemsEnabled(bool enabled)
 		{
 			foreach (ToolStripItem menu in Handler.MainForm.mnuMain.Items)
 			{
