@@ -934,7 +934,7 @@ namespace Drabetro.TaskMerlin
          this.Filter = string.Empty;
       }
 
-      private KryptonWorkspace Kw
+      private KryptonWorkspace MainWorkspace
       {
          get
          {
@@ -988,10 +988,10 @@ namespace Drabetro.TaskMerlin
 
       internal void ConfigureWorkspace()
       {
-         FolderViewWorkspaceCell = Kw.CellForPage(this.MainForm.kpFolders);
-         FilterViewWorkspaceCell = Kw.CellForPage(this.MainForm.kpFilters);
-         ItemGridWorkspaceCell = Kw.CellForPage(this.MainForm.kpItemGrid);
-         ItemPreviewWorkspaceCell = Kw.CellForPage(this.MainForm.kpItemPreview);
+         FolderViewWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpFolders);
+         FilterViewWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpFilters);
+         ItemGridWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpItemGrid);
+         ItemPreviewWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpItemPreview);
 
          bool restore = true;   // Initial restore.
          string layout = this.Options.TMConfigHandler.XmlFile.TMConfig.Layout;
@@ -1001,25 +1001,25 @@ namespace Drabetro.TaskMerlin
 
             // The current, built-in layout is kept so it can be reloaded if the saved one lacks
             // any of the four panes.
-            byte[] defaultLayoutData = Kw.SaveLayoutToArray();
+            byte[] defaultLayoutData = MainWorkspace.SaveLayoutToArray();
 
-            Kw.LoadLayoutFromArray(data);
+            MainWorkspace.LoadLayoutFromArray(data);
             // Loading a layout can replace the cells, so every cell is looked up again after each
             // load.
-            FolderViewWorkspaceCell = Kw.CellForPage(this.MainForm.kpFolders);
-            FilterViewWorkspaceCell = Kw.CellForPage(this.MainForm.kpFilters);
-            ItemGridWorkspaceCell = Kw.CellForPage(this.MainForm.kpItemGrid);
-            ItemPreviewWorkspaceCell = Kw.CellForPage(this.MainForm.kpItemPreview);
+            FolderViewWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpFolders);
+            FilterViewWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpFilters);
+            ItemGridWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpItemGrid);
+            ItemPreviewWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpItemPreview);
             
             // A saved layout missing one of the panes is discarded. restore then becomes false, so
             // the default star sizes below are applied.
             if ((FolderViewWorkspaceCell == null) || (FilterViewWorkspaceCell == null) || (ItemGridWorkspaceCell == null) || (ItemPreviewWorkspaceCell == null))
             {
-               Kw.LoadLayoutFromArray(defaultLayoutData);
-               FolderViewWorkspaceCell = Kw.CellForPage(this.MainForm.kpFolders);
-               FilterViewWorkspaceCell = Kw.CellForPage(this.MainForm.kpFilters);
-               ItemGridWorkspaceCell = Kw.CellForPage(this.MainForm.kpItemGrid);
-               ItemPreviewWorkspaceCell = Kw.CellForPage(this.MainForm.kpItemPreview);
+               MainWorkspace.LoadLayoutFromArray(defaultLayoutData);
+               FolderViewWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpFolders);
+               FilterViewWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpFilters);
+               ItemGridWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpItemGrid);
+               ItemPreviewWorkspaceCell = MainWorkspace.CellForPage(this.MainForm.kpItemPreview);
                restore = false;
             }
          }
@@ -1040,18 +1040,18 @@ namespace Drabetro.TaskMerlin
          KryptonManager.AllowFormChrome = Options.TMConfig.AllowFormChrome;
          SetRenderStyle();
 
-         Kw.ShowMaximizeButton = true;
-         Kw.AllowPageDrag = false;
+         MainWorkspace.ShowMaximizeButton = true;
+         MainWorkspace.AllowPageDrag = false;
          // Workspace keyboard shortcuts are switched off so the form's own key handling keeps
          // these keys.
-         Kw.ContextMenus.ShortcutClose = Keys.None;
-         Kw.ContextMenus.ShortcutCloseAllButThis = Keys.None;
-         Kw.ContextMenus.ShortcutMoveNext = Keys.None;
-         Kw.ContextMenus.ShortcutMovePrevious = Keys.None;
-         Kw.ContextMenus.ShortcutSplitVertical = Keys.None;
-         Kw.ContextMenus.ShortcutSplitHorizontal = Keys.None;
-         Kw.ContextMenus.ShortcutRebalance = Keys.None;
-         Kw.ContextMenus.ShortcutMaximizeRestore = Keys.None;
+         MainWorkspace.ContextMenus.ShortcutClose = Keys.None;
+         MainWorkspace.ContextMenus.ShortcutCloseAllButThis = Keys.None;
+         MainWorkspace.ContextMenus.ShortcutMoveNext = Keys.None;
+         MainWorkspace.ContextMenus.ShortcutMovePrevious = Keys.None;
+         MainWorkspace.ContextMenus.ShortcutSplitVertical = Keys.None;
+         MainWorkspace.ContextMenus.ShortcutSplitHorizontal = Keys.None;
+         MainWorkspace.ContextMenus.ShortcutRebalance = Keys.None;
+         MainWorkspace.ContextMenus.ShortcutMaximizeRestore = Keys.None;
          // A 110-pixel floor on each cell and 330 x 340 on the form keep panes from being dragged
          // to nothing.
          FolderViewWorkspaceCell.MinimumSize = new Size(110, 0);
@@ -1183,7 +1183,7 @@ namespace Drabetro.TaskMerlin
          }
          else
          {
-            byte[] data = Kw.SaveLayoutToArray();
+            byte[] data = MainWorkspace.SaveLayoutToArray();
             // The layout is stored as Base64 text, the form ConfigureWorkspace decodes on the next
             // start.
             Options.TMConfigHandler.XmlFile.TMConfig.Layout = System.Convert.ToBase64String(data); 
@@ -1288,7 +1288,7 @@ namespace Drabetro.TaskMerlin
             return;
          }
 
-         KryptonWorkspaceCell c = Kw.CellForPage(p);
+         KryptonWorkspaceCell c = MainWorkspace.CellForPage(p);
          // A page that is not placed in any cell of the current layout is left unchanged.
          if (c == null)
          {
@@ -1321,7 +1321,7 @@ namespace Drabetro.TaskMerlin
 
       internal void ShowPage(KryptonPage p)
       {
-         KryptonWorkspaceCell c = Kw.CellForPage(p);
+         KryptonWorkspaceCell c = MainWorkspace.CellForPage(p);
          if (((KryptonNavigator)c).SelectedPage != p)
          {
             if (!p.Visible)
@@ -1410,7 +1410,7 @@ namespace Drabetro.TaskMerlin
       {
          // When a cell is maximized with the properties pane open, the pane is collapsed and
          // EditMode remembers that it was open.
-         if ((Kw.MaximizedCell != null) && (ItemPreviewPane.IsPropertiesPaneOpen))
+         if ((MainWorkspace.MaximizedCell != null) && (ItemPreviewPane.IsPropertiesPaneOpen))
          {
             EditMode = true;
             PreviewLayout.ToggleProperties(false);
@@ -1421,7 +1421,7 @@ namespace Drabetro.TaskMerlin
       {
          // A size change after the maximize is cleared is the signal to reopen the properties pane
          // closed by SetPreviewPaneMaximized.
-         if ((Kw.MaximizedCell == null) && EditMode)
+         if ((MainWorkspace.MaximizedCell == null) && EditMode)
          {
             EditMode = false;
             PreviewLayout.ToggleProperties(true);
@@ -1443,13 +1443,13 @@ namespace Drabetro.TaskMerlin
 
       internal bool IsSelected(KryptonPage kryptonPage)
       {
-         KryptonWorkspaceCell c = Kw.CellForPage(kryptonPage);
+         KryptonWorkspaceCell c = MainWorkspace.CellForPage(kryptonPage);
          return (((KryptonNavigator)c).SelectedPage == kryptonPage);
       }
 
       private void NavigateAndFocusOnPage(KryptonPage kryptonPage)
       {
-         KryptonWorkspaceCell c = Kw.CellForPage(kryptonPage);
+         KryptonWorkspaceCell c = MainWorkspace.CellForPage(kryptonPage);
          // Hidden pages are not selected; callers can check IsSelected afterwards to see whether
          // the switch happened.
          if (kryptonPage.Visible)
