@@ -44,7 +44,7 @@ namespace Drabetro.TaskMerlin
 		/// The name of a hot key modifier (MOD_ALT 1, MOD_CONTROL 2, MOD_WIN 8); empty for any
 		/// other value.
 		/// </summary>
-		internal static string bbp(int modifier)
+		internal static string ModifierName(int modifier)
 		{
 			switch (modifier)
 			{

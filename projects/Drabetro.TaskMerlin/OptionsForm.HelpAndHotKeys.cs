@@ -73,12 +73,12 @@ namespace Drabetro.TaskMerlin
 			// Both lists are cleared before they are filled, so calling this again does not add
 			// the items twice.
 			cbHotKeyModifier.Items.Clear();
-			cbHotKeyModifier.Items.Add(CaretHelper.bbp(1));
-			cbHotKeyModifier.Items.Add(CaretHelper.bbp(2));
-			cbHotKeyModifier.Items.Add(CaretHelper.bbp(8));
+			cbHotKeyModifier.Items.Add(CaretHelper.ModifierName(1));
+			cbHotKeyModifier.Items.Add(CaretHelper.ModifierName(2));
+			cbHotKeyModifier.Items.Add(CaretHelper.ModifierName(8));
 
-			string sModifier = CaretHelper.bbp(modifier);
-			// The selection is matched by the text that bbp returns, so a modifier value that does
+			string sModifier = CaretHelper.ModifierName(modifier);
+			// The selection is matched by the text that ModifierName returns, so a modifier value that does
 			// not give one of the three names added above leaves no item selected.
 			cbHotKeyModifier.SelectedItem = sModifier;
 
