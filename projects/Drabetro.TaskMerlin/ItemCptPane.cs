@@ -115,7 +115,7 @@ namespace Drabetro.TaskMerlin
 		/// <summary>
 		/// The split button sets the default snooze time of the user's reminder options.
 		/// </summary>
-		protected void azq(object sender, EventArgs e)
+		protected void OnSetReminderClicked(object sender, EventArgs e)
 		{
 			DateTime instant = DBLayers.LoginCpt.ReminderSnoozeDefault;
 			ForSelected("Reminder set for " + instant.ToString(), delegate(ItemCpt cpt) { Reminder.SetReminder(cpt, instant); });

@@ -53,7 +53,7 @@ namespace Drabetro.TaskMerlin
 		internal event EventHandler LinkItemClicked;
 		internal event EventHandler UnlinkItemClicked;
 		/// <summary>Raised by the reminder button itself (not its menu).</summary>
-		internal event EventHandler vj;
+		internal event EventHandler SetReminderClicked;
 
 		public ItemGridControl()
 		{
@@ -378,9 +378,9 @@ namespace Drabetro.TaskMerlin
 
 		private void SetReminder_ButtonClick(object sender, EventArgs e)
 		{
-			if (vj != null)
+			if (SetReminderClicked != null)
 			{
-				vj(this, e);
+				SetReminderClicked(this, e);
 			}
 		}
 

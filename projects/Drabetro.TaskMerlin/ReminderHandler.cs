@@ -20,13 +20,13 @@ namespace Drabetro.TaskMerlin
 
 		protected override void LoadEventHandlers()
 		{
-			this.SplitButton.ButtonClick += new EventHandler(this.azq);
+			this.SplitButton.ButtonClick += new EventHandler(this.OnSetReminderClicked);
 			base.LoadEventHandlers();
 		}
 
 		protected override void UnloadEventHandlers()
 		{
-			this.SplitButton.ButtonClick -= new EventHandler(this.azq);
+			this.SplitButton.ButtonClick -= new EventHandler(this.OnSetReminderClicked);
 			base.UnloadEventHandlers();
 		}
 

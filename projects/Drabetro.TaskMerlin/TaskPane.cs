@@ -18,13 +18,13 @@ namespace Drabetro.TaskMerlin
 
         protected override void LoadEventHandlers()
         {
-			this.GridControl.vj += new System.EventHandler(this.azq);
+			this.GridControl.SetReminderClicked += new System.EventHandler(this.OnSetReminderClicked);
             base.LoadEventHandlers();
         }
 
         protected override void UnloadEventHandlers()
         {
-            this.GridControl.vj -= new System.EventHandler(this.azq);
+            this.GridControl.SetReminderClicked -= new System.EventHandler(this.OnSetReminderClicked);
             base.UnloadEventHandlers();
         }
 	
