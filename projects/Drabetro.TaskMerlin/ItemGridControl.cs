@@ -14,7 +14,7 @@ namespace Drabetro.TaskMerlin
 	{
 		internal ToolStrip tbGrid;
 		/// <summary>The folder or filter in view; clicking it edits that folder or filter.</summary>
-		internal ToolStripButton uq;
+		internal ToolStripButton tbGridView;
 		internal ToolStripSplitButton NiiiNewItem;
 		internal ToolStripMenuItem NiiiNewItemInGrid;
 		internal ToolStripMenuItem NiiiNewFolderInGrid;
@@ -26,7 +26,7 @@ namespace Drabetro.TaskMerlin
 		internal ToolStripMenuItem miCurrentReminders;
 		internal ToolStripMenuItem miAllReminders;
 		/// <summary>Sets a reminder on the selected items; its menu is the snooze menu.</summary>
-		internal ToolStripSplitButton tp;
+		internal ToolStripSplitButton tbiSetReminder;
 		internal ToolStripSplitButton btnLinkItem;
 		internal ToolStripMenuItem mnuLinkItem;
 		internal ToolStripMenuItem mnuUnlinkItem;
@@ -69,8 +69,8 @@ namespace Drabetro.TaskMerlin
 
 		private void InitializeComponent()
 		{
-			this.uq = new ToolStripButton();
-			this.uq.Name = "tbGridView";
+			this.tbGridView = new ToolStripButton();
+			this.tbGridView.Name = "tbGridView";
 			this.NiiiNewItemInGrid = MenuItem("NiiiNewItemInGrid", "New &Item");
 			this.NiiiNewFolderInGrid = MenuItem("NiiiNewFolderInGrid", "New &Folder");
 			this.NiiiNewProjectInGrid = MenuItem("NiiiNewProjectInGrid", "New &Project");
@@ -94,10 +94,10 @@ namespace Drabetro.TaskMerlin
 			this.tbiReminders.Name = "tbiReminders";
 			this.tbiReminders.ToolTipText = "Show the current reminders";
 			this.tbiReminders.DropDownItems.AddRange(new ToolStripItem[] { this.miCurrentReminders, this.miAllReminders });
-			this.tp = new ToolStripSplitButton();
-			this.tp.Name = "tbiSetReminder";
-			this.tp.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.tp.ToolTipText = "Set a reminder on the selected items";
+			this.tbiSetReminder = new ToolStripSplitButton();
+			this.tbiSetReminder.Name = "tbiSetReminder";
+			this.tbiSetReminder.DisplayStyle = ToolStripItemDisplayStyle.Image;
+			this.tbiSetReminder.ToolTipText = "Set a reminder on the selected items";
 			this.mnuLinkItem = MenuItem("mnuLinkItem", "&Link Item...");
 			this.mnuUnlinkItem = MenuItem("mnuUnlinkItem", "&Unlink Item");
 			this.btnLinkItem = new ToolStripSplitButton();
@@ -110,7 +110,7 @@ namespace Drabetro.TaskMerlin
 			this.tbGrid = new ToolStrip();
 			this.tbGrid.Name = "tbGrid";
 			this.tbGrid.GripStyle = ToolStripGripStyle.Hidden;
-			this.tbGrid.Items.AddRange(new ToolStripItem[] { this.uq, new ToolStripSeparator(), this.NiiiNewItem, this.NmiEventItemLevelOrStatus, this.NmiItemStatus, this.tbiFilter, new ToolStripSeparator(), this.tbiReminders, this.tp, this.btnLinkItem, this.ItemGridLabel });
+			this.tbGrid.Items.AddRange(new ToolStripItem[] { this.tbGridView, new ToolStripSeparator(), this.NiiiNewItem, this.NmiEventItemLevelOrStatus, this.NmiItemStatus, this.tbiFilter, new ToolStripSeparator(), this.tbiReminders, this.tbiSetReminder, this.btnLinkItem, this.ItemGridLabel });
 
 			this.NmiNewItem = MenuItem("NmiNewItem", "New &Item");
 			this.NmiNewFolder = MenuItem("NmiNewFolder", "New &Folder");
@@ -173,7 +173,7 @@ namespace Drabetro.TaskMerlin
 		private void LoadEventHandlers()
 		{
 			DBLayers.ViewManager.CptsAttached += new CptViewEventHandler(ViewManager_CptsAttached);
-			uq.Click += new EventHandler(View_Click);
+			tbGridView.Click += new EventHandler(View_Click);
 			NiiiNewItem.ButtonClick += new EventHandler(NewItem_Click);
 			NiiiNewItemInGrid.Click += new EventHandler(NewItem_Click);
 			NmiNewItem.Click += new EventHandler(NewItem_Click);
@@ -186,7 +186,7 @@ namespace Drabetro.TaskMerlin
 			NmiItemStatus.Click += new EventHandler(ShowStatus_Click);
 			NmiShowStatus.Click += new EventHandler(ShowStatus_Click);
 			tbiReminders.Click += new EventHandler(Reminders_Click);
-			tp.ButtonClick += new EventHandler(SetReminder_ButtonClick);
+			tbiSetReminder.ButtonClick += new EventHandler(SetReminder_ButtonClick);
 			btnLinkItem.ButtonClick += new EventHandler(LinkItem_Click);
 			mnuLinkItem.Click += new EventHandler(LinkItem_Click);
 			mnuUnlinkItem.Click += new EventHandler(UnlinkItem_Click);
@@ -195,7 +195,7 @@ namespace Drabetro.TaskMerlin
 		private void UnloadEventHandlers()
 		{
 			DBLayers.ViewManager.CptsAttached -= new CptViewEventHandler(ViewManager_CptsAttached);
-			uq.Click -= new EventHandler(View_Click);
+			tbGridView.Click -= new EventHandler(View_Click);
 			NiiiNewItem.ButtonClick -= new EventHandler(NewItem_Click);
 			NiiiNewItemInGrid.Click -= new EventHandler(NewItem_Click);
 			NmiNewItem.Click -= new EventHandler(NewItem_Click);
@@ -208,7 +208,7 @@ namespace Drabetro.TaskMerlin
 			NmiItemStatus.Click -= new EventHandler(ShowStatus_Click);
 			NmiShowStatus.Click -= new EventHandler(ShowStatus_Click);
 			tbiReminders.Click -= new EventHandler(Reminders_Click);
-			tp.ButtonClick -= new EventHandler(SetReminder_ButtonClick);
+			tbiSetReminder.ButtonClick -= new EventHandler(SetReminder_ButtonClick);
 			btnLinkItem.ButtonClick -= new EventHandler(LinkItem_Click);
 			mnuLinkItem.Click -= new EventHandler(LinkItem_Click);
 			mnuUnlinkItem.Click -= new EventHandler(UnlinkItem_Click);

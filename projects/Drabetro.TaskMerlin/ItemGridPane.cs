@@ -51,7 +51,7 @@ namespace Drabetro.TaskMerlin
 			this.ItemDataGrid = new ItemCptDataGridEx (mainForm.ItemGridControl.ul);
 			this.ItemDataGrid.UntaggedItemSelected += new CptLayerEventHandler (On_UntaggedItemSelected);
 
-			this.GridToolStripButton = new ItemCptGridToolStripButton (this.DBLayers, this.ItemDataGrid, mainForm.ItemGridControl.uq);
+			this.GridToolStripButton = new ItemCptGridToolStripButton (this.DBLayers, this.ItemDataGrid, mainForm.ItemGridControl.tbGridView);
 
 			this.Link = new TaskLinkController (explorer);
 			this.Reminder = new ReminderManager (explorer);

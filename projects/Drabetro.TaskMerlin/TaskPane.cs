@@ -8,7 +8,7 @@ namespace Drabetro.TaskMerlin
 		
         private ItemGridControl GridControl { get { return this.GridPane.ItemGridControl; } }
 
-        protected override System.Windows.Forms.ToolStripSplitButton SplitButton { get { return this.GridControl.tp; } }
+        protected override System.Windows.Forms.ToolStripSplitButton SplitButton { get { return this.GridControl.tbiSetReminder; } }
 
         internal TaskPane(ExplorerController explorer)
             :

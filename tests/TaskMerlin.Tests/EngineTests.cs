@@ -181,10 +181,10 @@ namespace TaskMerlin.Tests
 				ItemAPI.Create(data.DBLayers.Item, inbox, data.DBLayers.Attributes.ItemType.DefaultCpt, "Write report");
 				data.DBLayers.ViewManager.AttachItemCpt(inbox);
 				form.ItemGridControl.ul.DoSelectAll();
-				form.ItemGridControl.tp.DropDownItems["miSnoozeNow"].PerformClick();
+				form.ItemGridControl.tbiSetReminder.DropDownItems["miSnoozeNow"].PerformClick();
 				set = form.ItemGridControl.miAllReminders.Text;
 				((ItemCptDataGridEx)form.ItemGridControl.ul.Tag).SelectSingleCpt(call);
-				form.ItemGridControl.tp.DropDownItems["miDismiss"].PerformClick();
+				form.ItemGridControl.tbiSetReminder.DropDownItems["miDismiss"].PerformClick();
 				dismissed = form.ItemGridControl.miAllReminders.Text;
 				form.Close();
 			}
