@@ -5,7 +5,7 @@ namespace Drabetro.TaskMerlin
 	/// <summary>
 	/// Raises the explorer's view requests from the main window: Changed when the user asks for
 	/// the shared data to be refreshed (the refresh toolbar button), Show when the tip of the day
-	/// is asked for, bvr when the quick notes toolbar button is clicked. Its listeners know it as
+	/// is asked for, QuickNotesClicked when the quick notes toolbar button is clicked. Its listeners know it as
 	/// TipEventSource as well.
 	/// </summary>
 	internal class RefreshSource : IDisposable
@@ -14,7 +14,7 @@ namespace Drabetro.TaskMerlin
 
 		internal event EventHandler Changed;
 		internal event EventHandler Show;
-		internal event EventHandler bvr;
+		internal event EventHandler QuickNotesClicked;
 
 		internal RefreshSource(ExplorerController explorer)
 		{
@@ -53,9 +53,9 @@ namespace Drabetro.TaskMerlin
 
 		private void QuickNotes_Click(object sender, EventArgs e)
 		{
-			if (bvr != null)
+			if (QuickNotesClicked != null)
 			{
-				bvr(this, EventArgs.Empty);
+				QuickNotesClicked(this, EventArgs.Empty);
 			}
 		}
 
@@ -63,7 +63,7 @@ namespace Drabetro.TaskMerlin
 		{
 			Changed = null;
 			Show = null;
-			bvr = null;
+			QuickNotesClicked = null;
 			Explorer = null;
 		}
 	}

@@ -80,7 +80,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 		private void LoadEventHandlers()
 		{
-			Notifier.bvr += Notifier_ShowRequested;
+			Notifier.QuickNotesClicked += Notifier_ShowRequested;
 			ViewMenuItem.Click += ViewMenuItem_Click;
 			NotifyMenuItem.Click += NotifyMenuItem_Click;
 		}
@@ -91,7 +91,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		/// </summary>
 		private void UnloadEventHandlers()
 		{
-			Notifier.bvr -= Notifier_ShowRequested;
+			Notifier.QuickNotesClicked -= Notifier_ShowRequested;
 			ViewMenuItem.Click -= ViewMenuItem_Click;
 			NotifyMenuItem.Click -= NotifyMenuItem_Click;
 		}
