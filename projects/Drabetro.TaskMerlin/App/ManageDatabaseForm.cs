@@ -331,14 +331,14 @@ namespace Drabetro.TaskMerlin.App
 		{
 			try
 			{
-				TMWebLock lob = new TMWebLock();
-				if (!FL.Read(path, ref lob))
+				TMWebLock webLock = new TMWebLock();
+				if (!FL.Read(path, ref webLock))
 				{
 					ListAdd("    <web lock information not determined>", indent);
 				}
 				else
 				{
-					ListAdd("    Created by "+lob.UserName+" on "+lob.ComputerName+" at " + lob.DateCreated, indent);
+					ListAdd("    Created by "+webLock.UserName+" on "+webLock.ComputerName+" at " + webLock.DateCreated, indent);
 				}
 			}
 			catch
