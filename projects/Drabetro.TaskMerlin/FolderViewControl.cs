@@ -895,63 +895,63 @@ namespace Drabetro.TaskMerlin
                 {
                     if (!(ContextCpt == null))
                     {
-                        CptControls.Explorer.Print.HH(Explorer, DBLayers.LoginCpt, ContextCpt, false);
+                        CptControls.Explorer.Print.PrintFolderOutline(Explorer, DBLayers.LoginCpt, ContextCpt, false);
                     }
                 }
                 else if (item.Equals(PreviewMenu3))
                 {
                     if (!(ContextCpt == null))
                     {
-                        CptControls.Explorer.Print.HH(Explorer, DBLayers.LoginCpt, ContextCpt, true);
+                        CptControls.Explorer.Print.PrintFolderOutline(Explorer, DBLayers.LoginCpt, ContextCpt, true);
                     }
                 }
                 else if (item.Equals(OutlinePrintMenu1))
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.cf(Explorer, DBLayers.LoginCpt, ContextCpt, false, false);
+                        CptControls.Explorer.Print.PrintFolderGrid(Explorer, DBLayers.LoginCpt, ContextCpt, false, false);
                     }
                 }
                 else if (item.Equals(OutlinePrintMenu6))
                 {
                     if (!(ContextCpt == null))
                     {                      
-                        CptControls.Explorer.Print.cf(Explorer, DBLayers.LoginCpt, ContextCpt, false, true);
+                        CptControls.Explorer.Print.PrintFolderGrid(Explorer, DBLayers.LoginCpt, ContextCpt, false, true);
                     }
                 }
                 else if (item.Equals(PreviewMenu1))
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.cf(Explorer, DBLayers.LoginCpt, ContextCpt, true, false);
+                        CptControls.Explorer.Print.PrintFolderGrid(Explorer, DBLayers.LoginCpt, ContextCpt, true, false);
                     }
                 }
                 else if (item.Equals(OutlinePrintMenu2))
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.FP(Explorer, DBLayers.LoginCpt, ContextCpt, false);
+                        CptControls.Explorer.Print.PrintFoldersAndItems(Explorer, DBLayers.LoginCpt, ContextCpt, false);
                     }
                 }
                 else if (item.Equals(PreviewMenu2))
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.FP(Explorer, DBLayers.LoginCpt, ContextCpt, true);
+                        CptControls.Explorer.Print.PrintFoldersAndItems(Explorer, DBLayers.LoginCpt, ContextCpt, true);
                     }
                 }
                 else if (item.Equals(OutlinePrintMenu4))
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.N2(Explorer, DBLayers.LoginCpt, ContextCpt.Name, ContextCpt.ImageCopy, false);
+                        CptControls.Explorer.Print.PrintItemGrid(Explorer, DBLayers.LoginCpt, ContextCpt.Name, ContextCpt.ImageCopy, false);
                     }
                 }
                 else if (item.Equals(PreviewMenu4))
                 {
                     if (!(ContextCpt == null))
                     {                        
-                        CptControls.Explorer.Print.N2(Explorer, DBLayers.LoginCpt, ContextCpt.Name, ContextCpt.ImageCopy, true);
+                        CptControls.Explorer.Print.PrintItemGrid(Explorer, DBLayers.LoginCpt, ContextCpt.Name, ContextCpt.ImageCopy, true);
                     }
                 }
                 else if (item.Equals(OutlinePrintMenu5))
@@ -1391,7 +1391,7 @@ namespace Drabetro.TaskMerlin
                 ItemCpt cpt = CptTreeView.GetSelectedCpt();
                 // Whether the button previews or prints directly comes from the user setting
                 // PrintButtonPreviews.
-                CptControls.Explorer.Print.cf(Explorer, DBLayers.LoginCpt, cpt, ActorCpt.Settings.PrintButtonPreviews, false);
+                CptControls.Explorer.Print.PrintFolderGrid(Explorer, DBLayers.LoginCpt, cpt, ActorCpt.Settings.PrintButtonPreviews, false);
             }
             catch (Exception ex)
             {

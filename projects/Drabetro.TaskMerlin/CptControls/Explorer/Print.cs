@@ -38,14 +38,14 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		/// <summary>Folder Outline: the names of the folder and its sub-folders.</summary>
-		internal static void HH(ExplorerController explorer, ActorCpt actorCpt, ItemCpt folderCpt, bool preview)
+		internal static void PrintFolderOutline(ExplorerController explorer, ActorCpt actorCpt, ItemCpt folderCpt, bool preview)
 		{
 			if (folderCpt == null) return;
 			Run(new ItemPrinter(actorCpt, FolderItems(folderCpt, true), true), preview);
 		}
 
 		/// <summary>Folders and Items: the folder and all its items, with their details.</summary>
-		internal static void FP(ExplorerController explorer, ActorCpt actorCpt, ItemCpt folderCpt, bool preview)
+		internal static void PrintFoldersAndItems(ExplorerController explorer, ActorCpt actorCpt, ItemCpt folderCpt, bool preview)
 		{
 			if (folderCpt == null) return;
 			Run(new ItemPrinter(actorCpt, FolderItems(folderCpt, false), false), preview);
@@ -65,7 +65,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		}
 
 		/// <summary>Item Grid: the rows and columns the item grid shows, under a title.</summary>
-		internal static void N2(ExplorerController explorer, ActorCpt actorCpt, string title, Image titleImage, bool preview)
+		internal static void PrintItemGrid(ExplorerController explorer, ActorCpt actorCpt, string title, Image titleImage, bool preview)
 		{
 			ItemCptDataGridEx grid = explorer.ItemGridPane.ItemDataGrid;
 			ItemGridPrinter printer = new ItemGridPrinter(actorCpt, title, titleImage, grid.DataView, grid.DataGrid.PrimaryTableStyle);
@@ -120,7 +120,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		/// Folders and Item Grid: the folder and its items in the item grid's columns, printed or
 		/// as an HTML report opened in the browser.
 		/// </summary>
-		internal static void cf(ExplorerController explorer, ActorCpt actorCpt, ItemCpt folderCpt, bool preview, bool html)
+		internal static void PrintFolderGrid(ExplorerController explorer, ActorCpt actorCpt, ItemCpt folderCpt, bool preview, bool html)
 		{
 			if (folderCpt == null) return;
 			CptList items = FolderItems(folderCpt, false);
