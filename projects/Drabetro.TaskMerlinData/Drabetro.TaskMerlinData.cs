@@ -212,7 +212,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
     using Drabetro.TaskMerlin.Data;
     
     /// <summary>
-    /// Public wrapper around the internal task component C. Each wrapper sits either in the
+    /// Public wrapper around the internal task component Cpt. Each wrapper sits either in the
     /// container's top-level list or in its parent's child list, never in both.
     /// </summary>
     public sealed class ItemCpt {
@@ -227,7 +227,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
 
         private object m_APIUserTag;
         
-        internal Drabetro.TaskMerlin.ItemCpt C {
+        internal Drabetro.TaskMerlin.ItemCpt Cpt {
             get {
                 return m_Cpt;
             }
@@ -271,10 +271,10 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         /// </summary>
         public bool Saved {
             get {
-                if (C.Persistent == false) {
+                if (Cpt.Persistent == false) {
                     return false;
                 }
-                return (C.DBRow.DSRow.RowState == DataRowState.Unchanged);
+                return (Cpt.DBRow.DSRow.RowState == DataRowState.Unchanged);
             }
         }
         
@@ -282,13 +282,13 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         public void Save() {
             try {
                 Drabetro.TaskMerlin.ItemCpt newCpt;
-                if ((C.Persistent == false)) {
-                    newCpt = ((Drabetro.TaskMerlin.ItemCpt)(C.Layer.AddComponentRow(C)));
+                if ((Cpt.Persistent == false)) {
+                    newCpt = ((Drabetro.TaskMerlin.ItemCpt)(Cpt.Layer.AddComponentRow(Cpt)));
                 }
                 else {
-                    newCpt = Item.Modify(C);
+                    newCpt = Item.Modify(Cpt);
                 }
-                if ((newCpt != C)) {
+                if ((newCpt != Cpt)) {
                     throw new TaskMerlinDataSyncException();
                 }
             }
@@ -299,7 +299,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
             catch (System.Exception ex) {
                 // A component with no layer has been unloaded elsewhere. That case is reported as
                 // a sync problem, not a save failure.
-                if ((C.Layer == null)) {
+                if ((Cpt.Layer == null)) {
                     throw new TaskMerlinDataSyncException();
                 }
                 throw new TaskMerlinDataException("Save failed", ex);
@@ -308,7 +308,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         internal bool IsValidCpt {
             get {
-                if (((C == null) || (C.Layer == null))) {
+                if (((Cpt == null) || (Cpt.Layer == null))) {
                     return false;
                 }
                 return true;
@@ -318,11 +318,11 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "RethrowToPreserveStackDetails", Justification="ItemCpt.End throws several different exception types to indicate specific condition")]
         public void Cancel() {
             try {
-                if ((C.Persistent == false)) {
-                    Item.Unload(C.Layer, C);
+                if ((Cpt.Persistent == false)) {
+                    Item.Unload(Cpt.Layer, Cpt);
                 }
                 else {
-                    C.DBRow.DSRow.RejectChanges();
+                    Cpt.DBRow.DSRow.RejectChanges();
                 }
             }
             catch (System.Exception ex) {
@@ -333,8 +333,8 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "RethrowToPreserveStackDetails", Justification="ItemCpt.RefreshComponentRow throws several different exception types to indicate specific condition")]
         public void Refresh() {
             try {
-                Drabetro.TaskMerlin.ItemCpt newCpt = C.Layer.RefreshComponentRow(C);
-                if ((newCpt != C)) {
+                Drabetro.TaskMerlin.ItemCpt newCpt = Cpt.Layer.RefreshComponentRow(Cpt);
+                if ((newCpt != Cpt)) {
                     throw new TaskMerlinDataSyncException();
                 }
             }
@@ -349,10 +349,10 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "RethrowToPreserveStackDetails", Justification="ItemCpt.Delete throws several different exception types to indicate specific condition")]
         public void Delete() {
             try {
-                if (C.IsSystem) {
+                if (Cpt.IsSystem) {
                     throw new System.Exception("System components cannot be deleted");
                 }
-                Item.DeletePermanently(C);
+                Item.DeletePermanently(Cpt);
                 this.Container.Unload(this);
             }
             catch (System.Exception ex) {
@@ -363,10 +363,10 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "RethrowToPreserveStackDetails", Justification="ItemCpt.Move throws several different exception types to indicate specific condition")]
         public void Move(ItemCpt destParent) {
             try {
-                if (C.IsSystem) {
+                if (Cpt.IsSystem) {
                     throw new System.Exception("System components cannot be moved");
                 }
-                Item.Move(C, destParent.C);
+                Item.Move(Cpt, destParent.Cpt);
                 this.Parent.Cpts.Remove(this);
                 destParent.Cpts.Add(this);
                 this.m_Parent = destParent;
@@ -395,66 +395,66 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         /// </summary>
         public ItemTypeCpt ItemTypeCpt {
             get {
-                return ((ItemTypeCpt)(C.ItemTypeCpt.Tag));
+                return ((ItemTypeCpt)(Cpt.ItemTypeCpt.Tag));
             }
             set {
                 if ((value == null)) {
                     return;
                 }
-                C.Cells.ItemTypeID.Value = value.ItemTypeID;
-                C.ItemTypeCpt.Tag = value;
+                Cpt.Cells.ItemTypeID.Value = value.ItemTypeID;
+                Cpt.ItemTypeCpt.Tag = value;
             }
         }
         
         public ContextTypeCpt ContextTypeCpt {
             get {
-                return ((ContextTypeCpt)(C.ContextCpt.Tag));
+                return ((ContextTypeCpt)(Cpt.ContextCpt.Tag));
             }
             set {
                 if ((value == null)) {
                     return;
                 }
-                C.Cells.ContextID.Value = value.ContextTypeID;
-                C.ContextCpt.Tag = value;
+                Cpt.Cells.ContextID.Value = value.ContextTypeID;
+                Cpt.ContextCpt.Tag = value;
             }
         }
         
         public StatusTypeCpt StatusTypeCpt {
             get {
-                return ((StatusTypeCpt)(C.StatusTypeCpt.Tag));
+                return ((StatusTypeCpt)(Cpt.StatusTypeCpt.Tag));
             }
             set {
                 if ((value == null)) {
                     return;
                 }
-                C.Cells.StatusID.Value = value.StatusTypeID;
-                C.StatusTypeCpt.Tag = value;
+                Cpt.Cells.StatusID.Value = value.StatusTypeID;
+                Cpt.StatusTypeCpt.Tag = value;
             }
         }
         
         public PriorityTypeCpt PriorityTypeCpt {
             get {
-                return ((PriorityTypeCpt)(C.PriorityCpt.Tag));
+                return ((PriorityTypeCpt)(Cpt.PriorityCpt.Tag));
             }
             set {
                 if ((value == null)) {
                     return;
                 }
-                C.Cells.PriorityID.Value = value.PriorityTypeID;
-                C.PriorityCpt.Tag = value;
+                Cpt.Cells.PriorityID.Value = value.PriorityTypeID;
+                Cpt.PriorityCpt.Tag = value;
             }
         }
         
         public ImpactTypeCpt ImpactTypeCpt {
             get {
-                return ((ImpactTypeCpt)(C.ImpactCpt.Tag));
+                return ((ImpactTypeCpt)(Cpt.ImpactCpt.Tag));
             }
             set {
                 if ((value == null)) {
                     return;
                 }
-                C.Cells.ImpactID.Value = value.ImpactTypeID;
-                C.ImpactCpt.Tag = value;
+                Cpt.Cells.ImpactID.Value = value.ImpactTypeID;
+                Cpt.ImpactCpt.Tag = value;
             }
         }
         
@@ -465,40 +465,40 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         /// </summary>
         public PersonCpt AssignedToCpt {
             get {
-                return ((PersonCpt)(C.AssignedToCpt.Tag));
+                return ((PersonCpt)(Cpt.AssignedToCpt.Tag));
             }
             set {
                 if ((value == null)) {
                     return;
                 }
-                C.Cells.AssignedToID.Value = value.PersonID;
-                C.AssignedToCpt.Tag = value;
+                Cpt.Cells.AssignedToID.Value = value.PersonID;
+                Cpt.AssignedToCpt.Tag = value;
             }
         }
         
         public PersonCpt OwnedByCpt {
             get {
-                return ((PersonCpt)(C.OwnedByCpt.Tag));
+                return ((PersonCpt)(Cpt.OwnedByCpt.Tag));
             }
             set {
                 if ((value == null)) {
                     return;
                 }
-                C.Cells.OwnedByID.Value = value.PersonID;
-                C.OwnedByCpt.Tag = value;
+                Cpt.Cells.OwnedByID.Value = value.PersonID;
+                Cpt.OwnedByCpt.Tag = value;
             }
         }
         
         public PersonCpt ContactCpt {
             get {
-                return ((PersonCpt)(C.ContactCpt.Tag));
+                return ((PersonCpt)(Cpt.ContactCpt.Tag));
             }
             set {
                 if ((value == null)) {
                     return;
                 }
-                C.Cells.ContactID.Value = value.PersonID;
-                C.ContactCpt.Tag = value;
+                Cpt.Cells.ContactID.Value = value.PersonID;
+                Cpt.ContactCpt.Tag = value;
             }
         }
         
@@ -507,14 +507,14 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         /// </summary>
         public ItemCpt LinkedToItemCpt {
             get {
-                return ((ItemCpt)(C.LinkedToItemCpt.Tag));
+                return ((ItemCpt)(Cpt.LinkedToItemCpt.Tag));
             }
             set {
                 if ((value == null)) {
                     return;
                 }
-                C.Cells.LinkedToItemID.Value = value.ItemID;
-                C.LinkedToItemCpt.Tag = value;
+                Cpt.Cells.LinkedToItemID.Value = value.ItemID;
+                Cpt.LinkedToItemCpt.Tag = value;
             }
         }
         
@@ -524,49 +524,49 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         /// </summary>
         public ItemCpt OwnerItemCpt {
             get {
-                return ((ItemCpt)(C.OwnerItemCpt.Tag));
+                return ((ItemCpt)(Cpt.OwnerItemCpt.Tag));
             }
         }
         
         public int ItemID {
             get {
-                return C.Cells.ItemID.Value;
+                return Cpt.Cells.ItemID.Value;
             }
         }
         
         public int BackColor {
             get {
-                return C.Cells.BackColor.Value;
+                return Cpt.Cells.BackColor.Value;
             }
             set {
-                C.Cells.BackColor.Value = value;
+                Cpt.Cells.BackColor.Value = value;
             }
         }
         
         public int ForeColor {
             get {
-                return C.Cells.ForeColor.Value;
+                return Cpt.Cells.ForeColor.Value;
             }
             set {
-                C.Cells.ForeColor.Value = value;
+                Cpt.Cells.ForeColor.Value = value;
             }
         }
         
         public int ChildBackColor {
             get {
-                return C.Cells.ChildBackColor.Value;
+                return Cpt.Cells.ChildBackColor.Value;
             }
             set {
-                C.Cells.ChildBackColor.Value = value;
+                Cpt.Cells.ChildBackColor.Value = value;
             }
         }
         
         public int ChildForeColor {
             get {
-                return C.Cells.ChildForeColor.Value;
+                return Cpt.Cells.ChildForeColor.Value;
             }
             set {
-                C.Cells.ChildForeColor.Value = value;
+                Cpt.Cells.ChildForeColor.Value = value;
             }
         }
 
@@ -576,160 +576,160 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         /// </summary>
         public Nullable<DateTime> DateCreated {
             get {
-                return new Nullable<DateTime>(C.Cells.DateCreated.Value);
+                return new Nullable<DateTime>(Cpt.Cells.DateCreated.Value);
             }
         }
 
         public Nullable<DateTime> DateModified {
             get {
-                return new Nullable<DateTime>(C.Cells.DateModified.Value);
+                return new Nullable<DateTime>(Cpt.Cells.DateModified.Value);
             }
         }
 
         public string Content {
             get {
-                return C.Cells.Content.Value;
+                return Cpt.Cells.Content.Value;
             }
             set {
-                C.Cells.Content.Value = value;
+                Cpt.Cells.Content.Value = value;
             }
         }
         
         public string ContentText {
             get {
-                return C.Cells.ContentText.Value;
+                return Cpt.Cells.ContentText.Value;
             }
         }
 
         public Nullable<DateTime> DateDue {
             get {
-                return C.Cells.DateDue.Value;
+                return Cpt.Cells.DateDue.Value;
             }
             set {
-                C.Cells.DateDue.Value = value;
+                Cpt.Cells.DateDue.Value = value;
             }
         }
         
         public Nullable<DateTime> DateEnd {
             get {
-                return C.Cells.DateEnd.Value;
+                return Cpt.Cells.DateEnd.Value;
             }
             set {
-                C.Cells.DateEnd.Value = value;
+                Cpt.Cells.DateEnd.Value = value;
             }
         }
         
         public Nullable<DateTime> DateNotify {
             get {
-                return C.Cells.DateNotify.Value;
+                return Cpt.Cells.DateNotify.Value;
             }
             set {
-                C.Cells.DateNotify.Value = value;
+                Cpt.Cells.DateNotify.Value = value;
             }
         }
         
         public Nullable<DateTime> DateStart {
             get {
-                return C.Cells.DateStart.Value;
+                return Cpt.Cells.DateStart.Value;
             }
             set {
-                C.Cells.DateStart.Value = value;
+                Cpt.Cells.DateStart.Value = value;
             }
         }
         
         public Nullable<DateTime> DateReminder {
             get {
-                return C.Cells.DateReminder.Value;
+                return Cpt.Cells.DateReminder.Value;
             }
             set {
-                C.Cells.DateReminder.Value = value;
+                Cpt.Cells.DateReminder.Value = value;
             }
         }
         
         public int DefaultOrder {
             get {
-                return C.Cells.DefaultOrder.Value;
+                return Cpt.Cells.DefaultOrder.Value;
             }
         }
         
         public bool Folder {
             get {
-                return C.Cells.Folder.Value;
+                return Cpt.Cells.Folder.Value;
             }
             set {
-                C.Cells.Folder.Value = value;
+                Cpt.Cells.Folder.Value = value;
             }
         }
         
         public bool IsOwnerItem {
             get {
-                return C.Cells.IsOwnerItem.Value;
+                return Cpt.Cells.IsOwnerItem.Value;
             }
             set {
-                C.Cells.IsOwnerItem.Value = value;
+                Cpt.Cells.IsOwnerItem.Value = value;
             }
         }
         
         public double Progress {
             get {
-                return C.Cells.Progress.Value;
+                return Cpt.Cells.Progress.Value;
             }
             set {
-                C.Cells.Progress.Value = value;
+                Cpt.Cells.Progress.Value = value;
             }
         }
 
         public string Summary {
             get {
-                return C.Cells.Summary.Value;
+                return Cpt.Cells.Summary.Value;
             }
             set {
-                C.Cells.Summary.Value = value;
+                Cpt.Cells.Summary.Value = value;
             }
         }
         
         public string Tag {
             get {
-                return C.Cells.Tag.Value;
+                return Cpt.Cells.Tag.Value;
             }
             set {
-                C.Cells.Tag.Value = value;
+                Cpt.Cells.Tag.Value = value;
             }
         }
         
         public Nullable<double> PlannedValue {
             get {
-                return C.Cells.PlannedValue.Value;
+                return Cpt.Cells.PlannedValue.Value;
             }
             set {
-                C.Cells.PlannedValue.Value = value;
+                Cpt.Cells.PlannedValue.Value = value;
             }
         }
         
         public Nullable<double> ActualCost {
             get {
-                return C.Cells.ActualCost.Value;
+                return Cpt.Cells.ActualCost.Value;
             }
             set {
-                C.Cells.ActualCost.Value = value;
+                Cpt.Cells.ActualCost.Value = value;
             }
         }
         
         public Nullable<double> EarnedValue {
             get {
-                return C.Cells.EarnedValue.Value;
+                return Cpt.Cells.EarnedValue.Value;
             }
             set {
-                C.Cells.EarnedValue.Value = value;
+                Cpt.Cells.EarnedValue.Value = value;
             }
         }
         
         public Nullable<double> TimeEstimated {
             get {
-                return C.Cells.TimeEstimated.Value;
+                return Cpt.Cells.TimeEstimated.Value;
             }
             set {
-                C.Cells.TimeEstimated.Value = value;
+                Cpt.Cells.TimeEstimated.Value = value;
             }
         }
         
@@ -739,46 +739,46 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         /// </summary>
         public Nullable<int> TimeEstimatedUnits {
             get {
-                return C.Cells.TimeEstimatedUnits.Value;
+                return Cpt.Cells.TimeEstimatedUnits.Value;
             }
             set {
-                C.Cells.TimeEstimatedUnits.Value = value;
+                Cpt.Cells.TimeEstimatedUnits.Value = value;
             }
         }
         
         public Nullable<double> TimeSpent {
             get {
-                return C.Cells.TimeSpent.Value;
+                return Cpt.Cells.TimeSpent.Value;
             }
             set {
-                C.Cells.TimeSpent.Value = value;
+                Cpt.Cells.TimeSpent.Value = value;
             }
         }
         
         public Nullable<int> TimeSpentUnits {
             get {
-                return C.Cells.TimeSpentUnits.Value;
+                return Cpt.Cells.TimeSpentUnits.Value;
             }
             set {
-                C.Cells.TimeSpentUnits.Value = value;
+                Cpt.Cells.TimeSpentUnits.Value = value;
             }
         }
         
         public Nullable<double> TimeRemaining {
             get {
-                return C.Cells.TimeRemaining.Value;
+                return Cpt.Cells.TimeRemaining.Value;
             }
             set {
-                C.Cells.TimeRemaining.Value = value;
+                Cpt.Cells.TimeRemaining.Value = value;
             }
         }
         
         public Nullable<int> TimeRemainingUnits {
             get {
-                return C.Cells.TimeRemainingUnits.Value;
+                return Cpt.Cells.TimeRemainingUnits.Value;
             }
             set {
-                C.Cells.TimeRemainingUnits.Value = value;
+                Cpt.Cells.TimeRemainingUnits.Value = value;
             }
         }
         
@@ -787,7 +787,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         /// </summary>
         public bool IsInArchives {
             get {
-                return C.Cells.Archived.Value;
+                return Cpt.Cells.Archived.Value;
             }
         }
         
@@ -796,14 +796,14 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         /// </summary>
         public bool IsInBin {
             get {
-                return C.Cells.Deleted.Value;
+                return Cpt.Cells.Deleted.Value;
             }
         }
         
         public string TreeOrder {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1721:PropertyNamesShouldNotMatchGetMethods", Justification="Not a Get Method")]
             get {
-                return C.Cells.TreeOrder.Value;
+                return Cpt.Cells.TreeOrder.Value;
             }
         }
     }
@@ -823,7 +823,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         private ItemTypeCptContainer m_Container;
         
-        internal AttributeCpt C {
+        internal AttributeCpt Cpt {
             get {
                 return m_Cpt;
             }
@@ -843,37 +843,37 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         public int ItemTypeID {
             get {
-                return C.DBRow.AttributeID;
+                return Cpt.DBRow.AttributeID;
             }
         }
         
         public string Name {
             get {
-                return C.DBRow.Name;
+                return Cpt.DBRow.Name;
             }
         }
         
         public int ImageID {
             get {
-                return C.DBRow.ImageID;
+                return Cpt.DBRow.ImageID;
             }
         }
         
         public bool IsSystem {
             get {
-                return C.DBRow.Flags_System;
+                return Cpt.DBRow.Flags_System;
             }
         }
         
         public bool IsFolder {
             get {
-                return C.DBRow.Flags_Folder;
+                return Cpt.DBRow.Flags_Folder;
             }
         }
         
         public bool IsOwnerItem {
             get {
-                return C.DBRow.Flags_OwnerItem;
+                return Cpt.DBRow.Flags_OwnerItem;
             }
         }
     }
@@ -892,7 +892,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         private StatusTypeCptContainer m_Container;
         
-        internal AttributeCpt C {
+        internal AttributeCpt Cpt {
             get {
                 return m_Cpt;
             }
@@ -912,25 +912,25 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         public int StatusTypeID {
             get {
-                return C.DBRow.AttributeID;
+                return Cpt.DBRow.AttributeID;
             }
         }
         
         public string Name {
             get {
-                return C.DBRow.Name;
+                return Cpt.DBRow.Name;
             }
         }
         
         public int ImageID {
             get {
-                return C.DBRow.ImageID;
+                return Cpt.DBRow.ImageID;
             }
         }
         
         public bool IsClosed {
             get {
-                return C.DBRow.Flags_Closed;
+                return Cpt.DBRow.Flags_Closed;
             }
         }
     }
@@ -946,7 +946,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         private PriorityTypeCptContainer m_Container;
         
-        internal AttributeCpt C {
+        internal AttributeCpt Cpt {
             get {
                 return m_Cpt;
             }
@@ -966,25 +966,25 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         public int PriorityTypeID {
             get {
-                return C.DBRow.AttributeID;
+                return Cpt.DBRow.AttributeID;
             }
         }
         
         public string Name {
             get {
-                return C.DBRow.Name;
+                return Cpt.DBRow.Name;
             }
         }
         
         public int ImageID {
             get {
-                return C.DBRow.ImageID;
+                return Cpt.DBRow.ImageID;
             }
         }
         
         public int DefaultOrder {
             get {
-                return C.DBRow.DefaultOrder;
+                return Cpt.DBRow.DefaultOrder;
             }
         }
     }
@@ -999,7 +999,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         private ImpactTypeCptContainer m_Container;
         
-        internal AttributeCpt C {
+        internal AttributeCpt Cpt {
             get {
                 return m_Cpt;
             }
@@ -1019,25 +1019,25 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         public int ImpactTypeID {
             get {
-                return C.DBRow.AttributeID;
+                return Cpt.DBRow.AttributeID;
             }
         }
         
         public string Name {
             get {
-                return C.DBRow.Name;
+                return Cpt.DBRow.Name;
             }
         }
         
         public int ImageID {
             get {
-                return C.DBRow.ImageID;
+                return Cpt.DBRow.ImageID;
             }
         }
         
         public int DefaultOrder {
             get {
-                return C.DBRow.DefaultOrder;
+                return Cpt.DBRow.DefaultOrder;
             }
         }
     }
@@ -1383,7 +1383,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         private LoginUserCptContainer m_Container;
         
-        internal ActorCpt C {
+        internal ActorCpt Cpt {
             get {
                 return m_Cpt;
             }
@@ -1403,13 +1403,13 @@ namespace Drabetro.TaskMerlin.Data.Cpt {
         
         public int ImageID {
             get {
-                return C.DBRow.ImageID;
+                return Cpt.DBRow.ImageID;
             }
         }
         
         public string ShortName {
             get {
-                return C.DBRow.ShortName;
+                return Cpt.DBRow.ShortName;
             }
         }
     }

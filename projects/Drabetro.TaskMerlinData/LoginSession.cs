@@ -90,7 +90,7 @@ namespace Drabetro.TaskMerlin.Data
 			if (user == null)
 				throw new TaskMerlinDataException("Login user was not found");
 
-			ActorCpt ActorCpt = user.C;
+			ActorCpt ActorCpt = user.Cpt;
 			if (ActorCpt == null)
 				throw new TaskMerlinDataException("Login user was not found");
 

@@ -69,7 +69,7 @@ namespace TaskMerlin.Tests
 			{
 				ItemCpt item = session.Items.CreateCpt(session.Items.DesktopCpt);
 				item.Save();
-				Assert.Equal(new[] { 5, 5 }, new[] { item.C.DBRow.CreatedByID, item.C.DBRow.ModifiedByID });
+				Assert.Equal(new[] { 5, 5 }, new[] { item.Cpt.DBRow.CreatedByID, item.Cpt.DBRow.ModifiedByID });
 			}
 		}
 

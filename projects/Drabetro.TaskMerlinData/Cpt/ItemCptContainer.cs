@@ -67,10 +67,10 @@ namespace Drabetro.TaskMerlin.Data.Cpt
 				// match below them returns null.
 				if (tmpItemCpt.IsValidCpt)
 				{
-					if (tmpItemCpt.C == itemCpt)
+					if (tmpItemCpt.Cpt == itemCpt)
 						return tmpItemCpt;
 
-					if (tmpItemCpt.C.HasChildren)
+					if (tmpItemCpt.Cpt.HasChildren)
 					{
 						ItemCpt rValue = FindContainerCptFromItemCpt(tmpItemCpt.Cpts, itemCpt);
 						if (rValue != null)
@@ -133,9 +133,9 @@ namespace Drabetro.TaskMerlin.Data.Cpt
 			// the cause kept as the inner exception.
 			try
 			{
-				ClipItem newClip = API.Item.CreateClip(this.RootItemCptLayer.DBLayers.Item, this.RootItemCptLayer.DBLayers.Attributes.ItemType.DefaultCpt, parentCpt.C);
+				ClipItem newClip = API.Item.CreateClip(this.RootItemCptLayer.DBLayers.Item, this.RootItemCptLayer.DBLayers.Attributes.ItemType.DefaultCpt, parentCpt.Cpt);
 				newClip.Summary = "New item";
-				global::Drabetro.TaskMerlin.ItemCpt itemCpt = API.Item.Load(this.RootItemCptLayer, parentCpt.C, newClip);
+				global::Drabetro.TaskMerlin.ItemCpt itemCpt = API.Item.Load(this.RootItemCptLayer, parentCpt.Cpt, newClip);
 				// The new cpt is created under the given parent but is not yet entered into the
 				// database.
 				return new ItemCpt(this, parentCpt, itemCpt);
