@@ -460,37 +460,37 @@ namespace Drabetro.TaskMerlin
 
                 Section_TaskMerlinUserIndex = i;
 
-                ImageList.Images.Add(Resources.Options.Options.BK); i++;                      
-                ImageList.Images.Add(Resources.Options.Options.bsw); i++;
-                ImageList.Images.Add(Resources.Options.Options.Fp); i++;
+                ImageList.Images.Add(Resources.Options.Options.TaskMerlinUser); i++;                      
+                ImageList.Images.Add(Resources.Options.Options.Login); i++;
+                ImageList.Images.Add(Resources.Options.Options.ItemGrid); i++;
                 ImageList.Images.Add(Resources.Options.Options.Calendar); i++;
-                ImageList.Images.Add(Resources.Options.Options.btc); i++;
+                ImageList.Images.Add(Resources.Options.Options.FolderView); i++;
                 ImageList.Images.Add(Resources.Options.Options.DateTime); i++;
-                ImageList.Images.Add(Resources.Options.Options.bsz); i++;
-                ImageList.Images.Add(Resources.Options.Options.btb); i++;
+                ImageList.Images.Add(Resources.Options.Options.QuickNotes); i++;
+                ImageList.Images.Add(Resources.Options.Options.FontsAndColors); i++;
                 ImageList.Images.Add(Resources.Options.Options.Edit); i++;
                 ImageList.Images.Add(Resources.Options.Options.Form); i++;
                 ImageList.Images.Add(Resources.Options.Options.Filter); i++;
-                ImageList.Images.Add(Resources.Options.Options.bsx); i++;
+                ImageList.Images.Add(Resources.Options.Options.Rules); i++;
                 ImageList.Images.Add(Resources.Options.Options.Reminder); i++;
-                ImageList.Images.Add(Resources.Options.Options.Fj); i++;
-                ImageList.Images.Add(Resources.Options.Options.bta); i++;
+                ImageList.Images.Add(Resources.Options.Options.EMail); i++;
+                ImageList.Images.Add(Resources.Options.Options.Miscellaneous); i++;
 
                 Section_WindowsUserIndex = i;
 
-                ImageList.Images.Add(Resources.Options.Options.bsv); i++;
-                ImageList.Images.Add(Resources.Options.Options.bsw); i++;
-                ImageList.Images.Add(Resources.Options.Options.JR); i++;
-                ImageList.Images.Add(Resources.Options.Options.bta); i++;
+                ImageList.Images.Add(Resources.Options.Options.WindowsUser); i++;
+                ImageList.Images.Add(Resources.Options.Options.Login); i++;
+                ImageList.Images.Add(Resources.Options.Options.Visual); i++;
+                ImageList.Images.Add(Resources.Options.Options.Miscellaneous); i++;
 
                 Section_DatabaseIndex = i;
 
                 ImageList.Images.Add(Resources.Options.Options.Database); i++;
                 ImageList.Images.Add(Resources.Options.Options.Database2); i++;
-                ImageList.Images.Add(Resources.Options.Options.Fj); i++;
+                ImageList.Images.Add(Resources.Options.Options.EMail); i++;
                 ImageList.Images.Add(Resources.Options.Options.Outlook); i++;
                 ImageList.Images.Add(Resources.Options.Options.Recur); i++;
-                ImageList.Images.Add(Resources.Options.Options.bsy); i++;
+                ImageList.Images.Add(Resources.Options.Options.Fields); i++;
             }
 
         private void OptionsForm_Load(object sender, EventArgs e)
