@@ -142,8 +142,7 @@ namespace Drabetro.TaskMerlin
             // Order matches the tree walk: each item's own icon, then its per-column icons, then
             // its children depth-first. Duplicates are kept. The list is empty when images are
             // off.
-            List<int> lIndex = RecurseGetColourIndexes(m_rootItem);
-            return lIndex;
+            return RecurseGetColourIndexes(m_rootItem);
         }
 
         private List<int> RecurseGetColourIndexes(ItemCpt itemToList)
@@ -253,8 +252,7 @@ namespace Drabetro.TaskMerlin
         }
         private string BuildHtmlStart()
         {
-            string htmlPage = m_rootH.Replace("[PAGETITLE]", "TaskMerlin Report");
-            return htmlPage;
+            return m_rootH.Replace("[PAGETITLE]", "TaskMerlin Report");
         }
         private string BuildHtmlBody(int taskMarginW)
         {

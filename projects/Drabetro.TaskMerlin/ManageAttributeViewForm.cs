@@ -746,8 +746,7 @@ namespace Drabetro.TaskMerlin
             {
                 return null;
             }
-            AttributeCpt Return_Renamed = (AttributeCpt)cbMenu.SelectedItem.Tag;
-            return Return_Renamed;
+            return (AttributeCpt)cbMenu.SelectedItem.Tag;
         }   // GetAttributeCpt
 
         private AttributeCpt GetAttribute1Cpt()

@@ -419,8 +419,7 @@ namespace Drabetro.TaskMerlin
       try
       {
         dv.RowFilter = rowFilter;
-        Int32 result = dv.Count;
-        return result;
+        return dv.Count;
       }
       catch (Exception Ex)
       {

@@ -152,8 +152,7 @@ namespace Drabetro.TaskMerlin.Data {
                     throw new System.Exception("Could not find the database version");
                 }
                 string strVersion = System.Convert.ToString(obj);
-                System.Version version = ConvertVersion(strVersion);
-                return version;
+                return ConvertVersion(strVersion);
             }
         }
         
@@ -161,8 +160,7 @@ namespace Drabetro.TaskMerlin.Data {
         private System.Version ConvertVersion(string str) {
             try {
                 string[] strValues = str.Split(".".ToCharArray());
-                System.Version version = new System.Version(System.Convert.ToInt32(strValues[0]), System.Convert.ToInt32(strValues[1]), System.Convert.ToInt32(strValues[2]), System.Convert.ToInt32(strValues[3]));
-                return version;
+                return new System.Version(System.Convert.ToInt32(strValues[0]), System.Convert.ToInt32(strValues[1]), System.Convert.ToInt32(strValues[2]), System.Convert.ToInt32(strValues[3]));
             }
             catch (System.Exception ex) {
                 throw new System.Exception(("Unable to convert \"" + (str + "\" to a version number.")), ex);
@@ -198,8 +196,7 @@ namespace Drabetro.TaskMerlin.Data {
         /// </summary>
         private bool CanLogin(ActorCpt cpt) {
             ActorAccountType accountType = cpt.DBRow.AccountType;
-            bool bCanLogin = (((accountType == ActorAccountType.Administrator) || (accountType == ActorAccountType.LimitedLogin)));
-            return bCanLogin;
+            return (((accountType == ActorAccountType.Administrator) || (accountType == ActorAccountType.LimitedLogin)));
         }
     }
 }

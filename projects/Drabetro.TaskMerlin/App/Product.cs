@@ -78,8 +78,7 @@ namespace Drabetro.TaskMerlin.App
 				// This calls the native export. It throws if the DLL or the entry point cannot be
 				// found when this property is first read.
 				OceanviewVersion(out major, out minor, out build, out revision);
-				string text = major.ToString() + "." + minor.ToString() + "." + build.ToString() + "." + revision.ToString();
-				return text;
+				return major.ToString() + "." + minor.ToString() + "." + build.ToString() + "." + revision.ToString();
 			}
 		}
 		internal static string CptControlVersion

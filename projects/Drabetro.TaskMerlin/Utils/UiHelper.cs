@@ -84,15 +84,13 @@ namespace Drabetro.TaskMerlin.Utils
             System.Drawing.Point point = control.PointToScreen(System.Drawing.Point.Empty);
             // Gives the control's location shifted by the offset from the form's origin to the
             // control's screen point.
-            System.Drawing.Point autopoint = control.Location + (System.Drawing.Size)(point - (System.Drawing.Size)form.Location);
-            return autopoint;
+            return control.Location + (System.Drawing.Size)(point - (System.Drawing.Size)form.Location);
         }
         internal static System.Windows.Forms.Form GetMainWindowForm()
         {
             // The cast throws if the main window handle does not belong to a Windows Forms Form,
             // and the result is null when there is no main window.
-            System.Windows.Forms.Form mainForm = (System.Windows.Forms.Form)System.Windows.Forms.Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
-            return mainForm;
+            return (System.Windows.Forms.Form)System.Windows.Forms.Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
         }
         #endregion
         #region Procedures
