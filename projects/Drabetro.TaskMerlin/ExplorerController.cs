@@ -1686,7 +1686,7 @@ namespace Drabetro.TaskMerlin
          
          // A stored window state of 2 opens the form maximized; otherwise the form is shown here
          // only for a load event.
-         if (Options.TMConfig.WindowState == 2) 
+         if (Options.TMConfig.WindowState == (int)FormWindowState.Maximized) 
          {
             this.MainForm.WindowState = FormWindowState.Maximized;
             this.ItemPreviewPane.RestorePaneLayout();

@@ -27,7 +27,7 @@ namespace Drabetro.TaskMerlin
 				config.Location = form.Location;
 				config.Size = form.Size;
 			}
-			config.WindowState = (form.WindowState == FormWindowState.Maximized) ? 2 : 0;
+			config.WindowState = (form.WindowState == FormWindowState.Maximized) ? (int)FormWindowState.Maximized : (int)FormWindowState.Normal;
 		}
 
 		internal void Save()
