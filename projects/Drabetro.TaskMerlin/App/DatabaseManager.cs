@@ -45,14 +45,14 @@ namespace Drabetro.TaskMerlin.App
             this.restart = false;
         }
 
-        internal void RunPendingAction(AppOptions apppptions, Form frmMain)
+        internal void RunPendingAction(AppOptions appOptions, Form frmMain)
         {
             // Each branch calls Reset afterwards so the action runs only once, and restart is
             // cleared. None does nothing.
             switch (this.pendingAction)
             {
                 case PendingAction.SaveAs:
-                    this.DoSaveAs(apppptions, frmMain);
+                    this.DoSaveAs(appOptions, frmMain);
                     this.Reset();
                     return;
 
@@ -85,7 +85,7 @@ namespace Drabetro.TaskMerlin.App
             this.restart = true;
         }
 
-        private void DoSaveAs(AppOptions apppptions, Form frmMain)
+        private void DoSaveAs(AppOptions appOptions, Form frmMain)
         {
             try
             {
@@ -95,7 +95,7 @@ namespace Drabetro.TaskMerlin.App
                 frmMain.Cursor = Cursors.Default;
                 // Reached only when the copy succeeded, so a failed save never becomes the
                 // database the next session opens (and adds to the recent files).
-                DatabaseConnector.SetCurrentDatabase(apppptions, string.Empty, this.DBBackup);
+                DatabaseConnector.SetCurrentDatabase(appOptions, string.Empty, this.DBBackup);
             }
             catch (Exception exception)
             {
