@@ -23,21 +23,21 @@ namespace Drabetro.TaskMerlin.App
 			LockKey = 0;
 		}
 		
-		private string GetFullPath(string e)
+		private string GetFullPath(string path)
 		{
-			string q = e;
+			string fullPath = path;
 			try
 			{
-				q = System.IO.Path.GetFullPath(e);
+				fullPath = System.IO.Path.GetFullPath(path);
 			}
 			catch
 			{}
-			return q;
+			return fullPath;
 		}
 		
-		private int ComputeLockKey(string e)
+		private int ComputeLockKey(string name)
 		{
-			Drabetro.ProductLib.LicenseFile ab = new Drabetro.ProductLib.LicenseFile(e, true);
+			Drabetro.ProductLib.LicenseFile ab = new Drabetro.ProductLib.LicenseFile(name, true);
 			int x = System.Convert.ToInt32(ab.Cr.Substring(0, 8), 16);
 			ab.Dispose();
 			return x;
