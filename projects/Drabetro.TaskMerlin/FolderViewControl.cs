@@ -1451,7 +1451,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        internal void OnNoOp(object e, System.EventArgs i)
+        internal void OnNoOp(object sender, System.EventArgs e)
         {
             // Not used            
         }
@@ -1710,15 +1710,15 @@ namespace Drabetro.TaskMerlin
 
 
         // Performed on drop
-        private void TreeView_DragDrop(object e, System.Windows.Forms.DragEventArgs i)
+        private void TreeView_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
         {
             // Three data formats are checked in order: a node from this tree, rows from the
             // program's own grid drag, and FileGroupDescriptor, the shell format for dropped mail.
             // Only the first one present is handled.
-            if (i.Data.GetDataPresent("System.Windows.Forms.TreeNode", false))
+            if (e.Data.GetDataPresent("System.Windows.Forms.TreeNode", false))
             {
-                System.Drawing.Point pt = CptTreeView.TreeView.PointToClient(new System.Drawing.Point(i.X, i.Y)); // Determine which node is under the mouse
-                System.Windows.Forms.TreeNode DraggedNode = (System.Windows.Forms.TreeNode)i.Data.GetData("System.Windows.Forms.TreeNode");
+                System.Drawing.Point pt = CptTreeView.TreeView.PointToClient(new System.Drawing.Point(e.X, e.Y)); // Determine which node is under the mouse
+                System.Windows.Forms.TreeNode DraggedNode = (System.Windows.Forms.TreeNode)e.Data.GetData("System.Windows.Forms.TreeNode");
                 System.Windows.Forms.TreeNode p = CptTreeView.TreeView.GetNodeAt(pt);
 
                 // Confirm dropping is possible
@@ -1763,14 +1763,14 @@ namespace Drabetro.TaskMerlin
                     return;
                 }
             }
-            else if (i.Data.GetDataPresent("Drabetro.TaskMerlin.DragDropItems", false))
+            else if (e.Data.GetDataPresent("Drabetro.TaskMerlin.DragDropItems", false))
             {
-                System.Drawing.Point pt = CptTreeView.TreeView.PointToClient(new System.Drawing.Point(i.X, i.Y));
+                System.Drawing.Point pt = CptTreeView.TreeView.PointToClient(new System.Drawing.Point(e.X, e.Y));
                 System.Windows.Forms.TreeNode DraggedNode = CptTreeView.TreeView.GetNodeAt(pt);
 
                 if (CanDrop(DraggedNode))
                 {
-                    DragDropItems f = (DragDropItems)i.Data.GetData("Drabetro.TaskMerlin.DragDropItems");
+                    DragDropItems f = (DragDropItems)e.Data.GetData("Drabetro.TaskMerlin.DragDropItems");
 
                     // Each row is moved under the node at the drop point. The old parent is
                     // reselected after every row, so the old parent of the last row ends up
@@ -1803,13 +1803,13 @@ namespace Drabetro.TaskMerlin
                     }
                 }
             }
-            else if (i.Data.GetDataPresent("FileGroupDescriptor", false))
+            else if (e.Data.GetDataPresent("FileGroupDescriptor", false))
             {
                 // These drops are imported as new items under the node at the drop point, so
                 // TreeView_DragEnter and TreeView_DragOver show Copy rather than Move.
                 try
                 {
-                    System.Drawing.Point pt = CptTreeView.TreeView.PointToClient(new System.Drawing.Point(i.X, i.Y)); // Determine which node is under the mouse
+                    System.Drawing.Point pt = CptTreeView.TreeView.PointToClient(new System.Drawing.Point(e.X, e.Y)); // Determine which node is under the mouse
                     System.Windows.Forms.TreeNode DraggedNode = CptTreeView.TreeView.GetNodeAt(pt);
                     ItemCpt DraggedCpt = CptTreeView.Cpt(DraggedNode);
 
@@ -1847,9 +1847,9 @@ namespace Drabetro.TaskMerlin
         // Created to reselect the dragitem node if the item can't be dragged/dropped otherwise
         private ItemCpt MyNodeBeingDragged = null;
 
-        private void TreeView_ItemDrag(object e, System.Windows.Forms.ItemDragEventArgs i)
+        private void TreeView_ItemDrag(object sender, System.Windows.Forms.ItemDragEventArgs e)
         {
-            if (IsMovable(i))
+            if (IsMovable(e))
             {
                 // The current selection is saved before DoDragDrop because hovering during the
                 // drag changes the selection. It is restored in TreeView_DragLeave or on a
@@ -1858,12 +1858,12 @@ namespace Drabetro.TaskMerlin
                 // The TreeNode itself is the drag data, so TreeView_DragDrop finds it under the
                 // "System.Windows.Forms.TreeNode" format. DoDragDrop does not return until the
                 // drop or cancel is finished.
-                this.ParentForm.DoDragDrop(i.Item, System.Windows.Forms.DragDropEffects.Move);
+                this.ParentForm.DoDragDrop(e.Item, System.Windows.Forms.DragDropEffects.Move);
             }
         }
 
         // Performed before drag and drop
-        private void TreeView_DragEnter(object e, System.Windows.Forms.DragEventArgs i)
+        private void TreeView_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
         {
             // For moving nodes to nonexistant parents - move them back if the dragdrop fails
             if (MyNodeBeingDragged == null)
@@ -1873,23 +1873,23 @@ namespace Drabetro.TaskMerlin
                 MyNodeBeingDragged = CptTreeView.GetSelectedCpt();
             }
 
-            if (IsMovable(i))
+            if (IsMovable(e))
             {
                 // Mail drops are copies (imported), and everything else is a move. Data that is
                 // not a tree node always counts as movable.
-                bool IsOutlookEmail = i.Data.GetDataPresent("FileGroupDescriptor", false);
+                bool IsOutlookEmail = e.Data.GetDataPresent("FileGroupDescriptor", false);
                 if (IsOutlookEmail)
                 {
-                    i.Effect = System.Windows.Forms.DragDropEffects.Copy;
+                    e.Effect = System.Windows.Forms.DragDropEffects.Copy;
                 }
                 else
                 {
-                    i.Effect = System.Windows.Forms.DragDropEffects.Move;
+                    e.Effect = System.Windows.Forms.DragDropEffects.Move;
                 }
             }
             else
             {
-                i.Effect = System.Windows.Forms.DragDropEffects.None;
+                e.Effect = System.Windows.Forms.DragDropEffects.None;
             }
         }
 
@@ -1906,27 +1906,27 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void TreeView_DragOver(object e, System.Windows.Forms.DragEventArgs i)
+        private void TreeView_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
         {
-            if (CanDrop(i))
+            if (CanDrop(e))
             {
-                bool IsOutlookEmail = i.Data.GetDataPresent("FileGroupDescriptor", false);
+                bool IsOutlookEmail = e.Data.GetDataPresent("FileGroupDescriptor", false);
                 if (IsOutlookEmail)
                 {
-                    i.Effect = System.Windows.Forms.DragDropEffects.Copy;
+                    e.Effect = System.Windows.Forms.DragDropEffects.Copy;
                 }
                 else
                 {
-                    i.Effect = System.Windows.Forms.DragDropEffects.Move;
+                    e.Effect = System.Windows.Forms.DragDropEffects.Move;
                 }
             }
             else
             {
-                i.Effect = System.Windows.Forms.DragDropEffects.None;
+                e.Effect = System.Windows.Forms.DragDropEffects.None;
             }
 
             // Highlight the node under the mouse
-            System.Drawing.Point p2 = CptTreeView.TreeView.PointToClient(new System.Drawing.Point(i.X, i.Y));
+            System.Drawing.Point p2 = CptTreeView.TreeView.PointToClient(new System.Drawing.Point(e.X, e.Y));
             System.Windows.Forms.TreeNode DraggedNode = CptTreeView.TreeView.GetNodeAt(p2);
             // The node under the cursor is selected to show the drop target. This is why the
             // selection from before the drag has to be remembered.
@@ -1941,9 +1941,9 @@ namespace Drabetro.TaskMerlin
             return false;
         }
 
-        private void TreeView_KeyDown(object e, System.Windows.Forms.KeyEventArgs i)
+        private void TreeView_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (i.KeyData == System.Windows.Forms.Keys.Return)
+            if (e.KeyData == System.Windows.Forms.Keys.Return)
             {
                 if (CptTreeView.TreeView.SelectedNode != null)
                 {
@@ -1962,15 +1962,15 @@ namespace Drabetro.TaskMerlin
                     }
                 }
             }
-            else if (i.KeyData == (System.Windows.Forms.Keys.Return | System.Windows.Forms.Keys.Alt))
+            else if (e.KeyData == (System.Windows.Forms.Keys.Return | System.Windows.Forms.Keys.Alt))
             {
                 FoldersPane.EditItem(CptTreeView.GetSelectedCpt());
             }     // Edit Folder
-            else if (i.KeyData == System.Windows.Forms.Keys.F2)
+            else if (e.KeyData == System.Windows.Forms.Keys.F2)
             {
                 CptTreeView.Inline.ToggleEdit();
             }
-            else if (i.KeyData == (System.Windows.Forms.Keys.Delete | System.Windows.Forms.Keys.Shift))
+            else if (e.KeyData == (System.Windows.Forms.Keys.Delete | System.Windows.Forms.Keys.Shift))
             {
                 // Shift+Delete does the same as the context menu Delete entry.
                 ItemCpt p = CptTreeView.GetSelectedCpt();
@@ -1981,14 +1981,14 @@ namespace Drabetro.TaskMerlin
 
 
 
-        private void TreeView_BeforeCollapse(object e, System.Windows.Forms.TreeViewCancelEventArgs i)
+        private void TreeView_BeforeCollapse(object sender, System.Windows.Forms.TreeViewCancelEventArgs e)
         {
-            ItemCpt cpt = CptTreeView.Cpt(i.Node);
+            ItemCpt cpt = CptTreeView.Cpt(e.Node);
 
             // The root cannot be collapsed
             if ((object)cpt == (object)CptTreeView.Layer.Root)
             {
-                i.Cancel = true;
+                e.Cancel = true;
             }
 
             // Enables a node to be collapsed during collapseall
@@ -2003,13 +2003,13 @@ namespace Drabetro.TaskMerlin
             //you from entering any text into the label. This solves the problem. It means you cant have the expanding or contracting of any nodes
             //when you doubleclick to inplace edit, this shouldn't be a problem to the user. The doubleclick will fail if you dont click off the
             //expand and contract node anyway.
-            i.Cancel = i.Cancel || CurrentNodeClicks > 1;
+            e.Cancel = e.Cancel || CurrentNodeClicks > 1;
             // Reset after one use, so only the first expand or collapse after a double click is
             // cancelled.
             CurrentNodeClicks = 0;
         }
 
-        private void TreeView_BeforeExpand(object e, System.Windows.Forms.TreeViewCancelEventArgs i)
+        private void TreeView_BeforeExpand(object sender, System.Windows.Forms.TreeViewCancelEventArgs e)
         {
             // Disabled while the code expands a node
             if (SuppressExpandEvents) { return; }
@@ -2018,7 +2018,7 @@ namespace Drabetro.TaskMerlin
             //you from entering any text into the label. This solves the problem. It means you cant have the expanding or contracting of any nodes
             //when you doubleclick to inplace edit, this shouldn't be a problem to the user. The doubleclick will fail if you dont click off the
             //expand and contract node anyway.
-            i.Cancel = CurrentNodeClicks > 1;
+            e.Cancel = CurrentNodeClicks > 1;
             // Same click-count rule as TreeView_BeforeCollapse. A count above 1 comes from a
             // double click recorded in TreeView_MouseDown.
             CurrentNodeClicks = 0;
@@ -2139,7 +2139,7 @@ namespace Drabetro.TaskMerlin
 
 
         /// <summary>Resets the visibility of all buttons to their defaults</summary>
-        private void ResetToolbarMenuItem_Click(object e, System.EventArgs i)
+        private void ResetToolbarMenuItem_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -2155,7 +2155,7 @@ namespace Drabetro.TaskMerlin
         }
 
         /// <summary>Sets the visible state of all buttons so they show to the user</summary>
-        private void ResetFullToolbarMenuItem_Click(object e, System.EventArgs i)
+        private void ResetFullToolbarMenuItem_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -2182,7 +2182,7 @@ namespace Drabetro.TaskMerlin
         }
        
 
-        private void EditInplaceMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void EditInplaceMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2198,7 +2198,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void EditMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void EditMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2212,7 +2212,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void ViewItemsMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void ViewItemsMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2226,7 +2226,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void ShiftUpMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void ShiftUpMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2248,7 +2248,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void ShiftDownMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void ShiftDownMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2268,7 +2268,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void LevelMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void LevelMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2282,7 +2282,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void NewFolderMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void NewFolderMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2296,7 +2296,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void NewProjectMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void NewProjectMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2310,7 +2310,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void NewItemMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void NewItemMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2324,7 +2324,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void PrintMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void PrintMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2338,7 +2338,7 @@ namespace Drabetro.TaskMerlin
             }
         }
 
-        private void DeleteItemMenuItem_CheckedChanged(object e, System.EventArgs i)
+        private void DeleteItemMenuItem_CheckedChanged(object sender, System.EventArgs e)
         {
             try
             {
