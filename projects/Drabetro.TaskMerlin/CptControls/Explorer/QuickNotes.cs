@@ -100,17 +100,17 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 		#region Show / Hide 
 
-		private void Notifier_ShowRequested(object e, EventArgs f)
+		private void Notifier_ShowRequested(object sender, EventArgs e)
 		{
 			Show();
 		}
 
-		private void ViewMenuItem_Click(object e, EventArgs f)
+		private void ViewMenuItem_Click(object sender, EventArgs e)
 		{
 			Show();
 		}
 
-		private void NotifyMenuItem_Click(object e, EventArgs f)
+		private void NotifyMenuItem_Click(object sender, EventArgs e)
 		{
 			Show();
 		}
@@ -151,12 +151,12 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 		#endregion
 
-		private void Form_Saved(object e, ActorCpt f)
+		private void Form_Saved(object sender, ActorCpt actorCpt)
 		{
 			UpdateImage();
 		}
 
-		private void Form_Closed(object e, EventArgs f)
+		private void Form_Closed(object sender, EventArgs e)
 		{
 			// Clearing the reference lets the next Show build a fresh form, and makes IsShown
 			// report false once the window is closed.
