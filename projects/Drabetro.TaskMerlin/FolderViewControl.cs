@@ -1456,11 +1456,11 @@ namespace Drabetro.TaskMerlin
             // Not used            
         }
 
-        private void ToolbarNewMenu_ClickItem(Object e, System.EventArgs i)
+        private void ToolbarNewMenu_ClickItem(Object sender, System.EventArgs e)
         {
             try
             {
-                ImageMenuItem item = (ImageMenuItem)e;
+                ImageMenuItem item = (ImageMenuItem)sender;
                 if (item.Tag == null)
                 {
                     Explorer.AttributeCptViewTreeView.ManageItemView(DBLayers.Attributes.ItemType);
