@@ -180,11 +180,11 @@ namespace Drabetro.TaskMerlin
 			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
 			return form.Edit (cpt);		
 		}
-		internal ItemCpt OpenItem (ItemCpt e) { return this.OpenItem (e, null); }
-		internal ItemCpt OpenItem (ItemCpt e, AttributeCpt attributeCpt)
+		internal ItemCpt OpenItem (ItemCpt cpt) { return this.OpenItem (cpt, null); }
+		internal ItemCpt OpenItem (ItemCpt cpt, AttributeCpt attributeCpt)
 		{
 			ItemEditor form = new ItemEditor (this.Explorer, this.Explorer.ParentForm, this.DBLayers);
-			return form.Open (e, attributeCpt);		
+			return form.Open (cpt, attributeCpt);		
 		}
 		internal bool RemoveItem (ExplorerController explorer, ItemCpt cpt)
 		{
