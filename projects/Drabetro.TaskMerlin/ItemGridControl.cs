@@ -41,7 +41,7 @@ namespace Drabetro.TaskMerlin
 		internal ToolStripMenuItem miReminders;
 
 		/// <summary>The item grid.</summary>
-		internal DataGridEx ul;
+		internal DataGridEx dgItems;
 
 		private ImageContextMenu FilterMenu;
 		private ExplorerController Explorer;
@@ -123,11 +123,11 @@ namespace Drabetro.TaskMerlin
 			this.mnuGrid.Name = "mnuGrid";
 			this.mnuGrid.Items.AddRange(new ToolStripItem[] { this.NmiNewItem, this.NmiNewFolder, this.NmiNewProject, new ToolStripSeparator(), this.NmiItemLevelOrStatus, this.NmiShowStatus, new ToolStripSeparator(), this.miReminders });
 
-			this.ul = new DataGridEx();
-			this.ul.Name = "dgItems";
-			this.ul.Dock = DockStyle.Fill;
-			this.ul.ContextMenuStrip = this.mnuGrid;
-			this.Controls.Add(this.ul);
+			this.dgItems = new DataGridEx();
+			this.dgItems.Name = "dgItems";
+			this.dgItems.Dock = DockStyle.Fill;
+			this.dgItems.ContextMenuStrip = this.mnuGrid;
+			this.Controls.Add(this.dgItems);
 			this.Controls.Add(this.tbGrid);
 			this.Name = "ItemGridControl";
 		}
@@ -139,12 +139,12 @@ namespace Drabetro.TaskMerlin
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			if (keyData == Keys.F2 && ul.ContainsFocus && !ul.Focused)
+			if (keyData == Keys.F2 && dgItems.ContainsFocus && !dgItems.Focused)
 			{
 				Explorer.ItemGridPane.ItemDataGrid.Inline.ToggleEdit();
 				return true;
 			}
-			if (ul.ContainsFocus && (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.V) || keyData == Keys.F2 || keyData == Keys.Delete))
+			if (dgItems.ContainsFocus && (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.V) || keyData == Keys.F2 || keyData == Keys.Delete))
 			{
 				return false;
 			}
@@ -220,7 +220,7 @@ namespace Drabetro.TaskMerlin
 		/// </summary>
 		internal void ResetAttributeItemColumn(AttributeCptLayer layer)
 		{
-			ul.Invalidate();
+			dgItems.Invalidate();
 		}
 
 		internal void EnableItemType()

@@ -48,7 +48,7 @@ namespace Drabetro.TaskMerlin
 			this.Explorer = explorer;
 			this.ItemGridControl = itemGridControl;
 			this.DBLayers = dbLayers;
-			this.ItemDataGrid = new ItemCptDataGridEx (mainForm.ItemGridControl.ul);
+			this.ItemDataGrid = new ItemCptDataGridEx (mainForm.ItemGridControl.dgItems);
 			this.ItemDataGrid.UntaggedItemSelected += new CptLayerEventHandler (On_UntaggedItemSelected);
 
 			this.GridToolStripButton = new ItemCptGridToolStripButton (this.DBLayers, this.ItemDataGrid, mainForm.ItemGridControl.tbGridView);

@@ -120,7 +120,7 @@ namespace TaskMerlin.Tests
 			main.Bind();
 			ItemAPI.Create(main.Item, main.Item.InvariantCpts.InboxCpt, main.Attributes.ItemType.DefaultCpt, "Plan the move");
 			main.ViewManager.AttachItemCpt(main.Item.InvariantCpts.InboxCpt);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
 			ScrollBar bar = (ScrollBar)typeof(DataGrid).GetProperty("HorizScrollBar", flags).GetValue(grid);
 			bar.Value = bar.Maximum - bar.LargeChange + 1;

@@ -180,10 +180,10 @@ namespace TaskMerlin.Tests
 				ItemCpt call = ItemAPI.Create(data.DBLayers.Item, inbox, data.DBLayers.Attributes.ItemType.DefaultCpt, "Call Ann");
 				ItemAPI.Create(data.DBLayers.Item, inbox, data.DBLayers.Attributes.ItemType.DefaultCpt, "Write report");
 				data.DBLayers.ViewManager.AttachItemCpt(inbox);
-				form.ItemGridControl.ul.DoSelectAll();
+				form.ItemGridControl.dgItems.DoSelectAll();
 				form.ItemGridControl.tbiSetReminder.DropDownItems["miSnoozeNow"].PerformClick();
 				set = form.ItemGridControl.miAllReminders.Text;
-				((ItemCptDataGridEx)form.ItemGridControl.ul.Tag).SelectSingleCpt(call);
+				((ItemCptDataGridEx)form.ItemGridControl.dgItems.Tag).SelectSingleCpt(call);
 				form.ItemGridControl.tbiSetReminder.DropDownItems["miDismiss"].PerformClick();
 				dismissed = form.ItemGridControl.miAllReminders.Text;
 				form.Close();

@@ -265,7 +265,7 @@ namespace TaskMerlin.Tests
 
 		void Grid(string method, object e)
 		{
-			typeof(DataGridEx).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form.ItemGridControl.ul, new[] { e });
+			typeof(DataGridEx).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form.ItemGridControl.dgItems, new[] { e });
 		}
 
 		ItemCpt InboxWith(params string[] summaries)
@@ -282,19 +282,19 @@ namespace TaskMerlin.Tests
 			ItemCpt inbox = InboxWith("Alpha", "Beta");
 			data.DBLayers.ViewManager.AttachItemCpt(data.DBLayers.Item.InvariantCpts.ArchivesCpt);
 			// a click into the empty grid gives it the focus
-			form.ItemGridControl.ul.Focus();
+			form.ItemGridControl.dgItems.Focus();
 			data.DBLayers.ViewManager.AttachItemCpt(inbox);
 
-			Rectangle cell = form.ItemGridControl.ul.GetCellBounds(1, 1);
+			Rectangle cell = form.ItemGridControl.dgItems.GetCellBounds(1, 1);
 			Grid("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0));
-			Assert.Equal("Beta", ((ItemCptDataGridEx)form.ItemGridControl.ul.Tag).GetSelectedCpt().Name);
+			Assert.Equal("Beta", ((ItemCptDataGridEx)form.ItemGridControl.dgItems.Tag).GetSelectedCpt().Name);
 		}
 
 		string EditorTitleAfter(Keys key)
 		{
 			data.DBLayers.ViewManager.AttachItemCpt(InboxWith("Alpha"));
-			form.ItemGridControl.ul.SelectSingleRow(0);
-			form.ItemGridControl.ul.Focus();
+			form.ItemGridControl.dgItems.SelectSingleRow(0);
+			form.ItemGridControl.dgItems.Focus();
 			string title = null;
 			EventHandler read = delegate
 			{

@@ -141,7 +141,7 @@ namespace TaskMerlin.Tests
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			MainData data;
 			MainForm form = OpenGardenShedGrid(dir, "84:90,3:365", out data);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			grid.CurrentCell = new DataGridCell(1, 0);
 			DGComboBoxMenu combo = ((ItemGridColumn_ComboBoxMenu)grid.TableStyles[0].GridColumnStyles[0]).ColumnComboBoxMenu;
 			List<Form> opened = new List<Form>();
@@ -172,7 +172,7 @@ namespace TaskMerlin.Tests
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			MainData data;
 			MainForm form = OpenGardenShedGrid(dir, "3:365,13:60", out data);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			grid.CurrentCell = new DataGridCell(0, 1);
 			TextBox box = grid.Controls.OfType<Drabetro.Riverview.DGNumericUpDown>().Single(c => c.Visible).Controls.OfType<TextBox>().Single();
 			int errorBoxes = 0;
@@ -210,7 +210,7 @@ namespace TaskMerlin.Tests
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			MainData data;
 			MainForm form = OpenGardenShedGrid(dir, "3:365,13:60", out data);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			grid.CurrentCell = new DataGridCell(1, 1);
 			Drabetro.Riverview.DGNumericUpDown upDown = grid.Controls.OfType<Drabetro.Riverview.DGNumericUpDown>().Single(c => c.Visible);
 			upDown.Controls.OfType<TextBox>().Single().Text = "80";
@@ -233,7 +233,7 @@ namespace TaskMerlin.Tests
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			MainData data;
 			MainForm form = OpenGardenShedGrid(dir, "3:365", out data);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			grid.CurrentCell = new DataGridCell(1, 0);
 			DGTextBox box = grid.Controls.OfType<DGTextBox>().Single(c => c.Visible);
 			box.Focus();
@@ -254,7 +254,7 @@ namespace TaskMerlin.Tests
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			MainData data;
 			MainForm form = OpenGardenShedGrid(dir, "3:365,27:60", out data);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			grid.CurrentCell = new DataGridCell(1, 1);
 			DGCheckBoxNumericUpDown editor = grid.Controls.OfType<DGCheckBoxNumericUpDown>().Single(c => c.Visible);
 			TextBox box = editor.udNumericUpDown.Controls.OfType<TextBox>().Single();
@@ -282,7 +282,7 @@ namespace TaskMerlin.Tests
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			MainData data;
 			MainForm form = OpenGardenShedGrid(dir, "3:365,27:60", out data);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			grid.CurrentCell = new DataGridCell(0, 1);
 			DGCheckBoxNumericUpDown editor = grid.Controls.OfType<DGCheckBoxNumericUpDown>().Single(c => c.Visible);
 			editor.chkCheckBox.Checked = true;
@@ -309,7 +309,7 @@ namespace TaskMerlin.Tests
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			MainData data;
 			MainForm form = OpenGardenShedGrid(dir, "3:365,55:120", out data);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			object dateDue;
 			try
 			{

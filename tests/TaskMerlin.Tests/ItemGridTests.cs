@@ -41,7 +41,7 @@ namespace TaskMerlin.Tests
 
 		List<string> GridSummaries()
 		{
-			DataView view = (DataView)form.ItemGridControl.ul.DataSource;
+			DataView view = (DataView)form.ItemGridControl.dgItems.DataSource;
 			return view.Cast<DataRowView>().Select(row => (string)row["Summary"]).ToList();
 		}
 
@@ -89,7 +89,7 @@ namespace TaskMerlin.Tests
 
 		void Grid(string method, EventArgs e)
 		{
-			typeof(DataGridEx).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ItemGridControl.ul, new object[] { e });
+			typeof(DataGridEx).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ItemGridControl.dgItems, new object[] { e });
 		}
 
 		[Fact]
@@ -104,9 +104,9 @@ namespace TaskMerlin.Tests
 			Create(empty, "First");
 			Layers.ViewManager.AttachItemCpt(inbox);
 
-			System.Drawing.Rectangle cell = form.ItemGridControl.ul.GetCellBounds(2, 1);
+			System.Drawing.Rectangle cell = form.ItemGridControl.dgItems.GetCellBounds(2, 1);
 			Grid("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0));
-			Assert.Equal(GridSummaries()[2], ((ItemCptDataGridEx)form.ItemGridControl.ul.Tag).GetSelectedCpt().Name);
+			Assert.Equal(GridSummaries()[2], ((ItemCptDataGridEx)form.ItemGridControl.dgItems.Tag).GetSelectedCpt().Name);
 		}
 
 		[Fact]
@@ -122,7 +122,7 @@ namespace TaskMerlin.Tests
 
 		void DeleteAllWithYes()
 		{
-			form.ItemGridControl.ul.DoSelectAll();
+			form.ItemGridControl.dgItems.DoSelectAll();
 			EventHandler yes = delegate
 			{
 				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.AcceptButton != null).ToList())
@@ -170,7 +170,7 @@ namespace TaskMerlin.Tests
 			Create(Layers.Item.InvariantCpts.InboxCpt, "One");
 			Create(Layers.Item.InvariantCpts.InboxCpt, "Two");
 			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			List<bool> noSelect = new List<bool>();
 			foreach (int column in new[] { 1, 2 })
 			{
@@ -195,7 +195,7 @@ namespace TaskMerlin.Tests
 			InlineEditingWithColumns("3:365,28:60");
 			Create(Layers.Item.InvariantCpts.InboxCpt, "One");
 			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			((ItemCptDataGridEx)grid.Tag).Inline.BeginEdit();
 			grid.CurrentCell = new DataGridCell(0, 1);
 			DGCheckBoxNumericUpDown editor = grid.Controls.OfType<DGCheckBoxNumericUpDown>().Single(c => c.Visible);
@@ -216,7 +216,7 @@ namespace TaskMerlin.Tests
 			Create(Layers.Item.InvariantCpts.InboxCpt, "One");
 			Create(Layers.Item.InvariantCpts.InboxCpt, "Two");
 			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			TreeView tree = form.FolderViewControl.FoldersTreeView;
 			((ItemCptDataGridEx)grid.Tag).Inline.BeginEdit();
 			grid.CurrentCell = new DataGridCell(1, 0);
@@ -242,11 +242,11 @@ namespace TaskMerlin.Tests
 			foreach (string summary in new[] { "One", "Two", "Three", "Four", "Five", "Six" })
 				Create(Layers.Item.InvariantCpts.InboxCpt, summary);
 			Layers.ViewManager.AttachItemCpt(Layers.Item.InvariantCpts.InboxCpt);
-			System.Drawing.Rectangle first = form.ItemGridControl.ul.GetCellBounds(0, 1);
+			System.Drawing.Rectangle first = form.ItemGridControl.dgItems.GetCellBounds(0, 1);
 			form.Height = 380;
 			Grid("OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, first.X, first.Y, -360));
 			form.Height = 800;
-			Assert.Equal(0, form.ItemGridControl.ul.HitTest(first.X + 3, first.Y + 3).Row);
+			Assert.Equal(0, form.ItemGridControl.dgItems.HitTest(first.X + 3, first.Y + 3).Row);
 		}
 	}
 }

@@ -56,7 +56,7 @@ namespace TaskMerlin.Tests
 			TurnOnItemGridEditingInOptions();
 
 			// the summary cell of "Inbox", the second row of the Desktop, opens its text box
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			grid.CurrentCell = new DataGridCell(1, 1);
 			Assert.Contains(grid.Controls.Cast<Control>(), control => control is TextBox && control.Visible);
 		}
@@ -66,7 +66,7 @@ namespace TaskMerlin.Tests
 		{
 			TurnOnItemGridEditingInOptions();
 			data.DBLayers.ViewManager.AttachItemCpt(data.DBLayers.Item.FindCptByID(7));
-			DataGridEx grid = form.ItemGridControl.ul;
+			DataGridEx grid = form.ItemGridControl.dgItems;
 			DataView view = (DataView)grid.DataSource;
 			view.Sort = "Summary DESC";
 
@@ -114,7 +114,7 @@ namespace TaskMerlin.Tests
 			// the reload shows the folder with the new column, and the focus goes to the folder tree, not to
 			// the Filters pane (whose first filter it then showed once the window was activated again)
 			Assert.Same(calendar, data.DBLayers.ViewManager.ItemCpt);
-			Assert.Contains("#Item", form.ItemGridControl.ul.TableStyles[0].GridColumnStyles.Cast<DataGridColumnStyle>().Select(column => column.HeaderText));
+			Assert.Contains("#Item", form.ItemGridControl.dgItems.TableStyles[0].GridColumnStyles.Cast<DataGridColumnStyle>().Select(column => column.HeaderText));
 			Assert.Equal("Calendar", form.FolderViewControl.FoldersTreeView.SelectedNode.Text);
 			Assert.True(form.FolderViewControl.FoldersTreeView.Focused);
 		}
@@ -123,8 +123,8 @@ namespace TaskMerlin.Tests
 		public void AnItemEditedInTheEditorStaysTheSelectedRow()
 		{
 			data.DBLayers.ViewManager.AttachItemCpt(data.DBLayers.Item.FindCptByID(7));
-			ItemCptDataGridEx items = (ItemCptDataGridEx)form.ItemGridControl.ul.Tag;
-			form.ItemGridControl.ul.SelectSingleRow(1);
+			ItemCptDataGridEx items = (ItemCptDataGridEx)form.ItemGridControl.dgItems.Tag;
+			form.ItemGridControl.dgItems.SelectSingleRow(1);
 			EventHandler changeProgress = null;
 			changeProgress = delegate
 			{
@@ -136,7 +136,7 @@ namespace TaskMerlin.Tests
 				((Button)typeof(ItemEditor).GetField("btnOK", flags).GetValue(editor)).PerformClick();
 			};
 			Application.Idle += changeProgress;
-			typeof(DataGridEx).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ItemGridControl.ul, new object[] { Keys.Alt | Keys.Return });
+			typeof(DataGridEx).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ItemGridControl.dgItems, new object[] { Keys.Alt | Keys.Return });
 			Application.Idle -= changeProgress;
 
 			Assert.Equal("Lay the base", items.GetSelectedCpt()?.Name);
