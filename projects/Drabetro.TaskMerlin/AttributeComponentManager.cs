@@ -96,8 +96,8 @@ namespace Drabetro.TaskMerlin
         {
             try
             {
-                AttributeCpt e = EditForm.Cpt;
-                OnBeforeShow(e);
+                AttributeCpt cpt = EditForm.Cpt;
+                OnBeforeShow(cpt);
                 EditForm.CptSaved += EditForm_CptSaved;
                 DialogResult r;
                 try
@@ -108,7 +108,7 @@ namespace Drabetro.TaskMerlin
                     {
                         return null;
                     }
-                    e = EditForm.Cpt;
+                    cpt = EditForm.Cpt;
                 }
                 finally
                 {
@@ -119,26 +119,26 @@ namespace Drabetro.TaskMerlin
                 // A recoverable error is returned as it is, without AfterEdit or a refresh. Other
                 // errors go to the layer's handler with its messages turned off, and that handler
                 // may return null.
-                if (e != null && !e.DBRow.OK)
+                if (cpt != null && !cpt.DBRow.OK)
                 {
-                    if (e.DBRow.RecoverableError)
+                    if (cpt.DBRow.RecoverableError)
                     {
-                        return e;
+                        return cpt;
                     }
-                    AttributeCptRowException i = new AttributeCptRowException(e, "");
-                    i.Form = ParentForm;
-                    i.ShowModifiedMsg = false;
-                    i.ShowDeletedMsg = false;
-                    i.ShowInvalidMsg = false;
-                    e = (AttributeCpt)Layer.HandleCptRowException(i);
+                    AttributeCptRowException rowException = new AttributeCptRowException(cpt, "");
+                    rowException.Form = ParentForm;
+                    rowException.ShowModifiedMsg = false;
+                    rowException.ShowDeletedMsg = false;
+                    rowException.ShowInvalidMsg = false;
+                    cpt = (AttributeCpt)Layer.HandleCptRowException(rowException);
                 }
-                if (e == null)
+                if (cpt == null)
                 {
                     return null;
                 }
-                AfterEdit(e);
+                AfterEdit(cpt);
                 ParentForm.Refresh();
-                return e;
+                return cpt;
             }
             catch (Exception e)
             {
