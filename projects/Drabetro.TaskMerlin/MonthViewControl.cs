@@ -374,7 +374,7 @@ namespace Drabetro.TaskMerlin
         settings.FirstDayOfWeek = 6;
 
       // Convert the setting into an enum
-      ((System.Windows.Forms.Calendar.MonthView)this.MonthView).FirstDayOfWeek =
+      this.MonthView.FirstDayOfWeek =
         (DayOfWeek)settings.FirstDayOfWeek;
 
       // The toolbar handlers are attached before the settings are applied. Assigning Checked
@@ -416,8 +416,8 @@ namespace Drabetro.TaskMerlin
       // not blocked.
       try
         {
-        DateTime c = ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart;
-        DateTime d = ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd;
+        DateTime c = this.MonthView.SelectionStart;
+        DateTime d = this.MonthView.SelectionEnd;
         this.isSettingSelection = true;
         this.SetSelectionRange(start, end);
         }
@@ -451,7 +451,7 @@ namespace Drabetro.TaskMerlin
 
     internal void SelectDay()
       {
-      this.SelectDay(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart);
+      this.SelectDay(this.MonthView.SelectionStart);
       }
 
     /// <summary>
@@ -487,7 +487,7 @@ namespace Drabetro.TaskMerlin
 
     internal void SelectWeek()
       {
-      this.SelectWeek(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart);
+      this.SelectWeek(this.MonthView.SelectionStart);
       }
 
     /// <summary>
@@ -534,7 +534,7 @@ namespace Drabetro.TaskMerlin
 
     internal void SelectWorkWeek()
       {
-      this.SelectWorkWeek(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart);
+      this.SelectWorkWeek(this.MonthView.SelectionStart);
       }
 
     /// <summary>
@@ -565,7 +565,7 @@ namespace Drabetro.TaskMerlin
       {
       // When the date a week ahead has a day number of 7 or less, that date is in the next month.
       // For example, 26 January moves to 2 February and February is selected.
-      DateTime a = ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart;
+      DateTime a = this.MonthView.SelectionStart;
       // Let's look ahead to make sure the new day remains inside the month
       if (a.AddDays(7).Day <= 7)
         {
@@ -586,62 +586,62 @@ namespace Drabetro.TaskMerlin
       bool shifted = (Control.ModifierKeys & Keys.Shift) == Keys.Shift;
 
       // Length in days counting both ends. A selection from the 3rd to the 9th gives 7.
-      TimeSpan b = ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(1)
-        .Subtract(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart);
+      TimeSpan b = this.MonthView.SelectionEnd.AddDays(1)
+        .Subtract(this.MonthView.SelectionStart);
       if (shifted)
         {
-        this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(-1),
-          ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(-1));
+        this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(-1),
+          this.MonthView.SelectionEnd.AddDays(-1));
         }
       else if (b.Days < 7)
         {
         // Only a selection running exactly from the first to the last work-week day counts as a
         // work week. It moves by 7 so it stays on the same weekdays.
-        if ((int)(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.DayOfWeek)
+        if ((int)(this.MonthView.SelectionStart.DayOfWeek)
             == this.ActorCpt.Settings.Calendar.FirstDayOfWorkWeek
-          && (int)(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.DayOfWeek)
+          && (int)(this.MonthView.SelectionEnd.DayOfWeek)
             == this.ActorCpt.Settings.Calendar.LastDayOfWorkWeek)
           {
-          this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(-7),
-            ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(-7));
+          this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(-7),
+            this.MonthView.SelectionEnd.AddDays(-7));
           }
         else
           {
-          this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(-1),
-            ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(-1));
+          this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(-1),
+            this.MonthView.SelectionEnd.AddDays(-1));
           }
         }
       else if (b.Days < 28)
         {
-        this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(-7),
-          ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(-7));
+        this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(-7),
+          this.MonthView.SelectionEnd.AddDays(-7));
         }
       else
         {
         // A selection starting on the 1st is treated as a whole month. 1 to 31 March becomes 1 to
         // 28 February, with the end set one day before the old start.
-        if (((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.Day == 1)
+        if (this.MonthView.SelectionStart.Day == 1)
           {
-          this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddMonths(-1),
-            ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(-1));
+          this.SetSelectionRange(this.MonthView.SelectionStart.AddMonths(-1),
+            this.MonthView.SelectionStart.AddDays(-1));
           }
         else
           {
           // A month-sized selection that does not start on the 1st moves by a fixed 28 days.
-          this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(-28),
-            ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(-28));
+          this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(-28),
+            this.MonthView.SelectionEnd.AddDays(-28));
           }
         }
 
       // Year * 12 + Month turns a date into a month count, so months can be compared across years.
       // December 2023 is below January 2024. The view scrolls back by at most one month.
-      int viewMonths = ((System.Windows.Forms.Calendar.MonthView)this.MonthView).ViewStart.Year * 12
-        + ((System.Windows.Forms.Calendar.MonthView)this.MonthView).ViewStart.Month;
-      int selectionMonths = ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.Year * 12
-        + ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.Month;
+      int viewMonths = this.MonthView.ViewStart.Year * 12
+        + this.MonthView.ViewStart.Month;
+      int selectionMonths = this.MonthView.SelectionStart.Year * 12
+        + this.MonthView.SelectionStart.Month;
       if (selectionMonths < viewMonths)
         {
-        ((System.Windows.Forms.Calendar.MonthView)this.MonthView).GoBackward(1);
+        this.MonthView.GoBackward(1);
         }
       }
 
@@ -653,59 +653,59 @@ namespace Drabetro.TaskMerlin
       // Switch to the next period
       bool shifted = (Control.ModifierKeys & Keys.Shift) == Keys.Shift;
 
-      TimeSpan b = ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(1)
-        .Subtract(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart);
+      TimeSpan b = this.MonthView.SelectionEnd.AddDays(1)
+        .Subtract(this.MonthView.SelectionStart);
       if (shifted)
         {
-        this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(1),
-          ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(1));
+        this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(1),
+          this.MonthView.SelectionEnd.AddDays(1));
         }
       else if (b.Days < 7)
         {
-        if ((int)(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.DayOfWeek)
+        if ((int)(this.MonthView.SelectionStart.DayOfWeek)
             == this.ActorCpt.Settings.Calendar.FirstDayOfWorkWeek
-          && (int)(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.DayOfWeek)
+          && (int)(this.MonthView.SelectionEnd.DayOfWeek)
             == this.ActorCpt.Settings.Calendar.LastDayOfWorkWeek)
           {
-          this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(7),
-            ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(7));
+          this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(7),
+            this.MonthView.SelectionEnd.AddDays(7));
           }
         else
           {
-          this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(1),
-            ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(1));
+          this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(1),
+            this.MonthView.SelectionEnd.AddDays(1));
           }
         }
       else if (b.Days < 28)
         {
-        this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(7),
-          ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(7));
+        this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(7),
+          this.MonthView.SelectionEnd.AddDays(7));
         }
       else
         {
-        if (((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.Day == 1)
+        if (this.MonthView.SelectionStart.Day == 1)
           {
           // For 1 January the new range is 1 February to 1 March less one day, which is 28 or 29
           // February.
-          this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddMonths(1),
-            ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddMonths(2).AddDays(-1));
+          this.SetSelectionRange(this.MonthView.SelectionStart.AddMonths(1),
+            this.MonthView.SelectionStart.AddMonths(2).AddDays(-1));
           }
         else
           {
-          this.SetSelectionRange(((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionStart.AddDays(28),
-            ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.AddDays(28));
+          this.SetSelectionRange(this.MonthView.SelectionStart.AddDays(28),
+            this.MonthView.SelectionEnd.AddDays(28));
           }
         }
 
       // This compares against the view's last month, so the view scrolls forward one month only
       // when the selection end has left it.
-      int viewMonths = ((System.Windows.Forms.Calendar.MonthView)this.MonthView).ViewEnd.Year * 12
-        + ((System.Windows.Forms.Calendar.MonthView)this.MonthView).ViewEnd.Month;
-      int selectionMonths = ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.Year * 12
-        + ((System.Windows.Forms.Calendar.MonthView)this.MonthView).SelectionEnd.Month;
+      int viewMonths = this.MonthView.ViewEnd.Year * 12
+        + this.MonthView.ViewEnd.Month;
+      int selectionMonths = this.MonthView.SelectionEnd.Year * 12
+        + this.MonthView.SelectionEnd.Month;
       if (selectionMonths > viewMonths)
         {
-        ((System.Windows.Forms.Calendar.MonthView)this.MonthView).GoForward(1);
+        this.MonthView.GoForward(1);
         }
       }
 
@@ -722,7 +722,7 @@ namespace Drabetro.TaskMerlin
         ((System.Windows.Forms.Control)this.MonthView).Font = new System.Drawing.Font(
           this.ActorCpt.Settings.MonthViewFontAndColor.FontName,
           this.ActorCpt.Settings.MonthViewFontAndColor.FontSize);
-        ((System.Windows.Forms.Calendar.MonthView)this.MonthView).ActiveFont =
+        this.MonthView.ActiveFont =
           new System.Drawing.Font(
             this.ActorCpt.Settings.MonthViewFontAndColor.FontName,
             this.ActorCpt.Settings.MonthViewFontAndColor.FontSize,
@@ -736,7 +736,7 @@ namespace Drabetro.TaskMerlin
       ((System.Windows.Forms.Control)this.MonthView).ForeColor =
         System.Drawing.Color.FromArgb(this.ActorCpt.Settings.MonthViewFontAndColor.ForegroundColor);
       this.MonthView.SetColors();
-      ((System.Windows.Forms.Calendar.MonthView)this.MonthView).DayBackgroundColor =
+      this.MonthView.DayBackgroundColor =
         System.Drawing.Color.FromArgb(this.ActorCpt.Settings.MonthViewFontAndColor.BackgroundColor);
       }
 
