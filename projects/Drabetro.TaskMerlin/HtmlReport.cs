@@ -106,7 +106,7 @@ namespace Drabetro.TaskMerlin
         {
             // The title shows the root's name, HTML-encoded, and today's date in the current
             // culture's short format.
-            body = m_rootHPageTitle + HttpUtility.HtmlEncode(((Cpt)m_rootItem).Name) + " - " + DateTime.Today.ToShortDateString() + m_rootHPageTitleEnd;
+            body = m_rootHPageTitle + HttpUtility.HtmlEncode(m_rootItem.Name) + " - " + DateTime.Today.ToShortDateString() + m_rootHPageTitleEnd;
             body += BuildHtmlHeaderInTable();
 
             m_itemIndex = 0;
@@ -153,7 +153,7 @@ namespace Drabetro.TaskMerlin
             if (m_doImages)
             {
                 // An item that is not a Cpt throws InvalidCastException here.
-                indexList.Add(((Cpt)itemToList).ImageIndex);
+                indexList.Add(itemToList.ImageIndex);
             }
 
             //Add the items fields to the report.
@@ -168,7 +168,7 @@ namespace Drabetro.TaskMerlin
             }
 
             //Recursivly add all our children
-            foreach (ItemCpt child in ((Cpt)itemToList).ChildList)
+            foreach (ItemCpt child in itemToList.ChildList)
             {
                 indexList.AddRange(RecurseGetColourIndexes(child));
             }

@@ -175,7 +175,7 @@ namespace Drabetro.TaskMerlin
             ref float x, ref float y)
         {
             float height = 16F;
-            string namePrefix = ((Cpt)CurrentCpt).Name;
+            string namePrefix = CurrentCpt.Name;
             if (this.continued) namePrefix += " [...]";
             namePrefix = Truncate(namePrefix, 500);
             bool isFolder = this.CurrentCpt.DBRow.Folder;
@@ -198,7 +198,7 @@ namespace Drabetro.TaskMerlin
                 // so pass this on to the Drawing class
                 Drawing.PrintImageWithTransparency(args.Graphics,
                     ((CptLayer)this.CurrentCpt.Layer).ImageList,
-                      ((Cpt)this.CurrentCpt).ImageIndex, (int)x, (int)y + 2, 16, 16);
+                      this.CurrentCpt.ImageIndex, (int)x, (int)y + 2, 16, 16);
 
                 // Text starts 26 units right of the icon: the 16 unit image plus 10 of padding.
                 x += height + 10; // White space between image and text

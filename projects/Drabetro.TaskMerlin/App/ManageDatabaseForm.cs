@@ -466,7 +466,7 @@ namespace Drabetro.TaskMerlin.App
 			// The root computer is listed only while logged in; a child computer is listed in
 			// every login state. Either way, only LoggedIn counts toward the number of logged in
 			// users.
-			if (((Cpt)cpt).IsRoot && loginstate != ComputerLoginState.LoggedIn) return false;
+			if (cpt.IsRoot && loginstate != ComputerLoginState.LoggedIn) return false;
 				
 			// Current login state
 			String currentlogin = String.Empty;
@@ -487,7 +487,7 @@ namespace Drabetro.TaskMerlin.App
 			}
 
 			// Header
-			String line = ((Cpt)cpt).Name + ":\t" + currentlogin;
+			String line = cpt.Name + ":\t" + currentlogin;
 			ListAdd(line, false);
 
 			// Last login
@@ -497,7 +497,7 @@ namespace Drabetro.TaskMerlin.App
 				ActorCpt lastloginby = DBLayers.Actor.FindCptByID(login.ActorID);
 				if (lastloginby != null)
 				{
-					actorname = ((Cpt)lastloginby).Name;
+					actorname = lastloginby.Name;
 				}
 				line = "\t" + actorname + " last logged in on " + login.Time;
 				ListAdd(line, false);
@@ -510,7 +510,7 @@ namespace Drabetro.TaskMerlin.App
 				ActorCpt lastlogoutby = DBLayers.Actor.FindCptByID(logout.ActorID);
 				if (lastlogoutby != null)
 				{
-					actorname = ((Cpt)lastlogoutby).Name;
+					actorname = lastlogoutby.Name;
 				}
 				line =  "\t" + actorname + " last logged out on " + logout.Time;
 				ListAdd(line, false);
@@ -523,7 +523,7 @@ namespace Drabetro.TaskMerlin.App
 				ActorCpt lastrefreshby = DBLayers.Actor.FindCptByID(refresh.ActorID);
 				if (lastrefreshby != null)
 				{
-					actorname = ((Cpt)lastrefreshby).Name;
+					actorname = lastrefreshby.Name;
 				}
 				line = "\t" + actorname + " last refresh on " + refresh.Time;
 				ListAdd(line, false);
