@@ -408,11 +408,11 @@ namespace Drabetro.TaskMerlin
         }
         
         /// <summary>True if the specified node can be dragged, meaning its cpt is not a system cpt</summary>
-        internal bool IsMovable(System.Windows.Forms.TreeNode e)
+        internal bool IsMovable(System.Windows.Forms.TreeNode node)
         {
-            ItemCpt i = Explorer.FoldersPane.FolderTree.Cpt(e);
+            ItemCpt cpt = Explorer.FoldersPane.FolderTree.Cpt(node);
             // A node without a cpt counts as movable. Only a system cpt blocks dragging.
-            if (i != null && i.IsSystem)
+            if (cpt != null && cpt.IsSystem)
             {
                 return false;
             }
