@@ -1770,12 +1770,12 @@ namespace Drabetro.TaskMerlin
 
                 if (CanDrop(DraggedNode))
                 {
-                    DragDropItems f = (DragDropItems)e.Data.GetData("Drabetro.TaskMerlin.DragDropItems");
+                    DragDropItems dragItems = (DragDropItems)e.Data.GetData("Drabetro.TaskMerlin.DragDropItems");
 
                     // Each row is moved under the node at the drop point. The old parent is
                     // reselected after every row, so the old parent of the last row ends up
                     // selected.
-                    foreach (DB.DSDatabase.ItemRow row in f.Rows)
+                    foreach (DB.DSDatabase.ItemRow row in dragItems.Rows)
                     {
                         ItemCpt DraggedCpt = CptTreeView.Layer.DBTable.Cpt(row);
 
