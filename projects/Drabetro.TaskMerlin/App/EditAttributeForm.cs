@@ -256,7 +256,7 @@ namespace Drabetro.TaskMerlin.App
 
             // New-attribute constructor: builds an unsaved component under the layer root from the
             // clip. It is unloaded on close unless it has been saved.
-            Cpt = (AttributeCpt)Layer.LoadComponent(Layer.Root, clip);
+            Cpt = Layer.LoadComponent(Layer.Root, clip);
         }
 
         /// <summary>

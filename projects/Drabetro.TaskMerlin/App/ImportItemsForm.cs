@@ -236,7 +236,7 @@ namespace Drabetro.TaskMerlin.App
 
 		private void AddItem(ItemCpt parentCpt, ImportItem item)
 		{
-			ClipItem Clip = API.Item.CreateClip(DBLayers.Item, ((AttributeCptLayer) DBLayers.Attributes.ItemType).DefaultCpt, parentCpt);
+			ClipItem Clip = API.Item.CreateClip(DBLayers.Item, DBLayers.Attributes.ItemType.DefaultCpt, parentCpt);
 			Clip.Summary = item.Summary;
 			Clip.Content = item.Content;
 			// Content is stored both as Content and as ContentText.

@@ -54,7 +54,7 @@ namespace Drabetro.TaskMerlin.App
 				string[] parts = token.Split(':');
 				int id;
 				if (!int.TryParse(parts[0], out id)) continue;
-				ItemFieldCpt fieldCpt = (ItemFieldCpt)Fields.FindCptByID(id);
+				ItemFieldCpt fieldCpt = Fields.FindCptByID(id);
 				if (fieldCpt == null) continue;
 				ItemGridColumn column = CreateColumn(fieldCpt);
 				int width;

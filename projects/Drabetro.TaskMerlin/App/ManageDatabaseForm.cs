@@ -356,7 +356,7 @@ namespace Drabetro.TaskMerlin.App
 				ListAdd("[Item Summary]", false);
 
 				// Compute filter string
-				String filter = ((DBCpt)DBLayers.LoginCpt.PermissionCpt).RowFilter;
+				String filter = DBLayers.LoginCpt.PermissionCpt.RowFilter;
 
 				// An empty filter string is replaced with an always-true filter, so every item row
 				// is counted.
@@ -395,7 +395,7 @@ namespace Drabetro.TaskMerlin.App
 				DataView dv       = new DataView(DBLayers.Database.Tables.Filter.DSTable);
 						 // Only filters owned by the logged-in user with one of the three listed
 						 // editor types are counted.
-						 dv.RowFilter = "OwnedByID = " + ((Cpt)DBLayers.LoginCpt).ID + 
+						 dv.RowFilter = "OwnedByID = " + DBLayers.LoginCpt.ID + 
                                     " AND EditorType IN (" + (Int32)DBFilter.EditorType.Wizard + "," + (Int32)DBFilter.EditorType.Design + "," + (Int32)DBFilter.EditorType.Query + ")";
 
 				Int32 n = dv.Count;
@@ -437,7 +437,7 @@ namespace Drabetro.TaskMerlin.App
 				{
 					n++;
 				}
-				foreach (ComputerCpt x in ((Cpt)DBLayers.Computer.Root).ChildList)
+				foreach (ComputerCpt x in DBLayers.Computer.Root.ChildList)
 				{
 					lis = ListAddComputerInfo(x);
 					if (lis)

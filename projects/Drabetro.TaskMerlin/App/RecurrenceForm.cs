@@ -1243,7 +1243,7 @@ namespace Drabetro.TaskMerlin.App
       {
         if (item is Riverview.ImageMenuItem)
         {
-          ((ToolStripMenuItem)((Riverview.ImageMenuItem)item)).Checked=select;
+          ((Riverview.ImageMenuItem)item).Checked=select;
         }
       }
       // Checks set directly on the menu items bypass the control, so its text is rebuilt and the
@@ -1536,7 +1536,7 @@ namespace Drabetro.TaskMerlin.App
         // so the row holds the new values when it is sent.
         GetRecurrenceData(Cpt.DBRow.Data.Item.Recurrence);
 				Cpt.DBRow.Data.Write();		
-        Cpt.DBRow.ModifiedByID=((Cpt)Cpt.Layer.DBLayers.LoginCpt).ID;
+        Cpt.DBRow.ModifiedByID=Cpt.Layer.DBLayers.LoginCpt.ID;
         Cpt.DBRow.DateModified=DateTime.Now;
         ItemCpt modified=API.Item.Modify(Cpt);
         // A non-null result from Modify replaces Cpt. A null result is treated as a failed save.
