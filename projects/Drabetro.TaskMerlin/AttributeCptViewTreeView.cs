@@ -11,7 +11,7 @@ namespace Drabetro.TaskMerlin
   
 		private new ActorCpt ActorCpt 
 		{ 
-			get {return (ActorCpt)((DBCptLayer)this.Layer).DBLayers.LoginCpt;}
+			get {return this.Layer.DBLayers.LoginCpt;}
 		} 
   
 		public new AttributeCptLayer Layer
@@ -108,7 +108,7 @@ namespace Drabetro.TaskMerlin
 			} 
 			catch (Exception ex)
 			{
-				((MsgHandler)this.DBLayers.MsgHandler).Warning("Deletion failed", "", ex);
+				this.DBLayers.MsgHandler.Warning("Deletion failed", "", ex);
 			} 
 		} 
    

@@ -222,7 +222,7 @@ namespace Drabetro.TaskMerlin
       {
          // Rebinding uses the layers that own the configured actor, taken from its layer rather
          // than from this controller.
-         DBCptLayers dbLayers = ((DBCptLayer)actorCpt.Layer).DBLayers;
+         DBCptLayers dbLayers = actorCpt.Layer.DBLayers;
          // OptionsSaving is true for the duration of the saved handler and the rebind. The finally
          // resets it even when either throws.
          this.OptionsSaving = true;
@@ -399,9 +399,9 @@ namespace Drabetro.TaskMerlin
       internal void ApplyStatusIcons()
       {
          System.Drawing.Image checkedIcon0 = Drabetro.TaskMerlin.Resources.Library.Library.TickGreenCircle; 
-         System.Drawing.Image checkedIcon1 = ((Cpt)DBLayers.Attributes.StatusType.CheckedCpt).ImageCopy; 
+         System.Drawing.Image checkedIcon1 = DBLayers.Attributes.StatusType.CheckedCpt.ImageCopy; 
 
-         string itemStatusDesc = ((Cpt)DBLayers.Attributes.StatusType.CheckedCpt).Name;
+         string itemStatusDesc = DBLayers.Attributes.StatusType.CheckedCpt.Name;
 
          // An unnamed checked status is shown as "<empty>", giving a tip such as "Show <empty>
          // items within the grid".
@@ -637,7 +637,7 @@ namespace Drabetro.TaskMerlin
             int index;
             
             FiltersPane.FilterCptViewTreeView.GetSelectedCptAndIndex(out cpt, out index);
-            FilterCptViewTreeView.ManageItemView((DBCptLayer)DBLayers.Filter, cpt, index);
+            FilterCptViewTreeView.ManageItemView(DBLayers.Filter, cpt, index);
          }
          else
          {
@@ -676,7 +676,7 @@ namespace Drabetro.TaskMerlin
             int index;
             
             FiltersPane.FilterCptViewTreeView.GetSelectedCptAndIndex(out cpt, out index);
-            FilterCptViewTreeView.ManageItemView((DBCptLayer)DBLayers.Filter, cpt, index);
+            FilterCptViewTreeView.ManageItemView(DBLayers.Filter, cpt, index);
          }
          else
          {
@@ -765,7 +765,7 @@ namespace Drabetro.TaskMerlin
             // reapplied afterwards, so the selection survives the range change.
             CptList selectedCpts = CalendarViewPane.CalendarCpt.SelectedCpts;
 
-            DBLayers.Filter.SetCalendarCpt(start, end, ((CptCalendar)CalendarViewPane.CalendarCpt).DisplayDateTypes_StartEnd, ((CptCalendar)CalendarViewPane.CalendarCpt).DisplayDateTypes_Due, ((CptCalendar)CalendarViewPane.CalendarCpt).DisplayDateTypes_Notify);
+            DBLayers.Filter.SetCalendarCpt(start, end, CalendarViewPane.CalendarCpt.DisplayDateTypes_StartEnd, CalendarViewPane.CalendarCpt.DisplayDateTypes_Due, CalendarViewPane.CalendarCpt.DisplayDateTypes_Notify);
             this.ShowFilter(DBLayers.Filter.InvariantCpts.CalendarCpt);
             cvc.Calendar.SetViewRange(start, end);
 
@@ -1381,7 +1381,7 @@ namespace Drabetro.TaskMerlin
                   // Reselecting the current filter node, cleared first so it counts as a change,
                   // replays the filter view after the filters page comes back.
                   FiltersPane.FilterCptViewTreeView.SetSelectedCpt(null, 0);
-                  FiltersPane.FilterCptViewTreeView.SetSelectedCpt((Cpt)c, ix);
+                  FiltersPane.FilterCptViewTreeView.SetSelectedCpt(c, ix);
                   FiltersPane.FilterCptViewTreeView.TreeView.Focus();
                }
             }

@@ -83,7 +83,7 @@ namespace Drabetro.TaskMerlin
 			}
 			catch (Exception ex)
 			{
-				((MsgHandler)this.DBLayers.MsgHandler).Warning("Deletion failed", "", ex);
+				this.DBLayers.MsgHandler.Warning("Deletion failed", "", ex);
 			}
 		}
 

@@ -127,7 +127,7 @@ namespace Drabetro.TaskMerlin
 				DBCpt cpt;
 				int index;
 				CptTreeView.GetSelectedCptAndIndex(out cpt, out index);
-				Explorer.FilterCptViewTreeView.ManageItemView((DBCptLayer)Explorer.DBLayers.Filter, cpt, index);
+				Explorer.FilterCptViewTreeView.ManageItemView(Explorer.DBLayers.Filter, cpt, index);
 			}
 			catch (Exception ex)
 			{

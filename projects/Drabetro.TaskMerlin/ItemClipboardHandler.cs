@@ -22,7 +22,7 @@ namespace Drabetro.TaskMerlin {
             get {
                 // Assumes the item grid pane's control is a DBCptDataGridEx; any other control
                 // type makes this cast throw.
-                return ((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).DataGrid;
+                return Explorer.ItemGridPane.ItemDataGrid.DataGrid;
             }
         }
 
@@ -194,7 +194,7 @@ namespace Drabetro.TaskMerlin {
                         // user may then be asked whether to take its dates.
                         if (importedItems.Count > 0) {
                             foreach (ItemCpt importedItem in importedItems) {
-                                ClipItem clip = (ClipItem)importedItem.Layer.CreateClip(importedItem);
+                                ClipItem clip = importedItem.Layer.CreateClip(importedItem);
 
                                 System.Windows.Forms.Calendar.Calendar.DateFlag dateFlag = calendar.CreateDateType;
 
@@ -332,17 +332,17 @@ namespace Drabetro.TaskMerlin {
                     // Called before changing the selection so the grid does not index rows that
                     // the paste just added.
                     DataGrid.PreventIndexError();
-                    ((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).SelectedCpts = pasted;
+                    Explorer.ItemGridPane.ItemDataGrid.SelectedCpts = pasted;
 
                     // The last pasted item becomes the current row; -1 means it is not in the
                     // current view, so the row is left alone.
                     if (pasted.Count > 0) {
-                        Cpt lastItem = (Cpt)pasted[pasted.Count - 1];
-                        int rowIndex = DBLayers.Item.DBTable.FindItemIndex(((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).DataView,
+                        Cpt lastItem = pasted[pasted.Count - 1];
+                        int rowIndex = DBLayers.Item.DBTable.FindItemIndex(Explorer.ItemGridPane.ItemDataGrid.DataView,
                             lastItem.ID);
 
                         if (rowIndex != -1) {
-                            ((DBCptDataGridEx)Explorer.ItemGridPane.ItemDataGrid).DataGrid.CurrentRowIndex = rowIndex;
+                            Explorer.ItemGridPane.ItemDataGrid.DataGrid.CurrentRowIndex = rowIndex;
                         }
                     }
                 }

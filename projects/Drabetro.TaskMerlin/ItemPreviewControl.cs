@@ -104,9 +104,9 @@ namespace Drabetro.TaskMerlin
 
     void AttachControlEvents() 
       {
-      ((CptContext) Explorer.View).CptContextualized += Item_Contextualized;
-      ((CptContext) Explorer.View).CptDecontextualizing += Item_Decontextualizing;
-      ((CptLayer) DBLayers.Item).CptRowModified += Item_Modified;
+      Explorer.View.CptContextualized += Item_Contextualized;
+      Explorer.View.CptDecontextualizing += Item_Decontextualizing;
+      DBLayers.Item.CptRowModified += Item_Modified;
 
       EditInplaceButton.Click += tbEditInplace_Click;
       tbEdit.Click += tbEdit_Click;
@@ -130,9 +130,9 @@ namespace Drabetro.TaskMerlin
     void DetachControlEvents() 
       {
 
-      ((CptContext) Explorer.View).CptContextualized -= Item_Contextualized;
-      ((CptContext) Explorer.View).CptDecontextualizing -= Item_Decontextualizing;
-      ((CptLayer) DBLayers.Item).CptRowModified -= Item_Modified;
+      Explorer.View.CptContextualized -= Item_Contextualized;
+      Explorer.View.CptDecontextualizing -= Item_Decontextualizing;
+      DBLayers.Item.CptRowModified -= Item_Modified;
 
       // Detach button events
       EditInplaceButton.Click -= tbEditInplace_Click;
@@ -164,7 +164,7 @@ namespace Drabetro.TaskMerlin
       {
       // CptRowModified fires for rows in the item layer, not only the previewed item. The label is
       // therefore re-read from the view's current Cpt, and only while it is in context.
-      if ( !((CptContext) Explorer.View).InContext ) return;
+      if ( !Explorer.View.InContext ) return;
             
       MainForm.kpItemPreview.Text = Explorer.View.Cpt.Name;
       MainForm.kpItemPreview.ImageSmall = Explorer.View.Cpt.ImageCopy;
@@ -628,7 +628,7 @@ namespace Drabetro.TaskMerlin
       // kept.
       try
         {
-        if ( ((FieldCpt) DBLayers.Item.Field.InvariantCpts.Content).IsReadOnly ) readOnly = true;
+        if ( DBLayers.Item.Field.InvariantCpts.Content.IsReadOnly ) readOnly = true;
         }
       catch
         {
@@ -673,7 +673,7 @@ namespace Drabetro.TaskMerlin
     /// </summary>
     void item_BeginEditing ( object sender, EventArgs e )
       {
-      bool allowEdit = ((FieldCpt) DBLayers.Item.Field.InvariantCpts.Content).IsWritable;
+      bool allowEdit = DBLayers.Item.Field.InvariantCpts.Content.IsWritable;
       ApplyEditLayout( allowEdit);
       }
 

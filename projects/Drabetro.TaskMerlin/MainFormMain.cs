@@ -265,7 +265,7 @@ namespace Drabetro.TaskMerlin
 		{
 			Run("Import / export", delegate
 			{
-				ItemCpt folder = (ItemCpt)Explorer.FoldersPane.FolderTree.GetSelectedCpt();
+				ItemCpt folder = Explorer.FoldersPane.FolderTree.GetSelectedCpt();
 				ImportExportForm form = new ImportExportForm(DBLayers, folder, Explorer.ItemGridPane.ItemDataGrid.DataGrid.PrimaryTableStyle);
 				form.ShowDialog();
 				form.Dispose();

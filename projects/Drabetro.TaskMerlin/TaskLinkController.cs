@@ -184,7 +184,7 @@ namespace Drabetro.TaskMerlin
         private void LinkItem()
         {
             // Check the grid selection and retrieve the current row
-            ((CptControlInplace)this.Explorer.ItemGridPane.ItemDataGrid.Inline).UpdateSelection();
+            this.Explorer.ItemGridPane.ItemDataGrid.Inline.UpdateSelection();
             ItemCpt item = this.Explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt();
             
             // No row selected - end here
@@ -251,7 +251,7 @@ namespace Drabetro.TaskMerlin
         private void UnlinkItem()
         {
             // Check the grid selection, reset the linking flag and retrieve the current row
-            ((CptControlInplace)this.Explorer.ItemGridPane.ItemDataGrid.Inline).UpdateSelection();
+            this.Explorer.ItemGridPane.ItemDataGrid.Inline.UpdateSelection();
             // Any pending link is abandoned, but bTaskToLink is kept until the next first pick
             // overwrites it.
             this.mnuLinkItem.Checked = false;

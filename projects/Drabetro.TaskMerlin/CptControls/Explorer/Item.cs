@@ -38,7 +38,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			{
 				itemCptGrid.Inline.UpdateSelection();
 
-				itemCpt = itemCptGrid.GetSelectedCpt() as ItemCpt;
+				itemCpt = itemCptGrid.GetSelectedCpt();
 
 				if (itemCpt == null)
 				{
@@ -403,7 +403,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			// during the delete has a target to report progress against.
 			binCpt = itemCpt;
 
-			var layer = (ItemCptLayer)itemCpt.Layer;
+			var layer = itemCpt.Layer;
 
 			layer.CptUnloading += new CptEventHandler(DeleteItem_CptUnloading);
 
@@ -425,7 +425,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			ItemCpt deletedItemCpt)
 		{
 			binCpt = deletedItemCpt;
-			var layer = (ItemCptLayer)deletedItemCpt.Layer;
+			var layer = deletedItemCpt.Layer;
 			layer.CptUnloading += new CptEventHandler(DeleteItem_CptUnloading);
 
 			try
@@ -436,7 +436,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			{
 				// The layer is read again from the component rather than reusing the local above;
 				// both come from deletedItemCpt.Layer.
-				var layer1 = (ItemCptLayer)deletedItemCpt.Layer;
+				var layer1 = deletedItemCpt.Layer;
 				layer1.CptUnloading -= new CptEventHandler(DeleteItem_CptUnloading);
 
 				// This runs in the finally block while binCpt still holds the bin, so it must stay
@@ -1108,7 +1108,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 			if (!explorer.DBLayers.ViewManager.InFolderView)
 				return;
 
-			var folderCpt = explorer.FoldersPane.FolderTree.GetSelectedCpt() as ItemCpt;
+			var folderCpt = explorer.FoldersPane.FolderTree.GetSelectedCpt();
 
 			if (folderCpt != null)
 			{
@@ -1127,8 +1127,8 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 			var itemCpt =
 				(explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) ?
-				explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt() as ItemCpt :
-				explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt() as ItemCpt;
+				explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt() :
+				explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt();
 
 			if (itemCpt == null)
 			{
@@ -1146,8 +1146,8 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 			var itemCpt =
 				(explorer.CalendarViewPane.CalendarCpt.Calendar.Focused) ?
-				explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt() as ItemCpt :
-				explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt() as ItemCpt;
+				explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt() :
+				explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt();
 
 			if (itemCpt == null)
 			{
@@ -1200,8 +1200,8 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 
 			var itemCpt =
 				(asCalendarEntry) ?
-				explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt() as ItemCpt :
-				explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt() as ItemCpt;
+				explorer.CalendarViewPane.CalendarCpt.GetSelectedCpt() :
+				explorer.ItemGridPane.ItemDataGrid.GetSelectedCpt();
 
 			if (itemCpt == null)
 			{
@@ -1248,7 +1248,7 @@ namespace Drabetro.TaskMerlin.CptControls.Explorer
 		{
 			var searchCpt = explorer.DBLayers.Filter.InvariantCpts.SearchCpt;
 			var preFindQuery = explorer.ItemGridPane.ItemDataGrid.DataView.RowFilter;
-			var folder = (selectedFolder != null) ? selectedFolder : explorer.FoldersPane.FolderTree.GetSelectedCpt() as ItemCpt;
+			var folder = (selectedFolder != null) ? selectedFolder : explorer.FoldersPane.FolderTree.GetSelectedCpt();
 
 			if (alteredQuery)
 			{

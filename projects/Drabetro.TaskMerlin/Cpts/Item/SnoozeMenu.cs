@@ -387,7 +387,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 			this.miSnoozeCustomize.Size = new System.Drawing.Size(194, 22);
 			this.miSnoozeCustomize.Text = "Customize...";
 			// The Customize and Dismiss items are the only ones with an image.
-			this.miSnoozeCustomize.Image = ((System.Drawing.Image)(Resources.GridToolbar.GridToolbarImages.SnoozeCustomize));
+			this.miSnoozeCustomize.Image = Resources.GridToolbar.GridToolbarImages.SnoozeCustomize;
 			// 
 			// MenuItem29
 			// 
@@ -401,7 +401,7 @@ namespace Drabetro.TaskMerlin.Cpts.Item
 			this.miDismiss.Name = "miDismiss";
 			this.miDismiss.Size = new System.Drawing.Size(194, 22);
 			this.miDismiss.Text = "Dismiss";
-			this.miDismiss.Image = ((System.Drawing.Image)(Resources.GridToolbar.GridToolbarImages.DismissReminder));
+			this.miDismiss.Image = Resources.GridToolbar.GridToolbarImages.DismissReminder;
         }
 		
 		/// <summary>destroys the context menu for an item</summary>
