@@ -152,7 +152,7 @@ namespace Drabetro.TaskMerlin
             x = left;
             y = top;
 
-            string txt = ((Cpt)DBLayers.Filter.InvariantCpts.CalendarCpt).Name;
+            string txt = DBLayers.Filter.InvariantCpts.CalendarCpt.Name;
             e.Graphics.DrawString(txt, TitleFont, Brushes.Black, x, y);
 
             // The title band is twice the title line height and the footer band twice the body

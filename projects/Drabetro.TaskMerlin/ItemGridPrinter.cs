@@ -62,7 +62,7 @@ internal class ItemGridPrinter
         this.TableStyle = tableStyle;
         this.ActorCpt = actorCpt;
         // The actor's layer must be a DBCptLayer, otherwise this cast throws.
-        DBLayers = ((DBCptLayer)actorCpt.Layer).DBLayers;
+        DBLayers = actorCpt.Layer.DBLayers;
         Message = message;
         MessageImage = messageImage;
 
@@ -429,7 +429,7 @@ internal class ItemGridPrinter
                     if (column.Width > 0)
                     {
                         cellDetails = new ItemCellDetails(itemCpt,
-                            ((DataGridColumnEx)column).FieldCpt);
+                            column.FieldCpt);
 
                         bool showImage = column.Field.SupportsImages && column.Field.ShowImage;
                         int imageXOffset = 0;
@@ -457,7 +457,7 @@ internal class ItemGridPrinter
                         {
                             Rectangle rect = new Rectangle((int)xOffset + 3, (int)yOffset + 3, 10, (int)size1.Height - 6);
                             Brush colorBrush = new SolidBrush(
-                               ((DataGridColumnEx)column).FieldCpt.ID == ItemColumn.ForeColor
+                               column.FieldCpt.ID == ItemColumn.ForeColor
                                ? cellDetails.ForeColor : cellDetails.BackColor);
                             printEventArgs.Graphics.FillRectangle(colorBrush, rect);
                             colorBrush.Dispose();
@@ -465,7 +465,7 @@ internal class ItemGridPrinter
 
                             printEventArgs.Graphics.DrawRectangle(Pens.LightGray, rect);
                         }
-                        else if (((DataGridColumnEx)column).FieldCpt.ID == ItemColumn.Progress)
+                        else if (column.FieldCpt.ID == ItemColumn.Progress)
                         {
                             int progress = Convert.ToInt32(cellDetails.MappingValue);
                             // The progress value is treated as a percentage from 0 to 100. For

@@ -252,7 +252,7 @@ namespace Drabetro.TaskMerlin {
 				// in total.
 				y += height * 0.5f;
 				Pen pen = new Pen(Color.Black, 1f);
-				e.Graphics.DrawLine(pen, new Point((int) x2, (int) y), new Point(e.MarginBounds.Right, (int) y));
+				e.Graphics.DrawLine(pen, new Point(x2, (int) y), new Point(e.MarginBounds.Right, (int) y));
 				pen.Dispose();
 				pen = null;
 				y += height * 0.5f;
@@ -425,7 +425,7 @@ namespace Drabetro.TaskMerlin {
 			// the two never overlap.
 			y = bottom - height*2f;
 			var pen2 = new Pen(Color.Black, 1f);
-			e.Graphics.DrawLine(pen2, new Point((int) left, (int) y), new Point(e.MarginBounds.Right, (int) y));
+			e.Graphics.DrawLine(pen2, new Point(left, (int) y), new Point(e.MarginBounds.Right, (int) y));
 		    pen2.Dispose();
 			pen2 = null;
 			y = bottom - height*1.5f;

@@ -282,7 +282,7 @@ namespace Drabetro.TaskMerlin
                 PrintRow(e, layout, CurrentCpt, y);
                 
                 // Draw a baseline
-                e.Graphics.DrawLine(gridPen, (Single)layout.Left, y, (Single)layout.Right, y);
+                e.Graphics.DrawLine(gridPen, layout.Left, y, layout.Right, y);
                 
                 // Increment the y-axis location
                 y = y + Math.Max(layout.RowHeight, 18);

@@ -197,7 +197,7 @@ namespace Drabetro.TaskMerlin
                 // won't give us one (so far)
                 // so pass this on to the Drawing class
                 Drawing.PrintImageWithTransparency(args.Graphics,
-                    ((CptLayer)this.CurrentCpt.Layer).ImageList,
+                    this.CurrentCpt.Layer.ImageList,
                       this.CurrentCpt.ImageIndex, (int)x, (int)y + 2, 16, 16);
 
                 // Text starts 26 units right of the icon: the 16 unit image plus 10 of padding.
@@ -405,8 +405,8 @@ namespace Drabetro.TaskMerlin
 
 			this.InitLayout(args, this.BodyFont, ref layout); 
 			
-			float x = (float)layout.Left; 
-			float y = (float)layout.Top; 
+			float x = layout.Left; 
+			float y = layout.Top; 
 
 			// we only have 1 title block - use it for first page only 
 			if(base.GetPageNumber() == 1) 
@@ -416,7 +416,7 @@ namespace Drabetro.TaskMerlin
 				float titleWidth = args.Graphics.MeasureString(title, this.TitleFont).Width; 
 				// Centres the icon plus title together; the 16 accounts for the icon drawn before
 				// the title.
-				x = ((float)layout.Left + ((float)layout.Right - (float)layout.Left - 16.0F - titleWidth)/(float)2.0); 
+				x = (layout.Left + (layout.Right - layout.Left - 16.0F - titleWidth)/(float)2.0); 
 
                 Drawing.PrintImageWithTransparency(args.Graphics, rootItem.ImageCopy,
                     (int)x, (int)y + 2, 16, 16);
@@ -429,7 +429,7 @@ namespace Drabetro.TaskMerlin
 
 			// Stops with five body lines left, leaving room for the four-line reserve and the
 			// footer.
-			while(y < ((float)layout.Bottom) - layout.LineHeight * 5) 
+			while(y < layout.Bottom - layout.LineHeight * 5) 
 			{
 				// This pagination processing needs a little explanation.  
 				// Since a single ItemCpt may span many pages we have to track this page by page 
@@ -449,12 +449,12 @@ namespace Drabetro.TaskMerlin
 				float lineHeight = 16.0F;
 
 				int nIndex = 0; 
-				x = (float)layout.Left + (nIndex * lineHeight * 2); 
+				x = layout.Left + (nIndex * lineHeight * 2); 
 
                 bool finished = PrintItemHeader(sender, args, layout, ref x, ref y);
                 // A header that will not fit moves to the next page, except at the page top, where
                 // it would never fit and would loop forever.
-                if (!finished && y != (float)layout.Top)
+                if (!finished && y != layout.Top)
                 {
                     // We couldn't fit anything reasonable onto this page we'll skip to the next...  Note that 
                     // because we track fields rather than ItemCpt we can pickup where we left off on the next page.  
@@ -563,7 +563,7 @@ namespace Drabetro.TaskMerlin
 				Pen separatorPen = new Pen(Color.LightGray, (float)1.0);  // actual lightgray
 				// we need to define each line separately as these 
 				// PrintX routines refuse to respect the Left and Right page boundaries 
-				args.Graphics.DrawLine(separatorPen, new Point((int)args.MarginBounds.Left, adjustment),  
+				args.Graphics.DrawLine(separatorPen, new Point(args.MarginBounds.Left, adjustment),  
 					new Point(args.MarginBounds.Right, adjustment)); 
 				separatorPen.Dispose(); 
 				separatorPen = null; 
