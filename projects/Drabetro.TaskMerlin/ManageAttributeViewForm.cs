@@ -690,7 +690,7 @@ namespace Drabetro.TaskMerlin
             }
             catch (Exception ex)
             {
-                ((MsgHandler)DBLayers.MsgHandler).Warning("An error occurred while closing the Manage Attribute View window", "", ex);
+                DBLayers.MsgHandler.Warning("An error occurred while closing the Manage Attribute View window", "", ex);
             }
         }   // ManageAttributeViewForm_FormClosing
 

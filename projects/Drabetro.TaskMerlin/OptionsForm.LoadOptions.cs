@@ -333,7 +333,7 @@ namespace Drabetro.TaskMerlin
                     var ownedByTMField = DBLayers.Item.Field.InvariantCpts.OwnedBy.DBRow.Data.TMField;
                     string ownedBySortOption = Utils.Display.GetSort(DBLayers.Database.DSDatabase.Actor.ActorIDColumn.ColumnName, DBLayers.Database.DSDatabase.Actor.ShortNameColumn.ColumnName, Utils.DisplayStyle.IDAndName);
 
-                    Cpts.Actor.Control.PopulateComboBoxMenu((DBCptLayer) DBLayers.Actor, cbmTemplateOwnedBy, true, true, false, Utils.DisplayStyle.IDAndName, false, ownedByTMField.SQLFilter, ownedBySortOption, true, ownedByTMField.IsNumericID);
+                    Cpts.Actor.Control.PopulateComboBoxMenu(DBLayers.Actor, cbmTemplateOwnedBy, true, true, false, Utils.DisplayStyle.IDAndName, false, ownedByTMField.SQLFilter, ownedBySortOption, true, ownedByTMField.IsNumericID);
 
                     ActorCpt ownedByActorCpt = DBLayers.Actor.FindCptByID(ActorSettings.DefaultOwnedByID);
                     string ownedByName = (ownedByActorCpt == null) ? "(Login User Name)" : ownedByActorCpt.Name;
@@ -351,7 +351,7 @@ namespace Drabetro.TaskMerlin
                     var assignedToTMField = DBLayers.Item.Field.InvariantCpts.AssignedTo.DBRow.Data.TMField;
                     string assignedToSortOption = Utils.Display.GetSort(DBLayers.Database.DSDatabase.Actor.ActorIDColumn.ColumnName, DBLayers.Database.DSDatabase.Actor.ShortNameColumn.ColumnName, Utils.DisplayStyle.IDAndName);
 
-                    Cpts.Actor.Control.PopulateComboBoxMenu((DBCptLayer) DBLayers.Actor, cbmTemplateAssignedTo, true, true, false, Utils.DisplayStyle.IDAndName, false, assignedToTMField.SQLFilter, assignedToSortOption, true, assignedToTMField.IsNumericID);
+                    Cpts.Actor.Control.PopulateComboBoxMenu(DBLayers.Actor, cbmTemplateAssignedTo, true, true, false, Utils.DisplayStyle.IDAndName, false, assignedToTMField.SQLFilter, assignedToSortOption, true, assignedToTMField.IsNumericID);
 
                     ActorCpt assignedToActorCpt = DBLayers.Actor.FindCptByID(ActorSettings.DefaultAssignedToID);
                     string assignedToName = (assignedToActorCpt == null) ? "(Login User Name)" : assignedToActorCpt.Name;
@@ -369,7 +369,7 @@ namespace Drabetro.TaskMerlin
                     var contactTMField = DBLayers.Item.Field.InvariantCpts.Contact.DBRow.Data.TMField;
                     string contactSortOption = Utils.Display.GetSort(DBLayers.Database.DSDatabase.Actor.ActorIDColumn.ColumnName, DBLayers.Database.DSDatabase.Actor.ShortNameColumn.ColumnName, Utils.DisplayStyle.IDAndName);
 
-                    Cpts.Actor.Control.PopulateComboBoxMenu((DBCptLayer) DBLayers.Actor, cbmTemplateContact, true, true, false, Utils.DisplayStyle.IDAndName, false, contactTMField.SQLFilter, contactSortOption, true, contactTMField.IsNumericID);
+                    Cpts.Actor.Control.PopulateComboBoxMenu(DBLayers.Actor, cbmTemplateContact, true, true, false, Utils.DisplayStyle.IDAndName, false, contactTMField.SQLFilter, contactSortOption, true, contactTMField.IsNumericID);
 
                     ActorCpt contactActorCpt = DBLayers.Actor.FindCptByID(ActorSettings.DefaultContactID);
                     string contactName = (contactActorCpt == null) ? "(Login User Name)" : contactActorCpt.Name;

@@ -473,9 +473,9 @@ namespace Drabetro.TaskMerlin
 
 					savedHandlers(this, ActorCpt, CurrentOptionContext);
 
-					filtercpt = (FilterCpt)DBLayers.Filter.FindCptByID(id);
+					filtercpt = DBLayers.Filter.FindCptByID(id);
 					Drabetro.TaskMerlin.Cpts.Filter.Control.PopulateComboBoxTree(DBLayers.Filter,cbtHomeFilter);
-					Drabetro.TaskMerlin.Cpts.Control.SelectComboBoxTreeCpt(cbtHomeFilter,(DBCpt)filtercpt,false);
+					Drabetro.TaskMerlin.Cpts.Control.SelectComboBoxTreeCpt(cbtHomeFilter,filtercpt,false);
 				}
 
 				/* Optionally shutdown and restart the application */
@@ -484,7 +484,7 @@ namespace Drabetro.TaskMerlin
 					mr = MessageBox.Show("You must exit TaskMerlin for all the settings to take effect. Do you wish to exit now?","Exit TaskMerlin",MessageBoxButtons.YesNo,MessageBoxIcon.Warning);
 					if(mr==DialogResult.Yes)
 					{
-						((MsgHandler)DBLayers.MsgHandler).Shutdown();
+						DBLayers.MsgHandler.Shutdown();
 					}
 				}
 				else if(PromptRestartProgram)
@@ -492,13 +492,13 @@ namespace Drabetro.TaskMerlin
 					mr = MessageBox.Show("You must restart TaskMerlin for all the settings to take effect. Do you wish to restart now?","Restart TaskMerlin",MessageBoxButtons.YesNo,MessageBoxIcon.Warning);
 					if(mr==DialogResult.Yes)
 					{
-						((MsgHandler)DBLayers.MsgHandler).Restart();
+						DBLayers.MsgHandler.Restart();
 					}
 				}
 			}
 			catch(Exception e)
 			{
-				((MsgHandler)DBLayers.MsgHandler).Warning("Error in Options window","An error occurred while saving changes",e);
+				DBLayers.MsgHandler.Warning("Error in Options window","An error occurred while saving changes",e);
 			}
 		}
 
@@ -704,7 +704,7 @@ namespace Drabetro.TaskMerlin
 			{
 				btnEMailTest.Enabled = true;
 				Cursor = Cursors.Default;
-				((MsgHandler)DBLayers.MsgHandler).Warning("E-Mail send failed","",exc);
+				DBLayers.MsgHandler.Warning("E-Mail send failed","",exc);
 			}
 		}
 

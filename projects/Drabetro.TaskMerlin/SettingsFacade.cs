@@ -98,27 +98,27 @@ namespace Drabetro.TaskMerlin
 
         internal bool FilterBit1Enabled
         {
-            get { return ((uint)Options.TMConfig.FilterMode & 0x01) != 0; }
+            get { return (Options.TMConfig.FilterMode & 0x01) != 0; }
         }
 
         internal bool FilterBit2Enabled
         {
-            get { return ((uint)Options.TMConfig.FilterMode & 0x02) != 0; }
+            get { return (Options.TMConfig.FilterMode & 0x02) != 0; }
         }
 
         internal bool FilterBit4Enabled
         {
-            get { return ((uint)Options.TMConfig.FilterMode & 0x04) != 0; }
+            get { return (Options.TMConfig.FilterMode & 0x04) != 0; }
         }
 
         internal bool FilterBit8Enabled
         {
-            get { return ((uint)Options.TMConfig.FilterMode & 0x08) != 0; }
+            get { return (Options.TMConfig.FilterMode & 0x08) != 0; }
         }
 
         internal bool FilterBit16Enabled
         {
-            get { return ((uint)Options.TMConfig.FilterMode & 0x10) != 0; }
+            get { return (Options.TMConfig.FilterMode & 0x10) != 0; }
         }
 
         internal bool ShowDatabaseWizard

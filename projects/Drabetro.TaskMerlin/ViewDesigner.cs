@@ -393,8 +393,8 @@ namespace Drabetro.TaskMerlin
             tbBtnUp.Click += tbBtnUp_Click;
             tbBtnDown.Click += tbBtnDown_Click;
             tvMain.BeforeSelect += tvMain_BeforeSelect;
-            ((CptLayer)Layer).CptRowModified += TaskMerlinForm_CptRowModified;
-            ((CptLayer)Layer).CptUnloaded += TaskMerlinForm_CptUnloaded;
+            Layer.CptRowModified += TaskMerlinForm_CptRowModified;
+            Layer.CptUnloaded += TaskMerlinForm_CptUnloaded;
         }
 
         private void TerminateMainEvents()
@@ -410,8 +410,8 @@ namespace Drabetro.TaskMerlin
             tbBtnUp.Click -= tbBtnUp_Click;
             tbBtnDown.Click -= tbBtnDown_Click;
             tvMain.BeforeSelect -= tvMain_BeforeSelect;
-            ((CptLayer)Layer).CptRowModified -= TaskMerlinForm_CptRowModified;
-            ((CptLayer)Layer).CptUnloaded -= TaskMerlinForm_CptUnloaded;
+            Layer.CptRowModified -= TaskMerlinForm_CptRowModified;
+            Layer.CptUnloaded -= TaskMerlinForm_CptUnloaded;
         }
 
         /// <summary>
@@ -461,7 +461,7 @@ namespace Drabetro.TaskMerlin
         private void UpdateNewItemMenuItem()
         {
             DisposeNewShortcutDropDown();
-            miNewShortcut.DropDown = Cpts.Control.CreateNewContextMenu((CptLayer)Layer, miNewShortcut_Item_Click, AlphabeticTreeFilter);
+            miNewShortcut.DropDown = Cpts.Control.CreateNewContextMenu(Layer, miNewShortcut_Item_Click, AlphabeticTreeFilter);
         }
 
         private void DisposeNewShortcutDropDown()
@@ -801,12 +801,12 @@ namespace Drabetro.TaskMerlin
         /// </summary>
         private void HandleContextMenuEvents()
         {
-            ((CptLayer)Layer).CptRowModified += ViewDesigner_CptRowModified;
+            Layer.CptRowModified += ViewDesigner_CptRowModified;
         }
 
         private void TerminateContextMenuEvents()
         {
-            ((CptLayer)Layer).CptRowModified -= ViewDesigner_CptRowModified;
+            Layer.CptRowModified -= ViewDesigner_CptRowModified;
         }
 
         private void ViewDesigner_CptRowModified(object sender, CptEventArgs args)
@@ -826,7 +826,7 @@ namespace Drabetro.TaskMerlin
             // Build new context menu
             ContextMenuStrip menu;
 
-            menu = new ImageContextMenu(((CptLayer)Layer).SimpleImageList);
+            menu = new ImageContextMenu(Layer.SimpleImageList);
             menu.Opened += new EventHandler(ContextMenu_Opened);
 
             string treeName = AlphabeticTreeFilter;
@@ -841,7 +841,7 @@ namespace Drabetro.TaskMerlin
             
             // The shortcut submenu is generated from the layer's items under the alphabetic tree.
             // Its entries call Contents_Item_Click, which reads each entry's Tag.
-            miNewShortcutContextMenu = Cpts.Control.PopulateImageContextMenu((CptLayer)Layer, false, (ImageContextMenu)menu, treeName, null, new EventHandler(Contents_Item_Click), showDropDownItems, forceIconSlots, overrideImageList, itemDisplayStyle, removeImageBorders, 0, false);
+            miNewShortcutContextMenu = Cpts.Control.PopulateImageContextMenu(Layer, false, (ImageContextMenu)menu, treeName, null, new EventHandler(Contents_Item_Click), showDropDownItems, forceIconSlots, overrideImageList, itemDisplayStyle, removeImageBorders, 0, false);
             miNewShortcutContextMenu.Text = "&Shortcut";
 
             miNewContextMenu = new ImageMenuItem();
@@ -1291,7 +1291,7 @@ namespace Drabetro.TaskMerlin
                 if (!HandleManagedItem())
                     return;
 
-                Manage.ClipPasteNode((CptLayer)Layer, ClipboardName, CptViewTreeView.AddNode, false);
+                Manage.ClipPasteNode(Layer, ClipboardName, CptViewTreeView.AddNode, false);
                 CptViewTreeView.UpdateNodes();
             }
             catch (Exception ex)
@@ -1305,7 +1305,7 @@ namespace Drabetro.TaskMerlin
         {
             try
             {
-                Manage.ClipPasteNode((CptLayer)Layer, ClipboardName, CptViewTreeView.AddNode, true);
+                Manage.ClipPasteNode(Layer, ClipboardName, CptViewTreeView.AddNode, true);
             }
             catch (Exception ex)
             {
