@@ -28,8 +28,8 @@ namespace Drabetro.TaskMerlin.Data.Cpt
 		/// <summary>
 		/// The ID and ImageID are cast to int from the row values, so they must fit in an int.
 		/// </summary>
-		public int ContextTypeID { get { return (int)TaskMerlinCpt.DBRow.AttributeID; } }
+		public int ContextTypeID { get { return TaskMerlinCpt.DBRow.AttributeID; } }
 		public string Name { get { return TaskMerlinCpt.DBRow.Name; } }
-		public int ImageID { get { return (int) _TaskMerlinCpt.DBRow.ImageID; } }
+		public int ImageID { get { return _TaskMerlinCpt.DBRow.ImageID; } }
 	}
 }

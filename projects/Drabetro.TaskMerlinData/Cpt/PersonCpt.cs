@@ -28,7 +28,7 @@ namespace Drabetro.TaskMerlin.Data.Cpt
 		/// the row.
 		/// </summary>
 		public int PersonID { get { return _TaskMerlinCpt.DBRow.ActorID; } }
-		public int ImageID { get { return (int)_TaskMerlinCpt.DBRow.ImageID; } }
+		public int ImageID { get { return _TaskMerlinCpt.DBRow.ImageID; } }
 		public string ShortName { get { return TaskMerlinCpt.DBRow.ShortName; } }
 		public string LongName { get { return TaskMerlinCpt.DBRow.LongName; } }
 		public string EMailAddress { get { return TaskMerlinCpt.DBRow.EMailAddress; } }
