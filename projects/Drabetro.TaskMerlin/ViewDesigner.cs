@@ -299,9 +299,7 @@ namespace Drabetro.TaskMerlin
             if (node.Tag == null)
                 return null;
 
-            DBCpt cpt = (DBCpt) node.Tag;
-
-            return cpt;
+            return (DBCpt) node.Tag;
         }
 
         protected void DeleteNode(TreeNode node)
@@ -1138,9 +1136,7 @@ namespace Drabetro.TaskMerlin
         private TreeNode GetNodeAtCursor()
         {
             Point cursorPosition = TreeView.PointToClient(Cursor.Position);
-            TreeNode nodeAtCursor = TreeView.GetNodeAt(cursorPosition);
-
-            return nodeAtCursor;
+            return TreeView.GetNodeAt(cursorPosition);
         }
 
         /// <summary>
