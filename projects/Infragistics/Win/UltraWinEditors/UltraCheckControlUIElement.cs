@@ -165,10 +165,10 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		private static AppearancePropFlags BorderProperties
 		{
-			get	{ return (AppearancePropFlags)(	AppearancePropFlags.BorderColor |
+			get	{ return AppearancePropFlags.BorderColor |
 														AppearancePropFlags.BorderColor2 |
 														AppearancePropFlags.BorderColor3DBase |
-														AppearancePropFlags.AlphaLevel); }
+														AppearancePropFlags.AlphaLevel; }
 		}
 		#endregion // BorderProperties
 	}

@@ -985,7 +985,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( editor == null )
 				return;
 						
-			editor.CheckAlign = (ContentAlignment)this.CheckEditor.CheckAlign;
+			editor.CheckAlign = this.CheckEditor.CheckAlign;
 			editor.ThreeState = this.CheckEditor.ThreeState;
 			editor.Style = this.CheckEditor.Style;
 			editor.Text = this.CheckEditor.Text;

@@ -672,7 +672,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (value < 1 || value > 100)
 						throw new ArgumentOutOfRangeException( 
 							Shared.SR.GetString("LE_V2_Exception_14"), 
-							(object)value, 
+							value, 
 							Shared.SR.GetString("LE_V2_Exception_15"));
 				
 					this.ValueList.MaxDropDownItems = value;

@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinEditors
 		#region Member Variables
 
 		private			Infragistics.Shared.UltraLicense		license;
-		private			NumericType	numericType= (NumericType)defaultNumericType;
+		private			NumericType	numericType= defaultNumericType;
 		protected		object		controlMinValue = defaultMinValue;
 		protected		object		controlMaxValue = defaultMaxValue;
 		private			bool		nullable =defaultNullable;
@@ -513,7 +513,7 @@ namespace Infragistics.Win.UltraWinEditors
 					// editor.
 					if (this.HasExternalEditor)
 						this.EditorCopy.SpinIncrement = value;
-					this.NotifyPropChange((Infragistics.Win.UltraWinMaskedEdit.PropertyIds)Infragistics.Win.UltraWinMaskedEdit.PropertyIds.SpinIncrement);
+					this.NotifyPropChange(Infragistics.Win.UltraWinMaskedEdit.PropertyIds.SpinIncrement);
 				}
 			}
 		}
@@ -736,9 +736,9 @@ namespace Infragistics.Win.UltraWinEditors
 			// All three values are compared as doubles, so Decimal values past double precision
 			// may compare as equal. The null test that follows can never be true, because a boxed
 			// double is never null.
-			IComparable minValue = (IComparable)Convert.ToDouble( this.InternalMinValue , this.FormatProvider );
-			IComparable maxValue = (IComparable)Convert.ToDouble( this.InternalMaxValue, this.FormatProvider  );
-			IComparable currentValue = (IComparable)Convert.ToDouble( val, this.FormatProvider );
+			IComparable minValue = Convert.ToDouble( this.InternalMinValue , this.FormatProvider );
+			IComparable maxValue = Convert.ToDouble( this.InternalMaxValue, this.FormatProvider  );
+			IComparable currentValue = Convert.ToDouble( val, this.FormatProvider );
 
 			if ( minValue == null && maxValue == null ) // not enough info to make a valid comparison
 			{

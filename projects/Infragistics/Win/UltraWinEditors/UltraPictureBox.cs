@@ -233,7 +233,7 @@ namespace Infragistics.Win.UltraWinEditors
 					// Only dirty the elements when a window handle exists, since the
 					// designer may set this property before the handle can be created.
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 
 					// The property change notification goes out before ImageChanged, so by the
 					// time handlers run the preferred size has already been dirtied through
@@ -283,7 +283,7 @@ namespace Infragistics.Win.UltraWinEditors
 						this.ImageRendererExternal.DrawBorderShadow = value;
 
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 
 					this.NotifyPropChange( UltraPictureBoxPropertyIds.DrawBorderShadow );
 				}
@@ -315,7 +315,7 @@ namespace Infragistics.Win.UltraWinEditors
 						this.ImageRendererExternal.BorderShadowColor = value;
 
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 
 					this.NotifyPropChange( UltraPictureBoxPropertyIds.BorderShadowColor );
 				}
@@ -346,7 +346,7 @@ namespace Infragistics.Win.UltraWinEditors
 						this.ImageRendererExternal.BorderShadowDepth = value;
 
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 
 					this.NotifyPropChange( UltraPictureBoxPropertyIds.BorderShadowDepth );					
 				}
@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinEditors
 						this.ImageRendererExternal.MaintainAspectRatio = value;
 
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 
 					this.NotifyPropChange( UltraPictureBoxPropertyIds.MaintainAspectRatio );					
 				}
@@ -416,7 +416,7 @@ namespace Infragistics.Win.UltraWinEditors
 						this.ImageRendererExternal.ScaleImage = value;
 
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 
 					this.NotifyPropChange( UltraPictureBoxPropertyIds.ScaleImage );					
 				}
@@ -446,7 +446,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this.borderStyle = value;
 
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 				
 					this.NotifyPropChange( UltraPictureBoxPropertyIds.BorderStyle );					
 				}
@@ -628,7 +628,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this.imageTransparentColor = value;
 
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 
 					this.NotifyPropChange( UltraPictureBoxPropertyIds.ImageTransparentColor );
 				}
@@ -662,7 +662,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this.padding = value;
 
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 
 					this.NotifyPropChange( UltraPictureBoxPropertyIds.Padding );
 				}
@@ -695,7 +695,7 @@ namespace Infragistics.Win.UltraWinEditors
 						this.ImageRendererExternal.DefaultImage = value;
 
 					if (this.IsHandleCreated)
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 
 					this.NotifyPropChange( UltraPictureBoxPropertyIds.DefaultImage );
 				}
@@ -817,7 +817,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( this.HasAppearance && propChangeInfo.Source == this.appearanceHolder.RootAppearance )
 			{
 				if (this.IsHandleCreated)
-					((UIElement)this.ControlUIElement).DirtyChildElements();
+					this.ControlUIElement.DirtyChildElements();
 
 				this.NotifyPropChange( UltraPictureBoxPropertyIds.Appearance, propChangeInfo );
 			}

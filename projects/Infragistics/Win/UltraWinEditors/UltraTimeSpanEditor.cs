@@ -1300,7 +1300,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			// The element may not exist yet before the handle is created, so the redraw is skipped
 			// then.
-			UIElement ue = this.UIElement as UIElement;
+			UIElement ue = this.UIElement;
 			if ( null != ue )
 				ue.DirtyChildElements( true );
 		}

@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// Dispose uses the same flag to detach it.
 				if ( ! this.isValueListSubObjectPropChangeEventHooked )
 				{
-					((SubObjectBase)this.TimeZoneEditor.InternalValueList).SubObjectPropChanged += this.SubObjectPropChangeHandler;
+					this.TimeZoneEditor.InternalValueList.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					this.isValueListSubObjectPropChangeEventHooked = true;
 				}
 
@@ -440,7 +440,7 @@ namespace Infragistics.Win.UltraWinEditors
             // the handler is never removed twice.
             if (disposing && this.isValueListSubObjectPropChangeEventHooked)
             {
-                ((SubObjectBase)this.TimeZoneEditor.InternalValueList).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+                this.TimeZoneEditor.InternalValueList.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
                 this.isValueListSubObjectPropChangeEventHooked = false;
             }
 

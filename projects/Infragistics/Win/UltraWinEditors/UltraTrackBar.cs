@@ -714,7 +714,7 @@ namespace Infragistics.Win.UltraWinEditors
                     // is nothing laid out.
                     if (this.IsHandleCreated)
                         // The thickness of the ui element may have changed.
-                        ((UIElement)this.ControlUIElement).DirtyChildElements();
+                        this.ControlUIElement.DirtyChildElements();
 
                     this.NotifyPropChange(TrackBarPropertyIds.Padding);
                 }
@@ -843,10 +843,10 @@ namespace Infragistics.Win.UltraWinEditors
 					case TrackBarPropertyIds.TickmarkSettingsMinor:
 					case TrackBarPropertyIds.TrackThickness:
 						this.UpdateSize();
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 						break;
 					case TrackBarPropertyIds.PaintBackground:
-						((UIElement)this.ControlUIElement).DirtyChildElements();
+						this.ControlUIElement.DirtyChildElements();
 						break;
 
 					case TrackBarPropertyIds.Minimum:
@@ -871,7 +871,7 @@ namespace Infragistics.Win.UltraWinEditors
 							if (!this.isInitializing)
 								this.Size = new Size(this.Size.Height, this.Size.Width);
 
-							((UIElement)this.ControlUIElement).DirtyChildElements();
+							this.ControlUIElement.DirtyChildElements();
 						}
 						break;
 				}
@@ -879,7 +879,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// else it may be from the element's appearance
 			else if ( this.HasAppearance && this.appearanceHolder.RootAppearance == propChange.Source )
 			{
-				((UIElement)this.ControlUIElement).DirtyChildElements();
+				this.ControlUIElement.DirtyChildElements();
 				this.NotifyPropChange( TrackBarPropertyIds.Appearance, propChange );
 				return;
 			}
@@ -1088,7 +1088,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if (this.HasAppearance)
 			{
 				this.appearanceHolder.Reset();
-				((UIElement)this.ControlUIElement).DirtyChildElements();
+				this.ControlUIElement.DirtyChildElements();
 
 				this.NotifyPropChange(TrackBarPropertyIds.Appearance);
 			}
@@ -1280,7 +1280,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.largeChange != value)
 				{
 					this.largeChange = value;
-					((UIElement)this.ControlUIElement).DirtyChildElements();
+					this.ControlUIElement.DirtyChildElements();
 				}
 			}
 		}
@@ -1343,7 +1343,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				this.maxValue = value;
 
-				((UIElement)this.ControlUIElement).DirtyChildElements();
+				this.ControlUIElement.DirtyChildElements();
 
 				this.NotifyPropChange(TrackBarPropertyIds.Maximum);			
 			}
@@ -1443,7 +1443,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				this.minValue = value;
 
-				((UIElement)this.ControlUIElement).DirtyChildElements();
+				this.ControlUIElement.DirtyChildElements();
 
 				this.NotifyPropChange(TrackBarPropertyIds.Minimum);
 			}
@@ -1504,7 +1504,7 @@ namespace Infragistics.Win.UltraWinEditors
 					// treated as default afterwards.
 					this.Padding				= new Size(this.Padding.Height, this.Padding.Width);
 
-					((UIElement)this.ControlUIElement).DirtyChildElements(true);
+					this.ControlUIElement.DirtyChildElements(true);
 				}
 			}
 		}
@@ -1554,7 +1554,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.smallChange != value)
 				{
 					this.smallChange = value;
-					((UIElement)this.ControlUIElement).DirtyChildElements();
+					this.ControlUIElement.DirtyChildElements();
 				}
 			}
 		}
@@ -1938,7 +1938,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.trackThickness != value)
 				{
 					this.trackThickness = value;
-					((UIElement)this.ControlUIElement).DirtyChildElements(true);
+					this.ControlUIElement.DirtyChildElements(true);
 				}
 			}
 		}
@@ -2140,7 +2140,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this.viewStyle = value;
 					this.UpdateSize();
 
-					((UIElement)this.ControlUIElement).DirtyChildElements(true);
+					this.ControlUIElement.DirtyChildElements(true);
 				}
 			}
 		}
@@ -2210,7 +2210,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this.editor.SubObjectDisposed += new Infragistics.Shared.SubObjectDisposedEventHandler( TrackBarEditor_SubObjectDisposed );
 
 					TrackBarEmbeddableUIElement trackbarElement = 
-						(TrackBarEmbeddableUIElement)((UIElement)this.ControlUIElement).GetDescendant( typeof(TrackBarEmbeddableUIElement) );
+						(TrackBarEmbeddableUIElement)this.ControlUIElement.GetDescendant( typeof(TrackBarEmbeddableUIElement) );
 				}
 				return this.editor;
 			}
@@ -2244,7 +2244,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// <param name="e">The events associated with the change.</param>
         private void TrackBarEditor_ValueChanged( object sender, System.EventArgs e )
 		{
-			((UIElement)this.ControlUIElement).DirtyChildElements(true);
+			this.ControlUIElement.DirtyChildElements(true);
 
 			int newValue = this.Value;
 
