@@ -237,7 +237,7 @@ namespace Infragistics.Win.UltraWinGanttView
 			Task activeTask = this.control.ActiveTask;
 
 			GanttViewContextMenuItem item = sender as GanttViewContextMenuItem;
-			GanttViewContextMenuAction action = (GanttViewContextMenuAction)(null != item ? item.Action : GanttViewContextMenuAction.None);
+			GanttViewContextMenuAction action = null != item ? item.Action : GanttViewContextMenuAction.None;
 
 			UltraCalendarInfo ci = this.control.CalendarInfo;
 			Project project = this.control.Project;

@@ -236,7 +236,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		public bool CanFireEvent( GanttViewEventIds eventId)
 		{
 			// Firing depends only on the enabled state of this one id.
-			return IsEnabled( (GanttViewEventIds)eventId);
+			return IsEnabled( eventId);
 		}
 
 		internal void FireEvent(GanttViewEventIds id, EventArgs e)

@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinGanttView
 			{
 				// Renaming the project can leave it unassigned, in which case the control drops it
 				// and re-attaches the task manager to the current CalendarInfo with no project.
-				Project project = (Project)this.control.Project;
+				Project project = this.control.Project;
 				if ( project.IsUnassigned )
 				{
 					this.control.Project = (Project)null;

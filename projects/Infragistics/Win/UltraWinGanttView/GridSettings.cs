@@ -396,7 +396,7 @@ namespace Infragistics.Win.UltraWinGanttView
 				{
 					this.columnSettings = new TaskColumnSettingsCollection(this, this.appearances);
 
-					((SubObjectBase)this.columnSettings).SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.columnSettings.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					// Pass in the calendar info so it doesn't allocate it unnecessarily.
 					// 
@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinGanttView
 			// collection being torn down.
 			if (null != this.columnSettings)
 			{
-                ((SubObjectBase)this.columnSettings).SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.columnSettings.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.columnSettings.Dispose();
 			}
 

@@ -924,7 +924,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 					// The page section is built against the owner's print document, so it is
 					// cached only after an owner is known.
-					this.headerFooterPageSection = new Infragistics.Win.Printing.HeaderFooterPageSection( (Infragistics.Win.Printing.UltraPrintDocument)this.legendSettings.UltraGanttViewPrintDocument, true );
+					this.headerFooterPageSection = new Infragistics.Win.Printing.HeaderFooterPageSection( this.legendSettings.UltraGanttViewPrintDocument, true );
 				}
 
 				return this.headerFooterPageSection;

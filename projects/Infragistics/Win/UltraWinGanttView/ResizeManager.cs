@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinGanttView
             
 			// hook into the control's size changed event
 			//
-			((Control)this.control).Resize += new EventHandler( control_Resize );
+			this.control.Resize += new EventHandler( control_Resize );
         }
 
 		private void Initialize()
@@ -103,7 +103,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		/// </summary>
         public void Dispose()
         {
-			((Control)this.control).Resize -= new EventHandler( control_Resize );
+			this.control.Resize -= new EventHandler( control_Resize );
         }
 		#endregion // Dispose
 
@@ -269,7 +269,7 @@ namespace Infragistics.Win.UltraWinGanttView
 					// pane sum, so Proportional resizes keep this split.
 					int totalWidthForRatio = controlWidth - ( splitterWidth + scrollBarWidth );
 
-					this.gridWidthRatio = (float)newGridWidth / (float)totalWidthForRatio;
+					this.gridWidthRatio = (float)newGridWidth / totalWidthForRatio;
 					int newChartWidth = totalWidth - newGridWidth;
 					newChartWidth = System.Math.Max( newChartWidth, minPaneWidth );
 					newChartWidth = System.Math.Min( newChartWidth, totalWidth - ( minPaneWidth ) );
@@ -314,7 +314,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 			this.beforeDragSizeInfo = null;
 
-			UltraGanttViewUIElement mainEle = (UltraGanttViewUIElement)this.control.UIElement;
+			UltraGanttViewUIElement mainEle = this.control.UIElement;
 			mainEle.TerminateCapture();
 			mainEle.DirtyChildElements( true );
 		}

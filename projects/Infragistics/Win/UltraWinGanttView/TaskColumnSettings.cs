@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
                 this.cellMultiLine = value;
 
-                this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.CellMultiLine);
+                this.NotifyPropChange(TaskColumnSettingsPropertyIds.CellMultiLine);
             }
         }
 
@@ -310,7 +310,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 if (this.editor != value)
                 {
                     this.editor = value;
-                    this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.Editor);
+                    this.NotifyPropChange(TaskColumnSettingsPropertyIds.Editor);
                 }
             }
         }
@@ -363,7 +363,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 {                    
                     this.format = value;
 
-                    this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.Format);
+                    this.NotifyPropChange(TaskColumnSettingsPropertyIds.Format);
                 }
             }
         }
@@ -413,7 +413,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 if (this.formatInfo != value)
                 {
                     this.formatInfo = value;
-                    this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.FormatInfo );
+                    this.NotifyPropChange(TaskColumnSettingsPropertyIds.FormatInfo );
                 }
             }
         }
@@ -472,7 +472,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 				this.imeMode = value;
 
-				this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.ImeMode);
+				this.NotifyPropChange(TaskColumnSettingsPropertyIds.ImeMode);
 			}
 		}
 
@@ -528,7 +528,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 {
                     this.text = value;
 
-                    this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.Text);
+                    this.NotifyPropChange(TaskColumnSettingsPropertyIds.Text);
                 }
             }
         }
@@ -587,7 +587,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 {                    
                     this.valueList = value;
 
-                    this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.ValueList);
+                    this.NotifyPropChange(TaskColumnSettingsPropertyIds.ValueList);
                 }
             }
         }
@@ -653,7 +653,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 // set the new value for the visible member
                 this.visible = value;
 
-                this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.Visible);
+                this.NotifyPropChange(TaskColumnSettingsPropertyIds.Visible);
             }
         }
 
@@ -730,7 +730,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
                  this.visiblePosition = value;
 
-                this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.VisiblePosition);
+                this.NotifyPropChange(TaskColumnSettingsPropertyIds.VisiblePosition);
             }
         }
 
@@ -786,7 +786,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
                 this.width = value;    
                                                 
-                this.NotifyPropChange((Enum)TaskColumnSettingsPropertyIds.Width);
+                this.NotifyPropChange(TaskColumnSettingsPropertyIds.Width);
             }
         }
 

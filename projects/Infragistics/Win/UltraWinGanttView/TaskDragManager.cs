@@ -135,7 +135,7 @@ namespace Infragistics.Win.UltraWinGanttView
                 if (totalMinutes <= 0)
                     return 0.0d;
 
-                return (double)columnWidth / (double)totalMinutes;
+                return (double)columnWidth / totalMinutes;
             }
         }
             #endregion //PixelsPerMinute
@@ -555,7 +555,7 @@ namespace Infragistics.Win.UltraWinGanttView
             if (commit)
                 UltraWinSchedule.Task.ClearCachedTimeProperties(task, null, true);
 
-            UIElement frameElem = this.control.UIElement as UltraWinGanttView.UIElements.UltraGanttViewUIElement;
+            UIElement frameElem = this.control.UIElement;
             if (frameElem != null)
             {
                 frameElem.DirtyChildElements(true);
@@ -611,7 +611,7 @@ namespace Infragistics.Win.UltraWinGanttView
             this.Reset();
             this.isDragging = false;
 
-            UltraWinGanttView.UIElements.UltraGanttViewUIElement frameElement = this.control.UIElement as UltraWinGanttView.UIElements.UltraGanttViewUIElement;
+            UltraWinGanttView.UIElements.UltraGanttViewUIElement frameElement = this.control.UIElement;
             if (frameElement != null)
             {
                 frameElement.TerminateCapture();

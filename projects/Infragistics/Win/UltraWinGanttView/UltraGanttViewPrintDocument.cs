@@ -294,7 +294,7 @@ namespace Infragistics.Win.UltraWinGanttView
 					// The LegendSettings is basically a permanent object (unless replaced) so we
 					// don't need to unhook from it.
 					//
-					((SubObjectBase)this.legendSettings).SubObjectPropChanged += this.SubObjectPropChangeHandler;
+					this.legendSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
 				return this.legendSettings;
@@ -1061,7 +1061,7 @@ namespace Infragistics.Win.UltraWinGanttView
 			newGanttView.CreationFilter = this.CreationFilter;
 
 			if (this.ganttView != null)
-				CopyProperties((UltraWinGanttView.UltraGanttView)this.ganttView, (UltraWinGanttView.UltraGanttView)newGanttView);
+				CopyProperties(this.ganttView, newGanttView);
 
 
 			// The first pass (splitter width 1, free row sizing) must come before the autosizing

@@ -878,7 +878,7 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 				Infragistics.Win.UltraWinGanttView.UIElements.UltraGanttViewUIElement rootElement = null;
 
 				if ( this.ganttView != null )
-					rootElement = this.ganttView.UIElement as Infragistics.Win.UltraWinGanttView.UIElements.UltraGanttViewUIElement;
+					rootElement = this.ganttView.UIElement;
 
 				if ( rootElement != null )
 					this.rootElement = rootElement.GridAreaElement;
@@ -925,7 +925,7 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 		{
 			// If the resized item's a cell layout item get the associated UltraGridRow.
 			UltraGridRow row = e.RowLayoutItem is RowAutoSizeLayoutManagerHolder.CellLayoutItem
-				? (e.RowLayoutItem as RowAutoSizeLayoutManagerHolder.CellLayoutItem).Row as UltraGridRow : null;
+				? (e.RowLayoutItem as RowAutoSizeLayoutManagerHolder.CellLayoutItem).Row : null;
 
 			// If we have a row, make sure to persist the row's heights back to
 			// the data.
@@ -1302,7 +1302,7 @@ namespace Infragistics.Win.UltraWinGanttView.Grid
 				ResolvedTaskSettings resolvedSettings = ganttView.GetResolvedTaskSettings( task );
 				if ( null != resolvedSettings )
 					return resolvedSettings.Enabled 
-						? null as Activation?
+						? null
 						: (Activation?)Activation.NoEdit;
 			}
 

@@ -205,7 +205,7 @@ namespace Infragistics.Win.UltraWinGanttView.Internal
 
 		private void OnRootTasksCollectionSubObjectPropChange(PropChangeInfo propChangeInfo)
 		{
-			PropChangeInfo firstItem = propChangeInfo.FindTrigger(null) as PropChangeInfo;
+			PropChangeInfo firstItem = propChangeInfo.FindTrigger(null);
 
 			// Only a change raised directly on the root tasks collection is handled; ShowPlusMinus
 			// changes which rows are visible.
@@ -763,7 +763,7 @@ namespace Infragistics.Win.UltraWinGanttView.Internal
 				this.Clear(false);
 
             // Pass in the new UltraCalendarInfo as the custom column provider.
-            ((KeyedTaskFieldSubObjectDictionaryBase<TaskColumnSettings>)this.control.GridSettings.ColumnSettings).InitializeCustomColumnProvider(newOne);
+            this.control.GridSettings.ColumnSettings.InitializeCustomColumnProvider(newOne);
 
 			this.OnVisibleTasksChanged();
 		}

@@ -719,8 +719,8 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 
 					// The key text size is the largest width and height among all key captions,
 					// rounded up to whole pixels.
-					keyTextSize.Height = (int)Math.Ceiling(Math.Max((float)keyTextSize.Height, measureSize.Height));
-					keyTextSize.Width = (int)Math.Ceiling(Math.Max((float)keyTextSize.Width, measureSize.Width));
+					keyTextSize.Height = (int)Math.Ceiling(Math.Max(keyTextSize.Height, measureSize.Height));
+					keyTextSize.Width = (int)Math.Ceiling(Math.Max(keyTextSize.Width, measureSize.Width));
 				}
 
 

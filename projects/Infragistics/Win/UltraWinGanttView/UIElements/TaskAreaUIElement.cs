@@ -154,7 +154,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
             // the column width is valid at this point, and not have to deal with
             // an exception.
             double pixelsPerMinute = minutesPerInterval > 0
-                ? (double)columnWidth / (double)minutesPerInterval
+                ? (double)columnWidth / minutesPerInterval
                 : 0;
 
             // If the ratio is 0 then do not display the tasks, as it will throw

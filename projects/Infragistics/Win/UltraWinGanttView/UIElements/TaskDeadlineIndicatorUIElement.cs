@@ -135,7 +135,7 @@ namespace Infragistics.Win.UltraWinGanttView.UIElements
                 // An existing drag handle is recycled from the old children and given its drag
                 // type again. If dragging is not allowed, no handle is added and the old one is
                 // dropped along with the old collection.
-                DraggableTaskElementUIElement draggableElement = UIElement.ExtractExistingElement((System.Collections.ArrayList)oldElements, typeof(DraggableTaskElementUIElement), true) as DraggableTaskElementUIElement;
+                DraggableTaskElementUIElement draggableElement = UIElement.ExtractExistingElement(oldElements, typeof(DraggableTaskElementUIElement), true) as DraggableTaskElementUIElement;
 
                 if (draggableElement == null)
                     draggableElement = new DraggableTaskElementUIElement(this, TaskDragType.Deadline);
