@@ -683,7 +683,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 				if ( null == dayView )
 					return;
 
-				ISelectionManager selectionManager = dayView as ISelectionManager;
+				ISelectionManager selectionManager = dayView;
 				ISelectableItem item = dayView.VisibleDays[ this.allDayEventAreaDayElement.VisibleDayIndex ];
 				UltraDayView.DayViewAccessibleObject.ProcessSelection( selectionManager, item, flags );
 			}

@@ -225,8 +225,8 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
 			// For example, with a 13x9 rectangle the origin X is 6 and the slope is 1.5; a point
 			// at calc (3,4) has a ratio of about 1.33, so it lies inside the arrow.
-			double slope = (double)rect.Height / (double)origin.X;
-			double ptSlope = (double)calc.Y / (double)calc.X;
+			double slope = (double)rect.Height / origin.X;
+			double ptSlope = (double)calc.Y / calc.X;
 
 			return slope > ptSlope;
 		}
@@ -249,7 +249,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			ImageUIElement element = UIElement.ExtractExistingElement(original, typeof(ImageUIElement), true) as ImageUIElement;
 			if (null == element)
 			{
-				element = new ImageUIElement((UIElement)this, image);
+				element = new ImageUIElement(this, image);
 			}
 			else
 			{

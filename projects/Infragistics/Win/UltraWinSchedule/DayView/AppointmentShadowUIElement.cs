@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 									pathGradientBrush.SurroundColors = new Color[] { dispShadowLight };
 									// The gradient centre sits at the square's top left so the
 									// shadow fades away from the appointment.
-									pathGradientBrush.CenterPoint = new PointF( (float)recti.Left, (float)recti.Top );
+									pathGradientBrush.CenterPoint = new PointF( recti.Left, recti.Top );
 
 									drawParams.Graphics.FillRectangle( pathGradientBrush, recti );
 								}
@@ -227,7 +227,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 							{
 								pathGradientBrush.CenterColor = dispShadowDark;
 								pathGradientBrush.SurroundColors = new Color[] { dispShadowLight };
-								pathGradientBrush.CenterPoint = new PointF( (float)recti.Left, (float)recti.Top );
+								pathGradientBrush.CenterPoint = new PointF( recti.Left, recti.Top );
 
                                 // Fill the rectangle instead of the ellipse.
                                 //
@@ -259,7 +259,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                                 // style, not dispShadowDark.
                                 pathGradientBrush.CenterColor = Color.FromArgb( ScheduleDrawUtility.OFFICE2007_SHADOW_OPACITY_DARKDARK, Color.Black );
 								pathGradientBrush.SurroundColors = new Color[] { dispShadowLight };
-								pathGradientBrush.CenterPoint = new PointF( (float)recti.Left, (float)recti.Top );
+								pathGradientBrush.CenterPoint = new PointF( recti.Left, recti.Top );
 
                                 // Fill the rectangle instead of the ellipse.
                                 //
@@ -313,7 +313,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 					PathGradientBrush pathGradientBrush2 = new PathGradientBrush( ellipsePath );
 					pathGradientBrush2.CenterColor = dispShadowDark;
 					pathGradientBrush2.SurroundColors = new Color[] { dispShadowLight };
-					pathGradientBrush2.CenterPoint = new PointF( (float)rect.Left - 1f, (float)rect.Top - 1f);
+					pathGradientBrush2.CenterPoint = new PointF( rect.Left - 1f, rect.Top - 1f);
 					
                     // Fill the rectangle instead of the ellipse.
                     //

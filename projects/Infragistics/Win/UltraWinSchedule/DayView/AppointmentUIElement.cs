@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			// element type used to recycle an existing embeddable element.
 			EmbeddableEditorBase editor = dayView.EditorInfoProvider.GetEditor( editable );
 			EmbeddableUIElementBase embeddableElement = 
-				ExtractExistingElement( (ArrayList)oldElements, editor.GetEmbeddableElementType(), true, appointment ) as EmbeddableUIElementBase;
+				ExtractExistingElement( oldElements, editor.GetEmbeddableElementType(), true, appointment ) as EmbeddableUIElementBase;
 
 			bool includeEditElements = dayView.ShouldIncludeEditElements( editable );
 			
@@ -267,7 +267,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			bool displaySymbol = ( hasReminder || hasRecurrence ) ? true : false;
 
 			bool spansMultipleSlots = UltraDayView.SpansMultipleTimeSlots( appt, dayView.TimeSlotInterval );
-			IEmbeddableEditorOwner context = (IEmbeddableEditorOwner) dayView;
+			IEmbeddableEditorOwner context = dayView;
 			// activityEnteringEditMode is also checked so the layout already gives the editor all
 			// the space while edit mode is starting.
 			bool isInEditMode = context.IsActivityInEditMode( appt ) || 
@@ -334,7 +334,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 				}
 
                 ImageUIElement imageElement = 
-					ExtractExistingElement( ( ArrayList ) oldElements, typeof( ImageUIElement ), true ) as ImageUIElement;
+					ExtractExistingElement( oldElements, typeof( ImageUIElement ), true ) as ImageUIElement;
 
 				if ( null == imageElement )
 					imageElement = new ImageUIElement( this, image );
@@ -360,7 +360,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 				if ( displaySymbol )
 				{
 					symbolElement = 
-						ExtractExistingElement( ( ArrayList ) oldElements, typeof( SymbolCharactersUIElement ), true ) as SymbolCharactersUIElement;
+						ExtractExistingElement( oldElements, typeof( SymbolCharactersUIElement ), true ) as SymbolCharactersUIElement;
 
 					if ( null == symbolElement )
 						symbolElement = new SymbolCharactersUIElement( this, appt );
@@ -412,7 +412,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			if ( hasSubject )
 			{
                 subjectTextElement =
-                    ExtractExistingElement( (ArrayList)oldElements, typeof( AppointmentLocationTextUIElement ), true ) as AppointmentLocationTextUIElement;
+                    ExtractExistingElement( oldElements, typeof( AppointmentLocationTextUIElement ), true ) as AppointmentLocationTextUIElement;
 
                 if ( null == subjectTextElement )
                     subjectTextElement = new AppointmentLocationTextUIElement( this, subjectText );
@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			IEditableActivity editable = appt;
 			EmbeddableEditorBase editor = dayView.EditorInfoProvider.GetEditor( editable );
 			EmbeddableUIElementBase embeddableElement =
-				ExtractExistingElement( (ArrayList)oldElements, editor.GetEmbeddableElementType(), true) as EmbeddableUIElementBase;
+				ExtractExistingElement( oldElements, editor.GetEmbeddableElementType(), true) as EmbeddableUIElementBase;
 
 			bool includeEditElements = dayView.ShouldIncludeEditElements( editable );
 			EmbeddableEditorOwnerBase editorOwner = dayView.EmbeddableEditorOwner;
@@ -787,7 +787,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 // If slotMinutes were 0 this would give infinity or NaN.
                 // GetVisibleApptAndSlotMinutes sets it to at least one interval for short
                 // appointments.
-                float ratio = (float)apptMinutes / (float)slotMinutes;
+                float ratio = (float)apptMinutes / slotMinutes;
 
                 return ratio;
             }
@@ -985,7 +985,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 if (apptMinutes > slotMinutes)
                     durationRatio = 1;
                 else
-                    durationRatio = (float)apptMinutes / (float)slotMinutes;
+                    durationRatio = (float)apptMinutes / slotMinutes;
 
                 int offset = this.GetPixelOffsetIntoTimeSlot();
                 barRect.Y += offset;

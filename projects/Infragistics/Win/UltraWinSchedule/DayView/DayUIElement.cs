@@ -1461,7 +1461,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			}
 
 			// After initializing, there maybe some extra pixels which should be adjusted in order to make every thing fit into screen.
-			int remainderPixels = (int)(availWidthMinusSpacing % totalColumns);
+			int remainderPixels = availWidthMinusSpacing % totalColumns;
 			if ((remainderPixels)!=0)
 			{
 				// if remainder pixels are available, distribute them one by one among the first columns
@@ -1661,7 +1661,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
 				// -- TimeSlotInterval represents the unit within the LogicalDuration consumed by a timeslot
 
-				double ratio = ((double)size / (double)interval);
+				double ratio = ((double)size / interval);
 				
 				TimeSlot tsStart = dayView.TimeSlots[appointmentHelper.StartingTimeSlot];
 

@@ -462,7 +462,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			// Example: 13x9 rect, center X 6, ratio 9/6 = 1.5. Point (2,2) gives 1.0 and hits;
 			// (2,4) gives 2.0 and misses. At X 0 the divide gives infinity or NaN, which both
 			// miss.
-			double testOffset = (double)pointAdjusted.Y / (double)pointAdjusted.X;
+			double testOffset = (double)pointAdjusted.Y / pointAdjusted.X;
 
 			return ratio > testOffset;
 		}

@@ -369,7 +369,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 if (dayView != null)
                 {
                     // Don't cast the ComponentRole, cast the UltraScheduleControlBase
-                    UltraDayViewRole ultraDayViewRole = ((UltraScheduleControlBase)dayView).ComponentRole as UltraDayViewRole;
+                    UltraDayViewRole ultraDayViewRole = dayView.ComponentRole as UltraDayViewRole;
                     return ultraDayViewRole.GetRole(ScheduleControlBaseApplicationStylingRole.ScheduleOwnerHeader);
                 }
 

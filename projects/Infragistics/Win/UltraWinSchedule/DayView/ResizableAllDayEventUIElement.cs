@@ -575,7 +575,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
         private void CancelResize()
         {
-            UltraDayView scheduler = this.DayView as UltraDayView;
+            UltraDayView scheduler = this.DayView;
             if (scheduler != null)
             {
                 if (scheduler.allDayEventResizeInfo != null)

@@ -665,7 +665,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 // The arrow's vertical position is the current minute's fraction of the element
                 // height. For example, with a height of 48 at 9:15, llY = ceil(48 × 0.25) = 12.
                 double relationToHourSize = (double)DateTime.Now.Minute / 60;
-                int llY = (int)Math.Ceiling((double)boundingRect.Height * relationToHourSize);
+                int llY = (int)Math.Ceiling(boundingRect.Height * relationToHourSize);
 
                 int yOffset = boundingRect.Y + llY;
 

@@ -1134,7 +1134,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                             // ungrouped days are found by date alone.
                             object[] context = (null == ownerAtIndex) ?
                                 new object[] { dateTimeAtIndex } : new object[] { dateTimeAtIndex, ownerAtIndex };
-                            dayUIElement = ((UIElement)dayView.UIElement).GetDescendant(typeof(DayUIElement), context) as DayUIElement;
+                            dayUIElement = dayView.UIElement.GetDescendant(typeof(DayUIElement), context) as DayUIElement;
                             children = (null != dayUIElement) ?
                                 UltraDayView.DayViewAccessibleObject.GetChildUIElements(dayUIElement, typeof(TimeSlotUIElement)) : null;
                         }
@@ -1179,7 +1179,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 if (dayView == null)
                     return;
 
-                ISelectionManager selectionManager = dayView as ISelectionManager;
+                ISelectionManager selectionManager = dayView;
 
                 ISelectableItem selectedItem = this.timeSlotElement.SelectableItem;
                 UltraDayView.DayViewAccessibleObject.ProcessSelection(selectionManager, selectedItem, flags);
