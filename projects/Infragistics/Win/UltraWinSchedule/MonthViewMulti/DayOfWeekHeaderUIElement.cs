@@ -126,7 +126,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
                 {
                     MonthUIElement monthElement	= (MonthUIElement)this.GetAncestor(typeof(MonthUIElement));
   
-                    month	= ((VisibleMonth)monthElement.VisibleMonth).Month;
+                    month	= monthElement.VisibleMonth.Month;
 
 				    if(monthViewMulti.UseAlternateSelectedDateRanges)
 				    {

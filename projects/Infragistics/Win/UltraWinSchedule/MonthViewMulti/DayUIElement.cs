@@ -1046,7 +1046,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
                         {
                             // Moving right stays within the week until its last visible day. After
                             // that it goes to the same week row of the month in the next column.
-                            navigateTo = ( (DayUIElement)dayUIElements[++dayIndex] ).AccessibilityInstance;
+                            navigateTo = dayUIElements[++dayIndex].AccessibilityInstance;
                         }
                         else if ( VMCol < ( monthDimension.Width - 1 ))
                         {
@@ -1066,7 +1066,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
                         {
                             // Moving left past the first day lands on the last day (index -1) of
                             // the same week row in the month to the left.
-                            navigateTo = ( (DayUIElement)dayUIElements[--dayIndex] ).AccessibilityInstance;
+                            navigateTo = dayUIElements[--dayIndex].AccessibilityInstance;
                         }
                         else if ( VMCol > 0 )
                         {
@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 
                         if ( dayIndex < ( dayCount - 1 ) )
                         {
-                            navigateTo = ( (DayUIElement)dayUIElements[++dayIndex] ).AccessibilityInstance;
+                            navigateTo = dayUIElements[++dayIndex].AccessibilityInstance;
                         }
                         else if ( weekIndex < ( weeks.Length - 1 ) )
                         {
@@ -1103,7 +1103,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 
                         if ( dayIndex > 0 )
                         {
-                            navigateTo = ( (DayUIElement)dayUIElements[--dayIndex] ).AccessibilityInstance;
+                            navigateTo = dayUIElements[--dayIndex].AccessibilityInstance;
                         }
                         else if ( weekIndex > 0 )
                         {

@@ -323,7 +323,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 			protected override Control GetMarshallingControl()
 			{
                 // Returns null when the element's control is not a Control.
-                System.Windows.Forms.Control gridMarshalControl = this.monthScrollButtonUIElement.Control as Control;
+                System.Windows.Forms.Control gridMarshalControl = this.monthScrollButtonUIElement.Control;
 
                 return gridMarshalControl;
 

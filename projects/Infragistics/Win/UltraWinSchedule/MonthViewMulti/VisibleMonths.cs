@@ -175,7 +175,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 			//
 			for(int i=this.Count-1; i >= monthCount; i--)
 			{
-				((VisibleMonth)this[i]).Dispose();
+				this[i].Dispose();
 				this.InternalRemove(i);
 			}
 

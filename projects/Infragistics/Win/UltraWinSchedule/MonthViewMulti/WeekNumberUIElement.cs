@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 		public Week Week
 		{
 			// Must sit beneath a WeekUIElement; otherwise the cast result is null and this throws.
-			get { return (Week)((WeekUIElement)this.GetAncestor(typeof(WeekUIElement))).Week; }
+			get { return ((WeekUIElement)this.GetAncestor(typeof(WeekUIElement))).Week; }
 		} 
 		#endregion //Week
 
