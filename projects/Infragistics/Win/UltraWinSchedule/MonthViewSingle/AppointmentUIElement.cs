@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 		{
 			UltraMonthViewSingleBase scheduleControl = this.ScheduleControl;
 
-			Appointment activity = (Appointment)this.Appointment;
+			Appointment activity = this.Appointment;
 			scheduleControl.ResolveAppointmentAppearance(activity, ref appearance, ref requestedProps);
 		}
 

@@ -149,13 +149,13 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				}
 
 				// get the next visible day of week
-				dayAsDayOfWeek = ((UltraScheduleControlBase)monthView).GetNextVisibleDay( dayAsDayOfWeek.DayOfTheWeek );
+				dayAsDayOfWeek = monthView.GetNextVisibleDay( dayAsDayOfWeek.DayOfTheWeek );
 
 				// handle the compressed weekend display style by skipping right passed Sunday
 				// for display
 				if ( monthView.InternalGetWeekendDisplayStyle() == WeekendDisplayStyleEnum.Compressed &&
 					dayAsDayOfWeek.DayOfTheWeek == DayOfWeekEnum.Sunday )
-					dayAsDayOfWeek = ((UltraScheduleControlBase)monthView).GetNextVisibleDay( dayAsDayOfWeek.DayOfTheWeek );
+					dayAsDayOfWeek = monthView.GetNextVisibleDay( dayAsDayOfWeek.DayOfTheWeek );
 			}
 		}
 

@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
         {
             // The cast to Array routes to the untyped base copy; the typed signature only narrows
             // what callers may pass.
-            base.CopyTo((Array)array, index);
+            base.CopyTo(array, index);
         }
 
         #endregion // CopyTo

@@ -295,9 +295,9 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 					fontToUse = resolvedFont;
 			}
 
-			Infragistics.Win.UltraWinSchedule.Note	note = this.Note as Note;
+			Infragistics.Win.UltraWinSchedule.Note	note = this.Note;
 			//NOTE: we don't need to resolve the appearance here; that was done above
-			IEditableActivity ia = note as IEditableActivity;
+			IEditableActivity ia = note;
 			EmbeddableEditorBase editor = ultraMonthViewSingleBase.EditorInfoProvider.GetEditor(ia);
 			// Reusing the matching element from the previous layout keeps the same embeddable
 			// element for this note across layout passes.

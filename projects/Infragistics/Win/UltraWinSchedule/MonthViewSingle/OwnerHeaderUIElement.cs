@@ -61,7 +61,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 		{
 			// The last header is the one at position VisibleOwnerCountResolved - 1; with 3 visible
 			// owners that is position 2.
-			get { return this.visiblePosition == (int)this.UltraMonthViewSingleBase.VisibleOwnerCountResolved - 1; }
+			get { return this.visiblePosition == this.UltraMonthViewSingleBase.VisibleOwnerCountResolved - 1; }
 		}
 
 		/// <summary>
@@ -405,7 +405,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			}
 
 			list	 = this.UltraMonthViewSingleBase.SwapDropDownList;
-			baseList = list as IValueList;
+			baseList = list;
 
 			if ( baseList != null )
 			{			
@@ -431,7 +431,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				// Picking the owner this header already shows does nothing.
 				if ( otherOwner != null && otherOwner != this.Owner )
 				{
-					Owner thisOwner = this.Owner as Owner;
+					Owner thisOwner = this.Owner;
 
 					if (thisOwner != null)
 					{
@@ -454,14 +454,14 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				  appData.HasPropertyBeenSet( AppearancePropFlags.BackColor ) == false )
 			{				
 				appData.BackColor = SystemColors.Window;
-				requestedProps &= (AppearancePropFlags)(~AppearancePropFlags.BackColor);
+				requestedProps &= ~AppearancePropFlags.BackColor;
 			}
 
 			if ( ( requestedProps & AppearancePropFlags.ForeColor ) == AppearancePropFlags.ForeColor &&
 				  appData.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) == false )
 			{				
 				appData.ForeColor = SystemColors.WindowText;
-				requestedProps &= (AppearancePropFlags)(~AppearancePropFlags.ForeColor);
+				requestedProps &= ~AppearancePropFlags.ForeColor;
 			}
 		}
 
@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
         internal void DoDropDown(Rectangle dropdownButtonRect)
         {
             ValueList swapDropDownList = this.UltraMonthViewSingleBase.SwapDropDownList;
-            IValueList iList = swapDropDownList as IValueList;
+            IValueList iList = swapDropDownList;
             // A list that is already open is not opened again.
             if (iList != null && !iList.IsDroppedDown)
             {

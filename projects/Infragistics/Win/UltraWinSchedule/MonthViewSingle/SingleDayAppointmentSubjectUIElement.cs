@@ -211,7 +211,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 					Appointment	appointmentObject = parentElement.Appointment;
 					
 					// if editing, add a activity editor object
-					IEditableActivity		activity = (IEditableActivity) appointmentObject;
+					IEditableActivity		activity = appointmentObject;
 					// An existing editor element of the matching type is pulled from the old
 					// children so the in-place editor keeps its state across layout passes.
 					EmbeddableEditorBase editor = scheduleControl.EditorInfoProvider.GetEditor(activity);
