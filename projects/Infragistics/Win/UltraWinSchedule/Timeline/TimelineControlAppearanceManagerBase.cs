@@ -973,7 +973,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
 			UIRole uiRole = this.timelineControl.ControlRole;
 			RoleState combinedState = RoleState.Normal;
 			// With no component role, control settings are resolved first and the style second.
-			ResolutionOrderInfo resolutionOrder = componentRole != null ? ((ComponentRole)componentRole).GetResolutionOrderInfo() : new ResolutionOrderInfo(ResolutionOrder.ControlThenStyle);
+			ResolutionOrderInfo resolutionOrder = componentRole != null ? componentRole.GetResolutionOrderInfo() : new ResolutionOrderInfo(ResolutionOrder.ControlThenStyle);
 			if (uiRole != null && resolutionOrder.UseStyleBefore)
 				ApplicationStylingUtilities.ResolveAppearance(uiRole, combinedState, ref appData, ref requestedProps);
 			if (resolutionOrder.UseControlInfo)

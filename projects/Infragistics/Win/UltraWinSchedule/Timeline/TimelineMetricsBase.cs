@@ -529,7 +529,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
             // Width grows in proportion to the interval's span; for example a 120-pixel 60-minute
             // primary column gives 2 pixels per minute, so a 1440-minute interval is 2880 pixels
             // wide.
-            double columnScale = (double)columnWidth / (double)primaryIntervalMinutes;
+            double columnScale = (double)columnWidth / primaryIntervalMinutes;
             double thisIntervalTotalWidth = columnScale * thisIntervalMinutes;
 
             // The result is truncated toward zero, not rounded.
@@ -598,7 +598,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
             // A primary span under one minute falls back to one pixel per minute instead of
             // dividing by zero.
             pixelsPerMinute = primaryMinutes > 0
-                ? (double)columnWidth / (double)primaryMinutes
+                ? (double)columnWidth / primaryMinutes
                 : 1;
 
             // Converts the scroll offset into the width already scrolled past within the first
@@ -610,7 +610,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
             if (firstColumnOffset > 0)
                 activityAreaWidth -= columnWidth - firstColumnOffset;
 
-            double columnsDoubled = (double)activityAreaWidth / (double)columnWidth;
+            double columnsDoubled = (double)activityAreaWidth / columnWidth;
 
             // Ceiling counts a partly visible last column as a whole one; for example 500 pixels
             // over 120-pixel columns gives 4.17, so 5 columns.

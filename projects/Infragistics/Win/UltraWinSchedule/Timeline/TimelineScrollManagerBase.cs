@@ -122,7 +122,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
 			}
 			else
 			{
-				int									smallChange						= (int)this.HorizontalSmallChange;
+				int									smallChange						= this.HorizontalSmallChange;
 				int									largeChange						= this.HorizontalLargeChange;
 				int									maxDragValue					= this.HScrollBarInfo.MaximumDragValue;
 				int									minValue						= this.hScrollBar.Minimum;
@@ -512,7 +512,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
 						{
 							// determine number of years to move
 							//
-							DateTime? defaultDateTime		= primaryInterval.GetSynchronizingDate() as DateTime?;
+							DateTime? defaultDateTime		= primaryInterval.GetSynchronizingDate();
 							int                         movement			=	(hasSettings) ?
 																					(isSmall) ?
 																						settings.SmallChangeYear :

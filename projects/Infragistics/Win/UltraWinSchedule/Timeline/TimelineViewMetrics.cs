@@ -550,7 +550,7 @@ namespace Infragistics.Win.UltraWinSchedule.Timeline
             // Splits the height left after the column headers evenly among the owners in view,
             // truncating toward zero. For example, 301 / 4 gives 75. If OwnersInView is 0, the
             // double division gives infinity, and the int cast of that value is not meaningful.
-            return (int)((double)ownerAreaBounds.Height / (double)ownersInView);
+            return (int)((double)ownerAreaBounds.Height / ownersInView);
         }
         #endregion OwnerWidth
 
