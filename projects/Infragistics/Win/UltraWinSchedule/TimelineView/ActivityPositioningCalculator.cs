@@ -90,7 +90,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 			// Pixels per minute across one primary-interval column, e.g. a 120 pixel column over a
 			// 60 minute interval gives 2.0. A zero-length interval yields 0 and the layout is
 			// abandoned just below.
-			double minutePixels = headerMinutes > 0 ? (double)headerWidth / (double)headerMinutes : 0;
+			double minutePixels = headerMinutes > 0 ? (double)headerWidth / headerMinutes : 0;
 
 			if (minutePixels <= 0)
 				return false;

@@ -473,7 +473,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
         {
             // The true argument is passed on to ExtractExistingElement. It takes a matching
             // element of elementType out of oldElements so it can be reused.
-            return UIElement.ExtractExistingElement( oldElements, elementType, true ) as UIElement;
+            return UIElement.ExtractExistingElement( oldElements, elementType, true );
         }
 
         #endregion // ExtractElement

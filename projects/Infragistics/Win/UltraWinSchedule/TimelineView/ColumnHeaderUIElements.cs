@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
                 bool isPrimaryInterval = interval.IsPrimaryInterval;
                 // Assumes every visible interval has an entry in the dictionary; a missing key
                 // makes the indexer throw. The list is used as returned by the scroll manager.
-                List<TimelineScrollManagerBase.ColumnPositioningHelper> list = columnPositioningHelpers[interval] as List<TimelineScrollManagerBase.ColumnPositioningHelper>;
+                List<TimelineScrollManagerBase.ColumnPositioningHelper> list = columnPositioningHelpers[interval];
 
                 // Starts at -1 and is incremented before use, so the first visible row is index 0
                 // and gets no forced top border.

@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
             // The element provides its own tooltip through the explicit IToolTipItem
             // implementation.
-            this.ToolTipItem = (IToolTipItem)this;
+            this.ToolTipItem = this;
 			accessibleObject = null;
 			
 

@@ -375,7 +375,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 				{
 					this.accessibleObject = CreateAccessibleObjectInstance();
 				}
-				return (System.Windows.Forms.AccessibleObject)this.accessibleObject;
+				return this.accessibleObject;
 			}
 		}
 
