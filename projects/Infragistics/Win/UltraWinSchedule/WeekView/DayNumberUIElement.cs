@@ -265,7 +265,7 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
 				}
 			}
 
-			Font font = ((Control)ultraWeekView).Font;
+			Font font = ultraWeekView.Font;
 			Font newFont = null;
 			if ( appearance.HasFontData )
 			{

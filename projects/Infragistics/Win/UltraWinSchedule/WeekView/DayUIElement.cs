@@ -1442,7 +1442,7 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
 
 			// provide opportunity to display a tooltip
 			UltraMonthViewSingleBase view = this.Control as UltraMonthViewSingleBase;
-			view.OnDayUIElementMouseHover( this, ((Control)view).PointToClient( Control.MousePosition ));
+			view.OnDayUIElementMouseHover( this, view.PointToClient( Control.MousePosition ));
 		}
 		
 		// Don't spawn MouseHover events unless we have the click-to-add indicator visible.
