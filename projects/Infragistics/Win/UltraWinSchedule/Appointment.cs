@@ -1056,7 +1056,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if ( null != this.recurrence )
 				{
 					this.recurrence.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-					((DisposableObject)this.recurrence).Dispose();
+					this.recurrence.Dispose();
 				}
 
 				if ( null == source.Recurrence )
@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			if ( null != this.owner )
 			{
-				((SubObjectBase)this.owner).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.owner.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 				this.owner = null;
 			}
 
@@ -2650,7 +2650,7 @@ namespace Infragistics.Win.UltraWinSchedule
 								Owner foundOwner = calendarInfo.Owners[ index ];
 								this.OwnerKey = foundOwner.Key;
 								this.owner = foundOwner;
-								((SubObjectBase)this.owner).SubObjectPropChanged += this.SubObjectPropChangeHandler;
+								this.owner.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 								return this.owner;
 							}
 						}
@@ -2680,7 +2680,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				return;
 
 			if ( null != this.owner )
-				((SubObjectBase)this.owner).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.owner.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 			if ( null == newOwner || newOwner.IsUnassigned )
 			{
@@ -2691,7 +2691,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			this.OwnerKey = newOwner.Key;
 			this.owner = newOwner;
-			((SubObjectBase)this.owner).SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			this.owner.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
 		/// <summary>
@@ -2764,7 +2764,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			if ( null != this.owner )
 			{
-				((SubObjectBase)this.owner).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.owner.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 				this.owner = null;
 			}
 
@@ -2864,7 +2864,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( null != this.recurrence )
 					{
 						this.recurrence.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-						((DisposableObject)this.recurrence).Dispose();
+						this.recurrence.Dispose();
 					}
 
 					if ( null != value )
@@ -3116,7 +3116,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if ( null == this.recurringAppointmentRoot || null == this.recurringAppointmentRoot.Recurrence )
 					return;
 
-				if ( ((DisposableObjectCollectionBase)this.recurringAppointmentRoot.Recurrence.Variances).Contains( this ) )
+				if ( this.recurringAppointmentRoot.Recurrence.Variances.Contains( this ) )
 					return;
 
 				this.RecurringAppointmentRoot.Recurrence.Variances.Add( this );
@@ -3440,7 +3440,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					// First look for any variances that have started and use it to
 					// set the next notification if we find one.
 					VariancesCollection variances = recurrence.Variances;
-					int count = ((DisposableObjectCollectionBase)variances).Count;
+					int count = variances.Count;
 					
 					for ( int i = count - 1; i >= 0; i-- )
 					{
@@ -3856,7 +3856,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			//
 			if ( null != this.owner )
 			{
-				((SubObjectBase)this.owner).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.owner.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 				this.owner = null;
 				this.ownerKey = null;
 			}
@@ -4511,7 +4511,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			Appointment.AppendProperty( iCalSB, "RRULE", rule.ToString() );
 
-			int varianceCount = ((DisposableObjectCollectionBase)recurrence.Variances).Count;
+			int varianceCount = recurrence.Variances.Count;
 			if ( varianceCount > 0 )
 			{
 				rule.Length = 0;

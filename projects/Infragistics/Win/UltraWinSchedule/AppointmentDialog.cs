@@ -221,7 +221,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			if ( isExistingAppointment )
 			{
-				((Infragistics.Shared.SubObjectBase)this.owningCalendarInfo.Appointments).SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				this.owningCalendarInfo.Appointments.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				this.appointment.SubObjectDisposed += this.SubObjectDisposedEventHandler;
 				this.appointment.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			}
@@ -1317,7 +1317,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				SetControlsEnabledState( ! this.appointment.LockedResolved );
 				return;
 			}
-			else if ((PropertyIds)propertyId == PropertyIds.Reminder)
+			else if (propertyId == PropertyIds.Reminder)
 			{
 				// if it is only one of these properties that has changed, it means this
 				// change is due to dismissing or snoozing the reminder and we don't want to disrupt the
@@ -3050,7 +3050,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				this.appointment.SubObjectDisposed -= this.SubObjectDisposedEventHandler;
 				this.appointment.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 				
-				((Infragistics.Shared.SubObjectBase)this.owningCalendarInfo.Appointments).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.owningCalendarInfo.Appointments.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 				this.appointment.apptDialog = null;
 			}
@@ -3539,7 +3539,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						this.ParseStartTime(true);
 						this.ParseEndTime(true);
 
-						if ((string)e.Tool.Key == TOOL_KEY_SAVEANDCLOSE)
+						if (e.Tool.Key == TOOL_KEY_SAVEANDCLOSE)
 						{
 							this.ParseStartTime(false);
 

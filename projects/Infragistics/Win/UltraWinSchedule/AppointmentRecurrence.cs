@@ -786,7 +786,7 @@ namespace Infragistics.Win.UltraWinSchedule
             {
                 this.isInVerifyPropertySetting = true;
 
-                PropertyIds id = (PropertyIds)propId;
+                PropertyIds id = propId;
 
                 switch (id)
                 {

@@ -134,7 +134,7 @@ namespace Infragistics.Win.UltraWinSchedule
             // The width is shared among the time texts and the subject, so each time text gets a
             // fixed fraction. For example, 200 pixels for the start time of a single-day
             // appointment leaves 100, while a multi-day appointment showing both times leaves 40.
-            availableWidth = (int)((double)availableWidth / division);
+            availableWidth = (int)(availableWidth / division);
 
             // Return the result.
             int result = 0;

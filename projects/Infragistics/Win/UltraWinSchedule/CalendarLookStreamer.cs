@@ -393,7 +393,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// Fire the CollectionChanged event
 			this.OnCollectionChanged(taskColumn, TaskColumnsCollectionChangeType.Add);
 
-			this.NotifyPropChange((System.Enum)TaskColumnPropertyIds.AddTaskColumn);
+			this.NotifyPropChange(TaskColumnPropertyIds.AddTaskColumn);
 
             // Listen for property changes of the column
             taskColumn.SubObjectPropChanged += this.SubObjectPropChangeHandler;
@@ -456,7 +456,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// Fire the CollectionChanged event
 			this.OnCollectionChanged(taskColumn, TaskColumnsCollectionChangeType.Add);
 
-			this.NotifyPropChange((System.Enum)TaskColumnPropertyIds.AddTaskColumn);
+			this.NotifyPropChange(TaskColumnPropertyIds.AddTaskColumn);
 
             // Listen for property changes of the column
             taskColumn.SubObjectPropChanged += this.SubObjectPropChangeHandler;
@@ -509,7 +509,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// Fire the CollectionChanged event
 			this.OnCollectionChanged(taskColumn, TaskColumnsCollectionChangeType.Remove);
 
-			this.NotifyPropChange((System.Enum)TaskColumnPropertyIds.RemoveTaskColumn);
+			this.NotifyPropChange(TaskColumnPropertyIds.RemoveTaskColumn);
 		}
 
         /// <summary>
@@ -1063,7 +1063,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     return;
 
                 this.dataType = value;
-                this.NotifyPropChange((Enum)TaskColumnPropertyIds.DataType );
+                this.NotifyPropChange(TaskColumnPropertyIds.DataType );
             }
         }
 
@@ -1114,7 +1114,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
                 this.defaultValue = value;
 
-                NotifyPropChange((Enum)TaskColumnPropertyIds.DefaultValue);
+                NotifyPropChange(TaskColumnPropertyIds.DefaultValue);
             }
         }
 
@@ -1163,7 +1163,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     return;
 
                 this.isPersisted = value;
-                this.NotifyPropChange((Enum)TaskColumnPropertyIds.IsPersisted);
+                this.NotifyPropChange(TaskColumnPropertyIds.IsPersisted);
             }
         }
 

@@ -59,7 +59,7 @@ namespace Infragistics.Win.UltraWinSchedule
             double adjust;
             // Integer division, so the scale only steps at whole multiples of 16: size 16 to 31
             // gives 1, size 32 gives 2, and sizes below 16 are clamped to 1.
-            adjust = (double)Math.Max(size / DEFAULT_SIZE, 1);
+            adjust = Math.Max(size / DEFAULT_SIZE, 1);
 
             // Draw the clockface
             Bitmap b = new Bitmap(size, size);
@@ -133,7 +133,7 @@ namespace Infragistics.Win.UltraWinSchedule
             }
 
             // Draw the minute hand
-            angle = (double)time.Minute / 30.0;
+            angle = time.Minute / 30.0;
 
             // At the default scale the hands' shared centre moves one pixel right and down.
             if (adjust < 1.5)
@@ -148,7 +148,7 @@ namespace Infragistics.Win.UltraWinSchedule
             g.DrawLine(penBrush, xmid, ymid, xmid + _xcoord, ymid - ycoord);
 
             // Draw the hour hand
-            angle = (double)time.Hour / 6.0;
+            angle = time.Hour / 6.0;
             // The hour hand is 70 percent of the minute hand's length, and Hour is 0 to 23, so 15
             // and 3 give the same angle.
             _xcoord = (int)(radius * 0.7 * Math.Sin(angle * Math.PI));

@@ -668,7 +668,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				{
 					// An assigned editor component is disposed with this control, even though it
 					// lives on the form.
-					System.ComponentModel.Component editorComponent = this.appointmentEditorComponent as System.ComponentModel.Component;
+					System.ComponentModel.Component editorComponent = this.appointmentEditorComponent;
 
 					IProvidesEmbeddableEditor p = this.appointmentEditorComponent as IProvidesEmbeddableEditor;
 					this.HookEditorEvents( p.Editor, true );

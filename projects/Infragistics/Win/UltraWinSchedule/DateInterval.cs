@@ -741,7 +741,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 						// Rounding up can overshoot by one cycle past dateTime, and the check that
 						// follows steps back one interval to correct for it.
-						int numIntervals = (int)Math.Ceiling( (double)difference / (double)intervalValue );
+						int numIntervals = (int)Math.Ceiling( (double)difference / intervalValue );
 
 						cycleStart = syncDate.AddYears( numIntervals * intervalValue );
 
@@ -977,7 +977,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// <param name="source">The source</param>
 		public void InitializeFrom( DateInterval source )
 		{
-			this.InitializeFrom( (DateTimeInterval)source, false );
+			this.InitializeFrom( source, false );
 			// The fields are assigned directly, not through the properties, so only the single
 			// InitializeFrom notification below is raised and not one per property.
 			this.intervalUnits = source.intervalUnits;

@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinSchedule
 							    if (nextOccurrenceLimit > endOfRecurrence)
 								    break;
 
-							    RecurrencePatternDaysOfWeek pattern = (RecurrencePatternDaysOfWeek)day;
+							    RecurrencePatternDaysOfWeek pattern = day;
 
 							    // The day is counted only when its flag is set in
 							    // PatternDaysOfWeek. Days of the start week that fall before

@@ -764,7 +764,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
         internal bool IsInRange(DateTime rangeStart, DateTime rangeEnd)
         {
-            IActivity activity = (IActivity)this;
+            IActivity activity = this;
             return UltraCalendarInfo.DoDateRangesIntersect(activity.Start, activity.End, rangeStart, rangeEnd);
         }
         #endregion //IsInRange
@@ -1210,7 +1210,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             for (int i = 0; i < this.Count; i++)
             {
-                Utils.SerializeProperty(info, i.ToString(), (Holiday)this[i]);
+                Utils.SerializeProperty(info, i.ToString(), this[i]);
             }
 
             this.SerializeTag(info);

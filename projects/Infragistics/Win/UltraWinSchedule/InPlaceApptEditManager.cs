@@ -155,8 +155,8 @@ namespace Infragistics.Win.UltraWinSchedule
 					this.dayView.AllDayEventManager.Dirty();
 				}
 
-				((UIElement)this.dayView.UIElement).DirtyChildElements();
-				((UIElement)this.dayView.UIElement).VerifyChildElements(true);                
+				this.dayView.UIElement.DirtyChildElements();
+				this.dayView.UIElement.VerifyChildElements(true);                
 			}
 
 			if (this.dayView.clickToAddAppointment == appt)

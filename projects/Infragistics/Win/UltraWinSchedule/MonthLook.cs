@@ -90,7 +90,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// defined YearMonthEnum member; otherwise the entry is skipped and the
 						// month passed to the constructor, or January by default, stays in place.
 						int val = (int)Utils.DeserializeProperty( entry, typeof( YearMonthEnum ), this.month );
-						if ( ! Enum.IsDefined( typeof( YearMonthEnum ), (int)val ) )
+						if ( ! Enum.IsDefined( typeof( YearMonthEnum ), val ) )
 							continue;
 						this.month = (YearMonthEnum) val;
 						break;
@@ -787,7 +787,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// An undefined month number is dropped, so the month passed to the
 						// constructor, or January by default, stays in place.
 						int val = (int)Utils.DeserializeProperty( entry, typeof( YearMonthEnum ), this.monthOfYear );
-						if ( Enum.IsDefined( typeof( YearMonthEnum ), (int)val ) )
+						if ( Enum.IsDefined( typeof( YearMonthEnum ), val ) )
 							this.monthOfYear = (YearMonthEnum) val;
 						break;
 					}
@@ -1261,7 +1261,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="index">The index to copy to.</param>
         public void CopyTo(MonthOfYear[] array, int index)
         {
-            base.CopyTo((Array)array, index);
+            base.CopyTo(array, index);
         } 
         #endregion //CopyTo
  
@@ -1486,7 +1486,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// <param name="index">The index to copy to.</param>
         public void CopyTo(MonthLook[] array, int index)
         {
-            base.CopyTo((Array)array, index);
+            base.CopyTo(array, index);
         } 
         #endregion //CopyTo
  

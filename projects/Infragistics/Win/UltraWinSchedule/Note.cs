@@ -273,21 +273,21 @@ namespace Infragistics.Win.UltraWinSchedule
 		void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
 		{
 			if ( this.ShouldSerializeAppearance() )
-				Utils.SerializeProperty( info, serializeAppearance, (object)this.appearanceHolder );
+				Utils.SerializeProperty( info, serializeAppearance, this.appearanceHolder );
 
 			if ( this.ShouldSerializeLocked() )
-				Utils.SerializeProperty( info, serializeLocked, (object)this.locked );
+				Utils.SerializeProperty( info, serializeLocked, this.locked );
 
 			if ( this.ShouldSerializeVisible() )
-				Utils.SerializeProperty( info, serializeVisible, (object)this.visible );
+				Utils.SerializeProperty( info, serializeVisible, this.visible );
 
 			base.SerializeTag( info );
 
 			if ( this.ShouldSerializeDescription() )
-				Utils.SerializeProperty( info, serializeDescription, (object)this.description );
+				Utils.SerializeProperty( info, serializeDescription, this.description );
 
 			if ( this.ShouldSerializeDay() )
-				Utils.SerializeProperty( info, serializeDay, (object)this.date );
+				Utils.SerializeProperty( info, serializeDay, this.date );
 
             Utils.SerializeProperty(info, "OriginalIndex", this.OriginalIndex);
 

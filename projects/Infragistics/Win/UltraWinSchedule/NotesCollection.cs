@@ -611,7 +611,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// insertion counters in that order.
 				this.deserializedItems.Sort( this );
 				foreach ( Note note in this.deserializedItems )
-					this.AddNoteHelper( note as Note );
+					this.AddNoteHelper( note );
 				this.deserializedItems = null;
 			}
 		}

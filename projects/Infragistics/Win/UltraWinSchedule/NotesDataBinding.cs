@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinSchedule
             note.SubObjectPropChanged += new SubObjectPropChangeEventHandler(note.OnThisObjectChanged);
             // The note is handed back to the caller. Adding it to the collection is left to the
             // caller.
-            return (IDataBoundItem)note;
+            return note;
         }
         #endregion // DataBoundItemCreator
 

@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// InternalList.
 			foreach ( OwnerRecurringDateSettings item in (IEnumerable<OwnerRecurringDateSettings>)this )
 			{
-				((DisposableObject)item).Dispose();
+				item.Dispose();
 			}
 
 			this.ClearHelper( false );

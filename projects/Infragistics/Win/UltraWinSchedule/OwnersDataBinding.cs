@@ -159,7 +159,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// broadcast out that this property has changed.  This way the owners know they need to redo
 				// their dictionary return values, etc.
 				//
-				this.NotifyPropChange((Enum)OwnersDataBinding.notificationMapping[(int)currentPropertyId]);
+				this.NotifyPropChange(OwnersDataBinding.notificationMapping[(int)currentPropertyId]);
 			}
 		}
 		#endregion //SetPropertyName
@@ -411,7 +411,7 @@ namespace Infragistics.Win.UltraWinSchedule
             public override void RemoveAt(int index)
             {
                 // Owners are removed by reference, after being looked up by position.
-                this.owners.RemoveHelper(this.owners[index] as Owner);
+                this.owners.RemoveHelper(this.owners[index]);
             }
             #endregion //RemoveAt
 

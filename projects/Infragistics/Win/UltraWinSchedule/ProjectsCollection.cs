@@ -579,7 +579,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             for (int i = 0, count = this.Count; i < count; i++)
             {
-                Project project = this[i] as Project;
+                Project project = this[i];
 
                 // Simple dirtying only flags bound values for a later read; otherwise each item is
                 // reloaded from its row right away.
@@ -680,7 +680,7 @@ namespace Infragistics.Win.UltraWinSchedule
             // NOTE: The project hasn't been wired to the data source yet. In order to access it now,
             // we'll need to search for it.
             //
-            IDataBoundItem newAppt = project as IDataBoundItem;
+            IDataBoundItem newAppt = project;
             bool found = false;
             int index;
 
@@ -716,7 +716,7 @@ namespace Infragistics.Win.UltraWinSchedule
             if (null == bindingList)
                 return false;
 
-            IDataBoundItem propAppt = project as IDataBoundItem;
+            IDataBoundItem propAppt = project;
             int index = propAppt.ListIndex;
 
             apptDataBinding.WireDataSource(false);

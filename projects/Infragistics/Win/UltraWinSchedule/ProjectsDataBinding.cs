@@ -241,7 +241,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
                     for (int i = 0; i < projects.Count; ++i)
                     {
-                        Project project = projects[i] as Project;
+                        Project project = projects[i];
 
                         // Dirty things that could be affected.
                         //
@@ -276,7 +276,7 @@ namespace Infragistics.Win.UltraWinSchedule
             if (null == this.BindingList)
                 return false;
 
-            IDataBoundItem iDataBoundItem = project as IDataBoundItem;
+            IDataBoundItem iDataBoundItem = project;
 
             object dataSourceItem = (null == iDataBoundItem) ? null : iDataBoundItem.ListObject;
 
@@ -379,7 +379,7 @@ namespace Infragistics.Win.UltraWinSchedule
             if (null == project || project.Disposed)
                 return false;
             //
-            IDataBoundItem iDataBoundItem = project as IDataBoundItem;
+            IDataBoundItem iDataBoundItem = project;
             if (null != iDataBoundItem)
             {
                 object dataSourceItem = iDataBoundItem.ListObject;
@@ -493,7 +493,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             public override IEnumerator GetEnumerator()
             {
-                IEnumerable projects = this.projects as IEnumerable;
+                IEnumerable projects = this.projects;
                 return projects.GetEnumerator();
             }
 

@@ -952,15 +952,15 @@ namespace Infragistics.Win.UltraWinSchedule
 							// MinutesBefore, it is 9:55.
 							case SnoozeIntervalUnits.Days:
 								// The interval is added to the SnoozeTime and not the current time.
-								return snoozeTime.AddDays( (double) interval );
+								return snoozeTime.AddDays( interval );
 							case SnoozeIntervalUnits.DaysBefore:
 								return nextReminder.AddDays( -interval );
 							case SnoozeIntervalUnits.Hours:
-								return snoozeTime.AddHours( (double) interval );
+								return snoozeTime.AddHours( interval );
 							case SnoozeIntervalUnits.HoursBefore:
 								return nextReminder.AddHours( -interval );
 							case SnoozeIntervalUnits.Minutes:
-								return snoozeTime.AddMinutes( (double) interval );
+								return snoozeTime.AddMinutes( interval );
 							case SnoozeIntervalUnits.MinutesBefore:
 								return nextReminder.AddMinutes( -interval );
 							case SnoozeIntervalUnits.Months:

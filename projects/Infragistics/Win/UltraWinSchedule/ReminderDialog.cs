@@ -737,8 +737,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			double minutes = span.TotalMinutes;
 			double hours = System.Math.Abs( span.TotalHours );
 			double days = System.Math.Abs( span.TotalDays );
-			double weeks = System.Math.Abs( days / (double)7 );
-			double months = System.Math.Abs( days / (double)30 );
+			double weeks = System.Math.Abs( days / 7 );
+			double months = System.Math.Abs( days / 30 );
 			// Added a .5 minute grace period to account for display start of the current minute before
 			// updating to a new overdue minute.  Apply this to the rest of the calcs below also.
 			bool bIsOverDue = (minutes < -.5);

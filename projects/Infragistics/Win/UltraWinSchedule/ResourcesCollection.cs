@@ -664,7 +664,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
             while (siEnum.MoveNext())
             {
-                SerializationEntry se = (SerializationEntry)siEnum.Current;
+                SerializationEntry se = siEnum.Current;
                 Type deserializedType = se.ObjectType;
 
                 if (deserializedType == typeof(string))

@@ -595,7 +595,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				}
 				else
 				{
-					IDataBoundItem dataBoundItem = task as IDataBoundItem;
+					IDataBoundItem dataBoundItem = task;
 					dataBoundItem.DirtyItem(this.CalendarInfo, false);
 				}
 			}

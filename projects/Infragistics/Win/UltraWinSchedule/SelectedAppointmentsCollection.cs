@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// visible in the view. This is because the appointments might have been filtered
 			// out in which case the collection still contains the filtered out appointments.
 			//
-            return app != null && app.Visible && ((DisposableObject)app).Disposed == false;
+            return app != null && app.Visible && app.Disposed == false;
         }
         #endregion //CanItemBeSelected
 
@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ( clearExisting == false )
 			{
 				for( int i = 0; i < this.Count; i++ )
-					clone.internalAddHelper( (SubObjectBase)this[i], false );
+					clone.internalAddHelper( this[i], false );
 			}
 
 			return clone;
@@ -354,7 +354,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 Appointment[] arr = new Appointment[this.Count];
                 
                 for( int i = 0; i < this.Count; i++ )
-                    arr[i] = (Appointment)this[i].Clone();
+                    arr[i] = this[i].Clone();
 
 				return arr;
 			}

@@ -212,8 +212,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     // Catches Enabled changes from any source. The type test below keeps only the
                     // calendar and recurring-date objects whose Enabled state changes
                     // selectability.
-                    PropChangeInfo prop_change = e.PropChangeInfo.FindPropId(PropertyIds.Enabled) as
-                        PropChangeInfo;
+                    PropChangeInfo prop_change = e.PropChangeInfo.FindPropId(PropertyIds.Enabled);
 
                     if (null == prop_change)        
 					{

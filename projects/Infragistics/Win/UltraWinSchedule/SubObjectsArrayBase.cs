@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinSchedule
             {
                 // With create set to false, serializing does not materialize items that were never
                 // used. Only existing items that report changes are written, keyed by slot.
-                SubObjectBase subObject = this.GetItem(i + this.arrayBase, false) as SubObjectBase;
+                SubObjectBase subObject = this.GetItem(i + this.arrayBase, false);
 
                 if (subObject != null && this.ShouldSerializeSubObject(subObject))
                 {
@@ -336,7 +336,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// class asks for it. Empty slots never count.
 			for ( int i = 0; i < this.Count; i++ )
             {
-                SubObjectBase subObject = this.GetItem(i + this.arrayBase, false) as SubObjectBase;
+                SubObjectBase subObject = this.GetItem(i + this.arrayBase, false);
 
                 if (subObject != null && this.ShouldSerializeSubObject(subObject))
                     return true;

@@ -5490,7 +5490,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		bool IDataBoundItem.DirtyItem(UltraCalendarInfo calendarInfo, bool checkValidity)
 		{
-			IDataBoundItem thisVal = this as IDataBoundItem;
+			IDataBoundItem thisVal = this;
 			object listObject = thisVal.ListObject;
 
 			this.bindingDirtyProps = TaskBoundPropertyIds.All;

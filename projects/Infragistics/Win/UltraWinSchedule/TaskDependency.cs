@@ -259,7 +259,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			SerializationInfoEnumerator siEnum = info.GetEnumerator();
 			while (siEnum.MoveNext())
 			{
-				SerializationEntry se = (SerializationEntry)siEnum.Current;
+				SerializationEntry se = siEnum.Current;
 
 				switch (se.Name)
 				{

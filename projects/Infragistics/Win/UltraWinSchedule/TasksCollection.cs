@@ -205,7 +205,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				// Indexing goes through InternalList, so a pending sort is applied before the item
 				// is read.
-				return (Task)this.InternalList[index];
+				return this.InternalList[index];
 			}
 		}
 
@@ -909,7 +909,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			for ( int i = 0, count = this.Count; i < count; i++ )
 			{
-				Task task = (Task)this[ i ];
+				Task task = this[ i ];
 
 				TasksCollection tasks = task.HasTasks ? task.Tasks : null;
 				if ( null != tasks )

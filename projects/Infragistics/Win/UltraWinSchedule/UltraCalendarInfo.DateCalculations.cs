@@ -586,7 +586,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						return false;
 
 			// Loop through every day of that month; if any day is enabled, return true
-			for (DateTime date = new DateTime(year, (int)month, 1);
+			for (DateTime date = new DateTime(year, month, 1);
 				date.Month == month;
 				date = date.AddDays(1))
 			{
@@ -944,7 +944,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			DateTime jan1Date = new DateTime(year, 1, 1);
 
 			// days into the fdw
-			int daysIntoFdw = (int)(jan1Date.DayOfWeek - fdw);
+			int daysIntoFdw = jan1Date.DayOfWeek - fdw;
 
 			// moving before the minimum date throws; that is handled below
 			try

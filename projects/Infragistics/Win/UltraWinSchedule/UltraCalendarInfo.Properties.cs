@@ -690,7 +690,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			get	
 			{ 
-				return (FirstDayOfWeek)this.firstDayOfWeek; 
+				return this.firstDayOfWeek; 
 			}
 			set
 			{

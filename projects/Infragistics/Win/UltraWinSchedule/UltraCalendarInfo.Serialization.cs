@@ -265,7 +265,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// The binder handles the situation where the serialized version string
 			// matches some other version number.
 			soapFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
-			soapFormatter.Binder = new Serialization.Binder() as System.Runtime.Serialization.SerializationBinder;
+			soapFormatter.Binder = new Serialization.Binder();
 
 			ci = soapFormatter.Deserialize(stream) as CalendarInfoStreamerAllProps;
 

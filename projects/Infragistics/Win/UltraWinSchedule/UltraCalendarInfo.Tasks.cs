@@ -89,7 +89,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     this.tasks = new RootTasksCollection(this);
 
                     // add an event listener
-                    ((SubObjectBase)this.tasks).SubObjectPropChanged += this.SubObjectPropChangeHandler;
+                    this.tasks.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 }
 
                 // Reading Tasks pulls pending bound data into the collection first. The check
@@ -790,7 +790,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 if (null == this.customTaskColumns)
                 {
                     this.customTaskColumns = new TaskColumnsCollection(this);
-                    ((SubObjectBase)this.customTaskColumns).SubObjectPropChanged += this.SubObjectPropChangeHandler;
+                    this.customTaskColumns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 }
 
                 return this.customTaskColumns;

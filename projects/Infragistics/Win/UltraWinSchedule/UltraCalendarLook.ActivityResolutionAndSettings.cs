@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			bool isAllDay = appointment != null ? appointment.AllDayEvent : false;
 			if( componentRole != null)
 			{
-				Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrderInfo =((Infragistics.Win.AppStyling.ComponentRole)componentRole).GetResolutionOrderInfo(  );
+				Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrderInfo =componentRole.GetResolutionOrderInfo(  );
 				useStyleLibraryBefore = resolutionOrderInfo.UseStyleBefore;
 				useControlInfo = resolutionOrderInfo.UseControlInfo;
 				useStyleLibraryAfter = resolutionOrderInfo.UseStyleAfter;
@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			Infragistics.Win.AppStyling.RoleState currentState = Infragistics.Win.AppStyling.RoleState.Normal;
 			if( componentRole != null)
 			{
-				Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrderInfo =((Infragistics.Win.AppStyling.ComponentRole)componentRole).GetResolutionOrderInfo(  );
+				Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrderInfo =componentRole.GetResolutionOrderInfo(  );
 				useStyleLibraryBefore = resolutionOrderInfo.UseStyleBefore;
 				useControlInfo = resolutionOrderInfo.UseControlInfo;
 				useStyleLibraryAfter = resolutionOrderInfo.UseStyleAfter;
@@ -502,7 +502,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			Infragistics.Win.AppStyling.RoleState currentState = Infragistics.Win.AppStyling.RoleState.Normal;
 			if( componentRole != null)
 			{
-				Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrderInfo =((Infragistics.Win.AppStyling.ComponentRole)componentRole).GetResolutionOrderInfo(  );
+				Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrderInfo =componentRole.GetResolutionOrderInfo(  );
 				useStyleLibraryBefore = resolutionOrderInfo.UseStyleBefore;
 				useControlInfo = resolutionOrderInfo.UseControlInfo;
 				useStyleLibraryAfter = resolutionOrderInfo.UseStyleAfter;
@@ -726,7 +726,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						{
 							if ( yearLook.WeeksOfYear.Exists(week) )
 							{
-								WeekLook weekLook = yearLook.WeeksOfYear[week] as WeekLook;
+								WeekLook weekLook = yearLook.WeeksOfYear[week];
 
 								if ( null != weekLook )
 									weekLook.Reset();
@@ -738,7 +738,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						if ( yearLook.MonthsOfYear.Exists(month) )
 						{
-							MonthLook monthLook = yearLook.MonthsOfYear[month] as MonthLook;
+							MonthLook monthLook = yearLook.MonthsOfYear[month];
 
 							if ( null != monthLook )
 							{
@@ -755,7 +755,7 @@ namespace Infragistics.Win.UltraWinSchedule
 									{
 										if ( monthLook.DaysOfMonth.Exists(day) )
 										{
-											DayLook dayLook = monthLook.DaysOfMonth[day] as DayLook;
+											DayLook dayLook = monthLook.DaysOfMonth[day];
 
 											if ( null != dayLook )
 												dayLook.Reset();

@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     new_de = (CalendarLookChangedEventHandler)System.Delegate.Combine(new_de, value);
 
                 } while (object.ReferenceEquals(
-                            (new_de = (CalendarLookChangedEventHandler)Interlocked.CompareExchange(ref de,
+                            (new_de = Interlocked.CompareExchange(ref de,
                                             new_de, tmp_de)), tmp_de) == false);
             }
             remove  
@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     new_de = (CalendarLookChangedEventHandler)System.Delegate.Remove(new_de, value);
                     
                 } while (object.ReferenceEquals(
-                            (new_de = (CalendarLookChangedEventHandler)Interlocked.CompareExchange(ref de,
+                            (new_de = Interlocked.CompareExchange(ref de,
                                             new_de, tmp_de)), tmp_de) == false);
             }
         }
@@ -414,7 +414,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		[EditorBrowsable(EditorBrowsableState.Never)]	
 		public MonthLook GetMonthLook( YearMonthEnum month, int year )
 		{
-			return this.GetYearLook( year ).MonthsOfYear[ (YearMonthEnum)month ];
+			return this.GetYearLook( year ).MonthsOfYear[ month ];
 		}
 
 		// JDN 6/10/04 Added GetMonthLook(DateTime) overload

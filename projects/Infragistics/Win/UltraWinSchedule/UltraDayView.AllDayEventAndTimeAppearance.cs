@@ -248,7 +248,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			defaults.ForeColor = SystemColors.WindowText;
 			defaults.FontData.Name = Infragistics.Win.UltraWinSchedule.DayView.AllDayEventUIElement.FONT_NAME;
-			defaults.FontData.SizeInPoints = (float)Infragistics.Win.UltraWinSchedule.DayView.AllDayEventUIElement.FONT_SIZE;
+			defaults.FontData.SizeInPoints = Infragistics.Win.UltraWinSchedule.DayView.AllDayEventUIElement.FONT_SIZE;
 			defaults.BackColorAlpha = Alpha.Opaque;
 			defaults.ForegroundAlpha = Alpha.Opaque;
 			AppearanceData.Merge(ref appearance, ref defaults, ref requestedProps);

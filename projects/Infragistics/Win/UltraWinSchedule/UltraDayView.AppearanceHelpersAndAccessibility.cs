@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.UltraWinSchedule
             {
                 get
                 {
-                    return ((UIElement)this.dayView.ControlUIElement).GetDescendant(typeof(MainUIElement)) as MainUIElement;
+                    return this.dayView.ControlUIElement.GetDescendant(typeof(MainUIElement)) as MainUIElement;
                 }
             }
 
@@ -1091,7 +1091,7 @@ namespace Infragistics.Win.UltraWinSchedule
             {
                 get
                 {
-                    return ((UIElement)this.dayView.ControlUIElement).GetDescendant(typeof(HeadingAreaUIElement)) as HeadingAreaUIElement;
+                    return this.dayView.ControlUIElement.GetDescendant(typeof(HeadingAreaUIElement)) as HeadingAreaUIElement;
                 }
             }
 
@@ -1099,7 +1099,7 @@ namespace Infragistics.Win.UltraWinSchedule
             {
                 get
                 {
-                    return ((UIElement)this.dayView.ControlUIElement).GetDescendant(typeof(DayAreaUIElement)) as DayAreaUIElement;
+                    return this.dayView.ControlUIElement.GetDescendant(typeof(DayAreaUIElement)) as DayAreaUIElement;
                 }
             }
 

@@ -73,7 +73,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					VisibleDay nextDay = this.VisibleDays[this.VisibleDays.GetIndexOf(lastVisibleDaySelected) + 1];
 
 					ISelectionStrategy strategy = new SelectionStrategyContiguous(this);
-					strategy.ProcessKeyBoardItem((ISelectableItem)nextDay, shift, control);
+					strategy.ProcessKeyBoardItem(nextDay, shift, control);
 				}
 			}
 			//user has reached the end of the visible days in the ultraday view and needs to scroll
@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				VisibleDay nextDay = this.VisibleDays[this.VisibleDays.GetIndexOf(lastVisibleDaySelected) + 1];
 
 				ISelectionStrategy strategy = new SelectionStrategyContiguous(this);
-				strategy.ProcessKeyBoardItem((ISelectableItem)nextDay, shift, control);
+				strategy.ProcessKeyBoardItem(nextDay, shift, control);
 			}
 
 			// The child elements are rebuilt so the new selection is painted. Update is skipped
@@ -153,7 +153,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					VisibleDay nextDay = this.VisibleDays[this.VisibleDays.GetIndexOf(lastVisibleDaySelected) - 1];
 
 					ISelectionStrategy strategy = new SelectionStrategyContiguous(this);
-					strategy.ProcessKeyBoardItem((ISelectableItem)nextDay, shift, control);
+					strategy.ProcessKeyBoardItem(nextDay, shift, control);
 				}
 			}
 			//user has reached the start of the visible days in the ultradayview and needs to scroll back
@@ -171,7 +171,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				VisibleDay nextDay = this.VisibleDays[this.VisibleDays.GetIndexOf(lastVisibleDaySelected) - 1];
 
 				ISelectionStrategy strategy = new SelectionStrategyContiguous(this);
-				strategy.ProcessKeyBoardItem((ISelectableItem)nextDay, shift, control);
+				strategy.ProcessKeyBoardItem(nextDay, shift, control);
 			}
 
 			this.UIElement.DirtyChildElements();
@@ -703,7 +703,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// The clone is given this CalendarInfo and moved back to its pre-drag
 						// start, end, all-day flag and owner. The copy stays where the drag began
 						// while the original keeps following the mouse.
-						object dup = Infragistics.Shared.DisposableObject.CloneSerializableObject( (ISerializable)appt, new Serialization.Binder() );
+						object dup = Infragistics.Shared.DisposableObject.CloneSerializableObject( appt, new Serialization.Binder() );
 
 						apptAtTime = dup as Appointment;
 

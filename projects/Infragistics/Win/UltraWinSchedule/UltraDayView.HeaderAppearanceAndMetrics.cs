@@ -348,7 +348,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (properAppearancePropFlags != 0)
 				if (!appearance.HasPropertyBeenSet(properAppearancePropFlags))
 				{
-					appearance.FontData.SizeInPoints = (float)DayHeaderUIElement.FONT_SIZE;
+					appearance.FontData.SizeInPoints = DayHeaderUIElement.FONT_SIZE;
 					requestedProps &= ~properAppearancePropFlags;
 				}
 		}
@@ -587,7 +587,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ((requestedProps & AppearancePropFlags.FontSize) != 0 &&
 				!appearance.HasPropertyBeenSet(AppearancePropFlags.FontSize))
 			{
-				appearance.FontData.SizeInPoints = (float)DayHeaderUIElement.FONT_SIZE;
+				appearance.FontData.SizeInPoints = DayHeaderUIElement.FONT_SIZE;
 				requestedProps &= ~AppearancePropFlags.FontSize;
 			}
 		}
@@ -1193,7 +1193,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// now calculate the number of descriptors that will fit into the visible time slots
 				// taking into consideration the first row is either partially or fully
 				// visible at the top
-				count += (int)Math.Ceiling( (double)totalVisibleTimeSlots / (double)timeSlotsPerDescriptor );
+				count += (int)Math.Ceiling( (double)totalVisibleTimeSlots / timeSlotsPerDescriptor );
 
 				// make sure that the count is no larger than the total
 				// number of time slots

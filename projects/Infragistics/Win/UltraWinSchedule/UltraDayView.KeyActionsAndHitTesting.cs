@@ -568,7 +568,7 @@ namespace Infragistics.Win.UltraWinSchedule
         public TimeSlot GetTimeSlotFromPoint(Point point)
         {
             TimeSlotUIElement timeSlotElement = null;
-            UltraDayViewUIElement uie = this.UIElement as UltraDayViewUIElement;
+            UltraDayViewUIElement uie = this.UIElement;
             if (uie != null)
             {
                 VisibleDay visibleDay = this.GetVisibleDayFromPoint(point);

@@ -100,8 +100,8 @@ namespace Infragistics.Win.UltraWinSchedule
 						// Forces the column scroll buttons to be refreshed.
 						this.InViewColumns.ResetShowMoreItemsIndicators();
 
-						((UIElement)this.ControlUIElement).DirtyChildElements(false);
-						((UIElement)this.ControlUIElement).Invalidate(true);
+						this.ControlUIElement.DirtyChildElements(false);
+						this.ControlUIElement.Invalidate(true);
 						
 						if (!initializing)
 						{
@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 				try
 				{
-					font = new Font(Infragistics.Win.UltraWinSchedule.DayView.TimeSlotDescriptorUIElement.SMALL_FONT_NAME, (float)Infragistics.Win.UltraWinSchedule.DayView.TimeSlotDescriptorUIElement.SMALL_FONT_SIZE, style);
+					font = new Font(Infragistics.Win.UltraWinSchedule.DayView.TimeSlotDescriptorUIElement.SMALL_FONT_NAME, Infragistics.Win.UltraWinSchedule.DayView.TimeSlotDescriptorUIElement.SMALL_FONT_SIZE, style);
 				}
 				catch
 				{
@@ -674,7 +674,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ((this.timeSlotPivot != null && this.selectingTimeSlots || this.appointmentDragData != null || this.AppointmentResizeData.Resizing))
 			{
 				DayAreaUIElement dayAreaUIElement = this.DayAreaNearestPoint(MouseLoc);
-				Rectangle topAreaToCheck = ((UIElement)this.ControlUIElement).RectInsideBorders;
+				Rectangle topAreaToCheck = this.ControlUIElement.RectInsideBorders;
 				// The scroll bar's width is excluded so hovering over the scroll bar itself does
 				// not trigger auto-scroll.
 				topAreaToCheck.Width -= ScrollBarWidth;
@@ -683,7 +683,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				topAreaToCheck.Y = dayAreaRect.Y;
 				topAreaToCheck.Height = Metrics.TimeSlotHeight;
 
-				Rectangle bottomAreaToCheck = ((UIElement)this.ControlUIElement).RectInsideBorders;
+				Rectangle bottomAreaToCheck = this.ControlUIElement.RectInsideBorders;
 				bottomAreaToCheck.Width -= ScrollBarWidth;
 				bottomAreaToCheck.Y = dayAreaUIElement.RectInsideBorders.Bottom - Metrics.TimeSlotHeight;
 				bottomAreaToCheck.Height = Metrics.TimeSlotHeight;
@@ -735,7 +735,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			left = 0;
 			right = 0;
 
-			Rectangle ctlBounds			= ((UIElement)this.UIElement).RectInsideBorders;
+			Rectangle ctlBounds			= this.UIElement.RectInsideBorders;
 			
 			// We should ignore the time slot descriptor in our calculations
 			int tsdWidth = Metrics.TimeSlotDescriptorAreaMetrics.ContainerWidth;
@@ -801,7 +801,7 @@ namespace Infragistics.Win.UltraWinSchedule
                         
                         if (resizedEventArgs.EnterEditMode)
                         {
-							((UIElement)this.UIElement).GetDescendant(typeof(AppointmentUIElement), appointment);
+							this.UIElement.GetDescendant(typeof(AppointmentUIElement), appointment);
 
 							this.EnterEditMode(appointment, typeof(AppointmentUIElement));
                         }
@@ -909,7 +909,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// Compare the exact type since the item may be a type from another
 			// designer that uses this control.
 			// 
-			if (((object)item).GetType() == typeof(SelectableTimeSlot))
+			if (item.GetType() == typeof(SelectableTimeSlot))
 			{
 				SelectableTimeSlot selectableTimeSlot = item as SelectableTimeSlot;
 
@@ -926,7 +926,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				}
 			}
 			// Handle dragging day headers to make a multi-day Appointment
-			else if (((object)item).GetType() == typeof(VisibleDay))
+			else if (item.GetType() == typeof(VisibleDay))
 				return new SelectionStrategyContiguous(this);
 
 			if ((null != item as Appointment) || null != item as Holiday)
@@ -982,7 +982,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// Compare the exact type since the item may be a type from another
 			// designer that uses this control.
 			// 
-			if (((object)lastItem).GetType() == typeof(SelectableTimeSlot))
+			if (lastItem.GetType() == typeof(SelectableTimeSlot))
 			{
 				SelectableTimeSlot lastTS = lastItem as SelectableTimeSlot;
 
@@ -1010,7 +1010,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				return newLastSelectableTS;
 			}
 
-            if (((object)lastItem).GetType() == typeof(VisibleDay))
+            if (lastItem.GetType() == typeof(VisibleDay))
 			{
                 VisibleDay lastItemDay = lastItem as VisibleDay;
 

@@ -245,7 +245,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     // the interval used as a minute count. For example, a 10:00 start, a 30-minute
                     // interval and a span of -2 give 9:00.
                     DateTime appTimeSlotStartDateTime =
-                        this.AppointmentResizeData.OriginalAppointmentStartTime.AddMinutes((double)((int)this.TimeSlotInterval * totalTimeSlotsSpanned));
+                        this.AppointmentResizeData.OriginalAppointmentStartTime.AddMinutes((int)this.TimeSlotInterval * totalTimeSlotsSpanned);
 
                     // The start is clamped so it never passes the original end. Dragging below the
                     // end leaves a zero-length appointment instead of a reversed one.
@@ -604,7 +604,7 @@ namespace Infragistics.Win.UltraWinSchedule
             if (((requestedProps & requiredFlags) == requiredFlags) &&
                 (!appearanceData.HasPropertyBeenSet(requiredFlags)))        // If not set - use default...
             {
-                appearanceData.FontData.SizeInPoints = (float)TimeSlotDescriptorUIElement.LARGE_FONT_SIZE;
+                appearanceData.FontData.SizeInPoints = TimeSlotDescriptorUIElement.LARGE_FONT_SIZE;
                 requestedProps ^= requiredFlags;
             }
 
@@ -905,7 +905,7 @@ namespace Infragistics.Win.UltraWinSchedule
             if (((requestedProps & requiredFlags) == requiredFlags) &&
                 (!appearance.HasPropertyBeenSet(requiredFlags)))        // If not set - use default...
             {
-                appearance.FontData.SizeInPoints = (float)AppointmentUIElement.FONT_SIZE;
+                appearance.FontData.SizeInPoints = AppointmentUIElement.FONT_SIZE;
                 requestedProps ^= requiredFlags;
             }
 

@@ -372,7 +372,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				if ( null == this.timeSlotScrollBar )
 				{
-					this.timeSlotScrollBar = new ScrollBarInfo((Control)this, Orientation.Vertical, this.Appearances);
+					this.timeSlotScrollBar = new ScrollBarInfo(this, Orientation.Vertical, this.Appearances);
 
 					this.timeSlotScrollBar.ScrollBarLook = this.CalendarLook.ScrollBarLook;
 					this.timeSlotScrollBar.Scroll += this.ScrollHandler;
@@ -424,7 +424,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				if ( null == this.columnGroupScrollBar )
 				{
-					this.columnGroupScrollBar = new ScrollBarInfo((Control)this, Orientation.Horizontal, this.Appearances);
+					this.columnGroupScrollBar = new ScrollBarInfo(this, Orientation.Horizontal, this.Appearances);
 
 					this.columnGroupScrollBar.ScrollBarLook = this.CalendarLook.ScrollBarLook;
 					this.columnGroupScrollBar.Scroll += new ScrollEventHandler( this.OnColumnGroupScroll );
@@ -1052,7 +1052,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				Font appFont = new System.Drawing.Font(
 					DayView.AppointmentUIElement.FONT_NAME,
-					(float)DayView.AppointmentUIElement.FONT_SIZE );
+					DayView.AppointmentUIElement.FONT_SIZE );
 
 				this.ToolTip.Font = appFont;
 
@@ -1098,7 +1098,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				Font appFont = new System.Drawing.Font(
 					DayView.AppointmentUIElement.FONT_NAME,
-					(float)DayView.AppointmentUIElement.FONT_SIZE );
+					DayView.AppointmentUIElement.FONT_SIZE );
 
 				this.ToolTip.Font = appFont;
 

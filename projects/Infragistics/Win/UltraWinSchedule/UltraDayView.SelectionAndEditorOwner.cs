@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		bool ISelectionManager.SelectItem( ISelectableItem item, bool clearExistingSelection )
 		{
-			ISelectionManager selectionManager = (ISelectionManager)this;
+			ISelectionManager selectionManager = this;
 
 			// Returning true means the item was not selected under the current selection.
 			if ( !selectionManager.IsItemSelectableWithCurrentSelection(item) )
@@ -1261,7 +1261,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// It's important to round it up so that the time slot in which logical day 
 			// offset falls is included as a full schedule time slot interval.
 			//
-			int numSlots = (int)System.Math.Ceiling( (double)mins / (double)interval );
+			int numSlots = (int)System.Math.Ceiling( (double)mins / interval );
 			return numSlots;
 		}
 

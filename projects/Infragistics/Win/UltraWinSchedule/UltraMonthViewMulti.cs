@@ -2358,7 +2358,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 
 				// the visible months follow the scroll buttons
-				int monthsCount = (int)this.monthViewMulti.VisibleMonths.Count ;
+				int monthsCount = this.monthViewMulti.VisibleMonths.Count ;
 				if ( index < monthsCount )
 				{
 					UltraWinSchedule.MonthViewMulti.VisibleMonth month

@@ -1287,7 +1287,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (firstDayOfWeek.DayOfTheWeek == DayOfWeekEnum.Saturday || firstDayOfWeek.DayOfTheWeek == DayOfWeekEnum.Sunday)
 			{
 				if (this.InternalGetWeekendDisplayStyle() == WeekendDisplayStyleEnum.Compressed)
-					firstDayOfWeek = ((UltraScheduleControlBase)this).GetNextVisibleDay(DayOfWeekEnum.Sunday);
+					firstDayOfWeek = this.GetNextVisibleDay(DayOfWeekEnum.Sunday);
 			}
 
 			// Walk back at most 6 days to the start of the date's visible week. With the week
@@ -1392,7 +1392,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (firstDayOfWeek.DayOfTheWeek == DayOfWeekEnum.Saturday || firstDayOfWeek.DayOfTheWeek == DayOfWeekEnum.Sunday)
 			{
 				if (this.InternalGetWeekendDisplayStyle() == WeekendDisplayStyleEnum.Compressed)
-					firstDayOfWeek = ((UltraScheduleControlBase)this).GetNextVisibleDay(DayOfWeekEnum.Sunday);
+					firstDayOfWeek = this.GetNextVisibleDay(DayOfWeekEnum.Sunday);
 			}
 
 			TimeSpan oneDay = new TimeSpan(1, 0, 0, 0, 0);
@@ -1444,7 +1444,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			if (fireEvents)
 			{
-				BeforeScrollEventArgs beforeArgs = new BeforeScrollEventArgs((UltraMonthViewSingleBase)this, scrollEventType);
+				BeforeScrollEventArgs beforeArgs = new BeforeScrollEventArgs(this, scrollEventType);
 				this.OnBeforeScroll(beforeArgs);
 
 				if (beforeArgs.Cancel)
@@ -1553,7 +1553,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// so it cannot be cancelled, and it does not clear a pending cancellation here.
 			if (args.Type != ScrollEventType.EndScroll)
 			{
-				BeforeScrollEventArgs beforeArgs = new BeforeScrollEventArgs((UltraMonthViewSingleBase)this, args.Type);
+				BeforeScrollEventArgs beforeArgs = new BeforeScrollEventArgs(this, args.Type);
 				this.OnBeforeScroll(beforeArgs);
 
 				if (beforeArgs.Cancel)
@@ -2527,7 +2527,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				if (startDay == System.DayOfWeek.Saturday || startDay == System.DayOfWeek.Sunday)
 				{
 					firstDayOfWeek = this.CalendarInfo.DaysOfWeek[DayOfWeekEnum.Sunday];
-					firstDayOfWeek = ((UltraScheduleControlBase)this).GetNextVisibleDay(firstDayOfWeek.DayOfTheWeek);
+					firstDayOfWeek = this.GetNextVisibleDay(firstDayOfWeek.DayOfTheWeek);
 
 					// If no weekday after Sunday is visible, the active date is used and cached as
 					// it stands.
@@ -3511,7 +3511,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				DayUIElement dayElement = relatedObjects[0] as DayUIElement;
 				if (dayElement != null)
-					accessibleObject = ((AccessibleObjectWrapper)new DayUIElement.DayAccessibleObject(dayElement)).AccessibleObject;
+					accessibleObject = new DayUIElement.DayAccessibleObject(dayElement).AccessibleObject;
 			}
 			else if (relatedObjects.Length == 2)
 			{
@@ -3630,7 +3630,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						Day day = control.GetDayFromPoint(clientPoint.X, clientPoint.Y);
 						if (day != null)
 						{
-							DayUIElement dayElement = ((UIElement)appointmentElement).Parent.GetDescendant(typeof(DayUIElement), day) as DayUIElement;
+							DayUIElement dayElement = appointmentElement.Parent.GetDescendant(typeof(DayUIElement), day) as DayUIElement;
 							if (dayElement != null)
 								return appointmentElement.GetPartialMultiDayAppointmentAccessibleObject(dayElement);
 						}

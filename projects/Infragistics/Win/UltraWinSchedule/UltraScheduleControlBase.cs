@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			{
 				// Only changes to ViewStyle are acted on here. Every other look property change is
 				// ignored by this base class.
-				PropChangeInfo propChange = (PropChangeInfo)args.PropChangeInfo;
+				PropChangeInfo propChange = args.PropChangeInfo;
 
 				if ( propChange.PropId is PropertyIds )
 				{
@@ -303,7 +303,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if ( ! this.hasPainted )
 			{
                 // MBS 2/8/08 - BR31014
-				UIElement uiElement = this.ControlUIElement as UIElement;
+				UIElement uiElement = this.ControlUIElement;
 
 				if (null != uiElement)
 					uiElement.DirtyChildElements();

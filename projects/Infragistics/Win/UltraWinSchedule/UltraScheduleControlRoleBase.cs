@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		/// <param name="control">The <see cref="UltraScheduleControlBase"/> associated with the <see cref="UltraScheduleControlRoleBase"/>.</param>
 		/// <param name="componentRoleName">The name of the component associated with the <see cref="UltraScheduleControlRoleBase"/>.</param>
-		internal UltraScheduleControlRoleBase(UltraScheduleControlBase control, string componentRoleName) : base((UltraControlBase)control, componentRoleName)
+		internal UltraScheduleControlRoleBase(UltraScheduleControlBase control, string componentRoleName) : base(control, componentRoleName)
 		{
 			// Disables the properties cache for the role; derived constructors set it again.
 			this.PropertiesCacheCount = 0;

@@ -2649,7 +2649,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     // the paint from coming through and being used as the back color
                     // of the date header
                     //
-                    ((System.Windows.Forms.Control)control).BackColor = System.Drawing.Color.Transparent;
+                    control.BackColor = System.Drawing.Color.Transparent;
                     control.Appearance.BackColorAlpha = Alpha.Transparent;
                 }
             }

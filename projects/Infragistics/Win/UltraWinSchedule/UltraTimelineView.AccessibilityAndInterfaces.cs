@@ -925,7 +925,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// Call the IsItemSelectableWithCurrentSelection method on us (nop call to
 			// the selectionmanager to avoid doing this check twice
-			ISelectionManager isel = this as ISelectionManager;
+			ISelectionManager isel = this;
 			// An item that is incompatible with the pivot returns true without being selected.
 			// This reports the call as handled, so the caller does not try again.
 			if ( isel.IsItemSelectableWithCurrentSelection(item) == false )

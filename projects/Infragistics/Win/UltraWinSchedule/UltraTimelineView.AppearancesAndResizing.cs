@@ -669,12 +669,12 @@ namespace Infragistics.Win.UltraWinSchedule
 				case TimelineViewAdjustableElementResizingPhase.Beginning:
 				{
 					ColumnResizingEventArgs e = new ColumnResizingEventArgs(
-						action, element, phase, ((ITimelineControl)timelineControl).ColumnWidthResolved);
+						action, element, phase, timelineControl.ColumnWidthResolved);
 					uiNotifier.FireEvent(TimelineViewUINotification.ColumnResizing, e);
 					if (e.Cancel)
 						return false;
 
-                    Rectangle topRect = ((UIElement)element).Rect;
+                    Rectangle topRect = element.Rect;
 					// The guide line is a 1-pixel vertical line at the column's current right
 					// edge, and it spans the full height of the column header resize area. This
 					// line reads lastWidth.Value without a null check, so Beginning needs a value
@@ -702,20 +702,20 @@ namespace Infragistics.Win.UltraWinSchedule
 							return false;
 					}
 
-                    Rectangle topRect1 = ((UIElement)element).Rect;
+                    Rectangle topRect1 = element.Rect;
 					// The line at the old width is drawn a second time; with an inverting draw
 					// this erases it before the line at the new width is drawn.
 					invertRect = new Rectangle(topRect1.X + lastWidth.Value, headerColumnsRect.Top, 1, headerColumnsRect.Height );
 					invertRectImpl(invertRect);
 
-                    invertRect = new Rectangle(((UIElement)element).Rect.X + newWidth.Value, headerColumnsRect.Top, 1, headerColumnsRect.Height);
+                    invertRect = new Rectangle(element.Rect.X + newWidth.Value, headerColumnsRect.Top, 1, headerColumnsRect.Height);
 					invertRectImpl( invertRect );
 				}
 				break;
 				case TimelineViewAdjustableElementResizingPhase.Canceling:
 				{
 					ColumnResizingEventArgs e = new ColumnResizingEventArgs(
-						action, element, phase, ((ITimelineControl)timelineControl).ColumnWidthResolved);
+						action, element, phase, timelineControl.ColumnWidthResolved);
 					uiNotifier.FireEvent(TimelineViewUINotification.ColumnResizing, e);
 				}
 				break;

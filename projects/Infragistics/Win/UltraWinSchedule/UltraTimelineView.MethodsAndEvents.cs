@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinSchedule
             // first, make sure it is selected, and also make sure it can enter edit mode by
             // first checkinng
             //
-            success = this.SelectionManager.Select((ActivityBase)appointment, true, Infragistics.Win.UIActionNotification.UIAction.User);
+            success = this.SelectionManager.Select(appointment, true, Infragistics.Win.UIActionNotification.UIAction.User);
 
             // If the appointment cannot be selected, it is not recorded for the editor and edit
             // mode is never attempted.

@@ -1119,7 +1119,7 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             get
             {
-                return this.ControlUIElement as UIElement;
+                return this.ControlUIElement;
             }
         }
         #endregion // UIElement

@@ -687,7 +687,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 {
                     // The change handler is hooked up once at creation so that edits to the
                     // intervals reach the control.
-                    this.additionalIntervals = new DateTimeIntervalsCollection((ITimelineControl)this);
+                    this.additionalIntervals = new DateTimeIntervalsCollection(this);
                     this.additionalIntervals.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 }
 

@@ -178,7 +178,7 @@ namespace Infragistics.Win.UltraWinSchedule
             // below find the week or owner area on the first notification.
             if (this.ControlUIElement.ChildElements.Count == 0)
             {
-                ((UIElement)this.ControlUIElement).VerifyChildElements();
+                this.ControlUIElement.VerifyChildElements();
             }
 
 			UIElement weekAreaElement = null;
@@ -400,7 +400,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// The first visible day is a DayOfWeek object; when none is available, the date is
 			// returned unchanged.
-			DayOfWeek dayOfWeek = this.GetFirstVisibleDay() as DayOfWeek;
+			DayOfWeek dayOfWeek = this.GetFirstVisibleDay();
 
 			if ( dayOfWeek == null )
 				return date;
@@ -409,7 +409,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// because Saturday and Sunday share one compressed cell and the week is laid out from
 			// the weekday after it.
 			if ( dayOfWeek.DayOfTheWeek == DayOfWeekEnum.Saturday || dayOfWeek.DayOfTheWeek == DayOfWeekEnum.Sunday )
-				dayOfWeek = base.GetNextVisibleDay( DayOfWeekEnum.Sunday ) as DayOfWeek;
+				dayOfWeek = base.GetNextVisibleDay( DayOfWeekEnum.Sunday );
 
 			TimeSpan span = new TimeSpan( 1, 0, 0, 0 );
 
@@ -690,7 +690,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				newFirstCalendarDay = previousFirstCalendarDay.Subtract( TimeSpan.FromDays( numberOfDays ) );
 			}
 
-			Week newFirstCalendarWeek = this.CalendarInfo.GetWeek( newFirstCalendarDay ) as Week;
+			Week newFirstCalendarWeek = this.CalendarInfo.GetWeek( newFirstCalendarDay );
 
 			// The target week must overlap the MinDate to MaxDate range. The flag tells
 			// OnScrollValueChanged to restore the thumb to lastScrollValue.
@@ -793,7 +793,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			// The week is looked up again and tested a second time; when it is out of range the
 			// thumb may have moved but the visible week stays.
-			newFirstCalendarWeek = this.CalendarInfo.GetWeek( newFirstCalendarDay ) as Week;
+			newFirstCalendarWeek = this.CalendarInfo.GetWeek( newFirstCalendarDay );
 
 			if ( this.IsWeekInAllowableRange( newFirstCalendarWeek ) )
 				this.VisibleWeek = newFirstCalendarWeek;
@@ -1157,7 +1157,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		internal DayOfWeek GetEffectiveFirstVisibleDayOfWeek()
 		{
-			DayOfWeek firstVisibleDayOfWeek = this.GetFirstVisibleDay() as DayOfWeek;
+			DayOfWeek firstVisibleDayOfWeek = this.GetFirstVisibleDay();
 
 			if ( firstVisibleDayOfWeek == null )
 				return null;
@@ -1166,7 +1166,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// week starts on the weekday after Sunday. Saturday is not replaced here, unlike
 			// GetFirstVisibleDateInWeekFromDate.
 			if ( firstVisibleDayOfWeek.DayOfTheWeek == DayOfWeekEnum.Sunday )
-				firstVisibleDayOfWeek = base.GetNextVisibleDay( DayOfWeekEnum.Sunday ) as DayOfWeek;
+				firstVisibleDayOfWeek = base.GetNextVisibleDay( DayOfWeekEnum.Sunday );
 
 			return firstVisibleDayOfWeek;
 		}
@@ -1592,7 +1592,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		internal ISelectableItem GetNextVisibleActivity( DateTime startDate, bool shift )
 		{
 			//First obtain the DayUIElement corresponding to the startDate;
-            WeekView.DayUIElement dayElement = FindDayUIElement( startDate ) as WeekView.DayUIElement;
+            WeekView.DayUIElement dayElement = FindDayUIElement( startDate );
 
 			if ( dayElement == null )
 				return null;
@@ -2003,7 +2003,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					}
 					else
 					{
-						this.week = this.CalendarInfo.GetWeek( this.CalendarInfo.ActiveDay.Date ) as Week;
+						this.week = this.CalendarInfo.GetWeek( this.CalendarInfo.ActiveDay.Date );
 					}
 				}
 
@@ -2112,7 +2112,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			get
 			{
 				DateTime firstVisibleDayAsDateTime = this.GetFirstVisibleDayAsDateTime();
-				return this.CalendarInfo.GetDay( firstVisibleDayAsDateTime, true ) as Day;
+				return this.CalendarInfo.GetDay( firstVisibleDayAsDateTime, true );
 			}
 		}
 		#endregion _FirstVisibleDay
@@ -3125,7 +3125,7 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             // The allowed check is repeated here because PerformAction is public and can be called
             // without a key press.
-            if (!this.KeyActionMappings.IsActionAllowed ( (System.Enum)actionCode, (long)this.CurrentState) )
+            if (!this.KeyActionMappings.IsActionAllowed ( actionCode, (long)this.CurrentState) )
                 return false;
 
             BeforeWeekViewPerformActionEventArgs beforePerformActionEventArgs = 
@@ -3568,7 +3568,7 @@ namespace Infragistics.Win.UltraWinSchedule
                     {
                         object firstObj = relatedObjects[0];
                         if (firstObj is Infragistics.Win.UltraWinSchedule.WeekView.DayUIElement)
-                            retVal = ((AccessibleObjectWrapper)(new Infragistics.Win.UltraWinSchedule.WeekView.DayUIElement.DayAccessibleObject(firstObj as Infragistics.Win.UltraWinSchedule.WeekView.DayUIElement))).AccessibleObject;
+                            retVal = new Infragistics.Win.UltraWinSchedule.WeekView.DayUIElement.DayAccessibleObject(firstObj as Infragistics.Win.UltraWinSchedule.WeekView.DayUIElement).AccessibleObject;
                         break;
                     }
                 case 2:

@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinSchedule
             SerializationInfoEnumerator en = info.GetEnumerator();
 			while (en.MoveNext()) 
 			{
-				serializationEntry = (SerializationEntry)en.Current;
+				serializationEntry = en.Current;
 				switch (serializationEntry.Name) 
 				{
 					case serializeMonthsOfYear:
