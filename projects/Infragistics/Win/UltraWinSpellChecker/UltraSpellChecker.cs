@@ -789,7 +789,7 @@ namespace Infragistics.Win.UltraWinSpellChecker
 			if (formattedTextBase != null)
 			{
 				if(!formattedTextBase.IsInEditMode)
-					((Control)formattedTextBase).Focus();
+					formattedTextBase.Focus();
 					
 				return formattedTextBase.EditInfo.Editor;
 			}
@@ -1440,7 +1440,7 @@ namespace Infragistics.Win.UltraWinSpellChecker
 			if( disposing )
 			{
 				if (this.spellOptions != null)
-					((DisposableObject)this.spellOptions).Dispose();
+					this.spellOptions.Dispose();
 
                 foreach (AsYouTypeManager asYouTypeManager in this.asYouTypeManagers.Values )
                 {

@@ -238,7 +238,7 @@ namespace Infragistics.Win.UltraWinSpellChecker
 					sw = new StreamWriter( this.dictFile, false, Encoding.Unicode );
 
 					for ( int i = 0; i < this.wordList.Count; i++ )
-						sw.WriteLine( (string)this.wordList[i] );
+						sw.WriteLine( this.wordList[i] );
 
 					sw.Flush();
 					sw.Close();
