@@ -1359,7 +1359,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				return;
 
 			Rectangle bounds = imageElement.Parent.RectInsideBorders;
-			Image image = imageElement.Image as Image;
+			Image image = imageElement.Image;
 			Size size = image != null ? new Size(Math.Min(image.Width, bounds.Width), Math.Min(image.Height, bounds.Height)) : Size.Empty;
 
 			imageElement.Rect = GetAlignedRectangle(size, alignment, bounds);

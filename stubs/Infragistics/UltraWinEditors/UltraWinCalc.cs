@@ -197,9 +197,9 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			Keys key = keyData & Keys.KeyCode;
 			bool shift = (keyData & Keys.Shift) != 0;
 			if (key >= Keys.D0 && key <= Keys.D9 && !shift)
-				return ((int)(key - Keys.D0)).ToString(CultureInfo.InvariantCulture);
+				return (key - Keys.D0).ToString(CultureInfo.InvariantCulture);
 			if (key >= Keys.NumPad0 && key <= Keys.NumPad9)
-				return ((int)(key - Keys.NumPad0)).ToString(CultureInfo.InvariantCulture);
+				return (key - Keys.NumPad0).ToString(CultureInfo.InvariantCulture);
 			switch (key)
 			{
 				case Keys.Decimal:
