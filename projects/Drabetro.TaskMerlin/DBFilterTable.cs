@@ -259,7 +259,7 @@ namespace Drabetro.TaskMerlin
     /// <summary>
     /// Returns the FilterCpt (from the database) corresponding to the dataset row provided
     /// </summary>
-    public FilterCpt Cpt(DB.DSDatabase.ItemRow row)
+    public FilterCpt Cpt(DB.DSDatabase.FilterRow row)
     {
       return (FilterCpt)base.Cpt(row);
     }
