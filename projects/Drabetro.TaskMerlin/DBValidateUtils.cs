@@ -109,8 +109,8 @@ namespace Drabetro.TaskMerlin
 			t	=	ConvertSortByTemplateColumn(t, "#Type", ItemColumn.ItemTypeID);
 			t	=	ConvertSortByTemplateColumn(t, "Type", ItemColumn.ItemTypeName);
 			t	=	ConvertSortByTemplateColumn(t, "#Status", ItemColumn.StatusID);
-			t	=	ConvertSortByTemplateColumn(t, "Status", ItemColumn.Status);
 			t	=	ConvertSortByTemplateColumn(t, "Linked To Status", ItemColumn.LinkedToStatus);
+			t	=	ConvertSortByTemplateColumn(t, "Status", ItemColumn.Status);
 			t	=	ConvertSortByTemplateColumn(t, "Priority", ItemColumn.PriorityOrder);
 			t	=	ConvertSortByTemplateColumn(t, "Impact", ItemColumn.ImpactOrder);
 			t	=	ConvertSortByTemplateColumn(t, "#Created By", ItemColumn.CreatedByID);
