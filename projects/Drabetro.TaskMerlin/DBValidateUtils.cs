@@ -140,10 +140,10 @@ namespace Drabetro.TaskMerlin
 			t	=	ConvertSortByTemplateColumn(t, "#Parent Document", ItemColumn.ParentItemID);
 			t	=	ConvertSortByTemplateColumn(t, "#Owner Document", ItemColumn.OwnerItemID);
 			t	=	ConvertSortByTemplateColumn(t, "#Linked To Document", ItemColumn.LinkedToItemID);
-			t	=	ConvertSortByTemplateColumn(t, "Summary", ItemColumn.Summary);
 			t	=	ConvertSortByTemplateColumn(t, "Parent Summary", ItemColumn.ParentSummary);
 			t	=	ConvertSortByTemplateColumn(t, "Owner Document Summary", ItemColumn.OwnerItemSummary);
 			t	=	ConvertSortByTemplateColumn(t, "Linked To Summary", ItemColumn.LinkedToSummary);
+			t	=	ConvertSortByTemplateColumn(t, "Summary", ItemColumn.Summary);
 			t	=	ConvertSortByTemplateColumn(t, "Folder", ItemColumn.Folder);
 			t	=	ConvertSortByTemplateColumn(t, "Linked", ItemColumn.Linked);
 			t	=	ConvertSortByTemplateColumn(t, "Archived", ItemColumn.Archived);
