@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Drabetro.TaskMerlin;
 using Drabetro.TaskMerlin.App;
+using Drabetro.TaskMerlin.Columns;
 using Xunit;
 
 namespace TaskMerlin.Tests
@@ -80,6 +81,25 @@ namespace TaskMerlin.Tests
 				// the rebuilt table numbers this computer's new row after computer 1
 				Assert.Equal(2, layers.HostCpt.ID);
 				Assert.Equal(typeof(DBCptLayers).Assembly.GetName().Version, layers.Database.Version);
+			}
+		}
+
+		/// <summary>
+		/// The upgrade from 1.5 turns the column names of a view's sort-by template into column IDs.
+		/// </summary>
+		[Fact]
+		public void UpgradeTurnsTheSortByNamesOfAViewIntoTheirColumns()
+		{
+			SimpleDBPort port = new SimpleDBPort();
+			port.Filename = db.Replace(Path.DirectorySeparatorChar, '\\');
+			using (DBCptLayers layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
+				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures()))
+			{
+				layers.Database.ExecuteSQL("UPDATE Filter SET SortByTemplate = ? WHERE FilterID = 1", "SortByTemplate", "Linked To Status|Parent Summary|Linked To Summary|");
+				DBValidateUtils.RewriteFilterTemplates(layers.Database);
+
+				Assert.Equal((int)ItemColumn.LinkedToStatus + "|" + (int)ItemColumn.ParentSummary + "|" + (int)ItemColumn.LinkedToSummary + "|",
+					layers.Database.ExecuteSQLScalar("SELECT SortByTemplate FROM Filter WHERE FilterID = 1"));
 			}
 		}
 	}
