@@ -1114,9 +1114,6 @@ namespace Drabetro.TaskMerlin.Utils
 			}
 			recSettings.StartDate = recPat.PatternStartDate;
 
-			// HasEndDate is computed from EndType before EndType is assigned below, so it reflects
-			// the earlier setting.
-			recSettings.HasEndDate = (recSettings.EndType != RecurrenceEndType.None);
 			if (!recPat.NoEndDate)
 			{
 				recSettings.EndDate = recPat.PatternEndDate;
@@ -1130,6 +1127,7 @@ namespace Drabetro.TaskMerlin.Utils
 				recSettings.EndType = ((recSettings.Occurrences > 0) ?
 					RecurrenceEndType.Occurrences : RecurrenceEndType.None);
 			}
+			recSettings.HasEndDate = (recSettings.EndType != RecurrenceEndType.None);
 			// The next date is calculated before the settings are written.
 			Cpts.Item.Recurrence.CalculateNextDate(itemCpt);
 			itemCpt.DBRow.Data.Write();
