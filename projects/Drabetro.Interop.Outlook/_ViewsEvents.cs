@@ -15,10 +15,10 @@ namespace Drabetro.Interop.Outlook
 		/// PreserveSig keeps the raw signature for event calls; ViewAdd and ViewRemove each hand
 		/// the handler the View involved.
 		/// </summary>
-		[DispId(400), MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[DispId(64071), MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
 		void ViewAdd([MarshalAs(UnmanagedType.Interface), In] View View);
 
-		[DispId(64071), MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+		[DispId(64072), MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
 		void ViewRemove([MarshalAs(UnmanagedType.Interface), In] View View);
 	}
 
