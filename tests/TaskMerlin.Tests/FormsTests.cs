@@ -199,6 +199,27 @@ namespace TaskMerlin.Tests
 		}
 
 		/// <summary>
+		/// Item > Repeat Dates with Options "Esc key cancels" off: Escape leaves the dialog open.
+		/// </summary>
+		[Fact]
+		public void RepeatDatesEscapeKeepsTheDialogWhenEscDoesNotCancel()
+		{
+			ItemCpt item = ItemAPI.Create(layers.Item, layers.Item.Root, layers.Attributes.ItemType.DefaultCpt, "Water the plants");
+			item.DBRow.DateStart = new DateTime(2026, 12, 14);
+			layers.LoginCpt.Settings.EscToCancel = false;
+			using (RepeatDateForm form = new RepeatDateForm(layers, item))
+			{
+				form.Show();
+				System.Windows.Forms.Control box = (System.Windows.Forms.Control)typeof(RepeatDateForm).GetField("cbDateStart", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(box.Handle, 0x100, (IntPtr)System.Windows.Forms.Keys.Escape, IntPtr.Zero);
+				if (box.PreProcessControlMessage(ref m) != System.Windows.Forms.PreProcessControlState.MessageProcessed)
+					typeof(System.Windows.Forms.Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { m });
+				Assert.True(form.Visible);
+				Assert.Equal(System.Windows.Forms.DialogResult.None, form.DialogResult);
+			}
+		}
+
+		/// <summary>
 		/// A context type an item uses, deleted from the context type view's list (Yes to
 		/// the question), leaves the database and the view's tree, and the item takes the default.
 		/// </summary>

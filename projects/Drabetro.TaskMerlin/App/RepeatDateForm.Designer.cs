@@ -144,7 +144,6 @@ namespace Drabetro.TaskMerlin.App
             // 
             resources.ApplyResources(this, "$this");
             this.BackColor = System.Drawing.Color.White;
-            this.CancelButton = this.btnCancel;
             this.Controls.Add(this.lblDoc);
             this.Controls.Add(this.pbIcon);
             this.Controls.Add(this.pnlMain);
