@@ -14,5 +14,17 @@ namespace TaskMerlin.Tests
 			Assert.Equal(text, Compression.Decompress(packed));
 			Assert.Equal(string.Empty, Compression.Decompress(Compression.Compress(null)));
 		}
+
+		/// <summary>
+		/// Text outside the OEM code page reads back as written; text stored before in that code
+		/// page still reads as it did.
+		/// </summary>
+		[Fact]
+		public void TextOutsideTheOemCodePageReadsBackAsWritten()
+		{
+			string text = "{\\rtf1 \u4e2d\u6587 \u20ac \\pict}";
+			Assert.Equal(text, Compression.Decompress(Compression.Compress(text)));
+			Assert.Equal("{\\rtf1 caf\u00e9 \\pict}", Compression.Decompress("q44pKkkzVEhOTGtSiCnITC6pBQA="));
+		}
 	}
 }

@@ -21,8 +21,8 @@ namespace Drabetro.TaskMerlin.Utils
 		/// <returns></returns>
 		static public string Compress(string inText)
 		{
-			// A null string becomes an empty byte array, so Compress(null) gives the same result
-			// as Compress(string.Empty).
+			// A null string becomes an empty byte array, so Compress(null) decompresses to an
+			// empty string, as Compress(string.Empty) does.
 			byte[] myInByteArray = ConvertToArray(inText);
 
 			MemoryStream myRawOutput = new MemoryStream(myInByteArray);
@@ -104,6 +104,13 @@ namespace Drabetro.TaskMerlin.Utils
 				return string.Empty;
 			}
 
+			// Text that starts with the UTF-8 preamble was written as UTF-8; older text was written
+			// in the OEM code page and reads as before.
+			byte[] preamble = Encoding.UTF8.GetPreamble();
+			if (data.Length >= preamble.Length && data[0] == preamble[0] && data[1] == preamble[1] && data[2] == preamble[2])
+			{
+				return Encoding.UTF8.GetString(data, preamble.Length, data.Length - preamble.Length);
+			}
 			return bif.GetString(data, 0, data.Length);
 		}
 
@@ -114,16 +121,22 @@ namespace Drabetro.TaskMerlin.Utils
 				return new byte[0];
 			}
 
-			return bif.GetBytes(str);
+			// UTF-8 behind its preamble, so every character round-trips under any culture.
+			byte[] preamble = Encoding.UTF8.GetPreamble();
+			byte[] text = Encoding.UTF8.GetBytes(str);
+			byte[] data = new byte[preamble.Length + text.Length];
+			preamble.CopyTo(data, 0);
+			text.CopyTo(data, preamble.Length);
+			return data;
 		}
 
 		static private Encoding bif
 		{
 			get
 			{
-				// Text is encoded with the current culture's OEM code page, so a string must be
-				// decompressed under the same code page to come back unchanged, and characters
-				// outside that page do not round-trip.
+				// Text stored without the UTF-8 preamble was encoded with the current culture's OEM
+				// code page, so it must be decompressed under the same code page to come back
+				// unchanged.
 				return Encoding.GetEncoding(System.Threading.Thread.CurrentThread.CurrentCulture.TextInfo.OEMCodePage);
 			}
 		}
