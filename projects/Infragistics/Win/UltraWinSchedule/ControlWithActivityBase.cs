@@ -666,14 +666,10 @@ namespace Infragistics.Win.UltraWinSchedule
 				
 				if (this.appointmentEditorComponent != null)
 				{
-					// An assigned editor component is disposed with this control, even though it
-					// lives on the form.
-					System.ComponentModel.Component editorComponent = this.appointmentEditorComponent;
-
+					// An assigned editor component is not this control's own (it lives on the form,
+					// which disposes it), so it is only unhooked from here, not disposed.
 					IProvidesEmbeddableEditor p = this.appointmentEditorComponent as IProvidesEmbeddableEditor;
 					this.HookEditorEvents( p.Editor, true );
-
-					editorComponent.Dispose( );
 
 					this.appointmentEditorComponent = null;
 				}
