@@ -161,6 +161,59 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void AProjectNameTheTableRefusesLeavesTheTableBound()
+		{
+			DataTable projects = new DataTable();
+			projects.Columns.Add("Key");
+			projects.Columns.Add("Name");
+			projects.Rows.Add("web", "Web site");
+			projects.Columns["Name"].ReadOnly = true;
+			ProjectsDataBinding binding = calendar.DataBindingsForProjects;
+			binding.BindingContext = new System.Windows.Forms.BindingContext();
+			binding.KeyMember = "Key";
+			binding.NameMember = "Name";
+			binding.DataSource = projects;
+
+			calendar.Projects.First(p => p.Name == "Web site").Name = "Shop";
+			projects.Rows.Add("app", "App");
+
+			Assert.Contains("App", calendar.Projects.Select(p => p.Name));
+		}
+
+		[Fact]
+		public void AnOwnerOrNoteValueTheTableRefusesLeavesTheTableBound()
+		{
+			DataTable owners = new DataTable();
+			owners.Columns.Add("Key");
+			owners.Columns.Add("Name");
+			owners.Rows.Add("ann", "Ann");
+			owners.Columns["Name"].ReadOnly = true;
+			DataTable notes = new DataTable();
+			notes.Columns.Add("Date", typeof(DateTime));
+			notes.Columns.Add("Text");
+			notes.Rows.Add(new DateTime(2026, 12, 24), "Buy gifts");
+			notes.Columns["Text"].ReadOnly = true;
+			OwnersDataBinding ownerBinding = calendar.DataBindingsForOwners;
+			ownerBinding.BindingContext = new System.Windows.Forms.BindingContext();
+			ownerBinding.KeyMember = "Key";
+			ownerBinding.NameMember = "Name";
+			ownerBinding.DataSource = owners;
+			NotesDataBinding noteBinding = calendar.DataBindingsForNotes;
+			noteBinding.BindingContext = new System.Windows.Forms.BindingContext();
+			noteBinding.DateMember = "Date";
+			noteBinding.DescriptionMember = "Text";
+			noteBinding.DataSource = notes;
+
+			Assert.ThrowsAny<Exception>(() => calendar.Owners["ann"].Name = "Anne");
+			Assert.ThrowsAny<Exception>(() => calendar.Notes[0].Description = "Buy presents");
+			owners.Rows.Add("bob", "Bob");
+			notes.Rows.Add(new DateTime(2026, 12, 25), "Call home");
+
+			Assert.Equal("Bob", calendar.Owners["bob"].Name);
+			Assert.Equal("Call home", calendar.Notes[1].Description);
+		}
+
+		[Fact]
 		public void AMonthlyRecurrenceLimitedByCountEndsAfterItsLastOccurrenceInALaterWindow()
 		{
 			calendar.AllowRecurringAppointments = true;

@@ -1140,9 +1140,8 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						// Call the optional end edit methods
 						DataBindingsBase.EndEdit( this.BindingListObject );
+						dataBinding.WireDataSource(true);
                     }
-
-					dataBinding.WireDataSource(true);
 				}
 			}
 		}
@@ -1568,9 +1567,8 @@ namespace Infragistics.Win.UltraWinSchedule
 						{
 							// Call the optional end edit methods
 							DataBindingsBase.EndEdit( this.BindingListObject );
+							dataBinding.WireDataSource(true);
 						}
-
-						dataBinding.WireDataSource(true);
 					}
 				}
 			}

@@ -2210,9 +2210,8 @@ namespace Infragistics.Win.UltraWinSchedule
 					finally
 					{
 						DataBindingsBase.EndEdit(this.bindingListObject);
+						dataBindings.WireDataSource(true);
 					}
-
-					dataBindings.WireDataSource(true);
 				}
 			}
 		}
@@ -2330,9 +2329,8 @@ namespace Infragistics.Win.UltraWinSchedule
 					finally
 					{
 						DataBindingsBase.EndEdit(this.bindingListObject);
+						dataBindings.WireDataSource(true);
 					}
-
-					dataBindings.WireDataSource(true);
 				}
 			}
 		}

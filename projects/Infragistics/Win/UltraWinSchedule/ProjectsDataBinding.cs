@@ -410,9 +410,9 @@ namespace Infragistics.Win.UltraWinSchedule
                     finally
                     {
                         EndEdit(dataSourceItem);
+                        WireDataSource(true);
                     }
 
-                    WireDataSource(true);
                     return true;
                 }
             }
