@@ -214,6 +214,37 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void AnAppointmentOrOwnerTheTableRefusesToAddLeavesTheTableBound()
+		{
+			DataTable appointments = new DataTable();
+			appointments.Columns.Add("Start", typeof(DateTime));
+			appointments.Columns.Add("End", typeof(DateTime));
+			appointments.Columns.Add("Subject", typeof(int));
+			DataTable owners = new DataTable();
+			owners.Columns.Add("Key");
+			owners.Columns.Add("Name", typeof(int));
+			AppointmentsDataBinding binding = calendar.DataBindingsForAppointments;
+			binding.BindingContext = new System.Windows.Forms.BindingContext();
+			binding.StartDateTimeMember = "Start";
+			binding.EndDateTimeMember = "End";
+			binding.SubjectMember = "Subject";
+			binding.DataSource = appointments;
+			OwnersDataBinding ownerBinding = calendar.DataBindingsForOwners;
+			ownerBinding.BindingContext = new System.Windows.Forms.BindingContext();
+			ownerBinding.KeyMember = "Key";
+			ownerBinding.NameMember = "Name";
+			ownerBinding.DataSource = owners;
+
+			Assert.ThrowsAny<Exception>(() => calendar.Appointments.Add(new DateTime(2026, 12, 15, 9, 0, 0), new DateTime(2026, 12, 15, 10, 0, 0), "Plan"));
+			Assert.ThrowsAny<Exception>(() => calendar.Owners.Add("ann", "Ann"));
+			appointments.Rows.Add(new DateTime(2026, 12, 16, 9, 0, 0), new DateTime(2026, 12, 16, 10, 0, 0), 7);
+			owners.Rows.Add("bob", 8);
+
+			Assert.Single(Starts(new DateTime(2026, 12, 16), new DateTime(2026, 12, 17)));
+			Assert.NotNull(calendar.Owners["bob"]);
+		}
+
+		[Fact]
 		public void AMonthlyRecurrenceLimitedByCountEndsAfterItsLastOccurrenceInALaterWindow()
 		{
 			calendar.AllowRecurringAppointments = true;

@@ -1711,9 +1711,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			finally
 			{
 				DataBindingsBase.EndEdit( listObject );
+				dataBindingInfo.WireDataSource( true );
 			}
-
-			dataBindingInfo.WireDataSource( true );
 
 			// The new row's index is found by comparing identities after the edit ends, because
 			// the list may have reordered the new row. If no row matches, an exception is thrown.

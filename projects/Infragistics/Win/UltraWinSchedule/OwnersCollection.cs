@@ -786,9 +786,8 @@ namespace Infragistics.Win.UltraWinSchedule
             finally
             {
                 DataBindingsBase.EndEdit(newBindingListObj);
+                dataBindings.WireDataSource(true);
             }
-
-            dataBindings.WireDataSource(true);
 
             // The underlying list may have sorted the new item, so seek its
             // current position in the list.
