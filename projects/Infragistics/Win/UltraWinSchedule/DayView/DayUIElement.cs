@@ -842,9 +842,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			UltraDayView dayView = this.DayView;
 			dayView.ResolveDayAppearance( ref appearance, ref requestedProps, this.Date, this.Owner );
 
-			base.InitAppearance (ref appearance, ref requestedProps);
-
-			// Back color and gradient are cleared from the request after the base class runs. This
+			// Back color and gradient are cleared from the request before the base class runs. This
 			// way only an explicitly resolved back color is painted, which matches the
 			// DrawBackColor override.
 			requestedProps &= ~AppearancePropFlags.BackGradientStyle;
@@ -852,6 +850,8 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			// Don't pass the backcolor resolvable appearance props to the base class. 
 			//
 			requestedProps &= ~AppearancePropFlags.BackColor;
+
+			base.InitAppearance (ref appearance, ref requestedProps);
 		}
 		#endregion GetAppearance
 
