@@ -274,13 +274,13 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				if ( img != null )
 				{
 					ie = new ImageUIElement( this, img );
-				}
 				
-				this.ChildElements.Add( ie );
-				ultraMonthViewSingleBase.AlignImageUIElement( ie, 
-								ultraMonthViewSingleBase.ConvertHAlignVAlignToContentAlignment( 
-									activityAppearance.ImageHAlign,
-									activityAppearance.ImageVAlign ) );
+					this.ChildElements.Add( ie );
+					ultraMonthViewSingleBase.AlignImageUIElement( ie, 
+									ultraMonthViewSingleBase.ConvertHAlignVAlignToContentAlignment( 
+										activityAppearance.ImageHAlign,
+										activityAppearance.ImageVAlign ) );
+				}
 			}
             
 			// Determine the Font-to-use (which is based off of the BaseFont of the control). 

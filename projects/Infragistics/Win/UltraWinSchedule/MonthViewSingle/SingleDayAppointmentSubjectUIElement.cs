@@ -182,15 +182,15 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 						{
 							// set up the image element
 							imageElement = new ImageUIElement( this, imageInfo );
+
+							// and add it
+							this.ChildElements.Add( imageElement );
+
+							// Align the image element based on the align properties of the appearance.
+							//
+							scheduleControl.AlignImageUIElement( imageElement, scheduleControl.ConvertHAlignVAlignToContentAlignment( 
+								appearance.ImageHAlign, appearance.ImageVAlign ) );
 						}
-
-						// and add it
-						this.ChildElements.Add( imageElement );
-
-                        // Align the image element based on the align properties of the appearance.
-                        //
-                        scheduleControl.AlignImageUIElement( imageElement, scheduleControl.ConvertHAlignVAlignToContentAlignment( 
-                            appearance.ImageHAlign, appearance.ImageVAlign ) );
 					}
 
 					// we need to use an offscreen surface to draw a text box and then get all
