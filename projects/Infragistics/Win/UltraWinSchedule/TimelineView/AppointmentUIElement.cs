@@ -380,17 +380,17 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 			// Walk up the element hierarchy until the appointment-specific element is found
 			while (null != childElement)
 			{
-				// Starts from the hit child's parent, so an indicator or text element hit directly
-				// is not selected itself; elementAtPoint stays this element unless such an
-				// ancestor is found.
-				childElement = childElement.Parent;
-
+				// Starts from the hit child itself, so an indicator or text element hit directly
+				// is selected; elementAtPoint stays this element unless the hit child or one of
+				// its ancestors is such an element.
 				if (childElement is AppointmentIndicatorUIElementBase ||
 					childElement is AppointmentTextUIElementBase)
 				{
 					elementAtPoint = childElement;
 					break;
 				}
+
+				childElement = childElement.Parent;
 			}
 
 			AppointmentHitTestArea result = contextValue != null && contextValue is AppointmentHitTestArea

@@ -149,10 +149,8 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
             while (null != childElement)
             {
-                // Starts at the parent, so a name, date or continuation element hit directly is
-                // not picked; only an ancestor of that type is.
-                childElement = childElement.Parent;
-
+                // Starts at the hit child itself, so a name, date or continuation element hit
+                // directly is picked, as is an ancestor of that type.
                 if (childElement is HolidayDateUIElement ||
                     childElement is HolidayNameUIElement ||
                     childElement is DateTimeContinuationUIElement)
@@ -160,6 +158,8 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
                     elementAtPoint = childElement;
                     break;
                 }
+
+                childElement = childElement.Parent;
             }
 
             HolidayHitTestArea result = contextValue != null && contextValue is HolidayHitTestArea
