@@ -109,12 +109,12 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
             else
             {
                 ResolvedTaskSettings resolvedTaskSettings = this.CurrentTaskResolvedTaskSettings;
-                // NoEdit disables the whole grid. Disabled and ActivateOnly keep it enabled but
+                // Disabled disables the whole grid. NoEdit and ActivateOnly keep it enabled but
                 // block edits and new rows, and ActivateOnly also turns off cell selection. Any
                 // other value leaves the grid as configured.
                 switch (resolvedTaskSettings.GetCellActivation(TaskField.Owners))
                 {
-                    case Activation.Disabled:
+                    case Activation.NoEdit:
                         this.gridResources.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.False;
                         this.gridResources.DisplayLayout.Override.AllowAddNew = AllowAddNew.No;
                         break;
@@ -123,7 +123,7 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
                         this.gridResources.DisplayLayout.Override.AllowAddNew = AllowAddNew.No;
                         this.gridResources.DisplayLayout.Override.SelectTypeCell = SelectType.None;
                         break;
-                    case Activation.NoEdit:
+                    case Activation.Disabled:
                         this.gridResources.Enabled = false;
                         break;
                 }
