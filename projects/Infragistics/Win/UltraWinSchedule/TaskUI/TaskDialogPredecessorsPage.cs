@@ -100,9 +100,6 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
 		internal override bool UpdateTask( out Exception exception )
 		{
 			exception = null;
-			// Dependencies are rebuilt from scratch out of the grid rows below. If that rebuild
-			// throws, the catch block puts back the set captured in InitDialog.
-			this.CurrentTask.Dependencies.Clear( );
 			if ( this.mostRecentlyEditedCell != null )
 			{
 				TaskDialogPredecessorsPage.PredecessorGridColumnType type =
@@ -192,6 +189,10 @@ namespace Infragistics.Win.UltraWinSchedule.TaskUI
                 }
 			}
 
+			// Dependencies are rebuilt from scratch out of the grid rows below, once the edited
+			// cell has passed its checks. If that rebuild throws, the catch block puts back the
+			// set captured in InitDialog.
+			this.CurrentTask.Dependencies.Clear( );
 			try
 			{
                 foreach (UltraGridRow uRow in this.gridPredecessors.Rows)
