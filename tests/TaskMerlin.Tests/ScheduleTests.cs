@@ -161,28 +161,13 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
-		public void AProjectNameTheTableRefusesLeavesTheTableBound()
+		public void AProjectOwnerOrNoteValueTheTableRefusesLeavesTheTableBound()
 		{
 			DataTable projects = new DataTable();
 			projects.Columns.Add("Key");
 			projects.Columns.Add("Name");
 			projects.Rows.Add("web", "Web site");
 			projects.Columns["Name"].ReadOnly = true;
-			ProjectsDataBinding binding = calendar.DataBindingsForProjects;
-			binding.BindingContext = new System.Windows.Forms.BindingContext();
-			binding.KeyMember = "Key";
-			binding.NameMember = "Name";
-			binding.DataSource = projects;
-
-			calendar.Projects.First(p => p.Name == "Web site").Name = "Shop";
-			projects.Rows.Add("app", "App");
-
-			Assert.Contains("App", calendar.Projects.Select(p => p.Name));
-		}
-
-		[Fact]
-		public void AnOwnerOrNoteValueTheTableRefusesLeavesTheTableBound()
-		{
 			DataTable owners = new DataTable();
 			owners.Columns.Add("Key");
 			owners.Columns.Add("Name");
@@ -198,17 +183,25 @@ namespace TaskMerlin.Tests
 			ownerBinding.KeyMember = "Key";
 			ownerBinding.NameMember = "Name";
 			ownerBinding.DataSource = owners;
+			ProjectsDataBinding projectBinding = calendar.DataBindingsForProjects;
+			projectBinding.BindingContext = new System.Windows.Forms.BindingContext();
+			projectBinding.KeyMember = "Key";
+			projectBinding.NameMember = "Name";
+			projectBinding.DataSource = projects;
 			NotesDataBinding noteBinding = calendar.DataBindingsForNotes;
 			noteBinding.BindingContext = new System.Windows.Forms.BindingContext();
 			noteBinding.DateMember = "Date";
 			noteBinding.DescriptionMember = "Text";
 			noteBinding.DataSource = notes;
 
+			calendar.Projects.First(p => p.Name == "Web site").Name = "Shop";
 			Assert.ThrowsAny<Exception>(() => calendar.Owners["ann"].Name = "Anne");
 			Assert.ThrowsAny<Exception>(() => calendar.Notes[0].Description = "Buy presents");
+			projects.Rows.Add("app", "App");
 			owners.Rows.Add("bob", "Bob");
 			notes.Rows.Add(new DateTime(2026, 12, 25), "Call home");
 
+			Assert.Contains("App", calendar.Projects.Select(p => p.Name));
 			Assert.Equal("Bob", calendar.Owners["bob"].Name);
 			Assert.Equal("Call home", calendar.Notes[1].Description);
 		}
