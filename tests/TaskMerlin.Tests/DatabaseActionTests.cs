@@ -65,13 +65,18 @@ namespace TaskMerlin.Tests
 			Assert.Equal(db, options.TMConfig.CurrentDatabase.Path);
 		}
 
-		[Fact]
-		public void DatabaseOfVersion40IsUpgradedAndAddsThisComputer()
+		private DBCptLayers OpenLayers()
 		{
 			SimpleDBPort port = new SimpleDBPort();
 			port.Filename = db.Replace(Path.DirectorySeparatorChar, '\\');
-			using (DBCptLayers layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
-				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures()))
+			return new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
+				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures());
+		}
+
+		[Fact]
+		public void DatabaseOfVersion40IsUpgradedAndAddsThisComputer()
+		{
+			using (DBCptLayers layers = OpenLayers())
 			{
 				typeof(DatabaseVersionChecker).GetMethod("UpgradeDatabase", BindingFlags.NonPublic | BindingFlags.Static)
 					.Invoke(null, new object[] { layers.Database, typeof(DBCptLayers).Assembly.GetName().Version, new Version(4, 0, 0, 0) });
@@ -90,10 +95,7 @@ namespace TaskMerlin.Tests
 		[Fact]
 		public void UpgradeTurnsTheSortByNamesOfAViewIntoTheirColumns()
 		{
-			SimpleDBPort port = new SimpleDBPort();
-			port.Filename = db.Replace(Path.DirectorySeparatorChar, '\\');
-			using (DBCptLayers layers = new DBCptLayers(new DefaultApplication(ApplicationID.TaskMerlin, typeof(DBCptLayers).Assembly.GetName().Version),
-				port, new SimpleMsgHandler(), new TMImagesHandler(), new DefaultFeatures()))
+			using (DBCptLayers layers = OpenLayers())
 			{
 				layers.Database.ExecuteSQL("UPDATE Filter SET SortByTemplate = ? WHERE FilterID = 1", "SortByTemplate", "Linked To Status|Parent Summary|Linked To Summary|");
 				DBValidateUtils.RewriteFilterTemplates(layers.Database);
