@@ -68,6 +68,19 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void AResourceAssignedBeforeItsOwnerExistsIsKept()
+		{
+			UltraCalendarInfo calendar = new UltraCalendarInfo();
+			Task design = calendar.Tasks.Add(new DateTime(2026, 12, 14), TimeSpan.FromDays(1), "Design");
+			design.Resources.Add("ann");
+			Assert.Equal(string.Empty, design.Resources.ToString());
+
+			calendar.Owners.Add("ann", "Ann");
+
+			Assert.Equal("Ann", design.Resources.ToString());
+		}
+
+		[Fact]
 		public void TasksBoundToATableFormTheirTreeFromTheParentIds()
 		{
 			DataTable table = new DataTable();

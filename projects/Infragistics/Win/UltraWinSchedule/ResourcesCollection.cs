@@ -515,13 +515,8 @@ namespace Infragistics.Win.UltraWinSchedule
                         this.owners.Add( this.ownersCollection[ index ] );
                 }
 
-                // Keys that no longer resolve to an owner are removed from the stored list
-                // permanently, so both lists keep the same order and length.
-                thisList.Clear( );
-                {
-                    foreach ( Owner owner in this.owners )
-                        thisList.Add( owner.Key );
-                }
+                // Keys that do not resolve to an owner stay in the stored list, so they resolve
+                // once their owners are added.
 
                 // ownersVersion is not updated here, so a version mismatch makes every call
                 // rebuild again.
