@@ -312,6 +312,19 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void ADeselectDragKeepsItsPivotDaySelected()
+		{
+			calendar.SelectedDateRanges.Add(new DateTime(2026, 12, 1), new DateTime(2026, 12, 10));
+			bool exceeded = false;
+
+			calendar.SelectedDateRanges.ApplySelectionChange(calendar.SelectedDateRanges.CreateSnapShot(), new DateTime(2026, 12, 5), new DateTime(2026, 12, 8), false, false, ref exceeded);
+
+			Assert.True(calendar.SelectedDateRanges.Exists(new DateTime(2026, 12, 5)));
+			Assert.False(calendar.SelectedDateRanges.Exists(new DateTime(2026, 12, 6)));
+			Assert.True(calendar.SelectedDateRanges.Exists(new DateTime(2026, 12, 9)));
+		}
+
+		[Fact]
 		public void AOneDayHolidayShowsOneDateInTheTimeline()
 		{
 			Holiday holiday = calendar.Holidays.Add(new DateTime(2026, 12, 25), "Christmas");

@@ -373,9 +373,9 @@ namespace Infragistics.Win.UltraWinSchedule
                 //
                 SelectedDateRanges.CloneItems( initialSelection, curSel );
 
-                // When selecting, the pivot is offset by pivotSize, which is 0 from the public
-                // overload. When deselecting, the removal uses the raw pivot.
-                curSel.internalRemoveDates( select ? pivotDate.AddDays( pivotSize ) : pivotDate, selectItemDate );
+                // When deselecting, the pivot is offset by pivotSize. When selecting, the removal
+                // uses the raw pivot.
+                curSel.internalRemoveDates( select ? pivotDate : pivotDate.AddDays( pivotSize ), selectItemDate );
 
             }
 
