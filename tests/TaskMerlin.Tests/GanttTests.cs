@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGanttView;
@@ -65,6 +66,21 @@ namespace TaskMerlin.Tests
 			Assert.Equal(new DateTime(2026, 12, 15), phase.StartDateTime);
 			Assert.Equal(new DateTime(2026, 12, 21), phase.EndDateTime);
 			Assert.Equal(50, phase.PercentComplete);
+		}
+
+		[Fact]
+		public void ATaskSavedInUniversalTimeStoresAUtcStartAndLoadsItBackAsLocal()
+		{
+			UltraCalendarInfo calendar = new UltraCalendarInfo();
+			Task design = calendar.Tasks.Add(new DateTime(2026, 12, 14, 9, 0, 0), TimeSpan.FromDays(2), "Design");
+			SerializationInfo info = new SerializationInfo(typeof(Task), new FormatterConverter());
+			((ISerializable)design).GetObjectData(info, new StreamingContext(StreamingContextStates.Persistence, DateTimeKind.Utc));
+
+			Assert.Equal(DateTimeKind.Utc, info.GetValue("DateTimeSerializationMode", typeof(DateTimeKind)));
+			Assert.Equal(DateTimeKind.Utc, info.GetDateTime("StartDateTime").Kind);
+			Task loaded = Task.FromBytes(design.Save(true));
+			Assert.Equal(DateTimeKind.Local, loaded.StartDateTime.Kind);
+			Assert.Equal(design.StartDateTime, loaded.StartDateTime);
 		}
 
 		[Fact]

@@ -5164,7 +5164,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 
 			if (dateSerializationMode != DateTimeKind.Unspecified)
-				Infragistics.Shared.Serialization.Utils.SerializeProperty(info, "DatesTimeSerializationMode", this.dateTimeSerializationMode);
+				Infragistics.Shared.Serialization.Utils.SerializeProperty(info, "DateTimeSerializationMode", dateSerializationMode);
 
 			Infragistics.Shared.Serialization.Utils.SerializeProperty(info, "Id", this.Id);
 
@@ -5217,7 +5217,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			if (this.ShouldSerializeStartDateTime())
 			{
-				DateTime startDateTime = this.dateTimeSerializationMode != DateTimeKind.Utc ? this.startDateTime : new DateTime(this.startDateTime.Ticks, this.dateTimeSerializationMode);
+				DateTime startDateTime = dateSerializationMode != DateTimeKind.Utc ? this.startDateTime : this.startDateTime.ToUniversalTime();
 				Infragistics.Shared.Serialization.Utils.SerializeProperty(info, "StartDateTime", startDateTime);
 			}
 
@@ -5257,6 +5257,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		void IDeserializationCallback.OnDeserialization(object sender)
 		{
+			this.ConvertDeserializedDateTimes();
+
 			if (this.tasks != null)
 			{
 				this.tasks.InitOwningTask(this);
