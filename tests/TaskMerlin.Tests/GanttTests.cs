@@ -84,6 +84,20 @@ namespace TaskMerlin.Tests
 		}
 
 		[Fact]
+		public void ANewActualTimeDurationIsScaledToTheWorkDayBeforeThePercentCompleteIsRescaled()
+		{
+			UltraCalendarInfo calendar = new UltraCalendarInfo();
+			calendar.TaskWorkingHourMode = TaskWorkingHourMode.AutoAdjust;
+			calendar.TaskDurationWorkingTimePerDay = TimeSpan.FromHours(8);
+			Task design = calendar.Tasks.Add(new DateTime(2026, 12, 14), TimeSpan.FromDays(1), "Design");
+			design.PercentComplete = 50;
+
+			design.SetDuration(TimeSpan.FromDays(3), TimeSpanFormat.ActualTimeDays);
+
+			Assert.Equal(50, design.PercentComplete);
+		}
+
+		[Fact]
 		public void AResourceAssignedBeforeItsOwnerExistsIsKept()
 		{
 			UltraCalendarInfo calendar = new UltraCalendarInfo();

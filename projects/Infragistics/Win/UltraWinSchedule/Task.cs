@@ -852,7 +852,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						ConvertDown(ref currentDuration, workDay, currentFormat);
 
 					if (FormatRequiresConversion(newFormat))
-						ConvertDown(ref newDuration, workDay, currentFormat);
+						ConvertDown(ref newDuration, workDay, newFormat);
 				}
 
 				float ratio = (float)(currentDuration.TotalMinutes / newDuration.TotalMinutes);
